@@ -1,0 +1,28 @@
+namespace DorteRen.ManagedDeviceApiService
+{
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.Runtime.Serialization.DataContractAttribute( Namespace="http://velriren.com")]    
+    public class GetManagedServersRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public DorteRen.ManagedDeviceApiService.ApiCredentials credentials;
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public string managementSolutionName;
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=2)]
+        public string groupId;
+        
+        public GetManagedServersRequestBody() {
+        }
+        
+        public GetManagedServersRequestBody(DorteRen.ManagedDeviceApiService.ApiCredentials credentials, string managementSolutionName, string groupId) {
+            this.credentials = credentials;
+            this.managementSolutionName = managementSolutionName;
+            this.groupId = groupId;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
+using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;
+using System.Collections.Generic;
+
+namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
+{
+    public class SalesDocumentLookup<TRecord, TLine, TApi> : BaseLookup<TRecord, TApi> where TRecord : BaseSalesDocument<TLine> where TLine : BaseDocumentLine where TApi : IGettableApi<TRecord>
+    {
+        public SalesDocumentLookup(TApi api) : base(api) { }
+
+        protected override List<string> GetSearchFilters(TRecord record)
+        {
+            List<string> filters = new List<string>();
+            if (!string.IsNullOrEmpty(record.Number))
+            {
+                filters.Add("number eq '" + record.Number.Replace("'", "''") + "'");
+            }
+            if (!string.IsNullOrEmpty(record.ExternalDocumentNumber))
+            {
+                filters.Add("externalDocumentNumber eq '" + record.ExternalDocumentNumber.Replace("'", "''") + "'");
+            }
+            return filters;
+        }
+    }
+}

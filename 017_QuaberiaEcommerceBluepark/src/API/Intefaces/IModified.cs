@@ -1,0 +1,13 @@
+using System;
+
+namespace Quaberia.Ecommerce.Bluepark.API.Intefaces
+{
+    /// <summary>
+    /// Models that carry a modified date and control whether it is sent.
+    /// </summary>
+    public interface IModified
+    {
+        DateTime? Modified { get; set; }
+        bool ShouldSerializeModified();
+    }
+}

@@ -1,0 +1,74 @@
+using RestSharp;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Quaberia.Core.Attributes;
+using Quaberia.Core.Objects;
+using Quaberia.Ecommerce.Bluepark.API.Intefaces;
+using Quaberia.Ecommerce.Bluepark.Enums;
+using Quaberia.Ecommerce.Bluepark.Model;
+
+namespace Quaberia.Ecommerce.Bluepark.Tasks
+{
+    /// <summary>
+    /// The base class used to represent a task that exports records from the Bluepark API.
+    /// </summary>
+    public abstract class BaseBlueparkExportModifiedTask<TBlueparkModel> : BaseBlueparkExportTask<TBlueparkModel>
+        where TBlueparkModel : IModified, new()
+    {
+        [Category("Export Settings")]
+        [DisplayName("Export Type")]
+        [Description("You can use this setting to determine whether to export ALL or MODIFIED records.")]
+        public ExportType ExportType { get; set; } = ExportType.Modified;
+
+        [Category("Export Settings")]
+        [DisplayName("Modified Since")]
+        [Description("You can use this setting to export records that have been changed since the given date. If you are using this setitng, make sure the 'Export Type' setting is set to 'Modified'.")]
+        public DateTime ModifiedSince { get; set; } = DateTime.Now.AddDays(-1);
+
+        protected DateTime? _workingModifiedDate;
+
+        public BaseBlueparkExportModifiedTask(string fileName) : base(fileName)
+        {
+        }
+
+        protected override Dictionary<string, string> GetQueryParameters()
+        {
+            var parameters = base.GetQueryParameters();
+
+            // Only sent for Modified exports; _workingModifiedDate is set before every run, so
+            // Value is never null here.
+            if(ExportType == ExportType.Modified)
+                parameters.Add("modified_since", _workingModifiedDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.fffffff") ?? "");
+
+            return parameters;
+        }
+
+        protected override void ProcessRecord()
+        {
+            base.ProcessRecord();
+
+            // Only moves the working date forward, so the filter sent on later pages never goes
+            // back.
+            if(CurrentRecord.Modified != null && _workingModifiedDate != null && CurrentRecord.Modified.Value > _workingModifiedDate.Value)
+                _workingModifiedDate = CurrentRecord.Modified.Value;
+        }
+
+        /// <summary>
+        /// Seeds the working date from ModifiedSince, runs the export, then stores the newest
+        /// modified date seen plus one second so the next run starts after it.
+        /// </summary>
+        protected override QuaberiaObject RunBlueparkInternal()
+        {
+            _workingModifiedDate = ModifiedSince;
+
+            var result = base.RunBlueparkInternal();
+
+            // The added second keeps the last exported record out of the next run, because the
+            // service returns records modified since the given time.
+            ModifiedSince = _workingModifiedDate.Value.AddSeconds(1);
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Quaberia.CRM.MagneticHQ.Objects {
+
+    /// <summary>
+    /// Adds nothing to ContactCompany; the tasks pass ContactCompany lists directly.
+    /// </summary>
+    public class Customer : ContactCompany {
+    }
+
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Serialization;
+using Quaberia.Dashboards.Core.Attributes;
+using Quaberia.Dashboards.Core.Helpers;
+
+namespace Quaberia.Dashboards.Sage50.DashboardElements
+{
+    /// <summary>
+    /// Number of quotes this month across quote sales orders and proforma invoices.
+    /// </summary>
+    [DashboardElementModule("Quote")]
+    [DashboardElementName("Count MTD")]
+    public class QuoteCountMtdDashboardElement : MultiQueryDashboardElement
+    {
+        /// <summary>
+        /// Both queries use the same month-start bound so the two counts cover the same period.
+        /// </summary>
+        [XmlIgnore]
+        protected override List<string> Queries => new List<string>
+        {
+            $@"SELECT Sum(SALES_ORDER.INVOICE_NET) AS Total, Count(SALES_ORDER.ORDER_NUMBER) AS Count
+                FROM SALES_ORDER
+                WHERE SALES_ORDER.ORDER_DATE >= '{DateHelper.GetMonthStart()}' AND SALES_ORDER.ORDER_DATE <= '{System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}' AND SALES_ORDER.ORDER_TYPE_CODE = 9",
+
+            $@"SELECT Sum(INVOICE.INVOICE_NET) AS Total, Count(INVOICE.INVOICE_NUMBER) AS Count
+                FROM INVOICE
+                WHERE INVOICE.INVOICE_DATE >= '{DateHelper.GetMonthStart()}' AND INVOICE.INVOICE_DATE <= '{System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")}' AND INVOICE.INVOICE_TYPE_CODE IN (6, 8)"
+        };
+
+        /// <summary>
+        /// Adds the two counts; a missing row fails the run before this point.
+        /// </summary>
+        protected override void ProcessResult(List<XmlNode> result)
+        {
+            // Combine the two
+            Value = this.StringToDouble(result[0].Attributes["Count"].Value) + this.StringToDouble(result[1].Attributes["Count"].Value);
+        }
+    }
+}

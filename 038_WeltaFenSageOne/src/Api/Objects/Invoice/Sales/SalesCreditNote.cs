@@ -1,0 +1,34 @@
+using System;
+using System.Xml.Serialization;
+
+namespace WeltaFen.SageOne.Api.Objects.Invoice.Sales;
+
+/// <summary>
+/// Represents a sales credit note on the Sage One system.
+/// </summary>
+/// <remarks>
+/// See the Sage One documentation at https://developer.sage.com.
+/// </remarks>
+public class SalesCreditNote : BaseSageOneSalesInvoiceObject
+{
+    /// <summary>
+    /// Gets or sets the credit note number prefix.
+    /// </summary>
+    public string credit_note_number_prefix { get; set; }
+
+    /// <summary>
+    /// Gets or sets the credit note number.
+    /// </summary>
+    public string credit_note_number { get; set; }
+        
+    /// <summary>
+    /// Gets or sets the original invoice date.
+    /// </summary>
+    public DateTime? original_invoice_date { get; set; }
+
+    /// <summary>
+    /// Gets or sets the credit note lines.
+    /// </summary>
+    [XmlArrayItem("credit_note_line")]
+    public InvoiceLine[] credit_note_lines { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Quaberia.Authentication.Core
+{
+    public enum AccessLevel
+    {
+        None,
+        View,
+        Manage
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace Quaberia.Authentication.Core
+{
+    internal class DefaultAccessRights
+    {
+        public static List<string> GetWorkflowAccessRights()
+        {
+            return new List<string>() { "Dance", "Walk", "Run", "Swim" };
+        }
+
+        public static List<string> GetInsightsAccessRights()
+        {
+            return new List<string>() { "Dance", "Walk", "Run", "Swim" };
+        }
+    }
+}

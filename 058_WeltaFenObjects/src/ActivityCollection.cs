@@ -1,0 +1,9 @@
+namespace WeltaFen.Objects
+{
+    /// <summary>
+    /// A list of Activity objects.
+    /// </summary>
+    public class ActivityCollection : BaseCollection<Activity>
+    {
+    }
+}

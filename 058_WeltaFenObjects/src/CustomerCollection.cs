@@ -1,0 +1,10 @@
+namespace WeltaFen.Objects
+{
+    /// <summary>
+    /// Holds Customer items using the shared BaseCollection behaviour.
+    /// </summary>
+    public class CustomerCollection : BaseCollection<Customer>
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace WeltaFen.Objects
+{
+	/// <summary>
+	/// Collection of Location records.
+	/// </summary>
+	public class LocationCollection : BaseCollection<Location>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace WeltaFen.Objects
+{
+	/// <summary>
+	/// Collection of Mapping records.
+	/// </summary>
+	public class MappingCollection : BaseCollection<Mapping>
+	{
+	}
+}

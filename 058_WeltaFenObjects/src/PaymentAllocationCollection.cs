@@ -1,0 +1,9 @@
+namespace WeltaFen.Objects
+{
+	/// <summary>
+	/// Collection of PaymentAllocation records.
+	/// </summary>
+	public class PaymentAllocationCollection : BaseCollection<PaymentAllocation>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace WeltaFen.Objects
+{
+	/// <summary>
+	/// A collection of price lists.
+	/// </summary>
+	public class PriceListCollection : BaseCollection<PriceList>
+	{
+	}
+}

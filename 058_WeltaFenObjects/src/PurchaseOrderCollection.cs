@@ -1,0 +1,12 @@
+namespace WeltaFen.Objects
+{
+	/// <summary>
+	/// Typed collection of purchase orders.
+	/// </summary>
+	public class PurchaseOrderCollection : BaseCollection<PurchaseOrder>
+	{
+		public PurchaseOrderCollection()
+		{
+		}
+	}
+}

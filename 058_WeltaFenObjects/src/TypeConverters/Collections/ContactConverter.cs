@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.ComponentModel;
+
+namespace WeltaFen.Objects.TypeConverters.Collections
+{
+    public class ContactConverter : StringConverter
+    {
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
+        {
+            // The value must be a CollectionBase. Example: a count of 0 gives "0 contacts (click
+            // to view)".
+            var count = ((CollectionBase)value).Count;
+            var itemText = count == 1 ? "contact" : "contacts";
+            return string.Format("{0} {1} (click to view)", count, itemText);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.ComponentModel;
+
+namespace WeltaFen.Objects.TypeConverters.Collections
+{
+    public class InvoiceConverter : StringConverter
+    {
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
+        {
+            // The value must be a CollectionBase. Example: a count of 1 gives "1 invoice (click to
+            // view)".
+            var count = ((CollectionBase)value).Count;
+            var itemText = count == 1 ? "invoice" : "invoices";
+            return string.Format("{0} {1} (click to view)", count, itemText);
+        }
+    }
+}

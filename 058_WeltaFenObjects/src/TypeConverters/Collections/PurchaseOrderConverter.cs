@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.ComponentModel;
+
+namespace WeltaFen.Objects.TypeConverters.Collections
+{
+    public class PurchaseOrderConverter : StringConverter
+    {
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
+        {
+            // The value must be a CollectionBase. Example: a count of 1 gives "1 purchase order
+            // (click to view)".
+            var count = ((CollectionBase)value).Count;
+            var itemText = count == 1 ? "purchase order" : "purchase orders";
+            return string.Format("{0} {1} (click to view)", count, itemText);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.ComponentModel;
+
+namespace WeltaFen.Objects.TypeConverters.Collections
+{
+    public class SalesOrderConverter : StringConverter
+    {
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
+        {
+            // The value must be a CollectionBase; only a count of exactly 1 takes the singular
+            // form.
+            var count = ((CollectionBase)value).Count;
+            var itemText = count == 1 ? "sales order" : "sales orders";
+            return string.Format("{0} {1} (click to view)", count, itemText);
+        }
+    }
+}

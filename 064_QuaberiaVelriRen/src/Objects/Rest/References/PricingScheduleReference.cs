@@ -1,0 +1,7 @@
+namespace Quaberia.VelriRen.Objects.Rest.References
+{
+    /// <summary>
+    /// Plain reference with only id, name and metadata; it has no fetchable record.
+    /// </summary>
+    public class PricingScheduleReference : BaseReference { }
+}

@@ -1,0 +1,50 @@
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using System.Linq;
+using System;
+
+using Quaberia.CRM.HubSpot.Objects;
+using Quaberia.CRM.HubSpot.Tasks;
+
+namespace Quaberia.CRM.HubSpot.UI
+{
+    public class ObjectExportSettingsCollectionEditor : CollectionEditor
+    {
+        public ObjectExportSettingsCollectionEditor(Type type) : base(type)
+        {
+
+        }
+
+        protected override CollectionForm CreateCollectionForm()
+        {
+            var f = base.CreateCollectionForm();
+            f.Text = "Associations";
+
+            // Assumes the edited instance is always ObjectExportSettings; another type throws
+            // here.
+            var v = (ObjectExportSettings)Context.Instance;
+
+            // The context type exposes its owning PropertyGrid only through a
+            // non-public-by-contract "OwnerGrid" property, so it is read by reflection; when
+            // absent, ParentTask keeps its prior value.
+            var pg = (System.Windows.Forms.PropertyGrid)(Context?.GetType().GetProperties().FirstOrDefault(p => p.Name == "OwnerGrid")?.GetValue(Context));
+            if (pg != null)
+            {
+                if (pg.SelectedObject is ExportObjects et)
+                {
+                    v.ParentTask = et;
+                }
+            }            
+            // Associations are re-parented on every Add click, so newly added items also receive
+            // the task; existing items are simply reassigned.
+            f.Controls.Find("addButton", true).First().Click += (sender, e) =>
+            {
+                foreach(var a in v.Associations)
+                {
+                    a.ParentTask = v.ParentTask;
+                }
+            };
+            return f;
+        }
+    }
+}

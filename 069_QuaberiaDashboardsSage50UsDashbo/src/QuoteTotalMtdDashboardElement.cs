@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Quaberia.Core.Objects;
+using Quaberia.Dashboards.Core.Attributes;
+using Quaberia.Dashboards.Core.Helpers;
+
+namespace Quaberia.Dashboards.Sage50Us.DashboardElements
+{
+    /// <summary>
+    /// Quote total from the start of the month up to now. The filters match the day tile, and only
+    /// the lower bound differs.
+    /// </summary>
+    [DashboardElementModule("Quote")]
+    [DashboardElementName("Total MTD")]
+    public class QuoteTotalMtdDashboardElement : ScalarQueryDashboardElement
+    {
+        [XmlIgnore]
+        protected override List<string> Queries
+        {
+            get
+            {
+                // Inclusive range. A row stamped at exactly the current second is counted, because
+                // the query uses <= with currentTime.
+                var startOfMonth = DateHelper.GetMonthStart("yyyy-MM-dd HH:mm:ss");
+                var currentTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+
+                return new List<string>()
+                {
+                    string.Format(
+                        @"SELECT ABS(SUM(jr.Amount)) AS TotalNet FROM JrnlHdr jh
+                INNER JOIN JrnlRow jr ON jr.PostOrder = jh.PostOrder
+                WHERE jr.DistNumber != 0 AND jh.JournalEx = 21 AND jh.IsBegBal = 0 AND jh.TransactionDate >= '{0}' AND jh.TransactionDate <= '{1}'",
+                        startOfMonth,
+                        currentTime
+                        )
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Quaberia.Core.Objects;
+using Quaberia.Dashboards.Core.Attributes;
+using Quaberia.Dashboards.Core.Helpers;
+
+namespace Quaberia.Dashboards.Sage50Us.DashboardElements
+{
+    /// <summary>
+    /// Counts invoice headers from the start of the month up to now. The base ProcessResult turns
+    /// the scalar into a double.
+    /// </summary>
+    [DashboardElementModule("Sales Invoice")]
+    [DashboardElementName("Count MTD")]
+    public class SalesInvoiceCountMtdDashboardElement : ScalarQueryDashboardElement
+    {
+        [XmlIgnore]
+        protected override List<string> Queries
+        {
+            get
+            {
+                var startOfMonth = DateHelper.GetMonthStart("yyyy-MM-dd HH:mm:ss");
+                var currentTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+
+                return new List<string>()
+                {
+                    string.Format(
+                        @"SELECT Count(Reference) AS RecordCount FROM JrnlHdr
+                WHERE JournalEx IN (8, 10) AND IsBegBal = 0 AND TransactionDate >= '{0}' AND TransactionDate <= '{1}'",
+                        startOfMonth,
+                        currentTime
+                        )
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Quaberia.Core.Objects;
+using Quaberia.Dashboards.Core.Attributes;
+using Quaberia.Dashboards.Core.Helpers;
+
+namespace Quaberia.Dashboards.Sage50Us.DashboardElements
+{
+    /// <summary>
+    /// Sales order total since the configured year start.
+    /// </summary>
+    [DashboardElementModule("Sales Order")]
+    [DashboardElementName("Total YTD")]
+    public class SalesOrderTotalYtdDashboardElement : ScalarQueryDashboardElement
+    {
+        [XmlIgnore]
+        protected override List<string> Queries
+        {
+            get
+            {
+                // This reads Parent.DashboardSettings.YearStartMonth, so the element must be
+                // attached to a dashboard first.
+                var startOfMonth = DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-dd HH:mm:ss");
+                var currentTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+
+                return new List<string>()
+                {
+                    string.Format(
+                        @"SELECT ABS(SUM(jr.Amount)) AS TotalNet FROM JrnlHdr jh
+                INNER JOIN JrnlRow jr ON jr.PostOrder = jh.PostOrder
+                WHERE jr.DistNumber != 0 AND jh.JournalEx = 19 AND jh.IsBegBal = 0 AND jh.TransactionDate >= '{0}' AND jh.TransactionDate <= '{1}'",
+                        startOfMonth,
+                        currentTime
+                        )
+                };
+            }
+        }
+    }
+}

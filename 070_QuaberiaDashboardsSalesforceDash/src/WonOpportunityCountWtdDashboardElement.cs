@@ -1,0 +1,35 @@
+using System.Xml;
+using System.Xml.Serialization;
+using Quaberia.Dashboards.Core.Attributes;
+using Quaberia.Dashboards.Core.Helpers;
+using Quaberia.Dashboards.Core.Strategy;
+
+namespace Quaberia.Dashboards.Salesforce.DashboardElements
+{
+	/// <summary>
+	/// Counts deals won this week, by close date.
+	/// </summary>
+	[DashboardElementModule("Won Opportunity")]
+	[DashboardElementName("Count WTD")]
+    public class WonOpportunityCountWtdDashboardElement : BaseSoqlDashboardElement
+    {
+        [XmlIgnore]
+        protected override string Query
+        {
+            get
+            {
+                // CloseDate takes date-only literals, so the week bounds use yyyy-MM-dd. The end
+                // date is excluded.
+                return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = true AND IsClosed = true AND CloseDate >= {0} AND CloseDate < {1}",
+                    DateHelper.GetWeekStart("yyyy-MM-dd"),
+                    DateHelper.GetWeekEnd("yyyy-MM-dd"));
+            }
+        }
+
+		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr)
+		{
+            // Must equal the recordCount alias.
+            Value = GetElementValue(result, "recordCount", nsMgr);
+		}
+    }
+}

@@ -1,0 +1,3 @@
+namespace Quaberia.Ecommerce.CloudCommercePro.Objects.Products
+{
+}

@@ -1,0 +1,26 @@
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Quaberia.Ecommerce.Shopify.Extensions
+{
+    public static class JTokenExtensions
+    {
+        /// <summary>
+        /// Reads a token that may be one value or a collection into a list either way.
+        /// </summary>
+        public static List<T> GetSingleOrArray<T>(this JToken token)
+        {
+            // A token with child values is treated as a collection, so a JSON object would be read
+            // by converting each of its properties.
+            if (token.HasValues)
+            {
+                return token.Select(m => m.ToObject<T>()).ToList();
+            }
+
+            // Single value
+            return new List<T>() { token.ToObject<T>() };
+        }
+    }
+}

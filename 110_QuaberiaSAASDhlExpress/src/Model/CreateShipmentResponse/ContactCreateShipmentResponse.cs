@@ -1,0 +1,24 @@
+using System.Xml.Serialization;
+using Quaberia.Common.Extensions;
+using RestSharp;
+using RestSharp.Deserializers;
+using Newtonsoft.Json;
+
+namespace Quaberia.SAAS.DhlExpress.Model.CreateShipmentResponse {
+    /// <summary>
+    /// Contact names as echoed back. Either field may be null.
+    /// </summary>
+    public class ContactCreateShipmentResponse {
+        /// <summary>
+        /// Gets or Sets CompanyName
+        /// </summary>
+        [JsonProperty("companyName")]
+        public string CompanyName { get; set; }
+
+        /// <summary>
+        /// Gets or Sets FullName
+        /// </summary>
+        [JsonProperty("fullName")]
+        public string FullName { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using Quaberia.Common.Extensions;
+using RestSharp;
+using RestSharp.Deserializers;
+using Newtonsoft.Json;
+
+namespace Quaberia.SAAS.DhlExpress.Model.DocumentImageResponse {
+    /// <summary>
+    /// Document image response. Documents may be null when none are returned.
+    /// </summary>
+    public class DocumentImageResponse {
+        /// <summary>
+        /// Gets or Sets Documents
+        /// </summary>
+        [JsonProperty("documents")]
+        public List<DocumentImageResponseDocuments> Documents { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using Quaberia.Common.Extensions;
+using RestSharp;
+using RestSharp.Deserializers;
+using Newtonsoft.Json;
+
+namespace Quaberia.SAAS.DhlExpress.Model.EPODResponse {
+    /// <summary>
+    /// Proof of delivery response. Documents may be null when the API leaves the field out.
+    /// </summary>
+    public class EPODResponse {
+        /// <summary>
+        /// Gets or Sets Documents
+        /// </summary>
+        [JsonProperty("documents")]
+        public List<EPODResponseDocuments> Documents { get; set; }
+    }
+}

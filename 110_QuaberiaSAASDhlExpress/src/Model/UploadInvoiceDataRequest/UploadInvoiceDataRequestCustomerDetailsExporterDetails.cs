@@ -1,0 +1,39 @@
+using System;
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using Quaberia.Common.Extensions;
+using RestSharp;
+using RestSharp.Deserializers;
+using Newtonsoft.Json;
+
+namespace Quaberia.SAAS.DhlExpress.Model.UploadInvoiceDataRequest {
+    /// <summary>
+    /// Exporter party block. It is structurally identical to the other four party types, so a
+    /// change here must be repeated in each of them to keep them aligned.
+    /// </summary>
+    public class UploadInvoiceDataRequestCustomerDetailsExporterDetails {
+        /// <summary>
+        /// Gets or Sets TypeCode
+        /// </summary>
+        [JsonProperty("typeCode")]
+        public BusinessPartyTypeCodeEnum? TypeCode { get; set; }
+
+        /// <summary>
+        /// Gets or Sets PostalAddress
+        /// </summary>
+        [JsonProperty("postalAddress")]
+        public Address PostalAddress { get; set; }
+
+        /// <summary>
+        /// Gets or Sets ContactInformation
+        /// </summary>
+        [JsonProperty("contactInformation")]
+        public Contact ContactInformation { get; set; }
+
+        /// <summary>
+        /// Gets or Sets RegistrationNumbers
+        /// </summary>
+        [JsonProperty("registrationNumbers")]
+        public List<RegistrationNumber> RegistrationNumbers { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Quaberia.SAAS.RoyalMail.Model
+{
+    public class Links
+    {
+        [JsonProperty("events")]
+        public SubLinksEvents Events { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Quaberia.Core.Interfaces;
+using Quaberia.Core.Serialisation;
+
+namespace Quaberia.SAAS.SalesForce.Objects
+{
+    /// <summary>
+    /// Plain data holder for a status body and its optional creation time.
+    /// </summary>
+    public class Status
+    {
+        public DateTime? created_date { get; set; }
+
+        public string body { get; set; }
+    }
+}

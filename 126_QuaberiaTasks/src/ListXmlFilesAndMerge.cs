@@ -1,0 +1,74 @@
+using Quaberia.Core;
+using Quaberia.Core.Attributes;
+using Quaberia.Core.Interfaces;
+using Quaberia.Core.Objects;
+using Quaberia.Core.UITypeEditors;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.IO;
+using System.Xml.XPath;
+using System.Xml.Serialization;
+using Quaberia.Core.Factories;
+using Quaberia.Core.PropertyValidators;
+using Quaberia.Core.Extensions;
+using Quaberia.Documents.XML;
+
+namespace Quaberia.Tasks
+{
+    /// <summary>
+    /// Lists XML files and merges them into one output document.
+    /// </summary>
+    [Serializable]
+    [System(@"Files", @"XML and XSLT")]
+    [Task(@"List and Merge XML Files", @"Workflow")]
+    [HelpLink(@"xml-and-xslt/list-and-merge-xml.html")]
+    public class ListXmlFilesAndMerge : ListFilesBase
+    {
+        [Category("File Settings")]
+        [DisplayName("Output File")]
+        [Description(@"The file to save XML records to")]
+        public QuaberiaObject OutputFile
+        {
+            get;
+            set;
+        }
+        public ListXmlFilesAndMerge() : base() 
+        {
+            Name = @"List and Merge XML Files";
+            Search = new QuaberiaObject(QuaberiaObjectType.String, @"*.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, @"merged_xml.xml");
+        }
+        /// <summary>
+        /// Forces the pattern to end in ".xml"; a pattern such as "*.XML" also gets the suffix,
+        /// because the comparison is case-sensitive.
+        /// </summary>
+        protected override void Initialise()
+        {
+            //Add file extension if its missing
+            if (!_workingSearch.EndsWith(".xml"))
+            {
+                _workingSearch += ".xml";
+            }
+        }
+        protected override void ProcessFiles(List<string> fileList, IProgress progress, ILog log, QuaberiaObject input)
+        {
+            var _mergeTask = new XmlMergeTask();
+            _mergeTask.InputFiles = (QuaberiaObject)fileList;
+            _mergeTask.OutputFile = OutputFile;
+
+            log.Debug(@"Running XML Merge task...");
+            _mergeTask.Run(progress, log, input);
+        }
+
+        /// <summary>
+        /// Still runs the merge with an empty list, so an output file is produced even when nothing
+        /// matched.
+        /// </summary>
+        protected override void ProcessNoFiles(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            ProcessFiles(new List<string>(), progress, log, input);
+        }
+    }
+}

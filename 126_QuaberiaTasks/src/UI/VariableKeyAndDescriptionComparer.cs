@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml.Serialization;
+using Quaberia.Core;
+using Quaberia.Core.CSharp;
+using Quaberia.Core.Connect;
+using Quaberia.Core.Connections;
+using Quaberia.Core.Helpers;
+using Quaberia.Core.Objects;
+using Quaberia.Core.RepeatableTasks;
+using Quaberia.Filesystem;
+using Quaberia.Filesystem.Objects;
+using Quaberia.Mappers.AutoMapping;
+using Quaberia.Tasks.Objects;
+using Quaberia.Tasks.Tasks;
+
+namespace Quaberia.Tasks.UI
+{
+    /// <summary>
+    /// Treats two variables as equal when key and description match; the value and encrypt flag are
+    /// not compared.
+    /// </summary>
+    internal class VariableKeyAndDescriptionComparer : IEqualityComparer<VariableWithDescription>
+    {
+        public bool Equals(VariableWithDescription v1, VariableWithDescription v2)
+        {
+            // Both arguments are dereferenced, so neither may be null.
+            return (v1.Key == v2.Key && v1.Description == v2.Description);
+        }
+
+        public int GetHashCode(VariableWithDescription v1)
+        {
+            return v1.GetHashCode();
+        }
+    }
+}
