@@ -14,6 +14,7 @@ namespace Quaberia.Core
 		public static int Start(Workflow workflow, IProgress progress, ILog log)
 		{
 			_pointer = 0;
+			workflow.PreviousOutput = null;
 			return Step(workflow, progress, log);
 		}
 
@@ -25,8 +26,6 @@ namespace Quaberia.Core
 
 		public static int Step(Workflow workflow, IProgress progress, ILog log)
 		{
-			QuaberiaObject output = null;
-			
 			if (_pointer == 0)
 				log.Debug("Starting debugger", LogLevelEnum.Application);
 
@@ -40,9 +39,8 @@ namespace Quaberia.Core
 					RunTime.ActiveWorkflow = workflow;
 					workflow.Tasks[_pointer].Parent = workflow;
 					
-					// The input is always null because output is reset to null on every step;
-					// tasks do not receive the previous task's output.
-					output = workflow.Tasks[_pointer].Run(progress, log, input: output);
+					// Each task receives the output of the task stepped before it, as in a full run.
+					workflow.PreviousOutput = workflow.Tasks[_pointer].Run(progress, log, input: workflow.PreviousOutput);
 		
 					workflow.Tasks[_pointer].LastRan = System.DateTime.Now;
 					log.Debug($"Task Finished: {workflow.Tasks[_pointer].Name}", LogLevelEnum.Application);

@@ -11,6 +11,8 @@ namespace Quaberia.Core
     #region Namespace: Quaberia.Core.Helpers
     namespace Helpers
     {
+        using Task = Microsoft.Win32.TaskScheduler.Task;
+
         public static class ScheduleHelper
         {
             public static string GetSchedulePath(string workflowPath)

@@ -106,9 +106,7 @@ namespace Quaberia.Core.AssemblyResolvers
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(ResolvedAssemblyCache));
-                // OpenWrite does not truncate the file, so when new XML is shorter than the old
-                // file, stale bytes remain at the end.
-                using (FileStream fs = File.OpenWrite(RunTime.ResolvedAssemblyCacheFile))
+                using (FileStream fs = File.Create(RunTime.ResolvedAssemblyCacheFile))
                 {
                     var xmlWriterSettings = new XmlWriterSettings() { Indent = true };
                     using (XmlWriter writer = XmlWriter.Create(fs, xmlWriterSettings))

@@ -91,7 +91,7 @@ namespace Quaberia.Core.Connections
 		/// </summary>
 		public Connection GetConnection(Guid connectionId)
 		{
-			var connection = _persistentConnectionService.GetOpenConnection(connectionId);
+			Connection connection = _persistentConnectionService.GetOpenConnection(connectionId);
 			if (connection == null)
 			{
 				var result = _connectionRepository.GetConnectionById(connectionId.ToString());
@@ -337,7 +337,7 @@ namespace Quaberia.Core.Connections
 		/// </summary>
 		private void UpsertConnection(Connection connection)
 		{
-			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Edit, "create or update connections");
+			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Manage, "create or update connections");
 
 			var serializedConnection = Serialize(connection);
 
@@ -445,7 +445,7 @@ namespace Quaberia.Core.Connections
 		/// </summary>
 		public void DeleteConnections(Guid[] ids)
 		{
-			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Edit, "delete connections");
+			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Manage, "delete connections");
 
 			foreach (var id in ids)
 			{
@@ -460,7 +460,7 @@ namespace Quaberia.Core.Connections
 
 		public void Import(string file)
 		{
-			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Edit, "import connections");
+			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Manage, "import connections");
 			try
 			{
 				List<Connection> connections = SerializeHelper.Deserialize<ConnectionList>(file).Connections;
@@ -479,7 +479,7 @@ namespace Quaberia.Core.Connections
 		/// </summary>
 		public void Export(Guid[] ids, string file)
 		{
-			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Edit, "export connections");
+			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Manage, "export connections");
 			List<Connection> connections = new List<Connection>();
 			foreach (var id in ids)
 			{
@@ -501,7 +501,7 @@ namespace Quaberia.Core.Connections
 		/// </summary>
 		public bool RenameConnection(Guid id, string name)
 		{
-			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Edit, "rename connections");
+			RunTime.AssertUserAccess("Connections", Authentication.Core.AccessLevel.Manage, "rename connections");
 			var connection = GetConnection(id);
 			if (connection != null)
 			{

@@ -71,6 +71,19 @@ namespace Quaberia.Core.Database
 			SetProviderFactory("System.Data.SQLite.EF6", System.Data.SQLite.EF6.SQLiteProviderFactory.Instance);
 			// Under the "System.Data.SQLite" name, EF uses the EF6 provider services.
 			SetProviderServices("System.Data.SQLite", (System.Data.Entity.Core.Common.DbProviderServices)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance.GetService(typeof(System.Data.Entity.Core.Common.DbProviderServices)));
+			// The SQLite connection does not name its own factory, so EF is handed it here.
+			SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
         }
+	}
+
+	/// <summary>
+	/// Hands EF the SQLite factory for SQLite connections and the registered factory for the others.
+	/// </summary>
+	public class SQLiteProviderFactoryResolver : System.Data.Entity.Infrastructure.IDbProviderFactoryResolver
+	{
+		public System.Data.Common.DbProviderFactory ResolveProviderFactory(System.Data.Common.DbConnection connection)
+		{
+			return connection is System.Data.SQLite.SQLiteConnection ? System.Data.SQLite.SQLiteFactory.Instance : System.Data.Common.DbProviderFactories.GetFactory(connection);
+		}
 	}
 }

@@ -59,7 +59,7 @@ namespace Quaberia.Core.Editors
 				quaberiaObject = value == null ? new QuaberiaObject() : (QuaberiaObject)value;
 
 				// Instances that are not tasks give the form a null task.
-				using (QuaberiaObjectForm<TextEditor> f = new QuaberiaObjectForm<TextEditor>(quaberiaObject, context.Instance is Objects.Task ? context.Instance as Objects.Task : null))
+				using (QuaberiaObjectForm<TextEditor> f = new QuaberiaObjectForm<TextEditor>(quaberiaObject, context.Instance is Task ? context.Instance as Task : null))
 				{
 					// The property's display name is prefixed to the title. A null
 					// PropertyDescriptor throws here and is logged.

@@ -80,9 +80,9 @@ namespace Quaberia.Core.Editors
 				// A null value is replaced with an empty object, so the editor never returns null.
 				quaberiaObject = value == null ? new QuaberiaObject() : (QuaberiaObject)value;
 				
-				// Instance must be an Objects.Task. If the cast fails, the exception is caught and
+				// Instance must be a Task. If the cast fails, the exception is caught and
 				// logged, and the object from line 248 is returned.
-				using (QuaberiaObjectForm<QueryEditor> f = new QuaberiaObjectForm<QueryEditor>(quaberiaObject, (Objects.Task)context.Instance, parameters))
+				using (QuaberiaObjectForm<QueryEditor> f = new QuaberiaObjectForm<QueryEditor>(quaberiaObject, (Task)context.Instance, parameters))
 				{
 					if (f.ShowDialog() == DialogResult.OK)
 					{

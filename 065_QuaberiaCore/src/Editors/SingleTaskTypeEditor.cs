@@ -55,7 +55,7 @@ namespace Quaberia.Core.Editors
 
 				// The value must be a task. If the value is null, reading Name on the next lines
 				// throws, and the catch returns the value unchanged.
-				Objects.Task task = (Objects.Task)value;
+				Task task = (Task)value;
 
 				using (TaskEditorForm taskEditorForm = new TaskEditorForm())
 				{
@@ -71,7 +71,7 @@ namespace Quaberia.Core.Editors
 					{
 						// Cancel restores the original task. Any other result that is not OK also
 						// leaves the original task in place.
-						task = (Objects.Task)value;
+						task = (Task)value;
 					}
 				}
 				return task;

@@ -411,7 +411,7 @@ namespace Quaberia.Core.Extensions
 			var fileName = quaberiaObject.LastCalculatedValue = (string)actualQuaberiaObject;
 
 			// If the value provided is NOT a file or we need to decrypt
-			if ((actualQuaberiaObject.Type == QuaberiaObjectType.TextValue && !File.Exists(fileName)) || (actualQuaberiaObject.Type != QuaberiaObjectType.TextValue && actualQuaberiaObject.UseEncryption))
+			if ((actualQuaberiaObject.Type == QuaberiaObjectType.StaticValue && !File.Exists(fileName)) || (actualQuaberiaObject.Type != QuaberiaObjectType.StaticValue && actualQuaberiaObject.UseEncryption))
 			{
 				string tempFile = null;
 
@@ -421,13 +421,13 @@ namespace Quaberia.Core.Extensions
 					tempFile = Path.GetTempFileName();
 
 					// If not a file, write out the string value
-					if (actualQuaberiaObject.Type == QuaberiaObjectType.TextValue && !File.Exists(fileName))
+					if (actualQuaberiaObject.Type == QuaberiaObjectType.StaticValue && !File.Exists(fileName))
 					{
 						File.WriteAllText(tempFile, fileName);
 					}
 					else
 					{
-						// We're non-TextValue Type so we still need encryption
+						// We're non-StaticValue Type so we still need encryption
 						using (var fileStream = File.OpenRead(fileName))
 						{
 							using (var decryptedFileStream = fileStream.Decrypt(false))
@@ -468,7 +468,7 @@ namespace Quaberia.Core.Extensions
 			var fileName = quaberiaObject.LastCalculatedValue = (string)actualQuaberiaObject;
 
 			// If the value provided is NOT a file or we need to decrypt
-			if ((actualQuaberiaObject.Type == QuaberiaObjectType.TextValue && !File.Exists(fileName)) || (actualQuaberiaObject.Type != QuaberiaObjectType.TextValue && actualQuaberiaObject.UseEncryption))
+			if ((actualQuaberiaObject.Type == QuaberiaObjectType.StaticValue && !File.Exists(fileName)) || (actualQuaberiaObject.Type != QuaberiaObjectType.StaticValue && actualQuaberiaObject.UseEncryption))
 			{
 				string tempFile = null;
 
@@ -478,13 +478,13 @@ namespace Quaberia.Core.Extensions
 					tempFile = Path.GetTempFileName();
 
 					// If not a file, write out the string value
-					if (actualQuaberiaObject.Type == QuaberiaObjectType.TextValue && !File.Exists(fileName))
+					if (actualQuaberiaObject.Type == QuaberiaObjectType.StaticValue && !File.Exists(fileName))
 					{
 						File.WriteAllText(tempFile, fileName);
 					}
 					else
 					{
-						// We're non-TextValue Type so we still need encryption
+						// We're non-StaticValue Type so we still need encryption
 						using (var fileStream = File.OpenRead(fileName))
 						{
 							using (var decryptedFileStream = fileStream.Decrypt(false))

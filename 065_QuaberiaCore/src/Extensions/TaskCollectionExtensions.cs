@@ -103,11 +103,11 @@ namespace Quaberia.Core.Extensions
                         {
                             // Cancellation overrides whatever result the task produced and stops
                             // the loop before any on-failure handling.
-                            result = workflow.LastResult = task.LastResult = ResultCode.Cancel;
+                            result = workflow.LastResult = task.LastResult = ResultCode.Cancelled;
                             break;
                         }
                         // A Break result stops the remaining tasks but returns the task's own
-                        // result, not Cancel.
+                        // result, not Cancelled.
                         if (task.LastResult == ResultCode.Break)
                         {
                             break;

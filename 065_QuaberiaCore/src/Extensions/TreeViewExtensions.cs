@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Forms.ControlUpdaters;
 
 namespace Quaberia.Core.Extensions {
     public static class TreeViewExtensions {

@@ -66,8 +66,8 @@ namespace Quaberia.Core.Forms
             _connectionAccessLevel = RunTime.UserManager.AreaAccess("Connections");
             // New needs write access to Connections and is never offered in runtime mode.
             // Read-only users get View in place of Edit.
-            btnNew.Enabled = !runtimeMode && _connectionAccessLevel == AccessLevel.Write;
-            if (_connectionAccessLevel == AccessLevel.Read)
+            btnNew.Enabled = !runtimeMode && _connectionAccessLevel == AccessLevel.Manage;
+            if (_connectionAccessLevel == AccessLevel.View)
                 btnEdit.Text = "View";
 
             string connectionType = Helpers.ConnectionHelper.GetConnectionTypeName(typeof(T));
@@ -158,9 +158,9 @@ namespace Quaberia.Core.Forms
         private void ToggleButtons(bool enabled)
         {
             // The cast runs only when enabled is true, so callers must pass true only while an
-            // item is selected. Edit stays off for remote connections and for users with Forbidden
+            // item is selected. Edit stays off for remote connections and for users with no
             // access.
-            btnEdit.Enabled = enabled && _connectionAccessLevel != AccessLevel.Forbidden && !((Connection)lbConnections.SelectedItem).IsRemote;
+            btnEdit.Enabled = enabled && _connectionAccessLevel != AccessLevel.None && !((Connection)lbConnections.SelectedItem).IsRemote;
             btnSetAll.Enabled = enabled;
             btnClear.Enabled = enabled;
         }

@@ -142,9 +142,9 @@ namespace Quaberia.Core.Forms
                             else if (_quaberiaObject.Value is List<string>)
                             {
                                 _list = new List<QuaberiaObject>();
-                                foreach (var value in _quaberiaObject.Value as List<string>)
+                                foreach (var item in _quaberiaObject.Value as List<string>)
                                 {
-                                    _list.Add(new QuaberiaObject(value));
+                                    _list.Add(new QuaberiaObject(item));
                                 }
                             }
                         }
@@ -799,9 +799,9 @@ namespace Quaberia.Core.Forms
 
         private void cmbType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Administrate access lets the user change the encryption option. View access only
+            // Manage access lets the user change the encryption option. View access only
             // lets them see encrypted text.
-            bool encryptionAccessForced = RunTime.UserManager.AreaAccess("Encrypted Data") == AccessLevel.Administrate;
+            bool encryptionAccessForced = RunTime.UserManager.AreaAccess("Encrypted Data") == AccessLevel.Manage;
             bool encryptionAccessAllowed = encryptionAccessForced || RunTime.UserManager.AreaAccess("Encrypted Data") == AccessLevel.View;
 
             var dataType = (QuaberiaObjectType)cmbType.SelectedValue;

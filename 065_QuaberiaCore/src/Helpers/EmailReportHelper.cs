@@ -15,6 +15,7 @@ namespace Quaberia.Core.Helpers
     using System.Data;
     using Quaberia.Core.Database;
     using Quaberia.Core.Properties;
+    using Settings = Quaberia.Core.Settings;
 
     public class EmailReportHelper
     {

@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
 using Quaberia.Api.Client;
+using Quaberia.Common.Encryption;
 using Quaberia.Common.Model;
 using Quaberia.Common.Serialization;
 using Newtonsoft.Json;
@@ -82,7 +83,7 @@ namespace Quaberia.Core.Helpers
 				// below depends on whether it returns that same object.
 				var tuple2 = (configurationModel != null) ? quaberiaApiClient.Get(resource, configurationModel) : quaberiaApiClient.Get(resource);
 
-				if (tuple2.successful)
+				if (tuple2.success)
 				{
 					//only need to overwrite the file if the configuration file is not the file we read from
 					if (configurationModel != tuple2.configurationModel)
@@ -106,7 +107,7 @@ namespace Quaberia.Core.Helpers
 				}
 				else
 				{
-					return (false, null, tuple2.errorMessage, tuple2.exception);
+					return (false, null, tuple2.message, tuple2.exception);
 				}
 			}
 			else
@@ -184,7 +185,7 @@ namespace Quaberia.Core.Helpers
 			// Only the last path segment names the file; for example "config/smtp" becomes
 			// "smtp.xml". With no slash, LastIndexOf gives -1 and the whole resource is used.
 			string configurationFilename = resource.Substring(resource.LastIndexOf("/") + 1) + ".xml";
-			configurationFilename = configurationFilename.RemoveInvalidCharactersFromFilename();
+			configurationFilename = configurationFilename.ReplaceInvalidCharactersInFilename(string.Empty);
 
 			string configurationFileFolder = Path.Combine(RunTime.WorkingDirectory, "Remote Configuration Files");
 

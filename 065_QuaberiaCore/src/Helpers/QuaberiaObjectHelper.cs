@@ -44,7 +44,7 @@ namespace Quaberia.Core.Helpers
         /// Pass resetStackOverflowCounter as false on recursive calls so the counters keep growing
         /// across nested lookups and the limit can trip.
         /// </summary>
-        public static string GetObjectValue(QuaberiaObject quaberiaObject, bool autoCreateFileAndDirectory = true, bool resetStackOverflowCounter = true, bool allowPathsWithWildcards = false)
+        public static string GetObjectValue(this QuaberiaObject quaberiaObject, bool autoCreateFileAndDirectory = true, bool resetStackOverflowCounter = true, bool allowPathsWithWildcards = false)
         {
             string output = String.Empty;
 
@@ -232,7 +232,7 @@ namespace Quaberia.Core.Helpers
         /// Returns the object a PreviousValue or TaskProperty points at, or the input itself for
         /// other types or when there is no active workflow.
         /// </summary>
-        internal static QuaberiaObject GetInputValue(QuaberiaObject input)
+        internal static QuaberiaObject GetInputValue(this QuaberiaObject input)
         {
             QuaberiaObject output = input;
 
@@ -259,7 +259,7 @@ namespace Quaberia.Core.Helpers
         /// For indirect types the encryption flag is taken from the target object, not from the
         /// pointer.
         /// </summary>
-        public static bool GetUseEncryptionValue(QuaberiaObject quaberiaObject)
+        public static bool GetUseEncryptionValue(this QuaberiaObject quaberiaObject)
         {
             return GetInputValue(quaberiaObject).UseEncryption;
         }

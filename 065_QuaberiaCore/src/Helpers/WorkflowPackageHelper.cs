@@ -303,7 +303,7 @@ namespace Quaberia.Core.Helpers
             {
                 variableNames.Add(quaberiaObject.Value.ToString());
             }
-            else if (quaberiaObject.Type == QuaberiaObjectType.String && quaberiaObject.UseRazorEngine)
+            else if (quaberiaObject.Type == QuaberiaObjectType.StaticValue && quaberiaObject.UseRazorEngine)
             {
                 var regex = new Regex("Context\\.Application\\[\"[\\w\\s-_\\.]+\"\\]");
                 var matches = regex.Matches(quaberiaObject.Value.ToString());

@@ -16,11 +16,11 @@ namespace Quaberia.Core.Interfaces
         /// <summary>
         /// Updates the record matched by the filters.
         /// </summary>
-        bool UpdateTruthRecord(ref TruthRecord truthUpdate, string id, string internalId, string externalId, string typeName, string compositeKey, short? purge, string workflowId);
+        bool UpdateTruthRecord(ref TruthRecord truthUpdate, string id, string internalId, string externalId, string typeName, string compositeKey, short? purge, string workflowId = null);
         /// <summary>
         /// Deletes the records matched by the filters.
         /// </summary>
-        bool DeleteTruthRecord(string id, string internalId, string externalId, string typeName, string compositeKey, short? purge, string workflowId);
+        bool DeleteTruthRecord(string id, string internalId, string externalId, string typeName, string compositeKey, short? purge, string workflowId = null);
         /// <summary>
         /// Returns every record matched by the filters.
         /// </summary>

@@ -69,7 +69,7 @@ namespace Quaberia.Core.Log
         /// <param name="fullHouseKeeping">When false, at most one batch of jobs is removed.</param>
         public void PerformHouseKeeping(Workflow workflow, bool fullHouseKeeping)
         {
-            if (workflow.LogHouseKeeping.Type != LogHouseKeepingSettingsTypeEnum.NoLimit)
+            if (workflow.LogHouseKeeping.Type != LogHouseKeepingSettingsTypeEnum.NotEnabled)
             {
                 IEnumerable<Job> jobs = null;
                 if (workflow.LogHouseKeeping.Type == LogHouseKeepingSettingsTypeEnum.NumberOfDays)

@@ -266,7 +266,7 @@ namespace Quaberia.Core.Log
         /// </summary>
         public void DeleteLog(int id)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.DELETE, "delete logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.Manage, "delete logs");
 
             _logRepository.DeleteLog(id);
             _logRepository.SubmitChanges();
@@ -274,7 +274,7 @@ namespace Quaberia.Core.Log
 
         public void DeleteLogsForJobItem(DateTime startDate, DateTime endDate)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.DELETE, "delete logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.Manage, "delete logs");
 
             _logRepository.DeleteLogsForJobItem(startDate, endDate);
             _logRepository.SubmitChanges();
@@ -282,7 +282,7 @@ namespace Quaberia.Core.Log
 
         public void DeleteLogsForJob(int jobId)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.DELETE, "delete logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.Manage, "delete logs");
 
             _logRepository.DeleteLogsForJob(jobId);
             _logRepository.SubmitChanges();
@@ -290,7 +290,7 @@ namespace Quaberia.Core.Log
 
         public void DeleteLogsForWorkflow(string workflowId)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.DELETE, "delete logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.Manage, "delete logs");
 
             _logRepository.DeleteLogsForWorkflow(workflowId);
             _logRepository.SubmitChanges();
@@ -298,7 +298,7 @@ namespace Quaberia.Core.Log
 
         public DataTable ListLogsForJob(int jobNumber, int logCount = -1)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.READ, "view logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.View, "view logs");
 
             return ToDataTable(_logRepository.ListLogsForJob(jobNumber, logCount));
         }
@@ -308,14 +308,14 @@ namespace Quaberia.Core.Log
         /// </summary>
         public DataTable GetLogPageForWorkflow(string workflowId, int recordsPerPage, int pageNo, string date)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.READ, "view logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.View, "view logs");
 
             return ToDataTable(_logRepository.GetLogPageForWorkflow(workflowId, recordsPerPage, pageNo, date));
         }
 
         public DataTable GetLogPageForJob(int jobId, DateTime startDate, DateTime endDate, int recordsPerPage, int pageNo, string like = null)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.READ, "view logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.View, "view logs");
 
             return ToDataTable(_logRepository.GetLogPageForJob(jobId, startDate, endDate, recordsPerPage, pageNo, like));
         }
@@ -325,7 +325,7 @@ namespace Quaberia.Core.Log
         /// </summary>
         public int GetLogPagesForJob(int jobId, DateTime startDate, DateTime endDate, int recordsPerPage, string like = null)
         {
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.READ, "view logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.View, "view logs");
 
             int pageCount = 0;
 
@@ -369,7 +369,7 @@ namespace Quaberia.Core.Log
         public void ExportLogsForJob(int jobId, string outputFile)
         {
             // Export checks the DELETE access level, not READ.
-            RunTime.AssertUserAccess("Workflow History", AccessLevel.DELETE, "export logs");
+            RunTime.AssertUserAccess("Workflow History", AccessLevel.Manage, "export logs");
 
             List<LogEntry> logs = _logRepository.ListLogsForJob(jobId).ToList();
 

@@ -81,7 +81,7 @@ namespace Quaberia.Core.Log
             {
                 // The end date and Unknown result are overwritten by EndReport. Runs started in UI
                 // mode are recorded as user-triggered; all others are recorded as scheduled.
-                CurrentJobNumber = _reportingRepository.InsertJob(workflowId, startDate, new DateTime(1980, 1, 1), ResultCode.Unknown, RunTime.UIMode ? JobTriggerEnum.User : JobTriggerEnum.Schedule);
+                CurrentJobNumber = _reportingRepository.InsertJob(workflowId, startDate, new DateTime(1980, 1, 1), ResultCode.Unknown, RunTime.UIMode ? JobTriggerEnum.Manual : JobTriggerEnum.Schedule);
             }
             catch (Exception ex)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
+using Quaberia.Common.Encryption;
 using Quaberia.Core.Helpers;
 
 namespace Quaberia.Core.Objects

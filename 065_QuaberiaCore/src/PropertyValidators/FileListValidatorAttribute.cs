@@ -137,7 +137,7 @@ namespace Quaberia.Core.PropertyValidators
         }
 
         /// <summary>
-        /// For FileType.File, each listed path must exist, and the first missing path ends the
+        /// For FileType.Input, each listed path must exist, and the first missing path ends the
         /// check with its name. Other file types rerun PreValidate.
         /// </summary>
         protected override bool RuntimeValidate(QuaberiaObject input, out string errorMessage)
@@ -148,7 +148,7 @@ namespace Quaberia.Core.PropertyValidators
             {
                 try
                 {
-                    if (this._fileType == FileType.File)
+                    if (this._fileType == FileType.Input)
                     {
                         List<string> list;
                         if (!this.GetFileList(input, out list, out errorMessage))

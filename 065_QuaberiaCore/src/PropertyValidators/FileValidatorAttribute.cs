@@ -81,7 +81,7 @@ namespace Quaberia.Core.PropertyValidators
         }
 
         /// <summary>
-        /// For FileType.File, the file must exist on disk at run time. Other file types repeat the
+        /// For FileType.Input, the file must exist on disk at run time. Other file types repeat the
         /// pre-run checks.
         /// </summary>
         protected override bool RuntimeValidate(QuaberiaObject input, out string errorMessage)
@@ -93,7 +93,7 @@ namespace Quaberia.Core.PropertyValidators
                 try
                 {
                     string objectValue = QuaberiaObjectHelper.GetObjectValue(input, true, true, false);
-                    if (this._fileType == FileType.File)
+                    if (this._fileType == FileType.Input)
                     {
                         flag = System.IO.File.Exists(objectValue);
                         if (!flag)

@@ -81,12 +81,12 @@ public class ConnectionWizardForm : Form
 
     private void Initialize(Connection connection, Type connectionType)
     {
-        RunTime.AssertUserAccess("Connections", AccessLevel.Read, "open the connection wizard");
+        RunTime.AssertUserAccess("Connections", AccessLevel.View, "open the connection wizard");
         this.InitializeComponent();
         this._types = new Dictionary<string, Type>();
         this._connection = connection;
-        // Anything short of Modify access, including Read, opens the dialog read-only.
-        this._viewOnlyMode = RunTime.UserManager.AreaAccess("Connections") != AccessLevel.Modify;
+        // Anything short of Manage access, including View, opens the dialog read-only.
+        this._viewOnlyMode = RunTime.UserManager.AreaAccess("Connections") != AccessLevel.Manage;
         this.firstPanel.Visible = true;
         this.secondPanel.Visible = false;
         // Must run before SetConnectionDefaults, which reads the selected type. Selecting an item

@@ -144,7 +144,7 @@ namespace Quaberia.Core.UI
         /// </summary>
         /// <param name="filePath">The path of the file to load.</param>
         /// <param name="isEncrypted">Whether the file is encrypted.</param>
-        public async Task LoadDocumentAsync(string filePath, bool isEncrypted = false)
+        public async System.Threading.Tasks.Task LoadDocumentAsync(string filePath, bool isEncrypted = false)
         {
             try
             {

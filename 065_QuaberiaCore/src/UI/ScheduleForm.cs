@@ -8,6 +8,8 @@ using Quaberia.Core.Helpers;
 
 namespace Quaberia.Core.UI
 {
+    using Task = Microsoft.Win32.TaskScheduler.Task;
+
     public partial class ScheduleForm : Form
     {
         string _workflowPath;

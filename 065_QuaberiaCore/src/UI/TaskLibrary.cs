@@ -14,10 +14,10 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Extensions;
 
-using Task = Quaberia.Core.Objects.TaskInfo;
-
 namespace Quaberia.Core.UI
 {
+    using Task = Quaberia.Core.Objects.TaskInfo;
+
     /// <summary>
     /// Side panel that shows two top-level folders, one for tasks and one for integration
     /// templates. Each has a cached copy of its full tree, which is shown whenever fewer than two

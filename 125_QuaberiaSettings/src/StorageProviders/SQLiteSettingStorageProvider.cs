@@ -263,7 +263,7 @@ namespace Quaberia.Settings.StorageProviders
         /// <param name="scopeName">Name of the scope of the setting to retrieve.</param>
         /// <param name="scopeValue">Value of the scope of the setting to retrieve. This can be null for scopes that don't have a variable value.</param>
         /// <returns>A tuple whose second member is the serialized setting value, and whose third member is the date at which the requested setting value was last updated (or <c>null</c> if it cannot be read). If the requested setting value does not exist in the underlying storage, then the tuple returned is <c>(false, null, null)</c>.</returns>
-        public (bool exists, string serializedValue, DateTime? lastUpdatedAt) GetSetting(string settingName, string scopeName, string scopeValue)
+        public (bool Exist, string Value, DateTime? LastUpdatedAt) GetSetting(string settingName, string scopeName, string scopeValue)
         {
             //Build query
             string query = "SELECT Value, LastUpdatedAt FROM Setting WHERE Name = @settingName AND ScopeName = @scopeName";

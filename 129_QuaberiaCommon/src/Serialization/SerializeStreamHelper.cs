@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Quaberia.Common.Serialization
+{
+    /// <summary>
+    /// Reads and writes objects as XML on streams, optionally under another root element name or
+    /// with extra known types.
+    /// </summary>
+    public static class SerializeStreamHelper
+    {
+        public static void Serialize<T>(Stream stream, T value)
+        {
+            Serialize(stream, value, CreateSerializer(value?.GetType() ?? typeof(T), null, null));
+        }
+
+        public static void Serialize<T>(Stream stream, T value, string rootName)
+        {
+            Serialize(stream, value, CreateSerializer(value?.GetType() ?? typeof(T), rootName, null));
+        }
+
+        public static void Serialize<T>(Stream stream, T value, Type[] extraTypes)
+        {
+            Serialize(stream, value, CreateSerializer(value?.GetType() ?? typeof(T), null, extraTypes));
+        }
+
+        public static T Deserialize<T>(Stream stream)
+        {
+            return (T)CreateSerializer(typeof(T), null, null).Deserialize(stream);
+        }
+
+        public static T Deserialize<T>(Stream stream, string rootName)
+        {
+            return (T)CreateSerializer(typeof(T), rootName, null).Deserialize(stream);
+        }
+
+        public static T Deserialize<T>(Stream stream, string rootName, Type[] extraTypes)
+        {
+            return (T)CreateSerializer(typeof(T), rootName, extraTypes).Deserialize(stream);
+        }
+
+        private static void Serialize(Stream stream, object value, XmlSerializer serializer)
+        {
+            var settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true, CloseOutput = false };
+            using (var writer = XmlWriter.Create(stream, settings))
+            {
+                serializer.Serialize(writer, value);
+            }
+        }
+
+        private static XmlSerializer CreateSerializer(Type type, string rootName, Type[] extraTypes)
+        {
+            if (!string.IsNullOrEmpty(rootName))
+                return new XmlSerializer(type, null, extraTypes ?? new Type[0], new XmlRootAttribute(rootName), null);
+            return extraTypes == null ? new XmlSerializer(type) : new XmlSerializer(type, extraTypes);
+        }
+    }
+}
