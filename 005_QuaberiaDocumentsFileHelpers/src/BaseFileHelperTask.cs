@@ -41,9 +41,9 @@ namespace Quaberia.Documents.FileHelpers
             : base()
         {
             Name = "Base File HelperTask";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.TextFile, "file_helper_base.xml");
-            ErrorFile = new QuaberiaObject(QuaberiaObjectType.TextFile, "file_helper_base_error.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "file_helper_base.xml");
+            ErrorFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "file_helper_base_error.xml");
         }
 
         #region Helpers

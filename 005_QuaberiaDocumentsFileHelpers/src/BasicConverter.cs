@@ -34,9 +34,9 @@ namespace Quaberia.Documents.FileHelpers
             : base()
         {
             Name = "Basic Converter";
-            ConvertClass = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.TextFile, "file_helper_basic.xml");
-            ErrorFile = new QuaberiaObject(QuaberiaObjectType.TextFile, "file_helper_basic_error.xml");
+            ConvertClass = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "file_helper_basic.xml");
+            ErrorFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "file_helper_basic_error.xml");
             SkipLines = 0;
         }
         #endregion
@@ -60,7 +60,7 @@ namespace Quaberia.Documents.FileHelpers
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject retField = new QuaberiaObject(QuaberiaObjectType.TextFile);
+            QuaberiaObject retField = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -101,13 +101,13 @@ namespace Quaberia.Documents.FileHelpers
                 // an exception marks the task Failed.
                 WriteErrors(engine);
 
-                LastResult = ResultCode.Successful;
+                LastResult = ResultCode.Success;
                 retField = OutputFile.ToTaskReturnFile();
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

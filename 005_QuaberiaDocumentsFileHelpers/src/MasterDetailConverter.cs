@@ -37,10 +37,10 @@ namespace Quaberia.Documents.FileHelpers
             : base()
         {
             Name = "Master Detail Converter";
-            MasterConvertClass = new QuaberiaObject(QuaberiaObjectType.String);
-            DetailConvertClass = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.TextFile, "file_helper_master_detail.xml");
-            ErrorFile = new QuaberiaObject(QuaberiaObjectType.TextFile, "file_helper_master_detail_error.xml");
+            MasterConvertClass = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            DetailConvertClass = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "file_helper_master_detail.xml");
+            ErrorFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "file_helper_master_detail_error.xml");
         }
         #endregion
 
@@ -50,7 +50,7 @@ namespace Quaberia.Documents.FileHelpers
             // Stored so the base ProgressChange can report through this run's progress sink.
             _progress = progress;
             progress.Update(0);
-            QuaberiaObject retField = new QuaberiaObject(QuaberiaObjectType.TextFile);
+            QuaberiaObject retField = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 Type masterType = CreateClass(MasterConvertClass);
@@ -95,13 +95,13 @@ namespace Quaberia.Documents.FileHelpers
                     SerializeStreamHelper.Serialize(os, listMasterDetails, new Type[] { masterType, detailType });
                 }
 
-                LastResult = ResultCode.Successful;
+                LastResult = ResultCode.Success;
                 retField = OutputFile.ToTaskReturnFile();
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return retField;

@@ -6,10 +6,8 @@ using SelectPdf;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.ExtensionMethods;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Utilities.Files;
 
 namespace Quaberia.Documents.PDF
 {
@@ -35,14 +33,14 @@ namespace Quaberia.Documents.PDF
         [Category("File Settings")]
         [DisplayName("Output File")]
         [Description("The file to save the converted PDF document to. If left blank, the input file name will be used.")]
-        public QuaberiaObject OutputFile { get; set; } = new QuaberiaObject(QuaberiaObjectType.File);
+        public QuaberiaObject OutputFile { get; set; } = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
         public HtmlToPdf()
         {
             Name = "HTML to PDF";
             // The default input is an empty folder object, so a task run without setting it has
             // one blank path to convert, which fails the existence check.
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Folder);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.UriValue);
             PDFSize = PdfPageSize.A4;
             PDFOrientation = PdfPageOrientation.Portrait;
         }
@@ -52,7 +50,7 @@ namespace Quaberia.Documents.PDF
             List<string> files = new List<string>();
             // A list input contributes each path; any other value is converted implicitly to a
             // single path string.
-            if (InputFile.HasValue && InputFile.Type == QuaberiaObjectType.List)
+            if (InputFile.HasValue && InputFile.Type == QuaberiaObjectType.ListValue)
             {
                 foreach (string file in (List<string>)InputFile)
                 {
@@ -94,19 +92,19 @@ namespace Quaberia.Documents.PDF
 
             }
 
-            // Any run with at least one success ends as Warning, not Success; only a run where
-            // every file failed ends as Failure.
+            // Any run with at least one success ends as Success; only a run where
+            // every file failed ends as Fail.
             if (this.InCount == 0 && this.OutCount == 0)
             {
-                this.LastResult = ResultCode.NoWork;
+                this.LastResult = ResultCode.SuccessNoData;
             }
             else if (this.InCount > 0 && this.OutCount > 0)
             {
-                this.LastResult = ResultCode.Warning;
+                this.LastResult = ResultCode.Success;
             }
             else if (this.InCount > 0 && this.OutCount == 0)
             {
-                this.LastResult = ResultCode.Failure;
+                this.LastResult = ResultCode.Fail;
             }
             return this.LastResult.ToString();
         }

@@ -2,13 +2,10 @@ using System;
 using System.ComponentModel;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.ExtensionMethods;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Utilities.PDF;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
-using System.Drawing;
 using PdfSharp.Pdf.IO;
 
 namespace Quaberia.Documents.PDF
@@ -43,10 +40,10 @@ namespace Quaberia.Documents.PDF
         public MergePdfTask()
         {
             Name = "Overlay PDFs";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Folder);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.UriValue);
             // Defaults to a fixed file name, so outputs overwrite each other unless it is changed.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "merged_pdf.pdf");
-            BackgroundFile = new QuaberiaObject(QuaberiaObjectType.File);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "merged_pdf.pdf");
+            BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
 
@@ -57,7 +54,7 @@ namespace Quaberia.Documents.PDF
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 using (var ip = this.InputFile.OpenRead("Input File"))
@@ -81,7 +78,7 @@ namespace Quaberia.Documents.PDF
                         var gfx = XGraphics.FromPdfPage(inPage, XGraphicsPdfPageOptions.Prepend);
                         // The template is drawn at the page origin at its own size and is not
                         // scaled to the page.
-                        gfx.DrawImage(backDrop, new Point(0, 0));
+                        gfx.DrawImage(backDrop, new XPoint(0, 0));
                     }
 
                     newDocument.Save(w);
@@ -96,7 +93,7 @@ namespace Quaberia.Documents.PDF
             {
                 log.Error(ex);
                 this.ErrorCount = 1;
-                this.LastResult = ResultCode.Failure;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -61,7 +61,7 @@ namespace Quaberia.Dashboards.Core
 
             DashboardSettings = new DashboardPageSettings();
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "dashboard.html");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "dashboard.html");
 
             this.HtmlRendering = HtmlRenderingEnum.Local;
         }
@@ -99,7 +99,7 @@ namespace Quaberia.Dashboards.Core
 
                 RazorTemplateTask task = new RazorTemplateTask()
                 {
-                    TemplateFile = new QuaberiaObject(QuaberiaObjectType.Text, Properties.Resources.DashboardTemplate),
+                    TemplateFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, Properties.Resources.DashboardTemplate),
                     OutputFile = this.OutputFile,
 
                     Parent = this.Parent,
@@ -123,7 +123,7 @@ namespace Quaberia.Dashboards.Core
         /// </summary>
         protected ResultCode PopulateDashboardPage()
         {
-            ResultCode result = ResultCode.Succeed;
+            ResultCode result = ResultCode.Success;
 
             this.InCount = DashboardSettings.Elements.Count;
 
@@ -145,7 +145,7 @@ namespace Quaberia.Dashboards.Core
             {
                 if (this.Parent.Progress.Cancelled)
                 {
-                    result = ResultCode.Cancel;
+                    result = ResultCode.Cancelled;
                     break;
                 }
 
@@ -162,7 +162,7 @@ namespace Quaberia.Dashboards.Core
                     this.Parent.Log.Error(ex);
                     // A thrown exception is handled like a failed result, so the branch below
                     // counts the error and stops the loop.
-                    result = ResultCode.Failed;
+                    result = ResultCode.Fail;
                 }
 
                 if (result.Success())
@@ -193,11 +193,11 @@ namespace Quaberia.Dashboards.Core
                     NumericElementData data = pageElement.Data as NumericElementData;
                     if (data != null && data.TargetPercentage.HasValue)
                     {
-                        this.Parent.Log.Debug($"Successfully calculated the value for the '{pageElement.Title}' element: {data.FormattedValue} ({Math.Abs(data.TargetPercentage.Value)}% {(data.TargetPercentage >= 0 ? "above" : "below")} target).", LogLevelEnum.Debug);
+                        this.Parent.Log.Debug($"Successfully calculated the value for the '{pageElement.Title}' element: {data.FormattedValue} ({Math.Abs(data.TargetPercentage.Value)}% {(data.TargetPercentage >= 0 ? "above" : "below")} target).", LogLevelEnum.Task);
                     }
                     else
                     {
-                        this.Parent.Log.Debug($"Successfully calculated the value for the '{pageElement.Title}' element: {element.FormattedValue}.", LogLevelEnum.Debug);
+                        this.Parent.Log.Debug($"Successfully calculated the value for the '{pageElement.Title}' element: {element.FormattedValue}.", LogLevelEnum.Task);
                     }
                     this.DashboardPage.Elements.Add(pageElement);
 
@@ -207,7 +207,7 @@ namespace Quaberia.Dashboards.Core
                 {
                     this.Parent.Log.Error($"Failed to get the value of the '{element.Title}' element.");
                     this.ErrorCount++;
-                    result = ResultCode.Failed;
+                    result = ResultCode.Fail;
 
                     break;
                 }

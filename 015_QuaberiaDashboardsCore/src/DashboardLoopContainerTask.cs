@@ -66,10 +66,10 @@ namespace Quaberia.Dashboards.Core
 
                 this.LastResult = this.Tasks.Run(this.Parent, progress, log, input, this.ChildTasksCanResume());
 
-                // If nothing went wrong but the result was 'None', change this to a success
-                if (this.LastResult == ResultCode.None)
+                // If nothing went wrong but the result was 'Unknown', change this to a success
+                if (this.LastResult == ResultCode.Unknown)
                 {
-                    this.LastResult = ResultCode.Succeed;
+                    this.LastResult = ResultCode.Success;
                 }
 
                 // Server-side rendering means that we need to upload the Dashboard object
@@ -78,7 +78,7 @@ namespace Quaberia.Dashboards.Core
                 {
                     if (!this.UploadDashboard())
                     {
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
 
@@ -87,7 +87,7 @@ namespace Quaberia.Dashboards.Core
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -9,12 +9,12 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Objects.DataGridViewItems;
 using Quaberia.Core.PropertyValidators;
 using Quaberia.Filesystem.Helpers;
 using Quaberia.Filesystem.Objects;
 using Directory = System.IO.Directory;
 using File = System.IO.File;
+using FileHelper = Quaberia.Filesystem.Helpers.FileHelper;
 using Path = System.IO.Path;
 
 namespace Quaberia.Filesystem
@@ -45,8 +45,8 @@ namespace Quaberia.Filesystem
             Name = Consts.Task.ArchiveWorkflowData;
             // Default archive folder is the relative path "Archive"; it is created on first run if
             // missing.
-            ArchiveDirectory = new QuaberiaObject(QuaberiaObjectType.Directory, "Archive");
-            ExternalFilesAndDirectories = new QuaberiaObject(QuaberiaObjectType.List);
+            ArchiveDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue, "Archive");
+            ExternalFilesAndDirectories = new QuaberiaObject(QuaberiaObjectType.ListValue);
             HouseKeepingSettings = new HouseKeepingSettings();
         }
 
@@ -75,7 +75,7 @@ namespace Quaberia.Filesystem
                 
                 var zip = new ZipFiles();
                 zip.Parent = Parent;
-                zip.Files = new QuaberiaObject(QuaberiaObjectType.List, filesToArchive);
+                zip.Files = new QuaberiaObject(QuaberiaObjectType.ListValue, filesToArchive);
                 // The name "archive.zip" is made unique by the prepended timestamp, so runs do not
                 // overwrite each other.
                 zip.OutputFile = (QuaberiaObject)Path.Combine(archivePath, "archive.zip");
@@ -106,7 +106,7 @@ namespace Quaberia.Filesystem
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();
@@ -195,7 +195,7 @@ namespace Quaberia.Filesystem
                     //delete them 
                     var delete = new DeleteFile();
                     delete.Parent = Parent;
-                    delete.InputFile = new QuaberiaObject(QuaberiaObjectType.List, files.Select(file => file.FullName).ToList());
+                    delete.InputFile = new QuaberiaObject(QuaberiaObjectType.ListValue, files.Select(file => file.FullName).ToList());
                     // Input is null here, unlike the other calls; DeleteFile's shown code never
                     // reads it.
                     delete.Run(_progress, _log, null);

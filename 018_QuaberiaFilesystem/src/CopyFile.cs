@@ -34,8 +34,8 @@ namespace Quaberia.Filesystem
         public CopyFile()
         {
             Name = Consts.Task.CopyFile;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             PrependTimestamp = false;
             // A sortable timestamp down to ten-thousandths of a second, so close copies rarely
             // share a name.
@@ -46,7 +46,7 @@ namespace Quaberia.Filesystem
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var output = new QuaberiaObject(QuaberiaObjectType.File);
+            var output = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 InCount = 1;
@@ -75,7 +75,7 @@ namespace Quaberia.Filesystem
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return output;

@@ -31,7 +31,7 @@ namespace Quaberia.Filesystem
         public DeleteFile()
         {
             Name = Consts.Task.DeleteFile;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             RecycleBin = false;
         }
         
@@ -75,7 +75,7 @@ namespace Quaberia.Filesystem
             catch (Exception ex)
             {
                 // Only ex.Message is logged here, not the whole exception.
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
                 log.Error(ex.Message);
             }

@@ -10,6 +10,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.PropertyValidators;
 using Quaberia.Filesystem.Helpers;
 using File = System.IO.File;
+using FileHelper = Quaberia.Filesystem.Helpers.FileHelper;
 
 namespace Quaberia.Filesystem
 {
@@ -29,7 +30,7 @@ namespace Quaberia.Filesystem
         public FileExists()
         {
             Name = Consts.Task.IfFileExists;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // -1 turns the size check off; 0 then means the file must be non-empty.
             MinimumLength = -1;
         }

@@ -34,13 +34,13 @@ namespace Quaberia.Filesystem
             Name = "Find And Replace Text";
 
             //set default properties
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // Defaults to rewriting the input in place, so OutputFile is ignored for the
             // destination unless this is turned off.
             OverwriteInputFile = true;
-            Find = new QuaberiaObject(QuaberiaObjectType.String);
-            Replace = new QuaberiaObject(QuaberiaObjectType.String);
+            Find = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Replace = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -51,13 +51,13 @@ namespace Quaberia.Filesystem
         [DisplayName("Input File")]
         [DescriptionAttribute("The file you want to remove characters from.")]
         [RequiredFieldValidatorAttribute()]
-        [FileValidatorAttribute(FileType.Source)]
+        [FileValidatorAttribute(FileType.Input)]
         public QuaberiaObject InputFile { get; set; }
 
         [CategoryAttribute("File Settings")]
         [DisplayName("Output File")]
         [DescriptionAttribute("The file to output the result to, if not overwriting the input file.")]
-        [FileValidatorAttribute(FileType.Destination)]
+        [FileValidatorAttribute(FileType.Output)]
         public QuaberiaObject OutputFile { get; set; }
 
         [CategoryAttribute("File Settings")]
@@ -88,7 +88,7 @@ namespace Quaberia.Filesystem
         {
             //init
             progress.Update(0);
-            QuaberiaObject taskReturn = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject taskReturn = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -102,7 +102,7 @@ namespace Quaberia.Filesystem
                     //if overwriting the input, create the temp destination file
                     destination = new QuaberiaObject()
                     {
-                        Type = QuaberiaObjectType.File,
+                        Type = QuaberiaObjectType.FileValue,
                         Value = Path.GetTempFileName(),
                         UseEncryption = QuaberiaObjectHelper.GetUseEncryptionValue(OutputFile)
                     };
@@ -114,7 +114,7 @@ namespace Quaberia.Filesystem
                 }
 
                 //determine string replacement or regex replacement
-                if (Find.Type == QuaberiaObjectType.StringList)
+                if (Find.Type == QuaberiaObjectType.ListValue)
                 {
                     //replace text
                     ReplaceText(InputFile, destination);
@@ -142,14 +142,12 @@ namespace Quaberia.Filesystem
                 //set result
                 LastResult = ResultCode.Success;
                 InCount = OutCount = 1;
-                // When overwriting, destination still names the temp path after the move, so the
-                // returned file is that path rather than the input file.
-                taskReturn = destination.ToTaskReturnFile();
+                taskReturn = (OverwriteInputFile ? InputFile : destination).ToTaskReturnFile();
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
                 InCount = ErrorCount = 1;
             }
 

@@ -34,9 +34,9 @@ namespace Quaberia.Filesystem
             Name = "Unzip Files";
 
             //set default properties
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            Folder = new QuaberiaObject(QuaberiaObjectType.Directory);
-            Password = new QuaberiaObject(QuaberiaObjectType.String);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            Folder = new QuaberiaObject(QuaberiaObjectType.UriValue);
+            Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -47,7 +47,7 @@ namespace Quaberia.Filesystem
         [DisplayName("Input File")]
         [DescriptionAttribute("The file you want to unzip")]
         [RequiredFieldValidatorAttribute()]
-        [FileValidatorAttribute(FileType.Source)]
+        [FileValidatorAttribute(FileType.Input)]
         public QuaberiaObject InputFile { get; set; }
 
         [CategoryAttribute("File Settings")]
@@ -171,7 +171,7 @@ namespace Quaberia.Filesystem
                 }
 
                 //set result
-                taskReturn.Type = QuaberiaObjectType.Directory;
+                taskReturn.Type = QuaberiaObjectType.UriValue;
                 // On success the extraction folder is returned, not the extracted files.
                 taskReturn.Value = outputPath;
 
@@ -181,7 +181,7 @@ namespace Quaberia.Filesystem
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             //complete progress

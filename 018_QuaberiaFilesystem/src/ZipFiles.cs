@@ -35,10 +35,10 @@ namespace Quaberia.Filesystem
             CompressionLevel = CompressionLevel.Nine;
 
             // Set our default properties
-            Files = new QuaberiaObject(QuaberiaObjectType.StringList, new List<string>());
-            RootDirectory = new QuaberiaObject(QuaberiaObjectType.Directory);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            Password = new QuaberiaObject(QuaberiaObjectType.String);
+            Files = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<string>());
+            RootDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             PrependTimestamp = false;
             // The default format gives 18 digits; for example, 2:30:05.1234 pm on 1 March 2024
             // becomes "202403011430051234".
@@ -56,7 +56,7 @@ namespace Quaberia.Filesystem
         [CategoryAttribute("File Settings"), DisplayName("Root Directory"), DescriptionAttribute("Specify a directory to act as the root for the zip file. For example, if this was set to 'C:\\Root', the input file 'C:\\Root\\Subfolder\\orders.xml' would appear as 'Subfolder\\orders.xml' in the zip. If not specified, all files will be placed directly in the root of the zip."), DirectoryValidator(false)]
         public QuaberiaObject RootDirectory { get; set; }
 
-        [CategoryAttribute("File Settings"), DisplayName("Output File"), DescriptionAttribute("Where you want to save the archive to."), RequiredFieldValidator(), FileValidator(FileType.Destination)]
+        [CategoryAttribute("File Settings"), DisplayName("Output File"), DescriptionAttribute("Where you want to save the archive to."), RequiredFieldValidator(), FileValidator(FileType.Output)]
         public QuaberiaObject OutputFile { get; set; }
 
         [CategoryAttribute("Archive Settings"), DisplayName("Compression Level"), DescriptionAttribute("Compression level to use for the archive.")]
@@ -138,14 +138,13 @@ namespace Quaberia.Filesystem
                 }
 
                 log.Debug(string.Format("Zip file saved to '{0}'", taskReturn.Value));
-                // A full run ends with Warning, never Success, even when no item was skipped.
-                LastResult = ResultCode.Warning;
+                LastResult = ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             //complete progress

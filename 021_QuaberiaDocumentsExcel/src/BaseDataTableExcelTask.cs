@@ -68,8 +68,8 @@ namespace Quaberia.Documents.Excel
 
         public BaseDataTableExcelTask() : base()
         {
-            WorksheetName = new QuaberiaObject(QuaberiaObjectType.Text);
-            DataTableName = new QuaberiaObject(QuaberiaObjectType.Text);
+            WorksheetName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            DataTableName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -140,17 +140,17 @@ namespace Quaberia.Documents.Excel
                 // from success with data.
                 if (DataTable.Rows.Count > 0)
                 {
-                    LastResult = ResultCode.SuccessWithData;
+                    LastResult = ResultCode.SuccessData;
                 }
                 else
                 {
-                    LastResult = ResultCode.NoData;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -64,9 +64,9 @@ namespace Quaberia.Documents.Excel
 
         public BaseExcelTask()
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileOpen);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             IncludeHeaders = true;
-            ExcelVersion = new QuaberiaObject(QuaberiaObjectType.Text);
+            ExcelVersion = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace Quaberia.Documents.Excel
 
                             // StopRepeating from a child ends the loop early and counts as
                             // success.
-                            if (LastResult == ResultCode.StopRepeating)
+                            if (LastResult == ResultCode.Break)
                             //this is a non-error state. We called stop repeating explicitly, so swallow the result code, and return a result as if it completed normally.
                             {
                                 log.Debug("Stop repeater called explicitly by a sub-task.");
@@ -120,18 +120,18 @@ namespace Quaberia.Documents.Excel
                     }
                     else
                     {
-                        LastResult = ResultCode.NoData;
+                        LastResult = ResultCode.SuccessNoData;
                     }
                 }
                 else
                 {
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -51,7 +51,7 @@ namespace Quaberia.Documents.Excel
             : base()
         {
             Name = "Excel To CSV";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "excel_to_csv.csv");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "excel_to_csv.csv");
             StartLine = 0;
             // An EndLine of -1 means export through the last row of the table.
             EndLine = -1;
@@ -68,7 +68,7 @@ namespace Quaberia.Documents.Excel
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
             
             try
             {
@@ -121,7 +121,7 @@ namespace Quaberia.Documents.Excel
                         }
                         else
                         {
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                 }
@@ -129,7 +129,7 @@ namespace Quaberia.Documents.Excel
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -33,7 +33,7 @@ namespace Quaberia.Documents.Excel
             : base()
         {
             Name = "Excel To XML";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "excel_to_xml.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "excel_to_xml.xml");
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Quaberia.Documents.Excel
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -69,14 +69,14 @@ namespace Quaberia.Documents.Excel
                     }
                     else
                     {
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -93,7 +93,7 @@ namespace Quaberia.Documents.Excel
                             LastResult = Tasks.Run(Parent, progress, log, Parent.PreviousOutput, ChildTasksCanResume());
 
                             // StopRepeating from a child ends the loop and is reported as Success.
-                            if (LastResult == ResultCode.StopRepeating)
+                            if (LastResult == ResultCode.Break)
                             //this is a non-error state. We called stop repeating explicitly, so swallow the result code, and return a result as if it completed normally.
                             {
                                 log.Debug("Stop repeater called explicitly by a sub-task.");
@@ -122,13 +122,13 @@ namespace Quaberia.Documents.Excel
                 }
                 else
                 {
-                    LastResult = ResultCode.NoData;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -145,7 +145,7 @@ namespace Quaberia.Mobile
 			{
 				if (SendTxtLocal ())
 				{
-					result.Type = QuaberiaObjectType.String;
+					result.Type = QuaberiaObjectType.StaticValue;
 					// On success the output carries the recipients in To. The gateway's raw reply
 					// is kept in Result instead.
 					result.Value = To;
@@ -153,13 +153,13 @@ namespace Quaberia.Mobile
 				}
 				else
 				{
-					LastResult = ResultCode.Failed;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception ex)
 			{
 				log.Error (ex);
-				LastResult = ResultCode.Failed;
+				LastResult = ResultCode.Fail;
 			}
 
 			// Completion is reported on both success and failure, because the catch above swallows

@@ -46,11 +46,11 @@ namespace Quaberia.Documents.XML
         public IfXmlContains()
         {
             Name = Consts.Task.IfXmlContains;
-            XmlInput = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            XPath = new QuaberiaObject(QuaberiaObjectType.String);
+            XmlInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            XPath = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             XPathSearchType = XPathSearchTypeEnum.First;
             ValueMatchType = ValueMatchTypeEnum.Equals;
-            MatchValue = new QuaberiaObject(QuaberiaObjectType.String);
+            MatchValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace Quaberia.Documents.XML
                 var xmlResult = selectXmlTask.Run(progress, log, input);
                 // XmlSelectTask catches its own exceptions and reports them through LastResult, so
                 // the result code is checked here.
-                if (selectXmlTask.LastResult == Quaberia.Core.Objects.ResultCode.Failure)
+                if (selectXmlTask.LastResult == Quaberia.Core.Objects.ResultCode.Fail)
                     throw new Exception("An error occurred while attempting to read the value from the XML input file");
 
                 // The value may be null (node not found), an XmlNode (First or Last), an int
@@ -97,7 +97,7 @@ namespace Quaberia.Documents.XML
             }
             catch (Exception ex)
             {
-                this.LastResult = Quaberia.Core.Objects.ResultCode.Failure;
+                this.LastResult = Quaberia.Core.Objects.ResultCode.Fail;
                 this.ConditionMet = false;
                 log.Error(ex);
             }

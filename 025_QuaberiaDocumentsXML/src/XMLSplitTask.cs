@@ -72,9 +72,9 @@ namespace Quaberia.Documents.XML
         public XMLSplitTask()
         {
             Name = "XML Split";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            XPathQuery = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFolder = new QuaberiaObject(QuaberiaObjectType.Folder, "XML Splits");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, "XML Splits");
             RecordLimit = 200;
 
             OutputFileNameFormat = XmlSplitOutputFileNameFormatEnum.Number;
@@ -82,7 +82,7 @@ namespace Quaberia.Documents.XML
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject outputFolder = new QuaberiaObject(QuaberiaObjectType.Folder);
+            QuaberiaObject outputFolder = new QuaberiaObject(QuaberiaObjectType.UriValue);
             m_Log = log;
             m_Progress = progress;
 
@@ -119,7 +119,7 @@ namespace Quaberia.Documents.XML
                     if (xPathParts.Length > 1)
                     {
                         string lastXPath = xPathParts[xPathParts.Length - 1];
-                        m_Log.Debug(string.Format("Splitting '{0}' to {1} records per file", InputFile, RecordLimit), LogLevelEnum.Trace);
+                        m_Log.Debug(string.Format("Splitting '{0}' to {1} records per file", InputFile, RecordLimit), LogLevelEnum.Task);
                         // The template holds only the opening ancestor elements (and their
                         // attributes) taken from the first match, so each output file can be
                         // wrapped in the same hierarchy as the source.
@@ -134,7 +134,7 @@ namespace Quaberia.Documents.XML
                         inputStream.Position = 0; //reset stream
                         int fileCount = SplitXmlDocument(inputStream, (string)OutputFolder, xPathParts, lastXPath, total, RecordLimit);
 
-                        m_Log.Debug(string.Format("Saved '{0}' files to '{1}'", fileCount, OutputFolder), LogLevelEnum.Trace);
+                        m_Log.Debug(string.Format("Saved '{0}' files to '{1}'", fileCount, OutputFolder), LogLevelEnum.Task);
                         // InCount and OutCount both report the number of files written, not the
                         // number of records.
                         OutCount = InCount = fileCount;
@@ -385,7 +385,7 @@ namespace Quaberia.Documents.XML
             string newFileName = GenerateNextFileName(outputFolder, outputFileNumber);
             xmlWriter = XmlWriter.Create(newFileName, xmlWriterSettings);
 
-            m_Log.Debug(string.Format("Saving file #{0} to '{1}'", outputFileNumber, newFileName), LogLevelEnum.Trace);
+            m_Log.Debug(string.Format("Saving file #{0} to '{1}'", outputFileNumber, newFileName), LogLevelEnum.Task);
             xmlWriter.WriteStartDocument();
 
             // figure out how many levels of the target node there were parsing the fragment, so we can use it to close them later...
@@ -468,7 +468,7 @@ namespace Quaberia.Documents.XML
                 // again.
                 if (_previousFileName.Equals(outputFileName))
                 {
-                    m_Log.Debug($"Implementing 1 second delay writing the file to prevent overwriting the previously generated file.", LogLevelEnum.Trace);
+                    m_Log.Debug($"Implementing 1 second delay writing the file to prevent overwriting the previously generated file.", LogLevelEnum.Task);
                     Thread.Sleep(new TimeSpan(0, 0, 1));
                     outputFileName = $"{Path.GetFileNameWithoutExtension(_outputFileName)}_{DateTime.Now:yyyyMMddHHmmssfffffff}{Path.GetExtension(_outputFileName)}";
                 }

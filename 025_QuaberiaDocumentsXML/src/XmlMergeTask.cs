@@ -34,8 +34,8 @@ namespace Quaberia.Documents.XML
         public XmlMergeTask()
         {
             Name = Consts.Task.XmlMerge;
-            InputFiles = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.OutputFile, "merged_xml.xml");
+            InputFiles = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "merged_xml.xml");
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Quaberia.Documents.XML
             progress.Update(0);
             // Returned as is if merging fails, so the output path is returned even though no file
             // may have been written.
-            var outputFile = new QuaberiaObject(QuaberiaObjectType.OutputFile, OutputFile);
+            var outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, OutputFile);
 
             try
             {
@@ -175,7 +175,7 @@ namespace Quaberia.Documents.XML
                         if (hasOpenedElement)
                         {
                             writer.WriteEndElement();
-                            this.LastResult = Core.Objects.ResultCode.SuccessWithData;
+                            this.LastResult = Core.Objects.ResultCode.SuccessData;
                             // InCount counts the files that were kept, not the ones that were
                             // given.
                             this.InCount = inputFiles.Count;
@@ -189,7 +189,7 @@ namespace Quaberia.Documents.XML
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = Core.Objects.ResultCode.Failure;
+                LastResult = Core.Objects.ResultCode.Fail;
             }
             progress.Complete();
             return outputFile;

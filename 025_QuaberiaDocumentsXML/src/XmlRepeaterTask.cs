@@ -40,8 +40,8 @@ namespace Quaberia.Documents.XML
         public XmlRepeaterTask()
         {
             this.Name = Consts.Task.XmlRepeater;
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            this.XPathQuery = new QuaberiaObject(QuaberiaObjectType.String);
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.Tasks = new List<Quaberia.Core.Task>();
         }
 
@@ -49,7 +49,7 @@ namespace Quaberia.Documents.XML
         {
             progress.Update(0);
             var result = new QuaberiaObject();
-            this.LastResult = Core.Objects.ResultCode.None;
+            this.LastResult = Core.Objects.ResultCode.Unknown;
             try
             {
                 using (Stream stream = InputFile.OpenRead(Consts.Settings.InputFile))
@@ -86,7 +86,7 @@ namespace Quaberia.Documents.XML
 
                             // A Stopped result from the child tasks ends the loop early and counts
                             // as success for the repeater.
-                            if(this.LastResult == ResultCode.Stopped)
+                            if(this.LastResult == ResultCode.Break)
                             {
                                 log.Debug("Stop repeater called explicitly by a sub-task.");
                                 this.LastResult = ResultCode.Success;
@@ -111,7 +111,7 @@ namespace Quaberia.Documents.XML
                         Quaberia.Core.RunTime.ActiveWorkflow.Object = null;
                         // Still None only if the loop ran no child tasks, which happens when the
                         // first iteration was cancelled.
-                        if(this.LastResult == ResultCode.None)
+                        if(this.LastResult == ResultCode.Unknown)
                             this.LastResult = ResultCode.Success;
                     }
                     else
@@ -121,7 +121,7 @@ namespace Quaberia.Documents.XML
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = Core.Objects.ResultCode.Failure;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             // Context variables are cleared on every exit path, including after a failure.
             Quaberia.Core.RunTime.ActiveWorkflow.ContextVariables = new List<Variable>();

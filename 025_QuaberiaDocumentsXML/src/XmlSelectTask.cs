@@ -40,10 +40,10 @@ namespace Quaberia.Documents.XML
         public XmlSelectTask()
         {
             Name = Consts.Task.XmlSelect;
-            XmlInput = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            XPath = new QuaberiaObject(QuaberiaObjectType.String);
+            XmlInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            XPath = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             XPathSearchType = XPathSearchTypeEnum.First;
-            VariableName = new QuaberiaObject(QuaberiaObjectType.String);
+            VariableName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Quaberia.Documents.XML
             }
             catch (Exception e)
             {
-                this.LastResult = Core.Objects.ResultCode.Failure;
+                this.LastResult = Core.Objects.ResultCode.Fail;
                 log.Error(e);
             }
             progress.Complete();
@@ -102,7 +102,7 @@ namespace Quaberia.Documents.XML
                     break;
                 case XPathSearchTypeEnum.Last:
                 case XPathSearchTypeEnum.Count:
-                case XPathSearchTypeEnum.Total:
+                case XPathSearchTypeEnum.Sum:
                     XmlNodeList nodeList = xmlDocument.SelectNodes(xPath);
                     if (nodeList != null)
                     {

@@ -78,11 +78,11 @@ namespace Quaberia.Documents.XML
         public XmlToCsv()
         {
             Name = "XML To CSV";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "xml_to_csv.csv");
-            XPath = new QuaberiaObject(QuaberiaObjectType.String);
-            Separator = new QuaberiaObject(QuaberiaObjectType.String, DefaultSeparator);
-            Delimeter = new QuaberiaObject(QuaberiaObjectType.String, DefaultDelimiter);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "xml_to_csv.csv");
+            XPath = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Separator = new QuaberiaObject(QuaberiaObjectType.StaticValue, DefaultSeparator);
+            Delimeter = new QuaberiaObject(QuaberiaObjectType.StaticValue, DefaultDelimiter);
             Mappings = new List<MappingField>();
             Namespaces = new List<Variable>();
         }
@@ -90,14 +90,14 @@ namespace Quaberia.Documents.XML
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
                 // The output is opened before the XML is loaded or the query is evaluated, so a
                 // failure after that point can leave a partial or empty CSV behind.
                 using (Stream inputStream = InputFile.OpenRead("Input File"))
-                using (Stream outputStream = OutputFile.OpenWrite("Output File", noCache: true))
+                using (Stream outputStream = OutputFile.OpenWrite("Output File"))
                 using (var sw = new StreamWriter(outputStream))
                 {
                     string xPath = (string)XPath;

@@ -1,6 +1,5 @@
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Converters;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -71,10 +70,10 @@ namespace Quaberia.Documents.XML
         public XsltTransform()
         {
             Name = "XSLT Transform";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Input);
-            XsltFile = new QuaberiaObject(QuaberiaObjectType.FileName);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileName, "transformed_xml.xml");
-            LogFile = new QuaberiaObject(QuaberiaObjectType.FileName);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            XsltFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "transformed_xml.xml");
+            LogFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             EnableXsltDebugging = false;
             Parameters = new List<Variable>();
         }
@@ -82,7 +81,7 @@ namespace Quaberia.Documents.XML
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var returnFile = new QuaberiaObject(QuaberiaObjectType.FileName);
+            var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             XmlReader transformReader = null;
 
@@ -95,8 +94,8 @@ namespace Quaberia.Documents.XML
                 using (var outputStream = OutputFile.OpenWrite("Output File", false, null, true))
                 using (var transformStream = XsltFile.OpenRead("XSLT File"))
                 {
-                    transformReader = XsltFile.Type == QuaberiaObjectType.FileName ||
-                                      (XsltFile.Type == QuaberiaObjectType.String && File.Exists((string)XsltFile))
+                    transformReader = XsltFile.Type == QuaberiaObjectType.FileValue ||
+                                      (XsltFile.Type == QuaberiaObjectType.StaticValue && File.Exists((string)XsltFile))
                         ? XmlReader.Create(transformStream, xslReaderSettings, (string)XsltFile) // allows <xsl:include>
                         : XmlReader.Create(transformStream, xslReaderSettings);
 
@@ -162,7 +161,7 @@ namespace Quaberia.Documents.XML
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             finally
             {
@@ -209,17 +208,17 @@ namespace Quaberia.Documents.XML
         {
             if (Parameters.Count > 0)
             {
-                log.Debug("Parameter Variables", LogLevelEnum.Trace);
+                log.Debug("Parameter Variables", LogLevelEnum.Task);
                 foreach (var var in Parameters)
                 {
-                    log.Debug($"{var.Key}: {var.Value}", LogLevelEnum.Trace);
+                    log.Debug($"{var.Key}: {var.Value}", LogLevelEnum.Task);
                 }
             }
         }
 
         private void args_XsltMessageEncountered(object sender, XsltMessageEncounteredEventArgs e)
         {
-            Parent.Log.Debug(e.Message, LogLevelEnum.Trace);
+            Parent.Log.Debug(e.Message, LogLevelEnum.Task);
             if (_logFileWriter != null)
                 _logFileWriter.WriteLine(e.Message);
         }

@@ -32,9 +32,9 @@ namespace Quaberia.Security.PGP
 
         public PGPKeys()
         {
-            this.PublicKey = new QuaberiaObject(QuaberiaObjectType.File);
-            this.PrivateKey = new QuaberiaObject(QuaberiaObjectType.File);
-            this.SecretKey = new QuaberiaObject(QuaberiaObjectType.Text);
+            this.PublicKey = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.PrivateKey = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.SecretKey = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #region Methods

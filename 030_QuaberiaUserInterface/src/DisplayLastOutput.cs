@@ -35,7 +35,7 @@ namespace Quaberia.UserInterface
         public DisplayLastOutput() : base()
         {
             Name = "Display Last Output";
-            Input = new QuaberiaObject(QuaberiaObjectType.File);
+            Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
         #endregion
         #region Methods
@@ -67,7 +67,7 @@ namespace Quaberia.UserInterface
                 // logged and marked rather than thrown on.
                 log.Error(ex);
 
-                this.LastResult = ResultCode.Failure;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

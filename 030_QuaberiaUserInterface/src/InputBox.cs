@@ -57,10 +57,10 @@ namespace Quaberia.UserInterface
         public InputBox() : base()
         {
             Name = "Input Box";
-            WindowTitle = new QuaberiaObject(QuaberiaObjectType.String);
-            Variable = new QuaberiaObject(QuaberiaObjectType.String);
+            WindowTitle = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Variable = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             InputType = InputTaskType.QuaberiaObject;
-            InputConditions = new QuaberiaObject(QuaberiaObjectType.String);
+            InputConditions = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
         #region Methods
@@ -85,7 +85,7 @@ namespace Quaberia.UserInterface
             if (!RunTime.UIMode)
             {
                 log.Error("The Input Box task can only be used when Quaberia is running in UI mode. It is not supported when running on a schedule.");
-                this.LastResult = ResultCode.Failure;
+                this.LastResult = ResultCode.Fail;
             }
             else
             {
@@ -132,7 +132,7 @@ namespace Quaberia.UserInterface
 
                                 ErrorCount++;
 
-                                if (MessageBox.Show(designer, message, Name, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
+                                if (System.Windows.Forms.MessageBox.Show(designer, message, Name, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
                                 {
                                     // User has clicked cancel
                                     enteredValue = null;
@@ -167,7 +167,7 @@ namespace Quaberia.UserInterface
                             else
                             {
                                 // The entered value is not a QuaberiaObject instance, so we need to create a new one
-                                result.Type = QuaberiaObjectType.String;
+                                result.Type = QuaberiaObjectType.StaticValue;
                                 result.Value = enteredValue;
                             }
 
@@ -185,7 +185,7 @@ namespace Quaberia.UserInterface
                 {
                     log.Error(ex);
 
-                    this.LastResult = ResultCode.Failure;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
 
@@ -260,7 +260,7 @@ namespace Quaberia.UserInterface
                         {
                             form.Text = windowTitle;
                         }
-                        form.InputType = type;
+                        form.InputType = (PrimitveObjectType)type;
                         // The form must both close with OK and report Success; OK alone is treated
                         // as a cancel.
                         if (form.ShowDialog(designer) == DialogResult.OK && form.Success)

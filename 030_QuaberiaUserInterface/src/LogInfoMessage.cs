@@ -34,7 +34,7 @@ namespace Quaberia.UserInterface
         public LogInfoMessage() : base()
         {
             Name = "Log Info Message";
-            Input = new QuaberiaObject(QuaberiaObjectType.File);
+            Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
         #endregion
         #region Methods
@@ -70,7 +70,7 @@ namespace Quaberia.UserInterface
             {
                 log.Error(ex);
 
-                this.LastResult = ResultCode.Failure;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

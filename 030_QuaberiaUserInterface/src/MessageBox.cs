@@ -78,7 +78,7 @@ namespace Quaberia.UserInterface
         {
             Name = "Message Box";
             Caption = new QuaberiaObject("Quaberia");
-            Input = new QuaberiaObject(QuaberiaObjectType.File);
+            Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Buttons = QuaberiaMessageBoxButtons.OK;
             // Outside UI mode the condition is false unless this is changed.
             DefaultReturnValue = false;
@@ -130,7 +130,7 @@ namespace Quaberia.UserInterface
             {
                 log.Error(ex);
 
-                this.LastResult = ResultCode.Failure;
+                this.LastResult = ResultCode.Fail;
             }
 
             // The base condition task runs after ConditionMet is set, even after a failure, and

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
-using Csv;
 using CsvHelper;
 using Quaberia.Core.Extensions;
 

@@ -38,9 +38,9 @@ namespace Quaberia.Documents.Json
         {
             Name = "Json To XML";
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Auto);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "json_to_xml.xml");
-            RootElementName = new QuaberiaObject(QuaberiaObjectType.String, "Root");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "json_to_xml.xml");
+            RootElementName = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Root");
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Quaberia.Documents.Json
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var taskResult = new QuaberiaObject(QuaberiaObjectType.File);
+            var taskResult = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 // Relies on the implicit conversion from QuaberiaObject to string.
@@ -107,7 +107,7 @@ namespace Quaberia.Documents.Json
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             // Always called, whether the conversion succeeded or not.
             progress.Complete();

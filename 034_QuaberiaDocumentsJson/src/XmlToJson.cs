@@ -38,8 +38,8 @@ namespace Quaberia.Documents.Json
         {
             Name = "XML To Json";
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Auto);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "xml_to_json.json");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "xml_to_json.json");
             OmitRootObject = false;
         }
 
@@ -50,7 +50,7 @@ namespace Quaberia.Documents.Json
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var taskResult = new QuaberiaObject(QuaberiaObjectType.File);
+            var taskResult = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 using (var inputStream = InputFile.OpenRead("Input File"))
@@ -74,7 +74,7 @@ namespace Quaberia.Documents.Json
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             // Runs on both success and failure so progress always reaches completion.
             progress.Complete();

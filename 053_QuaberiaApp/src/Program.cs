@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Quaberia.Authentication.Core.Objects;
 using Quaberia.Authentication.UI;
 using Quaberia.Core;
 using Quaberia.Core.Database;
@@ -13,6 +12,7 @@ using Quaberia.Internet.Email.Objects;
 using Quaberia.UI;
 using Quaberia.App.Helpers;
 using System.Runtime;
+using Task = System.Threading.Tasks.Task;
 
 namespace Quaberia.App
 {

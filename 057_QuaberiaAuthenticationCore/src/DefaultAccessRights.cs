@@ -6,7 +6,7 @@ namespace Quaberia.Authentication.Core
     {
         public static List<string> GetWorkflowAccessRights()
         {
-            return new List<string>() { "Dance", "Walk", "Run", "Swim" };
+            return new List<string>() { "Connections", "Dashboards", "Encrypted Data", "Settings", "Truth Records", "Workflow History", "Workflows" };
         }
 
         public static List<string> GetInsightsAccessRights()

@@ -111,7 +111,7 @@ namespace Quaberia.Authentication.Core
                 if (this.Find(user.Username) == null)
                 {
                     LogManager.GetCurrentClassLogger().Info("Creating user:" + user.Username);
-                    this._users.Add(user);
+                    this._users.Add(user.Clone());
                     this.Save();
                     return (true, "Created user successfully");
                 }
@@ -171,7 +171,7 @@ namespace Quaberia.Authentication.Core
             }
 
             LogManager.GetCurrentClassLogger().Info("Updating user:" + user.Username);
-            this._users[index] = user;
+            this._users[index] = user = user.Clone();
 
             if (this._activeUser != null && this._activeUser.Equals(user))
                 this._activeUser = user;

@@ -33,6 +33,8 @@ namespace Quaberia.Core
 
 		public int GetHashCode(object value)
 		{
+			// Each hash starts afresh, so an object hashed before is hashed again in full.
+			_processedObjects.Clear();
 			// string.GetHashCode is not stable across processes on every runtime, so this value
 			// should not be persisted.
 			return GetHashCodeString(value).GetHashCode();
@@ -114,7 +116,7 @@ namespace Quaberia.Core
 			Guid objId = GetRefId(obj);
 
 			// A linear scan of a list, so each lookup costs time proportional to the number of
-			// objects hashed so far.
+			// objects hashed so far in this hash.
 			if (_processedObjects.Contains(objId))
 			{
 				return true;

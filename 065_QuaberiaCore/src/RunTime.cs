@@ -380,7 +380,7 @@ namespace Quaberia.Core
         /// <param name="requiredAccessLevel">The lowest access level allowed.</param>
         /// <param name="action">What the user is trying to do, for the message.</param>
         /// <returns>Whether access is allowed, the user's access level, and the refusal message.</returns>
-        public static (bool, AccessLevel, string) CheckUserAccess(string area, AccessLevel requiredAccessLevel, string action)
+        public static (bool HasAccess, AccessLevel AccessLevel, string Reason) CheckUserAccess(string area, AccessLevel requiredAccessLevel, string action)
         {
             if (UserManager == null)
             {
@@ -662,6 +662,13 @@ namespace Quaberia.Core
                 workflow.LastRan = DateTime.Now;
                 reportingService?.EndReport(DateTime.Now, result);
                 IsRunning = wasRunning;
+
+                // Connections the tasks opened stay open for the whole run and are closed at the end
+                // of the outermost one (a POP3 mailbox removes the messages marked for deletion then).
+                if (!wasRunning)
+                {
+                    PersistentConnectionService.Instance.CloseOpenConnections(log);
+                }
 
                 SaveWorkflowRunState(workflow, log);
 

@@ -9,7 +9,6 @@ namespace Quaberia.Documents.Csv
     using Microsoft.VisualBasic.FileIO;
 
     using Quaberia.Core;
-	using Quaberia.Core.DevTools.Attributes;
     using Quaberia.Core.Extensions;
 	using Quaberia.Core.Interfaces;
 	using Quaberia.Core.Objects;
@@ -86,10 +85,10 @@ namespace Quaberia.Documents.Csv
 
 		public BaseCsv()
         {
-			InputFile = new QuaberiaObject(QuaberiaObjectType.FileOrText);
-            QuaberiaSeparator = new QuaberiaObject(QuaberiaObjectType.PlainText, ",");
-			QuaberiaDelimiter = new QuaberiaObject(QuaberiaObjectType.PlainText, "\"");
-            ColumnPrefix = new QuaberiaObject(QuaberiaObjectType.PlainText, "F");
+			InputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            QuaberiaSeparator = new QuaberiaObject(QuaberiaObjectType.StaticValue, ",");
+			QuaberiaDelimiter = new QuaberiaObject(QuaberiaObjectType.StaticValue, "\"");
+            ColumnPrefix = new QuaberiaObject(QuaberiaObjectType.StaticValue, "F");
             EncodingType = EncodingType.UTF8;
             Headers = true;
         }
@@ -217,7 +216,7 @@ namespace Quaberia.Documents.Csv
                     // failure.
                     if (LastResult == ResultCode.Unknown)
                     {
-                        LastResult = ResultCode.Failure;
+                        LastResult = ResultCode.Fail;
                     }
                 }
 
@@ -241,7 +240,7 @@ namespace Quaberia.Documents.Csv
 			catch (Exception ex)
 			{
 				log.Error(ex.Message);
-				LastResult = ResultCode.Aborted;
+				LastResult = ResultCode.Cancelled;
 			}
             finally
             {

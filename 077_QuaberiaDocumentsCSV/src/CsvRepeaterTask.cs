@@ -11,7 +11,7 @@ namespace Quaberia.Documents.Csv
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
-    using Quaberia.Core.RunTime;
+    using static Quaberia.Core.RunTime;
     using Quaberia.Core.Serializers;
 
     [Serializable]
@@ -90,9 +90,9 @@ namespace Quaberia.Documents.Csv
             tempVars = null;
 
 			// StopRepeater ends the loop after this row without being treated as a failure.
-			if (LastResult == ResultCode.StopRepeater)
+			if (LastResult == ResultCode.Break)
 			{
-				_log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Normal);
+				_log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
 				_break = true;
 			}
 			else if (!LastResult.Success() && BreakOnFailure)

@@ -67,9 +67,9 @@ namespace Quaberia.Documents.CSV
         public CsvToXml()
         {
             Name = "CSV To XML";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "csv_to_xml.xml");
-            Root = new QuaberiaObject(QuaberiaObjectType.PlainText, "Root");
-            Row = new QuaberiaObject(QuaberiaObjectType.PlainText, "Row");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "csv_to_xml.xml");
+            Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Root");
+            Row = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Row");
             ExportAsElements = true;
         }
 
@@ -99,6 +99,7 @@ namespace Quaberia.Documents.CSV
             _xmlWriter.WriteStartDocument();
             // The root element stays open across all rows and is only closed in CleanupTask.
             _xmlWriter.WriteStartElement(root);
+            LastResult = ResultCode.Success;
 		}
 
         /// <summary>
@@ -152,7 +153,7 @@ namespace Quaberia.Documents.CSV
                 }
                 else
                 {
-                    LastResult = ResultCode.Aborted;
+                    LastResult = ResultCode.Cancelled;
                     // This tells BaseCsv to stop reading rows after this one.
                     _break = true;
                 }
@@ -215,8 +216,8 @@ namespace Quaberia.Documents.CSV
             {
                 // Files saved up to 2.1.7 keep their separator and prefix in the older properties,
                 // so they are copied into their current equivalents.
-                QuaberiaSeparator = new QuaberiaObject(QuaberiaObjectType.PlainText, Separator);
-                QuaberiaDelimiter = new QuaberiaObject(QuaberiaObjectType.PlainText, "\"");
+                QuaberiaSeparator = new QuaberiaObject(QuaberiaObjectType.StaticValue, Separator);
+                QuaberiaDelimiter = new QuaberiaObject(QuaberiaObjectType.StaticValue, "\"");
                 ColumnPrefix = Column;
             }
         }

@@ -64,11 +64,11 @@ namespace Quaberia.Documents.Html
             Name = Consts.Task.HtmlToXml;
 
             //Create the default values.
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Files);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // Default output name, used unless the user sets another file.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "html_to_xml.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "html_to_xml.xml");
             // An empty XSLT file means no transform, and the HTML is written straight out as XML.
-            XsltFile = new QuaberiaObject(QuaberiaObjectType.File);
+            XsltFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Parameters = new List<Variable>();
         }
 
@@ -86,7 +86,7 @@ namespace Quaberia.Documents.Html
             progress.Update(0);
 
             //Create our return object as we need to reassign it.
-            QuaberiaObject ret = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject ret = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             //Get the working xslt file.
             string workingXsltFile = (string)XsltFile;
@@ -153,7 +153,7 @@ namespace Quaberia.Documents.Html
                 log.Error(ex);
 
                 //Set the last result to a failure.
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             //Make sure the progress completes.

@@ -13,6 +13,7 @@ using System.Xml.Serialization;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Helpers;
+using IAssemblyResolver = Quaberia.Initialiser.AssemblyResolvers.IAssemblyResolver;
 
 namespace Quaberia.Initialiser
 {
@@ -103,7 +104,7 @@ namespace Quaberia.Initialiser
                     {
                         connectionTypes.Add(new ConnectionTypeInfo
                         {
-                            Name = connectionType.GetConnectionTypeName(),
+                            Name = ConnectionHelper.GetConnectionTypeName(connectionType),
                             TypeName = connectionType.AssemblyQualifiedName
                         });
                     }
@@ -137,7 +138,7 @@ namespace Quaberia.Initialiser
                             {
                                 connectionTypes.Add(new ConnectionTypeInfo
                                 {
-                                    Name = connectionType.GetConnectionTypeName(),
+                                    Name = ConnectionHelper.GetConnectionTypeName(connectionType),
                                     TypeName = connectionType.AssemblyQualifiedName
                                 });
                             }

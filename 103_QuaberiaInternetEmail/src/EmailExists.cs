@@ -47,8 +47,8 @@ namespace Quaberia.Internet.Email
             : base()
         {
             Name = "If Email Exists";
-            Email = new QuaberiaObject(QuaberiaObjectType.String);
-            LoginEmail = new QuaberiaObject(QuaberiaObjectType.String);
+            Email = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            LoginEmail = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             CheckSMTPServer = false;
             StrongValidation = false;
         }
@@ -84,7 +84,7 @@ namespace Quaberia.Internet.Email
                     if (progress.Cancelled)
                     {
                         log.Debug("Task cancelled.");
-                        result = ResultCode.UserStop;
+                        result = ResultCode.Cancelled;
                         break;
                     }
 
@@ -122,7 +122,7 @@ namespace Quaberia.Internet.Email
                                 case EmailValidationResponse.UNKNOWN_ERROR:
                                     log.Error("An unknown error occurred while attempting to verify the email address '" + mailAddress + "'");
                                     ConditionMet = false;
-                                    result = ResultCode.Failed;
+                                    result = ResultCode.Fail;
                                     break;
                             }
                         }
@@ -149,7 +149,7 @@ namespace Quaberia.Internet.Email
                     Console.WriteLine(percentComplete);
                 }
 
-                // On cancellation the loop breaks, and UserStop overrides any earlier Failed
+                // On cancellation the loop breaks, and Cancelled overrides any earlier Fail
                 // result.
                 LastResult = result;
 
@@ -158,7 +158,7 @@ namespace Quaberia.Internet.Email
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             return stream;

@@ -15,11 +15,11 @@ namespace Quaberia.Internet.Email
         public static List<QuaberiaObject> ToAttachmentArray(this QuaberiaObject attachment, QuaberiaObject input)
         {
             // A Task-typed attachment value takes its files from the previous task's output.
-            QuaberiaObject source = attachment.Type == QuaberiaObjectType.Task ? input : attachment;
+            QuaberiaObject source = attachment.Type == QuaberiaObjectType.PreviousValue ? input : attachment;
 
             List<QuaberiaObject> rtnVal = new List<QuaberiaObject>();
 
-           if (source.Type == QuaberiaObjectType.Array)
+           if (source.Type == QuaberiaObjectType.ListValue)
             {
                 foreach (QuaberiaObject item in (List<QuaberiaObject>)source)
                 {
@@ -71,7 +71,7 @@ namespace Quaberia.Internet.Email
             {
                 foreach (string file in files)
                 {
-                    rtnVal.Add(new QuaberiaObject(QuaberiaObjectType.File, file));
+                    rtnVal.Add(new QuaberiaObject(QuaberiaObjectType.FileValue, file));
                 }
             }
         }

@@ -81,7 +81,7 @@ namespace Quaberia.Internet.Email
         [Category("Email Settings")]
         [DisplayName("Attachments")]
         [Description("List of file paths to send with the email.")]
-        public QuaberiaObject Attachments { get; set; } = new QuaberiaObject(QuaberiaObjectType.Array);
+        public QuaberiaObject Attachments { get; set; } = new QuaberiaObject(QuaberiaObjectType.ListValue);
 
         #endregion
 
@@ -99,10 +99,10 @@ namespace Quaberia.Internet.Email
             Name = "Send Integration Report";
             ConnectionPointer = new ConnectionPointer<Objects.BaseSmtpConnection>();
             ReportSettings = new IntegrationReportSettings();
-            From = new QuaberiaObject(QuaberiaObjectType.String);
-            To = new QuaberiaObject(QuaberiaObjectType.String);
-            Cc = new QuaberiaObject(QuaberiaObjectType.String);
-            Bcc = new QuaberiaObject(QuaberiaObjectType.String);
+            From = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            To = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Cc = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Bcc = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Retries = 1;
         }
          
@@ -155,13 +155,13 @@ namespace Quaberia.Internet.Email
                 else
                 {
                     log.Info("Integration report not sent, the success/fail files do not contain any records.");
-                    LastResult = ResultCode.Skipped;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             // Complete and the helper reset run whether sending succeeded, was skipped or threw.

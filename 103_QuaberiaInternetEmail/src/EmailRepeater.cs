@@ -94,14 +94,14 @@ namespace Quaberia.Internet.Email
         public EmailRepeater()
         {
             Name = "Email Repeater";
-            Server = new QuaberiaObject(QuaberiaObjectType.Text);
-            Username = new QuaberiaObject(QuaberiaObjectType.Text);
-            Password = new QuaberiaObject(QuaberiaObjectType.Text);
+            Server = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Port = 110;
             SSL = false;
             DeleteMessages = false;
             Tasks = new List<Task>();
-            AttachmentsDirectory = new QuaberiaObject(QuaberiaObjectType.Directory);      
+            AttachmentsDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue);      
             DeleteAttachments = true;
 
             ConnectionPointer = new ConnectionPointer<Pop3Connection>();
@@ -138,7 +138,7 @@ namespace Quaberia.Internet.Email
                                 if (progress.Cancelled)
                                 {
                                     log.Debug("Task cancelled.");
-                                    LastResult = ResultCode.Canceled;
+                                    LastResult = ResultCode.Cancelled;
                                     break;
                                 }
                                 MimeMessage msg = connection.Client.GetMessage(i);
@@ -158,9 +158,9 @@ namespace Quaberia.Internet.Email
 
                                 LastResult = Tasks.Run(Parent, progress, log, Parent.PreviousOutput, ChildTasksCanResume());
 
-                                // RepeaterStop is how a sub-task ends the loop early. It counts as
+                                // Break is how a sub-task ends the loop early. It counts as
                                 // success, and processing carries on to the delete steps below.
-                                if (LastResult == ResultCode.RepeaterStop)
+                                if (LastResult == ResultCode.Break)
                                 {
                                     log.Debug("Stop repeater called explicitly by a sub-task.");
                                     LastResult = ResultCode.Success;
@@ -178,12 +178,12 @@ namespace Quaberia.Internet.Email
                             }
 
                             // A cancelled run skips deleting messages and attachments and leaves
-                            // LastResult as Canceled. Downloaded items therefore stay on the
+                            // LastResult as Cancelled. Downloaded items therefore stay on the
                             // server and on disk.
                             if (!progress.Cancelled)
                             {
                                 // Every message on the server is deleted, including ones skipped
-                                // after a RepeaterStop or BreakOnFailure break.
+                                // after a Break or BreakOnFailure break.
                                 if (DeleteMessages)
                                     connection.Client.DeleteAllMessages();
 
@@ -200,7 +200,7 @@ namespace Quaberia.Internet.Email
                             }
                         }
                         else
-                            LastResult = ResultCode.NoData;
+                            LastResult = ResultCode.SuccessNoData;
                     }
                     catch (Exception ex)
                     {
@@ -210,7 +210,7 @@ namespace Quaberia.Internet.Email
                 }
                 else
                 {
-                    LastResult = ResultCode.ConnectFailed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             else

@@ -139,23 +139,23 @@ namespace Quaberia.Internet.Email {
         public SendEmail()
             : base() {
             Name = "Send Email";
-            From = new QuaberiaObject(QuaberiaObjectType.Text);
-            FromName = new QuaberiaObject(QuaberiaObjectType.Text);
-            To = new QuaberiaObject(QuaberiaObjectType.Text);
-            Cc = new QuaberiaObject(QuaberiaObjectType.Text);
-            Bcc = new QuaberiaObject(QuaberiaObjectType.Text);
-            Subject = new QuaberiaObject(QuaberiaObjectType.Text);
-            Body = new QuaberiaObject(QuaberiaObjectType.Text);
+            From = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            FromName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            To = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Cc = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Bcc = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Subject = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Body = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             HTMLBody = false;
-            Attachments = new QuaberiaObject(QuaberiaObjectType.List);
+            Attachments = new QuaberiaObject(QuaberiaObjectType.ListValue);
             Retries = 1;
 
             ConnectionPointer = new ConnectionPointer<BaseSmtpConnection>();
 
             // These defaults only feed Upgrade; sending always goes through ConnectionPointer.
-            SmtpServer = new QuaberiaObject(QuaberiaObjectType.Text, "127.0.0.1");
-            SmtpUsername = new QuaberiaObject(QuaberiaObjectType.Text);
-            SmtpPassword = new QuaberiaObject(QuaberiaObjectType.Text);
+            SmtpServer = new QuaberiaObject(QuaberiaObjectType.StaticValue, "127.0.0.1");
+            SmtpUsername = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            SmtpPassword = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             EnableSSL = false;
             Port = 25;
             Timeout = 6000;
@@ -174,8 +174,8 @@ namespace Quaberia.Internet.Email {
             var connection = ConnectionPointer.GetConnection(Parent.ConnectionService);
 
             if (connection != null) {
-                // When the connection cannot be opened the task ends as Stopped rather than
-                // Failed, and no addresses are resolved.
+                // When the connection cannot be opened the task fails, and no addresses are
+                // resolved.
                 if (connection.Connect(PersistentConnectionService.Instance, Parent.Log)) {
                     var streams = new List<Stream>();
                     try {
@@ -202,9 +202,9 @@ namespace Quaberia.Internet.Email {
                             // username, but only when that username is itself an email address;
                             // otherwise the task fails through the outer catch.
                             if (Validation.ValidateEmail.ValidEmailFormat(connection.SmtpUsername)) {
-                                from = new QuaberiaObject(QuaberiaObjectType.Text, connection.SmtpUsername).ToMailboxAddressList(input, log);
+                                from = new QuaberiaObject(QuaberiaObjectType.StaticValue, connection.SmtpUsername).ToMailboxAddressList(input, log);
                                 log.Debug(String.Format("There wasn't a valid 'from' address provided so the task reverted to the Username on the SMTP connection ({0}).",
-                                    connection.SmtpUsername), LogLevelEnum.Detailed);
+                                    connection.SmtpUsername), LogLevelEnum.Task);
                             } else
                                 throw new Exception("You must provide a single valid email address on the 'From' address of the 'Send Email' task");
                         }
@@ -222,9 +222,9 @@ namespace Quaberia.Internet.Email {
                         // not remote and only after invalid entries have been removed, so a To
                         // list made up only of invalid entries also triggers it.
                         if (!connection.IsRemote && to.Count == 0 && Validation.ValidateEmail.ValidEmailFormat(connection.SmtpUsername)) {
-                            to = new QuaberiaObject(QuaberiaObjectType.Text, connection.SmtpUsername).ToMailboxAddressList(input, log);
+                            to = new QuaberiaObject(QuaberiaObjectType.StaticValue, connection.SmtpUsername).ToMailboxAddressList(input, log);
                             log.Debug(String.Format("There wasn't a valid 'to' address provided so the task reverted to the Username on the SMTP connection ({0}).",
-                                connection.SmtpUsername), LogLevelEnum.Detailed);
+                                connection.SmtpUsername), LogLevelEnum.Task);
                         }
 
                         // With no recipients in To the email is not sent and the task fails, even
@@ -289,7 +289,7 @@ namespace Quaberia.Internet.Email {
                                         // The attempt number is worked out from what remains: with
                                         // Retries 2, retries is 3, and after the first failure it
                                         // is 2, so this logs "attempt 1 of 2".
-                                        log.Debug(String.Format("Sending failed, retrying (attempt {0} of {1})", (Retries - retries + 1), Retries), LogLevelEnum.Detailed);
+                                        log.Debug(String.Format("Sending failed, retrying (attempt {0} of {1})", (Retries - retries + 1), Retries), LogLevelEnum.Task);
                                         try {
                                             // The connection is closed and reopened before the
                                             // next attempt so that a retry never sends over a
@@ -304,28 +304,28 @@ namespace Quaberia.Internet.Email {
                                         // fails the next Send throws and uses up another attempt.
                                         connection.Connect(PersistentConnectionService.Instance, Parent.Log);
                                     } else
-                                        log.Debug("Sending failed, no more retires remaining", LogLevelEnum.Detailed);
+                                        log.Debug("Sending failed, no more retires remaining", LogLevelEnum.Task);
                                 }
                             } while (!sent && retries > 0);
 
                             // set the result based on whether the mail was sent or not
-                            LastResult = sent ? ResultCode.Success : ResultCode.Failed;
+                            LastResult = sent ? ResultCode.Success : ResultCode.Fail;
                         } else {
                             log.Error("Either no value was provided for the email recipient or the values did not resolve to valid email address(es) as such the email task will not run");
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                         }
                     } catch (Exception ex) {
                         log.Error(ex);
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     } finally {
                         foreach (Stream stream in streams)
                             stream.Close();
                     }
                 } else
-                    LastResult = ResultCode.Stopped;
+                    LastResult = ResultCode.Fail;
             } else {
                 log.Error(string.Format("No connection to {0} has been selected in the task settings.", "SMTP Server"));
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             // finished
@@ -388,7 +388,7 @@ namespace Quaberia.Internet.Email {
             string fromName = "";
 
             if (FromName != null && FromName.HasValue) {
-                if (FromName.Type == QuaberiaObjectType.List) {
+                if (FromName.Type == QuaberiaObjectType.ListValue) {
                     List<string> list = (List<string>)FromName;
                     if (list != null && list.Any())
                         fromName = list[0];

@@ -55,11 +55,11 @@ namespace Quaberia.Tasks
         public AutoMapperTask()
         {
             Name = "Auto Mapper";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.XmlFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // Mapping is tied to this task's Id; Clone re-points the copy's TaskId so clones do
             // not share it.
             Mapping = new AutoMapperConfig(Id);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "transformed_xml.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "transformed_xml.xml");
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Quaberia.Tasks
         {
             // Returned as-is when Map throws, so callers get an empty File object rather than
             // null.
-            var output = new QuaberiaObject(QuaberiaObjectType.File);
+            var output = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             progress.Update(0);
 
@@ -84,7 +84,7 @@ namespace Quaberia.Tasks
             catch (Exception oEx)
             {
                 log.Error(oEx);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();
@@ -94,7 +94,7 @@ namespace Quaberia.Tasks
 
         public QuaberiaObject Map(Core.Interfaces.IProgress progress, Core.Interfaces.ILog log)
         {
-            var output = new QuaberiaObject(QuaberiaObjectType.File);
+            var output = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // The whole file counts as one input item, whatever it holds.
             InCount = 1;
 
@@ -102,7 +102,7 @@ namespace Quaberia.Tasks
             {
                 log.Error("The auto mapper has not been configured.");
                 ErrorCount = 1;
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return output;
             }
 
@@ -113,7 +113,7 @@ namespace Quaberia.Tasks
             {
                 log.Error(errorMessage);
                 ErrorCount = 1;
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return output;
             }
 
@@ -132,7 +132,7 @@ namespace Quaberia.Tasks
             output = oXslt.Run(progress, log);
 
             //Assign counts
-            if (oXslt.LastResult == ResultCode.Successful)
+            if (oXslt.LastResult == ResultCode.Success)
             {
                 OutCount = 1;
             }

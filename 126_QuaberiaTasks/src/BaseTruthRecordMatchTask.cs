@@ -38,7 +38,7 @@ namespace Quaberia.Tasks
 
                 if (_truthMatches != null && _truthMatches.Count > 0)
                 {
-                    LastResult = ResultCode.Completed;
+                    LastResult = ResultCode.Success;
 
                     foreach (var truthRecord in _truthMatches)
                     {
@@ -53,7 +53,7 @@ namespace Quaberia.Tasks
                             TruthOperation(truthRecord.Id.ToString());
                             // The operation name is used as a verb stem plus "ed", e.g. "delete"
                             // gives "deleteed".
-                            log.Debug(string.Format("Successfully {0}ed Truth record with Id {1}", _truthOperationName, truthRecord.Id), LogLevelEnum.Debug);
+                            log.Debug(string.Format("Successfully {0}ed Truth record with Id {1}", _truthOperationName, truthRecord.Id), LogLevelEnum.Task);
                         }
                         catch (Exception exi)
                         {
@@ -63,7 +63,7 @@ namespace Quaberia.Tasks
                 }
                 else
                 {
-                    LastResult = ResultCode.NoItems;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (Exception ex)

@@ -42,7 +42,7 @@ namespace Quaberia.Tasks
 
                     this.ConditionMet = false;
                 }
-                this.LastResult = Core.Objects.ResultCode.Successful;
+                this.LastResult = Core.Objects.ResultCode.Success;
             }
             catch (Exception ex)
             {
@@ -51,7 +51,7 @@ namespace Quaberia.Tasks
                 log.Error(ex.Message);
                 System.Console.WriteLine(ex.StackTrace);
                 this.ConditionMet = false;
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             // The base call runs after the try/catch, so the condition's branch logic runs even
             // when the check failed.

@@ -11,7 +11,7 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Core.Serializers;
 
 using Quaberia.Tasks.Helpers;
@@ -77,14 +77,14 @@ namespace Quaberia.Tasks
             // Never set to true here, so disposable connections are always disposed after each
             // pair.
             var paired = false;
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
 
             try
             {
                 // Disabled pairs are excluded before counting, so InCount and progress cover
                 // enabled pairs only.
                 var connectionPairs = Settings.ConnectionPairs.Where(cp => cp.Enabled).ToList();
-                log.Debug(string.Format("Repeating tasks for {0} connection pairs", connectionPairs.Count), LogLevelEnum.Verbose);
+                log.Debug(string.Format("Repeating tasks for {0} connection pairs", connectionPairs.Count), LogLevelEnum.Task);
 
                 InCount = connectionPairs.Count;
                 var totalNumber = (float)InCount;
@@ -100,7 +100,7 @@ namespace Quaberia.Tasks
                         //Check if the task has been cancelled
                         if (progress.Cancelled)
                         {
-                            log.Debug("Task cancelled.", LogLevelEnum.Verbose);
+                            log.Debug("Task cancelled.", LogLevelEnum.Task);
                             LastResult = ResultCode.Cancelled;
                             break;
                         }
@@ -139,10 +139,10 @@ namespace Quaberia.Tasks
 
                             // A nested Stop Repeater ends the loop with success; the pair is not
                             // counted in OutCount or ErrorCount.
-                            if (LastResult == ResultCode.StopRepeater)
+                            if (LastResult == ResultCode.Break)
                             {
-                                log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Verbose);
-                                LastResult = ResultCode.Successful;
+                                log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
+                                LastResult = ResultCode.Success;
                                 break;
                             }
 
@@ -194,23 +194,23 @@ namespace Quaberia.Tasks
 
                     ActiveWorkflow.Object = null;
 
-                    // A nested result of Incomplete is reported as success once the loop finishes.
-                    if (LastResult == ResultCode.Incomplete)
+                    // A nested result of Unknown is reported as success once the loop finishes.
+                    if (LastResult == ResultCode.Unknown)
                     {
-                        LastResult = ResultCode.Successful;
+                        LastResult = ResultCode.Success;
                     }
                 }
 
                 else
                 {
                     // NoData is reported when no pairs are enabled, so the nested tasks never run.
-                    LastResult = ResultCode.NoData;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (Exception oEx)
             {
                 log.Error(oEx);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -10,7 +10,7 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Core.Serializers;
 
 using Quaberia.Tasks.Editors;
@@ -71,12 +71,12 @@ namespace Quaberia.Tasks
         {
             progress.Update(0);
             var output = new QuaberiaObject();
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
 
             try
             {
                 var connections = GetConnections();
-                log.Debug(string.Format("Repeating tasks for {0} connections", connections.Count), LogLevelEnum.Verbose);
+                log.Debug(string.Format("Repeating tasks for {0} connections", connections.Count), LogLevelEnum.Task);
 
                 InCount = connections.Count;
                 var totalNumber = (float)InCount;
@@ -93,7 +93,7 @@ namespace Quaberia.Tasks
                         //Check if the task has been cancelled
                         if (progress.Cancelled)
                         {
-                            log.Debug("Task cancelled.", LogLevelEnum.Verbose);
+                            log.Debug("Task cancelled.", LogLevelEnum.Task);
                             LastResult = ResultCode.Cancelled;
                             break;
                         }
@@ -117,10 +117,10 @@ namespace Quaberia.Tasks
 
                             // A nested Stop Repeater ends the loop with success; the current
                             // connection is not counted.
-                            if (LastResult == ResultCode.StopRepeater)
+                            if (LastResult == ResultCode.Break)
                             {
-                                log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Verbose);
-                                LastResult = ResultCode.Successful;
+                                log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
+                                LastResult = ResultCode.Success;
                                 break;
                             }
 
@@ -161,10 +161,10 @@ namespace Quaberia.Tasks
 
                     ActiveWorkflow.Object = null;
 
-                    // Incomplete from the last nested run is reported as success.
-                    if (LastResult == ResultCode.Incomplete)
+                    // Unknown from the last nested run is reported as success.
+                    if (LastResult == ResultCode.Unknown)
                     {
-                        LastResult = ResultCode.Successful;
+                        LastResult = ResultCode.Success;
                     }
                 }
 
@@ -172,13 +172,13 @@ namespace Quaberia.Tasks
                 {
                     // NoData is reported when no connections are found, for example when a manual
                     // list is empty or all its IDs are gone.
-                    LastResult = ResultCode.NoData;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (Exception oEx)
             {
                 log.Error(oEx);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();
@@ -215,7 +215,7 @@ namespace Quaberia.Tasks
                 if (connection == null)
                 {
                     connectionIds.RemoveAt(i);
-                    Parent.Log.Debug(string.Format("The connection with ID {0} no longer exists, and was removed from the from the connections list.", connectionId), LogLevelEnum.Verbose);
+                    Parent.Log.Debug(string.Format("The connection with ID {0} no longer exists, and was removed from the from the connections list.", connectionId), LogLevelEnum.Task);
                     continue;
                 }
 

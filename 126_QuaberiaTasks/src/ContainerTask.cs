@@ -36,16 +36,16 @@ namespace Quaberia.Tasks
             try
             {
                 this.LastResult = this.Tasks.Run(this.Parent, progress, log, input, this.ChildTasksCanResume());
-                // An empty or skipped child list reports NotRun; the container treats that as
+                // An empty or skipped child list reports Unknown; the container treats that as
                 // success.
-                if (this.LastResult == Core.Objects.ResultCode.NotRun) this.LastResult = Core.Objects.ResultCode.Successful;
+                if (this.LastResult == Core.Objects.ResultCode.Unknown) this.LastResult = Core.Objects.ResultCode.Success;
                 // Returns the last child's output from the workflow, not this task's input.
                 output = this.Parent.PreviousOutput;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             progress.Complete();
             return output;

@@ -8,7 +8,6 @@ namespace Quaberia.Tasks
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
     using Quaberia.Core.UI;
-    using ZOF = Quaberia.Core.Serializers.QuaberiaObjectFormatter;
     using ZO = Quaberia.Core.Objects.QuaberiaObject;
 
     /// <summary>
@@ -24,7 +23,7 @@ namespace Quaberia.Tasks
         public CreateBackup()
         {
             this.Name = "Create Backup";
-            this.OutputFile = new ZO(QuaberiaObjectType.File, @"C:\ProgramData\Quaberia Software Ltd\Quaberia\2.0\quaberia_backup.zip");
+            this.OutputFile = new ZO(QuaberiaObjectType.FileValue, @"C:\ProgramData\Quaberia Software Ltd\Quaberia\2.0\quaberia_backup.zip");
             this.PrependTimestamp = false;
             this.TimestampFormat = "yyyy-MM-dd HH.mm.ss";
         }
@@ -73,13 +72,13 @@ namespace Quaberia.Tasks
                 output = this.OutputFile.ToTaskReturnFile();
                 log.Info("Backup saved to '" + output.Value?.ToString() + "'");
                 progress.Complete();
-                this.LastResult = Quaberia.Core.Objects.ResultCode.Successful;
+                this.LastResult = Quaberia.Core.Objects.ResultCode.Success;
             }
             catch (Exception ex)
             {
                 // Only the message is logged here, without the stack trace.
                 log.Error(ex.Message);
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             return output;
         }

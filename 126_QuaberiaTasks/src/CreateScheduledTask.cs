@@ -8,7 +8,6 @@ namespace Quaberia.Tasks
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
     using Quaberia.Tasks.Objects;
-    using ZOF = Quaberia.Core.Serializers.QuaberiaObjectFormatter;
     using ZO = Quaberia.Core.Objects.QuaberiaObject;
 
     /// <summary>
@@ -57,14 +56,14 @@ namespace Quaberia.Tasks
                 }                
                 // The result is reported as successful even when Save fails, because SetupSchedule
                 // catches that error itself.
-                output.Type = Core.Objects.QuaberiaObjectType.Text;
+                output.Type = Core.Objects.QuaberiaObjectType.StaticValue;
                 output.Value = this.Schedule.Name;
-                this.LastResult = Core.Objects.ResultCode.Successful;
+                this.LastResult = Core.Objects.ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             finally
             {

@@ -41,7 +41,7 @@ namespace Quaberia.Tasks
         protected override bool TruthOperation(string truthRecordId)
         {
             return RunTime.Truth.DeleteTruthRecord(
-                truthRecordId: truthRecordId
+                id: truthRecordId, internalId: null, externalId: null, typeName: null, compositeKey: null, purge: null
             );
         }
     }

@@ -33,7 +33,7 @@ namespace Quaberia.Tasks
         {
             progress.Update(0);
             ZO output = new ZO();
-            this.LastResult = Core.Objects.ResultCode.Successful;
+            this.LastResult = Core.Objects.ResultCode.Success;
             try
             {
                 if (RunTime.ActiveWorkflow.ElseFlag)
@@ -44,12 +44,12 @@ namespace Quaberia.Tasks
                     this.LastResult = this.Tasks.Run(this.Parent, progress, log, input, this.ChildTasksCanResume());
                 }
                 // A skipped branch counts as success.
-                if (this.LastResult == Core.Objects.ResultCode.NotRun) this.LastResult = Core.Objects.ResultCode.Successful;                
+                if (this.LastResult == Core.Objects.ResultCode.Unknown) this.LastResult = Core.Objects.ResultCode.Success;                
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             progress.Complete();
             return output;

@@ -10,7 +10,6 @@ namespace Quaberia.Tasks
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
-    using ZOF = Quaberia.Core.Serializers.QuaberiaObjectFormatter;
     using ZO = Quaberia.Core.Objects.QuaberiaObject;
     using ZOE = Quaberia.Core.Extensions.QuaberiaObjectExtensions;
 
@@ -27,7 +26,7 @@ namespace Quaberia.Tasks
         public ExportTruth()
         {
             base.Name = "Export Truth Records";
-            OutputFile = new ZO(Core.Objects.QuaberiaObjectType.File, "truth_records.xml");
+            OutputFile = new ZO(Core.Objects.QuaberiaObjectType.FileValue, "truth_records.xml");
         }
 
         [System.ComponentModel.Category("Export Settings")]
@@ -43,7 +42,7 @@ namespace Quaberia.Tasks
         protected override ZO RunInternal(IProgress progress, ILog log, ZO input)
         {
             progress.Update(0);
-            ZO output = new ZO(Core.Objects.QuaberiaObjectType.File);
+            ZO output = new ZO(Core.Objects.QuaberiaObjectType.FileValue);
             string recordType = this.GetRecordType();
             string collection = (string)this.Collection;
             string workflowId = this.GetWorkflowId();
@@ -54,8 +53,8 @@ namespace Quaberia.Tasks
                     // Only non-empty filters are added, so an empty workflow id, record type or
                     // collection widens the query rather than matching empty values.
                     List<TruthNameValueMatch> requestFields = new List<TruthNameValueMatch>();
-                    if (!string.IsNullOrEmpty(workflowId)) { requestFields.Add(new TruthNameValueMatch { Name = TruthFieldsEnum.WorkflowID, Match = TruthValueMatchTypeEnum.Equals, Value = workflowId }); }
-                    if (!string.IsNullOrEmpty(recordType)) { requestFields.Add(new TruthNameValueMatch { Name = TruthFieldsEnum.RecordType, Match = TruthValueMatchTypeEnum.Equals, Value = recordType }); }
+                    if (!string.IsNullOrEmpty(workflowId)) { requestFields.Add(new TruthNameValueMatch { Name = TruthFieldsEnum.Profile, Match = TruthValueMatchTypeEnum.Equals, Value = workflowId }); }
+                    if (!string.IsNullOrEmpty(recordType)) { requestFields.Add(new TruthNameValueMatch { Name = TruthFieldsEnum.Type, Match = TruthValueMatchTypeEnum.Equals, Value = recordType }); }
                     if (!string.IsNullOrEmpty(collection)) { requestFields.Add(new TruthNameValueMatch { Name = TruthFieldsEnum.Collection, Match = TruthValueMatchTypeEnum.Equals, Value = collection }); }
                     // New and Modified keep only records stamped at or after LastRan; All adds no
                     // date filter.
@@ -100,12 +99,12 @@ namespace Quaberia.Tasks
                     output = OutputFile.ToTaskReturnFile();
                     this.OutCount = System.Convert.ToInt32(total);
                 }                
-                this.LastResult = Quaberia.Core.Objects.ResultCode.Successful;
+                this.LastResult = Quaberia.Core.Objects.ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             return output;
         }

@@ -6,7 +6,6 @@ namespace Quaberia.Tasks
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
-    using ZOF = Quaberia.Core.Serializers.QuaberiaObjectFormatter;
     using ZO = Quaberia.Core.Objects.QuaberiaObject;
 
     /// <summary>
@@ -21,8 +20,8 @@ namespace Quaberia.Tasks
         public IfInputContainsTask()
         {
             this.Name = "If Input Contains";
-            this.Input = new ZO(QuaberiaObjectType.Text);
-            this.Match = new ZO(QuaberiaObjectType.Text);
+            this.Input = new ZO(QuaberiaObjectType.StaticValue);
+            this.Match = new ZO(QuaberiaObjectType.StaticValue);
         }
 
         [System.ComponentModel.Category("Match Settings")]
@@ -56,11 +55,11 @@ namespace Quaberia.Tasks
                     this.ConditionMet = false;
                     log.Debug("Input does not contain match field.");
                 }                
-                this.LastResult = Quaberia.Core.Objects.ResultCode.Successful;
+                this.LastResult = Quaberia.Core.Objects.ResultCode.Success;
             }
             catch(Exception ex)
             {
-                this.LastResult = Quaberia.Core.Objects.ResultCode.Failed;
+                this.LastResult = Quaberia.Core.Objects.ResultCode.Fail;
                 this.ConditionMet = false;
                 log.Error(ex);
             }

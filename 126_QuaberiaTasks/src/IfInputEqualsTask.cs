@@ -40,8 +40,8 @@ namespace Quaberia.Tasks
         public IfInputEqualsTask()
         {
             Name = "If Input Equals";
-            Input = new QuaberiaObject(QuaberiaObjectType.Text);
-            Match = new QuaberiaObject(QuaberiaObjectType.Text);
+            Input = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Match = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -74,7 +74,7 @@ namespace Quaberia.Tasks
             {
                 // If either setting fails to convert, the condition is forced false so the run
                 // takes the not-met branch instead of keeping a stale result from an earlier run.
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 ConditionMet = false;
                 log.Error(e);
             }

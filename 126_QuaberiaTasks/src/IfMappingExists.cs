@@ -46,11 +46,11 @@ namespace Quaberia.Tasks
         public IfMappingExists()
         {
             Name = "If Mapping Exists";
-            MappingName = new QuaberiaObject(QuaberiaObjectType.String);
-            MappingDirection = MatchTypeEnum.FromMatch;
+            MappingName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            MappingDirection = MatchTypeEnum.From;
             ExactMatch = true;
             ContainsMatchDirection = ContainsMatchTypeEnum.MappingContainsValue;
-            MatchValue = new QuaberiaObject(QuaberiaObjectType.String);
+            MatchValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override QuaberiaObject RunInternal(Core.Interfaces.IProgress progress, Core.Interfaces.ILog log, QuaberiaObject input)
@@ -68,26 +68,26 @@ namespace Quaberia.Tasks
                 var callContains = (ContainsMatchDirection == ContainsMatchTypeEnum.MappingContainsValue);
 
                 // FromMatch calls MapFromExists, any other direction calls MapToExists.
-                if ((MappingDirection == MatchTypeEnum.FromMatch) ?
+                if ((MappingDirection == MatchTypeEnum.From) ?
                     func.MapFromExists(mappingName, matchValue, ExactMatch, callContains) : 
                     func.MapToExists(mappingName, matchValue, ExactMatch, callContains))
                 {
                     ConditionMet = true;
-                    log.Debug("Match found in mapping.", LogLevelEnum.Verbose);
+                    log.Debug("Match found in mapping.", LogLevelEnum.Task);
                 }
                 else
                 {
                     ConditionMet = false;
-                    log.Debug("Match not found in mapping.", LogLevelEnum.Verbose);
+                    log.Debug("Match not found in mapping.", LogLevelEnum.Task);
                 }
 
-                LastResult = ResultCode.Successful;
+                LastResult = ResultCode.Success;
             }
             catch (Exception oEx)
             {
                 // An error while looking up counts as no match, so the condition branch is not
                 // taken; the base run below still happens.
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 ConditionMet = false;
                 log.Error(oEx);
             }

@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
+using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.TypeConverters;
 
@@ -68,7 +69,7 @@ namespace Quaberia.Tasks
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 // On a lookup error the condition is treated as not met, so the false branch runs.
                 ConditionMet = false;
                 log.Error(new Exception(string.Format("An error occurred while checking whether a Truth record with the specified criteria exists, see error report for more information"), ex));

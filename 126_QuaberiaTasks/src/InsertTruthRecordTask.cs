@@ -58,8 +58,8 @@ namespace Quaberia.Tasks
 
                 // Passed by ref so that the store can write back the ids logged below.
                 Core.RunTime.Truth.InsertTruth(ref itr);
-                log.Debug(string.Format("Successfully inserted Truth record with ExternalId '{0}' and InternalId {1}", itr.ExternalId ?? string.Empty, itr.InternalId ?? string.Empty), LogLevelEnum.Debug);
-                LastResult = ResultCode.Completed;
+                log.Debug(string.Format("Successfully inserted Truth record with ExternalId '{0}' and InternalId {1}", itr.ExternalId ?? string.Empty, itr.InternalId ?? string.Empty), LogLevelEnum.Task);
+                LastResult = ResultCode.Success;
             }
             catch (Exception ex)
             {

@@ -8,8 +8,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using Quaberia.Filesystem;
 
-using FileOrDirectory = Quaberia.Filesystem.FileOrDirectory;
-using RecycleBin = Quaberia.Filesystem.RecycleBin;
 
 namespace Quaberia.Tasks
 {
@@ -43,7 +41,7 @@ namespace Quaberia.Tasks
         public ListAndCopyFiles()
         {
             Name = "List and Copy Files";
-            DestinationFolder = new QuaberiaObject(QuaberiaObjectType.Directory, "Destination");
+            DestinationFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, "Destination");
             PrependTimestamp = false;
             TimestampFormat = "yyyyMMddHHmmssffff";
             OverwriteFile = true;

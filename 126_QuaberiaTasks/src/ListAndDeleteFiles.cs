@@ -10,8 +10,6 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
 using Quaberia.Filesystem;
 
-using FileOrDirectory = Quaberia.Filesystem.FileOrDirectory;
-using RecycleBin = Quaberia.Filesystem.RecycleBin;
 
 namespace Quaberia.Tasks
 {

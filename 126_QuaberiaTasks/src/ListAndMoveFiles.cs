@@ -2,7 +2,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.UITypeEditors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -58,7 +57,7 @@ namespace Quaberia.Tasks
         public ListAndMoveFiles() : base() 
         {
             Name = @"List and Move Files";
-            DestinationFolder = new QuaberiaObject(QuaberiaObjectType.Directory, @"Destination");
+            DestinationFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, @"Destination");
             PrependTimestamp = false;
             TimestampFormat = @"yyyyMMddHHmmssffff";
             OverwriteFile = true;

@@ -2,7 +2,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.UITypeEditors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -60,7 +59,7 @@ namespace Quaberia.Tasks
         [DisplayName("Output File")]
         [Description(@"Where you want to save the archive to.")]
         [RequiredFieldValidator]
-        [FileValidator(Core.Objects.FileType.NotExist)]
+        [FileValidator(Core.Objects.FileType.Output)]
         public QuaberiaObject OutputFile
         {
             get;
@@ -69,11 +68,11 @@ namespace Quaberia.Tasks
         public ListAndZipFiles() : base() 
         {
             Name = @"List and Zip Files";
-            CompressionLevel = Quaberia.Filesystem.CompressionLevel.Best;
-            Password = new QuaberiaObject(QuaberiaObjectType.String);
+            CompressionLevel = Quaberia.Filesystem.CompressionLevel.Nine;
+            Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             PrependTimestamp = false;
             TimestampFormat = @"yyyyMMddHHmmssffff";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, @"output.zip");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"output.zip");
         }
         /// <summary>
         /// All settings are handed to a single ZipFiles task. Progress is left to that task rather

@@ -2,7 +2,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.UITypeEditors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -53,9 +52,9 @@ namespace Quaberia.Tasks
         }
         public ListFilesBase() : base() 
         {
-            Folder = new QuaberiaObject(QuaberiaObjectType.Directory, @".");
+            Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, @".");
             Recursive = false;
-            Search = new QuaberiaObject(QuaberiaObjectType.String, @"*.*");
+            Search = new QuaberiaObject(QuaberiaObjectType.StaticValue, @"*.*");
         }
 
         /// <summary>
@@ -103,7 +102,7 @@ namespace Quaberia.Tasks
                 _fileList = (List<string>)_listFilesTask.Run(progress, log, input);
                 InCount = _fileList.Count;
 
-                // Zero matches is not an error: ProcessNoFiles runs and the result becomes NoItems
+                // Zero matches is not an error: ProcessNoFiles runs and the result becomes SuccessNoData
                 // instead of Success.
                 if (InCount > 0)
                 {
@@ -113,12 +112,12 @@ namespace Quaberia.Tasks
                 {
                     log.Debug(@"There are no files to process matching the search pattern in the folder you have specified.");
                     ProcessNoFiles(progress, log, input);
-                    LastResult = ResultCode.NoItems;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch (System.Exception ex)
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 // Marks the task as failed before passing the exception on to the caller.
                 throw ex;
             }

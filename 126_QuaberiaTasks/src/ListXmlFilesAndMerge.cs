@@ -2,7 +2,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.UITypeEditors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,7 +9,6 @@ using System.Drawing.Design;
 using System.IO;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using Quaberia.Core.Factories;
 using Quaberia.Core.PropertyValidators;
 using Quaberia.Core.Extensions;
 using Quaberia.Documents.XML;
@@ -37,8 +35,8 @@ namespace Quaberia.Tasks
         public ListXmlFilesAndMerge() : base() 
         {
             Name = @"List and Merge XML Files";
-            Search = new QuaberiaObject(QuaberiaObjectType.String, @"*.xml");
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, @"merged_xml.xml");
+            Search = new QuaberiaObject(QuaberiaObjectType.StaticValue, @"*.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"merged_xml.xml");
         }
         /// <summary>
         /// Forces the pattern to end in ".xml"; a pattern such as "*.XML" also gets the suffix,

@@ -23,9 +23,9 @@ namespace Quaberia.Tasks
         public QuaberiaCSVtoQuaberiaXML()
         {
             Name = "Quaberia CSV to Quaberia XML";
-            InputFile = new ZO(Core.Objects.QuaberiaObjectType.File);
+            InputFile = new ZO(Core.Objects.QuaberiaObjectType.FileValue);
             Mapping = MappingSpecification.Customers;
-            OutputFile = new ZO(Core.Objects.QuaberiaObjectType.File);
+            OutputFile = new ZO(Core.Objects.QuaberiaObjectType.FileValue);
         }
 
         [System.ComponentModel.Category("File Settings")]
@@ -47,7 +47,7 @@ namespace Quaberia.Tasks
         protected override ZO RunInternal(IProgress progress, ILog log, ZO input)
         {
             progress.Update(0);
-            ZO output = new ZO(Core.Objects.QuaberiaObjectType.File);
+            ZO output = new ZO(Core.Objects.QuaberiaObjectType.FileValue);
             this.OutCount = this.ErrorCount = this.InCount = 0;
             // GetTempFileName creates an empty file on disk, so the finally block must delete it
             // even when either pass throws.
@@ -110,50 +110,50 @@ namespace Quaberia.Tasks
                 switch (this.Mapping)
                 {
                     case MappingSpecification.Customers:
-                        string cs = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVToQuaberiaCustomer);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, cs); ;
+                        string cs = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaCustomer);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, cs); ;
                         break;
                     case MappingSpecification.Suppliers:
-                        string ss = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVToQuaberiaSupplier);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss); ;
+                        string ss = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaSupplier);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss); ;
                         break;
                     case MappingSpecification.SalesOrders:
-                        string ss2 = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVToQuaberiaSO);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss2); ;
+                        string ss2 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaSO);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss2); ;
                         break;
                     case MappingSpecification.PurchaseOrders:
-                        string ss3 = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVtoQuaberiaPO);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss3); ;
+                        string ss3 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVtoQuaberiaPO);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss3); ;
                         break;
                     case MappingSpecification.Invoices:
-                        string ss4 = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVToQuaberiaInvoices);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss4); ;
+                        string ss4 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaInvoices);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss4); ;
                         break;
                     // Transactions and StockTransactions share one stylesheet; they differ only in
                     // the Root and Row names chosen above.
                     case MappingSpecification.Transactions:
-                        string ss5 = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVToQuaberia);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss5); ;
+                        string ss5 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberia);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss5); ;
                         break;
                     case MappingSpecification.StockTransactions:
-                        string ss6 = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.QuaberiaCSVToQuaberia);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss6); ;
+                        string ss6 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberia);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss6); ;
                         break;
                     case MappingSpecification.StockRecords:
-                        string ss7 = new ZO(Core.Objects.QuaberiaObjectType.Text, Properties.Resources.CSVToQuaberiaProducts);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.Text, ss7); ;
+                        string ss7 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.CSVToQuaberiaProducts);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss7); ;
                         break;
                 }
 
                 // Runs only after the first pass, since it reads the temp file that pass wrote.
                 xsltTask.Run(new NullProgress(), log, new ZO());
 
-                this.LastResult = Core.Objects.ResultCode.Successful;
+                this.LastResult = Core.Objects.ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
             finally
             {

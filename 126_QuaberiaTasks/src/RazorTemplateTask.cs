@@ -14,7 +14,6 @@ using System.ComponentModel;
 using Quaberia.Core.Editors;
 using System.Drawing.Design;
 using Quaberia.Core.TypeConverters;
-using Quaberia.Core.Search;
 using Quaberia.Core.Helpers;
 
 #endregion
@@ -88,15 +87,15 @@ namespace Quaberia.Tasks
         {
             Name = "Razor Template";
             Variables = new List<Variable>();
-            TemplateFile = new QuaberiaObject() { Type = QuaberiaObjectType.File };
-            OutputFile = new QuaberiaObject() { Type = QuaberiaObjectType.File };
+            TemplateFile = new QuaberiaObject() { Type = QuaberiaObjectType.FileValue };
+            OutputFile = new QuaberiaObject() { Type = QuaberiaObjectType.FileValue };
             PrependTimestamp = false;
             // The default timestamp runs from the year down to ten-thousandths of a second, so
             // names written in the same second stay distinct. For example, 2:30:45.1234 PM on 1
             // March 2024 would give 202403011430451234.
             TimestampFormat = "yyyyMMddHHmmssffff";
-            ReferencedAssemblies = new QuaberiaObject(QuaberiaObjectType.List, new List<string>());
-            AdditionalNamespaces = new QuaberiaObject(QuaberiaObjectType.List);
+            ReferencedAssemblies = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<string>());
+            AdditionalNamespaces = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
 
         #endregion
@@ -138,12 +137,12 @@ namespace Quaberia.Tasks
 
                 // AdditionalNamespaces may be a list, added item by item, or a single text value.
                 // Any other type is ignored with a warning and the render still goes ahead.
-                if (AdditionalNamespaces.Type == QuaberiaObjectType.List)
+                if (AdditionalNamespaces.Type == QuaberiaObjectType.ListValue)
                 {
                     List<string> namespaces = AdditionalNamespaces;
                     raztor.Namespaces.AddRange(namespaces);
                 }
-                else if (AdditionalNamespaces.Type == QuaberiaObjectType.Text)
+                else if (AdditionalNamespaces.Type == QuaberiaObjectType.StaticValue)
                 {
                     raztor.Namespaces.Add(AdditionalNamespaces);
                 }
@@ -176,7 +175,7 @@ namespace Quaberia.Tasks
                     }
                     else
                     {
-                        result.Type = QuaberiaObjectType.Text;
+                        result.Type = QuaberiaObjectType.StaticValue;
 
                         result.Value = content;
                     }
@@ -189,14 +188,14 @@ namespace Quaberia.Tasks
                     // When rendering fails, nothing is written and the result stays an empty
                     // object.
                     log.Error(new Exception(raztor.ErrorMessage));
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
 
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

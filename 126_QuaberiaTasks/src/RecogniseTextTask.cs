@@ -74,7 +74,7 @@ namespace Quaberia.Tasks
             : base()
         {
             Name = "Recognise Text";
-            Output = new QuaberiaObject(QuaberiaObjectType.File);
+            Output = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Timeout = 5;
         }
 
@@ -107,7 +107,7 @@ namespace Quaberia.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // The engine is detached from the audio device before disposal.
@@ -116,7 +116,7 @@ namespace Quaberia.Tasks
 
                 // The output is still written when recognition returned null. A file output then
                 // receives an empty string rather than being skipped.
-                if (Output.Type == QuaberiaObjectType.File)
+                if (Output.Type == QuaberiaObjectType.FileValue)
                 {
                     using (Stream stream = Output.OpenWrite("Output"))
                     {
@@ -137,7 +137,7 @@ namespace Quaberia.Tasks
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

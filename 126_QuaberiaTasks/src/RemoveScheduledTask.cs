@@ -41,7 +41,7 @@ namespace Quaberia.Tasks
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -35,7 +35,7 @@ namespace Quaberia.Tasks
             QuaberiaObject result = new QuaberiaObject();
             // LastResult is reset at the start so that a thrown exception ends as Failed and never
             // leaves a result from an earlier run.
-            LastResult = ResultCode.None;
+            LastResult = ResultCode.Unknown;
             try
             {
                 // With no active workflow nothing is flagged, yet the task still reports Success.
@@ -49,7 +49,7 @@ namespace Quaberia.Tasks
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -43,8 +43,8 @@ namespace Quaberia.Tasks
             : base()
         {
             Name = "Set Variable";
-            VariableKey = new QuaberiaObject(QuaberiaObjectType.Text);
-            VariableValue = new QuaberiaObject(QuaberiaObjectType.Text);
+            VariableKey = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            VariableValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -59,13 +59,13 @@ namespace Quaberia.Tasks
                 // carried in the run input. Any other type stores a clone of the setting itself.
                 switch (VariableValue.Type)
                 {
-                    case QuaberiaObjectType.InputConnection:
+                    case QuaberiaObjectType.PreviousValue:
                         if (RunTime.ActiveWorkflow?.PreviousOutput != null)
                         {
                             result = RunTime.ActiveWorkflow.PreviousOutput.Clone();
                         }
                         break;
-                    case QuaberiaObjectType.TaskSetting:
+                    case QuaberiaObjectType.TaskProperty:
                         if (RunTime.ActiveWorkflow != null)
                         {
                             // This reads the pointer from the run input, not from VariableValue,
@@ -88,7 +88,7 @@ namespace Quaberia.Tasks
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -103,7 +103,7 @@ namespace Quaberia.Tasks
             : base()
         {
             Name = "Speak Text";
-            Input = new QuaberiaObject(QuaberiaObjectType.Text);
+            Input = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Rate = 0;
             Volume = 100;
         }

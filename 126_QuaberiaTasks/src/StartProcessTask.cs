@@ -103,9 +103,9 @@ namespace Quaberia.Tasks
             // with no limit.
             TimeOut = 5000;
             OutputType = OutputTypeEnum.Discard;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             WindowStyle = ProcessWindowStyle.Normal;
-            WorkingDirectory = new QuaberiaObject(QuaberiaObjectType.Directory);
+            WorkingDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue);
         }
 
         #endregion
@@ -210,7 +210,7 @@ namespace Quaberia.Tasks
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

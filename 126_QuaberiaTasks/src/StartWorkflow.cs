@@ -38,7 +38,7 @@ namespace Quaberia.Tasks
             : base()
         {
             Name = "Start Workflow";
-            WorkflowFile = new QuaberiaObject(QuaberiaObjectType.File);
+            WorkflowFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #region Overrides
@@ -72,14 +72,14 @@ namespace Quaberia.Tasks
                 // StopWorkflow forces Failed even when the child workflow succeeded.
                 if (StopWorkflow)
                 {
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
       
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

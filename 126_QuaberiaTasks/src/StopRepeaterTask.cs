@@ -58,10 +58,10 @@ namespace Quaberia.Tasks
             //Increment the run count and check against the stop after setting
             runCount += 1;
             // StopAfter of 1 or less stops on the first run. With 3, runs 1 and 2 succeed and run
-            // 3 returns StopRepeater.
+            // 3 returns Break.
             if (runCount >= StopAfter)
             {
-                LastResult = ResultCode.StopRepeater;
+                LastResult = ResultCode.Break;
                 // Reset after stopping, so the same job can start a fresh count if the repeater
                 // runs again.
                 runCount = 0;
@@ -69,7 +69,7 @@ namespace Quaberia.Tasks
             }
 
             //Return success
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
             return output;
         }
 

@@ -34,10 +34,10 @@ namespace Quaberia.Tasks
             progress.Update(0);
             QuaberiaObject result = new QuaberiaObject();
             log.Debug("Stopping workflow called by Task explicitly");
-            // There is no progress.Complete call. Cancel ends the run, and Stopped is reported
+            // There is no progress.Complete call. Cancel ends the run, and Cancelled is reported
             // instead of Success.
             progress.Cancel();
-            LastResult = ResultCode.Stopped;
+            LastResult = ResultCode.Cancelled;
             return result;
         }
     }

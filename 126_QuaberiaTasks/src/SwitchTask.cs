@@ -85,17 +85,16 @@ namespace Quaberia.Tasks
             Task oTask = null;
 
             // Reads the previous step's outcome from the active workflow, not from this task's
-            // input. Any code not listed below, including SuccessWitHNoData spelled as it stands,
-            // leaves oTask null.
+            // input. Any code not listed below leaves oTask null.
             switch (RunTime.ActiveWorkflow.LastResult)
             {
                 case ResultCode.Success:
                     oTask = OnSuccess;
                     break;
-                case ResultCode.SuccessWithData:
+                case ResultCode.SuccessData:
                     oTask = OnSuccessData;
                     break;
-                case ResultCode.SuccessWitHNoData:
+                case ResultCode.SuccessNoData:
                     oTask = OnSuccessNoData;
                     break;
                 case ResultCode.Fail:

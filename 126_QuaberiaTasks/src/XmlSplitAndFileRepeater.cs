@@ -4,7 +4,6 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Serializers;
 using Quaberia.Core.TypeConverters;
-using Quaberia.Core.UITypeEditors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -99,13 +98,13 @@ namespace Quaberia.Tasks
         public XmlSplitAndFileRepeater() : base() 
         {
             Name = @"XML Split and Repeat";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             RetentionOption = RetentionOptionEnum.None;
-            OutputFolder = new QuaberiaObject(QuaberiaObjectType.Directory, @"XML Splits");
+            OutputFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, @"XML Splits");
             RecordLimit = 200;
             Tasks = new List<Task>();
-            XPathQuery = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFileNameFormat = XmlSplitOutputFileNameFormatEnum.XxOriginalFileName;
+            XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFileNameFormat = XmlSplitOutputFileNameFormatEnum.Number;
         }
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
@@ -160,11 +159,11 @@ namespace Quaberia.Tasks
                                 _moveFileTask.Name = String.Format("(XML Split and Repeat - Retention Option) {0}", _moveFileTask.Name);
                                 // Razor expression resolved per file from the repeater's current
                                 // context entry; FullName is the part's full path.
-                                _moveFileTask.InputFile = new QuaberiaObject(QuaberiaObjectType.File, @"@(Context.Current[""FullName""])");
+                                _moveFileTask.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"@(Context.Current[""FullName""])");
                                 _moveFileTask.InputFile.UseRazorEngine = true;
                                 // Only the bare file name is given, so the move goes to a path
                                 // relative to the working directory.
-                                _moveFileTask.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, @"@(Context.Current[""Name""])");
+                                _moveFileTask.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"@(Context.Current[""Name""])");
                                 _moveFileTask.OutputFile.UseRazorEngine = true;
                                 _moveFileTask.Parent = Core.RunTime.ActiveWorkflow;
                                 _moveFileTask.DebugLoggingEnabled = DebugLoggingEnabled;
@@ -173,7 +172,7 @@ namespace Quaberia.Tasks
                             case RetentionOptionEnum.Delete:
                                 var _deleteFileTask = new Filesystem.DeleteFile();
                                 _deleteFileTask.Name = String.Format("(XML Split and Repeat - Retention Option) {0}", _deleteFileTask.Name);
-                                _deleteFileTask.InputFile = new QuaberiaObject(QuaberiaObjectType.File, @"@(Context.Current[""FullName""])");
+                                _deleteFileTask.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"@(Context.Current[""FullName""])");
                                 _deleteFileTask.InputFile.UseRazorEngine = true;
                                 _deleteFileTask.Parent = Core.RunTime.ActiveWorkflow;
                                 _deleteFileTask.DebugLoggingEnabled = DebugLoggingEnabled;
@@ -190,14 +189,14 @@ namespace Quaberia.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.NoItems;
+                        LastResult = ResultCode.SuccessNoData;
                         log.Debug("There are no XML files to process based on the task settings you have provided.");
                     }
                 }
             }
             catch(Exception ex)
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             return (QuaberiaObject)LastResult.ToString();

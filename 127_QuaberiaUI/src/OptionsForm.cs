@@ -19,6 +19,7 @@ using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Core.UI;
 using Quaberia.Internet.Email.Objects;
+using DatabaseTypeEnum = Quaberia.Core.Database.DatabaseTypeEnum;
 
 namespace Quaberia.UI
 {
@@ -50,7 +51,7 @@ namespace Quaberia.UI
 
         public OptionsForm()
         {
-            RunTime.AssertUserAccess("Settings", AccessLevel.Standard, @"open the options form");
+            RunTime.AssertUserAccess("Settings", AccessLevel.View, @"open the options form");
             InitializeComponent();
         }
 
@@ -61,7 +62,7 @@ namespace Quaberia.UI
             _accessLevel = RunTime.UserManager.AreaAccess("Settings");
             // The constructor admits Standard users. Anything below FullControl sees the values
             // but cannot change or save them.
-            bool accessGranted = _accessLevel == AccessLevel.FullControl;
+            bool accessGranted = _accessLevel == AccessLevel.Manage;
 
             btnOk.Enabled = accessGranted;
             btnCreateSmtpConnection.Enabled = accessGranted;
@@ -193,7 +194,7 @@ namespace Quaberia.UI
         {
             // Keeps OK a no-op below FullControl even if the click arrives some other way than the
             // disabled button.
-            if (_accessLevel != AccessLevel.FullControl)
+            if (_accessLevel != AccessLevel.Manage)
             {
                 return;
             }
@@ -478,7 +479,7 @@ namespace Quaberia.UI
 
         private void cmbQuaberiaDbType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_accessLevel == AccessLevel.FullControl)
+            if (_accessLevel == AccessLevel.Manage)
             {
                 var sqlServerSelected = SelectedQuaberiaDbType == DatabaseTypeEnum.SqlServer;
                 // Migration always reads from the SQL CE database (see the migrate handlers), so
@@ -494,7 +495,7 @@ namespace Quaberia.UI
 
         private void cmbLogDbType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_accessLevel == AccessLevel.FullControl)
+            if (_accessLevel == AccessLevel.Manage)
             {
                 var sqlServerSelected = SelectedLogDbType == DatabaseTypeEnum.SqlServer;
                 var migrateEnabled = SelectedLogDbType != DatabaseTypeEnum.SqlCe;
@@ -569,7 +570,7 @@ namespace Quaberia.UI
 
         private string CreateDatabase(DatabaseTypeEnum dbType, string connectionString, bool isQuaberiaDb)
         {
-            if (_accessLevel == AccessLevel.FullControl)
+            if (_accessLevel == AccessLevel.Manage)
             {
                 try
                 {
@@ -621,7 +622,7 @@ namespace Quaberia.UI
                             {
                                 using (var form = new PrimitiveObjectForm())
                                 {
-                                    form.InputType = PrimitveObjectType.Text;
+                                    form.InputType = PrimitveObjectType.String;
                                     form.Text = "Enter the database name";
                                     form.StartPosition = FormStartPosition.CenterParent;
                                     if (form.ShowDialog(this) == DialogResult.OK)
@@ -716,7 +717,7 @@ namespace Quaberia.UI
 
         private void btnQuaberiaDbMigrate_Click(object sender, EventArgs e)
         {
-            if (_accessLevel == AccessLevel.FullControl)
+            if (_accessLevel == AccessLevel.Manage)
             {
                 string error;
                 // The source SQL CE file must be reachable first. An empty string is passed
@@ -737,7 +738,7 @@ namespace Quaberia.UI
 
         private void btnLogDbMigrate_Click(object sender, EventArgs e)
         {
-            if (_accessLevel == AccessLevel.FullControl)
+            if (_accessLevel == AccessLevel.Manage)
             {
                 string error;
                 if (!TestConnection(DatabaseTypeEnum.SqlCe, string.Empty, false, out error))

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using Quaberia.Core;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
@@ -7,27 +9,101 @@ using Xunit;
 
 namespace Quaberia.Core.Tests
 {
-    /// <summary>A task that appends its suffix to the previous output.</summary>
+    /// <summary>A task that appends its suffix to the previous output and records what it output; it fails while the file FailUnless names is missing.</summary>
     public class AppendTask : Task
     {
-        public string Suffix { get; set; }
+        public static readonly List<string> Outputs = new List<string>();
+
+        public QuaberiaObject Suffix { get; set; } = new QuaberiaObject();
+
+        public string FailUnless { get; set; }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
+            var value = input.ToString() + (string)Suffix;
+            Outputs.Add(Name + "=" + value);
+            log.Debug(Name + " appended");
+            LastResult = FailUnless == null || File.Exists(FailUnless) ? ResultCode.Success : ResultCode.Fail;
+            return new QuaberiaObject(value);
+        }
+    }
+
+    /// <summary>Runs its sub-tasks when the input equals Match, with the input as the context variable "Matched".</summary>
+    public class IfInputTask : ConditionTask
+    {
+        public string Match { get; set; }
+
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            ConditionMet = input.ToString() == Match;
+            return base.RunInternal(progress, log, input);
+        }
+
+        protected override List<Variable> GetContextVariables(QuaberiaObject input)
+        {
+            return new List<Variable> { new Variable("Matched", input.ToString()) };
+        }
+    }
+
+    /// <summary>Sets the workflow's error flag, as a task run on failure does.</summary>
+    public class FlagTask : Task
+    {
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            Parent.ErrorFlag = true;
             LastResult = ResultCode.Success;
-            return new QuaberiaObject((input?.Value ?? string.Empty) + Suffix);
+            return input;
         }
     }
 
     public class WorkflowRunTests
     {
+        private static QuaberiaObject Var(string key) => new QuaberiaObject(QuaberiaObjectType.VariableValue, key);
+
         [Fact]
-        public void TasksRunInOrderEachGettingThePreviousOutput()
+        public void TasksRunInOrderWithVariablesAndACondition()
         {
-            var run = WorkflowHost.SaveAndRun("order", "a", new AppendTask { Name = "One", Suffix = "b" }, new AppendTask { Name = "Two", Suffix = "c" });
+            AppendTask.Outputs.Clear();
+            var path = WorkflowHost.Save("order",
+                new AppendTask { Name = "One", Suffix = "b" },
+                new AppendTask { Name = "Two", Suffix = Var("Colour") },
+                new IfInputTask { Name = "If", Match = "abc", Tasks = { new AppendTask { Name = "Inner", Suffix = Var("Matched") } } },
+                new IfInputTask { Name = "IfNot", Match = "zzz", Tasks = { new AppendTask { Name = "Skipped" } } },
+                new AppendTask { Name = "Last", Suffix = "!" });
+            var workflow = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow;
+            workflow.Variables.Add(new Variable("Colour", "c"));
+            SerializeHelper.Serialize(path, workflow);
+
+            var run = WorkflowHost.Run(path, "a");
 
             Assert.Empty(run.Log.Errors);
-            Assert.Equal("abc", run.Workflow.PreviousOutput?.Value ?? run.Workflow.Tasks[1].LastResult.ToString());
+            Assert.Equal(new[] { "One=ab", "Two=abc", "Inner=abcabc", "Last=!" }, AppendTask.Outputs);
+            Assert.True(run.Workflow.ElseFlag);
+            Assert.Empty(run.Workflow.ContextVariables);
+            Assert.Equal(ResultCode.Success, run.Workflow.LastResult);
+        }
+
+        [Fact]
+        public void AFailingTaskStopsTheRunSetsTheErrorFlagAndTheNextRunResumesFromIt()
+        {
+            AppendTask.Outputs.Clear();
+            var ready = Path.Combine(WorkflowHost.NewFolder("resume"), "ready");
+            var path = WorkflowHost.Save("resume",
+                new AppendTask { Name = "One", Suffix = "b" },
+                new AppendTask { Name = "Two", Suffix = "c", FailUnless = ready, BreakOnFailure = true, CanResume = true, OnFailure = new FlagTask() },
+                new AppendTask { Name = "Three", Suffix = "d" });
+
+            var first = WorkflowHost.Run(path, "a");
+            Assert.Equal(new[] { "One=ab", "Two=abc" }, AppendTask.Outputs);
+            Assert.True(first.Workflow.ErrorFlag);
+            Assert.Equal(ResultCode.Resume, first.Workflow.LastResult);
+
+            File.WriteAllText(ready, "");
+            AppendTask.Outputs.Clear();
+            var second = WorkflowHost.Run(path, "x");
+            Assert.Equal(new[] { "Two=xc", "Three=xcd" }, AppendTask.Outputs);
+            Assert.False(second.Workflow.ErrorFlag);
+            Assert.Equal(ResultCode.Success, second.Workflow.LastResult);
         }
     }
 }

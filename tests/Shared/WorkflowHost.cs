@@ -2,6 +2,7 @@
 // designer saves them, and runs them through Quaberia.Core's RunTime as the program does.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using Quaberia.Core;
 using Quaberia.Core.Helpers;
@@ -42,6 +43,10 @@ namespace Quaberia.Tests.Shared
         {
             if (_root == null)
             {
+                if (!File.Exists(RunTime.ConnectionTypesFile))
+                {
+                    RunInitialiser();
+                }
                 _root = Path.Combine(Path.GetTempPath(), "quaberia-tests", Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(_root);
                 Quaberia.Core.Settings.Instance.DataPath = _root;
@@ -50,6 +55,29 @@ namespace Quaberia.Tests.Shared
                 RunTime.CreateFiles();
             }
             return _root;
+        }
+
+        /// <summary>The program folder: bin/ of the first folder above the test assembly that has bin/Quaberia.Initialiser.exe.</summary>
+        public static string ProgramFolder
+        {
+            get
+            {
+                var folder = new DirectoryInfo(Path.GetDirectoryName(typeof(WorkflowHost).Assembly.Location));
+                while (!File.Exists(Path.Combine(folder.FullName, "bin", "Quaberia.Initialiser.exe")))
+                {
+                    folder = folder.Parent;
+                }
+                return Path.Combine(folder.FullName, "bin");
+            }
+        }
+
+        /// <summary>Runs the initialiser of the program folder, which writes the task library and connection-type catalogues, as the program's startup does.</summary>
+        public static void RunInitialiser()
+        {
+            using (var process = Process.Start(new ProcessStartInfo(Path.Combine(ProgramFolder, "Quaberia.Initialiser.exe")) { UseShellExecute = false, CreateNoWindow = true }))
+            {
+                process.WaitForExit();
+            }
         }
 
         /// <summary>A new empty folder under the working directory, for a test's input and output files.</summary>

@@ -20,7 +20,7 @@ namespace Quaberia.Dashboards.Core.Objects
 
         public QuaberiaObjectDashboardElement()
         {
-            Value = new QuaberiaObject(QuaberiaObjectType.Text);
+            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             _calculatedValue = string.Empty;
         }
 

@@ -5,7 +5,6 @@ using Quaberia.Dashboards.Core.Attributes;
 using Quaberia.Dashboards.Core.Interfaces;
 using Quaberia.Dashboards.Core.Objects;
 using Quaberia.Dashboards.Core.Properties;
-using Quaberia.Dashboards.Core.UI.Editors;
 
 namespace Quaberia.Dashboards.Core.UI
 {

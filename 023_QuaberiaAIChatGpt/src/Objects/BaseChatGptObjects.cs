@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Quaberia.Common.Helpers;
 
 namespace Quaberia.AI.ChatGpt.Objects
 {

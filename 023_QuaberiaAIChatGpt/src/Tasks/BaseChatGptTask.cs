@@ -46,13 +46,13 @@ namespace Quaberia.AI.ChatGpt.Tasks
         public BaseChatGptTask(string dataType)
         {
             ConnectionPointer = new ConnectionPointer<ChatGptConnection>();
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"chat_gpt_{dataType}_input.xml");
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"chat_gpt_{dataType}_output.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"chat_gpt_{dataType}_input.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"chat_gpt_{dataType}_output.xml");
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.Text);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             XmlWriterSettings writerSettings = new XmlWriterSettings();
             writerSettings.Indent = true;
@@ -125,14 +125,14 @@ namespace Quaberia.AI.ChatGpt.Tasks
 
                     // Cancel takes priority over the record count. An empty input gives NoData
                     // even though an empty container is still written.
-                    LastResult = progress.Cancelled ? ResultCode.Cancel :
-                                 InCount > 0 ? ResultCode.Success : ResultCode.NoData;
+                    LastResult = progress.Cancelled ? ResultCode.Cancelled :
+                                 InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                 }
                 else
                 {
                     log.Error($"No connection to {"ChatGPT"} has been selected in the " +
                               $"task settings.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ce)
@@ -140,12 +140,12 @@ namespace Quaberia.AI.ChatGpt.Tasks
                 log.Error(ce);
                 // A report is sent only for connection failures; other errors are just logged.
                 EmailReportHelper.SendConnectionFailureReport(ce, Parent, log);
-                LastResult = ResultCode.ConnectionFailure;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

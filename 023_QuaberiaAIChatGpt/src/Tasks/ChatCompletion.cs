@@ -59,12 +59,12 @@ namespace Quaberia.AI.ChatGpt.Tasks
         {
             Name = "Chat Completion";
             MaxTokens = 50;
-            Model = new QuaberiaObject(QuaberiaObjectType.Text, "gpt-3.5-turbo");
+            Model = new QuaberiaObject(QuaberiaObjectType.StaticValue, "gpt-3.5-turbo");
             NumberOfResults = 1;
-            Prompt = new QuaberiaObject(QuaberiaObjectType.Text);
+            Prompt = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Temperature = 1;
             TopPercent = null;
-            User = new QuaberiaObject(QuaberiaObjectType.Text);
+            User = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override void ProcessRecord(ChatCompletions container, Objects.ChatCompletion record)

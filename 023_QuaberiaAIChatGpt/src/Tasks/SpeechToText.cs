@@ -45,9 +45,9 @@ namespace Quaberia.AI.ChatGpt.Tasks
             : base("speech_to_text")
         {
             Name = "Speech To Text";
-            Language = new QuaberiaObject(QuaberiaObjectType.Text, "en");
-            Model = new QuaberiaObject(QuaberiaObjectType.Text, "whisper-1");
-            Prompt = new QuaberiaObject(QuaberiaObjectType.Text);
+            Language = new QuaberiaObject(QuaberiaObjectType.StaticValue, "en");
+            Model = new QuaberiaObject(QuaberiaObjectType.StaticValue, "whisper-1");
+            Prompt = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Temperature = 0;
         }
 
@@ -73,7 +73,7 @@ namespace Quaberia.AI.ChatGpt.Tasks
             // the check uses the resolved path. The resolved path also replaces record.File in the
             // output.
             record.File = QuaberiaObjectHelper.GetObjectValue(
-                    new QuaberiaObject(QuaberiaObjectType.File, record.File), false, true, false);
+                    new QuaberiaObject(QuaberiaObjectType.FileValue, record.File), false, true, false);
 
             string fileName;
 

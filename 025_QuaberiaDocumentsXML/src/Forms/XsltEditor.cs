@@ -2,7 +2,6 @@ using Quaberia.Core;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Services.Forms;
 using System;
 using System.Windows.Forms;
 
@@ -36,7 +35,7 @@ namespace Quaberia.Documents.XML.Forms
         {
             try
             {
-                if (XSLTBuilderHelper.IsInstalled && !Settings.Instance.DisableXsltBuilder)
+                if (XSLTBuilderHelper.IsInstalled && !Core.Settings.Instance.DisableXsltBuilder)
                 {
                     XSLTBuilderHelper.Launch(Task);
                 }

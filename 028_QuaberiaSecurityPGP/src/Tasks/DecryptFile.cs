@@ -40,8 +40,8 @@ namespace Quaberia.Security.PGP.Tasks
         public DecryptFile()
         {
             this.Name = Consts.DecryptFile;
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #endregion
@@ -67,13 +67,13 @@ namespace Quaberia.Security.PGP.Tasks
             {
                 // The option is switched off on the task's own setting, so it stays off for later
                 // runs and a warning is logged only once.
-                if (this.InputFile.Type == QuaberiaObjectType.File && this.InputFile.UseEncryption)
+                if (this.InputFile.Type == QuaberiaObjectType.FileValue && this.InputFile.UseEncryption)
                 {
                     log.Warning($"The use encryption option is not supported by the PGP connector. It will be disabled for the Input File.");
                     this.InputFile.UseEncryption = false;
                 }
 
-                if (this.OutputFile.Type == QuaberiaObjectType.File && this.OutputFile.UseEncryption)
+                if (this.OutputFile.Type == QuaberiaObjectType.FileValue && this.OutputFile.UseEncryption)
                 {
                     log.Warning($"The use encryption option is not supported by the PGP connector. It will be disabled for the Output File.");
                     this.OutputFile.UseEncryption = false;
@@ -113,12 +113,12 @@ namespace Quaberia.Security.PGP.Tasks
                     }
                     else
                     {
-                        this.LastResult = ResultCode.Error;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
                 catch (Exception ex)
                 {
-                    this.LastResult = ResultCode.Error;
+                    this.LastResult = ResultCode.Fail;
                     log.Error(ex);
                 }
             }

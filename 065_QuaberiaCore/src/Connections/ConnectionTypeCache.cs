@@ -31,7 +31,7 @@ namespace Quaberia.Core.Connections
         /// <summary>
         /// Reads the file at a fixed path instead of the runtime setting.
         /// </summary>
-        private static readonly Lazy<ConnectionTypeCache> externalLazy = new Lazy<ConnectionTypeCache>(() => new ConnectionTypeCache(@"C:\ProgramData\Quaberia Software\Quaberia\2.0\Data\connection_types.xml"));
+        private static readonly Lazy<ConnectionTypeCache> externalLazy = new Lazy<ConnectionTypeCache>(() => new ConnectionTypeCache(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Quaberia Software", "Quaberia", "2.0", "Data", "connection_types.xml")));
         public static ConnectionTypeCache ExternalInstance
         {
             get { return externalLazy.Value; }

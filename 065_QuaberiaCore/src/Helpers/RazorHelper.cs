@@ -125,7 +125,7 @@ namespace Quaberia.Core.Helpers
 
             // default binary path is this runtime host so
             // we can reference this assembly and compiled fragments
-            compilerParameters.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().CodeBase.Substring(8));
+            compilerParameters.ReferencedAssemblies.Add(Assembly.GetExecutingAssembly().Location);
 
 
             compilerParameters.GenerateExecutable = false;

@@ -70,14 +70,14 @@ namespace Quaberia.Core.Log
         }
 
         /// <summary>
-        /// Debug output needs the global switch; messages above task level also need
+        /// Debug output needs the global switch; task-level messages also need
         /// TaskDebugLoggingEnabled.
         /// </summary>
         public void Debug(string value, LogLevelEnum logLevel = LogLevelEnum.Task)
         {
             if (GlobalDebugLoggingEnabled == true)
             {
-                if ((TaskDebugLoggingEnabled == true) || (logLevel == LogLevelEnum.Task))
+                if ((TaskDebugLoggingEnabled == true) || (logLevel == LogLevelEnum.Application))
                 {
                     Log(value, LogTypeEnum.Debug);
                 }
@@ -398,7 +398,7 @@ namespace Quaberia.Core.Log
         /// <param name="exportHistory">When true, the job history is exported as well.</param>
         /// <param name="exportTasks">When ture, the job item history is exported as well.</param>
         /// <returns>The success flag, the exported data and an error message if the export fails.</returns>
-        public (bool, IEnumerable<LogEntry>, IEnumerable<Job>, IEnumerable<JobItem>, string) ExportLogs(int[] jobIds, bool exportLogs, bool exportHistory, bool exportTasks)
+        public (bool success, IEnumerable<LogEntry> logs, IEnumerable<Job> history, IEnumerable<JobItem> tasks, string errorMessage) ExportLogs(int[] jobIds, bool exportLogs, bool exportHistory, bool exportTasks)
         {
             IEnumerable<LogEntry> logEntries = null;
             IEnumerable<Job> jobs = null;

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -20,7 +21,14 @@ public class NativeTreeView : TreeView
         base.CreateHandle();
         // Needs the handle, so it runs after creation. The Explorer theme replaces connector
         // lines, hence ShowLines off.
-        NativeTreeView.SetWindowTheme(this.Handle, "explorer", (string) null);
+        try
+        {
+            NativeTreeView.SetWindowTheme(this.Handle, "explorer", (string) null);
+        }
+        catch (DllNotFoundException)
+        {
+            // No uxtheme.dll outside Windows (Mono): the tree keeps the default look.
+        }
         this.ShowLines = false;
     }
 }

@@ -36,21 +36,21 @@ namespace Quaberia.Documents.Edifact.Tasks
         public EdifactToXml()
         {
             Name = Consts.Task.EdifactToXml;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileObject);
-            // Output defaults to an on-screen object with a fixed file name, so a run needs no
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            // Output defaults to a file object with a fixed file name, so a run needs no
             // destination set up.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.OnScreen, "edifact_d96a_to_xml.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "edifact_d96a_to_xml.xml");
         }
 
         /// <summary>
-        /// Failures are logged and reported as a warning rather than thrown, and the returned
-        /// object stays an empty on-screen one.
+        /// Failures are logged and reported as a failure rather than thrown, and the returned
+        /// object stays an empty file object.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
 
-            var ret = new QuaberiaObject(QuaberiaObjectType.OnScreen);
+            var ret = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 // Settings 
@@ -81,13 +81,13 @@ namespace Quaberia.Documents.Edifact.Tasks
                 // The output file is returned only after the streams are closed.
                 ret = OutputFile.ToTaskReturnFile();
 
-                LastResult = ResultCode.Pass;
+                LastResult = ResultCode.Success;
                 OutCount = 1;
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Warning;
+                LastResult = ResultCode.Fail;
                 ErrorCount = 1;
             }
 

@@ -45,8 +45,8 @@ namespace Quaberia.Documents.Edifact.Tasks
         public XmlToEdifact()
         {
             Name = Consts.Task.XmlToEdifact;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileObject);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.OnScreen, "xml_to_edifact_d96a.txt");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "xml_to_edifact_d96a.txt");
             // Checking is on unless turned off in the settings.
             ValidateInput = true;
         }
@@ -55,14 +55,14 @@ namespace Quaberia.Documents.Edifact.Tasks
         {
             progress.Update(0);
 
-            var ret = new QuaberiaObject(QuaberiaObjectType.OnScreen);
+            var ret = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 using (var readStream = InputFile.OpenRead("Input File"))
                 using (var writeStream = OutputFile.OpenWrite("Output File", false, null, true))
                 {
                     // The XML is loaded in full before deserializing, so malformed XML fails here
-                    // and ends as a warning.
+                    // and ends as a failure.
                     var xDoc = XDocument.Load(readStream);
                     var serializer = new XmlSerializer(typeof(INTERCHANGE));
 
@@ -78,11 +78,11 @@ namespace Quaberia.Documents.Edifact.Tasks
                     // still leaves an empty output file.
                     using (var output = new StreamWriter(writeStream))
                     {
-                        // When checking fails no text is written and the empty on-screen object is
-                        // returned, with a warning instead of a pass.
+                        // When checking fails no text is written and the empty file object is
+                        // returned, with a failure instead of a success.
                         if (ValidateInput && !IsValid(ediObject))
                         {
-                            LastResult = ResultCode.Warning;
+                            LastResult = ResultCode.Fail;
                             ErrorCount = 1;
                         }
                         else
@@ -96,7 +96,7 @@ namespace Quaberia.Documents.Edifact.Tasks
                                 progress.Update((int)(((double)i / ediTextList.Count) * 100));
                             }
                             ret = OutputFile.ToTaskReturnFile();
-                            LastResult = ResultCode.Pass;
+                            LastResult = ResultCode.Success;
                             OutCount = 1;
                         }
                     }
@@ -105,7 +105,7 @@ namespace Quaberia.Documents.Edifact.Tasks
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Warning;
+                LastResult = ResultCode.Fail;
                 ErrorCount = 1;
             }
 

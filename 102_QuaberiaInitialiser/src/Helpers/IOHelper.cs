@@ -14,6 +14,7 @@ namespace Quaberia.Initialiser.Helpers
         {
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.Create(file).Close();
             }
             catch (System.Exception Ex)

@@ -15,14 +15,13 @@ namespace Quaberia.Initialiser.Helpers
 
         #region Logging helpers
         /// <summary>
-        /// Runs CreateFile on every call; since File.Create truncates, each append lands in a
-        /// freshly emptied log.
+        /// Creates the log when it is missing; only the first message of a run (clear) empties it.
         /// </summary>
         public static void LogMessage(string message, bool clear = false)
         {
             Console.WriteLine(message ?? "");
 
-            IOHelper.CreateFile(LogFile);
+            if (!File.Exists(LogFile)) IOHelper.CreateFile(LogFile);
 
             if (File.Exists(LogFile))
             {
@@ -41,7 +40,7 @@ namespace Quaberia.Initialiser.Helpers
         {
             Console.WriteLine(GetExceptionMessage(ex) ?? "");
 
-            IOHelper.CreateFile(LogFile);
+            if (!File.Exists(LogFile)) IOHelper.CreateFile(LogFile);
 
             if (File.Exists(LogFile))
             {
@@ -71,7 +70,7 @@ namespace Quaberia.Initialiser.Helpers
                 Console.WriteLine(GetExceptionMessage(ex));
             }
 
-            IOHelper.CreateFile(LogFile);
+            if (!File.Exists(LogFile)) IOHelper.CreateFile(LogFile);
 
             if (File.Exists(LogFile))
             {

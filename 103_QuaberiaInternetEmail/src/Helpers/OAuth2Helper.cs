@@ -9,6 +9,8 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using Quaberia.Core.Connections;
+using Quaberia.Internet.Email.Interfaces;
 using Quaberia.Internet.Email.Objects;
 
 namespace Quaberia.Internet.Email.Helpers
@@ -132,6 +134,40 @@ namespace Quaberia.Internet.Email.Helpers
 				{ "grant_type", "refresh_token" },
 				{ "refresh_token", refreshToken }
 			});
+		}
+
+		/// <summary>
+		/// Returns the connection's access token, first refreshing it when it is missing or expires
+		/// within a minute; a refreshed connection is saved when autoSave is set.
+		/// </summary>
+		public static string GetAccessToken(IOAuthEmailConnection connection, bool autoSave)
+		{
+			if (String.IsNullOrEmpty(connection.MicrosoftAccessToken) || connection.MicrosoftAccessTokenExpiry <= DateTime.Now.AddMinutes(1))
+			{
+				connection.UpdateTokens(RefreshAccessToken(Consts.OAuth.MicrosoftClientId, connection.MicrosoftRefreshToken));
+
+				if (autoSave)
+				{
+					using (var connectionService = new ConnectionService())
+					{
+						connectionService.SaveConnection((Connection)connection);
+					}
+				}
+			}
+
+			return connection.MicrosoftAccessToken;
+		}
+
+		/// <summary>
+		/// Microsoft may leave out a new refresh token, in which case the stored one is kept.
+		/// </summary>
+		public static void UpdateTokens(IOAuthEmailConnection connection, OAuthTokenResponse tokens)
+		{
+			connection.MicrosoftAccessToken = tokens.AccessToken;
+			connection.MicrosoftAccessTokenExpiry = DateTime.Now.AddSeconds(tokens.ExpiresIn);
+
+			if (!String.IsNullOrEmpty(tokens.RefreshToken))
+				connection.MicrosoftRefreshToken = tokens.RefreshToken;
 		}
 
 		private static OAuthTokenResponse GetTokens(NameValueCollection parameters)

@@ -2,7 +2,6 @@ using MailKit;
 using System;
 using System.Text;
 using Quaberia.Core;
-using Quaberia.Core.Workflow;
 
 namespace Quaberia.Internet.Email.Helpers
 {
@@ -17,7 +16,7 @@ namespace Quaberia.Internet.Email.Helpers
 		{
 			if (RunTime.CanLog)
 			{			
-				RunTime.ActiveWorkflow.Log.Debug($"Connecting to {uri}", Quaberia.Core.Objects.LogLevelEnum.Verbose);
+				RunTime.ActiveWorkflow.Log.Debug($"Connecting to {uri}", Quaberia.Core.Objects.LogLevelEnum.Task);
 			}
 		}
 
@@ -62,7 +61,7 @@ namespace Quaberia.Internet.Email.Helpers
 					content = content.TrimEnd();
 				}
 
-				RunTime.ActiveWorkflow.Log.Debug($"{type}: {content}", Quaberia.Core.Objects.LogLevelEnum.Verbose);
+				RunTime.ActiveWorkflow.Log.Debug($"{type}: {content}", Quaberia.Core.Objects.LogLevelEnum.Task);
 			}
 		}
 

@@ -1,5 +1,3 @@
-using Quaberia.Common.Design;
-
 namespace Quaberia.Internet.Email.IntegrationReporting
 {
     /// <summary>

@@ -21,7 +21,7 @@ namespace Quaberia.Internet.Email.UI {
 
                 foreach (DataGridViewRow row in dgvFields.Rows) {
                     if (!row.IsNewRow) {
-                        var field = new Field {
+                        var @field = new Field {
                             Name = (row.Cells[NameColumnIndex].Value ?? string.Empty).ToString(),
                             XPath = (row.Cells[XPathColumnIndex].Value ?? string.Empty).ToString(),
                             Format = (row.Cells[FormatColumnIndex].Value ?? string.Empty).ToString()
@@ -31,12 +31,12 @@ namespace Quaberia.Internet.Email.UI {
                         // Enum.TryParse accepts. An empty or unparsable value leaves Type null.
                         if (Enum.TryParse((row.Cells[TypeColumnIndex].Value ?? string.Empty).ToString(),
                             out FieldTypeEnum fieldType)) {
-                            field.Type = fieldType;
+                            @field.Type = fieldType;
                         } else {
-                            field.Type = null;
+                            @field.Type = null;
                         }
 
-                        resultFields.Add(field);
+                        resultFields.Add(@field);
                     }
                 }
 
@@ -46,12 +46,12 @@ namespace Quaberia.Internet.Email.UI {
             set {
                 dgvFields.Rows.Clear();
 
-                foreach (var field in value) {
+                foreach (var @field in value) {
                     dgvFields.Rows.Add(new object[] {
-                        field.Name,
-                        field.XPath,
-                        (int)field.Type.GetValueOrDefault(),
-                        field.Format
+                        @field.Name,
+                        @field.XPath,
+                        (int)@field.Type.GetValueOrDefault(),
+                        @field.Format
                     });
                 }
             }

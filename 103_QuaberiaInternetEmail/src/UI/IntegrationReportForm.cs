@@ -296,7 +296,7 @@ namespace Quaberia.Internet.Email.UI
                 _blockChanges = true;
 
                 e.Row.Cells[FileColumnIndex].Value = string.Empty;
-                e.Row.Cells[FileColumnIndex].Tag = new QuaberiaObject(QuaberiaObjectType.Text);
+                e.Row.Cells[FileColumnIndex].Tag = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
                 e.Row.Cells[FormatColumnIndex].Value = xmlFormat.Name;
 

@@ -6,7 +6,6 @@ using Quaberia.Core.UI;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.Logging;
 using Quaberia.Internet.Email.Objects;
 using Quaberia.Internet.Email.Properties;
 using Quaberia.Internet.Email.Interfaces;

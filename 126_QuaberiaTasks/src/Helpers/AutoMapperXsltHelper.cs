@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaberia.Core;
-using Quaberia.Core.Enumerations;
 using Quaberia.Tasks.Objects;
 
 namespace Quaberia.Tasks.Helpers

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core;
-using Quaberia.Core.CSharp;
 using Quaberia.Core.Objects;
 using System.Xml.Serialization;
 using System.IO;

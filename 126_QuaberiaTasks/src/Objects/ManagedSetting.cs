@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using Quaberia.Core;
-using Quaberia.Core.CSharp;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Filesystem.Objects;

@@ -509,7 +509,7 @@ namespace Quaberia.Tasks.UI
         {
             try
             {
-                bool xsltBuilderDisabled = Settings.Instance.DisableXsltBuilder;
+                bool xsltBuilderDisabled = Core.Settings.Instance.DisableXsltBuilder;
 
                 if (!XSLTBuilderHelper.IsInstalled || xsltBuilderDisabled)
                 {

@@ -241,10 +241,10 @@ namespace Quaberia.Tasks.UI
         {
             Type primaryConnectionType = ConnectionTypeCache.Instance.GetTypeByFullName(_workingRepeaterSettings.PrimaryConnectionTypeFullName);
             Type secondaryConnectionType = ConnectionTypeCache.Instance.GetTypeByFullName(_workingRepeaterSettings.SecondaryConnectionTypeFullName);
-            _primaryConnections = (from c in _connectionService.GetConnectionsByType(primaryConnectionType, activeOnly: true)
+            _primaryConnections = (from c in _connectionService.GetConnectionsByType(primaryConnectionType)
                                    orderby c.Title
                                    select c).ToList();
-            _secondaryConnections = (from c in _connectionService.GetConnectionsByType(secondaryConnectionType, activeOnly: true)
+            _secondaryConnections = (from c in _connectionService.GetConnectionsByType(secondaryConnectionType)
                                      orderby c.Title
                                      select c).ToList();
             dgvConnectionPairings.Rows.Clear();
@@ -274,6 +274,7 @@ namespace Quaberia.Tasks.UI
                                                 {
                                                     Type = ms.Type,
                                                     Identifier = ms.Identifier,
+                                                    TaskHashCode = HashCodeHelper.CalculateHashCode(_childTasks),
                                                     Value = ManagedSettingsHelper.GetValue(ms.Type, ms.Identifier, _childTasks, _workflowVariables)
                                                 }).ToList()
                     };
@@ -375,6 +376,7 @@ namespace Quaberia.Tasks.UI
                                 {
                                     Type = managedSetting.Type,
                                     Identifier = managedSetting.Identifier,
+                                    TaskHashCode = HashCodeHelper.CalculateHashCode(_childTasks),
                                     Value = ManagedSettingsHelper.GetValue(managedSetting.Type, managedSetting.Identifier, _childTasks, _workflowVariables)
                                 });
                             }

@@ -2,17 +2,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Quaberia.Core;
-using Quaberia.Core.CSharp;
-using Quaberia.Core.Connect;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RepeatableTasks;
 using Quaberia.Filesystem;
 using Quaberia.Filesystem.Objects;
-using Quaberia.Mappers.AutoMapping;
 using Quaberia.Tasks.Objects;
-using Quaberia.Tasks.Tasks;
 
 namespace Quaberia.Tasks.UI
 {

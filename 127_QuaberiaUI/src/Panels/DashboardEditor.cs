@@ -134,7 +134,7 @@ namespace Quaberia.UI.Panels
             // the newly loaded builder.
             _currentPageIndex = -1;
 
-            var enabled = RunTime.UserManager.AreaAccess("Dashboards") == AccessLevel.Create;
+            var enabled = RunTime.UserManager.AreaAccess("Dashboards") == AccessLevel.Manage;
 
             dashboardPagesPanel.Enabled = enabled;
             dashboardToolStrip.Enabled = enabled;
@@ -176,7 +176,7 @@ namespace Quaberia.UI.Panels
 
         public void SetWorkflowRunningState(bool running)
         {
-            var enabled = RunTime.UserManager.AreaAccess("Dashboards") == AccessLevel.Create;
+            var enabled = RunTime.UserManager.AreaAccess("Dashboards") == AccessLevel.Manage;
 
             dashboardPagesPanel.Enabled = !running && enabled;
 
@@ -772,7 +772,7 @@ namespace Quaberia.UI.Panels
             {
                 // Deleting needs Create access to the Dashboards area; otherwise the returned
                 // message is shown and nothing is removed.
-                var (isValid, accessLevel, errorMessage) = RunTime.CheckUserAccess("Dashboards", AccessLevel.Create, "delete a page");
+                var (isValid, accessLevel, errorMessage) = RunTime.CheckUserAccess("Dashboards", AccessLevel.Manage, "delete a page");
                 if (isValid)
                 {
                     // Remove the selected page
@@ -882,7 +882,7 @@ namespace Quaberia.UI.Panels
                         }
                     }
 
-                    cmbConnection.Enabled = RunTime.UserManager.AreaAccess("Dashboards") == AccessLevel.Create;
+                    cmbConnection.Enabled = RunTime.UserManager.AreaAccess("Dashboards") == AccessLevel.Manage;
                 }
                 else
                 {

@@ -39,7 +39,7 @@ namespace Quaberia.UI.Panels
             this.cmbRecordsPerPage.SelectedIndex = 0;
             this.txtTruthSearch.ShortcutsEnabled = true;
             // With no user manager the panel falls back to full edit access.
-            _accessLevel = RunTime.UserManager?.AreaAccess("Truth Records") ?? AccessLevel.Edit;
+            _accessLevel = RunTime.UserManager?.AreaAccess("Truth Records") ?? AccessLevel.Manage;
             switch (_accessLevel)
             {
                 case AccessLevel.None:
@@ -98,7 +98,7 @@ namespace Quaberia.UI.Panels
                     IEnumerable<TruthRecord> truthRecords = null;
                     // The workflow filter is always the first criterion, so every query is limited
                     // to this workflow.
-                    var truthNameValues = new List<TruthNameValueMatch>() { new TruthNameValueMatch() { Name = TruthFieldsEnum.Profile, Match = TruthValueMatchTypeEnum.Equal, Value = this._workflowId }};
+                    var truthNameValues = new List<TruthNameValueMatch>() { new TruthNameValueMatch() { Name = TruthFieldsEnum.Profile, Match = TruthValueMatchTypeEnum.Equals, Value = this._workflowId }};
                     if (string.IsNullOrEmpty(this.txtTruthSearch.Text))
                     {
                         truthRecords = RunTime.Truth.GetTruthRecords(truthNameValues);
@@ -112,28 +112,28 @@ namespace Quaberia.UI.Panels
                         // Each search field is queried separately with the workflow filter, and
                         // the results are appended in turn. Each later pass removes the last
                         // criterion first, so a query never holds more than one search field.
-                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.InternalId, Match = TruthValueMatchTypeEnum.Like, Value = this.txtTruthSearch.Text });
+                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.InternalId, Match = TruthValueMatchTypeEnum.Contains, Value = this.txtTruthSearch.Text });
                         truthRecords = RunTime.Truth.GetTruthRecords(truthNameValues);
                         if (truthRecords != null)
                         {
                             this._currentTruthRecords.AddRange(truthRecords);
                         }
                         truthNameValues.RemoveAt(truthNameValues.Count - 1);
-                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.ExternalId, Match = TruthValueMatchTypeEnum.Like, Value = this.txtTruthSearch.Text });
+                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.ExternalId, Match = TruthValueMatchTypeEnum.Contains, Value = this.txtTruthSearch.Text });
                         truthRecords = RunTime.Truth.GetTruthRecords(truthNameValues);
                         if (truthRecords != null)
                         {
                             this._currentTruthRecords.AddRange(truthRecords);
                         }
                         truthNameValues.RemoveAt(truthNameValues.Count - 1);
-                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.Collection, Match = TruthValueMatchTypeEnum.Like, Value = this.txtTruthSearch.Text });
+                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.Collection, Match = TruthValueMatchTypeEnum.Contains, Value = this.txtTruthSearch.Text });
                         truthRecords = RunTime.Truth.GetTruthRecords(truthNameValues);
                         if (truthRecords != null)
                         {
                             this._currentTruthRecords.AddRange(truthRecords);
                         }
                         truthNameValues.RemoveAt(truthNameValues.Count - 1);
-                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.Type, Match = TruthValueMatchTypeEnum.Like, Value = this.txtTruthSearch.Text });
+                        truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.Type, Match = TruthValueMatchTypeEnum.Contains, Value = this.txtTruthSearch.Text });
                         truthRecords = RunTime.Truth.GetTruthRecords(truthNameValues);
                         if (truthRecords != null)
                         {
@@ -329,7 +329,7 @@ namespace Quaberia.UI.Panels
         {
 	        // Access is checked again here because the Delete and Backspace keys reach this method
 	        // whatever the button state.
-	        var (hasAccess, _, statusMessage) = RunTime.CheckUserAccess("Truth Records", AccessLevel.Edit, "delete truth records");
+	        var (hasAccess, _, statusMessage) = RunTime.CheckUserAccess("Truth Records", AccessLevel.Manage, "delete truth records");
 	        if (!hasAccess)
 	        {
 		        MessageBox.Show(this, statusMessage, "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -360,7 +360,7 @@ namespace Quaberia.UI.Panels
 
         private void deleteAllButton_Click(object sender, EventArgs e)
         {
-	        var (hasAccess, _, statusMessage) = RunTime.CheckUserAccess("Truth Records", AccessLevel.Edit, "delete truth records");
+	        var (hasAccess, _, statusMessage) = RunTime.CheckUserAccess("Truth Records", AccessLevel.Manage, "delete truth records");
 	        if (!hasAccess)
 	        {
 		        MessageBox.Show(this, statusMessage, "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Error);

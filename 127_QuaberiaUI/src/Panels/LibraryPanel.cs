@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Quaberia.Core;
 using Quaberia.Core.Interfaces;
 
-using Quaberia.Core.Managers;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.UI;
@@ -592,7 +591,7 @@ namespace Quaberia.UI.Panels
 
         private void exportWorkflowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var oEditCheck = RunTime.CheckUserAccess("Workflows", AccessLevel.Edit, "export workflows");
+            var oEditCheck = RunTime.CheckUserAccess("Workflows", AccessLevel.Manage, "export workflows");
 
             if (oEditCheck.HasAccess)
             {
@@ -618,7 +617,7 @@ namespace Quaberia.UI.Panels
         {
             TreeView oSourceContext = (TreeView)(this.contextWorkflows.SourceControl);
             // Only an exact Edit level counts as edit access.
-            var bCanEdit = RunTime.UserManager.AreaAccess("Workflows") == AccessLevel.Edit;
+            var bCanEdit = RunTime.UserManager.AreaAccess("Workflows") == AccessLevel.Manage;
 
             // SelectedNode is the node the menu was opened on, because the menu is only attached
             // to nodes and MouseDown selects the node first.
@@ -741,9 +740,9 @@ namespace Quaberia.UI.Panels
                                 //Remove from tables and delete definition file
                                 var oDeleteResult = DashboardHelper.DeleteDashboardFromServer(filepath);
                            
-                                if (!oDeleteResult.IsSuccess)
+                                if (!oDeleteResult.success)
                                 {
-                                    MessageBox.Show(this, oDeleteResult.Message, "Quaberia Workflow", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show(this, oDeleteResult.error, "Quaberia Workflow", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     return;
                                 }
                             }
@@ -789,7 +788,7 @@ namespace Quaberia.UI.Panels
 
         public void RenameSelectedItem()
         {
-            var oEditCheck = RunTime.CheckUserAccess("Workflows", AccessLevel.Edit, "rename a workflow");
+            var oEditCheck = RunTime.CheckUserAccess("Workflows", AccessLevel.Manage, "rename a workflow");
 
             if (oEditCheck.HasAccess)
             {

@@ -6,5 +6,14 @@ namespace Quaberia.Common.Model
     public class Extension
     {
         public string Name { get; set; }
+
+        public string Description { get; set; }
+
+        public string CreatedBy { get; set; }
+
+        /// <summary>
+        /// The page that tells more about the add-on.
+        /// </summary>
+        public string Url { get; set; }
     }
 }

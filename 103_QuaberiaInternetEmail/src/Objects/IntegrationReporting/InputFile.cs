@@ -25,7 +25,7 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 
 		public InputFile()
 		{
-			File = new QuaberiaObject(QuaberiaObjectType.Text);
+			File = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			Format = string.Empty;
 			DataType = string.Empty;
 			Fields = new List<Field>();
@@ -40,7 +40,7 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 		public List<QuaberiaObject> GetFiles()
 		{
 			// A list value is already a set of files and is returned as is.
-			if (File.Type == QuaberiaObjectType.List) return (List<QuaberiaObject>)File;
+			if (File.Type == QuaberiaObjectType.ListValue) return (List<QuaberiaObject>)File;
 
 			var fileData = QuaberiaObjectHelper.GetObjectValue(File, false, true, true);
 			var dir = System.IO.Path.GetDirectoryName(fileData);
@@ -55,7 +55,7 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 				// setting of the original file.
 				foreach (var file in Directory.EnumerateFiles(dir, filePattern))
 				{
-					fileList.Add(new QuaberiaObject(QuaberiaObjectType.Text, file) { UseEncryption= File.UseEncryption});
+					fileList.Add(new QuaberiaObject(QuaberiaObjectType.StaticValue, file) { UseEncryption= File.UseEncryption});
 				}
 				return fileList;
 			}

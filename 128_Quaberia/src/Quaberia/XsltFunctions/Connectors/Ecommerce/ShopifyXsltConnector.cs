@@ -1,0 +1,9 @@
+namespace Quaberia.XsltFunctions.Connectors.Ecommerce
+{
+    /// <summary>
+    /// Extension object the XSLT Transform task adds to every transform.
+    /// </summary>
+    public class ShopifyXsltConnector
+    {
+    }
+}

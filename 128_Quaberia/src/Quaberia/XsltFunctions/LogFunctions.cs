@@ -1,0 +1,17 @@
+using Quaberia.Core.Interfaces;
+
+namespace Quaberia.XsltFunctions
+{
+    /// <summary>
+    /// Extension object the XSLT Transform task adds to every transform, given the run's log.
+    /// </summary>
+    public class LogFunctions
+    {
+        private readonly ILog _log;
+
+        public LogFunctions(ILog log)
+        {
+            _log = log;
+        }
+    }
+}

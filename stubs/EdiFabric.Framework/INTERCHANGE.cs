@@ -1,0 +1,168 @@
+// Stand-in for EdiFabric's EDIFACT interchange (EdiFabric.Framework, which no registry serves). It
+// reads an EDIFACT interchange (UNA service string advice, UNB, UNH ... UNT messages, UNZ) with its
+// separators and release character, writes it back as segment lines, serializes it to XML and
+// checks the envelope rules of a D96A interchange.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using EdiFabric.Framework.Entities;
+
+namespace EdiFabric.Framework.InterchangeEnvelopes.Edifact
+{
+    public class INTERCHANGE
+    {
+        private const string DefaultAdvice = ":+.? '";
+
+        /// <summary>The six service characters of the UNA segment, when the interchange has one.</summary>
+        public string UNA { get; set; }
+
+        public Segment UNB { get; set; }
+
+        [XmlElement("MESSAGE")]
+        public List<Message> Messages { get; set; } = new List<Message>();
+
+        public Segment UNZ { get; set; }
+
+        /// <summary>Reads an EDIFACT interchange.</summary>
+        public static INTERCHANGE LoadFrom(Stream stream)
+        {
+            var text = new StreamReader(stream, Encoding.UTF8).ReadToEnd().TrimStart();
+            var interchange = new INTERCHANGE();
+            var advice = DefaultAdvice;
+            if (text.StartsWith("UNA"))
+            {
+                interchange.UNA = advice = text.Substring(3, 6);
+                text = text.Substring(9);
+            }
+            Message message = null;
+            foreach (var segment in Split(text, advice[5], advice[3]).Select(s => s.Trim('\r', '\n', ' ')).Where(s => s.Length > 0).Select(s => Parse(s, advice)))
+            {
+                switch (segment.Tag)
+                {
+                    case "UNB": interchange.UNB = segment; break;
+                    case "UNZ": interchange.UNZ = segment; break;
+                    case "UNH": message = new Message { UNH = segment }; interchange.Messages.Add(message); break;
+                    case "UNT":
+                        if (message == null) throw new InvalidDataException("UNT segment without a UNH segment.");
+                        message.UNT = segment; message = null; break;
+                    default:
+                        if (message == null) throw new InvalidDataException($"Segment '{segment.Tag}' is outside a message.");
+                        message.Segments.Add(segment); break;
+                }
+            }
+            if (interchange.UNB == null || interchange.UNZ == null || message != null)
+            {
+                throw new InvalidDataException("The interchange must start with UNB, end with UNZ and close each message with UNT.");
+            }
+            return interchange;
+        }
+
+        /// <summary>The interchange as XML.</summary>
+        public XDocument Serialize()
+        {
+            var document = new XDocument();
+            using (var writer = document.CreateWriter())
+            {
+                new XmlSerializer(typeof(INTERCHANGE)).Serialize(writer, this);
+            }
+            return document;
+        }
+
+        /// <summary>The interchange as EDIFACT text, one segment a line.</summary>
+        public List<string> ToEdi()
+        {
+            var advice = UNA ?? DefaultAdvice;
+            var lines = new List<string>();
+            if (UNA != null)
+            {
+                lines.Add("UNA" + UNA);
+            }
+            foreach (var segment in new[] { UNB }.Concat(Messages.SelectMany(m => m.All)).Concat(new[] { UNZ }))
+            {
+                lines.Add(segment.Tag + string.Concat(segment.Elements.Select(e => advice[1] + string.Join(advice[0].ToString(), e.Components.Select(c => Escape(c ?? "", advice))))) + advice[5]);
+            }
+            return lines;
+        }
+
+        /// <summary>Checks the envelope of each message and of the interchange against its counts and references.</summary>
+        public IEnumerable<MessageErrorContext> Validate()
+        {
+            var envelope = new MessageErrorContext { MessagePosition = "" };
+            if (UNB.Elements.Count < 5 || UNB.Value(2) == "" || UNB.Value(3) == "" || UNB.Value(5) == "")
+                envelope.BrokenRules.Add("UNB must give the sender, the recipient and the control reference.");
+            if (UNZ.Value(1) != Messages.Count.ToString())
+                envelope.BrokenRules.Add($"UNZ gives {UNZ.Value(1)} messages but the interchange has {Messages.Count}.");
+            if (UNZ.Value(2) != UNB.Value(5))
+                envelope.BrokenRules.Add($"UNZ control reference '{UNZ.Value(2)}' differs from UNB's '{UNB.Value(5)}'.");
+            yield return envelope;
+
+            for (int i = 0; i < Messages.Count; i++)
+            {
+                var message = Messages[i];
+                var context = new MessageErrorContext { MessagePosition = (i + 1).ToString() };
+                if (message.UNH.Value(2, 2) != "D" || message.UNH.Value(2, 3) != "96A")
+                    context.BrokenRules.Add($"UNH message version '{message.UNH.Value(2, 2)}:{message.UNH.Value(2, 3)}' is not D:96A.");
+                if (message.UNT.Value(1) != (message.Segments.Count + 2).ToString())
+                    context.BrokenRules.Add($"UNT gives {message.UNT.Value(1)} segments but the message has {message.Segments.Count + 2}.");
+                if (message.UNT.Value(2) != message.UNH.Value(1))
+                    context.BrokenRules.Add($"UNT reference '{message.UNT.Value(2)}' differs from UNH's '{message.UNH.Value(1)}'.");
+                yield return context;
+            }
+        }
+
+        private static Segment Parse(string text, string advice)
+        {
+            var elements = Split(text, advice[1], advice[3]);
+            return new Segment
+            {
+                Tag = elements[0],
+                Elements = elements.Skip(1).Select(e => new DataElement { Components = Split(e, advice[0], advice[3]).Select(c => Unescape(c, advice[3])).ToList() }).ToList()
+            };
+        }
+
+        /// <summary>Splits at each separator that the release character does not escape, keeping the escapes.</summary>
+        private static List<string> Split(string text, char separator, char release)
+        {
+            var parts = new List<string>();
+            var part = new StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (text[i] == release && i + 1 < text.Length)
+                {
+                    part.Append(text[i]).Append(text[++i]);
+                }
+                else if (text[i] == separator)
+                {
+                    parts.Add(part.ToString());
+                    part.Clear();
+                }
+                else
+                {
+                    part.Append(text[i]);
+                }
+            }
+            parts.Add(part.ToString());
+            return parts;
+        }
+
+        private static string Unescape(string text, char release)
+        {
+            var value = new StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+            {
+                value.Append(text[i] == release && i + 1 < text.Length ? text[++i] : text[i]);
+            }
+            return value.ToString();
+        }
+
+        private static string Escape(string text, string advice)
+        {
+            var specials = new[] { advice[0], advice[1], advice[3], advice[5] };
+            return string.Concat(text.Select(c => specials.Contains(c) ? advice[3] + c.ToString() : c.ToString()));
+        }
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Quaberia.Core;
+using Quaberia.Core.Helpers;
+using Quaberia.Core.Objects;
+using Quaberia.Core.UI;
+using Quaberia.Filesystem;
+using Quaberia.Tests.Shared;
+using Quaberia.UI.Panels;
+using Xunit;
+
+namespace Quaberia.UI.Tests
+{
+    public class DesignerTests
+    {
+        /// <summary>Types a value into the row of the property grid with the given label, as a user does.</summary>
+        internal static void EditProperty(PropertyGrid grid, string label, string text)
+        {
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            var item = Flatten(root).First(i => i.Label == label);
+            var args = new object[] { text, null };
+            var set = (bool)item.GetType().GetMethod("SetValue", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(string).MakeByRefType() }, null).Invoke(item, args);
+            Assert.True(set, label + ": " + args[1]);
+        }
+
+        private static System.Collections.Generic.IEnumerable<GridItem> Flatten(GridItem item)
+        {
+            yield return item;
+            foreach (GridItem child in item.GridItems)
+                foreach (var inner in Flatten(child)) yield return inner;
+        }
+
+        [Fact]
+        public void OpensAWorkflowAddsATaskFromTheLibraryThenSavesRunsAndShowsOutputAndLog()
+        {
+            var folder = WorkflowHost.NewFolder("designer");
+            File.WriteAllText(Path.Combine(folder, "pets.txt"), "cat\nbig cat\n");
+            var first = new FindAndReplaceText { Name = "Cats to dogs", OverwriteInputFile = false };
+            first.InputFile.Value = Path.Combine(folder, "pets.txt");
+            first.OutputFile.Value = Path.Combine(folder, "dogs.txt");
+            first.Find.Value = "cat";
+            first.Replace.Value = "dog";
+            var path = WorkflowHost.Save("Pets " + Guid.NewGuid().ToString("N").Substring(0, 6), first);
+
+            using (var host = new DesignerHost(path))
+            {
+                // Open: the editor lists the workflow's task.
+                var editor = Assert.IsType<WorkflowEditor>(host.Designer.Editor);
+                var list = DesignerHost.Find<ListView>((Control)editor).Single();
+                Assert.Equal(new[] { "Cats to dogs" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                // Add: the task library lists the catalogue the initialiser wrote; Add Task on a task node adds it.
+                var tree = DesignerHost.Find<TreeView>(host.Designer).First(t => t.Parent is TaskLibrary);
+                var node = Nodes(tree.Nodes).First(n => n.Tag is TaskInfo info && info.TypeName == typeof(FindAndReplaceText).FullName);
+                tree.SelectedNode = node;
+                node.ContextMenuStrip.Items.Find("addTaskToolStripMenuItem", false).Single().PerformClick();
+                Assert.Equal(2, list.Items.Count);
+                Assert.True(editor.IsModified);
+
+                // Edit: the new task is selected in the property grid; typed values go into it.
+                var added = Assert.IsType<FindAndReplaceText>(editor.SelectedTask);
+                var grid = DesignerHost.Find<PropertyGrid>((Control)editor).Single();
+                Assert.Same(added, grid.SelectedObject);
+                added.InputFile.Value = Path.Combine(folder, "dogs.txt");
+                added.OutputFile.Value = Path.Combine(folder, "wolves.txt");
+                EditProperty(grid, "Find", "dog");
+                EditProperty(grid, "Replace", "wolf");
+                EditProperty(grid, "Overwrite Input File", "False");
+                EditProperty(grid, "Name", "Dogs to wolves");
+                Assert.Equal("Dogs to wolves", list.Items[1].Text);
+
+                // Save: the file holds both tasks as configured.
+                host.Click("save");
+                Assert.False(editor.IsModified);
+                var saved = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow;
+                var savedTask = Assert.IsType<FindAndReplaceText>(saved.Tasks[1]);
+                Assert.Equal(new object[] { "Dogs to wolves", "dog", "wolf", false }, new object[] { savedTask.Name, savedTask.Find.Value, savedTask.Replace.Value, savedTask.OverwriteInputFile });
+
+                // Run: the file is changed by both tasks; the output and log views show the run.
+                host.Click("run");
+                Assert.Equal("wolf\nbig wolf\n", File.ReadAllText(Path.Combine(folder, "wolves.txt")));
+                var output = DesignerHost.Find<TextBox>(host.Designer).First(t => t.Parent.Text == "Output").Text;
+                Assert.Contains("Cats to dogs: Success", output);
+                Assert.Contains("Dogs to wolves: Success", output);
+                Assert.Contains(Path.Combine(folder, "wolves.txt"), output);
+                var log = DesignerHost.Find<TextBox>(host.Designer).First(t => t.Parent.Text == "Log").Text;
+                Assert.Contains("Workflow finished: Success", log);
+                Assert.Equal("Success", list.Items[1].SubItems[2].Text);
+
+                using (var bitmap = new Bitmap(host.Designer.Width, host.Designer.Height))
+                {
+                    host.Designer.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                    bitmap.Save(Path.Combine(folder, "designer.png"), ImageFormat.Png);
+                }
+            }
+        }
+
+        internal static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (var inner in Nodes(node.Nodes)) yield return inner;
+            }
+        }
+    }
+}
