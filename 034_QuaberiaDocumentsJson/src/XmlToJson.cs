@@ -60,8 +60,9 @@ namespace Quaberia.Documents.Json
                     var doc = new XmlDocument();
                     doc.Load(inputStream);
                     // When OmitRootObject is true the document element is dropped, so an XML root
-                    // wrapping one child yields just that child's object in the JSON.
-                    writer.WriteLine(JsonConvert.SerializeXmlNode(doc, Newtonsoft.Json.Formatting.Indented, OmitRootObject));
+                    // wrapping one child yields just that child's object in the JSON. The element is
+                    // passed then, since the document's XML declaration would be written beside it.
+                    writer.WriteLine(JsonConvert.SerializeXmlNode(OmitRootObject ? doc.DocumentElement : (XmlNode)doc, Newtonsoft.Json.Formatting.Indented, OmitRootObject));
                 }
                 log.Debug($"Written out Json file to '{OutputFile}'");
                 progress.Update(100);

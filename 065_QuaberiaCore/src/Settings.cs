@@ -72,7 +72,7 @@ namespace Quaberia.Core
 				var result = _settingsManager.SetSettingValue("QuaberiaDatabaseType", _appScope, (int)value);
 				// Only a change to a value that was already stored marks a restart as needed. The
 				// first write of the key does not.
-				if (result != SetSettingResultEnum.Inserted) RestartRequired = true;
+				if (result == SetSettingResultEnum.Updated) RestartRequired = true;
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace Quaberia.Core
 			set
 			{
 				var result = _settingsManager.SetSettingValue("QuaberiaDatabaseConnectionString", _appScope, value);
-				if (result != SetSettingResultEnum.Inserted) RestartRequired = true;
+				if (result == SetSettingResultEnum.Updated) RestartRequired = true;
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Quaberia.Core
 			set
 			{
 				var result = _settingsManager.SetSettingValue("LogDatabaseType", _appScope, (int)value);
-				if (result != SetSettingResultEnum.Inserted) RestartRequired = true;
+				if (result == SetSettingResultEnum.Updated) RestartRequired = true;
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace Quaberia.Core
 			set
 			{
 				var result = _settingsManager.SetSettingValue("LogDatabaseConnectionString", _appScope, value);
-				if (result != SetSettingResultEnum.Inserted) RestartRequired = true;
+				if (result == SetSettingResultEnum.Updated) RestartRequired = true;
 			}
 		}
 

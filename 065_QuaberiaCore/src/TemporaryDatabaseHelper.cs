@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
@@ -18,9 +19,9 @@ namespace Quaberia.Core
     {
         /// <summary>
         /// Holds one shared connection for the whole process; opening another connection replaces
-        /// it.
+        /// it. The members that take a DbConnection run on that connection instead.
         /// </summary>
-        public static class TemporaryDatabaseHelper
+        public static class DatabaseHelper
         {
             private static DbConnection _connection;
             private static string _connectionString;
@@ -233,6 +234,88 @@ namespace Quaberia.Core
                 // Empty or non-numeric results give 0.
                 int.TryParse(GetString(query), out result);
                 return result;
+            }
+
+            /// <summary>
+            /// A command on the given open connection; a null timeout keeps the provider's
+            /// default, and each parameter is added under its name.
+            /// </summary>
+            private static DbCommand CreateCommand(DbConnection connection, string query, int? timeout, Dictionary<string, object> parameters)
+            {
+                DbCommand command = connection.CreateCommand();
+                command.CommandText = query;
+                if (timeout.HasValue)
+                {
+                    command.CommandTimeout = timeout.Value;
+                }
+                if (parameters != null)
+                {
+                    foreach (var pair in parameters)
+                    {
+                        DbParameter parameter = command.CreateParameter();
+                        parameter.ParameterName = pair.Key;
+                        parameter.Value = pair.Value ?? DBNull.Value;
+                        command.Parameters.Add(parameter);
+                    }
+                }
+                return command;
+            }
+
+            /// <summary>
+            /// The adapter of the command's own provider, as GetDataAdapter chooses it.
+            /// </summary>
+            private static DbDataAdapter CreateDataAdapter(DbCommand command)
+            {
+                switch (command)
+                {
+                    case OdbcCommand odbc:
+                        return new OdbcDataAdapter(odbc);
+                    case OleDbCommand oleDb:
+                        return new OleDbDataAdapter(oleDb);
+                    case SQLiteCommand sqlite:
+                        return new SQLiteDataAdapter(sqlite);
+                    case SqlCommand sql:
+                        return new SqlDataAdapter(sql);
+                    default:
+                        throw new Exception("Unknown connection type.");
+                }
+            }
+
+            public static object ExecuteScalar(DbConnection connection, string query, int? timeout = null, Dictionary<string, object> parameters = null)
+            {
+                using (DbCommand command = CreateCommand(connection, query, timeout, parameters))
+                {
+                    return command.ExecuteScalar();
+                }
+            }
+
+            /// <summary>
+            /// The reader is left to the caller to close.
+            /// </summary>
+            public static DbDataReader ExecuteReader(DbConnection connection, string query, int? timeout = null, Dictionary<string, object> parameters = null)
+            {
+                return CreateCommand(connection, query, timeout, parameters).ExecuteReader();
+            }
+
+            /// <summary>
+            /// Fills a table through the connection's own provider. The table is named after row,
+            /// so that written as XML in a DataSet named after root each record is a row element.
+            /// </summary>
+            public static DataTable GetDataTable(DbConnection connection, string query, string root = "", string row = "", int? timeout = null)
+            {
+                DataTable table = new DataTable();
+                using (DbCommand command = CreateCommand(connection, query, timeout, null))
+                using (DbDataAdapter adapter = CreateDataAdapter(command))
+                {
+                    adapter.Fill(table);
+                }
+
+                if (!string.IsNullOrEmpty(row))
+                {
+                    table.TableName = row;
+                }
+
+                return table;
             }
 
             public static string ProcessParameterFile(string query, QuaberiaObject input)

@@ -77,7 +77,7 @@ namespace Quaberia.Dashboards.Sql
 				else
 				{
 					log.Error("No connection to a database has been selected in the task settings.");
-					this.LastResult = ResultCode.Failed;
+					this.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception ex)
@@ -85,7 +85,7 @@ namespace Quaberia.Dashboards.Sql
 				// Any failure while resolving, connecting or generating is logged and marks the
 				// task Failed instead of propagating.
 				log.Error(ex);
-				this.LastResult = ResultCode.Failed;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			// Always returns a new empty object, whether the run succeeded or failed.

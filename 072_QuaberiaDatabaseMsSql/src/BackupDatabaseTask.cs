@@ -29,7 +29,7 @@ namespace Quaberia.Database.MsSql
         public BackupDatabaseTask()
         {
             Name = "MS SQL Backup Database";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "ms_sql_backup_database_output.bak");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "ms_sql_backup_database_output.bak");
         }
 
         /// <summary>

@@ -99,11 +99,11 @@ namespace Quaberia.Database.MsSql
         {
             Name = "Base MS Sql Task";
 
-            Instance = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
-            Username = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
-            Password = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
-            Database = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
-            Query = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
+            Instance = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Database = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             TimeoutInt = 30;
             ConnectionPointer = new ConnectionPointer<MsSqlConnectionString>();
         }
@@ -135,19 +135,19 @@ namespace Quaberia.Database.MsSql
                     }
                     else
                     {
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "SQL Server"));
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             return result;

@@ -26,7 +26,7 @@ namespace Quaberia.Database.MsSql
         public SqlDataTableSelect()
         {
             Name = "MSSQL Data Table Select";
-            Query = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
+            Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>

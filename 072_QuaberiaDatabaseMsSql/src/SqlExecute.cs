@@ -28,7 +28,7 @@ namespace Quaberia.Database.MsSql
         public SqlExecute()
         {
             Name = "MS SQL Execute";
-            ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
+            ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Quaberia.Database.MsSql
             // Placeholders in Query are replaced with values from ParameterInput.
             var query = DatabaseHelper.ProcessParameterFile(Query, ParameterInput);
             DatabaseHelper.ExecuteScalar(MsSqlConnection.DbConnection, query, TimeoutInt, null);
-            result.Type = QuaberiaObjectType.AdaptableType;
+            result.Type = QuaberiaObjectType.StaticValue;
             // The result holds the Query setting as written, not the query text after parameters
             // were substituted.
             result.Value = Query;

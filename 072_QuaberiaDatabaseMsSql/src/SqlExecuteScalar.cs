@@ -30,7 +30,7 @@ namespace Quaberia.Database.MsSql
         protected override QuaberiaObject RunMsSqlInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // Query is used directly with no parameter file processing, unlike SqlExecute.
             result.Value = DatabaseHelper.ExecuteScalar(MsSqlConnection.DbConnection, Query.ToString(), TimeoutInt, null);
             LastResult = ResultCode.Success;

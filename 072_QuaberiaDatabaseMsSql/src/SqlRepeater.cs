@@ -114,7 +114,7 @@ namespace Quaberia.Database.MsSql
                 RunTime.ActiveWorkflow.Object = null;
 
                 // With zero rows the children never run, so NotStarted is mapped to Success.
-                if (LastResult == ResultCode.NotStarted)
+                if (LastResult == ResultCode.Unknown)
                 {
                     LastResult = ResultCode.Success;
                 }

@@ -49,12 +49,12 @@ namespace Quaberia.Database.MsSql
         public SqlSelect()
         {
             Name = "MS SQL Select";
-            Root = new QuaberiaObject(QuaberiaObjectType.AdaptableType, "Rows");
-            Row = new QuaberiaObject(QuaberiaObjectType.AdaptableType, "Row");
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "ms_sql_select_output.xml");
-            ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
-            ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ParameterField = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
+            Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Rows");
+            Row = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Row");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "ms_sql_select_output.xml");
+            ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ParameterField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportAsElements = false;
         }
 

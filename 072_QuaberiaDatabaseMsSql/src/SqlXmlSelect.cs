@@ -39,10 +39,10 @@ namespace Quaberia.Database.MsSql
         public SqlXmlSelect()
         {
             Name = "MS SQL XML Select";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "ms_sql_xml_select_output.xml");
-            ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
-            ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ParameterField = new QuaberiaObject(QuaberiaObjectType.AdaptableType);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "ms_sql_xml_select_output.xml");
+            ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ParameterField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>

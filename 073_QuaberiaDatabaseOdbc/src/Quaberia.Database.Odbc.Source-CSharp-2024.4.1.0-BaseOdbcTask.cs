@@ -32,10 +32,10 @@ namespace Quaberia.Database.Odbc
         public BaseOdbcTask()
         {
             this.Name = "Base Task";
-            this.DSN = new QuaberiaObject(QuaberiaObjectType.String);
-            this.Username = new QuaberiaObject(QuaberiaObjectType.String);
-            this.AdditionalParameters = new QuaberiaObject(QuaberiaObjectType.String);
-            this.Query = new QuaberiaObject(QuaberiaObjectType.String);
+            this.DSN = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.AdditionalParameters = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // The timeout is in seconds and is passed to each query helper.
             this.Timeout = 30;
             this.ConnectionPointer = new ConnectionPointer<OdbcConnectionString>(); 
@@ -143,19 +143,19 @@ namespace Quaberia.Database.Odbc
                     else
                     {
                         // No message is logged here. Only the failed result is recorded.
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "an ODBC database"));
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             return output;

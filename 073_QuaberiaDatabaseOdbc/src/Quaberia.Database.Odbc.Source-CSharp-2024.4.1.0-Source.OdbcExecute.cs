@@ -17,7 +17,7 @@ namespace Quaberia.Database.Odbc
         public OdbcExecute()
         {
             this.Name = "ODBC Execute";
-            this.ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
+            this.ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         [Category("Settings")]
@@ -35,7 +35,7 @@ namespace Quaberia.Database.Odbc
             var output = new QuaberiaObject();
             string newQuery = DatabaseHelper.ProcessParameterFile(this.Query, this.ParameterInput);
             DatabaseHelper.ExecuteScalar(this.OdbcConnection.DbConnection, newQuery, this.Timeout);
-            output.Type = QuaberiaObjectType.String;
+            output.Type = QuaberiaObjectType.StaticValue;
             // The output holds the Query setting, not the query after substitution.
             output.Value = Query;
 

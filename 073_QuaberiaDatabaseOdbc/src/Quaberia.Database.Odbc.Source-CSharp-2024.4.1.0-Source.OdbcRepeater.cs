@@ -76,7 +76,7 @@ namespace Quaberia.Database.Odbc
 
                     // A Stop from a child task ends the loop and is reported as Success, not as a
                     // failure.
-                    if (this.LastResult == Core.Objects.ResultCode.Stop)
+                    if (this.LastResult == Core.Objects.ResultCode.Break)
                     {
                         log.Debug("Stop repeater called explicitly by a sub-task.");
                         this.LastResult = Core.Objects.ResultCode.Success;
@@ -111,7 +111,7 @@ namespace Quaberia.Database.Odbc
             }
             else
             {
-                this.LastResult = Core.Objects.ResultCode.Failed;
+                this.LastResult = Core.Objects.ResultCode.Fail;
             }
 
             progress.Complete();

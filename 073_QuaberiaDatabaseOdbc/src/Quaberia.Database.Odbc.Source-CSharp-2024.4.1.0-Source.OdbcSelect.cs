@@ -53,12 +53,12 @@ namespace Quaberia.Database.Odbc
         public OdbcSelect()
         {
             this.Name = "ODBC Select";
-            this.Root = new QuaberiaObject(QuaberiaObjectType.String, "Rows");
-            this.Row = new QuaberiaObject(QuaberiaObjectType.String, "Row");
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "odbc_select_output.xml");
-            this.ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
-            this.ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            this.ParameterField = new QuaberiaObject(QuaberiaObjectType.String);
+            this.Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Rows");
+            this.Row = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Row");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "odbc_select_output.xml");
+            this.ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.ParameterField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.ExportAsElements = false;
         }
 

@@ -23,7 +23,7 @@ namespace Quaberia.Database.Odbc
         protected override QuaberiaObject RunODBCInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             output.Value = DatabaseHelper.ExecuteScalar(this.OdbcConnection.DbConnection, this.Query, this.Timeout);
 
             this.LastResult = ResultCode.Success;

@@ -102,11 +102,11 @@ namespace Quaberia.Database.OleDb
         public BaseOleDbTask()
         {
             Name = "Base Task";
-            Provider = new QuaberiaObject(QuaberiaObjectType.String);
-            Source = new QuaberiaObject(QuaberiaObjectType.String);
-            Properties = new QuaberiaObject(QuaberiaObjectType.String);
-            AdditionalParameters = new QuaberiaObject(QuaberiaObjectType.String);
-            Query = new QuaberiaObject(QuaberiaObjectType.String);
+            Provider = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Source = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Properties = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            AdditionalParameters = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Timeout = 30;
 
             ConnectionPointer = new ConnectionPointer<OleDbConnectionString>();
@@ -148,19 +148,19 @@ namespace Quaberia.Database.OleDb
                     }
                     else
                     {
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "an OLEDB database"));
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             return output;

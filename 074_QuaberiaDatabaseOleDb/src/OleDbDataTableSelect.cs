@@ -46,7 +46,7 @@ namespace Quaberia.Database.OleDb
             DataTable = DatabaseHelper.GetDataTable(OleDbConnection.DbConnection, (string)Query, string.Empty, string.Empty, Timeout);
             // Always reports success; a query failure throws and is turned into an Error by
             // RunInternal.
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
 
             return output;
         }

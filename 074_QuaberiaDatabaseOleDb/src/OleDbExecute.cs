@@ -30,7 +30,7 @@ namespace Quaberia.Database.OleDb
         public OleDbExecute() : base()
         {
             Name = Consts.Task.OleDbExecute;
-            ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
+            ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #endregion Constructor
@@ -51,12 +51,12 @@ namespace Quaberia.Database.OleDb
             // runs in full.
             DatabaseHelper.ExecuteScalar(OleDbConnection.DbConnection, query, Timeout);
             
-            output.Type = QuaberiaObjectType.String;
+            output.Type = QuaberiaObjectType.StaticValue;
             // The output holds the Query setting as written, not the text after parameters were
             // replaced.
             output.Value = Query;
             
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
 
             progress.Complete();
             return output;

@@ -33,12 +33,12 @@ namespace Quaberia.Database.OleDb
         protected override QuaberiaObject RunOleDbInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var output = new QuaberiaObject(QuaberiaObjectType.String)
+            var output = new QuaberiaObject(QuaberiaObjectType.StaticValue)
                 {
                     Value = DatabaseHelper.ExecuteScalar(OleDbConnection.DbConnection, (string)Query, Timeout)
                 };
 
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
 
             // Counts are fixed at one, whatever the query touched.
             InCount = OutCount = 1;

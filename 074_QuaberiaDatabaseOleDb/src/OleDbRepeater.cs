@@ -63,7 +63,7 @@ namespace Quaberia.Database.OleDb
                     if (progress.Cancelled)
                     {
                         log.Debug("Task cancelled.", LogLevelEnum.Debug);
-                        LastResult = ResultCode.Canceled;
+                        LastResult = ResultCode.Cancelled;
                         break;
                     }
 
@@ -80,10 +80,10 @@ namespace Quaberia.Database.OleDb
 
                     // A stop request from a child ends the loop early but counts as success for
                     // this task.
-                    if (LastResult == ResultCode.StopWorkflow)
+                    if (LastResult == ResultCode.Break)
                     {
                         log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Debug);
-                        LastResult = ResultCode.Successful;
+                        LastResult = ResultCode.Success;
                         break;
                     }
                     else if (LastResult.Success())
@@ -110,14 +110,14 @@ namespace Quaberia.Database.OleDb
                 // the last result from running the iteration may have been informational
                 // so we need to check it now to see if we got all the way to the end
                 // don't override if it's an Error
-                if (LastResult == ResultCode.None)
+                if (LastResult == ResultCode.Unknown)
                 {
-                    LastResult = ResultCode.Successful;
+                    LastResult = ResultCode.Success;
                 }
             }
             else
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

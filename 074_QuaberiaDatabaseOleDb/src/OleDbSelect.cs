@@ -53,12 +53,12 @@ namespace Quaberia.Database.OleDb
         public OleDbSelect() : base()
         {
             Name = Consts.Task.OleDbSelect;
-            Root = new QuaberiaObject(QuaberiaObjectType.String, "Rows");
-            Row = new QuaberiaObject(QuaberiaObjectType.String, "Row");
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "oledb_select_output.xml");
-            ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
-            ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ParameterField = new QuaberiaObject(QuaberiaObjectType.String);
+            Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Rows");
+            Row = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Row");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "oledb_select_output.xml");
+            ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ParameterField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion Constructor
@@ -102,7 +102,7 @@ namespace Quaberia.Database.OleDb
                 dt.WriteXml(outputStream);
             }
 
-            LastResult = ResultCode.Successful;
+            LastResult = ResultCode.Success;
             // Every row read counts as written; there is no per-row filtering.
             OutCount = InCount;
 

@@ -48,10 +48,10 @@ namespace Quaberia.Database.SQLite
 			: base()
 		{
 			Name = "Base SQLite Task";
-			Source = new QuaberiaObject(QuaberiaObjectType.File);
+			Source = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			Pooling = true;
 			FailIfMissing = false;
-			Query = new QuaberiaObject(QuaberiaObjectType.String);
+			Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			Timeout = 30;
 			ConnectionPointer = new ConnectionPointer<SQLiteConnectionString>();
 		}
@@ -80,19 +80,19 @@ namespace Quaberia.Database.SQLite
 					}
 					else
 					{
-						LastResult = ResultCode.Failed;
+						LastResult = ResultCode.Fail;
 					}
 				}
 				else
 				{
 					log.Error(string.Format("No connection to {0} has been selected in the task settings.", "an SQLite database"));
-					LastResult = ResultCode.Failed;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				LastResult = ResultCode.Failed;
+				LastResult = ResultCode.Fail;
 			}
 
 			// On failure this is the empty object created above, not null.

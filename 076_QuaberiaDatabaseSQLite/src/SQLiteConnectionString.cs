@@ -8,7 +8,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Markup;
 using Quaberia.Core.Objects;
 
 namespace Quaberia.Database.SQLite
@@ -101,7 +100,7 @@ namespace Quaberia.Database.SQLite
 		public SQLiteConnectionString()
 			: base()
 		{
-			Source = new QuaberiaObject(QuaberiaObjectType.File);
+			Source = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			Pooling = true;
 			FailIfMissing = false;
 		}

@@ -20,7 +20,7 @@ namespace Quaberia.Database.SQLite
 			: base()
 		{
 			Name = "SQLite Data Table Select";
-			Query = new QuaberiaObject(QuaberiaObjectType.String);
+			Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		protected override QuaberiaObject RunSQLiteInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -35,7 +35,7 @@ namespace Quaberia.Database.SQLite
 				adapter.Fill(DataTable);
 			}
 
-			LastResult = ResultCode.Successful;
+			LastResult = ResultCode.Success;
 
 			return new QuaberiaObject();
 		}

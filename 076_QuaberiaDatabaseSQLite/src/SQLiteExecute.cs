@@ -22,7 +22,7 @@ namespace Quaberia.Database.SQLite
 			: base()
 		{
 			Name = Consts.Task.SQLiteExecute;
-			ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
+			ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
 		}
 
 		protected override QuaberiaObject RunSQLiteInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -36,11 +36,11 @@ namespace Quaberia.Database.SQLite
 
 			DatabaseHelper.ExecuteScalar(SQLiteConnection.DbConnection, eqn, Timeout);
 
-			output.Type = QuaberiaObjectType.String;
+			output.Type = QuaberiaObjectType.StaticValue;
 			// Returns the query as set in the task, not the processed text that was run.
 			output.Value = Query;
 
-			LastResult = ResultCode.Successful;
+			LastResult = ResultCode.Success;
 
 			InCount = OutCount = 1;
 

@@ -66,10 +66,10 @@ namespace Quaberia.Database.SQLite
 					progress.Update(Convert.ToInt32((i++ / rows) * 100));
 
 					// A sub-task stop ends the loop but counts as success for the repeater.
-					if (LastResult == ResultCode.UserStopped)
+					if (LastResult == ResultCode.Break)
 					{
 						log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
-						LastResult = ResultCode.Successful;
+						LastResult = ResultCode.Success;
 						break;
 					}
 					else if (LastResult.Success())
@@ -92,11 +92,11 @@ namespace Quaberia.Database.SQLite
 
 				// Covers an empty result set, where the loop never sets a result.
 				if (LastResult == ResultCode.Unknown)
-					LastResult = ResultCode.Successful;
+					LastResult = ResultCode.Success;
 			}
 			else
 			{
-				LastResult = ResultCode.Failed;
+				LastResult = ResultCode.Fail;
 			}
 
 			progress.Complete();

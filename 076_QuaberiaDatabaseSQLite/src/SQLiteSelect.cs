@@ -54,12 +54,12 @@ namespace Quaberia.Database.SQLite
 			: base()
 		{
 			Name = Consts.Task.SQLiteSelect;
-			Root = new QuaberiaObject(QuaberiaObjectType.String, "Rows");
-			Row = new QuaberiaObject(QuaberiaObjectType.String, "Row");
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "sqlite_select_output.xml");
-			ParameterInput = new QuaberiaObject(QuaberiaObjectType.File);
-			ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-			ParameterField = new QuaberiaObject(QuaberiaObjectType.String);
+			Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Rows");
+			Row = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Row");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sqlite_select_output.xml");
+			ParameterInput = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			ParameterOutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			ParameterField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			ExportAsElements = false;
 		}
 
@@ -102,7 +102,7 @@ namespace Quaberia.Database.SQLite
 				dt.WriteXml(stream);
 			}
 
-			LastResult = ResultCode.Successful;
+			LastResult = ResultCode.Success;
 
 			// Every fetched row is written, so the output count equals the input count.
 			OutCount = InCount;

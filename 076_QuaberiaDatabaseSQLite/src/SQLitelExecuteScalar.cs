@@ -23,12 +23,12 @@ namespace Quaberia.Database.SQLite
 		{
 			progress.Update(0);
 
-			QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.String);
+			QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 			// Query is passed as is; no parameter file is applied in this task.
 			output.Value = DatabaseHelper.ExecuteScalar(SQLiteConnection.DbConnection, Query, Timeout);
 
-			LastResult = ResultCode.Successful;
+			LastResult = ResultCode.Success;
 
 			InCount = OutCount = 1;
 

@@ -96,14 +96,16 @@ namespace Quaberia.UI
             bottomTabs.TabPages.Add(Page("History", _historyPanel));
             bottomTabs.TabPages.Add(Page("Data", _dataPanel));
 
-            var editorSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, SplitterDistance = 440 };
+            var editorSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, FixedPanel = FixedPanel.Panel2 };
             editorSplit.Panel1.Controls.Add(_editorHost);
             editorSplit.Panel2.Controls.Add(bottomTabs);
-            var mainSplit = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 280 };
+            var mainSplit = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
             mainSplit.Panel1.Controls.Add(_sideTabs);
             mainSplit.Panel2.Controls.Add(editorSplit);
             Controls.Add(mainSplit);
             Controls.Add(menu);
+            mainSplit.SplitterDistance = 280;
+            editorSplit.SplitterDistance = editorSplit.Height - 220;
 
             _log.MessageLogged += (s, e) =>
             {
@@ -245,9 +247,8 @@ namespace Quaberia.UI
             _outputView.Clear();
             foreach (var task in ran.Tasks)
             {
-                _outputView.AppendText(string.Format("{0}: {1}{2}", task.Name, task.LastResult, Environment.NewLine));
+                _outputView.AppendText(string.Format("{0}: {1} (in {2}, out {3}, errors {4}){5}", task.Name, task.LastResult, task.InCount, task.OutCount, task.ErrorCount, Environment.NewLine));
             }
-            _outputView.AppendText(Environment.NewLine + "Output:" + Environment.NewLine + ran.PreviousOutput);
         }
 
         #endregion

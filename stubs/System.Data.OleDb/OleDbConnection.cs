@@ -19,8 +19,9 @@ namespace System.Data.OleDb
         {
             var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
             _dataSource = (string)builder["Data Source"];
-            var properties = new DbConnectionStringBuilder { ConnectionString = builder.ContainsKey("Extended Properties") ? (string)builder["Extended Properties"] : string.Empty };
-            Headers = !properties.ContainsKey("HDR") || string.Equals((string)properties["HDR"], "Yes", StringComparison.OrdinalIgnoreCase);
+            // Extended Properties hold "Excel 12.0 Xml;HDR=Yes;IMEX=1": the first part has no value.
+            string properties = builder.ContainsKey("Extended Properties") ? (string)builder["Extended Properties"] : string.Empty;
+            Headers = !Array.Exists(properties.Split(';'), p => p.Replace(" ", string.Empty).Equals("HDR=No", StringComparison.OrdinalIgnoreCase));
         }
 
         public ConnectionState State { get; private set; }
@@ -42,7 +43,10 @@ namespace System.Data.OleDb
                     while (reader.Read())
                     {
                         var values = new object[reader.FieldCount];
-                        reader.GetValues(values);
+                        for (int i = 0; i < values.Length; i++)
+                        {
+                            values[i] = reader.GetValue(i);
+                        }
                         rows.Add(values);
                     }
                     Sheets.Add(new KeyValuePair<string, List<object[]>>(reader.Name, rows));

@@ -120,6 +120,7 @@ namespace Quaberia.Core.Tests
         public void SavedWorkflowsAreCommittedToTheRepositoryAndRecorded()
         {
             var path = SaveWorkflow("commit", new AppendTask { Suffix = "b" });
+            var kept = SaveWorkflow("kept", new AppendTask { Suffix = "c" });
             var workflow = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow;
 
             RepositoryHelper.WorkflowCommit(path);
@@ -146,7 +147,7 @@ namespace Quaberia.Core.Tests
             using (var repository = new Repository(RunTime.RepositoryDirectory))
             {
                 Assert.Null(repository.Head.Tip["My Workflows/" + Path.GetFileName(path)]);
-                Assert.NotEmpty(repository.Head.Tip.Tree);
+                Assert.NotNull(repository.Head.Tip["My Workflows/" + Path.GetFileName(kept)]);
             }
         }
     }

@@ -129,6 +129,28 @@ namespace Quaberia.Filesystem.Tests
         }
 
         [Fact]
+        public void FileRepeaterMovesEachMatchingFileAndListFilesHandsTheMovedOnesToDeleteFile()
+        {
+            var dir = WorkflowHost.NewFolder("repeat");
+            var inbox = Path.Combine(dir, "inbox");
+            Write(inbox, "a.txt", "a");
+            Write(inbox, "b.txt", "b");
+            Write(inbox, "c.log", "c");
+            var done = Path.Combine(dir, "done");
+            var repeater = new FileRepeater { InputDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue, inbox), Search = "*.txt" };
+            repeater.Tasks.Add(new MoveFile { InputFile = new QuaberiaObject(QuaberiaObjectType.VariableValue, "FullName"), OutputFile = FileValue(Path.Combine(done, "moved.txt")), PrependTimestamp = true, TimestampFormat = "HHmmssfffffff" });
+
+            var run = WorkflowHost.SaveAndRun("repeat", null, repeater,
+                new ListFiles { Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, done) },
+                new DeleteFile { InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue) });
+
+            Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
+            Assert.Equal(new[] { "c.log" }, Directory.GetFiles(inbox).Select(Path.GetFileName));
+            Assert.Equal(2, run.Workflow.Tasks[1].OutCount);
+            Assert.Empty(Directory.GetFiles(done));
+        }
+
+        [Fact]
         public void FindAndReplaceTextReplacesAListInPlaceAndARegexIntoAnOutputFile()
         {
             var dir = WorkflowHost.NewFolder("replace");

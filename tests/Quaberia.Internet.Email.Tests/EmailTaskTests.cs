@@ -194,7 +194,6 @@ namespace Quaberia.Internet.Email.Tests
             nothing.ReportSettings.SuccessFiles.Add(new InputFile { File = Path.Combine(folder, "empty.xml"), Format = "Quaberia XML", DataType = "Customers", Fields = fields });
 
             var run = WorkflowHost.SaveAndRun("integration-report", null, report, nothing);
-System.IO.File.WriteAllText("/tmp/dbg103.txt", run.Log.All + MailServer.Mailbox("bob", 1).Single().HtmlBody);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(ResultCode.SuccessNoData, run.Workflow.Tasks[1].LastResult);

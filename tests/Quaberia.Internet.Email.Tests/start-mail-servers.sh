@@ -7,9 +7,12 @@ set -e
 dir=/tmp/quaberia-mail
 users="alice bob carol inbox"
 
-[ -f $dir/smtpd.pid ] && kill "$(cat $dir/smtpd.pid)" 2>/dev/null || true
-[ -f $dir/run/master.pid ] && kill "$(cat $dir/run/master.pid)" 2>/dev/null || true
-sleep 1
+# A restart first stops the servers an earlier start left, and waits until their ports are free.
+for pid in $dir/smtpd.pid $dir/run/master.pid; do [ -f $pid ] && kill "$(cat $pid)" 2>/dev/null || true; done
+for i in $(seq 1 50); do
+  (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null || (exec 3<>/dev/tcp/127.0.0.1/1110) 2>/dev/null || break
+  sleep 0.2
+done
 rm -rf $dir
 mkdir -p $dir/etc $dir/run
 : > $dir/etc/vusers
@@ -38,6 +41,7 @@ listen = 127.0.0.1
 ssl = no
 disable_plaintext_auth = no
 auth_mechanisms = plain login
+auth_failure_delay = 0
 log_path = $dir/dovecot.log
 mail_location = maildir:$dir/%n/Maildir
 mail_uid = nobody
@@ -66,7 +70,6 @@ service anvil {
 }
 CONF
 
-/usr/sbin/smtpd -f $dir/etc/smtpd.conf -n
 /usr/sbin/smtpd -f $dir/etc/smtpd.conf -d > $dir/smtpd.log 2>&1 &
 echo $! > $dir/smtpd.pid
 /usr/sbin/dovecot -c $dir/etc/dovecot.conf

@@ -206,6 +206,9 @@ namespace Quaberia.Tasks.Tests
         public void CreateBackupZipsTheWorkingDirectory()
         {
             var output = Path.Combine(Path.GetTempPath(), "quaberia-backup-" + Guid.NewGuid().ToString("N"), "backup.zip");
+            // The backup reads the working directory from the DataPath setting, which test runs
+            // in other processes share.
+            Core.Settings.Instance.DataPath = WorkflowHost.Init();
 
             var run = WorkflowHost.SaveAndRun("backup", null, new CreateBackup { OutputFile = FileValue(output) });
 

@@ -21,7 +21,7 @@ namespace Quaberia.Tasks.Tests
             RunTime.UpdateDatabaseSettings();
             var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
             new QuaberiaDatabase(connection).Upgrade();
-            RunTime.SetTruthInstance(new Truth(new TruthCoreDatabase(connection)));
+            RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(connection)));
         }
 
         private static InsertTruthRecordTask Insert(string type, string internalId, string collection) => new InsertTruthRecordTask
@@ -80,8 +80,8 @@ namespace Quaberia.Tasks.Tests
 
             Assert.Empty(run.Log.Errors);
             var records = XDocument.Load(output).Root.Elements("TruthRecord").ToList();
-            Assert.Equal(new[] { "O1", "O2" }, records.Select(r => r.Element("InternalId").Value).OrderBy(v => v));
-            Assert.Equal("ext-O1", records.Single(r => r.Element("InternalId").Value == "O1").Element("ExternalId").Value);
+            Assert.Equal(new[] { "O1", "O2" }, records.Select(r => (string)r.Attribute("InternalId")).OrderBy(v => v));
+            Assert.Equal("ext-O1", records.Single(r => (string)r.Attribute("InternalId") == "O1").Attribute("ExternalId").Value);
             Assert.Equal(2, run.Workflow.Tasks[4].OutCount);
         }
     }

@@ -52,8 +52,6 @@ namespace Quaberia.Tests
             };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             var process = Process.Start(info);
-            process.OutputDataReceived += (s, e) => System.IO.File.AppendAllText("/tmp/q053/test.out", e.Data + "\n");
-            process.ErrorDataReceived += (s, e) => System.IO.File.AppendAllText("/tmp/q053/test.out", e.Data + "\n");
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             return process;
@@ -84,7 +82,6 @@ namespace Quaberia.Tests
             using (var process = Process.Start(info))
             {
                 var output = process.StandardOutput.ReadLineAsync();
-                System.IO.File.AppendAllText("/tmp/q053/test.out", "XDO " + string.Join(" ", args) + "\n");
                 if (!process.WaitForExit(timeoutSeconds * 1000))
                 {
                     process.Kill();

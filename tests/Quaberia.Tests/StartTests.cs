@@ -21,6 +21,7 @@ namespace Quaberia.Tests
                 {
                     var login = ProgramStart.Xdo(120, "search", "--sync", "--name", "'Quaberia Workflow - Login'");
                     Assert.NotNull(login);
+                    System.Threading.Thread.Sleep(1000);
                     ProgramStart.Xdo(10, "windowfocus", "--sync", login);
                     ProgramStart.Xdo(10, "type", "--delay", "50", "admin");
                     ProgramStart.Xdo(10, "key", "Tab");
@@ -34,8 +35,10 @@ namespace Quaberia.Tests
                     ProgramStart.Xdo(10, "type", "--delay", "50", "secret");
                     ProgramStart.Xdo(10, "key", "Return");
                     var licence = ProgramStart.Xdo(180, "search", "--sync", "--name", "'Quaberia Licensing'");
-                    Assert.True(licence != null, "login=" + login);
+                    Assert.NotNull(licence);
                     Assert.Null(ProgramStart.Xdo(1, "search", "--name", "'Quaberia Workflow - Login'"));
+                    // The splash stays open while its start-up steps show the licence message.
+                    Assert.NotNull(ProgramStart.Xdo(5, "search", "--name", "'^Quaberia Workflow$'"));
                     ProgramStart.Xdo(10, "windowfocus", "--sync", licence);
                     ProgramStart.Xdo(10, "key", "Return");
                     Assert.True(program.WaitForExit(60000));

@@ -83,8 +83,18 @@ namespace Quaberia.UI.Tests
         /// <summary>Clicks the menu item of the designer with the given name.</summary>
         public void Click(string menuItem)
         {
-            ((ToolStripMenuItem)Designer.MainMenuStrip.Items.Find(menuItem, true).Single()).PerformClick();
+            MenuItems(Designer.MainMenuStrip.Items).Single(i => i.Name == menuItem).PerformClick();
             Application.DoEvents();
+        }
+
+        private static IEnumerable<ToolStripItem> MenuItems(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                if (item is ToolStripMenuItem menu)
+                    foreach (var inner in MenuItems(menu.DropDownItems)) yield return inner;
+            }
         }
 
         public void Dispose()

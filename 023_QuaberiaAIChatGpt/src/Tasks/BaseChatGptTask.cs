@@ -66,7 +66,7 @@ namespace Quaberia.AI.ChatGpt.Tasks
             try
             {
                 // A null connection is not an exception here; it falls to the else branch, which
-                // logs the error and sets an Error result without opening either file.
+                // logs the error and sets a Fail result without opening either file.
                 Connection = ConnectionPointer.GetConnection(Parent.ConnectionService);
 
                 if (Connection != null)
@@ -123,7 +123,7 @@ namespace Quaberia.AI.ChatGpt.Tasks
                         SerializeStreamHelper.Serialize(outputStream, container);
                     }
 
-                    // Cancel takes priority over the record count. An empty input gives NoData
+                    // Cancel takes priority over the record count. An empty input gives SuccessNoData
                     // even though an empty container is still written.
                     LastResult = progress.Cancelled ? ResultCode.Cancelled :
                                  InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;

@@ -190,11 +190,9 @@ namespace Quaberia.Security.PGP.Tasks
 
                 // Get encryption stream
                 PgpObjectFactory encryptPgpFactory = null;
-                using (Stream encryptedStream = publicKeyEncryptedData.GetDataStream(privateKey))
-                {
-                    // Take encryption stream and get object factory
-                    encryptPgpFactory = new PgpObjectFactory(encryptedStream);
-                }
+                // Take encryption stream and get object factory; the stream stays open, as the
+                // objects are read from it below
+                encryptPgpFactory = new PgpObjectFactory(publicKeyEncryptedData.GetDataStream(privateKey));
 
                 // Extract first object
                 PgpObject subPgpObject = encryptPgpFactory.NextPgpObject();
@@ -206,10 +204,7 @@ namespace Quaberia.Security.PGP.Tasks
 
                     // Assign factory to zip object factory
                     PgpObjectFactory zipPgpFactory = null;
-                    using (Stream zipStream = compressedData.GetDataStream())
-                    {
-                        zipPgpFactory = new PgpObjectFactory(zipStream);
-                    }
+                    zipPgpFactory = new PgpObjectFactory(compressedData.GetDataStream());
 
                     // Go to next object, assume its a compressed factory object
                     subPgpObject = zipPgpFactory.NextPgpObject();

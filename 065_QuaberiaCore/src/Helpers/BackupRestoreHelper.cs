@@ -37,7 +37,7 @@ namespace Quaberia.Core.Helpers
 			{
 				zipStream.SetLevel(9);
 
-				string workingDirectory = RunTime.GetWorkingDirectory();
+				string workingDirectory = RunTime.WorkingDirectory;
 				// The offset strips the working directory and its separator, so entry names are
 				// relative; for example "C:\Work\" or "C:\Work" makes "C:\Work\a\b.xml" become
 				// "a/b.xml".
@@ -163,7 +163,7 @@ namespace Quaberia.Core.Helpers
 
 						// Entry names come from the archive, so each target path is checked to lie
 						// inside the working directory before anything is written.
-						string fullFilePath = GetPathInsideFolder(RunTime.GetWorkingDirectory(), entryName);
+						string fullFilePath = GetPathInsideFolder(RunTime.WorkingDirectory, entryName);
 
 						string directoryName = Path.GetDirectoryName(fullFilePath);
 						if (directoryName.Length > 0)

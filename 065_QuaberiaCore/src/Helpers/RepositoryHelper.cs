@@ -155,10 +155,10 @@ namespace Quaberia.Core.Helpers
                 {
                     try
                     {
-                        // A repository directory with no counterpart under the common app data
-                        // path is treated as manually deleted there and is removed from the
+                        // A repository directory with no counterpart under the working directory
+                        // is treated as manually deleted there and is removed from the
                         // repository.
-                        var dirInfo = new DirectoryInfo(deletedDirectoryDirectory.Replace(RunTime.RepositoryDirectory, Application.CommonAppDataPath));
+                        var dirInfo = new DirectoryInfo(deletedDirectoryDirectory.Replace(RunTime.RepositoryDirectory, RunTime.WorkingDirectory));
                         if (!dirInfo.Exists)
                         {
                             // Checked again because deleting a parent earlier in this loop can
@@ -210,7 +210,7 @@ namespace Quaberia.Core.Helpers
                 {
                     try
                     {
-                        var fileInfo = new FileInfo(deletedDirectoryFile.Replace(RunTime.RepositoryDirectory, Application.CommonAppDataPath));
+                        var fileInfo = new FileInfo(deletedDirectoryFile.Replace(RunTime.RepositoryDirectory, RunTime.WorkingDirectory));
                         if (!fileInfo.Exists)
                         {
                             if (File.Exists(deletedDirectoryFile))
@@ -584,7 +584,7 @@ namespace Quaberia.Core.Helpers
 
                 if (RunTime.CanLog)
                 {
-                    workflow.Log.Info(string.Format("{0} - {1} / {2}", commit.Id, commit.Author, commit.Message));
+                    RunTime.ActiveWorkflow.Log.Info(string.Format("{0} - {1} / {2}", commit.Id, commit.Author, commit.Message));
                 }
                 // Unlike the other commit methods, this one records the commit against the
                 // workflow id.
@@ -596,7 +596,7 @@ namespace Quaberia.Core.Helpers
                 {
                     if (!libGit2SharpException.Message.Contains("nothing to commit"))
                     {
-                        workflow.Log.Error(libGit2SharpException.Message);
+                        RunTime.ActiveWorkflow.Log.Error(libGit2SharpException.Message);
                     }
                 }
             }
@@ -604,7 +604,7 @@ namespace Quaberia.Core.Helpers
             {
                 if (RunTime.CanLog)
                 {
-                    workflow.Log.Error(exception.Message);
+                    RunTime.ActiveWorkflow.Log.Error(exception.Message);
                 }
             }
         }

@@ -86,12 +86,13 @@ namespace Quaberia.Core.Objects
                 return true;
             }
             // Extension check ignores case; any file that is neither a workflow nor the log
-            // database follows the Data setting.
+            // database (SQL Server Compact, or SQLite with its journal files) follows the Data
+            // setting.
             if (Path.GetExtension(file).ToLower() == ".wkf")
             {
                 return Workflows;
             }
-            if (file == RunTime.LogSdfFile)
+            if (file == RunTime.LogSdfFile || file.StartsWith(RunTime.LogDbFile))
             {
                 return Logs;
             }
@@ -104,15 +105,15 @@ namespace Quaberia.Core.Objects
         /// </summary>
         private bool IsSubfolder(string parentPath, string childPath)
         {
-            // Paths are compared as Uris so that differences in form, such as separators, do not
-            // prevent a match; the child itself does not count.
-            var parentUri = new Uri(parentPath);
+            // Paths are compared in full form so that differences such as a trailing separator do
+            // not prevent a match; the child itself does not count.
+            var parentFullPath = new DirectoryInfo(parentPath).FullName.TrimEnd(Path.DirectorySeparatorChar);
             var child = new DirectoryInfo(childPath);
 
             var parent = child.Parent;
             while (parent != null)
             {
-                if (new Uri(parent.FullName) == parentUri)
+                if (string.Equals(parent.FullName.TrimEnd(Path.DirectorySeparatorChar), parentFullPath, StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }

@@ -40,7 +40,7 @@ namespace Quaberia.Dashboards.Sql.DashboardElements
 		{
 			// Starts as an empty Script object so the query editor always has something to bind
 			// to; the cast to string below depends on it.
-			this.Query = new QuaberiaObject(QuaberiaObjectType.Script);
+			this.Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
         #endregion
         #region Public Methods
@@ -54,7 +54,7 @@ namespace Quaberia.Dashboards.Sql.DashboardElements
         {
             // Ready is only kept if neither the success path nor the catch runs; one of them
             // always does.
-            ResultCode result = ResultCode.Ready;
+            ResultCode result = ResultCode.Unknown;
 
             try
             {
@@ -64,13 +64,13 @@ namespace Quaberia.Dashboards.Sql.DashboardElements
 
 				this.Value = Convert.ToDouble(value);
 
-				result = ResultCode.Successful;
+				result = ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
 
-                result = ResultCode.Failed;
+                result = ResultCode.Fail;
             }
 
             return result;

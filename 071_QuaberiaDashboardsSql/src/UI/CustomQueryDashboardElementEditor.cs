@@ -61,13 +61,11 @@ namespace Quaberia.Dashboards.Sql.UI
         {
             txtQuery.Text = (string)_quaberiaObjectConverter.ConvertTo(_element.Query, typeof(string));
 
-            // Only these three query kinds take direct text edits; all others change only through
+            // Only a query written as text takes direct text edits; all others change only through
             // the full editor.
             switch (_element.Query.Type)
             {
-                case Quaberia.Core.Objects.QuaberiaObjectType.MSSqlQuery:
-                case Quaberia.Core.Objects.QuaberiaObjectType.OleDbQuery:
-                case Quaberia.Core.Objects.QuaberiaObjectType.OdbcQuery:
+                case Quaberia.Core.Objects.QuaberiaObjectType.StaticValue:
                     txtQuery.ReadOnly = false;
 
                     break;

@@ -33,10 +33,11 @@ namespace Quaberia.UI.Panels
                 ShowTasks();
             };
 
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 420 };
+            var split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(_lvTasks);
             split.Panel2.Controls.Add(_propertyGrid);
             Controls.Add(split);
+            Load += (s, e) => split.SplitterDistance = split.Width / 2;
         }
 
         public Workflow Workflow
