@@ -168,14 +168,14 @@ namespace Quaberia.Internet.Sftp
             this.Retries = 1;
 
             //default old properties
-            Server = new QuaberiaObject(QuaberiaObjectType.String);
+            Server = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // Defaults for the legacy inline settings; Upgrade reads these when it builds a saved
             // connection for tasks serialized before 2.0.
             Port = 22;
-            Username = new QuaberiaObject(QuaberiaObjectType.String);
-            Password = new QuaberiaObject(QuaberiaObjectType.String);
-            PrivateKeyFile = new QuaberiaObject(QuaberiaObjectType.File);
-            Passphrase = new QuaberiaObject(QuaberiaObjectType.String);
+            Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            PrivateKeyFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            Passphrase = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Quaberia.Internet.Sftp
 			// Defaults to the top directory only, with a search pattern that matches every file
 			// name.
 			this.ListRecursively = false;
-            this.SearchPattern = new QuaberiaObject(QuaberiaObjectType.String, "*.*");
+            this.SearchPattern = new QuaberiaObject(QuaberiaObjectType.StaticValue, "*.*");
 		}
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Quaberia.Internet.Sftp
         {
 	        var returner = new List<SFTPFileInfo>();
 
-            log.Debug($"Listing files for '{directory}'", LogLevelEnum.Debug);
+            log.Debug($"Listing files for '{directory}'", LogLevelEnum.Task);
             var result = new ArrayList();
             // Read once, so the same pattern applies at every level of the recursion.
             var workingSearchPattern = (string)this.SearchPattern;
@@ -103,7 +103,7 @@ namespace Quaberia.Internet.Sftp
             // removing directories from the list
             returner.RemoveAll(fi => fi.FileType == SFTPFileInfo.DirectoryEntryTypes.Directory);
 
-            log.Debug($"Found {returner.Count} files in {directory}{(!string.IsNullOrEmpty(workingSearchPattern) ? " matching " + workingSearchPattern : string.Empty)}", LogLevelEnum.Debug);
+            log.Debug($"Found {returner.Count} files in {directory}{(!string.IsNullOrEmpty(workingSearchPattern) ? " matching " + workingSearchPattern : string.Empty)}", LogLevelEnum.Task);
             return returner;
         }
 	}

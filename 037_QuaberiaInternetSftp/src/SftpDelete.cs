@@ -36,7 +36,7 @@ namespace Quaberia.Internet.Sftp
         public SftpDelete()
         {
             Name = "SFTP Delete";
-            Filename = new QuaberiaObject(QuaberiaObjectType.String);
+            Filename = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         // overridding the runinternal method
@@ -57,14 +57,14 @@ namespace Quaberia.Internet.Sftp
                     // account base.
                     filename = GenerateUri(directory, filename);
 
-                    log.Debug($"Deleting file '{filename}'", LogLevelEnum.Debug);
+                    log.Debug($"Deleting file '{filename}'", LogLevelEnum.Task);
 
                     // The remove is retried according to Retries; an error after the last retry
                     // falls through to the catch below.
                     Retry(() => Client.RemoveFile(filename), $"deleting file '{filename}'");
 
                     // return the variables
-                    filenameOut.Type = QuaberiaObjectType.Boolean;
+                    filenameOut.Type = QuaberiaObjectType.StaticValue;
                     filenameOut.Value = filename;
 
                     LastResult = ResultCode.Success;
@@ -72,13 +72,13 @@ namespace Quaberia.Internet.Sftp
                 else
                 {
                     log.Error("Unable to connect to SFTP server, please check details.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception exception)
             {
                 log.Error(exception);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -65,8 +65,8 @@ namespace Quaberia.Internet.Sftp
         public SftpDownload()
         {
             Name = "SFTP Export";
-            Filename = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            Filename = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // Overwriting the local file is on by default; when it is off and the file exists, the
             // download is skipped.
             OverwriteFile = true;
@@ -98,14 +98,14 @@ namespace Quaberia.Internet.Sftp
                             Retry(() => Client.DownloadStream(filename, outputStream, TSBFileTransferMode.ftmOverwrite), $"downloading {filename}");
                         }
 
-                        log.Debug($"Downloaded {filename} to {outputPath}", LogLevelEnum.Debug);
+                        log.Debug($"Downloaded {filename} to {outputPath}", LogLevelEnum.Task);
                         LastResult = ResultCode.Success;
                         OutCount = 1;
                     }
                     else
                     {
                         log.Warning($"Skipping download, the output file already exists on the local machine/network: {outputPath}");
-                        LastResult = ResultCode.NoFiles;
+                        LastResult = ResultCode.SuccessNoData;
                     }
 
                     returner = OutputFile.ToTaskReturnFile();
@@ -113,13 +113,13 @@ namespace Quaberia.Internet.Sftp
                 else
                 {
                     log.Error("Unable to connect to SFTP server, please check details.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception exception)
             {
                 log.Error(exception);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 // Any exception, including one from a connection failure, counts as a single
                 // error, because this task moves one file.
                 ErrorCount = 1;

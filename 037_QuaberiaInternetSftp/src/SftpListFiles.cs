@@ -41,13 +41,13 @@ namespace Quaberia.Internet.Sftp
 		public SftpListFiles()
 		{
 			Name = "SFTP List Files";
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "sftp_file_list.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sftp_file_list.xml");
 		}
 
 		/// <exclude />
 		protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
 		{
-			var returner = new QuaberiaObject(QuaberiaObjectType.File);
+			var returner = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			try
 			{
@@ -66,12 +66,12 @@ namespace Quaberia.Internet.Sftp
 					// nothing is written to disk.
 					if (string.IsNullOrEmpty(outputPath))
 					{
-						returner.Type = QuaberiaObjectType.StringCollection;
+						returner.Type = QuaberiaObjectType.ListValue;
 						returner.Value = workingFiles;
 					}
 					else
 					{
-						log.Debug($"Writing file list to '{outputPath}'", LogLevelEnum.Debug);
+						log.Debug($"Writing file list to '{outputPath}'", LogLevelEnum.Task);
 						using (var outputStream = OutputFile.OpenWrite("Output File", false))
 						{
 							// The list is serialized into the stream that OpenWrite returns; the
@@ -84,18 +84,18 @@ namespace Quaberia.Internet.Sftp
 					
                     OutCount = workingFiles.Count;
 					// An empty listing is NoFiles, not an error, so the workflow can branch on it.
-					LastResult = workingFiles.Count > 0 ? ResultCode.Files : ResultCode.NoFiles;
+					LastResult = workingFiles.Count > 0 ? ResultCode.SuccessData : ResultCode.SuccessNoData;
 				}
 				else
 				{
 					log.Error("Unable to connect to SFTP server, please check details.");
-					LastResult = ResultCode.Error;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception exception)
 			{
 				log.Error(exception);
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 			}
 			finally
 			{

@@ -74,8 +74,8 @@ namespace Quaberia.Internet.Sftp
             : base()
         {
             this.Name = "SFTP Rename";
-            Filename = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.String);
+            Filename = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.PrependTimestamp = false;
             // Format gives date down to ten-thousandths of a second, so renames in quick
             // succession are unlikely to collide.
@@ -86,7 +86,7 @@ namespace Quaberia.Internet.Sftp
         /// <exclude />
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            var response = new QuaberiaObject(QuaberiaObjectType.Boolean);
+            var response = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             try
             {
@@ -108,7 +108,7 @@ namespace Quaberia.Internet.Sftp
                     var newUri = GenerateUri(directory, newFilename);
 
                     // Logs the bare new name, not newUri, so it lacks the directory part.
-                    log.Debug($"Renaming file '{currentFilename}' to '{newFilename}'", LogLevelEnum.Debug);
+                    log.Debug($"Renaming file '{currentFilename}' to '{newFilename}'", LogLevelEnum.Task);
                     
                     // Unlike delete and download, the rename is not wrapped in Retry, so one
                     // failure ends the task with Error.
@@ -121,13 +121,13 @@ namespace Quaberia.Internet.Sftp
                 else
                 {
                     log.Error("Unable to connect to SFTP server, please check details.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch(Exception exception)
             {
                 log.Error(exception);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

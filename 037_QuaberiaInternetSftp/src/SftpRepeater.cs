@@ -47,7 +47,7 @@ namespace Quaberia.Internet.Sftp
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             // we need to return a compound zynkobject
-            var compound = new QuaberiaObject(QuaberiaObjectType.File);
+            var compound = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -58,7 +58,7 @@ namespace Quaberia.Internet.Sftp
                     var workingFiles = this.ListFiles(log, directory);
                     // Stays NoFiles when the listing is empty; otherwise it holds the result of
                     // the last file processed.
-                    LastResult = ResultCode.NoFiles;
+                    LastResult = ResultCode.SuccessNoData;
 
                     foreach (var file in workingFiles)
                     {
@@ -66,15 +66,15 @@ namespace Quaberia.Internet.Sftp
 						// file's variables.
 						RunTime.ActiveWorkflow.ContextVariables = this.GetContextVariables(file);
 
-						log.Debug($"Processing file: {file.FullName}", LogLevelEnum.Debug);
+						log.Debug($"Processing file: {file.FullName}", LogLevelEnum.Task);
 
 						LastResult = this.Tasks.Run(this.Parent, progress, log, this.Parent.PreviousOutput, this.ChildTasksCanResume());
 
                         // Stop is a deliberate early exit and ends as Success, not counted as an
                         // error.
-                        if (LastResult == ResultCode.Stop)
+                        if (LastResult == ResultCode.Break)
                         {
-                            log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Debug);
+                            log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
                             LastResult = ResultCode.Success;
                             break;
                         }
@@ -95,13 +95,13 @@ namespace Quaberia.Internet.Sftp
                 else
                 {
                     log.Error("Unable to connect to SFTP server, please check details.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception exception)
             {
                 log.Error(exception);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

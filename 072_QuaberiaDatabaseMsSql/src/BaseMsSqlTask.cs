@@ -11,7 +11,6 @@ using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Serializers;
-using Quaberia.Core.Services;
 using System.Threading.Tasks;
 using System.Drawing.Design;
 using Quaberia.Database.MsSql.Properties;

@@ -7,7 +7,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Comparers;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Serializers;
 using Quaberia.Database.MsSql;

@@ -131,7 +131,7 @@ namespace Quaberia.Database.Odbc
         {
             get
             {
-                return DatabaseTypeEnum.ODBC;
+                return DatabaseTypeEnum.Odbc;
             }
         }
 

@@ -72,7 +72,7 @@ namespace Quaberia.Database.Odbc
 
             // The output file is opened before the query runs. If the query fails, the file has
             // already been opened for writing.
-            using (Stream fs = this.OutputFile.OpenWrite("Output File", hasFilenames: false))
+            using (Stream fs = this.OutputFile.OpenWrite("Output File", prependTimestamp: false))
             {
                 progress.Update(1);
                 log.Info("Starting query");

@@ -4,7 +4,6 @@ using RestSharp;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks;
 using Quaberia.Ecommerce.Shopify.Model;
 using Quaberia.Ecommerce.Shopify.Objects;
 
@@ -77,16 +76,16 @@ namespace Quaberia.Ecommerce.Shopify
         }
 
         /// <summary>
-        /// NEW filters on the modified date, ALL on the created date; any other export type returns
+        /// Modified filters on the modified date, New on the created date; All returns
         /// null, meaning no date filter.
         /// </summary>
         protected DateTime? GetDateFilter()
         {
-            if (ExportSettings.ExportType == ExportTypeEnum.NEW)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified)
             {
                 return TimeZoneInfo.ConvertTimeToUtc(ExportSettings.DateTimeModified);
             }
-            else if (ExportSettings.ExportType == ExportTypeEnum.ALL)
+            else if (ExportSettings.ExportType == ExportTypeEnum.New)
             {
                 return TimeZoneInfo.ConvertTimeToUtc(ExportSettings.DateTimeCreated);
             }

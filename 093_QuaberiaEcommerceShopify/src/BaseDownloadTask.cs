@@ -47,8 +47,8 @@ namespace Quaberia.Ecommerce.Shopify
         public BaseDownloadTask(string dataType)
         {
             PageSize = 100;
-            RecordIds = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"shopify_export_{dataType}.xml");
+            RecordIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shopify_export_{dataType}.xml");
         }
 
         /// <summary>
@@ -88,11 +88,11 @@ namespace Quaberia.Ecommerce.Shopify
 
             if (progress.Cancelled)
             {
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
             else
             {
-                LastResult = (OutCount > 0) ? ResultCode.Success : ResultCode.NoRecordsAffected;
+                LastResult = (OutCount > 0) ? ResultCode.Success : ResultCode.SuccessNoData;
             }
 
             progress.Complete();
@@ -121,7 +121,7 @@ namespace Quaberia.Ecommerce.Shopify
                     pageCount++;
                 }
 
-                Parent.Log.Debug($"Found {pageCount} page(s) of results", LogLevelEnum.Debug);
+                Parent.Log.Debug($"Found {pageCount} page(s) of results", LogLevelEnum.Task);
             }
 
             // Don't proceed if we know for certain there are no results
@@ -147,12 +147,12 @@ namespace Quaberia.Ecommerce.Shopify
                 // If nextLink isn't set, it means we are getting the first page of results
                 if (nextLink == null)
                 {
-                    Parent.Log.Debug($"Getting the first page of results from Shopify", LogLevelEnum.Debug);
+                    Parent.Log.Debug($"Getting the first page of results from Shopify", LogLevelEnum.Task);
                     response = GetRecords();
                 }
                 else
                 {
-                    Parent.Log.Debug($"Getting the next page of results from {nextLink}", LogLevelEnum.Debug);
+                    Parent.Log.Debug($"Getting the next page of results from {nextLink}", LogLevelEnum.Task);
                     response = PaginationHelper.GetNextPage<TRecord, TList>(Client, nextLink);
                 }
 
@@ -185,11 +185,11 @@ namespace Quaberia.Ecommerce.Shopify
 
                 if (inCount.HasValue)
                 {
-                    Parent.Log.Debug($"Downloaded page {pageNum} of {pageCount}", LogLevelEnum.Debug);
+                    Parent.Log.Debug($"Downloaded page {pageNum} of {pageCount}", LogLevelEnum.Task);
                 }
                 else
                 {
-                    Parent.Log.Debug($"Downloaded page {pageNum}", LogLevelEnum.Debug);
+                    Parent.Log.Debug($"Downloaded page {pageNum}", LogLevelEnum.Task);
                 }
                 pageNum++;
 
@@ -276,7 +276,7 @@ namespace Quaberia.Ecommerce.Shopify
             List<long> parsedIds = new List<long>();
 
             // If the user has used a variable to hold their record IDs, it will be provided as a list. Otherwise it needs to be parsed from a comma separated list
-            if (RecordIds.Type == QuaberiaObjectType.List)
+            if (RecordIds.Type == QuaberiaObjectType.ListValue)
             {
                 ids = (List<string>) RecordIds;
             }

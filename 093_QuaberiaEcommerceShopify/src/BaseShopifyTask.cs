@@ -59,13 +59,13 @@ namespace Quaberia.Ecommerce.Shopify
 					}
 					else
 					{
-						LastResult = ResultCode.ConnectionError;
+						LastResult = ResultCode.Fail;
 					}
 				}
 				else
 				{
 					log.Error("No connection to Shopify has been selected in the task settings.");
-					LastResult = ResultCode.ValidationError;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Core.Objects.ConnectionException connectionException)
@@ -74,12 +74,12 @@ namespace Quaberia.Ecommerce.Shopify
 				// Only connection exceptions send a failure report; every other exception is
 				// logged and marked as a validation error.
 				EmailReportHelper.SendConnectionFailureReport(connectionException, Parent, log);
-				LastResult = ResultCode.ConnectionError;
+				LastResult = ResultCode.Fail;
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				LastResult = ResultCode.ValidationError;
+				LastResult = ResultCode.Fail;
 			}
 			finally
 			{

@@ -63,9 +63,9 @@ namespace Quaberia.Ecommerce.Shopify
 
         public BaseUploadTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"shopify_import_{dataType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"shopify_import_{dataType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shopify_import_{dataType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shopify_import_{dataType}_fail.xml");
             PreventReprocessing = false;
         }
 
@@ -73,7 +73,7 @@ namespace Quaberia.Ecommerce.Shopify
         {
             progress.Update(0);
 
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             XmlWriterSettings outputSettings = new XmlWriterSettings
             {
@@ -95,14 +95,14 @@ namespace Quaberia.Ecommerce.Shopify
                 WriteStartList(failXmlWriter, typeof(TRecord));
 
                 // A null result means the input could not produce a list. The run then reports
-                // NoOperation, and the returned file object has no value.
+                // SuccessNoData, and the returned file object has no value.
                 List<TRecord> records = SerializeStreamHelper.Deserialize<List<TRecord>>(inputStream, GetRootElementName(typeof (TRecord)));
 
                 if (records != null)
                 {
                     InCount = records.Count;
 
-                    log.Debug($"Found {records.Count} record(s) in the input file", LogLevelEnum.Debug);
+                    log.Debug($"Found {records.Count} record(s) in the input file", LogLevelEnum.Task);
 
                     XmlSerializer xmlSerializer = new XmlSerializer(typeof (TRecord));
 
@@ -207,13 +207,13 @@ namespace Quaberia.Ecommerce.Shopify
                     }
 
                     // A cancelled run reports Failure even when some records were imported.
-                    LastResult = progress.Cancelled ? ResultCode.Failure : ((OutCount > 0) ? ResultCode.Success : ResultCode.NoRecordsAffected);
+                    LastResult = progress.Cancelled ? ResultCode.Fail : ((OutCount > 0) ? ResultCode.Success : ResultCode.SuccessNoData);
 
                     output = SuccessFile.ToTaskReturnFile();
                 }
                 else
                 {
-                    LastResult = ResultCode.NoOperation;
+                    LastResult = ResultCode.SuccessNoData;
                 }
 
                 successXmlWriter.WriteEndDocument();
@@ -294,18 +294,18 @@ namespace Quaberia.Ecommerce.Shopify
                                         if (IsMetaFieldValueDifferent(metaField, existingMetaField))
                                         {
                                             updatedMetaFields.Add(Client.MetaFields.UpdateMetaField(resource, recordId.Value, existingMetaField.Id.Value, metaField).MetaField);
-                                            Parent.Log.Debug($"Updated the {metaFieldDescription} with value '{updatedMetaFields.Last().Value}' on the {GetFriendlyRecordIdentifier(record)}", LogLevelEnum.Debug);
+                                            Parent.Log.Debug($"Updated the {metaFieldDescription} with value '{updatedMetaFields.Last().Value}' on the {GetFriendlyRecordIdentifier(record)}", LogLevelEnum.Task);
                                         }
                                         else
                                         {
                                             updatedMetaFields.Add(existingMetaField);
-                                            Parent.Log.Debug($"The {metaFieldDescription} already has the value '{existingMetaField.Value}' on the {GetFriendlyRecordIdentifier(record)}", LogLevelEnum.Debug);
+                                            Parent.Log.Debug($"The {metaFieldDescription} already has the value '{existingMetaField.Value}' on the {GetFriendlyRecordIdentifier(record)}", LogLevelEnum.Task);
                                         }
                                     }
                                     else if (metaField.Id == null)
                                     {
                                         updatedMetaFields.Add(Client.MetaFields.CreateMetaField(resource, recordId.Value, metaField).MetaField);
-                                        Parent.Log.Debug($"Created the {metaFieldDescription} with value '{updatedMetaFields.Last().Value}' on the {GetFriendlyRecordIdentifier(record)}", LogLevelEnum.Debug);
+                                        Parent.Log.Debug($"Created the {metaFieldDescription} with value '{updatedMetaFields.Last().Value}' on the {GetFriendlyRecordIdentifier(record)}", LogLevelEnum.Task);
                                     }
                                     else
                                     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core.Objects;
-using Quaberia.Ecommerce.Api.Common;
 using Quaberia.Ecommerce.Shopify.Api;
 using Quaberia.Ecommerce.Shopify.Helpers;
 using Quaberia.Ecommerce.Shopify.Model;

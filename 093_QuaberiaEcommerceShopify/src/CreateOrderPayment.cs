@@ -36,7 +36,7 @@ namespace Quaberia.Ecommerce.Shopify
                 // rely on OrderId having a value.
                 record.OrderId = order.Id;
 
-                _log.Debug($"Shopify order {record.OrderId} found matching criteria ({field} = {value})", LogLevelEnum.Trace);
+                _log.Debug($"Shopify order {record.OrderId} found matching criteria ({field} = {value})", LogLevelEnum.Task);
             }
             else
             {

@@ -25,7 +25,7 @@ namespace Quaberia.Ecommerce.Shopify
             AbandonedCheckoutStatus = AbandonedCheckoutStatusEnum.Open;
             // A From ID of 0 means every checkout ID qualifies, because only IDs greater than it
             // are exported.
-            FromId = new QuaberiaObject(QuaberiaObjectType.Long, 0);
+            FromId = new QuaberiaObject(QuaberiaObjectType.StaticValue, 0);
         }
 
         [Category("Export Settings"), DisplayName("Status"), Description("The status of the abandoned checkouts to export")]
@@ -43,10 +43,10 @@ namespace Quaberia.Ecommerce.Shopify
             string checkoutStatus = AbandonedCheckoutStatus.ToString().ToLower();
             long? fromId = ParseFromId(FromId, "From ID");
 
-            // For FromDateToNow the date is passed as the second filter argument, the lower bound;
-            // any other export type passes it as the first argument, the upper bound. GetRecords
+            // For Modified the date is passed as the second filter argument, updated_at_min; any
+            // other export type passes it as the first argument, created_at_min. GetRecords
             // must split the same way so the count matches the pages fetched.
-            if (ExportSettings.ExportType == ExportTypeEnum.FromDateToNow)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified)
             {
                 return Client.Orders.GetCheckoutCount(null, GetDateFilter(), checkoutStatus, fromId).Count;
             }
@@ -61,7 +61,7 @@ namespace Quaberia.Ecommerce.Shopify
             string checkoutStatus = AbandonedCheckoutStatus.ToString().ToLower();
             long? fromId = ParseFromId(FromId, "From ID");
 
-            if (ExportSettings.ExportType == ExportTypeEnum.FromDateToNow)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified)
             {
                 return Client.Orders.GetCheckouts(PageSize, null, GetDateFilter(), checkoutStatus, fromId);
             }

@@ -21,7 +21,7 @@ namespace Quaberia.Ecommerce.Shopify
         {
             Name = "Export Customers";
             
-            FromId = new QuaberiaObject(QuaberiaObjectType.Long, 0);
+            FromId = new QuaberiaObject(QuaberiaObjectType.StaticValue, 0);
 
             // DownloadAll and DownloadFrom are hidden and are read only by Upgrade, to carry older
             // saved settings forward.
@@ -43,7 +43,7 @@ namespace Quaberia.Ecommerce.Shopify
 
         /// <summary>
         /// Settings saved by versions before the cutoff are converted to ExportSettings:
-        /// DownloadAll maps to AllRecords, otherwise to FromDateToNow, starting at DownloadFrom.
+        /// DownloadAll maps to All, otherwise to Modified, starting at DownloadFrom.
         /// </summary>
         public override void Upgrade(Version serializedVersion)
         {
@@ -53,7 +53,7 @@ namespace Quaberia.Ecommerce.Shopify
             {
                 ExportSettings = new Objects.ExportSettings()
                 {
-                    ExportType = DownloadAll ? ExportTypeEnum.AllRecords : ExportTypeEnum.FromDateToNow,
+                    ExportType = DownloadAll ? ExportTypeEnum.All : ExportTypeEnum.Modified,
                     DateTimeModified = DownloadFrom
                 };
             }
@@ -63,7 +63,7 @@ namespace Quaberia.Ecommerce.Shopify
         {
             // The date filter argument position must match GetRecords so the count matches the
             // pages fetched.
-            if (ExportSettings.ExportType == ExportTypeEnum.FromDateToNow)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified)
             {
                 return Client.Customers.GetCustomerCount(null, GetDateFilter(), ParseFromId(FromId, "From ID")).Count;
             }
@@ -75,7 +75,7 @@ namespace Quaberia.Ecommerce.Shopify
         
         protected override CustomerListResponse GetRecords()
         {
-            if (ExportSettings.ExportType == ExportTypeEnum.FromDateToNow)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified)
             {
                 return Client.Customers.GetCustomers(PageSize, null, GetDateFilter(), ParseFromId(FromId, "From ID"));
             }

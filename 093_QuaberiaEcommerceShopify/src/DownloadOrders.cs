@@ -196,11 +196,11 @@ namespace Quaberia.Ecommerce.Shopify
             var financialStatus = FinancialStatus.ToString().ToLower();
             var fulfillmentStatus = FulfillmentStatus.ToString().ToLower();
 
-            // Exports other than Created filter from DownloadFrom up to GetDateFilter(). Created
-            // exports have no upper bound and use the later of the two start dates.
-            if (ExportSettings.ExportType != Core.Objects.ExportTypeEnum.Created)
+            // Exports other than New filter on creation from DownloadFrom and on update from GetDateFilter(). New
+            // exports have no update filter and use the later of the two start dates.
+            if (ExportSettings.ExportType != Core.Objects.ExportTypeEnum.New)
             {
-                return Client.Orders.GetOrderCount(TimeZoneInfo.ConvertTimeToUtc(DownloadFrom), created_atMax: GetDateFilter(), status: status, financialStatus: financialStatus, fulfillmentStatus: fulfillmentStatus).Count;
+                return Client.Orders.GetOrderCount(TimeZoneInfo.ConvertTimeToUtc(DownloadFrom), updatedAtMin: GetDateFilter(), status: status, financialStatus: financialStatus, fulfillmentStatus: fulfillmentStatus).Count;
             }
 
             // With DownloadFrom on 1 March and DateTimeCreated on 10 March, counting starts at 10
@@ -217,9 +217,9 @@ namespace Quaberia.Ecommerce.Shopify
 
             // Keep this branching the same as in CountRecords, so the count matches the records
             // returned.
-            if (ExportSettings.ExportType != Core.Objects.ExportTypeEnum.Created)
+            if (ExportSettings.ExportType != Core.Objects.ExportTypeEnum.New)
             {
-                return Client.Orders.GetOrders(PageSize, TimeZoneInfo.ConvertTimeToUtc(DownloadFrom), created_atMax: GetDateFilter(), status: status, financialStatus: financialStatus, fulfillmentStatus: fulfillmentStatus);
+                return Client.Orders.GetOrders(PageSize, TimeZoneInfo.ConvertTimeToUtc(DownloadFrom), updatedAtMin: GetDateFilter(), status: status, financialStatus: financialStatus, fulfillmentStatus: fulfillmentStatus);
             }
 
             var createdAtMin = TimeZoneInfo.ConvertTimeToUtc(DownloadFrom > ExportSettings.DateTimeCreated ? DownloadFrom : ExportSettings.DateTimeCreated);
@@ -457,9 +457,9 @@ namespace Quaberia.Ecommerce.Shopify
             var changedVersion = new Version("2021.5.1");
             if (ShouldUpgrade(serializedVersion, changedVersion))
             {
-                // DownloadAll true becomes an All export. Otherwise it becomes a ByDate export
+                // DownloadAll true becomes an All export. Otherwise it becomes a Modified export
                 // whose modified date is the old DownloadDate.
-                ExportSettings = new ExportSettings { ExportType = DownloadAll ? Core.Objects.ExportTypeEnum.All : Core.Objects.ExportTypeEnum.ByDate, DateTimeModified = DownloadDate };
+                ExportSettings = new ExportSettings { ExportType = DownloadAll ? Core.Objects.ExportTypeEnum.All : Core.Objects.ExportTypeEnum.Modified, DateTimeModified = DownloadDate };
             }
         }
 

@@ -90,7 +90,7 @@ namespace Quaberia.Ecommerce.Shopify
 
         protected override PayoutListResponse GetRecords()
         {
-            if (PayoutExportSettings.ExportType == ExportTypeEnum.After)
+            if (PayoutExportSettings.ExportType == PayoutExportSettings.PayoutExportTypeEnum.New)
             {
                 if (PayoutStatus != PayoutStatusEnum.Any)
                 {

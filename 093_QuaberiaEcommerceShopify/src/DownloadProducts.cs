@@ -97,9 +97,9 @@ namespace Quaberia.Ecommerce.Shopify
 
         protected override int? CountRecords()
         {
-            // CreatedAfter also sends the modified date to the API, because created-after
+            // New also sends the modified date to the API, because created-after
             // filtering is done locally in ProcessRecords.
-            if (ExportSettings.ExportType == ExportTypeEnum.After || ExportSettings.ExportType == ExportTypeEnum.CreatedAfter)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified || ExportSettings.ExportType == ExportTypeEnum.New)
             {
                 return Client.Products.GetProductCount(default(DateTime?), TimeZoneInfo.ConvertTimeToUtc
                     (ExportSettings.DateTimeModified), Status.ToString().ToLower()).Count;
@@ -110,7 +110,7 @@ namespace Quaberia.Ecommerce.Shopify
         
         protected override ProductListResponse GetRecords()
         {
-            if (ExportSettings.ExportType == ExportTypeEnum.After || ExportSettings.ExportType == ExportTypeEnum.CreatedAfter)
+            if (ExportSettings.ExportType == ExportTypeEnum.Modified || ExportSettings.ExportType == ExportTypeEnum.New)
             {
                 return Client.Products.GetProducts(PageSize, default(DateTime?), TimeZoneInfo.ConvertTimeToUtc
                     (ExportSettings.DateTimeModified), Status.ToString().ToLower());
@@ -127,7 +127,7 @@ namespace Quaberia.Ecommerce.Shopify
         protected override void ProcessRecords(List<Product> records)
         {
             // The Shopify API doesn't allow us to filter by 'created after', so we must manually check it here.
-            if (ExportSettings.ExportType == ExportTypeEnum.CreatedAfter && RecordIds == null)
+            if (ExportSettings.ExportType == ExportTypeEnum.New && RecordIds == null)
             {
                 for (int i = 0; i < records.Count(); i++)
                 {
@@ -277,14 +277,14 @@ namespace Quaberia.Ecommerce.Shopify
         public override void Upgrade(Version serializedVersion)
         {
             // Settings saved before this version used DownloadAll and DownloadFrom; they are
-            // converted to All, or to After with DownloadFrom as the modified date.
+            // converted to All, or to Modified with DownloadFrom as the modified date.
             var upgradeVersion = new Version(2021, 5, 1);
 
             if (ShouldUpgrade(serializedVersion, upgradeVersion))
             {
                 ExportSettings = new ExportSettings
                 {
-                    ExportType = DownloadAll ? ExportTypeEnum.All : ExportTypeEnum.After,
+                    ExportType = DownloadAll ? ExportTypeEnum.All : ExportTypeEnum.Modified,
                     DateTimeModified = DownloadFrom
                 };
             }

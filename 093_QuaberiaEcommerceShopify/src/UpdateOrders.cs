@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Schema;
 using Quaberia.Ecommerce.Shopify.Helpers;
 using Quaberia.Ecommerce.Shopify.Model;
 
@@ -71,7 +70,7 @@ namespace Quaberia.Ecommerce.Shopify
                 if (OrderHelper.PerformOrderLookup(Client, record.Id, record.Name, out var order, out var messageSubject, out var messageIdentifier, out var response))
                 {
                     record.Id = order.Id;
-                    _log.Debug($"Shopify order {record.Id} found matching criteria ({messageSubject} = {messageIdentifier})", Core.Objects.LogLevelEnum.DEBUG);
+                    _log.Debug($"Shopify order {record.Id} found matching criteria ({messageSubject} = {messageIdentifier})", Core.Objects.LogLevelEnum.Task);
                 }
                 else
                 {

@@ -35,9 +35,9 @@ namespace Quaberia.Ecommerce.Shopify
         public UploadCustomers()
         {
             Name = "Upload Customers";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
         
         /// <summary>
@@ -47,7 +47,7 @@ namespace Quaberia.Ecommerce.Shopify
         protected override QuaberiaObject RunShopifyInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             log.Error("The Upload Customers task is no longer supported. Please use Import Customers instead.");
-            LastResult = ResultCode.ValidationError;
+            LastResult = ResultCode.Fail;
             return new QuaberiaObject();
         }
     }

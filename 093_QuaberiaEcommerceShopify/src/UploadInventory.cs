@@ -43,7 +43,7 @@ namespace Quaberia.Ecommerce.Shopify
         /// </summary>
         protected override void Initialise()
         {
-            Parent.Log.Debug("Refreshing the Shopify inventory locations stored in the truth table", LogLevelEnum.DEBUG);
+            Parent.Log.Debug("Refreshing the Shopify inventory locations stored in the truth table", LogLevelEnum.Task);
             //Refresh the locations truth table
             var locationName = typeof(Location).FullName;
             // All existing location records are deleted first, so locations removed from the store
@@ -95,7 +95,7 @@ namespace Quaberia.Ecommerce.Shopify
             //If we are trying to update the truth between sku and inventory item id
             if (UpdateTruth)
             {
-                Parent.Log.Debug($"Updating truth table with products modified since {UpdateTruthFrom}", LogLevelEnum.DEBUG);
+                Parent.Log.Debug($"Updating truth table with products modified since {UpdateTruthFrom}", LogLevelEnum.Task);
                 //Hold the page info for calling the next page of the products endpoint
                 var pageInfo = (string)null;
                 //Do we have more records to download to find inventory item id's

@@ -28,9 +28,9 @@ namespace Quaberia.Ecommerce.Shopify
         public UploadProducts()
         {
             Name = "Upload Products";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace Quaberia.Ecommerce.Shopify
         protected override QuaberiaObject RunShopifyInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             log.Error("The Upload Products task is no longer supported");
-            LastResult = ResultCode.FAILURE;
+            LastResult = ResultCode.Fail;
             return new QuaberiaObject();
         }
     }

@@ -53,7 +53,7 @@ namespace Quaberia.Internet.Ftp
 			Uri ftpDirectoryUri = GenerateUri(_connection.Server, directory);
 			System.Net.FtpWebRequest ftpWebRequest = FtpHelper.CreateFtpWebRequest(ftpDirectoryUri, _connection, ConnectionGroupName, this.KeepAlive, this.Timeout);
 			ftpWebRequest.Method = "LIST";
-			log.Debug($"Listing files for '{ftpDirectoryUri.AbsolutePath}'", LogLevelEnum.Debug);
+			log.Debug($"Listing files for '{ftpDirectoryUri.AbsolutePath}'", LogLevelEnum.Task);
 			// The listing is split on carriage returns after line feeds are removed, so both CRLF
 			// and bare CR line endings yield one entry per line; blank entries are skipped below.
 			string ftpListOutput = GetStringResponse(ftpWebRequest).Replace("\n", "");
@@ -93,7 +93,7 @@ namespace Quaberia.Internet.Ftp
 			// Runs at every recursion level, so only files reach the caller and nested directories
 			// are never listed twice.
 			fileInfoList.RemoveAll(fi => fi.FileType == FTPFileInfo.DirectoryEntryTypes.Directory);
-			log.Debug($"Found {fileInfoList.Count} files in {directory}{(wildcard != null ? " matching " + searchPattern : string.Empty)}", LogLevelEnum.Debug);
+			log.Debug($"Found {fileInfoList.Count} files in {directory}{(wildcard != null ? " matching " + searchPattern : string.Empty)}", LogLevelEnum.Task);
 			return fileInfoList;
 		}
 

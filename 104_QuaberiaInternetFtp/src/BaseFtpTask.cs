@@ -99,9 +99,9 @@ namespace Quaberia.Internet.Ftp
 		public BaseFtpTask()
 		{
 			this.ConnectionGroupName = string.Empty;
-			this.Directory = new QuaberiaObject(QuaberiaObjectType.String, @"/");
+			this.Directory = new QuaberiaObject(QuaberiaObjectType.StaticValue, @"/");
 			this.FtpConnectionPointer = new ConnectionPointer<FtpConnection>();
-			this.Server = new QuaberiaObject(QuaberiaObjectType.Uri, "ftp://");
+			this.Server = new QuaberiaObject(QuaberiaObjectType.UriValue, "ftp://");
 			this.Username = new QuaberiaObject();
 			this.Password = new QuaberiaObject();
 			this.UsePassive = true;
@@ -134,13 +134,13 @@ namespace Quaberia.Internet.Ftp
 				else
 				{
 					Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", @"an FTP server"));
-					LastResult = ResultCode.Failed;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 			}
 
 			// Cleared whether the run succeeded, failed or threw, so no connection outlives a
@@ -229,7 +229,7 @@ namespace Quaberia.Internet.Ftp
 
 				ftpWebResponse.Close();
 			}
-			Parent.Log.Debug(string.Format("Response from FTP server:{0}{1}", Environment.NewLine, responseString), LogLevelEnum.Debug);
+			Parent.Log.Debug(string.Format("Response from FTP server:{0}{1}", Environment.NewLine, responseString), LogLevelEnum.Task);
 
 			return responseString;
 		}
@@ -240,7 +240,7 @@ namespace Quaberia.Internet.Ftp
 			FtpWebResponse ftpWebReponse = null;
 			FtpWebRequest ftpWebRequest = null;
 
-			Parent.Log.Debug($"Checking if file exists: '{uri.AbsolutePath}'", LogLevelEnum.Debug);
+			Parent.Log.Debug($"Checking if file exists: '{uri.AbsolutePath}'", LogLevelEnum.Task);
 
 			try
 			{
@@ -268,7 +268,7 @@ namespace Quaberia.Internet.Ftp
 
 				if (forceThrowException && retries > 0)
 				{
-					Parent.Log.Debug($"Error checking for file, retrying request", LogLevelEnum.Debug);
+					Parent.Log.Debug($"Error checking for file, retrying request", LogLevelEnum.Task);
 					// Retries recurse with one fewer attempt, so retries = 2 allows up to three
 					// requests in total before the error is rethrown.
 					fileExists = FileExists(uri, retries -= 1);
@@ -364,7 +364,7 @@ namespace Quaberia.Internet.Ftp
 				if (wex.Status == WebExceptionStatus.ConnectFailure || wex.Status == WebExceptionStatus.NameResolutionFailure)
 				{
 					EmailReportHelper.SendConnectionFailureReport(this._connection, wex.Message, Parent, log);
-					LastResult = ResultCode.Failed;
+					LastResult = ResultCode.Fail;
 					return;
 				}
 				else if (wex.Status == WebExceptionStatus.ProtocolError && wex.Response is FtpWebResponse)
@@ -376,20 +376,20 @@ namespace Quaberia.Internet.Ftp
 						response.StatusCode == FtpStatusCode.NeedLoginAccount || response.StatusCode == FtpStatusCode.ServiceNotAvailable)
 					{
 						EmailReportHelper.SendConnectionFailureReport(this._connection, wex.Message, Parent, log);
-						LastResult = ResultCode.Failed;
+						LastResult = ResultCode.Fail;
 						return;
 					}
 
-					LastResult = ResultCode.Error;
+					LastResult = ResultCode.Fail;
 					return;
 				}
 
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 				return;
 			}
 			else
 			{
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 			}
 		}
 
@@ -399,15 +399,15 @@ namespace Quaberia.Internet.Ftp
 			// Copy the Quaberia Object, changes we make will be temporary
 			QuaberiaObject ftpResourceTaskParameterCopy = ftpResourceQuaberiaObject.Clone();
 
-			if (ftpResourceQuaberiaObject.Type == QuaberiaObjectType.File)
+			if (ftpResourceQuaberiaObject.Type == QuaberiaObjectType.FileValue)
 			{
 				// For Quaberia Objects with type File (Local File) we show a warning and change the type to String (Text or Script) for this task-run
 				// We use a copy of the output so we do not modify actual Quaberia Object
 				this._log.Warning($"The '{ftpResourceTaskPropertyName}' property on the '{this.Name}' task is set to a type of 'File', this Quaberia Object type is reserved for local Quaberia Object resources and so the type will be treated as a 'Text or script' Value. You should change the Quaberia Object Type of the '{ftpResourceTaskPropertyName}' property to a 'Text or script' to stop seeing this warning.");
-				ftpResourceTaskParameterCopy.Type = QuaberiaObjectType.String;
+				ftpResourceTaskParameterCopy.Type = QuaberiaObjectType.StaticValue;
 			}
 
-			if (ftpResourceQuaberiaObject.Type == QuaberiaObjectType.Uri)
+			if (ftpResourceQuaberiaObject.Type == QuaberiaObjectType.UriValue)
 			{
 				// We only want FTP Quaberia Object types (Folder, HTTP or FTP location) and Value starts with FTP scheme or begins with /
 				if (System.IO.Path.IsPathRooted(ftpResourceAsString) && !ftpResourceAsString.StartsWith("ftp://") && !ftpResourceAsString.StartsWith("/"))
@@ -416,7 +416,7 @@ namespace Quaberia.Internet.Ftp
 					// then we show a warning and change the Type to a String (Text or Script) We use a copy of the output so
 					// we do not modify actual Quaberia Object
 					this._log.Warning($"The '{ftpResourceTaskPropertyName}' property on the '{this.Name}' task is set to a type of 'Folder, HTTP or FTP location' but the provided value was not a valid FTP Uri, the type will be treated as a Static Value instead. You should change the Quaberia Object Type of the '{ftpResourceTaskPropertyName}' property to a 'Text or script' to stop seeing this warning.");
-					ftpResourceTaskParameterCopy.Type = QuaberiaObjectType.String;
+					ftpResourceTaskParameterCopy.Type = QuaberiaObjectType.StaticValue;
 				}
 			}
 

@@ -41,14 +41,14 @@ namespace Quaberia.Internet.Ftp
 				{
 				}
 
-				result.Type = QuaberiaObjectType.Uri;
+				result.Type = QuaberiaObjectType.UriValue;
 				result.Value = ftpDirectoryUri.AbsoluteUri;
 				this.LastResult = ResultCode.Success;
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			progress.Complete();

@@ -52,7 +52,7 @@ namespace Quaberia.Internet.Ftp
 				// A file name starting with a slash is resolved from the server root and ignores
 				// Directory.
 				Uri uri = this.GenerateUri(server, directory, filename);
-				log.Debug($"Deleting file '{uri.AbsolutePath}'", LogLevelEnum.Debug);
+				log.Debug($"Deleting file '{uri.AbsolutePath}'", LogLevelEnum.Task);
 
 				System.Net.FtpWebRequest ftpWebRequest = FtpHelper.CreateFtpWebRequest(uri, this._connection, this.ConnectionGroupName, this.KeepAlive, this.Timeout);
 				ftpWebRequest.Method = System.Net.WebRequestMethods.Ftp.DeleteFile;
@@ -61,7 +61,7 @@ namespace Quaberia.Internet.Ftp
 				{
 				}
 
-				result.Type = QuaberiaObjectType.Uri;
+				result.Type = QuaberiaObjectType.UriValue;
 				result.Value = uri.AbsoluteUri;
 
 				this.OutCount = 1;

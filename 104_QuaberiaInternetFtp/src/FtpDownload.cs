@@ -41,7 +41,7 @@ namespace Quaberia.Internet.Ftp
 		{
 			this.Name = @"FTP Export";
 			this.Filename = new QuaberiaObject();
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			this.OverwriteFile = true;
 		}
 
@@ -108,7 +108,7 @@ namespace Quaberia.Internet.Ftp
 							responseStream.Close();
 						}
 						response.Close();
-						log.Debug($"Downloaded {uri.LocalPath} to {outputFile}", LogLevelEnum.Debug);
+						log.Debug($"Downloaded {uri.LocalPath} to {outputFile}", LogLevelEnum.Task);
 						this.LastResult = ResultCode.Success;
 						this.OutCount = 1;
 					}
@@ -116,7 +116,7 @@ namespace Quaberia.Internet.Ftp
 				else
 				{
 					log.Warning("Skipping download, the output file already exists on the local machine/network: " + outputFile);
-					this.LastResult = ResultCode.Skipped;
+					this.LastResult = ResultCode.SuccessNoData;
 				}
 
 				// Returned for both the downloaded and the skipped case, so callers always get the

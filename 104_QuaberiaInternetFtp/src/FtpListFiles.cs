@@ -32,7 +32,7 @@ namespace Quaberia.Internet.Ftp
 		public FtpListFiles()
 		{
 			this.Name = @"FTP List Files";
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, @"ftp_file_list.xml");
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"ftp_file_list.xml");
 		}
 
 		#endregion
@@ -42,7 +42,7 @@ namespace Quaberia.Internet.Ftp
 		protected override QuaberiaObject RunFtpInternal(IProgress progress, ILog log, QuaberiaObject input)
 		{
 			progress.Update(0);
-			QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+			QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			try
 			{
 				string workingDirectory = QuaberiaObjectHelper.GetObjectValue(this.Directory, false);
@@ -58,7 +58,7 @@ namespace Quaberia.Internet.Ftp
 				// Without an output file the list is returned in memory instead of written out.
 				if (!this.OutputFile.HasValue)
 				{
-					result.Type = QuaberiaObjectType.Native;
+					result.Type = QuaberiaObjectType.ListValue;
 					result.Value = fileList;
 				}
 				else
@@ -72,7 +72,7 @@ namespace Quaberia.Internet.Ftp
 				}
 
 				// An empty listing is reported as Skipped rather than an error.
-				this.LastResult = fileList.Count > 0 ? ResultCode.Completed : ResultCode.Skipped;
+				this.LastResult = fileList.Count > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
 
 				Disconnect();
 

@@ -54,8 +54,8 @@ namespace Quaberia.Internet.Ftp
         {
             Name = "FTP Rename";
 
-            Filename = new(QuaberiaObjectType.None);
-            OutputFile = new(QuaberiaObjectType.None);
+            Filename = new(QuaberiaObjectType.StaticValue);
+            OutputFile = new(QuaberiaObjectType.StaticValue);
             PrependTimestamp = false;
             TimestampFormat = "yyyyMMddHHmmssffff";
             OverwriteFile = false;
@@ -72,7 +72,7 @@ namespace Quaberia.Internet.Ftp
         {
             progress.Update(0);
 
-            var output = new QuaberiaObject(QuaberiaObjectType.Text);
+            var output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             InCount = 1;
 
@@ -108,7 +108,7 @@ namespace Quaberia.Internet.Ftp
                         {
                             var msg = $@"The output file '{destinationUri.AbsolutePath}' already exists, deleting existing file.";
 
-                            log.Debug(msg, LogLevelEnum.Trace);
+                            log.Debug(msg, LogLevelEnum.Task);
 
                             // The existing destination is removed by a separate delete task that
                             // reuses this task's connection settings, since an FTP rename onto an
@@ -157,7 +157,7 @@ namespace Quaberia.Internet.Ftp
                 {
                     var msg = $@"Renaming file '{sourceUri.AbsolutePath}' to '{destinationUri.AbsolutePath}'";
 
-                    log.Debug(msg, LogLevelEnum.Trace);
+                    log.Debug(msg, LogLevelEnum.Task);
 
                     // Get the object used to communicate with the server.
                     var ftpWebRequest = FtpHelper.CreateFtpWebRequest(sourceUri, _connection, ConnectionGroupName, KeepAlive, Timeout);
@@ -179,7 +179,7 @@ namespace Quaberia.Internet.Ftp
                 }
                 else
                 {
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)

@@ -8,9 +8,7 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Core.Serializers;
-using Quaberia.Internet.Ftp.Interfaces;
 using Quaberia.Internet.Ftp.Objects;
 
 namespace Quaberia.Internet.Ftp
@@ -50,7 +48,7 @@ namespace Quaberia.Internet.Ftp
         {
             progress.Update(0);
 
-            var output = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            var output = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -59,7 +57,7 @@ namespace Quaberia.Internet.Ftp
 
                 // Starts as Skipped so an empty listing finishes without a success or failure
                 // result.
-                LastResult = ResultCode.Skipped;
+                LastResult = ResultCode.SuccessNoData;
 
                 InCount = files.Count;
 
@@ -69,7 +67,7 @@ namespace Quaberia.Internet.Ftp
                     // the values of the file being processed.
                     Quaberia.Core.RunTime.ActiveWorkflow.ContextVariables = GetContextVariables(file);
 
-                    log.Debug($"Processing file: {file.FullName}", LogLevelEnum.Trace);
+                    log.Debug($"Processing file: {file.FullName}", LogLevelEnum.Task);
 
                     // Every pass gets the workflow's previous output, not the output of the prior
                     // pass.
@@ -77,9 +75,9 @@ namespace Quaberia.Internet.Ftp
 
                     // StopRepeater is a sub-task's request to end the loop early; it is turned
                     // into Success so the repeater itself does not report a failure.
-                    if (LastResult == ResultCode.StopRepeater)
+                    if (LastResult == ResultCode.Break)
                     {
-                        log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Trace);
+                        log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
 
                         LastResult = ResultCode.Success;
 

@@ -70,8 +70,8 @@ namespace Quaberia.Internet.Ftp
         {
             Name = "FTP Import";
 
-            InputFile = new(QuaberiaObjectType.FilePath);
-            OutputFile = new(QuaberiaObjectType.None);
+            InputFile = new(QuaberiaObjectType.FileValue);
+            OutputFile = new(QuaberiaObjectType.StaticValue);
             OverwriteFile = true;
             Retries = 2;
             TemporaryUploadSetting = new TemporaryUploadSettings();
@@ -81,7 +81,7 @@ namespace Quaberia.Internet.Ftp
 
         protected override QuaberiaObject RunFtpInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            var output = new QuaberiaObject(QuaberiaObjectType.Text);
+            var output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             InCount = 1;
 
@@ -116,7 +116,7 @@ namespace Quaberia.Internet.Ftp
             {
                 log.Error($"File does not exist: {inputFile}");
 
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             // The server is only checked when the result matters: when overwriting is off, or when
@@ -180,7 +180,7 @@ namespace Quaberia.Internet.Ftp
                         if (success)
                             LastResult = ResultCode.Success;
                         else
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
 
                     }
                     catch (Exception ex)
@@ -192,14 +192,14 @@ namespace Quaberia.Internet.Ftp
                 {
                     log.Warning($"Skipping file, already exists on server: {uri.AbsoluteUri}");
 
-                    LastResult = ResultCode.Skipped;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             else
             {
                 log.Error($"Failed to check if file exists on server: {uri.AbsoluteUri}");
 
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
 
                 ErrorCount = 1;
             }
@@ -220,7 +220,7 @@ namespace Quaberia.Internet.Ftp
         {
             var success = false;
 
-            Parent.Log.Debug($"Uploading to: {uri.AbsoluteUri}", LogLevelEnum.Trace);
+            Parent.Log.Debug($"Uploading to: {uri.AbsoluteUri}", LogLevelEnum.Task);
 
             try
             {
@@ -244,7 +244,7 @@ namespace Quaberia.Internet.Ftp
                 {
                     // Each retry is a recursive call with one fewer retry, so Retries 2 means up
                     // to three attempts in all.
-                    Parent.Log.Debug($"Error uploading file, retrying request", LogLevelEnum.Trace);
+                    Parent.Log.Debug($"Error uploading file, retrying request", LogLevelEnum.Task);
 
                     success = UploadFile(uri, inputPath, --retries);
                 }

@@ -61,9 +61,9 @@ namespace Quaberia.Internet.Http
 
 		public HttpBaseClass()
 		{
-			this.Url = new QuaberiaObject(QuaberiaObjectType.Url, "http://");
-			this.Username = new QuaberiaObject(QuaberiaObjectType.String);
-			this.Password = new QuaberiaObject(QuaberiaObjectType.String);
+			this.Url = new QuaberiaObject(QuaberiaObjectType.UriValue, "http://");
+			this.Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			this.Password = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			// In milliseconds. The default of 120000 is two minutes.
 			this.Timeout = Consts.DefaultTimeout;
 			this.UserAgent = Consts.DefaultUserAgent;

@@ -101,9 +101,9 @@ namespace Quaberia.Internet.Http
 			this.Name = "HTTP Task";
 			this.HeaderValues = new List<Variable>();
 			this.FormValues = new List<Variable>();
-			this.ContentsField = new QuaberiaObject(QuaberiaObjectType.String);
-			this.Input = new QuaberiaObject(QuaberiaObjectType.File);
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+			this.ContentsField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			this.Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			this.Method = HttpMethod.GET;
 			this.Retries = Consts.DefaultRetries;
 			this.CompressData = false;
@@ -119,7 +119,7 @@ namespace Quaberia.Internet.Http
 			progress.Update(0);
 
 			// Stays File typed unless no output file is set, in which case it becomes a String.
-			_rtnVal = new QuaberiaObject(QuaberiaObjectType.File);
+			_rtnVal = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			_log = log;
 			_failFlag = false;
 
@@ -197,7 +197,7 @@ namespace Quaberia.Internet.Http
 						}
 						else
 						{
-							_rtnVal.Type = QuaberiaObjectType.String;
+							_rtnVal.Type = QuaberiaObjectType.StaticValue;
 							_rtnVal.Value = resp;
 						}
 
@@ -213,7 +213,7 @@ namespace Quaberia.Internet.Http
 						}
 						else
 						{
-							_rtnVal.Type = QuaberiaObjectType.String;
+							_rtnVal.Type = QuaberiaObjectType.StaticValue;
 							_rtnVal.Value = DownloadString(url, Retries);
 						}
 						#endregion
@@ -222,7 +222,7 @@ namespace Quaberia.Internet.Http
 
 				// Only indicate a result of OK if the request completed successfully
 				if (_failFlag == true)
-					this.LastResult = ResultCode.Failed;
+					this.LastResult = ResultCode.Fail;
 				else
 					this.LastResult = ResultCode.Success;
 			}
@@ -230,7 +230,7 @@ namespace Quaberia.Internet.Http
 			{
 				log.Error(ex);
 				this.ErrorCount = 1;
-				this.LastResult = ResultCode.Failed;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			progress.Complete();

@@ -61,7 +61,7 @@ namespace Quaberia.Core.Tests
         {
             var connection = Connection = ConnectionPointer.GetConnection(Parent.ConnectionService);
             LastResult = connection != null && connection.Connect(PersistentConnectionService.Instance, Parent.Log) ? ResultCode.Success : ResultCode.Fail;
-            Output = input + "@" + connection?.Host + (PersistentConnectionService.Instance.GetOpenConnection(connection.Id) == connection ? " (open)" : "");
+            Output = input + "@" + connection.Host + (PersistentConnectionService.Instance.GetOpenConnection(connection.Id) == connection ? " (open)" : "");
             return new QuaberiaObject(Output);
         }
     }
@@ -124,7 +124,7 @@ namespace Quaberia.Core.Tests
                 }
             }
         }
-    
+
         [Fact]
         public void ANewDefaultReplacesTheOldOneAndNamesAreNumbered()
         {

@@ -19,7 +19,7 @@ namespace Quaberia.Core.Tests
         }
 
         [Fact]
-        public void MovingASchedulesNeedsTheWindowsTaskSchedulerWhichThisMachineLacks()
+        public void MovingAScheduleNeedsTheWindowsTaskSchedulerWhichThisMachineLacks()
         {
             WorkflowHost.Init();
 

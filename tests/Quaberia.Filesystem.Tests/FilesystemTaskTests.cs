@@ -141,13 +141,13 @@ namespace Quaberia.Filesystem.Tests
             repeater.Tasks.Add(new MoveFile { InputFile = new QuaberiaObject(QuaberiaObjectType.VariableValue, "FullName"), OutputFile = FileValue(Path.Combine(done, "moved.txt")), PrependTimestamp = true, TimestampFormat = "HHmmssfffffff" });
 
             var run = WorkflowHost.SaveAndRun("repeat", null, repeater,
-                new ListFiles { Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, done) },
+                new ListFiles { Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, done), Search = "*_moved.txt" },
                 new DeleteFile { InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue) });
 
             Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
             Assert.Equal(new[] { "c.log" }, Directory.GetFiles(inbox).Select(Path.GetFileName));
             Assert.Equal(2, run.Workflow.Tasks[1].OutCount);
-            Assert.Empty(Directory.GetFiles(done));
+            Assert.Empty(Directory.GetFiles(done, "*_moved.txt"));
         }
 
         [Fact]

@@ -194,7 +194,7 @@ namespace Quaberia.Ecommerce.Shopify.Api
             {
                 var millisecondsToWait = RestoreRateMilliseconds - millisecondsSinceLastCall;
                 if (RunTime.CanLog)
-                    RunTime.ActiveWorkflow.Log.Debug(string.Format("Waiting {0} milliseconds before sending the request to prevent throttling", millisecondsToWait), LogLevelEnum.Verbose);
+                    RunTime.ActiveWorkflow.Log.Debug(string.Format("Waiting {0} milliseconds before sending the request to prevent throttling", millisecondsToWait), LogLevelEnum.Task);
                 // Wait to throttle requests, so we will not get throttled by shopify anymore
                 System.Threading.Thread.Sleep(millisecondsToWait);
             }

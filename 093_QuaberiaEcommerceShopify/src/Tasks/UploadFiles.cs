@@ -56,7 +56,7 @@ namespace Quaberia.Ecommerce.Shopify.Tasks
             {
                 // The path is normalised through the file-path object before the existence check,
                 // so the check and the later upload use the same resolved path.
-                record.FilePath = (string)new QuaberiaObject(QuaberiaObjectType.FilePath, record.FilePath);
+                record.FilePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, record.FilePath);
                 if (!System.IO.File.Exists(record.FilePath))
                 {
                     LogError(record, $"The file-path value '{record.FilePath}' isn't valid, the file does not exist");

@@ -58,9 +58,9 @@ namespace Quaberia.Internet.Ftp.Objects
         public FtpConnection()
             : base()
         {
-            Server = new(QuaberiaObjectType.Text, @"ftp://");
-            Username = new(QuaberiaObjectType.None);
-            Password = new(QuaberiaObjectType.None);
+            Server = new(QuaberiaObjectType.StaticValue, @"ftp://");
+            Username = new(QuaberiaObjectType.StaticValue);
+            Password = new(QuaberiaObjectType.StaticValue);
             UsePassive = true;
             UseSSL = false;
             UseBinary = true;

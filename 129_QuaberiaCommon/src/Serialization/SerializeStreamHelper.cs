@@ -27,6 +27,12 @@ namespace Quaberia.Common.Serialization
             Serialize(stream, value, CreateSerializer(value?.GetType() ?? typeof(T), null, extraTypes));
         }
 
+        public static void Serialize<T>(Stream stream, T value, string rootName, Type[] extraTypes, XmlAttributeOverrides overrides)
+        {
+            var root = string.IsNullOrEmpty(rootName) ? null : new XmlRootAttribute(rootName);
+            Serialize(stream, value, new XmlSerializer(value?.GetType() ?? typeof(T), overrides, extraTypes ?? new Type[0], root, null));
+        }
+
         public static T Deserialize<T>(Stream stream)
         {
             return (T)CreateSerializer(typeof(T), null, null).Deserialize(stream);

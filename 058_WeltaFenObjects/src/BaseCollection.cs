@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace WeltaFen.Objects
+{
+    /// <summary>
+    /// Typed list of BaseObject items that every record collection derives from. It is a
+    /// CollectionBase (the property grid converters count it as one) and enumerates as T.
+    /// </summary>
+    [Serializable]
+    public class BaseCollection<T> : CollectionBase, IEnumerable<T> where T : BaseObject
+    {
+        public T this[int index]
+        {
+            get { return (T)List[index]; }
+            set { List[index] = value; }
+        }
+
+        public int Add(T item)
+        {
+            return List.Add(item);
+        }
+
+        public void Remove(T item)
+        {
+            List.Remove(item);
+        }
+
+        public new IEnumerator<T> GetEnumerator()
+        {
+            foreach (T item in InnerList)
+            {
+                yield return item;
+            }
+        }
+    }
+}
