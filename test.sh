@@ -10,7 +10,7 @@ if [ -f bin/Quaberia.Initialiser.exe ]; then
   (cd bin && mono Quaberia.Initialiser.exe) || exit 1
 fi
 status=0
-for t in tests/*/*.csproj; do
+for t in $(grep -o 'tests/[^"]*\.csproj' Quaberia.slnx); do
   dotnet test "$t" -nologo --no-build -v:q || status=1
 done
 exit $status

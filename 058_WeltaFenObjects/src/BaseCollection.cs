@@ -11,6 +11,24 @@ namespace WeltaFen.Objects
     [Serializable]
     public class BaseCollection<T> : CollectionBase, IEnumerable<T> where T : BaseObject
     {
+        private PostedItemCollection _postedItems;
+
+        /// <summary>
+        /// The records that posting this collection created or updated (made on first use).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public PostedItemCollection PostedItems
+        {
+            get { return _postedItems ?? (_postedItems = new PostedItemCollection()); }
+            set { _postedItems = value; }
+        }
+
+        /// <summary>
+        /// Set when posting an item of this collection failed.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool HasErrors { get; set; }
+
         public T this[int index]
         {
             get { return (T)List[index]; }

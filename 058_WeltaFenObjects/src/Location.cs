@@ -114,9 +114,9 @@ namespace WeltaFen.Objects
 			// Starts with an empty bin collection so callers can add bins without a null check.
 			Bins = new BinCollection();
 
-			// Locations are never sent as additions by default. An Add set by the base class is
+			// Locations are never sent as additions by default. An Insert set by the base class is
 			// switched to Update, while any other operation is kept.
-			if (RecordOperation == RecordOperationEnum.Add)
+			if (RecordOperation == RecordOperationEnum.Insert)
 			{
 				RecordOperation = RecordOperationEnum.Update;
 			}

@@ -991,11 +991,11 @@ namespace WeltaFen.Objects
 
             set
             {
-                // Maps true to Ignore and false to PutOnHold, but only if no process is set yet,
+                // Maps true to Ignore and false to OrderOnHold, but only if no process is set yet,
                 // so an explicit CustomerOnHoldProcess wins over this flag. A null value does
                 // nothing.
                 if (value.HasValue && _customerOnHoldProcess == null)
-                    _customerOnHoldProcess = value.Value ? CustomerOnHoldProcessEnum.Ignore : CustomerOnHoldProcessEnum.PutOnHold;
+                    _customerOnHoldProcess = value.Value ? CustomerOnHoldProcessEnum.Ignore : CustomerOnHoldProcessEnum.OrderOnHold;
             }
         }
 

@@ -1,15 +1,13 @@
 using System;
 using WeltaFen.Objects;
-using WeltaFen.Sage50.Enums;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 
 namespace WeltaFen.Sage50
 {
 	using SageDataObject120;
 	using System.Collections.Generic;
 	using System.ComponentModel;
-	using Quaberia.Common.CompanyLibrary;
 	using WeltaFen.Sage50.Helpers;
 	using WeltaFen.Sage50.Objects;
 	using Quaberia.Core.Objects;

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using Quaberia.Common.Core;
 using Quaberia.Common.Serialization;
 using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;

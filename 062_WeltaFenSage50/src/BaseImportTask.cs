@@ -8,7 +8,7 @@ using WeltaFen.Objects;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Sage.Sage50;
 
 namespace WeltaFen.Sage50

@@ -1,5 +1,4 @@
 using System;
-using Quaberia.Sage.Sage50.SDO2;
 
 namespace WeltaFen.Sage50
 {

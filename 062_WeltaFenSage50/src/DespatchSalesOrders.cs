@@ -5,7 +5,7 @@ using System.Data.Odbc;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Core.Extensions;
 using WeltaFen.Objects;
 using WeltaFen.Sage50;

@@ -15,7 +15,6 @@ namespace WeltaFen.Sage50
     using Quaberia.Core.Objects;
     using Quaberia.Database.SqlBuilder.Enums;
     using Quaberia.Database.SqlBuilder.Objects;
-    using Quaberia.Sage.Sage50.Extensions;
 
     /// <summary>
     /// Task that emails one statement per customer from the sales ledger, gated by a send schedule;

@@ -12,7 +12,7 @@ namespace WeltaFen.Sage50
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Helpers;
     using Quaberia.Core.Objects;
-    using Quaberia.Core.RunTime;
+    using static Quaberia.Core.RunTime;
     using Quaberia.Database.SqlBuilder;
     using Quaberia.Database.SqlBuilder.Enums;
     using Quaberia.Database.SqlBuilder.Objects;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using WeltaFen.Objects;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;

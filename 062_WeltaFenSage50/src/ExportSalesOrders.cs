@@ -6,7 +6,7 @@ using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;

@@ -4,7 +4,7 @@ using System.Data.Odbc;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;

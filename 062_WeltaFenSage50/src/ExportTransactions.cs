@@ -6,7 +6,7 @@ using Quaberia.Core.Attributes;
 using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder.Objects;
 using Quaberia.Database.SqlBuilder.Enums;
 

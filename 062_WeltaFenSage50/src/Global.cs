@@ -1,6 +1,5 @@
 using System;
 using WeltaFen.Sage50.Helpers;
-using Quaberia.Core.Logging;
 using System.Data.Odbc;
 using Quaberia.Core.Extensions;
 using Quaberia.Sage.Sage50;

@@ -3,7 +3,6 @@ using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;
 using System.Data.Odbc;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Logging;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Extensions;
 

@@ -2,7 +2,7 @@ using System;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;
 using SageDataObject120;

@@ -3,7 +3,7 @@ using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using WeltaFen.Sage50.Helpers;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Helpers;
 

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-using Quaberia.Common.Threads;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.MasterData.Objects;
-using Quaberia.Core.RunTime;
-using Quaberia.Common.Helpers;
+using static Quaberia.Core.RunTime;
 using Quaberia.Sage.Sage50.Objects;
 using WeltaFen.Objects;
 using WeltaFen.Objects.Extensions;

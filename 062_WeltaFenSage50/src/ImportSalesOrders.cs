@@ -6,7 +6,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Logic;
 using Quaberia.Core.Objects;
 using Quaberia.Sage.Sage50.Objects;
 using SDO = SageDataObject120;
@@ -14,7 +13,6 @@ using WeltaFen.Objects;
 using WeltaFen.Objects.Extensions;
 using WeltaFen.Sage50.Helpers;
 using WeltaFen.Sage50.Objects;
-using WeltaFen.Sage50.Objects.Extensions;
 
 namespace WeltaFen.Sage50
 {

@@ -9,12 +9,11 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Filesystem.Objects;
 using Quaberia.Sage.Sage50.Objects;
 using Quaberia.Sage.Sage50;
 using SageDataObject120;
-using Quaberia.Sage.Sage50.Workflow;
 
 namespace WeltaFen.Sage50
 {

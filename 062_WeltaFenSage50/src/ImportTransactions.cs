@@ -7,14 +7,12 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Editors;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using WeltaFen.Sage50.Objects;
 using WeltaFen.Objects;
-using WeltaFen.Queries;
 using WeltaFen.Sage50.Helpers;
 using Quaberia.Database.SqlBuilder;
 using SageDataObject120;
-using WeltaFen.Sage50.OptionProviders;
 using System.Linq;
 using Quaberia.Sage.Sage50.Objects;
 

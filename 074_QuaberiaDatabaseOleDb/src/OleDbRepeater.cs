@@ -62,7 +62,7 @@ namespace Quaberia.Database.OleDb
                 {
                     if (progress.Cancelled)
                     {
-                        log.Debug("Task cancelled.", LogLevelEnum.Debug);
+                        log.Debug("Task cancelled.", LogLevelEnum.Task);
                         LastResult = ResultCode.Cancelled;
                         break;
                     }
@@ -82,7 +82,7 @@ namespace Quaberia.Database.OleDb
                     // this task.
                     if (LastResult == ResultCode.Break)
                     {
-                        log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Debug);
+                        log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
                         LastResult = ResultCode.Success;
                         break;
                     }

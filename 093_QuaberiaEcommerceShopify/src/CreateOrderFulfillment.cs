@@ -32,7 +32,7 @@ namespace Quaberia.Ecommerce.Shopify
         /// </summary>
         protected override void Initialise()
         {
-            _locations = PaginationHelper.GetAllPages(Client, c => c.Inventory.GetLocations());
+            _locations = PaginationHelper.GetAllPages<Location, LocationListResponse>(Client, c => c.Inventory.GetLocations());
         }
 
         protected override bool PreValidateRecord(Fulfillment record)

@@ -6,7 +6,7 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using static Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Ecommerce.Shopify.Api;
 using Quaberia.Ecommerce.Shopify.Helpers;
 using Quaberia.Ecommerce.Shopify.Model;
@@ -48,12 +48,12 @@ namespace Quaberia.Ecommerce.Shopify
             var locationName = typeof(Location).FullName;
             // All existing location records are deleted first, so locations removed from the store
             // no longer match by name.
-            var truthRecords = ((ITruthConnection)Truth).GetTruthRecords(type: locationName, parentId: Parent.Id);
+            var truthRecords = ((ITruthConnection)RunTime.Truth).GetTruthRecords(id: null, internalId: null, externalId: null, typeName: locationName, compositeKey: null, purge: null, workflowId: Parent.Id);
             if (truthRecords != null && truthRecords.Count > 0)
             {
                 foreach (var truthRecord in truthRecords)
                 {
-                    ((ITruthConnection)Truth).DeleteTruthRecord(internalId: truthRecord.InternalId, externalId: truthRecord.ExternalId, type: truthRecord.Type, parentId: Parent.Id);
+                    ((ITruthConnection)RunTime.Truth).DeleteTruthRecord(id: null, internalId: truthRecord.InternalId, externalId: truthRecord.ExternalId, typeName: truthRecord.Type, compositeKey: null, purge: null, workflowId: Parent.Id);
                 }
             }
 
@@ -66,7 +66,7 @@ namespace Quaberia.Ecommerce.Shopify
                 {
                     // Locations are looked up by name, so two locations sharing a name map to
                     // whichever was written last.
-                    var existing = ((ITruthConnection)Truth).GetTruthRecord(name: location.Name, type: locationName, parentId: Parent.Id);
+                    var existing = ((ITruthConnection)RunTime.Truth).GetTruthRecord(id: null, internalId: null, externalId: location.Name, typeName: locationName, compositeKey: null, purge: null, workflowId: Parent.Id);
                     if (existing != null)
                     {
                         //There is a location with this name already.
@@ -75,19 +75,19 @@ namespace Quaberia.Ecommerce.Shopify
                             //Won't be any problems with the truth, but we can let them know about it.
                             Parent.Log.Warning($"The location '{location.Name}' seems to be duplicated on the product variants with ID {internalId} and {existing.InternalId} in Shopify. This can cause unexpected behaviour in the task.");
                             //We should probably still ensure we use the latest between these two
-                            Truth.UpsertWithInternalId(locationName, internalId, location.Name, Parent.Id);
+                            RunTime.Truth.UpsertWithInternalId(locationName, internalId, location.Name, Parent.Id);
                         }
                     }
                     else
                     {
                         //New location, add it to the truth
-                        Truth.InsertRecord(locationName, internalId, location.Name, string.Empty, Parent.Id, false);
+                        RunTime.Truth.InsertRecord(locationName, internalId, location.Name, string.Empty, Parent.Id, false);
                     }
                 }
-                else if (Truth.RecordExistsWithInternalId(locationName, internalId.ToString(), Parent.Id)) 
+                else if (RunTime.Truth.RecordExistsWithInternalId(locationName, internalId.ToString(), Parent.Id)) 
                 {
                     //If there was no name, ensure there is no existing truth record
-                    Truth.DeleteWithInternalId(new Location(), internalId, Parent.Id);
+                    RunTime.Truth.DeleteWithInternalId(new Location(), internalId, Parent.Id);
                 }
             }
             
@@ -215,7 +215,7 @@ namespace Quaberia.Ecommerce.Shopify
                 {
                     if (!String.IsNullOrEmpty(record.InventoryLevel.LocationName))
                     {
-                        var locationId = Truth.GetInternalId(typeof(Location).FullName, record.InventoryLevel.LocationName, null);
+                        var locationId = RunTime.Truth.GetInternalId(typeof(Location).FullName, record.InventoryLevel.LocationName, null);
 
                         if (!String.IsNullOrEmpty(locationId) && Int64.TryParse(locationId, out long id))
                         {
@@ -270,7 +270,7 @@ namespace Quaberia.Ecommerce.Shopify
             else
             {
                 //Search the truth table for matches between id's and sku's
-                var results = ((ITruthConnection)Truth).GetTruthRecords(Parent.Id, internalId: null, externalId: record.InventoryLevel?.Sku ?? record.InventoryItem?.Sku, type: record.GetType().FullName, parentId: Parent.Id);
+                var results = ((ITruthConnection)RunTime.Truth).GetTruthRecords(Parent.Id, internalId: null, externalId: record.InventoryLevel?.Sku ?? record.InventoryItem?.Sku, typeName: record.GetType().FullName, compositeKey: null, purge: null, workflowId: Parent.Id);
                 if (results != null)
                 {
                     foreach (var result in results)
@@ -300,7 +300,7 @@ namespace Quaberia.Ecommerce.Shopify
                             // The unparseable mapping is deleted so the next Initialise can look
                             // the SKU up again.
                             LogError(record, $"The inventory item id '{result.InternalId}' could not be parsed. The truth record will be removed for this sku '{result.ExternalId}'.");
-                            Truth.DeleteWithInternalAndExternalId(result.InternalId, result.ExternalId, Parent.Id);
+                            RunTime.Truth.DeleteWithInternalAndExternalId(result.InternalId, result.ExternalId, Parent.Id);
                             //We are continuing to process this record since we will remove the bad truth and re-look it up in the next run of this task
                             yield return record;
                         }
@@ -344,7 +344,7 @@ namespace Quaberia.Ecommerce.Shopify
                     if (UpdateTruth && e.Message.Equals("Not Found"))
                     {
                         LogError(record, $"The inventory item id '{truthRecord.InternalId}' could not be found in Shopify. The truth record will be removed for this sku '{truthRecord.ExternalId}'.");
-                        Truth.DeleteWithInternalAndExternalId(truthRecord.InternalId, truthRecord.ExternalId, Parent.Id);
+                        RunTime.Truth.DeleteWithInternalAndExternalId(truthRecord.InternalId, truthRecord.ExternalId, Parent.Id);
                     }
                     else
                     {
@@ -367,7 +367,7 @@ namespace Quaberia.Ecommerce.Shopify
                     if (UpdateTruth && e.Message.Equals("Not Found"))
                     {
                         LogError(record, $"The inventory item id '{truthRecord.InternalId}' could not be found in Shopify. The truth record will be removed for this sku '{truthRecord.ExternalId}'.");
-                        Truth.DeleteWithInternalAndExternalId(truthRecord.InternalId, truthRecord.ExternalId, Parent.Id);
+                        RunTime.Truth.DeleteWithInternalAndExternalId(truthRecord.InternalId, truthRecord.ExternalId, Parent.Id);
                     }
                     else
                     {

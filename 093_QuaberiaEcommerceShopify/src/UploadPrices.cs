@@ -121,7 +121,7 @@ namespace Quaberia.Ecommerce.Shopify
         protected override IEnumerable<Product> ProcessRecord(Product product)
         {
             // Each variant sharing the SKU gets its own price update.
-            var truthRecords = ((ITruthConnection)Truth).GetTruthRecords(Parent.Id, internalId: null, externalId: product.Sku, type: typeof(Variant).FullName, parentId: Parent.Id);
+            var truthRecords = ((ITruthConnection)Truth).GetTruthRecords(Parent.Id, internalId: null, externalId: product.Sku, typeName: typeof(Variant).FullName, compositeKey: null, purge: null, workflowId: Parent.Id);
             if (truthRecords != null)
             {
                 foreach (var truthRecord in truthRecords)

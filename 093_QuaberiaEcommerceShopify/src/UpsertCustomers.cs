@@ -82,7 +82,7 @@ namespace Quaberia.Ecommerce.Shopify
                     var addresses               = record.Addresses.ToList();
                     // A record without an id has no stored addresses, so every address id it
                     // carries counts as unknown.
-                    var existingAddresses       = record.Id.HasValue ? PaginationHelper.GetAllPages(Client, c => c.Customers.GetCustomerAddresses(record.Id.Value)) : new List<CustomerAddress>();
+                    var existingAddresses       = record.Id.HasValue ? PaginationHelper.GetAllPages<CustomerAddress, CustomerAddressListResponse>(Client, c => c.Customers.GetCustomerAddresses(record.Id.Value)) : new List<CustomerAddress>();
 
                     for (int i = 0; i < addresses.Count(); i++)
                     {

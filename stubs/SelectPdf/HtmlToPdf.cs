@@ -49,6 +49,11 @@ namespace SelectPdf
             var document = new PdfSharp.Pdf.PdfDocument();
             XGraphics gfx = null;
             double y = 0, bottom = 0, width = 0;
+            // An HTML without text still gives one blank page.
+            if (paragraphs.Count == 0)
+            {
+                paragraphs.Add(new KeyValuePair<int, string>(0, ""));
+            }
             foreach (var paragraph in paragraphs)
             {
                 var font = paragraph.Key == 0 ? new XFont("Arial", 11) : new XFont("Arial", 22 - 2 * paragraph.Key, XFontStyleEx.Bold);

@@ -11,7 +11,7 @@ using ExcelDataReader;
 
 namespace System.Data.OleDb
 {
-    internal sealed class OleDbConnection : IDisposable
+    internal sealed class OleDbConnection
     {
         private readonly string _dataSource;
 
@@ -59,11 +59,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             State = ConnectionState.Closed;
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         /// <summary>

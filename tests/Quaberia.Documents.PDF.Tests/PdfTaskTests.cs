@@ -55,7 +55,7 @@ namespace Quaberia.Documents.PDF.Tests
                 Assert.True(letterhead.GetPage(1).Width > letterhead.GetPage(1).Height);
             }
             // The template is drawn first, under each page of the input.
-            Assert.Equal(PageTexts(Path.Combine(folder, "bob.pdf"), true).Select(p => "QuaberiaLetterhead" + p), PageTexts(Path.Combine(folder, "merged.pdf"), true));
+            Assert.Equal(PageTexts(Path.Combine(folder, "bob.pdf"), true).Select(p => "Quaberia Letterhead" + p), PageTexts(Path.Combine(folder, "merged.pdf"), true));
         }
 
         [Fact]
@@ -64,8 +64,9 @@ namespace Quaberia.Documents.PDF.Tests
             var folder = WorkflowHost.NewFolder("pdf-bad");
             File.WriteAllText(Path.Combine(folder, "ann.html"), Orders("Ann", 2));
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a pdf");
-            var some = List(Path.Combine(folder, "ann.html"), Path.Combine(folder, "gone.html"));
-            var none = List(Path.Combine(folder, "gone.html"));
+            // Paths given as text, which the engine does not create as it reads them.
+            var some = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<QuaberiaObject> { Path.Combine(folder, "ann.html"), Path.Combine(folder, "gone.html") });
+            var none = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<QuaberiaObject> { Path.Combine(folder, "gone.html") });
 
             var run = WorkflowHost.SaveAndRun("html-to-pdf-bad", null,
                 new HtmlToPdf { InputFile = some },

@@ -52,6 +52,8 @@ namespace Quaberia.Tests
             };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             var process = Process.Start(info);
+            process.OutputDataReceived += (s, e) => System.IO.File.AppendAllText("/tmp/q053/test.out", e.Data + "\n");
+            process.ErrorDataReceived += (s, e) => System.IO.File.AppendAllText("/tmp/q053/test.out", e.Data + "\n");
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             return process;
@@ -85,8 +87,10 @@ namespace Quaberia.Tests
                 if (!process.WaitForExit(timeoutSeconds * 1000))
                 {
                     process.Kill();
+                    System.IO.File.AppendAllText("/tmp/q053/test.out", "XDO " + string.Join(" ", args) + " TIMEOUT\n");
                     return null;
                 }
+                System.IO.File.AppendAllText("/tmp/q053/test.out", "XDO " + string.Join(" ", args) + " -> " + output.Result + "\n");
                 return output.Result;
             }
         }

@@ -17,7 +17,6 @@ using ZS = Sage.Reporting.Engine.Integration;
 using System.Data.SqlClient;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
-using Quaberia.Core.ControlFlow;
 using static Quaberia.Core.RunTime;
 using Quaberia.Core.Progress;
 using Quaberia.Database.SqlBuilder;

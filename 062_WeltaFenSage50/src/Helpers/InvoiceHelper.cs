@@ -8,7 +8,6 @@ using Quaberia.Core.Interfaces;
 using Microsoft.VisualBasic.CompilerServices;
 using Quaberia.Sage.Sage50;
 using SaObjects = WeltaFen.Sage50.Objects;
-using WeltaFen.Sage50.Objects.Extensions;
 using Microsoft.VisualBasic;
 using Quaberia.Core.Helpers;
 

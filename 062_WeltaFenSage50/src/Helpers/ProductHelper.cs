@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaFen.Objects;
 using WeltaFen.Sage50.Objects;
-using WeltaFen.Sage50.Objects.Extensions;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 
 namespace WeltaFen.Sage50.Helpers
 {

@@ -1,8 +1,6 @@
 using System;
 using Microsoft.VisualBasic.CompilerServices;
 using SageDataObject120;
-using Quaberia.Common;
-using Quaberia.Common.Logging;
 
 namespace WeltaFen.Sage50.Helpers
 {

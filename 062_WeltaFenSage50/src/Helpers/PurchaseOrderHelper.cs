@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Quaberia.Common.Exceptions;
 using SageDataObject120;
-using Quaberia.Common;
-using Quaberia.Common.Conversions;
-using Quaberia.Common.Logging;
 using WeltaFen.Objects;
-using Quaberia.Data.Models;
 using Exception = System.Exception;
 
 namespace WeltaFen.Sage50.Helpers

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Quaberia.Common;
 using WeltaFen.Objects;
 using SageDataObject120;
 using System.Runtime.InteropServices;

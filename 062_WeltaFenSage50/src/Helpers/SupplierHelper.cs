@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using WeltaFen.Objects;
 using Quaberia.Core;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 
 namespace WeltaFen.Sage50.Helpers
 {

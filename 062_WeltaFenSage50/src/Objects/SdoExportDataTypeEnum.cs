@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using WeltaFen.Sage50.Objects.Attributes;
-using Quaberia.Sage.Sage50.Objects.Records;
-using Quaberia.Sage.Sage50.Objects.Records.Transactions;
 
 namespace WeltaFen.Sage50.Objects {
     /// <summary>

@@ -29,7 +29,7 @@ namespace Quaberia.Ecommerce.Shopify.Helpers
                     if (truthRecord.ExternalId != externalId)
                     {
                         truthRecord.ExternalId = externalId;
-                        RunTime.Truth.UpdateTruthRecord(ref truthRecord, truthRecord.Id.ToString());
+                        RunTime.Truth.UpdateTruthRecord(ref truthRecord, truthRecord.Id.ToString(), null, null, null, null, null);
                     }
                 }
                 else

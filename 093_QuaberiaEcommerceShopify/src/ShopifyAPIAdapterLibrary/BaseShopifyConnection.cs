@@ -57,7 +57,7 @@ namespace ShopifyAPIAdapterLibrary
             {
                 // A cheap request for a few shop fields serves as the access check; a null shop is
                 // treated as failure, just like an exception.
-                var shop = client.StoreProperties.GetShop("id", "name", "plan_name", "plan_display_name")?.Shop;
+                var shop = client.StoreProperties.GetShop(new[] { "id", "name", "plan_name", "plan_display_name" })?.Shop;
                 if (shop == null)
                 {
                     message = "No store property information was returned by Shopify.";
