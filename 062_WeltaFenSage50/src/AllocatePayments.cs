@@ -99,7 +99,7 @@ namespace WeltaFen.Sage50
             Name = "Allocate Payments";
 
             // Setup QuaberiaObjects
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_50_allocate_payments.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_50_allocate_payments.xml");
             LedgerType = LedgerAccountType.Sales;
             MatchTransactionReference = true;
             MatchTransactionAmount = true;
@@ -192,17 +192,17 @@ namespace WeltaFen.Sage50
 
                     // Set to Successful even when individual payments failed, because those errors
                     // are caught per row above.
-                    LastResult = ResultCode.Successful;
+                    LastResult = ResultCode.Success;
                 }
                 catch (Exception ex)
                 {
                     log.Error(ex);
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             else
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             // Write output file

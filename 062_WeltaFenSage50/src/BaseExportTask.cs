@@ -132,7 +132,7 @@ namespace WeltaFen.Sage50
             : this()
         {
             Name = "Base Export Task";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.String, string.Format("sage_50_export_{0}.xml", dataType));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Format("sage_50_export_{0}.xml", dataType));
             ExportAll = false;
             QuerySettings = new QuerySettings();
 
@@ -146,7 +146,7 @@ namespace WeltaFen.Sage50
         [HandleProcessCorruptedStateExceptions]
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             progress.Update(0);
             _progress = progress;
@@ -636,7 +636,7 @@ namespace WeltaFen.Sage50
                     }
                     else
                     {
-                        base.LastResult = ResultCode.Failure;
+                        base.LastResult = ResultCode.Fail;
                     }
                 }
 
@@ -644,12 +644,12 @@ namespace WeltaFen.Sage50
             }
             catch (AccessViolationException ex)
             {
-                base.LastResult = ResultCode.Failure;
+                base.LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             catch (Exception ex)
             {
-                base.LastResult = ResultCode.Failure;
+                base.LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             finally

@@ -45,9 +45,9 @@ namespace WeltaFen.Sage50
 
         public BaseImportTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("{0}", string.Format("sage_50_import_{0}_success.xml", dataType)));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("{0}", string.Format("sage_50_import_{0}_fail.xml", dataType)));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("{0}", string.Format("sage_50_import_{0}_success.xml", dataType)));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("{0}", string.Format("sage_50_import_{0}_fail.xml", dataType)));
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -82,25 +82,25 @@ namespace WeltaFen.Sage50
                         }
                         else
                         {
-                            LastResult = ResultCode.ConnectionFailed;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     catch (SEHException seEx)
                     {
                         log.Error(seEx);
                         log.Error(string.Format("ErrorCode: {0}", seEx.ErrorCode));
-                        LastResult = ResultCode.ConnectionFailed;
+                        LastResult = ResultCode.Fail;
                     }
                     catch (ExternalException exEx)
                     {
                         log.Error(exEx);
                         log.Error(string.Format("ErrorCode: {0}", exEx.ErrorCode));
-                        LastResult = ResultCode.ConnectionFailed;
+                        LastResult = ResultCode.Fail;
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // Runs even after a caught failure, so records sorted before the error still
@@ -114,7 +114,7 @@ namespace WeltaFen.Sage50
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult =  ResultCode.Failed;
+                LastResult =  ResultCode.Fail;
             }
 
             // Clears the per-run state so no records from this run stay in memory or carry over

@@ -31,8 +31,8 @@ namespace WeltaFen.Sage50
     public BaseOdbcSage50Task()
       : base()
     {
-      Filter = new QuaberiaObject(QuaberiaObjectType.String);
-      Sort = new QuaberiaObject(QuaberiaObjectType.String);
+      Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+      Sort = new QuaberiaObject(QuaberiaObjectType.StaticValue);
     }
 
     /// <summary>
@@ -65,12 +65,12 @@ namespace WeltaFen.Sage50
       catch (AccessViolationException e)
       {
         log.Error(e);
-        LastResult = ResultCode.Error;
+        LastResult = ResultCode.Fail;
       }
       catch (Exception e)
       {
         log.Error(e);
-        LastResult = ResultCode.Error;
+        LastResult = ResultCode.Fail;
       }
 
       return ret;

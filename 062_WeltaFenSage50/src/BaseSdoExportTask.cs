@@ -42,7 +42,7 @@ namespace WeltaFen.Sage50
 
     public BaseSdoExportTask(string elementName, string dataType)
     {
-      OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("sage_50_export_{0}.xml", dataType));
+      OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sage_50_export_{0}.xml", dataType));
       ExportSettings = new ExportSettings();
 
       _elementName = elementName;
@@ -50,7 +50,7 @@ namespace WeltaFen.Sage50
 
     protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
     {
-      QuaberiaObject ret = new QuaberiaObject(QuaberiaObjectType.File);
+      QuaberiaObject ret = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
       progress.Update(0);
 
@@ -137,7 +137,7 @@ namespace WeltaFen.Sage50
             }
             else
             {
-              LastResult = ResultCode.Error;
+              LastResult = ResultCode.Fail;
             }
             
             writer.WriteEndElement();
@@ -149,7 +149,7 @@ namespace WeltaFen.Sage50
       }
       catch (Exception e)
       {
-        LastResult = ResultCode.Error;
+        LastResult = ResultCode.Fail;
         log.Error(e); 
       }
       finally

@@ -61,8 +61,8 @@ namespace WeltaFen.Sage50
         {
             Name = "Despatch Sales Orders";
             // The default file names are used unless the workflow configures other paths.
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_50_despatch_sales_orders_fail.xml");
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_50_despatch_sales_orders_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_50_despatch_sales_orders_fail.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_50_despatch_sales_orders_success.xml");
 
             AllowPartialDespatch = false;
             AutoAllocateStock = false;
@@ -225,13 +225,13 @@ namespace WeltaFen.Sage50
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error("No connection to Sage 50.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
 
                 //write the results out to the specified files

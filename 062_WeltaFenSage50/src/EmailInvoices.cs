@@ -57,7 +57,7 @@ namespace WeltaFen.Sage50
         #region Overrides
 
         /// <summary>
-        /// Errors thrown from the run are logged and turned into ResultCode.Failed rather than
+        /// Errors thrown from the run are logged and turned into ResultCode.Fail rather than
         /// propagated; progress is completed either way.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -71,7 +71,7 @@ namespace WeltaFen.Sage50
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -46,9 +46,9 @@ namespace WeltaFen.Sage50
         /// </summary>
         public EmailReportsBaseTask()
         {
-            ReportFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            ReportFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             AddBackground = false;
-            BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Body = new QuaberiaObject(QuaberiaObjectType.UnBound);
             From = new QuaberiaObject(QuaberiaObjectType.UnBound);
             Cc = new QuaberiaObject(QuaberiaObjectType.UnBound);
@@ -235,7 +235,7 @@ namespace WeltaFen.Sage50
 
                 // Fixed relative name, so concurrent runs in the same working directory would
                 // overwrite each other's results.
-                QuaberiaObject outFile = new QuaberiaObject(QuaberiaObjectType.FilePath, "queryResult.xml");
+                QuaberiaObject outFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "queryResult.xml");
 
                 ExportQuery exportTask = new ExportQuery() { Parent = Parent, ConnectionPointer = ConnectionPointer, OutputFile = outFile, Query = query.GenerateQuery(), Root = "rows", Row = "row" };
                 exportTask.Run(new NullProgress(), Parent.Log);
@@ -249,7 +249,7 @@ namespace WeltaFen.Sage50
                     InCount = nodeList.Count;
                     if (InCount == 0)
                     {
-                        return ResultCode.NoRecords;
+                        return ResultCode.SuccessNoData;
                     }
                     else
                     {
@@ -287,14 +287,14 @@ namespace WeltaFen.Sage50
             else
             {
                 progress.Complete();
-                return ResultCode.Failed;
+                return ResultCode.Fail;
             }
         }
 
         private void GenerateAndSendReport(XmlNode node, IProgress progress)
         {
             string accRef = node.Attributes["ACCOUNT_REF"].Value;
-            QuaberiaObject outFile = new QuaberiaObject(QuaberiaObjectType.FilePath, GetReportFilename(node));
+            QuaberiaObject outFile = new QuaberiaObject(QuaberiaObjectType.FileValue, GetReportFilename(node));
 
             //Generate the report
             ExportReportBase exportReport = new ExportReportBase()

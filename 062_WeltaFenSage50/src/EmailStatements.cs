@@ -76,8 +76,8 @@ namespace WeltaFen.Sage50
             NextSendDate = DateTime.Now.Date;
 
             IncludeAllTransactions = false;
-            DateFrom = new QuaberiaObject(QuaberiaObjectType.String);
-            DateTo = new QuaberiaObject(QuaberiaObjectType.String);
+            DateFrom = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 
@@ -102,13 +102,13 @@ namespace WeltaFen.Sage50
                 else
                 {
                     log.Info($"Statements do not require sending until {NextSendDate.ToShortDateString()}");
-                    LastResult = ResultCode.NothingToDo;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             catch(Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();
@@ -252,7 +252,7 @@ namespace WeltaFen.Sage50
                 && IncludeAllTransactions == false)
             {
                 //If we are upgrading and IncludeAllTransactions is false, use date ranges based on when the task last ran.
-                DateFrom = new QuaberiaObject(QuaberiaObjectType.String)
+                DateFrom = new QuaberiaObject(QuaberiaObjectType.StaticValue)
                 {
                     Value = @"
                             @{
@@ -278,7 +278,7 @@ namespace WeltaFen.Sage50
                 };
 
                 // Evaluated at run time, so each run ends its range at the moment it renders.
-                DateTo = new QuaberiaObject(QuaberiaObjectType.String)
+                DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue)
                 {
                     Value = @"@{Response.Write(DateTime.Now.ToString(""yyyy-MM-dd HH:mm:ss""));}",
                     UseRazorEngine = true

@@ -10,8 +10,8 @@ namespace WeltaFen.Sage50
     /// number doubles as the unique id.
     /// </summary>
     [Serializable]
-    [Core.Attributes.Task("Export Couriers", "Workflow")]
-    [Core.Attributes.HelpLink("sage-50-uk/export-couriers.html")]
+    [Quaberia.Core.Attributes.Task("Export Couriers", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-50-uk/export-couriers.html")]
     public class ExportCouriers : BaseSdoExportTask<Courier>
     {
         #region Private Members

@@ -53,7 +53,7 @@ namespace WeltaFen.Sage50
             : base("Customers", "customers", null)
         {
             this.Name = "Export Customers";
-            this.AttachmentSearchPattern = new QuaberiaObject(QuaberiaObjectType.String);
+            this.AttachmentSearchPattern = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.ExportDeliveryAddresses = false;
         }
 

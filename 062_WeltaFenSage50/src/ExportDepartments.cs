@@ -11,8 +11,8 @@ using Quaberia.Database.SqlBuilder.Objects;
 namespace WeltaFen.Sage50
 {
     [Serializable]
-    [Core.Attributes.Task("Export Departments", "Workflow")]
-    [Core.Attributes.HelpLink("sage-50-uk/export-departments.html")]
+    [Quaberia.Core.Attributes.Task("Export Departments", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-50-uk/export-departments.html")]
     public class ExportDepartments : BaseExportTask<Department>
     {
         public ExportDepartments()

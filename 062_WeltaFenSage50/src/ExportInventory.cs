@@ -11,8 +11,8 @@ using Quaberia.Database.SqlBuilder.Objects;
 namespace WeltaFen.Sage50
 {
     [Serializable]
-    [Core.Attributes.Task("Export Inventory", "Workflow")]
-    [Core.Attributes.HelpLink("sage-50-uk/export-inventory.html")]
+    [Quaberia.Core.Attributes.Task("Export Inventory", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-50-uk/export-inventory.html")]
     public class ExportInventory : BaseExportTask<Inventory>
     {
         public ExportInventory()

@@ -60,7 +60,7 @@ namespace WeltaFen.Sage50
         {
             Name = "Export Price Lists";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("sage_50_export_{0}.xml", "price_lists"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sage_50_export_{0}.xml", "price_lists"));
             ExportAll = false;
             RecalculatePrices = false;
         }
@@ -111,7 +111,7 @@ namespace WeltaFen.Sage50
                         // Supplier Special Prices
                         ExportPrices(company, "supplier special", string.Format(GenQuery, "PURCHASE_LEDGER", "ACCOUNT_REF", "U"));
 
-                        LastResult = ResultCode.Successful;
+                        LastResult = ResultCode.Success;
                         // InCount is taken from the list count after all three exports, so it
                         // counts price lists, not individual prices.
                         InCount = company.PriceLists.Count;
@@ -201,7 +201,7 @@ namespace WeltaFen.Sage50
                 if (_progress.Cancelled)
                 {
                     _log.Debug("Task cancelled.", LogLevelEnum.Info);
-                    LastResult = ResultCode.TaskCancelled;
+                    LastResult = ResultCode.Cancelled;
                     break;
                 }
             }

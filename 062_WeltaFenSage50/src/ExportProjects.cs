@@ -11,8 +11,8 @@ using Quaberia.Database.SqlBuilder.Objects;
 namespace WeltaFen.Sage50
 {
     [Serializable]
-    [Core.Attributes.Task("Export Projects", "Workflow")]
-    [Core.Attributes.HelpLink("sage-50-uk/export-projects.html")]
+    [Quaberia.Core.Attributes.Task("Export Projects", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-50-uk/export-projects.html")]
     public class ExportProjects : BaseExportTask<Project>
     {
         public ExportProjects()

@@ -99,20 +99,20 @@ namespace WeltaFen.Sage50
         {
             Name = "Export Query";
 
-            Root = new QuaberiaObject(QuaberiaObjectType.String, "Rows");
-            Row = new QuaberiaObject(QuaberiaObjectType.String, "Row");
-            Query = new QuaberiaObject(QuaberiaObjectType.String);
-            Select = new QuaberiaObject(QuaberiaObjectType.String);
-            From = new QuaberiaObject(QuaberiaObjectType.String);
-            Where = new QuaberiaObject(QuaberiaObjectType.String);
-            OrderBy = new QuaberiaObject(QuaberiaObjectType.String);
-            GroupBy = new QuaberiaObject(QuaberiaObjectType.String);
+            Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Rows");
+            Row = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Row");
+            Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Select = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            From = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Where = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OrderBy = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            GroupBy = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // 1753-01-01 is the earliest SQL Server datetime, so the first Modified or New run
             // matches every dated record.
             DateTimeModified = new DateTime(1753, 1, 1);
-            DateTimeModifiedTables = new QuaberiaObject(QuaberiaObjectType.List);
+            DateTimeModifiedTables = new QuaberiaObject(QuaberiaObjectType.ListValue);
             ExportType = ExportTypeEnum.Modified;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("sage_50_export_{0}.xml", "query"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sage_50_export_{0}.xml", "query"));
             ExportAsElements = false;
         }
 
@@ -176,7 +176,7 @@ namespace WeltaFen.Sage50
                             exportData.Tables.Add(table);
                             table.WriteXml(outputStream);
 
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
 
                             // The filter date moves forward only after a successful write, so a
                             // failed run retries the same window. Historical runs keep their date.

@@ -67,13 +67,13 @@ namespace WeltaFen.Sage50
             : base()
         {
             Name = "Export Report";
-            ReportFile = new QuaberiaObject(QuaberiaObjectType.FileName);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileName, "sage_50_export_report.pdf");
+            ReportFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_50_export_report.pdf");
             OutputType = ExportType.PDF;
             ReportExportType = ReportExportTypeEnum.OutputPdf;
             Criteria = new List<Variable>();
             ShouldPrint = false;
-            Printer = new QuaberiaObject(QuaberiaObjectType.String);
+            Printer = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 
@@ -81,7 +81,7 @@ namespace WeltaFen.Sage50
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileName);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -110,7 +110,7 @@ namespace WeltaFen.Sage50
                     {
                         // StringArray values are passed as arrays so a criterion can hold several
                         // values; everything else goes through the string conversion.
-                        if (var.Value.Type != QuaberiaObjectType.StringArray)
+                        if (var.Value.Type != QuaberiaObjectType.ListValue)
                         {
                             export.Criteria.Add(var.Key, (string)var.Value);
                         }
@@ -176,13 +176,13 @@ namespace WeltaFen.Sage50
                 }
                 else
                 {
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

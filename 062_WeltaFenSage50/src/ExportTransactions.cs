@@ -17,7 +17,7 @@ namespace WeltaFen.Sage50
     /// transaction number.
     /// </summary>
     [Serializable]
-    [TaskAttribute("Export Transactions", TaskCategory.Workflow)]
+    [TaskAttribute("Export Transactions", Quaberia.Core.TaskCategory.Workflow)]
     [HelpLinkAttribute("sage-50-uk/export-transactions.html")]
     public class ExportTransactions : BaseExportTask<Transaction>
     {

@@ -9,7 +9,7 @@ using Quaberia.Core.Extensions;
 namespace WeltaFen.Sage50
 {
     [Serializable]
-    [TaskAttribute("Import Customers", TaskCategory.Workflow)]
+    [TaskAttribute("Import Customers", Quaberia.Core.TaskCategory.Workflow)]
     [HelpLinkAttribute("sage-50-uk/import-customers.html")]
     public class ImportCustomers : AccountBase<Customer>
     {
@@ -19,7 +19,7 @@ namespace WeltaFen.Sage50
             this.Name = "Import Customers";
         }        
 
-        protected override void RunSageImportInternal(Quaberia.Core.Interfaces.IProgress progress, Quaberia.Core.Interfaces.ILog log, Core.Objects.QuaberiaObject input)
+        protected override void RunSageImportInternal(Quaberia.Core.Interfaces.IProgress progress, Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Objects.QuaberiaObject input)
         {
             string validationResult;
             // Invalid auto-generation settings stop the whole import before any customer is

@@ -91,7 +91,7 @@ namespace WeltaFen.Sage50
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             _currencies = null;

@@ -91,7 +91,7 @@ namespace WeltaFen.Sage50
 		[Category("Import Settings")]
 		[DisplayName("Default Bank Account for Receipts")]
 		[Description("Default Bank account to use if none specified")]
-		[Editor(typeof(Core.Editors.DynamicOptionTypeEditor<OptionProviders.BankAccountOptionProvider, Quaberia.Sage.Sage50.Objects.Sage50Company>), typeof(UITypeEditor))]
+		[Editor(typeof(Quaberia.Core.Editors.DynamicOptionTypeEditor<OptionProviders.BankAccountOptionProvider, Quaberia.Sage.Sage50.Objects.Sage50Company>), typeof(UITypeEditor))]
 		public QuaberiaObject DefaultBankAccount { get; set; }
 
 		#endregion

@@ -45,8 +45,8 @@ namespace WeltaFen.Sage50
         {
             Name = "Overlay PDFs";
             InputFile = new QuaberiaObject(QuaberiaObjectType.Stream);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileName, "merged_pdf.pdf");
-            BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FileName);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "merged_pdf.pdf");
+            BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
         #endregion
 
@@ -54,7 +54,7 @@ namespace WeltaFen.Sage50
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileName);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -99,7 +99,7 @@ namespace WeltaFen.Sage50
                 // On failure result is still the empty FileName object created above.
                 log.Error(ex);
                 ErrorCount = 1;
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

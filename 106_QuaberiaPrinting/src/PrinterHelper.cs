@@ -22,8 +22,7 @@ namespace Quaberia.Printing
             {
                 // If enumeration throws, InstalledPrinters stays null and every
                 // SetDefaultPrinterName call fails and logs.
-                InstalledPrinters = new string[PrinterSettings.InstalledPrinters.Count];
-                PrinterSettings.InstalledPrinters.CopyTo(InstalledPrinters, 0);
+                InstalledPrinters = PrinterSettings.InstalledPrinters.Cast<string>().ToArray();
             }
             catch (Exception ex) 
             {

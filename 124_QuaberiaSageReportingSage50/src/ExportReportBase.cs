@@ -55,20 +55,20 @@ namespace Quaberia.Sage.Reporting.Sage50
         public ExportReportBase()
         {
             Name = "Export Report";
-            ReportFile = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.String, "sage_50_export_report.pdf");
+            ReportFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, "sage_50_export_report.pdf");
             OutputType = ExportType.PDF60;
             ReportExportType = ReportExportTypeEnum.PDF;
             Criteria = new List<Variable>();
             ShouldPrint = false;
-            Printer = new QuaberiaObject(QuaberiaObjectType.Undefined);
+            Printer = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
 
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             try
             {
@@ -97,7 +97,7 @@ namespace Quaberia.Sage.Reporting.Sage50
 
                     foreach (var criteria in Criteria)
                     {
-                        if (criteria.Value.Type != QuaberiaObjectType.List)
+                        if (criteria.Value.Type != QuaberiaObjectType.ListValue)
                         {
                             export.Criteria.Add(criteria.Key, (string)criteria.Value);
                         }
@@ -177,13 +177,13 @@ namespace Quaberia.Sage.Reporting.Sage50
                 }
                 else
                 {
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             // Progress is completed on success, failed connection and exception alike; result

@@ -23,18 +23,23 @@ namespace Quaberia.Tests
                     Assert.NotNull(login);
                     System.Threading.Thread.Sleep(1000);
                     ProgramStart.Xdo(10, "windowfocus", "--sync", login);
+                    ProgramStart.Xdo(10, "getwindowfocus");
                     ProgramStart.Xdo(10, "type", "--delay", "50", "admin");
+                    ProgramStart.Xdo(10, "getwindowfocus");
                     ProgramStart.Xdo(10, "key", "Tab");
                     ProgramStart.Xdo(10, "type", "--delay", "50", "wrong");
                     ProgramStart.Xdo(10, "key", "Return");
                     System.Threading.Thread.Sleep(2000);
+                    System.Diagnostics.Process.Start("import", "-window root /tmp/q053/shot1.png").WaitForExit();
                     Assert.False(program.HasExited);
                     Assert.Equal(login, ProgramStart.Xdo(10, "search", "--name", "'Quaberia Workflow - Login'"));
 
                     // The refused password is selected, so typing replaces it.
                     ProgramStart.Xdo(10, "type", "--delay", "50", "secret");
                     ProgramStart.Xdo(10, "key", "Return");
-                    var licence = ProgramStart.Xdo(180, "search", "--sync", "--name", "'Quaberia Licensing'");
+                    System.Threading.Thread.Sleep(5000);
+                    System.Diagnostics.Process.Start("import", "-window root /tmp/q053/shot.png").WaitForExit();
+                    var licence = ProgramStart.Xdo(10, "search", "--sync", "--name", "'Quaberia Licensing'");
                     Assert.NotNull(licence);
                     Assert.Null(ProgramStart.Xdo(1, "search", "--name", "'Quaberia Workflow - Login'"));
                     // The splash stays open while its start-up steps show the licence message.

@@ -13,7 +13,6 @@ using SageDataObject120;
 using WeltaFen.Objects;
 using Microsoft.VisualBasic;
 using static Quaberia.Sage.Sage50.Objects.Sage50Company;
-using ZS = Sage.Reporting.Engine.Integration;
 using System.Data.SqlClient;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;

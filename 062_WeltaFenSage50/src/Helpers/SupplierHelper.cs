@@ -9,7 +9,7 @@ namespace WeltaFen.Sage50.Helpers
 {
     public static class SupplierHelper
     {
-        public static string GetAccountReference(SageDataObject120.WorkSpace ws, Supplier supplier, string profile, List<Sage50.Objects.MatchFieldsEnum> matchFields, bool matchCurrency, CurrencyCollection currencies, Core.Objects.ReferenceGenerationSettings accountReferenceGenerationSettings)
+        public static string GetAccountReference(SageDataObject120.WorkSpace ws, Supplier supplier, string profile, List<Sage50.Objects.MatchFieldsEnum> matchFields, bool matchCurrency, CurrencyCollection currencies, Quaberia.Core.Objects.ReferenceGenerationSettings accountReferenceGenerationSettings)
         {
             var accRef = supplier.AccountReference;
 
@@ -60,7 +60,7 @@ namespace WeltaFen.Sage50.Helpers
             return accRef;
         }
 
-        private static string GetAccountReferenceConvention(Supplier supplier, Core.Objects.GenerateAccountReferenceConventionTypeEnum accountReferenceConvention)
+        private static string GetAccountReferenceConvention(Supplier supplier, Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum accountReferenceConvention)
         {
             var accRef = string.Empty;
             var companyName = supplier.SupplierInvoiceAddress.FullName;
@@ -68,11 +68,11 @@ namespace WeltaFen.Sage50.Helpers
             switch (accountReferenceConvention)
             {
 
-                case Core.Objects.GenerateAccountReferenceConventionTypeEnum.Company_Name_If_Present_Else_Contact_FirstName_Then_Surname:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Company_Name_If_Present_Else_Contact_FirstName_Then_Surname:
                     accRef = supplier.GetCompanyName();
                     break;
 
-                case Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_FirstName_Then_Surname__Unless_Missing__In_Which_Case_Company_Name_Is_Used:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_FirstName_Then_Surname__Unless_Missing__In_Which_Case_Company_Name_Is_Used:
                     // A CompanyName equal to the invoice address FullName is taken to be the
                     // contact's own name, so the forename and surname are used instead.
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != companyName)
@@ -82,7 +82,7 @@ namespace WeltaFen.Sage50.Helpers
 
                     break;
 
-                case Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_Surname_Then_FirstName__Unless_Missing_In_Which_Case_Company_Name_Is_Used:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_Surname_Then_FirstName__Unless_Missing_In_Which_Case_Company_Name_Is_Used:
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != companyName)
                         accRef = supplier.CompanyName;
                     else
@@ -90,11 +90,11 @@ namespace WeltaFen.Sage50.Helpers
 
                     break;
 
-                case Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_FirstName_Then_Surname:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_FirstName_Then_Surname:
                     accRef = string.Join(" ", new string[] { supplier.SupplierInvoiceAddress.Forename, supplier.SupplierInvoiceAddress.Surname });
                     break;
 
-                case Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_Surname_Then_Forename:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_Surname_Then_Forename:
                     accRef = string.Join(" ", new string[] { supplier.SupplierInvoiceAddress.Surname, supplier.SupplierInvoiceAddress.Forename });
                     break;
 
@@ -226,7 +226,7 @@ namespace WeltaFen.Sage50.Helpers
         /// <summary>
         /// Generate a new Supplier Account Reference.
         /// </summary>
-        private static string GenerateCustomerAccountRef(SageDataObject120.WorkSpace ws, string companyName, Core.Objects.ReferenceGenerationSettings accountReferenceGenerationSettings, string supplierId)
+        private static string GenerateCustomerAccountRef(SageDataObject120.WorkSpace ws, string companyName, Quaberia.Core.Objects.ReferenceGenerationSettings accountReferenceGenerationSettings, string supplierId)
         {
             // Without any name there is nothing to build the letter part from, so the import stops
             // with the supplier Id.

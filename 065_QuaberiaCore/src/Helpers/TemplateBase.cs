@@ -51,6 +51,26 @@ namespace Quaberia.Core.Helpers
             Response.Write(value);
         }
 
+        /// <summary>
+        /// Writes an attribute whose value holds code, as Razor generates the call: the prefix
+        /// (' name="'), each part of the value after its leading space, then the suffix. Each part
+        /// is a tuple of (space, position), (value, position) and whether it is literal text, which
+        /// is written as it is; code goes through Write.
+        /// </summary>
+        public virtual void WriteAttribute(string name, Tuple<string, int> prefix, Tuple<string, int> suffix, params object[] values)
+        {
+            WriteLiteral(prefix.Item1);
+            foreach (dynamic value in values)
+            {
+                WriteLiteral((object)value.Item1.Item1);
+                if (value.Item3)
+                    WriteLiteral((object)value.Item2.Item1);
+                else
+                    Write((object)value.Item2.Item1);
+            }
+            WriteLiteral(suffix.Item1);
+        }
+
         public virtual void Dispose()
         {
             Response.Dispose();

@@ -1,0 +1,220 @@
+// Stands in for no library: the shared core of the web API stand-ins (stubs/<Name>Api). An
+// HttpListener on 127.0.0.1 on a free port routes each request to the handler that its API
+// registered, keeps every request it is sent and answers in JSON from a JsonStore. For an API whose
+// code fixes an https host name, it also serves that name over TLS on port 443 of the loopback
+// address the name points at (an /etc/hosts entry), with a self-signed certificate that only this
+// process trusts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Mono.Security.Interface;
+using Mono.Security.X509;
+using Newtonsoft.Json.Linq;
+
+namespace ApiStandIn
+{
+    public abstract class StandInServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly List<Tuple<string, Regex, Func<StandInRequest, StandInResponse>>> _routes = new List<Tuple<string, Regex, Func<StandInRequest, StandInResponse>>>();
+        private readonly List<TcpListener> _tlsListeners = new List<TcpListener>();
+        private readonly List<string> _httpsHosts = new List<string>();
+        private X509Certificate2 _certificate;
+
+        /// <summary>What the API keeps: the records it was sent or seeded with.</summary>
+        public JsonStore Store { get; } = new JsonStore();
+
+        /// <summary>Every request received, in order.</summary>
+        public List<StandInRequest> Requests { get; } = new List<StandInRequest>();
+
+        public int Port { get; }
+
+        /// <summary>The plain base URL, http://127.0.0.1:port/.</summary>
+        public string Url { get; }
+
+        protected StandInServer()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Url = $"http://127.0.0.1:{Port}/";
+            _listener.Prefixes.Add(Url);
+        }
+
+        /// <summary>
+        /// Registers a handler; {name} in the pattern matches one path segment (or the part of one
+        /// before a suffix such as .json) and is handed on in request.Values. The first route
+        /// registered that matches wins.
+        /// </summary>
+        protected void Route(string method, string pattern, Func<StandInRequest, StandInResponse> handler)
+        {
+            var regex = "^" + Regex.Replace(Regex.Escape(pattern), @"\\\{(\w+)}", "(?<$1>[^/]+?)") + "$";
+            _routes.Add(Tuple.Create(method, new Regex(regex), handler));
+        }
+
+        /// <summary>A response that refuses the request (e.g. a 401), or null to let it through.</summary>
+        protected virtual StandInResponse Authenticate(StandInRequest request) => null;
+
+        /// <summary>Lets the API add what every answer carries (e.g. a rate limit header).</summary>
+        protected virtual void Answering(StandInRequest request, StandInResponse response)
+        {
+        }
+
+        /// <summary>Starts listening, and serving each host name given over https on port 443.</summary>
+        protected void Start(params string[] httpsHosts)
+        {
+            foreach (var host in httpsHosts)
+            {
+                var address = Dns.GetHostAddresses(host).FirstOrDefault(IPAddress.IsLoopback)
+                    ?? throw new InvalidOperationException($"The host name {host} must point at this machine: add '127.0.0.1 {host}' to /etc/hosts (.ci/run writes it).");
+                // The listener takes requests for the name on the same port as for 127.0.0.1.
+                _listener.Prefixes.Add($"http://{host}:{Port}/");
+                var tls = new TcpListener(address, 443);
+                tls.Start();
+                _tlsListeners.Add(tls);
+                _httpsHosts.Add(host);
+                new Thread(() => AcceptTls(tls, address)) { IsBackground = true }.Start();
+            }
+            if (httpsHosts.Length > 0)
+            {
+                _certificate = SelfSigned(httpsHosts);
+                // Mono's TLS (HttpClient, HttpWebRequest, SslStream) of this process trusts this
+                // certificate, and no other process does.
+                var settings = MonoTlsSettings.DefaultSettings;
+                settings.TrustAnchors = settings.TrustAnchors ?? new System.Security.Cryptography.X509Certificates.X509CertificateCollection();
+                settings.TrustAnchors.Add(_certificate);
+            }
+            _listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        /// <summary>The base URL a client used, https://host for a host served over TLS.</summary>
+        public string ExternalUrl(StandInRequest request)
+        {
+            return _httpsHosts.Contains(request.Host) ? $"https://{request.Host}/" : $"http://{request.Headers["Host"]}/";
+        }
+
+        private void Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = _listener.GetContext(); } catch (Exception) { return; }
+                var request = new StandInRequest(context.Request);
+                lock (Requests) Requests.Add(request);
+                StandInResponse response;
+                try
+                {
+                    response = Authenticate(request) ?? Dispatch(request);
+                }
+                catch (Exception ex)
+                {
+                    response = StandInResponse.Json(new JObject { ["errors"] = ex.Message }, 400);
+                }
+                Answering(request, response);
+                Reply(context.Response, response);
+            }
+        }
+
+        private StandInResponse Dispatch(StandInRequest request)
+        {
+            foreach (var route in _routes.Where(r => r.Item1 == request.Method))
+            {
+                var match = route.Item2.Match(request.Path);
+                if (match.Success)
+                {
+                    foreach (var name in route.Item2.GetGroupNames().Where(n => !char.IsDigit(n[0])))
+                    {
+                        request.Values[name] = Uri.UnescapeDataString(match.Groups[name].Value);
+                    }
+                    return route.Item3(request);
+                }
+            }
+            return StandInResponse.Json(new JObject { ["errors"] = "Not Found" }, 404);
+        }
+
+        private static void Reply(HttpListenerResponse response, StandInResponse reply)
+        {
+            var bytes = Encoding.UTF8.GetBytes(reply.Body?.ToString(Newtonsoft.Json.Formatting.None) ?? "");
+            response.StatusCode = reply.Status;
+            response.ContentType = "application/json; charset=utf-8";
+            foreach (var header in reply.Headers)
+            {
+                response.Headers[header.Key] = header.Value;
+            }
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        /// <summary>Each TLS connection is relayed, decrypted, to the listener.</summary>
+        private void AcceptTls(TcpListener tls, IPAddress address)
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = tls.AcceptTcpClient(); } catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try
+                    {
+                        using (client)
+                        using (var secure = new SslStream(client.GetStream()))
+                        using (var inner = new TcpClient())
+                        {
+                            secure.AuthenticateAsServer(_certificate, false, SslProtocols.Tls12, false);
+                            inner.Connect(address, Port);
+                            var plain = inner.GetStream();
+                            System.Threading.Tasks.Task.WaitAny(secure.CopyToAsync(plain), plain.CopyToAsync(secure));
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // A client that drops the connection ends its relay.
+                    }
+                });
+            }
+        }
+
+        /// <summary>A certificate for the host names, valid for two days around now, with its private key.</summary>
+        private static X509Certificate2 SelfSigned(string[] hosts)
+        {
+            var key = new RSACryptoServiceProvider(2048);
+            var builder = new X509CertificateBuilder(3)
+            {
+                SerialNumber = Guid.NewGuid().ToByteArray(),
+                IssuerName = "CN=" + hosts[0],
+                SubjectName = "CN=" + hosts[0],
+                NotBefore = DateTime.UtcNow.AddDays(-1),
+                NotAfter = DateTime.UtcNow.AddDays(1),
+                SubjectPublicKey = key,
+                Hash = "SHA256"
+            };
+            builder.Extensions.Add(new Mono.Security.X509.Extensions.SubjectAltNameExtension(null, hosts, null, null));
+            var pkcs12 = new PKCS12 { Password = "stand-in" };
+            pkcs12.AddCertificate(new Mono.Security.X509.X509Certificate(builder.Sign(key)));
+            pkcs12.AddPkcs8ShroudedKeyBag(key);
+            return new X509Certificate2(pkcs12.GetBytes(), "stand-in");
+        }
+
+        public virtual void Dispose()
+        {
+            _listener.Close();
+            _tlsListeners.ForEach(l => l.Stop());
+            if (_certificate != null)
+            {
+                MonoTlsSettings.DefaultSettings.TrustAnchors.Remove(_certificate);
+            }
+        }
+    }
+}
