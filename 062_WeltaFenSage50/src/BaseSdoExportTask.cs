@@ -107,11 +107,11 @@ namespace WeltaFen.Sage50
                     {
                       record.UniqueId = uniqueId;
 
-                      if (ExportSettings.ExportType != ExportTypeEnum.DateTime || RunTime.Truth.HasChanged(record, record.UniqueId, Parent.Id))
+                      if (ExportSettings.ExportType != ExportTypeEnum.Modified || RunTime.Truth.HasChanged(record, record.UniqueId, Parent.Id))
                       {
                         _xmlSerializer.Serialize(writer, record);
 
-                        if (ExportSettings.ExportType != ExportTypeEnum.DateTime)
+                        if (ExportSettings.ExportType != ExportTypeEnum.Modified)
                         {
                           MarkRecordAsExported(record);
                         }
@@ -171,7 +171,7 @@ namespace WeltaFen.Sage50
     {
       switch (ExportSettings.ExportType)
       {
-        case ExportTypeEnum.DateTime:
+        case ExportTypeEnum.Modified:
           return recordModified > ExportSettings.DateTimeModified;
         case ExportTypeEnum.New:
           //Unique Id based lookup on supplied type

@@ -118,7 +118,7 @@ namespace WeltaFen.Sage50
                     }
                     else
                     {
-                        LastResult = ResultCode.TaskStartedError;
+                        LastResult = ResultCode.Fail;
                         log.Error("No connection to Sage 50");
                     }
 
@@ -131,7 +131,7 @@ namespace WeltaFen.Sage50
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.TaskStartedError;
+                LastResult = ResultCode.Fail;
             }
 
             // Logged outside the try block, so a partial count is still reported after an

@@ -147,7 +147,7 @@ namespace WeltaFen.Sage50
                             else
                             {
                                 log.Error("Please check your query settings, select and from are required settings for this task.");
-                                LastResult = ResultCode.TaskStartedError;
+                                LastResult = ResultCode.Fail;
                             }
 
                             string filter = (string)Filter;
@@ -180,31 +180,31 @@ namespace WeltaFen.Sage50
 
                             // The filter date moves forward only after a successful write, so a
                             // failed run retries the same window. Historical runs keep their date.
-                            if (ExportType != ExportTypeEnum.Historical)
+                            if (ExportType != ExportTypeEnum.All)
                                 DateTimeModified = DateTime.Now;
                         }
                         catch (AccessViolationException violationException)
                         {
                             log.Error(violationException);
-                            LastResult = ResultCode.TaskStartedError;
+                            LastResult = ResultCode.Fail;
                         }
                         catch (Exception error)
                         {
                             log.Error(error);
-                            LastResult = ResultCode.TaskStartedError;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage 50");
-                        LastResult = ResultCode.TaskStartedError;
+                        LastResult = ResultCode.Fail;
                     }
                 }
             }
             catch (Exception error)
             {
                 log.Error(error);
-                LastResult = ResultCode.TaskStartedError;
+                LastResult = ResultCode.Fail;
             }
             
             progress.Complete();

@@ -13,6 +13,7 @@ using static Quaberia.Core.RunTime;
 using WeltaFen.Objects;
 using Quaberia.Core.Helpers;
 using WeltaFen.Objects.Extensions;
+using WeltaFen.Sage50.OptionProviders;
 using Quaberia.Core.Extensions;
 using Quaberia.Sage.Sage50.Objects;
 using WeltaFen.Sage50.Helpers;

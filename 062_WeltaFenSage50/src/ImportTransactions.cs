@@ -13,6 +13,7 @@ using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;
 using Quaberia.Database.SqlBuilder;
 using SageDataObject120;
+using WeltaFen.Sage50.OptionProviders;
 using System.Linq;
 using Quaberia.Sage.Sage50.Objects;
 

@@ -30,6 +30,12 @@ namespace ApiStandIn
             }
         }
 
+        /// <summary>Empties every list; ids go on from where they were.</summary>
+        public void Clear()
+        {
+            lock (_lists) _lists.Clear();
+        }
+
         public long NextId() => System.Threading.Interlocked.Increment(ref _lastId);
 
         /// <summary>The time as the store writes it, e.g. 2024-03-01T10:15:30Z.</summary>

@@ -45,11 +45,7 @@ namespace ShopifyApi
             {
                 AccessToken = "shpat_" + BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(shop + apiKey))).Replace("-", "").Substring(0, 32).ToLower();
             }
-            Store.Add("shop", new JObject
-            {
-                ["name"] = shop, ["email"] = $"owner@{shop}.test", ["domain"] = $"{shop}.myshopify.com", ["myshopify_domain"] = $"{shop}.myshopify.com",
-                ["currency"] = "GBP", ["country_code"] = "GB", ["iana_timezone"] = "Europe/London", ["plan_name"] = "shopify_plus", ["plan_display_name"] = "Shopify Plus"
-            });
+            Reset();
 
             Route("GET", Api + "shop.json", r => One("shop", Store["shop"][0], r));
 
@@ -103,6 +99,22 @@ namespace ShopifyApi
 
         #region Seeding
 
+        /// <summary>Empties the shop: only its own record is left.</summary>
+        public void Reset()
+        {
+            Store.Clear();
+            Uploads.Clear();
+            lock (Requests) Requests.Clear();
+            Store.Add("shop", new JObject
+            {
+                ["name"] = Shop, ["email"] = $"owner@{Shop}.test", ["domain"] = $"{Shop}.myshopify.com", ["myshopify_domain"] = $"{Shop}.myshopify.com",
+                ["currency"] = "GBP", ["country_code"] = "GB", ["iana_timezone"] = "Europe/London", ["plan_name"] = "shopify_plus", ["plan_display_name"] = "Shopify Plus"
+            });
+        }
+
+        /// <summary>Adds a product as the shop's admin does, with its variants and their inventory items.</summary>
+        public JObject AddProduct(JObject product) => (JObject)SaveProduct(null, product).Body["product"];
+
         /// <summary>
         /// Places an order as the shop's checkout does: numbers it, gives its line items ids and
         /// their fulfillable quantities, and makes its fulfillment order at the order's location
@@ -115,7 +127,8 @@ namespace ShopifyApi
             order["name"] = order["name"] ?? "#" + number;
             order["financial_status"] = order["financial_status"] ?? "pending";
             order["currency"] = order["currency"] ?? "GBP";
-            var lines = (JArray)(order["line_items"] = order["line_items"] ?? new JArray());
+            if (order["line_items"] == null) order["line_items"] = new JArray();
+            var lines = (JArray)order["line_items"];
             foreach (JObject line in lines)
             {
                 line["id"] = Store.NextId();
@@ -213,7 +226,7 @@ namespace ShopifyApi
         private string Link(StandInRequest request, NameValueCollection query, int offset, int limit, string rel)
         {
             var filters = new JObject();
-            foreach (var name in query.AllKeys.Where(k => k != "limit" && k != "page_info")) filters[name] = query[name];
+            foreach (var name in query.AllKeys.Where(k => k != null && k != "limit" && k != "page_info")) filters[name] = query[name];
             var cursor = Convert.ToBase64String(Encoding.UTF8.GetBytes(new JObject { ["query"] = filters, ["offset"] = offset }.ToString())).TrimEnd('=').Replace('+', '-').Replace('/', '_');
             return $"<{ExternalUrl(request)}{request.Path.TrimStart('/')}?limit={limit}&page_info={cursor}>; rel=\"{rel}\"";
         }
@@ -333,6 +346,10 @@ namespace ShopifyApi
             foreach (JObject address in (JArray)sent["addresses"] ?? new JArray())
             {
                 var existing = addresses.Cast<JObject>().FirstOrDefault(a => address["id"] != null && (long)a["id"] == (long)address["id"]);
+                if (address["id"] != null && existing == null)
+                {
+                    return Invalid("addresses", $"address {address["id"]} does not belong to this customer");
+                }
                 if (existing == null)
                 {
                     address["id"] = Store.NextId();

@@ -35,7 +35,7 @@ namespace WeltaFen.Sage50.Helpers
             ExportQuery export = new ExportQuery();
             export.ConnectionPointer = new ConnectionPointer<Sage50Company>(connection);
             export.Parent = ActiveWorkflow;
-            export.ExportType = ExportTypeEnum.XML;
+            export.ExportType = ExportTypeEnum.All;
 
             export.Query = string.Format("SELECT {0} FROM {1} WHERE {2} = '{3}'",
                 select,
