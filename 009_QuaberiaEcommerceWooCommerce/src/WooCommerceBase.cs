@@ -67,7 +67,7 @@ namespace Quaberia.Ecommerce.WooCommerce
                 {
                     Parent.Log.Error(
                         "There is no WooCommerce connection stored in the task.");
-                    LastResult = ResultCode.ConfigurationError;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
@@ -76,12 +76,12 @@ namespace Quaberia.Ecommerce.WooCommerce
                 // and mark the run as an error.
                 log.Error(new Exception($"An error occurred while attempting to connect to WooCommerce." + " " + ex.Message,ex));
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
 

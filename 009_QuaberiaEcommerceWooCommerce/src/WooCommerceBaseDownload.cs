@@ -64,7 +64,7 @@ namespace Quaberia.Ecommerce.WooCommerce
 
         public WooCommerceBaseDownload(string defaultOutputFileName)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.String, defaultOutputFileName);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, defaultOutputFileName);
             PageSize = 10;
             DownloadSettings = new DownloadSettings();
             DownloadMeta = false;
@@ -216,7 +216,7 @@ namespace Quaberia.Ecommerce.WooCommerce
 
             if (progress.Cancelled)
             {
-                LastResult = ResultCode.TaskCancelledPartialRun;
+                LastResult = ResultCode.Cancelled;
             }
             else
             {
@@ -227,11 +227,11 @@ namespace Quaberia.Ecommerce.WooCommerce
                 
                 if (InCount > 0)
                 {
-                    LastResult = ResultCode.Processed;
+                    LastResult = ResultCode.SuccessData;
                 }
                 else
                 {
-                    LastResult = ResultCode.NoFilesFound;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
 
@@ -245,7 +245,7 @@ namespace Quaberia.Ecommerce.WooCommerce
         {
             if (record.id.HasValue)
             {
-                record.external_id = Truth.GetExternalId(record, record.id.ToString(), Parent.Id);
+                record.external_id = RunTime.Truth.GetExternalId(record, record.id.ToString(), Parent.Id);
             }
 
             xmlSerializer.Serialize(xmlWriter, record);
@@ -270,12 +270,12 @@ namespace Quaberia.Ecommerce.WooCommerce
             
             switch (DownloadSettings.ExportType)
             {
-                case ExportTypeEnum.UpdatedDateTime:
+                case ExportTypeEnum.Modified:
                     // Reads DownloadSettings rather than the working dates, so every page of a run
                     // uses the same lower bound even as the working dates advance.
                     request.AddQueryParameter("filter[updated_at_min]", DownloadSettings.DateModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
                     break;
-                case ExportTypeEnum.CreatedDateTime:
+                case ExportTypeEnum.New:
                     request.AddQueryParameter("filter[created_at_min]", DownloadSettings.DateCreated.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
                     break;
             }
@@ -316,7 +316,7 @@ namespace Quaberia.Ecommerce.WooCommerce
             List<int> returnList = new List<int>();
             List<string> idList;
 
-            if (RecordIds.Type == QuaberiaObjectType.List)
+            if (RecordIds.Type == QuaberiaObjectType.ListValue)
             {
                 idList = (List<string>)RecordIds;
             }

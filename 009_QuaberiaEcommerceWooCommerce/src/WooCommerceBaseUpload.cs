@@ -48,9 +48,9 @@ namespace Quaberia.Ecommerce.WooCommerce
 
         public WooCommerceBaseUpload(string defaultSuccessFile, string defaultFailFile)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.String, defaultSuccessFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.String, defaultFailFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, defaultSuccessFile);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, defaultFailFile);
         }
 
         protected override QuaberiaObject RunWooCommerceInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -102,7 +102,7 @@ namespace Quaberia.Ecommerce.WooCommerce
                                         var extId = item.external_id;
                                         // Only records with a non-empty external_id can be checked
                                         // against earlier runs.
-                                        if (PreventReprocessing && !string.IsNullOrEmpty(extId) && Truth.RecordExistsWithExternalId(item, extId, Parent.Id))
+                                        if (PreventReprocessing && !string.IsNullOrEmpty(extId) && RunTime.Truth.RecordExistsWithExternalId(item, extId, Parent.Id))
                                         {                                            
                                             LogError(item, $"The record with external_id {extId} has already been processed.", "Prevent Reprocessing");
                                             
@@ -165,9 +165,9 @@ namespace Quaberia.Ecommerce.WooCommerce
                                 failXmlWriter.WriteEndDocument();
 
                                 // Zero uploads give NoFilesFound even when the input held records.
-                                LastResult = progress.Cancelled ? ResultCode.TaskCancelledPartialRun :
+                                LastResult = progress.Cancelled ? ResultCode.Cancelled :
                                                                   OutCount > 0 ? ResultCode.Success :
-                                                                  ResultCode.NoFilesFound;
+                                                                  ResultCode.SuccessNoData;
                             }
                         }
                     }
@@ -242,7 +242,7 @@ namespace Quaberia.Ecommerce.WooCommerce
                 // not, because the id checked is the one sent, not the one returned.
                 if (record.id.HasValue)
                 {
-                    Truth.InsertRecord(record, record.id.ToString(), extId, Parent.Id);
+                    RunTime.Truth.InsertRecord(record, record.id.ToString(), extId, Parent.Id);
                 }
                 
             }

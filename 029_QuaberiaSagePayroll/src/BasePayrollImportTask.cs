@@ -16,7 +16,7 @@ namespace Quaberia.Sage.Payroll
     [Serializable]
     public abstract class BasePayrollImportTask<Type, CollectionType> : BasePayrollTask
         where Type : BasePayrollObject
-        where CollectionType : Connect.Objects.BaseCollection<Type>, new()
+        where CollectionType : WeltaFen.Objects.BaseCollection<Type>, new()
     {
         private const string InvalidFilePath = "The file path '{0}' provided in the {1} setting is not valid.";
 
@@ -44,9 +44,9 @@ namespace Quaberia.Sage.Payroll
         [System.ComponentModel.Description(Consts.Setting.FailFileDescription)]
         public QuaberiaObject FailFile { get; set; }
 
-        protected abstract CollectionType GetCollection(Connect.Objects.Company company);
+        protected abstract CollectionType GetCollection(WeltaFen.Objects.Company company);
 
-        protected abstract void SetCollection(Connect.Objects.Company company, CollectionType collection);
+        protected abstract void SetCollection(WeltaFen.Objects.Company company, CollectionType collection);
 
         protected abstract bool ImportRecord(Type recordToProcess);
 
@@ -59,9 +59,9 @@ namespace Quaberia.Sage.Payroll
             // "sage_50_payroll_import_employee_absences_success.xml".
             string defaultFileName = defaultTaskName.ToLower().Replace(' ', '_');
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FilePath, string.Format("sage_50_payroll_{0}_success.xml", defaultFileName));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FilePath, string.Format("sage_50_payroll_{0}_fail.xml", defaultFileName));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sage_50_payroll_{0}_success.xml", defaultFileName));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sage_50_payroll_{0}_fail.xml", defaultFileName));
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Quaberia.Sage.Payroll
             QuaberiaObject output = new QuaberiaObject();
             _log = log;
 
-            Connect.Objects.Company inputCompany;
+            WeltaFen.Objects.Company inputCompany;
             CollectionType inputRecords = default;
 
             _successImports = new CollectionType();
@@ -92,7 +92,7 @@ namespace Quaberia.Sage.Payroll
                     {
                         try
                         {
-                            inputCompany = SerializeStreamHelper.Deserialize<Connect.Objects.Company>(inputFile);
+                            inputCompany = SerializeStreamHelper.Deserialize<WeltaFen.Objects.Company>(inputFile);
 
                             inputRecords = GetCollection(inputCompany);
 
@@ -101,9 +101,9 @@ namespace Quaberia.Sage.Payroll
 
                             foreach (Type recordToImport in inputRecords)
                             {
-                                // Select records are processed as updates, so they take the update
-                                // path in the subclass and are never inserted.
-                                if (recordToImport.IsSelect())
+                                // Select records (no operation set) are processed as updates, so
+                                // they take the update path in the subclass and are never inserted.
+                                if (!recordToImport.IsRecordOperationSet())
                                 {
                                     recordToImport.RecordOperation = RecordOperationEnum.Update;
                                 }
@@ -132,7 +132,7 @@ namespace Quaberia.Sage.Payroll
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                         }
                         finally
                         {
@@ -144,7 +144,7 @@ namespace Quaberia.Sage.Payroll
                     else
                     {
                         log.Error(Consts.Error.NoConnection);
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // Counts are taken before the collections are cleared below.
@@ -155,11 +155,11 @@ namespace Quaberia.Sage.Payroll
 
                     // A fresh company holds only the one collection, so the output file contains
                     // just the success records.
-                    inputCompany = new Connect.Objects.Company();
+                    inputCompany = new WeltaFen.Objects.Company();
 
                     SetCollection(inputCompany, _successImports);
 
-                    SerializeStreamHelper.Serialize<Connect.Objects.Company>(successFile, inputCompany);
+                    SerializeStreamHelper.Serialize<WeltaFen.Objects.Company>(successFile, inputCompany);
 
                     _successImports.Clear();
                     _successImports = default;
@@ -170,11 +170,11 @@ namespace Quaberia.Sage.Payroll
 
                     #region Output Fail Records
 
-                    inputCompany = new Connect.Objects.Company();
+                    inputCompany = new WeltaFen.Objects.Company();
 
                     SetCollection(inputCompany, _failImports);
 
-                    SerializeStreamHelper.Serialize<Connect.Objects.Company>(failFile, inputCompany);
+                    SerializeStreamHelper.Serialize<WeltaFen.Objects.Company>(failFile, inputCompany);
 
                     _failImports.Clear();
                     _failImports = default;
@@ -188,7 +188,7 @@ namespace Quaberia.Sage.Payroll
             {
 
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             if (inputRecords != null)

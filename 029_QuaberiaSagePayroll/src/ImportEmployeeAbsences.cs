@@ -11,7 +11,7 @@ using EmployeeAbsence = WeltaFen.Objects.EmployeeAbsence;
 namespace Quaberia.Sage.Payroll
 {
     [Serializable]
-    [TaskAttribute(Consts.ImportEmployeeAbsences, Core.Consts.Category.Workflow)]
+    [TaskAttribute(Consts.ImportEmployeeAbsences, Core.TaskCategory.Workflow)]
     [HelpLink(Consts.ImportEmployeeAbsencesHelp)]
     public class ImportEmployeeAbsences : BasePayrollEmployeeImportTask<EmployeeAbsence, EmployeeAbsenceCollection>
     {
@@ -19,12 +19,12 @@ namespace Quaberia.Sage.Payroll
         {
         }
 
-        protected override EmployeeAbsenceCollection GetCollection(Connect.Objects.Company company)
+        protected override EmployeeAbsenceCollection GetCollection(WeltaFen.Objects.Company company)
         {
             return company.EmployeeAbsences;
         }
 
-        protected override void SetCollection(Connect.Objects.Company company, EmployeeAbsenceCollection collection)
+        protected override void SetCollection(WeltaFen.Objects.Company company, EmployeeAbsenceCollection collection)
         {
             company.EmployeeAbsences = collection;
         }
@@ -81,7 +81,7 @@ namespace Quaberia.Sage.Payroll
                     // and FullDay for unspecified fields.
                     if (!recordToProcess.AbsenceType.HasValue)
                     {
-                        recordToProcess.AbsenceType = AbsenceTypeEnum.General;
+                        recordToProcess.AbsenceType = AbsenceTypeEnum.SSPGeneral;
                     }
 
                     if (!recordToProcess.DayType.HasValue)
@@ -99,7 +99,7 @@ namespace Quaberia.Sage.Payroll
                 else
                 {
                     recordToProcess.Errors.Add(
-                        new Connect.Objects.Error()
+                        new WeltaFen.Objects.Error()
                         {
                             Name = Consts.Validation.Name,
                             Description = Consts.Validation.EmployeeNoAbsenceNoInsert
@@ -118,7 +118,7 @@ namespace Quaberia.Sage.Payroll
                 else
                 {
                     recordToProcess.Errors.Add(
-                       new Connect.Objects.Error()
+                       new WeltaFen.Objects.Error()
                        {
                            Name = Consts.Validation.Name,
                            Description = Consts.Validation.EmployeeAbsenceNoUpdate
@@ -141,7 +141,7 @@ namespace Quaberia.Sage.Payroll
                     // A failed save is reported under the NoConnection name with the SDO message
                     // as description.
                     recordToProcess.Errors.Add(
-                       new Connect.Objects.Error()
+                       new WeltaFen.Objects.Error()
                        {
                            Name = Consts.Error.NoConnection,
                            Description = ex.Message
@@ -183,15 +183,15 @@ namespace Quaberia.Sage.Payroll
         {
             switch (absenceType)
             {
-                case AbsenceTypeEnum.NSCAccidentSspWaitingDay: //NSC Accident Ssp Waiting Day
+                case AbsenceTypeEnum.SSPWaiting: //NSC Accident Ssp Waiting Day
                     return eAbsenceCode.SspWaitingDay;
-                case AbsenceTypeEnum.SspQualifyingDay:
+                case AbsenceTypeEnum.SSPQualifyingDay:
                     return eAbsenceCode.SspQualifyingDay;
-                case AbsenceTypeEnum.SspNonQualifyingDay:
+                case AbsenceTypeEnum.SSPNonQualifyingDay:
                     return eAbsenceCode.SspNonQualifyingDay;
-                case AbsenceTypeEnum.General:
+                case AbsenceTypeEnum.SSPGeneral:
                     return eAbsenceCode.SspGeneral;
-                case AbsenceTypeEnum.SspWithheld:
+                case AbsenceTypeEnum.SSPWithheld:
                     return eAbsenceCode.SspWithheld;
                 case AbsenceTypeEnum.HolidayTaken:
                     return eAbsenceCode.HolidayTaken;
@@ -205,7 +205,7 @@ namespace Quaberia.Sage.Payroll
                     return eAbsenceCode.Medical;
                 case AbsenceTypeEnum.Educational:
                     return eAbsenceCode.Educational;
-                case AbsenceTypeEnum.Compasionate:
+                case AbsenceTypeEnum.Compassionate:
                     return eAbsenceCode.Compassionate;
                 case AbsenceTypeEnum.Maternity:
                     return eAbsenceCode.Maternity;
@@ -213,7 +213,7 @@ namespace Quaberia.Sage.Payroll
                     return eAbsenceCode.Paternity;
                 case AbsenceTypeEnum.Jury:
                     return eAbsenceCode.JuryService;
-                case AbsenceTypeEnum.Suspention:
+                case AbsenceTypeEnum.Suspension:
                     return eAbsenceCode.Suspension;
                 case AbsenceTypeEnum.Punctuality:
                     return eAbsenceCode.Punctuality;
@@ -247,9 +247,9 @@ namespace Quaberia.Sage.Payroll
         {
             switch (dayType)
             {
-                case DayTypeEnum.MorningOnly:
+                case DayTypeEnum.Morning:
                     return eHalfDayType.Morning;
-                case DayTypeEnum.AfternoonOnly:
+                case DayTypeEnum.Afternoon:
                     return eHalfDayType.Afternoon;
             }
 

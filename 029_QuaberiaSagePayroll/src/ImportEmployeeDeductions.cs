@@ -11,7 +11,7 @@ using EmployeeDeduction = WeltaFen.Objects.EmployeeDeduction;
 namespace Quaberia.Sage.Payroll
 {
     [Serializable]
-    [TaskAttribute(Consts.ImportEmployeeDeductions, Core.Consts.Category.Workflow)]
+    [TaskAttribute(Consts.ImportEmployeeDeductions, Core.TaskCategory.Workflow)]
     [HelpLink(Consts.ImportEmployeeDeductionsHelp)]
     public partial class ImportEmployeeDeductions : BasePayrollEmployeeImportTask<EmployeeDeduction, EmployeeDeductionCollection>
     {
@@ -19,12 +19,12 @@ namespace Quaberia.Sage.Payroll
         {
         }
 
-        protected override EmployeeDeductionCollection GetCollection(Connect.Objects.Company company)
+        protected override EmployeeDeductionCollection GetCollection(WeltaFen.Objects.Company company)
         {
             return company.EmployeeDeductions;
         }
 
-        protected override void SetCollection(Connect.Objects.Company company, EmployeeDeductionCollection collection)
+        protected override void SetCollection(WeltaFen.Objects.Company company, EmployeeDeductionCollection collection)
         {
             company.EmployeeDeductions = collection;
         }
@@ -86,7 +86,7 @@ namespace Quaberia.Sage.Payroll
                     else
                     {
                         recordToProcess.Errors.Add(
-                            new Connect.Objects.Error()
+                            new WeltaFen.Objects.Error()
                             {
                                 Name = Consts.Validation.Name,
                                 Description = Consts.Validation.EmployeeNoDeductionNoInsert
@@ -105,7 +105,7 @@ namespace Quaberia.Sage.Payroll
                     else
                     {
                         recordToProcess.Errors.Add(
-                           new Connect.Objects.Error()
+                           new WeltaFen.Objects.Error()
                            {
                                Name = Consts.Validation.Name,
                                Description = Consts.Validation.EmployeeDeductionNoUpdate
@@ -125,7 +125,7 @@ namespace Quaberia.Sage.Payroll
                     catch (COMException ex)
                     {
                         recordToProcess.Errors.Add(
-                           new Connect.Objects.Error()
+                           new WeltaFen.Objects.Error()
                            {
                                Name = Consts.Error.NoConnection,
                                Description = ex.Message
@@ -138,7 +138,7 @@ namespace Quaberia.Sage.Payroll
             else
             {
                 recordToProcess.Errors.Add(
-                    new Connect.Objects.Error()
+                    new WeltaFen.Objects.Error()
                     {
                         Name = Consts.Validation.Name,
                         Description = Consts.Validation.DeductionNotFound

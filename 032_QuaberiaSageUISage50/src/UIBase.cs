@@ -23,7 +23,7 @@ namespace Quaberia.Sage.UI.Sage50
         {
             progress.Update(0);
 
-            var output = new QuaberiaObject(QuaberiaObjectType.Object);
+            var output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             try
             {
@@ -36,12 +36,12 @@ namespace Quaberia.Sage.UI.Sage50
 
                 ShowForm(log);
 
-                LastResult = ResultCode.LastRunSuccess;
+                LastResult = ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.LastRunFailed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

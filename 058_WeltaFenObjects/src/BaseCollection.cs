@@ -40,6 +40,19 @@ namespace WeltaFen.Objects
             return List.Add(item);
         }
 
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                List.Add(item);
+            }
+        }
+
+        public void CopyTo(T[] array, int index)
+        {
+            InnerList.CopyTo(array, index);
+        }
+
         public void Remove(T item)
         {
             List.Remove(item);

@@ -282,7 +282,18 @@ namespace WeltaFen.Objects
         [EnumMember]
         InvoiceValue = 1,
         [EnumMember]
-        DiscountTable = 2
+        DiscountTable = 2,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        Plain = NoDiscount,
+        [EnumMember]
+        Customer = InvoiceValue,
+        [EnumMember]
+        AdjustLineDiscount = InvoiceValue,
+        [EnumMember]
+        Table = DiscountTable,
+        [EnumMember]
+        FixedWithTable = DiscountTable
     }
     #endregion
 
@@ -483,7 +494,24 @@ namespace WeltaFen.Objects
         [EnumMember]
         SalesOrderQuotation = 9,
         [EnumMember]
-        SalesOrderProforma = 10
+        SalesOrderProforma = 10,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        Credit = ProductCredit,
+        [EnumMember]
+        CreditRC = 11,
+        [EnumMember]
+        Proforma = ProductProforma,
+        [EnumMember]
+        Quote = ProductQuotation,
+        [EnumMember]
+        SalesInvoiceService = ServiceInvoice,
+        [EnumMember]
+        SalesCreditService = ServiceCredit,
+        [EnumMember]
+        Quotation = SalesOrderQuotation,
+        [EnumMember]
+        InternalOrder = 12
     }
     #endregion
 
@@ -522,7 +550,14 @@ namespace WeltaFen.Objects
         [EnumMember]
         ChargeLine,
         [EnumMember]
-        Miscellaneous
+        Miscellaneous,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        StockItem = Stock,
+        [EnumMember]
+        LabourItem = Service,
+        [EnumMember]
+        Manual = NonStock
     }
     #endregion
 
@@ -564,7 +599,14 @@ namespace WeltaFen.Objects
         [EnumMember]
         NonUnionOSS = 2,
         [EnumMember]
-        IOSS = 3
+        IOSS = 3,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        NONE = None,
+        [EnumMember]
+        NoReporting = None,
+        [EnumMember]
+        UseSalesAddress = 4
     }
     #endregion
 
@@ -584,7 +626,10 @@ namespace WeltaFen.Objects
         [EnumMember]
         DayOfMonth = 3,
         [EnumMember]
-        DaysFromOneMonthAfterInvoiceDate = 4
+        DaysFromOneMonthAfterInvoiceDate = 4,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        DayOfTheMonth = DayOfMonth
     }
     #endregion
 
@@ -620,7 +665,32 @@ namespace WeltaFen.Objects
         [EnumMember]
         MarkupValue = 5,
         [EnumMember]
-        MarkupSales = 6
+        MarkupSales = 6,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        SalesPrice = Standard,
+        [EnumMember]
+        Percentage = DecreasePercent,
+        [EnumMember]
+        Difference = DecreaseValue,
+        [EnumMember]
+        MarkUpPercentage = MarkupCost,
+        [EnumMember]
+        MarkUpFixed = MarkupValue,
+        [EnumMember]
+        OnTradePrice = MarkupSales,
+        [EnumMember]
+        UseSalesPrice = Standard,
+        [EnumMember]
+        UseSalesPriceDiscount = DecreasePercent,
+        [EnumMember]
+        UseSalesPriceDiscountValue = DecreaseValue,
+        [EnumMember]
+        UseCostPriceMarkup = MarkupCost,
+        [EnumMember]
+        UseCostPriceMarkupValue = MarkupValue,
+        [EnumMember]
+        IncreaseSalesPrice = MarkupSales
     }
     #endregion
 
@@ -639,7 +709,12 @@ namespace WeltaFen.Objects
         [EnumMember]
         Supplier = 85,
         [EnumMember]
-        DiscountGroup = 68
+        DiscountGroup = 68,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        Product = PriceList,
+        [EnumMember]
+        Customer = Special
     }
     #endregion
 
@@ -722,7 +797,10 @@ namespace WeltaFen.Objects
         [EnumMember]
         SopProforma = 11,
         [EnumMember]
-        SopReturn = 12
+        SopReturn = 12,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        Quote = SopQuote
     }
     #endregion
 
@@ -771,7 +849,26 @@ namespace WeltaFen.Objects
         [EnumMember]
         WriteOff = 10,
         [EnumMember]
-        Transfer = 11
+        Transfer = 11,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        Adjustment_In = AdjustmentIn,
+        [EnumMember]
+        Receipt = GoodsIn,
+        [EnumMember]
+        Despatch = GoodsOut,
+        [EnumMember]
+        Assembly = MovementIn,
+        [EnumMember]
+        FinishedGoodsIN = MovementIn,
+        [EnumMember]
+        Disassembly = MovementOut,
+        [EnumMember]
+        Write_Off = WriteOff,
+        [EnumMember]
+        Opening = 12,
+        [EnumMember]
+        OverrideIn = 13
     }
     #endregion
 
@@ -879,7 +976,56 @@ namespace WeltaFen.Objects
         ProjectRevenueAdjustment = 29,
         OpeningBalanceCredit = 30,
         OpeningBalanceInvoice = 31,
-        BankTransfer = 32
+        BankTransfer = 32,
+        // Names the Sage 50 connector uses for these values.
+        [EnumMember]
+        None = Invalid,
+        [EnumMember]
+        SalesRefund = 33,
+        [EnumMember]
+        PurchaseRefund = 34,
+        [EnumMember]
+        SalesPrePayment = 35,
+        [EnumMember]
+        PurchasePrePayment = 36,
+        [EnumMember]
+        SalesAdjustment = 37,
+        [EnumMember]
+        PurchaseAdjustment = 38,
+        [EnumMember]
+        SalesRefundSettlementDiscount = 39,
+        [EnumMember]
+        SalesReceiptSettlementDiscount = 40,
+        [EnumMember]
+        SalesReturns = 41,
+        [EnumMember]
+        PurchaseReturns = 42,
+        [EnumMember]
+        BankDeposit = 43,
+        [EnumMember]
+        BankStatementCredit = 44,
+        [EnumMember]
+        BankStatementDebit = 45,
+        [EnumMember]
+        CashbookPayment = 46,
+        [EnumMember]
+        CashbookReceipt = 47,
+        [EnumMember]
+        CurrencyConversion = 48,
+        [EnumMember]
+        CurrentTransferDebit = 49,
+        [EnumMember]
+        Customer = 50,
+        [EnumMember]
+        ForeignExchange = 51,
+        [EnumMember]
+        PayIn = 52,
+        [EnumMember]
+        PayOut = 53,
+        [EnumMember]
+        PiPoChequeCredit = 54,
+        [EnumMember]
+        TransferMoney = 55
         #endregion
     }
     #endregion

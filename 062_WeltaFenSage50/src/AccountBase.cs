@@ -6,6 +6,7 @@ using static Quaberia.Core.RunTime;
 namespace WeltaFen.Sage50
 {
 	using SageDataObject120;
+	using Customer = WeltaFen.Objects.Customer;
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using WeltaFen.Sage50.Helpers;
@@ -140,11 +141,11 @@ namespace WeltaFen.Sage50
 				//Record internal Id used to match existing customer if different from supplied account ref
 				if (existingRecord)
 				{
-					Truth.UpsertWithInternalId(customer, customer.AccountReference, customer.Id, this.Parent.Id);
+					Quaberia.Core.RunTime.Truth.UpsertWithInternalId(customer, customer.AccountReference, customer.Id, this.Parent.Id);
 				}
 				else
 				{
-					Truth.UpsertWithExternalId(customer, customer.Id, customer.AccountReference, this.Parent.Id);
+					Quaberia.Core.RunTime.Truth.UpsertWithExternalId(customer, customer.Id, customer.AccountReference, this.Parent.Id);
 				}
 
 				// With CreateOnly, an existing account is left as it was, but the Truth mapping
@@ -318,9 +319,9 @@ namespace WeltaFen.Sage50
 
 				if (Company.MajorVersion > 19)
 				{
-					sr.Fields.SetField("PRIORITY_TRADER", (Int16)customer.Priority);
+					sr.Fields.SetField("PRIORITY_TRADER", customer.Priority);
 					sr.Fields.SetField("CAN_APPLY_CHARGES", customer.ChargeCredit);
-					sr.Fields.SetField("HOLD_MAIL", (Int16)customer.RestrictMailing);
+					sr.Fields.SetField("HOLD_MAIL", customer.RestrictMailing);
 				}
 
 				// Sage 50 UK 26
@@ -551,10 +552,10 @@ namespace WeltaFen.Sage50
 				PurchaseRecord pr = CreateOrEditSupplier(supplier, out existingRecord);
 
 				//record id use in order to map record
-				Truth.InsertRecord(supplier, supplier.AccountReference, supplier.Id, this.Parent.Id);
+				Quaberia.Core.RunTime.Truth.InsertRecord(supplier, supplier.AccountReference, supplier.Id, this.Parent.Id);
 				if (!string.IsNullOrEmpty(supplier.Id)) // This allows matching if an account reference has been changed
 				{
-					Truth.UpdateInternalId(supplier, supplier.Id, supplier.AccountReference, this.Parent.Id);
+					Quaberia.Core.RunTime.Truth.UpdateInternalId(supplier, supplier.Id, supplier.AccountReference, this.Parent.Id);
 				}
 
 				var fields = pr.Fields;
@@ -701,7 +702,7 @@ namespace WeltaFen.Sage50
 				// Charges and mailing flags are written for suppliers regardless of version.
 				if (Company.MajorVersion > 17)
 				{
-					fields.SetField("PRIORITY_TRADER", (Int16)supplier.Priority);
+					fields.SetField("PRIORITY_TRADER", supplier.Priority);
 				}
 
 				fields.SetField("ACCOUNT_STATUS", supplier.AccountStatus);
@@ -721,7 +722,7 @@ namespace WeltaFen.Sage50
 				}
 
 				fields.SetField("CAN_APPLY_CHARGES", supplier.ChargeCredit);
-				fields.SetField("HOLD_MAIL", (Int16)supplier.RestrictMailing);
+				fields.SetField("HOLD_MAIL", supplier.RestrictMailing);
 				fields.SetField("TERMS_AGREED_FLAG", supplier.TermsAgreed);
 
 				// An existing record keeps its stored opened date only if AccountOpened is null,

@@ -105,8 +105,8 @@ namespace WeltaFen.Sage50
             MatchTransactionAmount = true;
             AllowPartialAllocations = false;
             AutoAllocateCredits = false;
-            DateFromObject = new QuaberiaObject(QuaberiaObjectType.DateTime, "01/01/1980");
-            DateToObject = new QuaberiaObject(QuaberiaObjectType.DateTime, "01/01/2099");
+            DateFromObject = new QuaberiaObject(QuaberiaObjectType.StaticValue, "01/01/1980");
+            DateToObject = new QuaberiaObject(QuaberiaObjectType.StaticValue, "01/01/2099");
             SkipAccountsWithUnallocatedCredits = true;
             OnlyZeroBalanceAccounts = false;
         }

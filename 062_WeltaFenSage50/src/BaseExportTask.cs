@@ -291,9 +291,9 @@ namespace WeltaFen.Sage50
                             // right or full outer join this is the FromTable column; for a left or
                             // full outer join it is the ToTable column.
                             join_where.Where.Add(new Where() {
-                                FieldName = string.Format("{0}.{1}{2}", join.FromTable, join.FromColumn, (join.JoinType == JoinTypeEnum.LeftOuterJoin || join.JoinType == JoinTypeEnum.RightOuterJoin ? "(+)" : string.Empty)),
-                                Comparison = ComparisonEnum.EqualTo,
-                                Value = string.Format("{0}.{1}{2}", (!string.IsNullOrEmpty(join.ToTableAlias) ? join.ToTableAlias : join.ToTable), join.ToColumn, (join.JoinType == JoinTypeEnum.LeftOuterJoin || join.JoinType == JoinTypeEnum.FullOuterJoin ? "(+)" : string.Empty)),
+                                FieldName = string.Format("{0}.{1}{2}", join.FromTable, join.FromColumn, (join.JoinType == JoinTypeEnum.LeftJoin || join.JoinType == JoinTypeEnum.RightJoin ? "(+)" : string.Empty)),
+                                Comparison = ComparisonEnum.Equals,
+                                Value = string.Format("{0}.{1}{2}", (!string.IsNullOrEmpty(join.ToTableAlias) ? join.ToTableAlias : join.ToTable), join.ToColumn, (join.JoinType == JoinTypeEnum.LeftJoin || join.JoinType == JoinTypeEnum.OuterJoin ? "(+)" : string.Empty)),
                                 LiteralValue = true
                             });
                         }
@@ -347,10 +347,10 @@ namespace WeltaFen.Sage50
                             });
 
                             string inner_query_gen = inner_query.GenerateQuery();
-                            log.Debug("Running inner query to generate list of updated records based on criteria", LogLevelEnum.Standard);
+                            log.Debug("Running inner query to generate list of updated records based on criteria", LogLevelEnum.Task);
                             if (QuerySettings.Columns.Count > 0 || QuerySettings.Joins.Count > 0 || QuerySettings.Where.Count > 0)
                             {
-                                log.Debug(string.Format("Running inner query custom export: {0}", inner_query_gen), LogLevelEnum.Standard);
+                                log.Debug(string.Format("Running inner query custom export: {0}", inner_query_gen), LogLevelEnum.Task);
                             }
 
                             // Identify the output column for the inner query
@@ -394,16 +394,16 @@ namespace WeltaFen.Sage50
                                         switch (kvp.Value.Item3)
                                         {
                                             case ComparisonEnum.GreaterThan:
-                                            case ComparisonEnum.GreaterThanEqualTo:
-                                                record_in_scope = (date_value > kvp.Value.Item2 || (kvp.Value.Item3 == ComparisonEnum.GreaterThanEqualTo && date_value == kvp.Value.Item2));
+                                            case ComparisonEnum.GreaterOrEquals:
+                                                record_in_scope = (date_value > kvp.Value.Item2 || (kvp.Value.Item3 == ComparisonEnum.GreaterOrEquals && date_value == kvp.Value.Item2));
                                                 break;
 
                                             case ComparisonEnum.LessThan:
-                                            case ComparisonEnum.LessThanEqualTo:
-                                                record_in_scope = (date_value < kvp.Value.Item2 || (kvp.Value.Item3 == ComparisonEnum.LessThanEqualTo && date_value == kvp.Value.Item2));
+                                            case ComparisonEnum.LessOrEquals:
+                                                record_in_scope = (date_value < kvp.Value.Item2 || (kvp.Value.Item3 == ComparisonEnum.LessOrEquals && date_value == kvp.Value.Item2));
                                                 break;
 
-                                            case ComparisonEnum.EqualTo:
+                                            case ComparisonEnum.Equals:
                                                 record_in_scope = date_value == kvp.Value.Item2;
                                                 break;
                                         }
@@ -483,7 +483,7 @@ namespace WeltaFen.Sage50
                             inner_select_query.WhereClause.Clear();
                             WhereClause itr_clause = new WhereClause();
                             Where itr_where = new Where();
-                            itr_where.Comparison = ComparisonEnum.InList;
+                            itr_where.Comparison = ComparisonEnum.In;
                             itr_where.FieldName = _identifierColumn;
                             // With no single ids, "0" keeps the IN list valid. Any ranges are
                             // still added as OR sub-clauses.
@@ -549,10 +549,10 @@ namespace WeltaFen.Sage50
                         string query_gen = inner_select_query.GenerateQuery();
                         progress.Update(0);
 
-                        log.Debug("Exporting records matching provided criteria", LogLevelEnum.Standard);
+                        log.Debug("Exporting records matching provided criteria", LogLevelEnum.Task);
                         if (QuerySettings.Columns.Count > 0 || QuerySettings.Joins.Count > 0 || QuerySettings.Where.Count > 0)
                         {
-                            log.Debug(string.Format("Running custom export: {0}", query_gen), LogLevelEnum.Standard);
+                            log.Debug(string.Format("Running custom export: {0}", query_gen), LogLevelEnum.Task);
                         }
 
                         int pos = 0;

@@ -152,13 +152,13 @@ namespace WeltaFen.Sage50
                         _loggedIdNotProvidedError = true;
                     }
                 }
-                else if (Truth.RecordExistsWithExternalId(record, record.Id, Parent.Id))
+                else if (Quaberia.Core.RunTime.Truth.RecordExistsWithExternalId(record, record.Id, Parent.Id))
                 {
                     var friendlyName = record.GetType().GetFriendlyName();
 
                     // The internal Id may be empty even though the external Id matched, so the
                     // message names the Sage 50 record only when there is one.
-                    internalId = Truth.GetInternalId(record, record.Id, Parent.Id);
+                    internalId = Quaberia.Core.RunTime.Truth.GetInternalId(record, record.Id, Parent.Id);
                     string errorMsg = "Prevent duplicates is enabled and the Id " + record.Id + " has already been specified on a " + friendlyName + " previously processed by this workflow.";
                     if (!string.IsNullOrEmpty(internalId))
                     {

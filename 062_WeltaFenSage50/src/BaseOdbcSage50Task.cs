@@ -28,6 +28,12 @@ namespace WeltaFen.Sage50
     [Description("Specify in what field to sort the data and in what order e.g. BALANCE DESC")]
     public QuaberiaObject Sort { get; set; }
 
+    /// <summary>
+    /// The query that ExecuteQuery runs.
+    /// </summary>
+    [Browsable(false)]
+    public string Query { get; set; }
+
     public BaseOdbcSage50Task()
       : base()
     {

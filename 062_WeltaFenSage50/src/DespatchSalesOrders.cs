@@ -268,7 +268,7 @@ namespace WeltaFen.Sage50
             var internalIdType = typeof(SalesOrder).Name;
             // The lookup runs before the empty-number check, so it is called even for blank order
             // numbers.
-            var recordAlreadyImported = Truth.RecordExistsWithInternalId(internalIdType, orderNumber);
+            var recordAlreadyImported = Quaberia.Core.RunTime.Truth.RecordExistsWithInternalId(internalIdType, orderNumber);
             
             //we have no order number or we're not interested in exporting previously despatched orders so skip it
             if (string.IsNullOrEmpty(orderNumber) || ((ExportSettings.ExportType == ExportTypeEnum.New) && recordAlreadyImported))
@@ -282,7 +282,7 @@ namespace WeltaFen.Sage50
                 {
                     // The first sighting of an order is recorded, so later runs in New mode skip
                     // it even if this despatch fails.
-                    Truth.InsertRecord(internalIdType, orderNumber, string.Empty, string.Empty, this.Parent.Id, true);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(internalIdType, orderNumber, string.Empty, string.Empty, this.Parent.Id, true);
                 }
             }
 

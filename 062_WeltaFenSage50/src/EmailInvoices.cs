@@ -33,7 +33,7 @@ namespace WeltaFen.Sage50
         {
             Name = "Email Invoices";
             // Left unbound by default, so no creation-date filter is applied until a date is set.
-            DateFrom = new QuaberiaObject(QuaberiaObjectType.UnBound);
+            DateFrom = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion Constructors
@@ -97,8 +97,8 @@ namespace WeltaFen.Sage50
             {
                 Where = new List<Where>
                 {
-                    new Where() { FieldName="SALES_LEDGER.ACCOUNT_REF", Comparison=ComparisonEnum.Equal, LiteralValue=true, Value="INVOICE.ACCOUNT_REF"},
-                    new Where() { FieldName="INVOICE.PRINTED_CODE", Comparison=ComparisonEnum.Equal, LiteralValue=true, Value="0" }
+                    new Where() { FieldName="SALES_LEDGER.ACCOUNT_REF", Comparison=ComparisonEnum.Equals, LiteralValue=true, Value="INVOICE.ACCOUNT_REF"},
+                    new Where() { FieldName="INVOICE.PRINTED_CODE", Comparison=ComparisonEnum.Equals, LiteralValue=true, Value="0" }
                 }
             });
 
@@ -106,7 +106,7 @@ namespace WeltaFen.Sage50
             // so every unprinted invoice is included.
             DateTime dtFrom;
             if (!String.IsNullOrEmpty(fromDate) && DateTime.TryParse(fromDate, out dtFrom))
-                query.WhereClause[0].Where.Add(new Where() { FieldName = "INVOICE.RECORD_CREATE_DATE", Comparison = ComparisonEnum.GreaterThanOrEqual, LiteralValue = true, Value = "'" + dtFrom.ToString("yyyy/MM/dd HH:mm:ss") + "'" });
+                query.WhereClause[0].Where.Add(new Where() { FieldName = "INVOICE.RECORD_CREATE_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = true, Value = "'" + dtFrom.ToString("yyyy/MM/dd HH:mm:ss") + "'" });
 
             return query;
         }

@@ -49,20 +49,20 @@ namespace WeltaFen.Sage50
             ReportFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             AddBackground = false;
             BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
-            Body = new QuaberiaObject(QuaberiaObjectType.UnBound);
-            From = new QuaberiaObject(QuaberiaObjectType.UnBound);
-            Cc = new QuaberiaObject(QuaberiaObjectType.UnBound);
-            Bcc = new QuaberiaObject(QuaberiaObjectType.UnBound);
+            Body = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            From = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Cc = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Bcc = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             HtmlBody = false;
-            Subject = new QuaberiaObject(QuaberiaObjectType.UnBound);
+            Subject = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             CheckSMTPServer = false;
             StrongValidation = false;
             SendFailureEmail = false;
-            SendFailureEmailTo = new QuaberiaObject(QuaberiaObjectType.UnBound);
+            SendFailureEmailTo = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             SmtpConnectionPointer = new ConnectionPointer<BaseSmtpConnection>();
-            SmtpServer = new QuaberiaObject(QuaberiaObjectType.UnBound, "127.0.0.1");
-            SmtpUsername = new QuaberiaObject(QuaberiaObjectType.UnBound);
-            SmtpPassword = new QuaberiaObject(QuaberiaObjectType.UnBound);
+            SmtpServer = new QuaberiaObject(QuaberiaObjectType.StaticValue, "127.0.0.1");
+            SmtpUsername = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            SmtpPassword = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             SmtpPort = 25;
             SmtpTimeout = (QuaberiaObject)6000;
             TestMode = false;
@@ -336,13 +336,13 @@ namespace WeltaFen.Sage50
                         var res = ValidateEmail.ValidateEmailAddress(emailAddr, From);
                         switch (res)
                         {
-                            case ValidationResult.Valid:
+                            case EmailValidationResponse.VALID:
                                 doSend = true;
                                 break;
 
                             // Untestable means the address could not be checked; it is rejected
                             // only under StrongValidation.
-                            case ValidationResult.Untestable:
+                            case EmailValidationResponse.UNABLE_TO_DETERMINE:
                                 if (StrongValidation)
                                 {
                                     doSend = false;
@@ -354,15 +354,15 @@ namespace WeltaFen.Sage50
                                 }
                                 break;
 
-                            case ValidationResult.Invalid_ExceptionFormat:
+                            case EmailValidationResponse.INCORRECT_SYNTAX:
                                 Parent.Log.Warning(String.Format("Email address '{0}' for the account {1} is not in the correct format. The {2} was not sent.", emailAddr, accRef, ReportTypeName));
                                 break;
 
-                            case ValidationResult.Invalid_MailboxNotfound:
+                            case EmailValidationResponse.INVALID:
                                 Parent.Log.Warning(String.Format("Email address '{0}' for the account {1} is invalid. The {2} was not sent.", emailAddr, accRef, ReportTypeName));
                                 break;
 
-                            case ValidationResult.UnknownException:
+                            case EmailValidationResponse.UNKNOWN_ERROR:
                                 Parent.Log.Warning(String.Format("An unknown error occurred while attempting to verify the email address '{0}' for the account {1}. The {2} was not sent.", emailAddr, accRef, ReportTypeName));
                                 break;
                         }

@@ -137,7 +137,7 @@ namespace WeltaFen.Sage50
                         // GreaterThanOrEqual 0 otherwise, so the comparison reads opposite to the
                         // flag name; check against the ledger data before changing it.
                         FieldName = "SALES_LEDGER.BALANCE",
-                        Comparison = IncludeNegativeBalances ? ComparisonEnum.GreaterThan : ComparisonEnum.GreaterThanOrEqual,
+                        Comparison = IncludeNegativeBalances ? ComparisonEnum.GreaterThan : ComparisonEnum.GreaterOrEquals,
                         LiteralValue = true,
                         Value = "0"
                     }

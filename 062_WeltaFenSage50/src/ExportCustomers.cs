@@ -75,7 +75,7 @@ namespace WeltaFen.Sage50
             WhereClause _whereClauseModifyDate = new WhereClause();
             // The comparison is greater-than-or-equal, so records modified exactly at the stored
             // time are exported again rather than missed.
-            _whereClauseModifyDate.Where.Add(new Where() { FieldName = "RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterThanEquals, LiteralValue = false, Value = this.ExportSettings.DateTimeModified });
+            _whereClauseModifyDate.Where.Add(new Where() { FieldName = "RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = this.ExportSettings.DateTimeModified });
             this._modifiedWhere.Add(_whereClauseModifyDate);
 
             // select query
@@ -109,14 +109,14 @@ namespace WeltaFen.Sage50
 
             // tables, joins & where clauses
             this._selectQuery.Tables.Add("SALES_LEDGER");
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftOuter, ToTable = "CURRENCY", ToColumn = "NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "SALES_LEDGER", FromColumn = "CURRENCY" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "CURRENCY", ToColumn = "NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "SALES_LEDGER", FromColumn = "CURRENCY" });
 
             // tables, joins & where clauses - only add for new delivery types, others must wait until all rows have been processed
             if (this.ExportDeliveryAddresses)
             {
                 // This is a left join, so a customer with no matching delivery address still
                 // returns one row, with empty delivery columns.
-                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "SALES_DEL_ADDR", ToColumn = "ACCOUNT_REF", Comparison = ComparisonEnum.Equals, FromTable = "SALES_LEDGER", FromColumn = "ACCOUNT_REF" });
+                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SALES_DEL_ADDR", ToColumn = "ACCOUNT_REF", Comparison = ComparisonEnum.Equals, FromTable = "SALES_LEDGER", FromColumn = "ACCOUNT_REF" });
                 // The value is passed as a literal, so it goes into the SQL as written rather than
                 // as a parameter. Only addresses of type 0 are kept by this filter.
                 this._selectQuery.WhereClause.Add(new WhereClause() { Where = new List<Where>() { new Where() { FieldName = "SALES_DEL_ADDR.ADDRESS_TYPE", Comparison = ComparisonEnum.Equals, LiteralValue = true, Value = "0" } } });
@@ -186,7 +186,7 @@ namespace WeltaFen.Sage50
             record.AccountReference = row.GetString("ACCOUNT_REF");
             // The external id is looked up from the account reference and the parent id, so the
             // same account maps to the same id across runs.
-            record.Id = Truth.GetExternalId(record, record.AccountReference, this.Parent.Id);
+            record.Id = Quaberia.Core.RunTime.Truth.GetExternalId(record, record.AccountReference, this.Parent.Id);
             record.UniqueId = this.GetUniqueId(row);
 
             record.CompanyName = row.GetString("NAME");

@@ -48,7 +48,7 @@ namespace WeltaFen.Sage50
             _selectQuery.WhereClause.Add(new WhereClause());
             // Departments with an empty name are skipped, so unused department slots are not
             // exported.
-            _selectQuery.WhereClause[0].Where.Add(new Where {FieldName = "Name", Comparison = ComparisonEnum.NotEqualTo, Value = string.Empty});
+            _selectQuery.WhereClause[0].Where.Add(new Where {FieldName = "Name", Comparison = ComparisonEnum.NotEquals, Value = string.Empty});
 
             // Ordered by number so departments come out in a stable order from one run to the
             // next.

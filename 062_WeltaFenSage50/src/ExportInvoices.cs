@@ -52,12 +52,12 @@ namespace WeltaFen.Sage50
                 {
                     new WhereClause
                     {
-                        Where = new List<IWhere>
+                        Where = new List<Where>
                         {
                             new Where
                             {
                                 FieldName = "INVOICE.RECORD_MODIFY_DATE",
-                                Comparison = ComparisonEnum.GreaterThanEqual,
+                                Comparison = ComparisonEnum.GreaterOrEquals,
                                 LiteralValue = false,
                                 Value = ExportSettings.DateTimeModified,
                                 SubClauses = new List<SubWhere>
@@ -66,7 +66,7 @@ namespace WeltaFen.Sage50
                                     {
                                         LogicOperator = LogicOperatorEnum.Or,
                                         FieldName = "INVOICE_ITEM.RECORD_MODIFY_DATE",
-                                        Comparison = ComparisonEnum.GreaterThanEqual,
+                                        Comparison = ComparisonEnum.GreaterOrEquals,
                                         LiteralValue = false,
                                         Value = ExportSettings.DateTimeModified
                                     }
@@ -235,20 +235,20 @@ namespace WeltaFen.Sage50
             _selectQuery.Tables.Add("INVOICE");
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 ToTable = "INVOICE_ITEM",
                 ToColumn = "INVOICE_NUMBER",
-                Comparison = ComparisonEnum.Equal,
+                Comparison = ComparisonEnum.Equals,
                 FromTable = "INVOICE",
                 FromColumn = "INVOICE_NUMBER"
             });
 
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 ToTable = "SALES_LEDGER",
                 ToColumn = "ACCOUNT_REF",
-                Comparison = ComparisonEnum.Equal,
+                Comparison = ComparisonEnum.Equals,
                 FromTable = "INVOICE",
                 FromColumn = "ACCOUNT_REF"
             });
@@ -258,10 +258,10 @@ namespace WeltaFen.Sage50
             // because its INVOICE_ITEM.PROJECT_ID is null.
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 ToTable = "PROJECT",
                 ToColumn = "PROJECT_ID",
-                Comparison = ComparisonEnum.Equal,
+                Comparison = ComparisonEnum.Equals,
                 FromTable = "INVOICE_ITEM",
                 FromColumn = "PROJECT_ID"
             });

@@ -136,7 +136,7 @@ namespace WeltaFen.Sage50
 
             // Logged outside the try block, so a partial count is still reported after an
             // exception.
-            log.Debug(string.Format("{0} Price Lists exported to '{1}'", company.PriceLists.Count, OutputFile), LogLevelEnum.Info);
+            log.Debug(string.Format("{0} Price Lists exported to '{1}'", company.PriceLists.Count, OutputFile), LogLevelEnum.Task);
             progress.Complete();
 
             return OutputFile.ToTaskReturnFile();
@@ -160,7 +160,7 @@ namespace WeltaFen.Sage50
             // Kept as float so the progress division below is not integer division; with 200 rows,
             // row 50 reports 25.
             float totalRows = table.Rows.Count;
-            _log.Debug(string.Format("Exported '{0}' {1} prices.", totalRows, progressText), LogLevelEnum.Info);
+            _log.Debug(string.Format("Exported '{0}' {1} prices.", totalRows, progressText), LogLevelEnum.Task);
 
             PriceList priceList = null;
             string currentPricingRef = null;
@@ -200,7 +200,7 @@ namespace WeltaFen.Sage50
                 _progress.Update(Convert.ToInt32(((i / totalRows) * 100.00f)));
                 if (_progress.Cancelled)
                 {
-                    _log.Debug("Task cancelled.", LogLevelEnum.Info);
+                    _log.Debug("Task cancelled.", LogLevelEnum.Task);
                     LastResult = ResultCode.Cancelled;
                     break;
                 }

@@ -59,8 +59,8 @@ namespace WeltaFen.Sage50
                     // lines of an order can come back in a run.
                     Where =
                     {
-                        new Where { FieldName = "PURCHASE_ORDER.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterThanOrEqualTo, LiteralValue = false, Value = ExportSettings.DateTimeModified, SubClauses = { 
-                            new SubWhere { LogicOperator = Quaberia.Database.SqlBuilder.Enums.LogicOperatorEnum.Or, FieldName =  "POP_ITEM.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterThanOrEqualTo, LiteralValue = false, Value = ExportSettings.DateTimeModified}
+                        new Where { FieldName = "PURCHASE_ORDER.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = ExportSettings.DateTimeModified, SubClauses = { 
+                            new SubWhere { LogicOperator = Quaberia.Database.SqlBuilder.Enums.LogicOperatorEnum.Or, FieldName =  "POP_ITEM.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = ExportSettings.DateTimeModified}
                         }},
                     }
                 }
@@ -167,14 +167,14 @@ namespace WeltaFen.Sage50
             _selectQuery.Tables.Add("PURCHASE_ORDER");
             // Left joins keep orders that have no lines, no matching supplier account or no
             // currency row; the columns from those tables are then null.
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "POP_ITEM", ToColumn = "ORDER_NUMBER", Comparison = ComparisonEnum.EqualTo, FromTable = "PURCHASE_ORDER", FromColumn = "ORDER_NUMBER" });
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "PURCHASE_LEDGER", ToColumn = "ACCOUNT_REF", Comparison = ComparisonEnum.EqualTo, FromTable = "PURCHASE_ORDER", FromColumn = "ACCOUNT_REF" });
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "CURRENCY", ToColumn = "NUMBER", Comparison = ComparisonEnum.EqualTo, FromTable = "PURCHASE_ORDER", FromColumn = "CURRENCY" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "POP_ITEM", ToColumn = "ORDER_NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "PURCHASE_ORDER", FromColumn = "ORDER_NUMBER" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "PURCHASE_LEDGER", ToColumn = "ACCOUNT_REF", Comparison = ComparisonEnum.Equals, FromTable = "PURCHASE_ORDER", FromColumn = "ACCOUNT_REF" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "CURRENCY", ToColumn = "NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "PURCHASE_ORDER", FromColumn = "CURRENCY" });
 
             // Rows must come back grouped by order and then by line, because ProcessRow starts a
             // new order whenever the order number changes.
-            _selectQuery.OrderBy.Add(new OrderBy { FieldName = "PURCHASE_ORDER.ORDER_NUMBER", SortOrder = SortingEnum.Unsorted });
-            _selectQuery.OrderBy.Add(new OrderBy { FieldName = "POP_ITEM.ITEM_NUMBER", SortOrder = SortingEnum.Unsorted });
+            _selectQuery.OrderBy.Add(new OrderBy { FieldName = "PURCHASE_ORDER.ORDER_NUMBER", SortOrder = SortingEnum.Ascending });
+            _selectQuery.OrderBy.Add(new OrderBy { FieldName = "POP_ITEM.ITEM_NUMBER", SortOrder = SortingEnum.Ascending });
 
             this.RegisterConnectObjectCustomFieldTables<PurchaseOrder>(new string[] { "PURCHASE_ORDER", "PURCHASE_LEDGER" });
             this.RegisterConnectObjectCustomFieldTables<Item>(new string[] { "POP_ITEM" });

@@ -142,7 +142,7 @@ namespace WeltaFen.Sage50
                             if (((Select.HasValue && From.HasValue)) || (Query.HasValue))
                             {
                                 base.Query = BuildQuery(Select, From, Where, OrderBy, GroupBy);
-                                log.Debug(base.Query, LogLevelEnum.Info);
+                                log.Debug(base.Query, LogLevelEnum.Task);
                             }
                             else
                             {
@@ -167,7 +167,7 @@ namespace WeltaFen.Sage50
                                 }
                             }
 
-                            log.Debug(string.Format("Exported '{0}' records.", table.Rows.Count), LogLevelEnum.Info);
+                            log.Debug(string.Format("Exported '{0}' records.", table.Rows.Count), LogLevelEnum.Task);
 
                             // The DataSet names the root element. table.WriteXml is called on the
                             // table itself, and the Row value passed to GetDataTable names each

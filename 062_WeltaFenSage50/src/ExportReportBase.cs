@@ -101,7 +101,7 @@ namespace WeltaFen.Sage50
                     // Guarded because Aggregate with no seed throws on an empty sequence.
                     if (Criteria.Any())
                     {
-                        log.Debug($"Reporting Criteria: {Criteria.Select(x => $"{x.Key} = {(string)x.Value}").Aggregate((s1, s2) => $"{s1}, {s2}")}", LogLevelEnum.Trace);
+                        log.Debug($"Reporting Criteria: {Criteria.Select(x => $"{x.Key} = {(string)x.Value}").Aggregate((s1, s2) => $"{s1}, {s2}")}", LogLevelEnum.Task);
                     }
 
                     ReportFile.CallFileReadFunction((f) => export.Load(f));

@@ -63,7 +63,7 @@ namespace WeltaFen.Sage50
 						new Where
 						{
 							FieldName = "SALES_ORDER.RECORD_MODIFY_DATE",
-							Comparison = ComparisonEnum.GreaterOrEqual,
+							Comparison = ComparisonEnum.GreaterOrEquals,
 							LiteralValue = false,
 							Value = ExportSettings.DateTimeModified,
 							SubClauses =
@@ -72,7 +72,7 @@ namespace WeltaFen.Sage50
 								{
 								    LogicOperator = LogicOperatorEnum.Or,
 									FieldName = "SOP_ITEM.RECORD_MODIFY_DATE",
-									Comparison = ComparisonEnum.GreaterOrEqual,
+									Comparison = ComparisonEnum.GreaterOrEquals,
 									LiteralValue = false,
 									Value = ExportSettings.DateTimeModified
 								}
@@ -138,30 +138,30 @@ namespace WeltaFen.Sage50
 			// currency drop any order whose account or currency has no matching row.
 			_selectQuery.Joins.Add(new Join
 			{
-				JoinType = JoinTypeEnum.Left,
+				JoinType = JoinTypeEnum.LeftJoin,
 				ToTable = "SOP_ITEM",
 				ToColumn = "ORDER_NUMBER",
-				Comparison = ComparisonEnum.EqualTo,
+				Comparison = ComparisonEnum.Equals,
 				FromTable = "SALES_ORDER",
 				FromColumn = "ORDER_NUMBER"
 			});
 
 			_selectQuery.Joins.Add(new Join
 			{
-				JoinType = JoinTypeEnum.Inner,
+				JoinType = JoinTypeEnum.InnerJoin,
 				ToTable = "SALES_LEDGER",
 				ToColumn = "ACCOUNT_REF",
-				Comparison = ComparisonEnum.EqualTo,
+				Comparison = ComparisonEnum.Equals,
 				FromTable = "SALES_ORDER",
 				FromColumn = "ACCOUNT_REF"
 			});
 
 			_selectQuery.Joins.Add(new Join
 			{
-				JoinType = JoinTypeEnum.Inner,
+				JoinType = JoinTypeEnum.InnerJoin,
 				ToTable = "CURRENCY",
 				ToColumn = "NUMBER",
-				Comparison = ComparisonEnum.EqualTo,
+				Comparison = ComparisonEnum.Equals,
 				FromTable = "SALES_ORDER",
 				FromColumn = "CURRENCY"
 			});
@@ -193,10 +193,10 @@ namespace WeltaFen.Sage50
 
                 _selectQuery.Joins.Add(new Join
                 {
-                    JoinType = JoinTypeEnum.Left,
+                    JoinType = JoinTypeEnum.LeftJoin,
                     ToTable = "GDN_ITEM",
                     ToColumn = "ORDER_NUMBER",
-                    Comparison = ComparisonEnum.EqualTo,
+                    Comparison = ComparisonEnum.Equals,
                     FromTable = "SALES_ORDER",
                     FromColumn = "ORDER_NUMBER"
                 });

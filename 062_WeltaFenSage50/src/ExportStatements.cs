@@ -83,10 +83,10 @@ namespace WeltaFen.Sage50
             // and so gets no statement.
             this._selectQuery.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 ToTable = "AUDIT_HEADER",
                 ToColumn = "ACCOUNT_REF",
-                Comparison = ComparisonEnum.EqualTo,
+                Comparison = ComparisonEnum.Equals,
                 FromTable = "SALES_LEDGER",
                 FromColumn = "ACCOUNT_REF"
             });
@@ -95,7 +95,7 @@ namespace WeltaFen.Sage50
             this._selectQuery.WhereClause[0].Where.Add(new Where()
             {
                 FieldName = "AUDIT_HEADER.PAID_FLAG",
-                Comparison = ComparisonEnum.EqualTo,
+                Comparison = ComparisonEnum.Equals,
                 Value = "N",
                 LiteralValue = false
             });

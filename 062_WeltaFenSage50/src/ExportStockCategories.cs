@@ -41,7 +41,7 @@ namespace WeltaFen.Sage50
             this._selectQuery.WhereClause[0].Where.Add(new Where()
             {
                 FieldName = "STOCK_CAT.NAME",
-                Comparison = ComparisonEnum.IsNotNull,
+                Comparison = ComparisonEnum.NotEquals,
                 Value = string.Empty
             });
 

@@ -33,7 +33,7 @@ namespace WeltaFen.Sage50
             // ExportSettings.DateTimeModified, so an equal timestamp is exported again.
             _modifiedWhere = new List<WhereClause>();
             WhereClause w = new WhereClause();
-            w.Where.Add(new Where { FieldName = "PURCHASE_LEDGER.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterEqualThan, LiteralValue = false, Value = ExportSettings.DateTimeModified });
+            w.Where.Add(new Where { FieldName = "PURCHASE_LEDGER.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = ExportSettings.DateTimeModified });
             _modifiedWhere.Add(w);
 
             _selectQuery = new SelectQuery();
@@ -42,8 +42,8 @@ namespace WeltaFen.Sage50
             _selectQuery.Tables.Add("PURCHASE_LEDGER");
             // Left join so suppliers with no matching CURRENCY row are still exported; CODE then
             // comes back empty for them.
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "CURRENCY", ToColumn = "NUMBER", Comparison = ComparisonEnum.Equal, FromTable = "PURCHASE_LEDGER", FromColumn = "CURRENCY" });
-            _selectQuery.OrderBy.Add(new OrderBy { FieldName = "PURCHASE_LEDGER.ACCOUNT_REF", SortOrder = SortingEnum.Asc });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "CURRENCY", ToColumn = "NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "PURCHASE_LEDGER", FromColumn = "CURRENCY" });
+            _selectQuery.OrderBy.Add(new OrderBy { FieldName = "PURCHASE_LEDGER.ACCOUNT_REF", SortOrder = SortingEnum.Ascending });
 
             // Both tables are listed so custom fields can be drawn from either one.
             RegisterConnectObjectCustomFieldTables<Supplier>(new string[] { "PURCHASE_LEDGER", "CURRENCY"});

@@ -7,6 +7,7 @@ using WeltaFen.Objects;
 using WeltaFen.Sage50.Helpers;
 using Quaberia.Core.Extensions;
 using static Quaberia.Core.RunTime;
+using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Objects;
 using Quaberia.Database.SqlBuilder.Enums;
 
@@ -96,15 +97,15 @@ namespace WeltaFen.Sage50
             _selectQuery.WhereClause[0].Where.Add(new Where() { FieldName = "AUDIT_SPLIT.DELETED_FLAG", Comparison = ComparisonEnum.Equals, Value = 0 });
             _selectQuery.Tables.Add("AUDIT_SPLIT");
 
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "AUDIT_HEADER", ToColumn = "HEADER_NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "HEADER_NUMBER" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "AUDIT_HEADER", ToColumn = "HEADER_NUMBER", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "HEADER_NUMBER" });
             // Inner join, so a split whose tax code has no TAX_CODE row is not exported.
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "TAX_CODE", ToColumn = "TAX_CODE", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "TAX_CODE" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "TAX_CODE", ToColumn = "TAX_CODE", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "TAX_CODE" });
             // Left joins keep splits with no project or dispute data; those columns then come back
             // empty.
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "PROJECT_TRAN", ToColumn = "AUDIT_TRAIL_ID", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "TRAN_NUMBER" });
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "PROJECT", ToColumn = "PROJECT_ID", Comparison = ComparisonEnum.Equals, FromTable = "PROJECT_TRAN", FromColumn = "PROJECT_ID" });
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "PROJECT_COST_CODE", ToColumn = "COST_CODE_ID", Comparison = ComparisonEnum.Equals, FromTable = "PROJECT_TRAN", FromColumn = "COST_CODE_ID" });
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "DISPUTE_REASON", ToColumn = "CODE", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "DISPUTE_CODE" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "PROJECT_TRAN", ToColumn = "AUDIT_TRAIL_ID", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "TRAN_NUMBER" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "PROJECT", ToColumn = "PROJECT_ID", Comparison = ComparisonEnum.Equals, FromTable = "PROJECT_TRAN", FromColumn = "PROJECT_ID" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "PROJECT_COST_CODE", ToColumn = "COST_CODE_ID", Comparison = ComparisonEnum.Equals, FromTable = "PROJECT_TRAN", FromColumn = "COST_CODE_ID" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "DISPUTE_REASON", ToColumn = "CODE", Comparison = ComparisonEnum.Equals, FromTable = "AUDIT_SPLIT", FromColumn = "DISPUTE_CODE" });
 
             // Rows sharing an identifier arrive together only because of this ordering; the cache
             // in ProcessRow relies on it.

@@ -616,10 +616,10 @@ namespace WeltaFen.Sage50
 
                         // The mapping is recorded only after a successful save, which is what lets
                         // later runs spot duplicates.
-                        Truth.InsertRecord(invoice, invoice.InvoiceNumber, invoice.Id, Parent.Id);
+                        Quaberia.Core.RunTime.Truth.InsertRecord(invoice, invoice.InvoiceNumber, invoice.Id, Parent.Id);
 
                         if (!string.IsNullOrEmpty(invoice.CustomerId))
-                            Truth.InsertRecord(typeof(Customer).FullName, invoice.AccountReference, invoice.CustomerId, Parent.Id);
+                            Quaberia.Core.RunTime.Truth.InsertRecord(typeof(WeltaFen.Objects.Customer).FullName, invoice.AccountReference, invoice.CustomerId, Parent.Id);
 
                         // A failed auto-post leaves the invoice in the success list, unposted,
                         // with an error added to it.

@@ -261,7 +261,7 @@ namespace WeltaFen.Sage50
             {
                 // A mapping record is kept only for lists that arrived with an Id.
                 if (!string.IsNullOrEmpty(priceList.Id))
-                    Truth.InsertRecord(priceList, priceList.Reference, priceList.Id, Parent.Id);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(priceList, priceList.Reference, priceList.Id, Parent.Id);
 
                 return true;
             }

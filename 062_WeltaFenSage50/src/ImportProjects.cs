@@ -66,7 +66,7 @@ namespace WeltaFen.Sage50
             {
                 // An Id without a Reference is resolved through the Truth store, scoped to the
                 // parent. If nothing maps it, the check below rejects the record.
-                quaberiaProject.Reference = Truth.GetInternalId(quaberiaProject, quaberiaProject.Id, Parent.Id);
+                quaberiaProject.Reference = Quaberia.Core.RunTime.Truth.GetInternalId(quaberiaProject, quaberiaProject.Id, Parent.Id);
             }
 
             // ensure reference is set and wash out as needed. 
@@ -182,7 +182,7 @@ namespace WeltaFen.Sage50
                 ProjectHelper.UpdateProject(this.Company.Engine, this.Company.Workspace, sageProject);
 
                 // create a record
-                Truth.InsertRecord(quaberiaProject, quaberiaProject.Reference, quaberiaProject.Id, Parent.Id);
+                Quaberia.Core.RunTime.Truth.InsertRecord(quaberiaProject, quaberiaProject.Reference, quaberiaProject.Id, Parent.Id);
             }
 
             // set the fields to their appropriate values
@@ -253,7 +253,7 @@ namespace WeltaFen.Sage50
             ProjectHelper.UpdateProject(this.Company.Engine, this.Company.Workspace, sageProject);
 
             // store the internal id, if one is not already stored
-            Truth.UpsertWithInternalId(quaberiaProject, quaberiaProject.Reference, quaberiaProject.Id, Parent.Id);
+            Quaberia.Core.RunTime.Truth.UpsertWithInternalId(quaberiaProject, quaberiaProject.Reference, quaberiaProject.Id, Parent.Id);
         }
 
         /// <summary>

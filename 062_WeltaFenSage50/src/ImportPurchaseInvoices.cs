@@ -76,7 +76,7 @@ namespace WeltaFen.Sage50
 
                     // Only successful imports are recorded. This is what lets later runs detect
                     // duplicates and resolve PurchaseOrderId to an order number at line 107.
-                    Truth.InsertRecord(purchaseInvoice, purchaseInvoice.UniqueId, purchaseInvoice.Id, Parent.Id);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(purchaseInvoice, purchaseInvoice.UniqueId, purchaseInvoice.Id, Parent.Id);
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace WeltaFen.Sage50
                     if (!string.IsNullOrEmpty(purchaseInvoice.PurchaseOrderId))
                     {
                         // The internal id recorded for the order is used as the Sage order number.
-                        purchaseInvoice.PurchaseOrderNumber = Truth.GetInternalId(purchaseInvoice, purchaseInvoice.PurchaseOrderId, Parent.Id);
+                        purchaseInvoice.PurchaseOrderNumber = Quaberia.Core.RunTime.Truth.GetInternalId(purchaseInvoice, purchaseInvoice.PurchaseOrderId, Parent.Id);
                     }
                 }
 
@@ -129,7 +129,7 @@ namespace WeltaFen.Sage50
                     return false;
                 }
 
-                Parent.Log.Debug($"Found matching purchase order {purchaseInvoice.PurchaseOrderNumber} in Sage", LogLevelEnum.Standard);
+                Parent.Log.Debug($"Found matching purchase order {purchaseInvoice.PurchaseOrderNumber} in Sage", LogLevelEnum.Task);
 
                 //Dictionary stores the maximum qty that can be invoiced for each item
                 Dictionary<string, (double, double)> skuQtys = new Dictionary<string, (double, double)>();
@@ -401,8 +401,8 @@ namespace WeltaFen.Sage50
                 // Import the Transactions
                 ImportTransactions importTransactions = new ImportTransactions();
                 importTransactions.InputFile = xmlDataString;
-                importTransactions.SuccessFile = new QuaberiaObject(QuaberiaObjectType.TemporaryFile, inputTranFile);
-                importTransactions.FailFile = new QuaberiaObject(QuaberiaObjectType.TemporaryFile, failTranFile);
+                importTransactions.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, inputTranFile);
+                importTransactions.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, failTranFile);
 
                 // Duplicate checking is turned off for the nested import. Transaction ids are
                 // derived from the invoice id, and that id is already checked at line 97.

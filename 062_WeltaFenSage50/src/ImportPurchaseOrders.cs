@@ -171,7 +171,7 @@ namespace WeltaFen.Sage50
             try
             {
                 purchaseOrder.Errors = new ErrorCollection();
-                this.Parent.Log.Debug(string.Format("Processing Purchase Order: {0}", purchaseOrder.Id), LogLevelEnum.Verbose);
+                this.Parent.Log.Debug(string.Format("Processing Purchase Order: {0}", purchaseOrder.Id), LogLevelEnum.Task);
 
                 string existingDocNo;
 
@@ -390,9 +390,9 @@ namespace WeltaFen.Sage50
                 string errorMessage;
                 string taxState;
 
-                if (!GeneralHelper.ValidateTaxCodesForOssIoss(OssReportTypeEnum.None, company: null, taxCodes: purchaseOrder.TaxCodes,
-                                                              ossIossTaxCodesInSage: _ossIossTaxCodes, checkTaxState: false, 
-                                                              taxState: out taxState, message: out errorMessage))
+                if (!GeneralHelper.ValidateTaxCodesForOssIoss(OssReportTypeEnum.None, null, purchaseOrder.TaxCodes,
+                                                              _ossIossTaxCodes, false, 
+                                                              out taxState, out errorMessage))
                 {
                     throw new Exception(errorMessage);
                 }
@@ -446,12 +446,12 @@ namespace WeltaFen.Sage50
                     UpdateLastDocumentNumber(orderNumber);
                     _successPurchaseOrders.Add(purchaseOrder);
                     this.OutCount++;
-                    Truth.InsertRecord(purchaseOrder, purchaseOrder.PurchaseOrderNumber, purchaseOrder.Id, this.Parent.Id);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(purchaseOrder, purchaseOrder.PurchaseOrderNumber, purchaseOrder.Id, this.Parent.Id);
 
                     // The supplier mapping is recorded only when the input carried a supplier ID.
                     if (!string.IsNullOrEmpty(purchaseOrder.SupplierId))
                     {
-                        Truth.InsertRecord(typeof(Connect.Objects.Supplier).FullName, purchaseOrder.AccountReference, purchaseOrder.SupplierId, this.Parent.Id);
+                        Quaberia.Core.RunTime.Truth.InsertRecord(typeof(WeltaFen.Objects.Supplier).FullName, purchaseOrder.AccountReference, purchaseOrder.SupplierId, this.Parent.Id);
                     }
                 }
             }

@@ -1015,10 +1015,10 @@ namespace WeltaFen.Sage50
 					}
 
 					// Cannot do PricesIncludeTax to GetUnitValues because the system default isn't always the data source value
-					double unitPrice = ValueHelper.GetDouble(item.UnitPrice);
-					double quantity = ValueHelper.GetDouble(item.QtyOrdered);
-					double unitDiscountAmount = ValueHelper.GetDouble(item.UnitDiscountAmount);
-					double unitDiscountPercentage = ValueHelper.GetDouble(item.UnitDiscountPercentage);
+					double unitPrice = ValueHelper.GetDouble(item.UnitPrice, 0);
+					double quantity = ValueHelper.GetDouble(item.QtyOrdered, 0);
+					double unitDiscountAmount = ValueHelper.GetDouble(item.UnitDiscountAmount, 0);
+					double unitDiscountPercentage = ValueHelper.GetDouble(item.UnitDiscountPercentage, 0);
 
 					double discountRate = GeneralHelper.GetDiscountRate(unitPrice, unitDiscountAmount, unitDiscountPercentage);
 
@@ -1296,7 +1296,7 @@ namespace WeltaFen.Sage50
 
 			// Carriage counts as one unit only when it has a positive price; otherwise the
 			// quantity is 0.
-			double quantity = ValueHelper.GetDouble(salesOrder.Carriage.UnitPrice) > 0 ? 1 : 0;
+			double quantity = ValueHelper.GetDouble(salesOrder.Carriage.UnitPrice, 0) > 0 ? 1 : 0;
 			double unitPrice = ValueHelper.GetDouble(salesOrder.Carriage.UnitPrice, 0.00);
 			double unitDiscountAmount = ValueHelper.GetDouble(salesOrder.Carriage.UnitDiscountAmount, 0.00);
 			double unitDiscountPercentage = ValueHelper.GetDouble(salesOrder.Carriage.UnitDiscountPercentage, 0.00);

@@ -50,7 +50,7 @@ namespace WeltaFen.Sage50
             AutoAllocateTransactions = false;
             PostedTransactions = null;
             PreventDuplicates = true;
-            JournalVarianceNominal = new QuaberiaObject(QuaberiaObjectType.Dynamic);
+            JournalVarianceNominal = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override void RunSageImportInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -245,7 +245,7 @@ namespace WeltaFen.Sage50
                     {
                         successTransactions.Add(transaction);
                         OutCount++;
-                        Truth.InsertRecord(transaction, transaction.TransactionNumber, transaction.Id, this.Parent.Id);
+                        Quaberia.Core.RunTime.Truth.InsertRecord(transaction, transaction.TransactionNumber, transaction.Id, this.Parent.Id);
                     }
                     else
                     {
@@ -260,7 +260,7 @@ namespace WeltaFen.Sage50
                     {
                         successTransactions.Add(transaction);
                         OutCount++;
-                        Truth.InsertRecord(transaction, transaction.TransactionNumber, transaction.Id, this.Parent.Id);
+                        Quaberia.Core.RunTime.Truth.InsertRecord(transaction, transaction.TransactionNumber, transaction.Id, this.Parent.Id);
                     }
                     else
                     {
@@ -384,7 +384,7 @@ namespace WeltaFen.Sage50
 
                                 successTransactions.Add(txn);
                                 OutCount++;
-                                Truth.InsertRecord(txn, txn.TransactionNumber, txn.Id, this.Parent.Id);
+                                Quaberia.Core.RunTime.Truth.InsertRecord(txn, txn.TransactionNumber, txn.Id, this.Parent.Id);
                                 splitNo = FieldHelper.GetInt(splitData.Fields, "NEXT_SPLIT");
                                 TransactionHelper.SetDocumentLink(Company, txn, postHeader, splitData, log);
                             }
@@ -600,7 +600,7 @@ namespace WeltaFen.Sage50
                                             totalPaidAgainstTransaction += innerAllocatedValue;
                                             int innerTransactionSplitNumber = FieldHelper.GetInt(split_i.Fields, "TRAN_NUMBER");
 
-                                            if (allocationResult.Result == TransactionAllocationResultEnum.Allocated)
+                                            if (allocationResult.Result == TransactionAllocationResultEnum.SuccessfullyAllocated)
                                             {
                                                 this._log.Debug(allocationResult.Message);
                                                 var correctTransaction = this._successCompany.Transactions.FirstOrDefault((t) => 

@@ -44,7 +44,7 @@ namespace WeltaFen.Sage50
             : base()
         {
             Name = "Overlay PDFs";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Stream);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "merged_pdf.pdf");
             BackgroundFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
@@ -82,12 +82,12 @@ namespace WeltaFen.Sage50
                         XImage image = form;
                         // The template is drawn at the page origin at its own size with no
                         // scaling, so differently sized pages are not fitted to it.
-                        outCont.DrawImage(image, new Point(0, 0));
+                        outCont.DrawImage(image, new XPoint(0, 0));
                     }
 
                     outDoc.Save(output);
                     
-                    log.Debug("The output PDF file was saved to '" + (string)OutputFile + "'", LogLevelEnum.Trace);
+                    log.Debug("The output PDF file was saved to '" + (string)OutputFile + "'", LogLevelEnum.Task);
                     OutCount = 1;
                     
                     result = OutputFile.ToTaskReturnFile();

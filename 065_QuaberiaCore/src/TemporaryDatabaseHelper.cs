@@ -116,6 +116,14 @@ namespace Quaberia.Core
                 return command.ExecuteReader();
             }
 
+            /// <summary>
+            /// A reader on the shared connection, with a timeout when one is given.
+            /// </summary>
+            public static DbDataReader ExecuteReader(string query, int? timeout, Dictionary<string, object> parameters)
+            {
+                return ExecuteReader(_connection, query, timeout, parameters);
+            }
+
             public static object ExecuteScalar(string query, int timeout = -1)
             {
                 var command = CreateCommand(query, timeout);
@@ -316,6 +324,25 @@ namespace Quaberia.Core
                 }
 
                 return table;
+            }
+
+            /// <summary>
+            /// Fills a table through the connection, keeping only the rows that match the filter,
+            /// in the order of sort, as the shared-connection GetDataTable does.
+            /// </summary>
+            public static DataTable GetDataTable(DbConnection connection, string query, string root, string row, string filter, string sort)
+            {
+                DataTable table = GetDataTable(connection, query, root, row);
+                if (string.IsNullOrEmpty(filter))
+                {
+                    return table;
+                }
+                DataTable filtered = table.Clone();
+                foreach (DataRow found in string.IsNullOrEmpty(sort) ? table.Select(filter) : table.Select(filter, sort))
+                {
+                    filtered.ImportRow(found);
+                }
+                return filtered;
             }
 
             public static string ProcessParameterFile(string query, QuaberiaObject input)

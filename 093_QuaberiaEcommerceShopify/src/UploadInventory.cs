@@ -215,7 +215,7 @@ namespace Quaberia.Ecommerce.Shopify
                 {
                     if (!String.IsNullOrEmpty(record.InventoryLevel.LocationName))
                     {
-                        var locationId = RunTime.Truth.GetInternalId(typeof(Location).FullName, record.InventoryLevel.LocationName, null);
+                        var locationId = RunTime.Truth.GetInternalId(typeof(Location).FullName, record.InventoryLevel.LocationName, Parent.Id);
 
                         if (!String.IsNullOrEmpty(locationId) && Int64.TryParse(locationId, out long id))
                         {

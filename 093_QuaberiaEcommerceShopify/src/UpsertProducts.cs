@@ -9,6 +9,7 @@ using Quaberia.Core.Attributes;
 namespace Quaberia.Ecommerce.Shopify
 {
     [Serializable]
+    [Task("Import Products", "Workflow")]
     public class UpsertProducts : BaseUploadTask<Product>
     {
         public UpsertProducts() : base("products")

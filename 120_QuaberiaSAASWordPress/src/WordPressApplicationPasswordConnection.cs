@@ -1,3 +1,4 @@
+using RestSharp;
 using RestSharp.Authenticators;
 using System;
 using System.Collections.Generic;

@@ -61,10 +61,10 @@ namespace Quaberia.SAAS.WordPress
 			catch (ConnectionException ex)
 			{
 				log.Error(ex);
-				// Only connection failures send the failure report and set Error_connection. Other
+				// Only connection failures send the failure report and set Fail. Other
 				// exceptions are logged and leave LastResult as the subclass last set it.
 				EmailReportHelper.SendConnectionFailureReport(ex, this.Parent, log);
-				this.LastResult = ResultCode.Error_connection;
+				this.LastResult = ResultCode.Fail;
 			}
 			catch (Exception ex)
 			{

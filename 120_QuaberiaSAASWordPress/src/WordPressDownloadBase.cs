@@ -40,10 +40,10 @@ namespace Quaberia.SAAS.WordPress
 
 		public WordPressDownloadBase(string defaultOutputFileName)
 		{
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.Stream, defaultOutputFileName);
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFileName);
 			this.DownloadDetailed = false;
 			this.PageSize = 10;
-			this.Search = new QuaberiaObject(QuaberiaObjectType.String);
+			this.Search = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		protected override QuaberiaObject RunWordPressInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -125,7 +125,7 @@ namespace Quaberia.SAAS.WordPress
 			else
 			{
 				// Success_data requires at least one record to have been received.
-				this.LastResult = this.InCount > 0 ? ResultCode.Success_data : ResultCode.Success_nodata;
+				this.LastResult = this.InCount > 0 ? ResultCode.SuccessData : ResultCode.SuccessNoData;
 			}
 
 			return this.OutputFile.ToTaskReturnFile();

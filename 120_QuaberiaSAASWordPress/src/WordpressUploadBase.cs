@@ -42,9 +42,9 @@ namespace Quaberia.SAAS.WordPress
 
 		public WordpressUploadBase(string defaultSuccessFile, string defaultFailFile)
 		{
-			this.InputFile = new QuaberiaObject(QuaberiaObjectType.Data);
-			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.Stream, defaultSuccessFile);
-			this.FailFile = new QuaberiaObject(QuaberiaObjectType.Stream, defaultFailFile);
+			this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultSuccessFile);
+			this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultFailFile);
 			this.PreventReprocessing = false;
 		}
 
@@ -52,7 +52,7 @@ namespace Quaberia.SAAS.WordPress
 		{
 			progress.Update(0);
 
-			var output = new QuaberiaObject(QuaberiaObjectType.Stream);
+			var output = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			var xmlSettings = new XmlWriterSettings
 			{
@@ -81,7 +81,7 @@ namespace Quaberia.SAAS.WordPress
 					// finally block still closes both output documents.
 					if (records == null)
 					{
-						this.LastResult = ResultCode.Error_format;
+						this.LastResult = ResultCode.Fail;
 						return output;
 					}
 
@@ -163,7 +163,7 @@ namespace Quaberia.SAAS.WordPress
 					}
 
 					this.LastResult = progress.Cancelled ? ResultCode.Cancelled : (
-									  this.InCount > 0 ? ResultCode.Success : ResultCode.Success_nodata);
+									  this.InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData);
 
 					output = this.SuccessFile.ToTaskReturnFile();
 				}

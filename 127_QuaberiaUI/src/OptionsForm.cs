@@ -445,7 +445,9 @@ namespace Quaberia.UI
                 encodings.Add(encodingInfo.GetEncoding());
             }
 
-            this.cmbDefaultEncoding.DataSource = encodings;
+            // An array binds the display member through the Encoding type; Mono reads it from the
+            // first item's own type for a list, which fails on items of other encoding types.
+            this.cmbDefaultEncoding.DataSource = encodings.ToArray();
             this.cmbDefaultEncoding.DisplayMember = @"EncodingName";
 
             Application.DoEvents();

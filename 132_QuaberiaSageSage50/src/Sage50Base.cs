@@ -7,6 +7,8 @@ using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Interfaces;
 using Quaberia.Sage.Sage50.Objects;
+using SageDataObject120;
+using System.Xml.Serialization;
 
 namespace Quaberia.Sage.Sage50
 {
@@ -22,8 +24,17 @@ namespace Quaberia.Sage.Sage50
         [Editor(typeof(ConnectionTypeEditor<Sage50Company>), typeof(UITypeEditor))]
         public ConnectionPointer<Sage50Company> ConnectionPointer { get; set; }
 
-        [Browsable(false)]
+        [XmlIgnore, Browsable(false)]
         public Sage50Company Company { get; private set; }
+
+        /// <summary>
+        /// The last error of the company's data objects.
+        /// </summary>
+        [XmlIgnore, Browsable(false)]
+        public ISDOError SdoError
+        {
+            get { return Company?.Engine?.LastError; }
+        }
 
         protected Sage50Base()
         {

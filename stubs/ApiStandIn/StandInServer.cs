@@ -75,8 +75,12 @@ namespace ApiStandIn
         {
             foreach (var host in httpsHosts)
             {
-                var address = Dns.GetHostAddresses(host).FirstOrDefault(IPAddress.IsLoopback)
-                    ?? throw new InvalidOperationException($"The host name {host} must point at this machine: add '127.0.0.1 {host}' to /etc/hosts (.ci/run writes it).");
+                IPAddress address = null;
+                try { address = Dns.GetHostAddresses(host).FirstOrDefault(IPAddress.IsLoopback); } catch (SocketException) { }
+                if (address == null)
+                {
+                    throw new InvalidOperationException($"The host name {host} must point at this machine: add '127.0.0.1 {host}' to /etc/hosts (.ci/run writes it).");
+                }
                 // The listener takes requests for the name on the same port as for 127.0.0.1.
                 _listener.Prefixes.Add($"http://{host}:{Port}/");
                 var tls = new TcpListener(address, 443);

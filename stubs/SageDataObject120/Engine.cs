@@ -93,6 +93,20 @@ namespace SageDataObject120
             Store = null;
         }
 
+        /// <summary>The version of the data objects, major.minor.</summary>
+        public string Version
+        {
+            get { return "29.0"; }
+        }
+
+        public object CreateDisputedReason() { return CreateObject("DisputedReason"); }
+        public object CreateProject() { return CreateObject("Project"); }
+        public object CreateProjectStatus() { return CreateObject("ProjectStatus"); }
+        public object CreateProjectStatuses() { return CreateObject("ProjectStatuses"); }
+        public object CreateProjectCostCode() { return CreateObject("ProjectCostCode"); }
+        public object CreateCustomer() { return CreateObject("Customer"); }
+        public object CreateCountry() { return CreateObject("Country"); }
+
         /// <summary>A new data object of the class named (ignoring case), on this company.</summary>
         public object CreateObject(string name)
         {

@@ -32,6 +32,11 @@ namespace SageDataObject120
             return Add();
         }
 
+        public void Clear()
+        {
+            _items.Clear();
+        }
+
         public object Item(ref object index)
         {
             return _items[Convert.ToInt32(index) - 1];
@@ -72,9 +77,15 @@ namespace SageDataObject120
             get { return _header; }
         }
 
-        public object Items
+        public SDOCollection Items
         {
             get { return _items; }
+        }
+
+        /// <summary>The number Update gives a header that has none.</summary>
+        public int GetNextNumber()
+        {
+            return (int)Store.Max(_header.Table, _header.Key) + 1;
         }
 
         /// <summary>Why the posting cannot be saved, or null.</summary>
@@ -96,9 +107,14 @@ namespace SageDataObject120
             long number;
             if (!long.TryParse(Convert.ToString(_header.Values.ContainsKey(key) ? _header.Values[key] : null), out number) || number <= 0)
             {
-                number = Store.Max(_header.Table, key) + 1;
-                _header.Values[key] = number;
+                number = GetNextNumber();
             }
+            else if (Store.Select(_header.Table, key + " = @p0", number).Count > 0)
+            {
+                Error(string.Format("The number {0} is already in use.", number));
+                return false;
+            }
+            _header.Values[key] = number;
             long itemNumber = _items.Items.Count > 0 ? Store.Max(_items.Items[0].Table, _items.Items[0].Key) : 0;
             foreach (var item in _items.Items)
             {
@@ -113,7 +129,20 @@ namespace SageDataObject120
         }
     }
 
-    public class InvoicePost : PostBase<InvoiceData, InvoiceItem> { }
+    public class InvoicePost : PostBase<InvoiceData, InvoiceItem>
+    {
+        /// <summary>Invoice or credit note; kept on the invoice as its INVOICE_TYPE_CODE when none is set.</summary>
+        public LedgerType Type { get; set; }
+
+        protected override string ValidatePost(InvoiceData header, List<SDOObject> items)
+        {
+            if (!header.Values.ContainsKey("INVOICE_TYPE_CODE"))
+            {
+                header.Values["INVOICE_TYPE_CODE"] = (int)Type;
+            }
+            return items.Count == 0 ? "An invoice needs at least one item." : null;
+        }
+    }
 
     public class SopPost : PostBase<SopData, SopItem> { }
 
@@ -122,7 +151,7 @@ namespace SageDataObject120
     public interface ITransactionPost
     {
         object Header { get; }
-        object Items { get; }
+        SDOCollection Items { get; }
         bool Update();
     }
 
@@ -132,6 +161,45 @@ namespace SageDataObject120
     /// </summary>
     public class TransactionPost : PostBase<HeaderData, SplitData>, ITransactionPost
     {
+        /// <summary>The header number the last Update gave the transaction.</summary>
+        public int PostingNumber { get; private set; }
+
+        public override bool Update()
+        {
+            if (!base.Update())
+            {
+                return false;
+            }
+            PostingNumber = ((HeaderData)Header).RecordNumber > 0 ? Convert.ToInt32(((HeaderData)Header).Values["HEADER_NUMBER"]) : 0;
+            return true;
+        }
+
+        /// <summary>
+        /// Allocates an amount of a credit split (payment or credit note) against a debit split
+        /// (invoice): both are marked paid by that amount, and fully paid when nothing is left.
+        /// </summary>
+        public bool AllocatePayment(int debitSplitNumber, int creditSplitNumber, double amount, DateTime date)
+        {
+            foreach (int number in new[] { debitSplitNumber, creditSplitNumber })
+            {
+                var row = Store.Select("AUDIT_SPLIT", "TRAN_NUMBER = @p0", number).FirstOrDefault();
+                if (row == null)
+                {
+                    Error(string.Format("Transaction {0} not found.", number));
+                    return false;
+                }
+                double gross = Convert.ToDouble(row.ContainsKey("NET_AMOUNT") ? row["NET_AMOUNT"] ?? 0.0 : 0.0) + Convert.ToDouble(row.ContainsKey("TAX_AMOUNT") ? row["TAX_AMOUNT"] ?? 0.0 : 0.0);
+                double paid = Convert.ToDouble(row.ContainsKey("AMOUNT_PAID") ? row["AMOUNT_PAID"] ?? 0.0 : 0.0) + amount;
+                if (Math.Round(paid, 2) > Math.Round(Math.Abs(gross), 2))
+                {
+                    Error(string.Format("The amount {0} is more than transaction {1} has outstanding.", amount, number));
+                    return false;
+                }
+                Store.Write("AUDIT_SPLIT", Convert.ToInt64(row["RECORD_NUMBER"]), new Dictionary<string, object> { { "AMOUNT_PAID", paid }, { "PAID_FLAG", Math.Round(paid, 2) == Math.Round(Math.Abs(gross), 2) ? "Y" : "N" }, { "DATE_PAID", date } });
+            }
+            return true;
+        }
+
         // Audit trail types (TYPE): 1 SI, 2 SC, 3 SR, 4 SA, 5 SD, 24 SP; 6 PI, 7 PC, 8 PP, 9 PA, 10 PD, 25 PR.
         private static readonly int[] SalesTypes = { 1, 2, 3, 4, 5, 24 };
         private static readonly int[] PurchaseTypes = { 6, 7, 8, 9, 10, 25 };
@@ -160,6 +228,70 @@ namespace SageDataObject120
                 Store.Write(table, Convert.ToInt64(row["RECORD_NUMBER"]), new Dictionary<string, object> { { "BALANCE", Convert.ToDouble(balance ?? 0.0) + sign * gross } });
             }
             return null;
+        }
+    }
+}
+
+namespace SageDataObject120
+{
+    /// <summary>A stock movement line of a StockPost.</summary>
+    [Table("STOCK_TRAN", "TRAN_NUMBER")]
+    public class StockTran : SDOObject { }
+
+    /// <summary>
+    /// Posts stock movements: each line is kept in the stock transactions and moves the product's
+    /// QTY_IN_STOCK, in for the inward TYPEs (adjustment in 1, goods in 3, movement in 5, goods
+    /// returned 7, damages in 8) and out for the others. A product must exist and, unless the company
+    /// allows negative stock, an outward movement may not take more than is in stock.
+    /// </summary>
+    public class StockPost : SDOObject
+    {
+        private static readonly int[] Inward = { 1, 3, 5, 7, 8 };
+        private SDOCollection _items;
+
+        internal override void Bind(WorkSpace workspace)
+        {
+            base.Bind(workspace);
+            _items = new SDOCollection(() => { var item = new StockTran(); item.Bind(workspace); return item; });
+        }
+
+        public SDOCollection Items
+        {
+            get { return _items; }
+        }
+
+        public override bool Update()
+        {
+            foreach (var item in _items.Items)
+            {
+                string code = System.Convert.ToString(item.Get("STOCK_CODE"))?.Trim();
+                var stock = Store.Select("STOCK", "TRIM(STOCK_CODE) = @p0", code).FirstOrDefault();
+                if (stock == null)
+                {
+                    Error(string.Format("Stock code '{0}' not found.", code));
+                    return false;
+                }
+                double quantity = System.Convert.ToDouble(item.Get("QUANTITY") ?? 0.0);
+                int type = System.Convert.ToInt32(item.Get("TYPE") ?? 0);
+                object inStock;
+                stock.TryGetValue("QTY_IN_STOCK", out inStock);
+                double level = System.Convert.ToDouble(inStock ?? 0.0) + (Inward.Contains(type) ? quantity : -quantity);
+                var company = Store.Select("COMPANY").FirstOrDefault();
+                object negative = null;
+                company?.TryGetValue("ALLOW_NEGATIVE_STOCK", out negative);
+                if (level < 0 && System.Convert.ToInt32(negative ?? 0) == 0)
+                {
+                    Error(string.Format("There is not enough stock of '{0}'.", code));
+                    return false;
+                }
+                item.Values["TRAN_NUMBER"] = Store.Max("STOCK_TRAN", "TRAN_NUMBER") + 1;
+                if (!item.Update())
+                {
+                    return false;
+                }
+                Store.Write("STOCK", System.Convert.ToInt64(stock["RECORD_NUMBER"]), new Dictionary<string, object> { { "QTY_IN_STOCK", level } });
+            }
+            return true;
         }
     }
 }

@@ -1,30 +1,74 @@
+using System.Linq;
+
 // Stands in for the record and data object classes of the Sage 50 (UK) Data Objects COM library
 // (SageDataObject120), each on the company store table that Sage's ODBC driver gives the same records.
 namespace SageDataObject120
 {
-    [Table("SALES_LEDGER", "ACCOUNT_REF")] public class SalesRecord : SDOObject { }
+    [Table("SALES_LEDGER", "ACCOUNT_REF")]
+    public class SalesRecord : SDOObject
+    {
+        public string Memo { get { return Get("MEMO") as string; } set { Set("MEMO", value); } }
+        public string CreditMemo { get { return Get("CREDIT_MEMO") as string; } set { Set("CREDIT_MEMO", value); } }
+    }
     [Table("SALES_LEDGER", "ACCOUNT_REF")] public class SalesData : SDOObject { }
     [Table("SALES_DEL_ADDR", "ACCOUNT_REF")] public class SalesDeliveryRecord : SDOObject { }
     [Table("SALES_DEL_ADDR", "ACCOUNT_REF")] public class CustomerAddress : SDOObject { }
-    [Table("PURCHASE_LEDGER", "ACCOUNT_REF")] public class PurchaseRecord : SDOObject { }
+    [Table("PURCHASE_LEDGER", "ACCOUNT_REF")]
+    public class PurchaseRecord : SDOObject
+    {
+        public string Memo { get { return Get("MEMO") as string; } set { Set("MEMO", value); } }
+    }
     [Table("PURCHASE_LEDGER", "ACCOUNT_REF")] public class PurchaseData : SDOObject { }
     [Table("PURCHASE_DEL_ADDR", "ACCOUNT_REF")] public class SupplierAddress : SDOObject { }
     [Table("STOCK", "STOCK_CODE")] public class StockRecord : SDOObject { }
-    [Table("NOMINAL_LEDGER", "ACCOUNT_REF")] public class NominalRecord : SDOObject { }
+    [Table("NOMINAL_LEDGER", "ACCOUNT_REF")]
+    public class NominalRecord : SDOObject
+    {
+        public new int RecordNumber() { return base.RecordNumber; }
+
+        /// <summary>Moves to the nominal account set in the company's CONTROL record as this control account.</summary>
+        public bool FindControlAccount(ControlTypes type)
+        {
+            var control = Store.Select("CONTROL").FirstOrDefault();
+            object reference;
+            if (control == null || !control.TryGetValue(type.ToString().Substring(3).ToUpperInvariant(), out reference) || reference == null)
+            {
+                return false;
+            }
+            Set("ACCOUNT_REF", reference);
+            return Find(false);
+        }
+    }
     [Table("BANK", "ACCOUNT_REF")] public class BankRecord : SDOObject { }
-    [Table("COMPANY", "NAME")] public class SetupData : SDOObject { }
-    [Table("CONTROL", "RECORD_NUMBER")] public class ControlData : SDOObject { }
-    [Table("CURRENCY", "NUMBER")] public class CurrencyData : SDOObject { }
+    /// <summary>The company's setup: a single record, read when the object is made.</summary>
+    [Table("COMPANY", "NAME")]
+    public class SetupData : SDOObject
+    {
+        internal override void Bind(WorkSpace workspace) { base.Bind(workspace); Read(1); }
+    }
+    /// <summary>The company's control record (last numbers, control accounts, tax rates): a single record, read when the object is made.</summary>
+    [Table("CONTROL", "RECORD_NUMBER")]
+    public class ControlData : SDOObject
+    {
+        internal override void Bind(WorkSpace workspace) { base.Bind(workspace); Read(1); }
+    }
+    [Table("CURRENCY", "NUMBER")] public class CurrencyData : SDOObject { public new int Count() { return base.Count; } }
     [Table("COUNTRY_CODE", "CODE")] public class CountryCodeData : SDOObject { }
     [Table("COUNTRY_CODE", "CODE")] public class CountryCodeRecord : SDOObject { }
-    [Table("DEPARTMENT", "NUMBER")] public class DepartmentData : SDOObject { }
-    [Table("COURIER", "NUMBER")] public class CourierWWWData : SDOObject { }
+    [Table("DEPARTMENT", "NUMBER")] public class DepartmentData : SDOObject { public new int Count() { return base.Count; } }
+    [Table("COURIER", "NUMBER")] public class CourierWWWData : SDOObject { public new int Count() { return base.Count; } }
     [Table("CHARITY_FUND", "REFERENCE")] public class CharityFund : SDOObject { }
     [Table("PRICE_LIST", "REFERENCE")] public class PriceListRecord : SDOObject { }
     [Table("PRICE", "STOCK_CODE")] public class PriceRecord : SDOObject { }
     [Table("DOCUMENT_LINK", "RECORD_NUMBER")] public class DocumentLink : SDOObject { }
-    [Table("PROJECT", "REFERENCE")] public class Project : SDOObject { }
-    [Table("PROJECT_COST_CODE", "REFERENCE")] public class ProjectCostCode : SDOObject { }
+
+    /// <summary>An item line: its text, and the project and cost code it is charged to.</summary>
+    public abstract class ItemLine : SDOObject
+    {
+        public string Text { get { return Get("TEXT") as string; } set { Set("TEXT", value); } }
+        public object Project { get { return null; } set { Set("PROJECT_ID", (value as Project)?.ProjectID); } }
+        public object CostCode { get { return null; } set { Set("COST_CODE_ID", (value as ProjectCostCode)?.CostCodeID); } }
+    }
 
     /// <summary>A header whose item lines are the rows of another table that carry its number.</summary>
     public abstract class LinkedRecord<TItem> : SDOObject where TItem : SDOObject, new()
@@ -43,13 +87,13 @@ namespace SageDataObject120
 
     [Table("INVOICE", "INVOICE_NUMBER")] public class InvoiceRecord : LinkedRecord<InvoiceItem> { }
     [Table("INVOICE", "INVOICE_NUMBER")] public class InvoiceData : LinkedRecord<InvoiceItem> { }
-    [Table("INVOICE_ITEM", "ITEM_NUMBER")] public class InvoiceItem : SDOObject { }
+    [Table("INVOICE_ITEM", "ITEM_NUMBER")] public class InvoiceItem : ItemLine { }
     [Table("SALES_ORDER", "ORDER_NUMBER")] public class SopRecord : LinkedRecord<SopItem> { }
     [Table("SALES_ORDER", "ORDER_NUMBER")] public class SopData : LinkedRecord<SopItem> { }
-    [Table("SOP_ITEM", "ITEM_NUMBER")] public class SopItem : SDOObject { }
+    [Table("SOP_ITEM", "ITEM_NUMBER")] public class SopItem : ItemLine { }
     [Table("PURCHASE_ORDER", "ORDER_NUMBER")] public class PopRecord : LinkedRecord<PopItem> { }
     [Table("PURCHASE_ORDER", "ORDER_NUMBER")] public class PopData : LinkedRecord<PopItem> { }
-    [Table("POP_ITEM", "ITEM_NUMBER")] public class PopItem : SDOObject { }
+    [Table("POP_ITEM", "ITEM_NUMBER")] public class PopItem : ItemLine { }
     [Table("AUDIT_HEADER", "HEADER_NUMBER")] public class HeaderData : LinkedRecord<SplitData> { }
-    [Table("AUDIT_SPLIT", "TRAN_NUMBER")] public class SplitData : SDOObject { }
+    [Table("AUDIT_SPLIT", "TRAN_NUMBER")] public class SplitData : ItemLine { }
 }

@@ -130,7 +130,7 @@ namespace SageDataObject120
         #region Records
 
         /// <summary>Finds the record whose key field holds the value set in the key field.</summary>
-        public bool Find(bool partial)
+        public bool Find(bool partial = false)
         {
             object wanted = Get(Key);
             foreach (var row in Store.Select(Table))
@@ -244,6 +244,34 @@ namespace SageDataObject120
         }
 
         #endregion
+
+        /// <summary>Opening and closing files is for the real data files; the store is always open.</summary>
+        public bool Open(OpenMode mode)
+        {
+            return true;
+        }
+
+        public void Close()
+        {
+        }
+
+        /// <summary>Drops the changes of the record being added or edited.</summary>
+        public void CancelUpdate()
+        {
+            _editing = false;
+            if (_recordNumber != null)
+            {
+                Load(_recordNumber.Value);
+            }
+        }
+
+        /// <summary>Moves to the record at this position (from 1) in the table.</summary>
+        public bool Move(int position)
+        {
+            _cursor = Scope();
+            _position = position - 1;
+            return _position >= 0 && _position < _cursor.Count && Load(_cursor[_position]);
+        }
 
         #region Data objects
 

@@ -104,6 +104,7 @@ namespace ShopifyApi
         {
             Store.Clear();
             Uploads.Clear();
+            _orderNumber = 1000;
             lock (Requests) Requests.Clear();
             Store.Add("shop", new JObject
             {
@@ -214,7 +215,7 @@ namespace ShopifyApi
             }
             var limit = Math.Min(int.Parse(request.Query["limit"] ?? "50"), 250);
             var matched = records.Where(r => Matches(r, query) && (filter == null || filter(r, query)));
-            var all = (newestFirst ? matched.OrderByDescending(r => (long)r["id"]) : matched.OrderBy(r => (long)r["id"])).ToList();
+            var all = (newestFirst ? matched.OrderByDescending(r => (long?)r["id"]) : matched.OrderBy(r => (long?)r["id"])).ToList();
             var response = StandInResponse.Json(new JObject { [key] = new JArray(all.Skip(offset).Take(limit).Select(r => Fields(r, query["fields"]))) });
             var links = new List<string>();
             if (offset + limit < all.Count) links.Add(Link(request, query, offset + limit, limit, "next"));
@@ -280,8 +281,8 @@ namespace ShopifyApi
         private static bool OrderFilter(JObject order, NameValueCollection query)
         {
             var status = query["status"] ?? "open";
-            var closed = order["closed_at"]?.Type > JTokenType.Null;
-            var cancelled = order["cancelled_at"]?.Type > JTokenType.Null;
+            var closed = IsSet(order["closed_at"]);
+            var cancelled = IsSet(order["cancelled_at"]);
             if (status == "open" && (closed || cancelled) || status == "closed" && !closed || status == "cancelled" && !cancelled) return false;
             var financial = query["financial_status"];
             var paid = (string)order["financial_status"];
@@ -299,13 +300,13 @@ namespace ShopifyApi
 
         private static bool CheckoutFilter(JObject checkout, NameValueCollection query)
         {
-            var completed = checkout["completed_at"]?.Type > JTokenType.Null;
+            var completed = IsSet(checkout["completed_at"]);
             return (query["status"] ?? "open") == "open" ? !completed : completed;
         }
 
         private static bool ProductFilter(JObject product, NameValueCollection query)
         {
-            var published = product["published_at"]?.Type > JTokenType.Null;
+            var published = IsSet(product["published_at"]);
             return query["published_status"] == "published" ? published : query["published_status"] == "unpublished" ? !published : true;
         }
 
@@ -685,9 +686,11 @@ namespace ShopifyApi
 
         private static StandInResponse Invalid(string field, string message) => StandInResponse.Json(new JObject { ["errors"] = new JObject { [field] = new JArray(message) } }, 422);
 
-        private static DateTimeOffset? Date(JToken value) => value == null || value.Type == JTokenType.Null ? (DateTimeOffset?)null : DateTimeOffset.Parse((string)value, CultureInfo.InvariantCulture);
+        private static bool IsSet(JToken value) => value != null && value.Type != JTokenType.Null;
 
-        private static decimal Amount(JToken value) => value == null || value.Type == JTokenType.Null ? 0 : decimal.Parse((string)value, CultureInfo.InvariantCulture);
+        private static DateTimeOffset? Date(JToken value) => !IsSet(value) ? (DateTimeOffset?)null : DateTimeOffset.Parse((string)value, CultureInfo.InvariantCulture);
+
+        private static decimal Amount(JToken value) => !IsSet(value) ? 0 : decimal.Parse((string)value, CultureInfo.InvariantCulture);
 
         private static string Money(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 

@@ -79,7 +79,7 @@ namespace Quaberia.Internet.Ftp.Tests
             var run = WorkflowHost.SaveAndRun("ftp-download", null, Download("a.csv", "a.csv"), Download("b.csv", "b.csv"), Download("c.csv", "c.csv"), keep);
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.SuccessNoData }, tasks.Select(t => t.LastResult));
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.SuccessNoData }, tasks.Select(t => t.LastResult).ToArray());
             Assert.Equal("1,apple\n", File.ReadAllText(Path.Combine(local, "a.csv")));
             Assert.Equal("2,pear\n", File.ReadAllText(Path.Combine(local, "b.csv")));
             Assert.Equal("kept", File.ReadAllText(kept));
@@ -99,7 +99,7 @@ namespace Quaberia.Internet.Ftp.Tests
                 new FtpDelete { Directory = folder, Filename = "c.txt" });
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.Fail }, tasks.Select(t => t.LastResult));
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.Fail }, tasks.Select(t => t.LastResult).ToArray());
             Assert.Equal(new[] { "c.txt" }, FtpServer.List(folder));
             Assert.Contains(run.Log.Errors, e => e.Contains("No connection to an FTP server has been selected"));
         }
@@ -118,7 +118,7 @@ namespace Quaberia.Internet.Ftp.Tests
                 new FtpListFiles { FtpConnectionPointer = connection, Directory = empty, OutputFile = FileValue("") });
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.SuccessNoData }, tasks.Select(t => t.LastResult));
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.SuccessNoData }, tasks.Select(t => t.LastResult).ToArray());
             var listed = Quaberia.Common.Serialization.SerializeStreamHelper.Deserialize<List<string>>(File.OpenRead(output));
             Assert.Equal(new[] { "a.xml", "sub/c.xml" }, listed.OrderBy(n => n));
             Assert.Equal(new[] { "a.xml", "b.txt" }, ((List<string>)run.Workflow.PreviousOutput.Value).OrderBy(n => n));
@@ -150,7 +150,7 @@ namespace Quaberia.Internet.Ftp.Tests
                 Rename("c.txt", "renamed.txt", false), Rename("missing.txt", "x.txt", true));
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.Fail }, tasks.Select(t => t.LastResult));
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.Fail }, tasks.Select(t => t.LastResult).ToArray());
             Assert.Equal(new[] { "c.txt", "old.txt", "renamed.txt" }, FtpServer.List(folder));
             Assert.Equal("b", FtpServer.Read(folder + "/old.txt"));
             Assert.Equal("a", FtpServer.Read(folder + "/renamed.txt"));

@@ -1,4 +1,4 @@
-// Starts the program (bin/Quaberia.exe) as users do, under the display the tests run in, and drives
+// Starts the program (bin/Quaberia.exe) as users do, each start on a display of its own, and drives
 // its windows with xdotool.
 using System;
 using System.Collections.Generic;
@@ -38,25 +38,29 @@ namespace Quaberia.Tests
             return new Restore(() => { if (previous == null) File.Delete(file); else File.WriteAllBytes(file, previous); });
         }
 
-        /// <summary>Points the program at a fresh working directory and starts bin/Quaberia.exe.</summary>
-        public static Process Start(params string[] args)
+        /// <summary>
+        /// Points the program at a fresh working directory and starts bin/Quaberia.exe on a display
+        /// of its own (xvfb-run), so that no other test's windows take its keyboard.
+        /// </summary>
+        public static Program Start(params string[] args)
         {
             var dataPath = Path.Combine(WorkflowHost.Init(), "start-" + Guid.NewGuid().ToString("N"));
             Quaberia.Core.Settings.Instance.DataPath = dataPath;
             var exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../bin/Quaberia.exe"));
-            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
+            var started = Path.Combine(WorkflowHost.NewFolder("display"), "started");
+            var command = "echo $DISPLAY $$ $XAUTHORITY > '" + started + "'; exec mono '" + exe + "'" + string.Concat(args.Select(a => " '" + a + "'"));
+            var info = new ProcessStartInfo("xvfb-run", "-a sh -c \"" + command + "\"") { UseShellExecute = false };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            var process = Process.Start(info);
-            process.OutputDataReceived += (s, e) => System.IO.File.AppendAllText("/tmp/q053/test.out", e.Data + "\n");
-            process.ErrorDataReceived += (s, e) => System.IO.File.AppendAllText("/tmp/q053/test.out", e.Data + "\n");
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            return process;
+            var program = new Program { Process = Process.Start(info) };
+            while (!File.Exists(started) || File.ReadAllText(started).Trim().Split(' ').Length < 3)
+            {
+                if (program.Process.WaitForExit(100)) throw new InvalidOperationException("xvfb-run ended before the program started.");
+            }
+            var parts = File.ReadAllText(started).Trim().Split(' ');
+            program.Display = parts[0];
+            program.Pid = int.Parse(parts[1]);
+            program.Authority = parts[2];
+            return program;
         }
 
         /// <summary>The log entries of the working directory the program last ran in, as "Type: Message".</summary>
@@ -77,21 +81,45 @@ namespace Quaberia.Tests
             }
         }
 
-        /// <summary>Runs xdotool and returns its first output line (a window id for a search), or null on timeout.</summary>
-        public static string Xdo(int timeoutSeconds, params string[] args)
+        public class Program : IDisposable
         {
-            var info = new ProcessStartInfo("xdotool", string.Join(" ", args)) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var process = Process.Start(info))
+            public Process Process { get; set; }
+            public string Display { get; set; }
+            public int Pid { get; set; }
+            public string Authority { get; set; }
+
+            /// <summary>Runs xdotool on the program's display; returns its first output line (a window id for a search), or null on timeout.</summary>
+            public string Xdo(int timeoutSeconds, params string[] args)
             {
-                var output = process.StandardOutput.ReadLineAsync();
-                if (!process.WaitForExit(timeoutSeconds * 1000))
+                var info = new ProcessStartInfo("xdotool", string.Join(" ", args)) { UseShellExecute = false, RedirectStandardOutput = true };
+                info.EnvironmentVariables["DISPLAY"] = Display;
+                info.EnvironmentVariables["XAUTHORITY"] = Authority;
+                using (var process = System.Diagnostics.Process.Start(info))
                 {
-                    process.Kill();
-                    System.IO.File.AppendAllText("/tmp/q053/test.out", "XDO " + string.Join(" ", args) + " TIMEOUT\n");
-                    return null;
+                    var output = process.StandardOutput.ReadLineAsync();
+                    if (!process.WaitForExit(timeoutSeconds * 1000))
+                    {
+                        process.Kill();
+                        return null;
+                    }
+                    return output.Result;
                 }
-                System.IO.File.AppendAllText("/tmp/q053/test.out", "XDO " + string.Join(" ", args) + " -> " + output.Result + "\n");
-                return output.Result;
+            }
+
+            /// <summary>Waits for the program, and xvfb-run after it, to end.</summary>
+            public bool WaitForExit(int seconds)
+            {
+                return Process.WaitForExit(seconds * 1000);
+            }
+
+            public void Dispose()
+            {
+                if (!Process.HasExited)
+                {
+                    try { System.Diagnostics.Process.GetProcessById(Pid).Kill(); } catch (ArgumentException) { }
+                    Process.WaitForExit(10000);
+                }
+                Process.Dispose();
             }
         }
 

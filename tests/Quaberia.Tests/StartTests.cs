@@ -17,41 +17,29 @@ namespace Quaberia.Tests
             using (ProgramStart.WriteUser(ProgramStart.UsersFolder, "admin", "secret"))
             using (var program = ProgramStart.Start())
             {
-                try
-                {
-                    var login = ProgramStart.Xdo(120, "search", "--sync", "--name", "'Quaberia Workflow - Login'");
-                    Assert.NotNull(login);
-                    System.Threading.Thread.Sleep(1000);
-                    ProgramStart.Xdo(10, "windowfocus", "--sync", login);
-                    ProgramStart.Xdo(10, "getwindowfocus");
-                    ProgramStart.Xdo(10, "type", "--delay", "50", "admin");
-                    ProgramStart.Xdo(10, "getwindowfocus");
-                    ProgramStart.Xdo(10, "key", "Tab");
-                    ProgramStart.Xdo(10, "type", "--delay", "50", "wrong");
-                    ProgramStart.Xdo(10, "key", "Return");
-                    System.Threading.Thread.Sleep(2000);
-                    System.Diagnostics.Process.Start("import", "-window root /tmp/q053/shot1.png").WaitForExit();
-                    Assert.False(program.HasExited);
-                    Assert.Equal(login, ProgramStart.Xdo(10, "search", "--name", "'Quaberia Workflow - Login'"));
+                var login = program.Xdo(120, "search", "--sync", "--name", "'Quaberia Workflow - Login'");
+                Assert.NotNull(login);
+                System.Threading.Thread.Sleep(1000);
+                program.Xdo(10, "windowfocus", "--sync", login);
+                program.Xdo(10, "type", "--delay", "50", "admin");
+                program.Xdo(10, "key", "Tab");
+                program.Xdo(10, "type", "--delay", "50", "wrong");
+                program.Xdo(10, "key", "Return");
+                System.Threading.Thread.Sleep(2000);
+                Assert.False(program.Process.HasExited);
+                Assert.Equal(login, program.Xdo(10, "search", "--name", "'Quaberia Workflow - Login'"));
 
-                    // The refused password is selected, so typing replaces it.
-                    ProgramStart.Xdo(10, "type", "--delay", "50", "secret");
-                    ProgramStart.Xdo(10, "key", "Return");
-                    System.Threading.Thread.Sleep(5000);
-                    System.Diagnostics.Process.Start("import", "-window root /tmp/q053/shot.png").WaitForExit();
-                    var licence = ProgramStart.Xdo(10, "search", "--sync", "--name", "'Quaberia Licensing'");
-                    Assert.NotNull(licence);
-                    Assert.Null(ProgramStart.Xdo(1, "search", "--name", "'Quaberia Workflow - Login'"));
-                    // The splash stays open while its start-up steps show the licence message.
-                    Assert.NotNull(ProgramStart.Xdo(5, "search", "--name", "'^Quaberia Workflow$'"));
-                    ProgramStart.Xdo(10, "windowfocus", "--sync", licence);
-                    ProgramStart.Xdo(10, "key", "Return");
-                    Assert.True(program.WaitForExit(60000));
-                }
-                finally
-                {
-                    if (!program.HasExited) program.Kill();
-                }
+                // The refused password is selected, so typing replaces it.
+                program.Xdo(10, "type", "--delay", "50", "secret");
+                program.Xdo(10, "key", "Return");
+                var licence = program.Xdo(180, "search", "--sync", "--name", "'Quaberia Licensing'");
+                Assert.NotNull(licence);
+                Assert.Null(program.Xdo(1, "search", "--name", "'Quaberia Workflow - Login'"));
+                // The splash stays open while its start-up steps show the licence message.
+                Assert.NotNull(program.Xdo(5, "search", "--name", "'^Quaberia Workflow$'"));
+                program.Xdo(10, "windowfocus", "--sync", licence);
+                program.Xdo(10, "key", "Return");
+                Assert.True(program.WaitForExit(60));
             }
 
             Assert.Contains("Error: Application not licensed: Invalid License.", ProgramStart.LogEntries());
@@ -97,7 +85,7 @@ namespace Quaberia.Tests
 
             using (var program = ProgramStart.Start("/r", workflow))
             {
-                Assert.True(program.WaitForExit(180000));
+                Assert.True(program.WaitForExit(180));
             }
 
             var entries = ProgramStart.LogEntries();

@@ -32,6 +32,9 @@ namespace Quaberia.UI.Tests
         public DesignerHost(string openFile = "")
         {
             WorkflowHost.Init();
+            // The designer runs from the program folder, where the catalogue's task assemblies are.
+            AppDomain.CurrentDomain.AssemblyResolve -= FromProgramFolder;
+            AppDomain.CurrentDomain.AssemblyResolve += FromProgramFolder;
             RunTime.UpdateDatabaseSettings();
             RunTime.CreateLogDatabase(out var created);
             var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
@@ -45,6 +48,12 @@ namespace Quaberia.UI.Tests
             Designer = new Designer(openFile, Log, Reporting);
             Designer.Show();
             Application.DoEvents();
+        }
+
+        private static Assembly FromProgramFolder(object sender, ResolveEventArgs args)
+        {
+            var file = Path.Combine(WorkflowHost.ProgramFolder, new AssemblyName(args.Name).Name + ".dll");
+            return File.Exists(file) ? Assembly.LoadFrom(file) : null;
         }
 
         /// <summary>Logs in as the admin user of a users.dta written as UserManager.Save does; the previous file is put back.</summary>
@@ -89,7 +98,7 @@ namespace Quaberia.UI.Tests
 
         private static IEnumerable<ToolStripItem> MenuItems(ToolStripItemCollection items)
         {
-            foreach (ToolStripItem item in items)
+            foreach (var item in items.Cast<ToolStripItem>().ToList())
             {
                 yield return item;
                 if (item is ToolStripMenuItem menu)
@@ -126,7 +135,7 @@ namespace Quaberia.UI.Tests
 
     /// <summary>
     /// While alive, answers the modal dialogs that open: a handler given for a form type acts on it
-    /// (once per form), message boxes are answered with Yes/OK (or No) and their text recorded,
+    /// (once per form, after it is shown: Mono's Form.shown_raised), message boxes are answered with Yes/OK (or No) and their text recorded,
     /// file dialogs get the file name typed in and are confirmed.
     /// </summary>
     public sealed class DialogAnswerer : IDisposable
@@ -170,12 +179,14 @@ namespace Quaberia.UI.Tests
                     var nameLabel = DesignerHost.Find<Label>(form).First(l => l.Text == "File name:");
                     var box = DesignerHost.Find<ComboBox>(form).OrderBy(c => Math.Abs(c.Top - nameLabel.Top)).First();
                     box.Text = FileNames.Dequeue();
-                    DesignerHost.Find<Button>(form).First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                    var confirm = DesignerHost.Find<Button>(form).First(b => b.Text == "Save" || b.Text == "Open");
+                    form.BeginInvoke(new Action(confirm.PerformClick));
                 }
-                else if (_handlers.TryGetValue(form.GetType(), out var handler) && form.Modal)
+                else if (_handlers.TryGetValue(form.GetType(), out var handler) && form.Modal && (bool)typeof(Form).GetField("shown_raised", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form))
                 {
                     _handled.Add(form);
-                    handler(form);
+                    // Posted, so the timer goes on answering the dialogs that the handler's clicks open.
+                    form.BeginInvoke(new Action(() => handler(form)));
                 }
             }
         }

@@ -82,7 +82,8 @@ namespace Quaberia.UI.Tests
             var folder = WorkflowHost.NewFolder("backup");
             var path = SaveReplaceWorkflow("Backed up", folder);
             var original = File.ReadAllText(path);
-            var zip = Path.Combine(folder, "workflows.zip");
+            // Outside the working directory, which the backup reads.
+            var zip = Path.Combine(Path.GetTempPath(), "quaberia-backup-" + Guid.NewGuid().ToString("N") + ".zip");
 
             using (var host = new DesignerHost())
             {
@@ -102,18 +103,49 @@ namespace Quaberia.UI.Tests
                     Assert.NotNull(archive.GetEntry("BackupInfo.xml"));
                 }
 
-                File.WriteAllText(path, "damaged");
+            }
+
+            // As the form does in its own domain, the databases of this one are closed before their files are replaced.
+            Quaberia.Core.Database.DatabaseConnectionManager.Instance.CloseAllConnections();
+            File.WriteAllText(path, "damaged");
+            var domain = AppDomain.CreateDomain("restore", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var restorer = (Restorer)domain.CreateInstanceAndUnwrap(typeof(Restorer).Assembly.FullName, typeof(Restorer).FullName);
+                var messages = restorer.Restore(zip, WorkflowHost.Init());
+                Assert.Contains(messages, m => m.StartsWith("Existing workflows and data files will be overwritten"));
+                Assert.Contains("Successfully restored data from the backup file. Quaberia will now restart.", messages);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+            Assert.Equal(original, File.ReadAllText(path));
+        }
+
+        /// <summary>
+        /// Runs the restore form in a domain of its own: after a restore the form restarts the
+        /// program, which Mono refuses where there is no entry assembly (as here) instead of
+        /// ending the test run.
+        /// </summary>
+        public class Restorer : MarshalByRefObject
+        {
+            public string[] Restore(string zip, string workingDirectory)
+            {
+                Assert.Null(System.Reflection.Assembly.GetEntryAssembly());
+                // As the program's startup does in this new domain.
+                Quaberia.Core.Settings.Instance.DataPath = workingDirectory;
+                Quaberia.Core.RunTime.SetWorkingDirectory();
                 using (var answers = new DialogAnswerer().On<BackupRestoreForm>(f =>
                 {
                     DesignerHost.Field<TextBox>(f, "txtFile").Text = zip;
                     DesignerHost.Field<Button>(f, "btnOk").PerformClick();
                 }))
+                using (var form = new BackupRestoreForm(false))
                 {
-                    host.Click("restore");
-                    Assert.Contains(answers.Messages, m => m.StartsWith("Existing workflows and data files will be overwritten"));
-                    Assert.Contains("Successfully restored data from the backup file. Quaberia will now restart.", answers.Messages);
+                    form.ShowDialog();
+                    return answers.Messages.ToArray();
                 }
-                Assert.Equal(original, File.ReadAllText(path));
             }
         }
 

@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 using Quaberia.Core.Extensions;
 using System.Xml.Serialization;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Responses;
 using Quaberia.Core.Objects;
 
 namespace Quaberia.Ecommerce.WooCommerce.ApiClient

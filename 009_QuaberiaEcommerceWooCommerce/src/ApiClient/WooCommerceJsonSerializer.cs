@@ -118,7 +118,7 @@ namespace Quaberia.Ecommerce.WooCommerce.ApiClient
 				string[] pathParts = errorArgs.ErrorContext.Path.Split('.');
 				if (pathParts.Length > 1 && pathParts[pathParts.Length - 2].Contains("meta"))
 				{
-					if(Core.RunTime.CanLog) Core.RunTime.ActiveWorkflow.Log.Debug(string.Format("Failed to parse the meta data field {0}: {1}", pathParts[pathParts.Length - 2], errorArgs.ErrorContext.Error.Message), LogLevelEnum.Verbose);
+					if(Core.RunTime.CanLog) Core.RunTime.ActiveWorkflow.Log.Debug(string.Format("Failed to parse the meta data field {0}: {1}", pathParts[pathParts.Length - 2], errorArgs.ErrorContext.Error.Message), LogLevelEnum.Task);
 					errorArgs.ErrorContext.Handled = true;
 				}
 			}

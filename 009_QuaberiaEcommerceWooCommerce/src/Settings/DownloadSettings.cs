@@ -1,5 +1,4 @@
 using System;
-using Quaberia.Core.Export.Settings;
 using System.ComponentModel;
 
 namespace Quaberia.Ecommerce.WooCommerce.Settings

@@ -35,8 +35,8 @@ namespace Quaberia.Sage.Payroll.Objects
         public override bool TestConnection(out string errorMsg)
         {
             var result = false;
-            var guid = new Guid("653BE2FF-98AA-48EA-8800-085C896E9946");
-            var connection = (PAYSDOLib.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(guid));
+            // Created as the tasks create it: the class of CLSID 653BE2FF-98AA-48EA-8800-085C896E9946.
+            var connection = new PAYSDOLib.Connection();
             errorMsg = string.Empty;
 
             var datapath = DataPath;

@@ -232,7 +232,7 @@ namespace WeltaFen.Sage50.Helpers
 
 			//	Attempt to get the account reference from my mapping
 			if (System.String.IsNullOrEmpty(AccRef) && !string.IsNullOrEmpty(customer.Id))
-				AccRef = Truth.GetInternalId(customer, customer.Id, profile);
+				AccRef = Quaberia.Core.RunTime.Truth.GetInternalId(customer, customer.Id, profile);
 
 			// Match account on the minimal fields specified
 			if (System.String.IsNullOrEmpty(AccRef) && matchFields.Count > 0)
@@ -275,7 +275,7 @@ namespace WeltaFen.Sage50.Helpers
 				AccRef = GenerateCustomerAccountRef(ws, companyName, accountReferenceGenerationSettings, customer.Id);
 
 				if (!string.IsNullOrEmpty(customer.Id))
-					Truth.InsertRecord(customer, AccRef, customer.Id, profile);
+					Quaberia.Core.RunTime.Truth.InsertRecord(customer, AccRef, customer.Id, profile);
 			}
 
 			return AccRef;
@@ -294,11 +294,11 @@ namespace WeltaFen.Sage50.Helpers
 
 			switch (accountReferenceConvention)
 			{
-				case GenerateAccountReferenceConventionTypeEnum.CompanyName:
+				case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseFullname:
 					prefix = customer.GetCompanyName();
 					break;
 
-				case GenerateAccountReferenceConventionTypeEnum.CompanyNameElseNames:
+				case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseForenameSurname:
 					// The company name is used only when it differs from the invoice contact's
 					// full name. This avoids basing the code on a person's name entered as a
 					// company.
@@ -313,7 +313,7 @@ namespace WeltaFen.Sage50.Helpers
 					}
 					break;
 
-				case GenerateAccountReferenceConventionTypeEnum.CompanyNameElseNamesReversed:
+				case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseSurnameFullname:
 					if (!string.IsNullOrEmpty(customer.CompanyName) && customer.CompanyName != contactName)
 					{
 						prefix = customer.CompanyName;
@@ -325,11 +325,11 @@ namespace WeltaFen.Sage50.Helpers
 					}
 					break;
 
-				case GenerateAccountReferenceConventionTypeEnum.Names:
+				case GenerateAccountReferenceConventionTypeEnum.ForenameSurname:
 					prefix = String.Join(" ", customer.CustomerInvoiceAddress.Forename, customer.CustomerInvoiceAddress.Surname);
 					break;
 
-				case GenerateAccountReferenceConventionTypeEnum.NamesReversed:
+				case GenerateAccountReferenceConventionTypeEnum.SurnameForename:
 					prefix = String.Join(" ", customer.CustomerInvoiceAddress.Surname, customer.CustomerInvoiceAddress.Forename);
 					break;
 			}
@@ -1045,7 +1045,7 @@ namespace WeltaFen.Sage50.Helpers
 
 			// If we don't have an account reference from the input, try resolving the Quaberia ID via Truth
 			if (!string.IsNullOrEmpty(id))
-				accountReference = Truth.GetInternalId(new Customer(), id, profile);
+				accountReference = Quaberia.Core.RunTime.Truth.GetInternalId(new Customer(), id, profile);
 
 			return accountReference;
 		}

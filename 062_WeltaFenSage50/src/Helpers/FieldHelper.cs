@@ -290,9 +290,9 @@ namespace WeltaFen.Sage50.Helpers
         /// Each custom field name must match a field in the collection; unknown names are logged by
         /// SetField and skipped.
         /// </summary>
-        public static void SetCustomFields(this Fields fields, Objects.CustomFieldCollection customFields)
+        public static void SetCustomFields(this Fields fields, WeltaFen.Objects.CustomFieldCollection customFields)
         {
-            foreach (Objects.CustomField customField in customFields)
+            foreach (WeltaFen.Objects.CustomField customField in customFields)
             {
                 fields.SetField(customField.Name, customField.Value);
             }

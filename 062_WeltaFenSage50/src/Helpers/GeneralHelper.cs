@@ -10,6 +10,7 @@ using System.Xml;
 using Quaberia.Core.Helpers;
 using Quaberia.Sage.Sage50.Objects;
 using SageDataObject120;
+using Country = SageDataObject120.Country;
 using WeltaFen.Objects;
 using Microsoft.VisualBasic;
 using static Quaberia.Sage.Sage50.Objects.Sage50Company;
@@ -429,7 +430,7 @@ namespace WeltaFen.Sage50.Helpers
             if (company.MajorVersion > 27 || (company.MajorVersion == 27 && fields != null && fields.LookupField("OSS_REPORTING_TYPE") != null))
             {
                 string query = "SELECT TAX_CODE_ID FROM TAX_CODE WHERE OSSIOSS_CODE = 1";
-                foreach (DataRow dataRow in company.DbConnection.GetDataTable(query).Rows)
+                foreach (DataRow dataRow in DatabaseHelper.GetDataTable(company.DbConnection, query).Rows)
                 {
                     taxCodes.Add(Int32.Parse(dataRow["TAX_CODE_ID"].ToString()));
                 }

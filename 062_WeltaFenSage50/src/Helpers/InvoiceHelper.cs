@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using SageDataObject120;
+using InvoiceType = WeltaFen.Objects.InvoiceType;
 using WeltaFen.Objects;
 using System.Data;
 using Quaberia.Core.Interfaces;

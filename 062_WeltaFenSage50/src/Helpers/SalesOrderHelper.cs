@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using WeltaFen.Objects;
 using SageDataObject120;
+using InvoiceType = WeltaFen.Objects.InvoiceType;
 using System.Runtime.InteropServices;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;

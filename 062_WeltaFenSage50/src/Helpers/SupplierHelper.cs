@@ -68,11 +68,11 @@ namespace WeltaFen.Sage50.Helpers
             switch (accountReferenceConvention)
             {
 
-                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Company_Name_If_Present_Else_Contact_FirstName_Then_Surname:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseFullname:
                     accRef = supplier.GetCompanyName();
                     break;
 
-                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_FirstName_Then_Surname__Unless_Missing__In_Which_Case_Company_Name_Is_Used:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseForenameSurname:
                     // A CompanyName equal to the invoice address FullName is taken to be the
                     // contact's own name, so the forename and surname are used instead.
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != companyName)
@@ -82,7 +82,7 @@ namespace WeltaFen.Sage50.Helpers
 
                     break;
 
-                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_Surname_Then_FirstName__Unless_Missing_In_Which_Case_Company_Name_Is_Used:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseSurnameFullname:
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != companyName)
                         accRef = supplier.CompanyName;
                     else
@@ -90,11 +90,11 @@ namespace WeltaFen.Sage50.Helpers
 
                     break;
 
-                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_FirstName_Then_Surname:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.ForenameSurname:
                     accRef = string.Join(" ", new string[] { supplier.SupplierInvoiceAddress.Forename, supplier.SupplierInvoiceAddress.Surname });
                     break;
 
-                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.Contact_Surname_Then_Forename:
+                case Quaberia.Core.Objects.GenerateAccountReferenceConventionTypeEnum.SurnameForename:
                     accRef = string.Join(" ", new string[] { supplier.SupplierInvoiceAddress.Surname, supplier.SupplierInvoiceAddress.Forename });
                     break;
 

@@ -363,7 +363,7 @@ namespace WeltaFen.Sage50.Helpers
                         // A journal line accepts either a bank account or a nominal code as its
                         // account. The error message comes from the nominal check, because that is
                         // the last check that failed.
-                        if (!BankHelper.IsValidBank(ws, transaction.AccountReference) && !GeneralHelper.IsValidNominal(ws, transaction.AccountReference, out message, reportError: true))
+                        if (!BankHelper.IsValidBank(ws, transaction.AccountReference) && !GeneralHelper.IsValidNominal(ws, transaction.AccountReference, out message))
                         {
                             result = false;
                             transaction.Errors.Add(new Error("Validation", message));
@@ -1015,7 +1015,7 @@ namespace WeltaFen.Sage50.Helpers
         /// </summary>
         public static WeltaFen.Sage50.Objects.TransactionAllocationResult AllocatePayment(SDOEngine engine, WorkSpace ws, TransactionPost post, HeaderData debitHeader, SplitData debitSplit, int debitSplitNo, int creditSplitNo, ref double grossCreditAmount, int majorVersion, out double allocatedAmount, bool flipDebitAndCredit = false)
         {
-            var result = new Connect.Sage50.Objects.TransactionAllocationResult { Result = Connect.Sage50.Objects.TransactionAllocationResultEnum.NothingToAllocate };
+            var result = new Sage50.Objects.TransactionAllocationResult { Result = Sage50.Objects.TransactionAllocationResultEnum.NothingToAllocate };
             allocatedAmount = 0;
 
             double net = 0;
@@ -1063,14 +1063,14 @@ namespace WeltaFen.Sage50.Helpers
 
                 if (post.AllocatePayment(debitSplitNo, creditSplitNo, baseAmount, DateTime.Now))
                 {
-                    result.Result = Connect.Sage50.Objects.TransactionAllocationResultEnum.SuccessfullyAllocated;
+                    result.Result = Sage50.Objects.TransactionAllocationResultEnum.SuccessfullyAllocated;
                     result.Message = string.Format("Successfully allocated {0} {1} ({2} {3}) from {4} against {5}.", grossDebitAmount, CurrencyHelper.CurrencyNumberToIso(ws, currency), baseAmount, CurrencyHelper.GetBaseCurrencyIsoCode(ws), creditSplitNo, debitSplitNo);
                     grossCreditAmount = Math.Round(grossCreditAmount - grossDebitAmount, 2);
                 }
                 else
                 {
                     string errorText = ((ISDOError)engine.LastError).Text;
-                    result.Result = Connect.Sage50.Objects.TransactionAllocationResultEnum.FailedToAllocate;
+                    result.Result = Sage50.Objects.TransactionAllocationResultEnum.FailedToAllocate;
                     result.Message = string.Format("Failed to allocate {0} {1} ({2} {3}) from {4} against {5}: {6}.", grossDebitAmount, CurrencyHelper.CurrencyNumberToIso(ws, currency), baseAmount, CurrencyHelper.GetBaseCurrencyIsoCode(ws), creditSplitNo, debitSplitNo, errorText);
                 }
             }

@@ -16,8 +16,12 @@ namespace Quaberia.Core.Objects
         private const string KeyElement = "key";
         private const string ValueElement = "value";
 
-        private static readonly XmlSerializer KeySerializer = new XmlSerializer(typeof(TKey));
-        private static readonly XmlSerializer ValueSerializer = new XmlSerializer(typeof(TValue));
+        // Made on first use, so that a dictionary of values XmlSerializer cannot write (e.g. JToken,
+        // kept out of the XML with XmlIgnore) can still be created and used as a dictionary.
+        private static XmlSerializer _keySerializer;
+        private static XmlSerializer _valueSerializer;
+        private static XmlSerializer KeySerializer => _keySerializer ?? (_keySerializer = new XmlSerializer(typeof(TKey)));
+        private static XmlSerializer ValueSerializer => _valueSerializer ?? (_valueSerializer = new XmlSerializer(typeof(TValue)));
 
         public static bool IsNullOrEmpty(SerializableDictionary<TKey, TValue> dictionary)
         {

@@ -6,7 +6,7 @@ using Quaberia.CRM.HubSpot.Model;
 using Quaberia.CRM.HubSpot.Objects;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 
 namespace Quaberia.CRM.HubSpot.DynamicOptionProviders
 {

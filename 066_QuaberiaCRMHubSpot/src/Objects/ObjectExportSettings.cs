@@ -64,7 +64,7 @@ namespace Quaberia.CRM.HubSpot.Objects
 		{
 			// A new entry starts as Contact with all properties and no associations.
 			Associations = new List<ObjectExportSettings>();
-			ObjectType = new QuaberiaObject(QuaberiaObjectType.Contact);
+			ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue, Consts.Default.ContactsDataType);
 			Properties = new PropertyExportSettings();
 		}
 

@@ -56,7 +56,7 @@ namespace Quaberia.CRM.HubSpot.Objects
                 {
                     if (RunTime.CanLog)
                     {
-                        RunTime.ActiveWorkflow.Log.Debug($"Waiting {waitTime.TotalSeconds} seconds to prevent the next search request being throttled by the HubSpot API", LogLevelEnum.Extended);
+                        RunTime.ActiveWorkflow.Log.Debug($"Waiting {waitTime.TotalSeconds} seconds to prevent the next search request being throttled by the HubSpot API", LogLevelEnum.Task);
                     }
                     Thread.Sleep(waitTime);
                 }
@@ -70,7 +70,7 @@ namespace Quaberia.CRM.HubSpot.Objects
                 {
                     if (RunTime.CanLog)
                     {
-                        RunTime.ActiveWorkflow.Log.Debug($"Waiting {waitTime.TotalSeconds} seconds to prevent the next request being throttled by the HubSpot API", LogLevelEnum.Extended);
+                        RunTime.ActiveWorkflow.Log.Debug($"Waiting {waitTime.TotalSeconds} seconds to prevent the next request being throttled by the HubSpot API", LogLevelEnum.Task);
                     }
                     Thread.Sleep(waitTime);
                 }
@@ -95,7 +95,7 @@ namespace Quaberia.CRM.HubSpot.Objects
             {
                 if (RunTime.CanLog)
                 {
-                    RunTime.ActiveWorkflow.Log.Debug("A request to the HubSpot API was throttled", LogLevelEnum.Extended);
+                    RunTime.ActiveWorkflow.Log.Debug("A request to the HubSpot API was throttled", LogLevelEnum.Task);
                 }
                 status = ThrottlingStatusEnum.Retry;
 

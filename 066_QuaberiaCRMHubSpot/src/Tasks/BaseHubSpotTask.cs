@@ -80,13 +80,13 @@ namespace Quaberia.CRM.HubSpot.Tasks
                     {
                         // A failed connect without an exception is reported as a connection
                         // failure, with no email report.
-                        LastResult = ResultCode.ConnectionFailed;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "HubSpot"));
-                    LastResult = ResultCode.ConfigurationError;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
@@ -95,12 +95,12 @@ namespace Quaberia.CRM.HubSpot.Tasks
                 // Only connection exceptions trigger the failure report; any other error is
                 // recorded as a configuration error.
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.ConnectionFailed;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.ConfigurationError;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -87,7 +87,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
         public ExportObjects()
         {
             Name = "Export Objects";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "hubspot_export_objects.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "hubspot_export_objects.xml");
             ExportSettings = new ExportSettings();
             FilterGroups = new List<FilterGroup>();
             ObjectSettings = new ObjectExportSettings();

@@ -16,6 +16,7 @@ using Quaberia.CRM.HubSpot;
 using Quaberia.CRM.HubSpot.Api.Objects;
 using Quaberia.CRM.HubSpot.Model;
 using Quaberia.CRM.HubSpot.Helpers;
+using Error = Quaberia.CRM.HubSpot.Model.Error;
 
 namespace Quaberia.CRM.HubSpot.Tasks
 {
@@ -71,9 +72,9 @@ namespace Quaberia.CRM.HubSpot.Tasks
 		{
 			Name = "Import Objects";
 
-			InputFile = new QuaberiaObject(QuaberiaObjectType.File, "hubspot_import_objects.xml");
-			SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "hubspot_import_objects_success.xml");
-			FailFile = new QuaberiaObject(QuaberiaObjectType.File, "hubspot_import_objects_fail.xml");
+			InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "hubspot_import_objects.xml");
+			SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "hubspot_import_objects_success.xml");
+			FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "hubspot_import_objects_fail.xml");
 		}
 
 		#endregion
@@ -112,7 +113,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 							{
 								log.Error($"The ObjectType '{input.ObjectType}' was not found in HubSpot");
 
-								LastResult = ResultCode.Failed;
+								LastResult = ResultCode.Fail;
 
 								return new QuaberiaObject();
 							}
@@ -165,14 +166,14 @@ namespace Quaberia.CRM.HubSpot.Tasks
 						}
 						else
 						{
-							LastResult = ResultCode.NoData;
+							LastResult = ResultCode.SuccessNoData;
 						}
 					}
 					catch (Exception ex)
 					{
 						log.Error(ex);
 
-						LastResult = ResultCode.Failed;
+						LastResult = ResultCode.Fail;
 					}
 
 					// The output files are written even after an exception or cancellation.

@@ -34,7 +34,7 @@ namespace Quaberia.Ecommerce.Shopify.Helpers
                 }
                 else
                 {
-                    RunTime.Truth.InsertRecord(objectType, internalId, externalId, string.Empty, workflowId);
+                    RunTime.Truth.InsertRecord(objectType, internalId, externalId, string.Empty, workflowId, uniqueInternalId);
                 }
             }
             else if (RunTime.Truth.RecordExistsWithInternalId(objectType, internalId, workflowId))

@@ -126,7 +126,7 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Serialization
                 {
                     if (RunTime.CanLog)
                     {
-                        RunTime.ActiveWorkflow.Log.Debug($"Failed to parse the meta data field {paths[paths.Length - 2]}: {errorArgs.ErrorContext.Error.Message}", Core.Objects.LogLevelEnum.Full);
+                        RunTime.ActiveWorkflow.Log.Debug($"Failed to parse the meta data field {paths[paths.Length - 2]}: {errorArgs.ErrorContext.Error.Message}", Core.Objects.LogLevelEnum.Task);
                     }
                     errorArgs.ErrorContext.Handled = true;
                 }

@@ -72,6 +72,10 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
                         matchingProducts = results.ToArray();
                     }
                 }
+                catch (ConnectionException)
+                {
+                    throw;
+                }
                 catch (Exception ex)
                 {
                     throw new Exception(string.Format("An error occurred when trying to determine the id of the product with sku {0}", product.sku), ex);

@@ -14,6 +14,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.WooCommerceV3.Objects;
 using Quaberia.Ecommerce.WooCommerceV3.Serialization;
 using Quaberia.SAAS.WordPress;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
 {
@@ -54,12 +55,12 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
 
         public WooCommerceV3BaseDownload(string defaultOutputFileName)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.OFile, defaultOutputFileName);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFileName);
 
             PageSize = 20;
 
             DownloadSettings = new DownloadSettings();
-            RecordIds = new QuaberiaObject(QuaberiaObjectType.String);
+            RecordIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
 
@@ -171,7 +172,7 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
                 catch (Exception ex)
                 {
                     log.Error(ex);
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
 
                 // WriteEndDocument closes every element still open, including the list started by
@@ -249,10 +250,10 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
                     }
                     else
                     {
-                        Parent.Log.Debug(string.Format("Skipping record with ID {0}, it is not new or modified", record.id), LogLevelEnum.Full);
+                        Parent.Log.Debug(string.Format("Skipping record with ID {0}, it is not new or modified", record.id), LogLevelEnum.Task);
                         return false;
                     }
-                case ExportTypeEnum.Added:
+                case ExportTypeEnum.New:
                     if (record.date_created_gmt.HasValue
                         && record.date_created_gmt.Value > DownloadSettings.DateCreated.ToUniversalTime())
                     {
@@ -260,7 +261,7 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
                     }
                     else
                     {
-                        Parent.Log.Debug(string.Format("Skipping record with ID {0}, it is not new", record.id), LogLevelEnum.Full);
+                        Parent.Log.Debug(string.Format("Skipping record with ID {0}, it is not new", record.id), LogLevelEnum.Task);
                         return false;
                     }
                 case ExportTypeEnum.All:

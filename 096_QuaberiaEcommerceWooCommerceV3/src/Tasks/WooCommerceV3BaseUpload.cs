@@ -46,9 +46,9 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
 
         public WooCommerceV3BaseUpload(string defaultSuccessFile, string defaultFailFile)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.IFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.OFile, defaultSuccessFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.OFile, defaultFailFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultSuccessFile);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultFailFile);
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.SAAS.WordPress.Client.Objects;
 using Quaberia.SAAS.WordPress.Client;
 using RestSharp;

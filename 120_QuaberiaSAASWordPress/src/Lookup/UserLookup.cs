@@ -1,4 +1,3 @@
-using Quaberia.Core.RunTime;
 using Quaberia.SAAS.WordPress.Client;
 using Quaberia.SAAS.WordPress.Client.Objects;
 using RestSharp;

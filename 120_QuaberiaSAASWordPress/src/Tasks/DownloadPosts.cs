@@ -34,9 +34,9 @@ namespace Quaberia.SAAS.WordPress.Tasks
 		public DownloadPosts() : base("wordpress_export_posts.xml")
 		{
 			this.Name = "Export Posts";
-			this.Category = new QuaberiaObject(QuaberiaObjectType.String);
-			this.PostStatus = new QuaberiaObject(QuaberiaObjectType.String);
-			this.Tag = new QuaberiaObject(QuaberiaObjectType.String);
+			this.Category = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			this.PostStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			this.Tag = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		protected override void Initialize()

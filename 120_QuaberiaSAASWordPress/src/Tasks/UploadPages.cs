@@ -1,9 +1,4 @@
 using Quaberia.Common;
-using Quaberia.Common.Columns;
-using Quaberia.Common.Connections;
-using Quaberia.Common.Download;
-using Quaberia.Common.Tasks;
-using Quaberia.Common.Utilities;
 using Quaberia.Core.Attributes;
 using Quaberia.SAAS.WordPress.Client;
 using Quaberia.SAAS.WordPress.Client.Objects;

@@ -315,7 +315,7 @@ namespace Quaberia.UI.Panels
             // 
             this.cmbStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbStyle.Items.AddRange(new object[] {
-            "Light",
+            "Standard",
             "Dark"});
             this.cmbStyle.Name = "cmbStyle";
             this.cmbStyle.Size = new System.Drawing.Size(60, 25);
@@ -506,7 +506,7 @@ namespace Quaberia.UI.Panels
             this.cmbDisplayMode.ToolTipText = "Select the way the cards are displayed";
             this.cmbDisplayMode.Items.AddRange(new object[] {
             "Grid",
-            "Carousel"});
+            "Standard"});
             this.cmbDisplayMode.SelectedIndex = 0;
             this.cmbDisplayMode.SelectedIndexChanged += new System.EventHandler(this.cmbDisplayMode_SelectedIndexChanged);
             // 

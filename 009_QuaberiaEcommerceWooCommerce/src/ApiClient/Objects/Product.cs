@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Quaberia.Core.Objects;
-using Quaberia.Ecommerce.WooCommerce.ApiClient.Converter;
 using Quaberia.Ecommerce.WooCommerce.Extensions;
 
 namespace Quaberia.Ecommerce.WooCommerce.ApiClient.Objects

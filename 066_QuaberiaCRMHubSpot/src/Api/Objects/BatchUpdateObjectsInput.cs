@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Quaberia.CRM.HubSpot.Interfaces;
 using Quaberia.CRM.HubSpot.Model;
 using Quaberia.CRM.HubSpot.Model.JsonConverters;
 

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Quaberia.CRM.HubSpot.Interfaces;
 using Quaberia.CRM.HubSpot.Model;
 using Quaberia.CRM.HubSpot.Model.JsonConverters;
 

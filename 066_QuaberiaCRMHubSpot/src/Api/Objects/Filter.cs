@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using Newtonsoft.Json;
-using Quaberia.Common.Extensions;
 using Quaberia.Core.TypeConverters;
 
 namespace Quaberia.CRM.HubSpot.Api.Objects;

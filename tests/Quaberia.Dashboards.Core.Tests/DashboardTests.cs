@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using Quaberia.Core;
+using Quaberia.Core.Interfaces;
+using Quaberia.Core.Objects;
+using Quaberia.Dashboards.Core;
+using Quaberia.Dashboards.Core.Objects;
+using Quaberia.Tests.Shared;
+using Xunit;
+
+namespace Quaberia.Dashboards.Core.Tests
+{
+    /// <summary>A dashboard page of custom values, run as the connector dashboards run theirs.</summary>
+    public class ValuesDashboard : BaseDashboardTask
+    {
+        public override DashboardPageSettings DashboardSettings { get; set; }
+
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            LastResult = GenerateDashboard();
+            return new QuaberiaObject();
+        }
+    }
+
+    public class DashboardTests
+    {
+        private static ValuesDashboard Page(string folder, string title, params (string Title, QuaberiaObject Value)[] values)
+        {
+            var page = new ValuesDashboard { OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, Path.Combine(folder, title + ".html")) };
+            page.DashboardSettings.Title = title;
+            page.DashboardSettings.Elements.AddRange(values.Select(v => new QuaberiaObjectDashboardElement { Title = v.Title, Value = v.Value }));
+            return page;
+        }
+
+        private static QuaberiaObject Text(string value) => new QuaberiaObject(QuaberiaObjectType.StaticValue, value);
+
+        [Fact]
+        public void DashboardLoopWritesEachPageWithItsValuesAndLinksThePagesInACircle()
+        {
+            var folder = WorkflowHost.NewFolder("dashboard");
+            var loop = new DashboardLoopContainerTask();
+            loop.Tasks.Add(Page(folder, "Sales", ("Orders today", Text("25000")), ("Status", Text("On target"))));
+            loop.Tasks.Add(Page(folder, "Stock", ("Lines low", Text("12"))));
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("dashboard", null, loop);
+
+            Assert.True(workflow.Tasks[0].LastResult == ResultCode.Success, log.All);
+            var sales = File.ReadAllText(Path.Combine(folder, "Sales.html"));
+            var stock = File.ReadAllText(Path.Combine(folder, "Stock.html"));
+            Assert.Contains("Orders today", sales);
+            Assert.Contains("25k", sales);
+            Assert.Contains("On target", sales);
+            Assert.Contains("url=Stock.html", sales);
+            Assert.Contains("Lines low", stock);
+            Assert.Contains("url=Sales.html", stock);
+        }
+
+        [Fact]
+        public void PageStopsAtAnElementWhoseValueFailsAndWritesNoFile()
+        {
+            var folder = WorkflowHost.NewFolder("dashboard-fail");
+            var loop = new DashboardLoopContainerTask();
+            loop.Tasks.Add(Page(folder, "Sales", ("Orders today", Text("25000")), ("Returns", new QuaberiaObject(QuaberiaObjectType.StaticValue, "@ReturnsToday.Count") { UseRazorEngine = true })));
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("dashboard-fail", null, loop);
+
+            Assert.Equal(ResultCode.Fail, ((DashboardLoopContainerTask)workflow.Tasks[0]).Tasks[0].LastResult);
+            Assert.Contains("Failed to get the value of the 'Returns' element.", log.Errors);
+            Assert.False(File.Exists(Path.Combine(folder, "Sales.html")));
+        }
+
+        [Fact]
+        public void ServerRenderedDashboardIsNotUploadedWithoutALicence()
+        {
+            var folder = WorkflowHost.NewFolder("dashboard-server");
+            var loop = new DashboardLoopContainerTask { HtmlRendering = HtmlRenderingEnum.Server };
+            loop.Tasks.Add(Page(folder, "Sales", ("Orders today", Text("25000"))));
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("dashboard-server", null, loop);
+
+            Assert.Equal(ResultCode.Fail, workflow.Tasks[0].LastResult);
+            Assert.Contains(log.Errors, e => e.Contains("Not licensed"));
+            Assert.Empty(Directory.GetFiles(folder));
+        }
+    }
+}

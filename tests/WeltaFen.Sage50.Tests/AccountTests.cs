@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static WeltaFen.Sage50.Tests.TestCompany;
+
+namespace WeltaFen.Sage50.Tests
+{
+    public class AccountTests
+    {
+        public AccountTests()
+        {
+            Connection.ToString();
+        }
+
+        static Customer Customer(string reference, string name, string email)
+        {
+            var customer = new Customer { Id = "web-" + reference, AccountReference = reference, CompanyName = name, CreditLimit = 500 };
+            customer.CustomerInvoiceAddress.Address1 = "1 High Street";
+            customer.CustomerInvoiceAddress.Email = email;
+            return customer;
+        }
+
+        [Fact]
+        public void ImportCustomersAddsAccountsAndFailsOneWithoutAName()
+        {
+            var company = new Company();
+            company.Customers.Add(Customer("ACME01", "Acme Ltd", "sales@acme.test"));
+            company.Customers.Add(Customer("BETA01", "Beta & Co", "info@beta.test"));
+            company.Customers.Add(Customer("NONAME01", "", "x@y.test"));
+            var folder = Path.GetDirectoryName(Input("customers", company));
+            var task = new ImportCustomers { ConnectionPointer = Connection, InputFile = FileValue(Path.Combine(folder, "customers.xml")),
+                SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-customers", null, task);
+
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+            var accounts = Records("SalesRecord").ToDictionary(r => r.Text("ACCOUNT_REF"));
+            Assert.Equal("Acme Ltd", accounts["ACME01"].Text("NAME"));
+            Assert.Equal("Beta & Co", accounts["BETA01"].Text("NAME"));
+            Assert.Equal("sales@acme.test", accounts["ACME01"].Text("E_MAIL"));
+            Assert.False(accounts.ContainsKey("NONAME01"));
+            Assert.Equal(new[] { "ACME01", "BETA01" }, Output(Path.Combine(folder, "ok.xml")).Customers.Cast<Customer>().Select(c => c.AccountReference));
+            Assert.Equal("NONAME01", Output(Path.Combine(folder, "fail.xml")).Customers.Cast<Customer>().Single().AccountReference);
+        }
+    }
+}
