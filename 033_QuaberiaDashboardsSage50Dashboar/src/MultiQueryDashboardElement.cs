@@ -9,7 +9,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
-using Quaberia.Core.Xml;
 using Quaberia.Dashboards.Core.Interfaces;
 using Quaberia.Dashboards.Core.Objects;
 using Quaberia.Sage.Sage50.Objects;
@@ -50,7 +49,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
 
         #region Result Calculation
 
-        public override ResultCode CalculateValue(Core.Task parentTask, ILog log, bool taskDebugLoggingEnabled)
+        public override ResultCode CalculateValue(Quaberia.Core.Task parentTask, ILog log, bool taskDebugLoggingEnabled)
         {
             var result = ResultCode.Success;
             // One temporary file is reused by every query, so each result must be read before the
@@ -72,7 +71,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
                     {
                         Parent = parentTask.Parent,
                         ConnectionPointer = new ConnectionPointer<Sage50Company>(Connection),
-                        OutputFile = new QuaberiaObject(QuaberiaObjectType.File, tempFile),
+                        OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, tempFile),
                         Query = query,
                         Root = "rows",
                         Row = "row",
@@ -98,7 +97,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
                         if (results.Count == 0)
                         {
                             log.Error("The query did not return any results.");
-                            return ResultCode.TaskFailed;
+                            return ResultCode.Fail;
                         }
                         queryResults.Add(results[0]);
                     }

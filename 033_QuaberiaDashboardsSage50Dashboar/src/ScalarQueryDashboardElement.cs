@@ -52,7 +52,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
                                   {
                                       Parent = parentTask.Parent,
                                       ConnectionPointer = new ConnectionPointer<Sage50Company>(this.Connection),
-                                      OutputFile = new QuaberiaObject(QuaberiaObjectType.File, outputFile),
+                                      OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, outputFile),
                                       Query = this.Query,
                                       Root = "rows",
                                       Row = "row",
@@ -71,12 +71,12 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
                     doc.Load(outputFile);
 
                     var rows = doc.SelectNodes("/rows/row");
-                    // An empty result gives ValidationError with no value set. The temporary file
+                    // An empty result gives Fail with no value set. The temporary file
                     // is still deleted because return passes through finally.
                     if (rows.Count == 0)
                     {
                         log.Error("The query did not return any results.");
-                        return ResultCode.ValidationError;
+                        return ResultCode.Fail;
                     }
 
                     // Any rows after the first are ignored.

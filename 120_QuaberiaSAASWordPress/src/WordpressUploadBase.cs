@@ -111,7 +111,7 @@ namespace Quaberia.SAAS.WordPress
 								// The looked-up id decides whether the record is sent to the
 								// collection or to "resource/id". For example, id 42 on posts
 								// gives "posts/42", and no id gives "posts".
-								record.id = this.RecordLookup.GetId(record, this.Parent.Id);
+								record.id = this.RecordLookup.GetId(record, this.Parent.Id, false);
 
 								var resource = this.GetResource();
 

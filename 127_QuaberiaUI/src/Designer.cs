@@ -6,12 +6,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaberia.Core;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
 using Quaberia.UI.Interface;
-using Quaberia.UI.Objects;
 using Quaberia.UI.Panels;
 
 namespace Quaberia.UI

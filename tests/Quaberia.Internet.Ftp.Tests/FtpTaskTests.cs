@@ -114,11 +114,11 @@ namespace Quaberia.Internet.Ftp.Tests
 
             var run = WorkflowHost.SaveAndRun("ftp-list", null,
                 new FtpListFiles { FtpConnectionPointer = connection, Directory = folder, ListRecursively = true, SearchPattern = "*.xml", OutputFile = FileValue(output) },
-                new FtpListFiles { FtpConnectionPointer = connection, Directory = folder, OutputFile = FileValue("") },
-                new FtpListFiles { FtpConnectionPointer = connection, Directory = empty, OutputFile = FileValue("") });
+                new FtpListFiles { FtpConnectionPointer = connection, Directory = empty, OutputFile = FileValue("") },
+                new FtpListFiles { FtpConnectionPointer = connection, Directory = folder, OutputFile = FileValue("") });
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.SuccessNoData }, tasks.Select(t => t.LastResult).ToArray());
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.SuccessNoData, ResultCode.Success }, tasks.Select(t => t.LastResult).ToArray());
             var listed = Quaberia.Common.Serialization.SerializeStreamHelper.Deserialize<List<string>>(File.OpenRead(output));
             Assert.Equal(new[] { "a.xml", "sub/c.xml" }, listed.OrderBy(n => n));
             Assert.Equal(new[] { "a.xml", "b.txt" }, ((List<string>)run.Workflow.PreviousOutput.Value).OrderBy(n => n));

@@ -75,7 +75,7 @@ namespace Quaberia.UI.Tests
                     SerializeStreamHelper.Serialize(stream, new List<User> { admin });
                 }
                 RunTime.LoadUserManager();
-                Assert(RunTime.UserManager.Login(Quaberia.Authentication.Core.Consts.AdminUsername, "designer").result, "login");
+                Require(RunTime.UserManager.Login(Quaberia.Authentication.Core.Consts.AdminUsername, "designer").result, "login");
             }
             finally
             {
@@ -84,7 +84,7 @@ namespace Quaberia.UI.Tests
             _loggedIn = true;
         }
 
-        private static void Assert(bool condition, string what)
+        private static void Require(bool condition, string what)
         {
             if (!condition) throw new InvalidOperationException(what + " failed");
         }

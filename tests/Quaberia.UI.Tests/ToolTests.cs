@@ -121,6 +121,7 @@ namespace Quaberia.UI.Tests
                 AppDomain.Unload(domain);
             }
             Assert.Equal(original, File.ReadAllText(path));
+            File.Delete(zip);
         }
 
         /// <summary>
@@ -185,6 +186,8 @@ namespace Quaberia.UI.Tests
                         Assert.Contains(repository.Commits, c => c.Message.StartsWith("Updated " + Path.GetFileNameWithoutExtension(path)));
                     }
 
+                    // A workflow not saved through the designer goes in with the full commit.
+                    var other = SaveReplaceWorkflow("Not yet committed", WorkflowHost.NewFolder("commit"));
                     string logged = null;
                     using (new DialogAnswerer().On<CommitForm>(f =>
                     {
@@ -195,6 +198,13 @@ namespace Quaberia.UI.Tests
                         host.Click("commit");
                     }
                     Assert.Contains("Found repoistory at " + RunTime.RepositoryDirectory, logged);
+                    Assert.Contains("Successfully copied " + other, logged);
+                    Assert.True(File.Exists(Path.Combine(RunTime.RepositoryMyWorkflowsDirectory, Path.GetFileName(other))));
+                    using (var repository = new LibGit2Sharp.Repository(RunTime.RepositoryDirectory))
+                    {
+                        Assert.StartsWith("Full commit ", repository.Head.Tip.Message);
+                        Assert.NotNull(repository.Head.Tip["My Workflows/" + Path.GetFileName(other)]);
+                    }
                 }
             }
             finally
@@ -212,7 +222,7 @@ namespace Quaberia.UI.Tests
             using (var host = new DesignerHost(path))
             {
                 host.Click("run");
-                using (var answers = new DialogAnswerer { AnswerNo = true }.On<Form>(f => { }))
+                using (var answers = new DialogAnswerer { AnswerNo = true })
                 {
                     answers.FileNames.Enqueue(zip);
                     answers.On<ExportLogsOptionsForm>(f =>

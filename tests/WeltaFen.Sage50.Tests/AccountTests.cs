@@ -36,7 +36,6 @@ namespace WeltaFen.Sage50.Tests
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-customers", null, task);
 
-            File.WriteAllText("/tmp/s50log.txt", log.All);
             var accounts = Records("SalesRecord").ToDictionary(r => r.Text("ACCOUNT_REF"));
             Assert.Equal("Acme Ltd", accounts["ACME01"].Text("NAME"));
             Assert.Equal("Beta & Co", accounts["BETA01"].Text("NAME"));
@@ -44,6 +43,26 @@ namespace WeltaFen.Sage50.Tests
             Assert.False(accounts.ContainsKey("NONAME01"));
             Assert.Equal(new[] { "ACME01", "BETA01" }, Output(Path.Combine(folder, "ok.xml")).Customers.Cast<Customer>().Select(c => c.AccountReference));
             Assert.Equal("NONAME01", Output(Path.Combine(folder, "fail.xml")).Customers.Cast<Customer>().Single().AccountReference);
+        }
+    
+
+        [Fact]
+        public void ExportCustomersWritesTheAccounts()
+        {
+            var workspace = Open();
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", "EXP01"), ("NAME", "Export One"), ("CURRENCY", 1), ("BALANCE", 10.5));
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", "EXP02"), ("NAME", "Export Two"), ("CURRENCY", 1), ("BALANCE", 0.0));
+            workspace.Disconnect();
+            var file = Path.Combine(WorkflowHost.NewFolder("export-customers"), "customers.xml");
+            var task = new ExportCustomers { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            task.ExportSettings.ExportType = ExportTypeEnum.All;
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("export-customers", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            var names = Output(file).Customers.Cast<Customer>().ToDictionary(c => c.AccountReference, c => c.CompanyName);
+            Assert.Equal("Export One", names["EXP01"]);
+            Assert.Equal("Export Two", names["EXP02"]);
         }
     }
 }

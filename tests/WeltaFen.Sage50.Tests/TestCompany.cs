@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Database;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Sage.Sage50.Objects;
 using Quaberia.Tests.Shared;
@@ -43,8 +44,10 @@ namespace WeltaFen.Sage50.Tests
             WorkflowHost.Init();
             RunTime.UpdateDatabaseSettings();
             RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
+            var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
+            new QuaberiaDatabase(connection).Upgrade();
             using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
+            RunTime.SetTruthInstance(new Quaberia.Core.Objects.Truth(new TruthCoreDatabase(connection)));
 
             DataPath = Path.Combine(WorkflowHost.NewFolder("sage50"), "ACCDATA");
             Directory.CreateDirectory(DataPath);
@@ -54,7 +57,7 @@ namespace WeltaFen.Sage50.Tests
 
             var workspace = Open();
             Add(workspace, "SetupData", ("NAME", "Stand-in Ltd"), ("STOCK_UNITDP", 2), ("STOCK_QTYDP", 2), ("SALES_NOMINAL", "4000"), ("PURCHASE_NOMINAL", "5000"),
-                ("SALES_TAXCODE", "1"), ("PURCHASE_TAXCODE", "1"), ("CUSTOMER_COUNTRY_CODE", "GB"), ("INVOICE_DISC_UNITPRICE", "0"), ("ALLOW_NEGATIVE_STOCK", 0), ("BASE_CURRENCY", 1));
+                ("SALES_TAXCODE", "1"), ("PURCHASE_TAXCODE", "1"), ("CUSTOMER_COUNTRY_CODE", "GB"), ("INVOICE_DISC_UNITPRICE", "0"), ("ALLOW_NEGATIVE_STOCK", 0), ("BASE_CURRENCY", 1), ("SALES_CURRENCY", 1), ("PURCHASE_CURRENCY", 1));
             Add(workspace, "ControlData", ("T0_RATE", 0.0), ("T1_RATE", 20.0), ("T2_RATE", 0.0), ("T9_RATE", 0.0), ("LAST_INVOICE", 0), ("LAST_SOP", 0), ("LAST_POP", 0), ("LAST_GDN", 0), ("CONTRA", "9999"));
             foreach (var nominal in new[] { ("1200", "Bank Current Account", 2), ("4000", "Sales Type A", 0), ("5000", "Materials Purchased", 0), ("9999", "Mispostings", 0) })
             {
@@ -64,6 +67,8 @@ namespace WeltaFen.Sage50.Tests
             Add(workspace, "CurrencyData", ("NUMBER", 1), ("CODE", "GBP"), ("NAME", "Pound Sterling"), ("SYMBOL", "£"), ("EXCHANGE_RATE", 1.0));
             Add(workspace, "CountryCodeData", ("CODE", "GB"), ("COUNTRY_CODE", "GB"), ("COUNTRY_NAME", "United Kingdom"), ("EU_MEMBER", 0));
             workspace.Disconnect();
+            Sql("CREATE TABLE TAX_CODE (TAX_CODE_ID INTEGER, TAX_RATE DOUBLE, OSSIOSS_CODE INTEGER);" +
+                "INSERT INTO TAX_CODE VALUES (0, 0, 0), (1, 20, 0), (2, 0, 0), (9, 0, 0)");
 
             var company = new Quaberia.Sage.Sage50.Objects.Sage50Company { DataPath = DataPath, Username = "manager", Password = string.Empty, MajorVersion = 29 };
             using (var service = new ConnectionService())
@@ -72,6 +77,19 @@ namespace WeltaFen.Sage50.Tests
                 service.SaveConnection(company);
             }
             _connection = new ConnectionPointer<Quaberia.Sage.Sage50.Objects.Sage50Company>(company);
+        }
+
+        /// <summary>Runs SQL on the company's data through its ODBC data source.</summary>
+        public static void Sql(string sql)
+        {
+            using (var connection = new System.Data.Odbc.OdbcConnection("DSN=SageLine50v29"))
+            {
+                connection.Open();
+                foreach (var statement in sql.Split(';'))
+                {
+                    using (var command = new System.Data.Odbc.OdbcCommand(statement, connection)) command.ExecuteNonQuery();
+                }
+            }
         }
 
         /// <summary>A work space on the company, as the connection opens it.</summary>

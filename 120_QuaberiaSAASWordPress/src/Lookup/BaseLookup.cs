@@ -52,7 +52,7 @@ namespace Quaberia.SAAS.WordPress.Lookup
             }
 
             // try to match by slug
-            if (record is IHasSlug)
+            if (record is IHasSlug && !string.IsNullOrEmpty(((IHasSlug)record).slug))
             {
                 IHasSlug hasSlug = record as IHasSlug;
 

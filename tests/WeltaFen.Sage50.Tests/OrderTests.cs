@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static WeltaFen.Sage50.Tests.TestCompany;
+
+namespace WeltaFen.Sage50.Tests
+{
+    /// <summary>Imports of invoices and orders, against accounts and products already in the company.</summary>
+    public class OrderTests
+    {
+        public OrderTests()
+        {
+            if (TestCompany.DataPath == null)
+            {
+                Connection.ToString();
+            }
+            var workspace = Open();
+            var account = (SageDataObject120.SalesRecord)workspace.CreateObject("SalesRecord");
+            account.Fields.Item("ACCOUNT_REF").Value = "SHOP01";
+            if (!account.Find(false))
+            {
+                Add(workspace, "SalesRecord", ("ACCOUNT_REF", "SHOP01"), ("NAME", "Corner Shop"), ("CURRENCY", 1), ("DEF_TAX_CODE", 1), ("DEF_NOM_CODE", "4000"), ("COUNTRY_CODE", "GB"));
+                Add(workspace, "PurchaseRecord", ("ACCOUNT_REF", "SUPP01"), ("NAME", "Wholesale Ltd"), ("CURRENCY", 1), ("DEF_TAX_CODE", 1), ("DEF_NOM_CODE", "5000"), ("COUNTRY_CODE", "GB"));
+                Add(workspace, "StockRecord", ("STOCK_CODE", "WIDGET"), ("DESCRIPTION", "Widget"), ("SALES_PRICE", 2.5), ("COST_PRICE", 1.0), ("ITEM_TYPE", 1), ("TAX_CODE", 1), ("NOMINAL_CODE", "4000"), ("PURCHASE_NOMINAL_CODE", "5000"), ("QTY_IN_STOCK", 100.0), ("QTY_ALLOCATED", 0.0));
+                Add(workspace, "StockRecord", ("STOCK_CODE", "GADGET"), ("DESCRIPTION", "Gadget"), ("SALES_PRICE", 10.0), ("COST_PRICE", 4.0), ("ITEM_TYPE", 1), ("TAX_CODE", 1), ("NOMINAL_CODE", "4000"), ("PURCHASE_NOMINAL_CODE", "5000"), ("QTY_IN_STOCK", 50.0), ("QTY_ALLOCATED", 0.0));
+            }
+            workspace.Disconnect();
+        }
+
+        static Item Line(string sku, double qty, double price)
+        {
+            return new Item { Sku = sku, QtyOrdered = qty, UnitPrice = price, TaxCode = 1 };
+        }
+
+        static (string Input, string Ok, string Fail) Files(string name, Company company)
+        {
+            var input = Input(name, company);
+            var folder = Path.GetDirectoryName(input);
+            return (input, Path.Combine(folder, "ok.xml"), Path.Combine(folder, "fail.xml"));
+        }
+
+        [Fact]
+        public void ImportInvoicesAddsInvoicesWithTheirLinesAndFailsAnUnknownAccount()
+        {
+            var company = new Company();
+            foreach (var (id, account) in new[] { ("1", "SHOP01"), ("2", "SHOP01"), ("3", "NOSUCH") })
+            {
+                var invoice = new Invoice { Id = "inv-" + id, AccountReference = account, InvoiceDate = new DateTime(2024, 3, 1), CustomerOrderNumber = "PO-" + id };
+                invoice.InvoiceItems.Add(Line("WIDGET", 4, 2.5));
+                invoice.InvoiceItems.Add(Line("GADGET", 1, 10));
+                company.Invoices.Add(invoice);
+            }
+            var files = Files("invoices", company);
+            var task = new ImportInvoices { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-invoices", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            var invoices = Records("InvoiceRecord").Where(r => r.Text("CUST_ORDER_NUMBER").StartsWith("PO-")).ToList();
+            Assert.Equal(new[] { "PO-1", "PO-2" }, invoices.Select(i => i.Text("CUST_ORDER_NUMBER")));
+            var numbers = invoices.Select(i => i.Text("INVOICE_NUMBER")).ToList();
+            var lines = Records("InvoiceItem").Where(l => numbers.Contains(l.Text("INVOICE_NUMBER"))).ToList();
+            Assert.Equal(4, lines.Count);
+            Assert.Equal(new[] { "GADGET", "WIDGET" }, lines.Select(l => l.Text("STOCK_CODE")).Distinct().OrderBy(s => s));
+            var ok = Output(files.Ok).Invoices.Cast<Invoice>().ToList();
+            Assert.Equal(numbers, ok.Select(i => i.InvoiceNumber));
+            Assert.Equal("inv-3", Output(files.Fail).Invoices.Cast<Invoice>().Single().Id);
+        }
+    }
+}
