@@ -291,7 +291,7 @@ namespace WeltaFen.Sage50
                             // right or full outer join this is the FromTable column; for a left or
                             // full outer join it is the ToTable column.
                             join_where.Where.Add(new Where() {
-                                FieldName = string.Format("{0}.{1}{2}", join.FromTable, join.FromColumn, (join.JoinType == JoinTypeEnum.LeftJoin || join.JoinType == JoinTypeEnum.RightJoin ? "(+)" : string.Empty)),
+                                FieldName = string.Format("{0}.{1}{2}", join.FromTable, join.FromColumn, (join.JoinType == JoinTypeEnum.RightJoin || join.JoinType == JoinTypeEnum.OuterJoin ? "(+)" : string.Empty)),
                                 Comparison = ComparisonEnum.Equals,
                                 Value = string.Format("{0}.{1}{2}", (!string.IsNullOrEmpty(join.ToTableAlias) ? join.ToTableAlias : join.ToTable), join.ToColumn, (join.JoinType == JoinTypeEnum.LeftJoin || join.JoinType == JoinTypeEnum.OuterJoin ? "(+)" : string.Empty)),
                                 LiteralValue = true

@@ -144,9 +144,21 @@ namespace SageDataObject120
         }
     }
 
-    public class SopPost : PostBase<SopData, SopItem> { }
+    public class SopPost : PostBase<SopData, SopItem>
+    {
+        protected override string ValidatePost(SopData header, List<SDOObject> items)
+        {
+            return items.Count == 0 ? "A sales order needs at least one item." : null;
+        }
+    }
 
-    public class PopPost : PostBase<PopData, PopItem> { }
+    public class PopPost : PostBase<PopData, PopItem>
+    {
+        protected override string ValidatePost(PopData header, List<SDOObject> items)
+        {
+            return items.Count == 0 ? "A purchase order needs at least one item." : null;
+        }
+    }
 
     public interface ITransactionPost
     {

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 
 // Stands in for the record and data object classes of the Sage 50 (UK) Data Objects COM library
@@ -45,6 +46,13 @@ namespace SageDataObject120
     public class SetupData : SDOObject
     {
         internal override void Bind(WorkSpace workspace) { base.Bind(workspace); Read(1); }
+
+        /// <summary>0 when the date may be posted to; 2 when it is on or before the company's LOCK_DATE.</summary>
+        public int IsDateValidForLockDate(DateTime date)
+        {
+            DateTime lockDate;
+            return DateTime.TryParse(Convert.ToString(Get("LOCK_DATE")), out lockDate) && date.Date <= lockDate.Date ? 2 : 0;
+        }
     }
     /// <summary>The company's control record (last numbers, control accounts, tax rates): a single record, read when the object is made.</summary>
     [Table("CONTROL", "RECORD_NUMBER")]

@@ -198,6 +198,15 @@ namespace WordPressApi
                         record["type"] = type == "comments" ? "comment" : type.TrimEnd('s');
                         record["author"] = record["author"] ?? (type == "comments" ? 0 : Admin?["id"]);
                         record["link"] = $"{Url}?p={id}";
+                        if (type == "posts")
+                        {
+                            record["categories"] = record["categories"] ?? new JArray();
+                            record["tags"] = record["tags"] ?? new JArray();
+                        }
+                        else
+                        {
+                            record["parent"] = record["parent"] ?? 0;
+                        }
                         break;
                 }
             }

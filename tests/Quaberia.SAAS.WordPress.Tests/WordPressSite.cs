@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Database;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.WordPress.Client.Objects;
 using Quaberia.Tests.Shared;

@@ -124,7 +124,7 @@ namespace Quaberia.SAAS.WordPress.Tests
             run = WorkflowHost.Run(workflow);
             Assert.Equal(2, site.Store["posts"].Count);
             Assert.Empty(Records(import.SuccessFile));
-            Assert.Equal("The Post with external_id 'A2' has already been processed.", Records(import.FailFile)[1].Value("errors/error/message"));
+            Assert.Equal("The post with external_id 'A2' has already been processed.", Records(import.FailFile)[1].Value("errors/error/message"));
         }
 
         [Fact]

@@ -122,7 +122,7 @@ namespace Quaberia.Sage.Payroll.Tests
         }
 
         [Fact]
-        public void AWrongPasswordFailsTheTaskAndLeavesTheStoreAsItWas()
+        public void AWrongPasswordFailsTheTaskAndTheConnectionTestAndLeavesTheStoreAsItWas()
         {
             var before = File.ReadAllText(Path.Combine(_store, "Employees.xml"));
             var input = new Company();
@@ -135,6 +135,11 @@ namespace Quaberia.Sage.Payroll.Tests
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("username or password is not valid"));
             Assert.Equal(before, File.ReadAllText(Path.Combine(_store, "Employees.xml")));
+            var company = new SagePayrollCompany { DataPath = Path.Combine(_store, "Company.xml"), Username = "manager", Password = "guess" };
+            Assert.False(company.TestConnection(out var message));
+            Assert.StartsWith("Datapath, username or password invalid.", message);
+            company.Password = "secret";
+            Assert.True(company.TestConnection(out message));
         }
     }
 }

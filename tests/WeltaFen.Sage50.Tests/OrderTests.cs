@@ -58,7 +58,6 @@ namespace WeltaFen.Sage50.Tests
             var task = new ImportInvoices { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-invoices", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
             var invoices = Records("InvoiceRecord").Where(r => r.Text("CUST_ORDER_NUMBER").StartsWith("PO-")).ToList();
             Assert.Equal(new[] { "PO-1", "PO-2" }, invoices.Select(i => i.Text("CUST_ORDER_NUMBER")));
@@ -69,6 +68,60 @@ namespace WeltaFen.Sage50.Tests
             var ok = Output(files.Ok).Invoices.Cast<Invoice>().ToList();
             Assert.Equal(numbers, ok.Select(i => i.InvoiceNumber));
             Assert.Equal("inv-3", Output(files.Fail).Invoices.Cast<Invoice>().Single().Id);
+        }
+    
+
+        [Fact]
+        public void ImportSalesOrdersAddsOrdersAndFailsAnOrderWithoutLines()
+        {
+            var company = new Company();
+            foreach (var id in new[] { "1", "2", "3" })
+            {
+                var order = new SalesOrder { Id = "so-" + id, AccountReference = "SHOP01", SalesOrderDate = new DateTime(2024, 3, 2), CustomerOrderNumber = "WEB-" + id };
+                if (id != "3")
+                {
+                    order.SalesOrderItems.Add(Line("WIDGET", 2, 2.5));
+                    order.SalesOrderItems.Add(Line("GADGET", int.Parse(id), 10));
+                }
+                company.SalesOrders.Add(order);
+            }
+            var files = Files("sales-orders", company);
+            var task = new ImportSalesOrders { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-sales-orders", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            var orders = Records("SopRecord").Where(r => r.Text("CUST_ORDER_NUMBER").StartsWith("WEB-")).ToList();
+            Assert.Equal(new[] { "WEB-1", "WEB-2" }, orders.Select(o => o.Text("CUST_ORDER_NUMBER")));
+            var number = orders[1].Text("ORDER_NUMBER");
+            var lines = Records("SopItem").Where(l => l.Text("ORDER_NUMBER") == number).ToList();
+            Assert.Equal(new[] { 2.0, 2.0 }, lines.Select(l => Convert.ToDouble(l["QTY_ORDER"])));
+            Assert.Equal(new[] { "so-1", "so-2" }, Output(files.Ok).SalesOrders.Cast<SalesOrder>().Select(o => o.Id));
+            Assert.Equal("so-3", Output(files.Fail).SalesOrders.Cast<SalesOrder>().Single().Id);
+        }
+
+        [Fact]
+        public void ImportPurchaseOrdersAddsOrdersAndFailsAnUnknownSupplier()
+        {
+            var company = new Company();
+            foreach (var (id, supplier) in new[] { ("1", "SUPP01"), ("2", "SUPP01"), ("3", "NOSUCH") })
+            {
+                var order = new PurchaseOrder { Id = "po-" + id, AccountReference = supplier, PurchaseOrderDate = new DateTime(2024, 3, 3), Reference = "BUY-" + id };
+                var line = Line("WIDGET", 10, 1);
+                line.NominalCode = "5000";
+                order.PurchaseOrderItems.Add(line);
+                company.PurchaseOrders.Add(order);
+            }
+            var files = Files("purchase-orders", company);
+            var task = new ImportPurchaseOrders { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-purchase-orders", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            var orders = Records("PopRecord").Where(r => r.Text("ACCOUNT_REF") == "SUPP01").ToList();
+            Assert.Equal(2, orders.Count);
+            Assert.Equal(new[] { "po-1", "po-2" }, Output(files.Ok).PurchaseOrders.Cast<PurchaseOrder>().Select(o => o.Id));
+            Assert.Equal("po-3", Output(files.Fail).PurchaseOrders.Cast<PurchaseOrder>().Single().Id);
         }
     }
 }

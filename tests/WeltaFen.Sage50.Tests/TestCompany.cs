@@ -41,6 +41,8 @@ namespace WeltaFen.Sage50.Tests
 
         private static void Create()
         {
+            // A UK company: dates are read and written day first, as on the machines Sage 50 (UK) runs on.
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-GB");
             WorkflowHost.Init();
             RunTime.UpdateDatabaseSettings();
             RunTime.CreateLogDatabase(out var created);

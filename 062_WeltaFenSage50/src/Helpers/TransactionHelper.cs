@@ -998,8 +998,7 @@ namespace WeltaFen.Sage50.Helpers
                 }
                 catch
                 {
-                    // SetupData doesn't support IsDateValidForLockDate so there is lock date protection available
-                    retVal = false;
+                    // SetupData doesn't support IsDateValidForLockDate, so there is no lock date protection available
                 }
             }
             return retVal;

@@ -244,7 +244,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 
 			if (record.Properties == null || record.Properties.Count == 0)
 			{
-				if (parentRecord == null)
+				if (parentRecord == record)
 				{
 					LogError(record, objectType, $"At least one 'Property' element must be specified in order to create or update a record in HubSpot");
 

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static WeltaFen.Sage50.Tests.TestCompany;
+
+namespace WeltaFen.Sage50.Tests
+{
+    /// <summary>Imports that post to the ledgers and to stock: transactions, stock transactions, suppliers.</summary>
+    public class LedgerTests
+    {
+        public LedgerTests()
+        {
+            new OrderTests();
+        }
+
+        static (string Input, string Ok, string Fail) Files(string name, Company company)
+        {
+            var input = Input(name, company);
+            var folder = Path.GetDirectoryName(input);
+            return (input, Path.Combine(folder, "ok.xml"), Path.Combine(folder, "fail.xml"));
+        }
+
+        static double Balance(string type, string account)
+        {
+            return Records(type).Where(r => r.Text("ACCOUNT_REF") == account).Select(r => Convert.ToDouble(r.TryGetValue("BALANCE", out var b) && b != null ? b : 0.0)).Single();
+        }
+
+        [Fact]
+        public void ImportTransactionsPostsInvoicesToTheAuditTrailAndFailsAnUnknownAccount()
+        {
+            double before = Balance("SalesRecord", "SHOP01");
+            var company = new Company();
+            foreach (var (reference, account, net) in new[] { ("TX-1", "SHOP01", 100.0), ("TX-2", "SHOP01", 50.0), ("TX-3", "NOSUCH", 10.0) })
+            {
+                company.Transactions.Add(new Transaction { Id = reference, Reference = reference, AccountReference = account, TransactionType = TransactionType.SalesInvoice,
+                    TransactionDate = new DateTime(2024, 3, 4), NominalCode = "4000", TaxCode = 1, NetAmount = net, TaxAmount = net / 5, Details = "Goods" });
+            }
+            var files = Files("transactions", company);
+            var task = new ImportTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-transactions", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            var splits = Records("SplitData").Where(s => s.Text("DETAILS") == "Goods").ToList();
+            Assert.Equal(new[] { 100.0, 50.0 }, splits.Select(s => Convert.ToDouble(s["NET_AMOUNT"])));
+            Assert.Equal(before + 180.0, Balance("SalesRecord", "SHOP01"), 2);
+            Assert.Equal(new[] { "TX-1", "TX-2" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
+            Assert.Equal("TX-3", Output(files.Fail).Transactions.Cast<Transaction>().Single().Reference);
+        }
+
+        [Fact]
+        public void ImportStockTransactionsMovesStockAndFailsAnUnknownProduct()
+        {
+            double Stock(string code) => Records("StockRecord").Where(r => r.Text("STOCK_CODE") == code).Select(r => Convert.ToDouble(r["QTY_IN_STOCK"])).Single();
+            double widgets = Stock("WIDGET"), gadgets = Stock("GADGET");
+            var company = new Company();
+            company.StockTransactions.Add(new StockTransaction { Id = "st-1", StockCode = "WIDGET", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 5, Reference = "COUNT" });
+            company.StockTransactions.Add(new StockTransaction { Id = "st-2", StockCode = "GADGET", StockTransactionType = StockTransactionType.AdjustmentOut, Qty = 2, Reference = "COUNT" });
+            company.StockTransactions.Add(new StockTransaction { Id = "st-3", StockCode = "NOSUCH", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 1, Reference = "COUNT" });
+            var files = Files("stock", company);
+            var task = new ImportStockTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-stock", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            Assert.Equal(widgets + 5, Stock("WIDGET"));
+            Assert.Equal(gadgets - 2, Stock("GADGET"));
+            Assert.Equal(new[] { "st-1", "st-2" }, Output(files.Ok).StockTransactions.Cast<StockTransaction>().Select(t => t.Id));
+            var failed = Output(files.Fail).StockTransactions.Cast<StockTransaction>().Single();
+            Assert.Equal("Stock code not found", failed.Errors.Cast<Error>().First().Description);
+        }
+
+        [Fact]
+        public void ImportSuppliersAddsAccountsAndFailsANegativeCreditLimit()
+        {
+            var company = new Company();
+            foreach (var (reference, limit) in new[] { ("PAPER01", 1000.0), ("INK01", 0.0), ("BAD01", -1.0) })
+            {
+                var supplier = new Supplier { Id = "s-" + reference, AccountReference = reference, CompanyName = reference + " Supplies", CreditLimit = limit };
+                supplier.SupplierInvoiceAddress.Address1 = "2 Mill Lane";
+                company.Suppliers.Add(supplier);
+            }
+            var files = Files("suppliers", company);
+            var task = new ImportSuppliers { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-suppliers", null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+
+            var accounts = Records("PurchaseRecord").ToDictionary(r => r.Text("ACCOUNT_REF"));
+            Assert.Equal("PAPER01 Supplies", accounts["PAPER01"].Text("NAME"));
+            Assert.Equal("2 Mill Lane", accounts["INK01"].Text("ADDRESS_1"));
+            Assert.False(accounts.ContainsKey("BAD01"));
+            Assert.Equal("BAD01", Output(files.Fail).Suppliers.Cast<Supplier>().Single().AccountReference);
+        }
+    }
+}
