@@ -189,27 +189,69 @@ int SIf8090240c1414098(void *blob) { return sqlite3_blob_close(blob); }
 int SI7a4943591207dd14(void *stmt) { return sqlite3_reset(stmt); }
 int SI6e6c544c028b2de9(void *db) { return sqlite3_changes(db); }
 
+/* ---- Extension functions: CHARINDEX, which the SQL written by the EF6 provider calls
+   (StartsWith, EndsWith, Contains, IndexOf) and the system library lacks. ---- */
+
+#define SQLITE_NULL 5
+int sqlite3_value_type(void *v);
+int sqlite3_value_int(void *v);
+void sqlite3_result_null(void *ctx);
+void sqlite3_result_int(void *ctx, int v);
+
+static const unsigned char *next_char(const unsigned char *p)
+{
+    if (*p) p++;
+    while ((*p & 0xC0) == 0x80) p++;
+    return p;
+}
+
+/* charindex(find, text [, start]): 1-based position of find in text, counted in UTF-8
+   characters from start, 0 if absent. */
+static void fn_charindex(void *ctx, int argc, void **argv)
+{
+    const unsigned char *find, *p;
+    int i, start = 1, pos = 1;
+    size_t n;
+    for (i = 0; i < argc; i++)
+        if (sqlite3_value_type(argv[i]) == SQLITE_NULL) { sqlite3_result_null(ctx); return; }
+    find = sqlite3_value_text(argv[0]);
+    p = sqlite3_value_text(argv[1]);
+    n = strlen((const char *)find);
+    if (argc == 3 && (start = sqlite3_value_int(argv[2])) < 1) start = 1;
+    for (; *p && pos < start; pos++) p = next_char(p);
+    for (; n > 0 && *p; pos++, p = next_char(p))
+        if (strncmp((const char *)p, (const char *)find, n) == 0) { sqlite3_result_int(ctx, pos); return; }
+    sqlite3_result_int(ctx, 0);
+}
+
+static void register_functions(void *db)
+{
+    int flags = 1 /* SQLITE_UTF8 */ | 0x800 /* SQLITE_DETERMINISTIC */;
+    sqlite3_create_function(db, "charindex", 2, flags, 0, (void *)fn_charindex, 0, 0);
+    sqlite3_create_function(db, "charindex", 3, flags, 0, (void *)fn_charindex, 0, 0);
+}
+
 /* sqlite3_open_interop, sqlite3_open16_interop: the file name comes as UTF-8 in both; open16
-   makes a new database UTF-16. extFuncs asks for the interop's extra SQL functions, which the
-   system library does not have. */
-static int open_db(const char *file, const char *vfs, int flags, void **db)
+   makes a new database UTF-16. extFuncs bit 1 asks for the extension functions: CHARINDEX
+   above (the interop's other ones, unused here, are not provided); bit 2 (NoCoreFunctions)
+   concerns functions of the interop's own, of which there are none here. */
+static int open_db(const char *file, const char *vfs, int flags, int extFuncs, void **db)
 {
     int rc = sqlite3_open_v2(file, db, flags, vfs);
     if (rc != SQLITE_OK && *db) {
         sqlite3_close_v2(*db);
         *db = 0;
     }
+    if (rc == SQLITE_OK && (extFuncs & 1)) register_functions(*db);
     return rc;
 }
 int SIfcfad09d1b0a60ec(const char *file, const char *vfs, int flags, int extFuncs, void **db)
 {
-    (void)extFuncs;
-    return open_db(file, vfs, flags, db);
+    return open_db(file, vfs, flags, extFuncs, db);
 }
 int SId00f524badf4f5cf(const char *file, const char *vfs, int flags, int extFuncs, void **db)
 {
-    int rc = open_db(file, vfs, flags, db);
-    (void)extFuncs;
+    int rc = open_db(file, vfs, flags, extFuncs, db);
     if (rc == SQLITE_OK) sqlite3_exec(*db, "PRAGMA encoding = 'UTF-16'", 0, 0, 0);
     return rc;
 }
@@ -262,9 +304,8 @@ int SI77ffe3fede90bfbb(void *db, const char *catalog, const char *indexName, con
                        int *sortOrder, int *onError, const char **collation, int *collLen)
 {
     static const char *sql =
-        "SELECT x.desc, x.coll, l.\"unique\", l.origin FROM pragma_table_list AS t "
-        "JOIN pragma_index_list(t.name, t.schema) AS l "
-        "JOIN pragma_index_xinfo(l.name, t.schema) AS x "
+        "SELECT x.desc, x.coll, l.\"unique\", l.origin FROM pragma_table_list AS t, "
+        "pragma_index_list(t.name, ?1) AS l, pragma_index_xinfo(?2, ?1) AS x "
         "WHERE t.schema = ?1 AND l.name = ?2 AND x.name = ?3 AND x.key";
     void *stmt = 0;
     int rc = sqlite3_prepare_v2(db, sql, -1, &stmt, 0);

@@ -34,7 +34,11 @@ namespace SageDataObject120
             HashSet<string> columns;
             if (!_columns.TryGetValue(table, out columns))
             {
-                Execute("CREATE TABLE IF NOT EXISTS " + table + " (RECORD_NUMBER INTEGER PRIMARY KEY)");
+                string layout;
+                string columns0 = Schema.Tables.TryGetValue(table, out layout)
+                    ? string.Concat(layout.Split(',').Select(c => c.Trim()).Select(c => ", " + c + (c.EndsWith(" VARCHAR") ? " NOT NULL DEFAULT ''" : c.EndsWith(" TIMESTAMP") ? string.Empty : " NOT NULL DEFAULT 0")))
+                    : string.Empty;
+                Execute("CREATE TABLE IF NOT EXISTS " + table + " (RECORD_NUMBER INTEGER PRIMARY KEY" + columns0 + ")");
                 columns = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 using (var command = new SQLiteCommand("PRAGMA table_info(" + table + ")", _db))
                 using (var reader = command.ExecuteReader())

@@ -6,6 +6,7 @@
  *  - DIR=<data folder> in the connection string chooses the company (Database=<DIR>/company.db);
  *  - Oracle-style outer joins, "A.x = B.y(+)" in WHERE with both tables listed in FROM, which
  *    become "FROM A LEFT JOIN B ON A.x = B.y".
+ *  - SQLRowCount gives the number of rows a SELECT returns, as Sage's driver does.
  * Built with: gcc -shared -fPIC -o libsageline50odbc.so sageline50odbc.c -ldl
  */
 #include <ctype.h>
@@ -46,18 +47,18 @@ static void *real_function(const char *name)
         return p ? p(a, b, c, d, e, f, g, h, i, j, k, l) : -1; \
     }
 
-FORWARD(SQLAllocConnect) FORWARD(SQLAllocEnv) FORWARD(SQLAllocHandle) FORWARD(SQLAllocStmt) FORWARD(SQLBindCol)
+FORWARD(SQLAllocConnect) FORWARD(SQLAllocEnv) FORWARD(SQLBindCol)
 FORWARD(SQLBindParam) FORWARD(SQLBindParameter) FORWARD(SQLBrowseConnect) FORWARD(SQLBulkOperations) FORWARD(SQLCancel)
 FORWARD(SQLCloseCursor) FORWARD(SQLColAttribute) FORWARD(SQLColAttributes) FORWARD(SQLColumnPrivileges) FORWARD(SQLColumns)
 FORWARD(SQLConnect) FORWARD(SQLCopyDesc) FORWARD(SQLDataSources) FORWARD(SQLDescribeCol) FORWARD(SQLDescribeParam)
 FORWARD(SQLDisconnect) FORWARD(SQLDrivers) FORWARD(SQLEndTran) FORWARD(SQLError) FORWARD(SQLExecute)
 FORWARD(SQLExtendedFetch) FORWARD(SQLFetch) FORWARD(SQLFetchScroll) FORWARD(SQLForeignKeys) FORWARD(SQLFreeConnect)
-FORWARD(SQLFreeEnv) FORWARD(SQLFreeHandle) FORWARD(SQLFreeStmt) FORWARD(SQLGetConnectAttr) FORWARD(SQLGetConnectOption)
+FORWARD(SQLFreeEnv) FORWARD(SQLFreeStmt) FORWARD(SQLGetConnectAttr) FORWARD(SQLGetConnectOption)
 FORWARD(SQLGetCursorName) FORWARD(SQLGetData) FORWARD(SQLGetDescField) FORWARD(SQLGetDescRec) FORWARD(SQLGetDiagField)
 FORWARD(SQLGetDiagRec) FORWARD(SQLGetEnvAttr) FORWARD(SQLGetFunctions) FORWARD(SQLGetInfo) FORWARD(SQLGetStmtAttr)
 FORWARD(SQLGetStmtOption) FORWARD(SQLGetTypeInfo) FORWARD(SQLMoreResults) FORWARD(SQLNativeSql) FORWARD(SQLNumParams)
 FORWARD(SQLNumResultCols) FORWARD(SQLParamData) FORWARD(SQLParamOptions) FORWARD(SQLPrimaryKeys) FORWARD(SQLProcedureColumns)
-FORWARD(SQLProcedures) FORWARD(SQLPutData) FORWARD(SQLRowCount) FORWARD(SQLSetConnectAttr) FORWARD(SQLSetConnectOption)
+FORWARD(SQLProcedures) FORWARD(SQLPutData) FORWARD(SQLSetConnectAttr) FORWARD(SQLSetConnectOption)
 FORWARD(SQLSetCursorName) FORWARD(SQLSetDescField) FORWARD(SQLSetDescRec) FORWARD(SQLSetEnvAttr) FORWARD(SQLSetParam)
 FORWARD(SQLSetPos) FORWARD(SQLSetScrollOptions) FORWARD(SQLSetStmtAttr) FORWARD(SQLSetStmtOption) FORWARD(SQLSpecialColumns)
 FORWARD(SQLStatistics) FORWARD(SQLTablePrivileges) FORWARD(SQLTables) FORWARD(SQLTransact)
@@ -189,6 +190,82 @@ static char *rewrite_outer_joins(const char *sql)
     return out;
 }
 
+/* The connection of each statement, and the row count of the SELECT it last ran. */
+#define STATEMENTS 256
+static struct { A statement, connection; long rows; int counted; } statements[STATEMENTS];
+
+static int slot(A statement)
+{
+    for (int i = 0; i < STATEMENTS; i++) if (statements[i].statement == statement) return i;
+    return -1;
+}
+
+static A call(const char *name, A a, A b, A c, A d, A e)
+{
+    fn p = (fn)real_function(name);
+    return p ? p(a, b, c, d, e, 0, 0, 0, 0, 0, 0, 0) : -1;
+}
+
+static void remember(A statement, A connection)
+{
+    int i = slot(statement);
+    if (i < 0) i = slot(0);
+    if (i >= 0) { statements[i].statement = statement; statements[i].connection = connection; statements[i].counted = 0; }
+}
+
+A SQLAllocHandle(A type, A input, A output)
+{
+    A result = call("SQLAllocHandle", type, input, output, 0, 0);
+    if ((short)result >= 0 && (short)type == 3) remember(*(A *)output, input);
+    return result;
+}
+
+A SQLAllocStmt(A connection, A output)
+{
+    A result = call("SQLAllocStmt", connection, output, 0, 0, 0);
+    if ((short)result >= 0) remember(*(A *)output, connection);
+    return result;
+}
+
+A SQLFreeHandle(A type, A handle)
+{
+    if ((short)type == 3) { int i = slot(handle); if (i >= 0) statements[i].statement = 0; }
+    return call("SQLFreeHandle", type, handle, 0, 0, 0);
+}
+
+/* Counts the rows of a SELECT on a statement of its own, for SQLRowCount. */
+static void count_rows(A statement, const char *sql)
+{
+    int i = slot(statement);
+    if (i < 0) return;
+    statements[i].counted = 0;
+    while (isspace((unsigned char)*sql)) sql++;
+    if (strncasecmp(sql, "SELECT", 6)) return;
+    A counter = 0;
+    if ((short)call("SQLAllocHandle", 3, statements[i].connection, (A)&counter, 0, 0) < 0) return;
+    char *query = malloc(strlen(sql) + 40);
+    char *order = find_word((char *)sql, "ORDER BY");
+    sprintf(query, "SELECT COUNT(*) FROM (%.*s)", order ? (int)(order - sql) : (int)strlen(sql), sql);
+    long rows = 0;
+    fn exec = (fn)real_function("SQLExecDirect");
+    if ((short)exec(counter, (A)query, -3, 0, 0, 0, 0, 0, 0, 0, 0, 0) >= 0 && (short)call("SQLFetch", counter, 0, 0, 0, 0) >= 0
+        && (short)call("SQLGetData", counter, 1, -25 /* SQL_C_SBIGINT */, (A)&rows, 0) >= 0)
+    {
+        statements[i].rows = rows;
+        statements[i].counted = 1;
+    }
+    call("SQLFreeHandle", 3, counter, 0, 0, 0);
+    free(query);
+}
+
+A SQLRowCount(A statement, A rows)
+{
+    A result = call("SQLRowCount", statement, rows, 0, 0, 0);
+    int i = slot(statement);
+    if ((short)result >= 0 && i >= 0 && statements[i].counted) *(long *)rows = statements[i].rows;
+    return result;
+}
+
 static A call_with_sql(const char *name, A handle, A text, A length)
 {
     static fn exec, prepare;
@@ -198,6 +275,7 @@ static A call_with_sql(const char *name, A handle, A text, A length)
     char *owned = NULL;
     if (sql && (int)length >= 0) sql = owned = copy(sql, (size_t)(int)length);
     char *rewritten = sql ? rewrite_outer_joins(sql) : NULL;
+    if (sql && strcmp(name, "SQLExecDirect") == 0) count_rows(handle, rewritten ? rewritten : sql);
     A result = (*p)(handle, rewritten ? (A)rewritten : (owned ? (A)owned : text), rewritten || owned ? -3 : length, 0, 0, 0, 0, 0, 0, 0, 0, 0);
     free(rewritten);
     free(owned);

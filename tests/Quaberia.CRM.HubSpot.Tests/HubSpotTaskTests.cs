@@ -29,7 +29,7 @@ namespace Quaberia.CRM.HubSpot.Tests
                     "<Associations ObjectType=\"deals\"><Association><HubSpotObject><Properties><Property Name=\"dealname\" Value=\"Mugs order\" /><Property Name=\"amount\" Value=\"120\" /></Properties></HubSpotObject></Association></Associations></HubSpotObject>" +
                     "<HubSpotObject><Key>email</Key><Properties><Property Name=\"email\" Value=\"bob@shop.test\" /><Property Name=\"lifecyclestage\" Value=\"lead\" /></Properties></HubSpotObject>" +
                     "<HubSpotObject><Properties><Property Name=\"email\" Value=\"cat@shop.test\" /><Property Name=\"lifecyclestage\" Value=\"vip\" /></Properties></HubSpotObject>" +
-                    "<HubSpotObject><Key>email</Key></HubSpotObject></HubSpotObjects>"),
+                    "<HubSpotObject /></HubSpotObjects>"),
                 SuccessFile = NewFile("ImportObjects", "success.xml"),
                 FailFile = NewFile("ImportObjects", "fail.xml")
             };

@@ -17,7 +17,7 @@ namespace WeltaFen.Sage50.Tests
 {
     /// <summary>
     /// One stand-in company for the test run: a data folder whose store the data objects write and
-    /// the ODBC data source SageLine50v29 (SQLite ODBC driver, through ODBCINI) reads, set up as a
+    /// the ODBC data source SageLine50v29 (the stand-in Sage ODBC driver, named through ODBCINI) reads, set up as a
     /// new Sage 50 company is (setup, control record, nominal accounts, currency, tax codes), and
     /// the saved connection to it.
     /// </summary>
@@ -54,7 +54,7 @@ namespace WeltaFen.Sage50.Tests
             DataPath = Path.Combine(WorkflowHost.NewFolder("sage50"), "ACCDATA");
             Directory.CreateDirectory(DataPath);
             string odbcIni = Path.Combine(DataPath, "..", "odbc.ini");
-            File.WriteAllText(odbcIni, "[SageLine50v29]\nDriver=SQLite3\nDatabase=" + Path.Combine(DataPath, "company.db") + "\n");
+            File.WriteAllText(odbcIni, "[SageLine50v29]\nDriver=" + Path.Combine(WorkflowHost.ProgramFolder, "libsageline50odbc.so") + "\n");
             Environment.SetEnvironmentVariable("ODBCINI", odbcIni);
 
             var workspace = Open();
@@ -69,7 +69,7 @@ namespace WeltaFen.Sage50.Tests
             Add(workspace, "CurrencyData", ("NUMBER", 1), ("CODE", "GBP"), ("NAME", "Pound Sterling"), ("SYMBOL", "£"), ("EXCHANGE_RATE", 1.0));
             Add(workspace, "CountryCodeData", ("CODE", "GB"), ("COUNTRY_CODE", "GB"), ("COUNTRY_NAME", "United Kingdom"), ("EU_MEMBER", 0));
             workspace.Disconnect();
-            Sql("CREATE TABLE TAX_CODE (TAX_CODE_ID INTEGER, TAX_RATE DOUBLE, OSSIOSS_CODE INTEGER);" +
+            Sql("CREATE TABLE IF NOT EXISTS TAX_CODE (TAX_CODE_ID INTEGER, TAX_RATE DOUBLE, OSSIOSS_CODE INTEGER);" +
                 "INSERT INTO TAX_CODE VALUES (0, 0, 0), (1, 20, 0), (2, 0, 0), (9, 0, 0)");
 
             var company = new Quaberia.Sage.Sage50.Objects.Sage50Company { DataPath = DataPath, Username = "manager", Password = string.Empty, MajorVersion = 29 };
@@ -84,7 +84,7 @@ namespace WeltaFen.Sage50.Tests
         /// <summary>Runs SQL on the company's data through its ODBC data source.</summary>
         public static void Sql(string sql)
         {
-            using (var connection = new System.Data.Odbc.OdbcConnection("DSN=SageLine50v29"))
+            using (var connection = new System.Data.Odbc.OdbcConnection("DSN=SageLine50v29;DIR=" + DataPath))
             {
                 connection.Open();
                 foreach (var statement in sql.Split(';'))

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using Quaberia.Core;
+using Quaberia.Core.Objects;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static WeltaFen.Sage50.Tests.TestCompany;
+
+namespace WeltaFen.Sage50.Tests
+{
+    /// <summary>
+    /// Exports through the company's ODBC data source of what the imports posted: each runs the
+    /// import first, then the export of All records, and reads the records back from its file.
+    /// </summary>
+    public class ExportTests
+    {
+        public ExportTests()
+        {
+            new OrderTests();
+        }
+
+        static Company Export<T>(string name, T task) where T : Task
+        {
+            var file = Path.Combine(WorkflowHost.NewFolder(name), name + ".xml");
+            dynamic export = task;
+            export.ConnectionPointer = Connection;
+            export.OutputFile = FileValue(file);
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            var (workflow, log) = WorkflowHost.SaveAndRun(name, null, task);
+            File.WriteAllText("/tmp/s50log.txt", log.All);
+            Assert.True(task.Success, log.All);
+            return Output(file);
+        }
+
+        [Fact]
+        public void ExportInvoicesWritesTheImportedInvoicesWithTheirLines()
+        {
+            new OrderTests().ImportInvoicesAddsInvoicesWithTheirLinesAndFailsAnUnknownAccount();
+            var invoices = Export("export-invoices", new ExportInvoices()).Invoices.Cast<Invoice>().Where(i => i.CustomerOrderNumber == "PO-1").ToList();
+            Assert.NotEmpty(invoices);
+            Assert.All(invoices, i => Assert.Equal("SHOP01", i.AccountReference));
+            Assert.Equal(new[] { "GADGET", "WIDGET" }, invoices[0].InvoiceItems.Cast<Item>().Select(l => l.Sku).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void ExportSalesOrdersWritesTheImportedOrders()
+        {
+            new OrderTests().ImportSalesOrdersAddsOrdersAndFailsAnOrderWithoutLines();
+            var orders = Export("export-sales-orders", new ExportSalesOrders()).SalesOrders.Cast<SalesOrder>().Where(o => o.CustomerOrderNumber == "WEB-2").ToList();
+            Assert.NotEmpty(orders);
+            Assert.Equal(new[] { 2.0, 2.0 }, orders[0].SalesOrderItems.Cast<Item>().Select(l => l.QtyOrdered.Value));
+        }
+
+        [Fact]
+        public void ExportPurchaseOrdersWritesTheImportedOrders()
+        {
+            new OrderTests().ImportPurchaseOrdersAddsOrdersAndFailsAnUnknownSupplier();
+            var orders = Export("export-purchase-orders", new ExportPurchaseOrders()).PurchaseOrders.Cast<PurchaseOrder>().Where(o => o.AccountReference == "SUPP01").ToList();
+            Assert.True(orders.Count >= 2);
+            Assert.Equal("WIDGET", orders[0].PurchaseOrderItems.Cast<Item>().Single().Sku);
+        }
+
+        [Fact]
+        public void ExportTransactionsWritesThePostedTransactions()
+        {
+            new LedgerTests().ImportTransactionsPostsInvoicesToTheAuditTrailAndFailsAnUnknownAccount();
+            var transactions = Export("export-transactions", new ExportTransactions()).Transactions.Cast<Transaction>().Where(t => t.Reference == "TX-1").ToList();
+            Assert.NotEmpty(transactions);
+            Assert.Equal(100.0, transactions[0].NetAmount);
+            Assert.Equal(TransactionType.SalesInvoice, transactions[0].TransactionType);
+        }
+
+        [Fact]
+        public void ExportSuppliersWritesTheSuppliers()
+        {
+            var suppliers = Export("export-suppliers", new ExportSuppliers()).Suppliers.Cast<Supplier>().ToList();
+            Assert.Contains(suppliers, s => s.AccountReference == "SUPP01" && s.CompanyName == "Wholesale Ltd");
+        }
+    }
+}
