@@ -18,8 +18,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Serializers;
 
-using SBCommon;
-using SBConstants;
 using SBSimpleSftp;
 
 namespace Quaberia.Internet.Sftp

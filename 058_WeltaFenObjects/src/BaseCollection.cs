@@ -40,9 +40,12 @@ namespace WeltaFen.Objects
             return List.Add(item);
         }
 
+        /// <summary>
+        /// Adds the items; a null list adds nothing.
+        /// </summary>
         public void AddRange(IEnumerable<T> items)
         {
-            foreach (T item in items)
+            foreach (T item in items ?? new T[0])
             {
                 List.Add(item);
             }

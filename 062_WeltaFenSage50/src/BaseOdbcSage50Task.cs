@@ -32,6 +32,7 @@ namespace WeltaFen.Sage50
     /// The query that ExecuteQuery runs.
     /// </summary>
     [Browsable(false)]
+    [System.Xml.Serialization.XmlIgnore]
     public string Query { get; set; }
 
     public BaseOdbcSage50Task()

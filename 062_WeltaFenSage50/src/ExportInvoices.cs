@@ -253,12 +253,10 @@ namespace WeltaFen.Sage50
                 FromColumn = "ACCOUNT_REF"
             });
 
-            // This is an inner join, unlike the two left joins above. An invoice row with no
-            // matching PROJECT row is left out of the results, and so is an invoice with no items,
-            // because its INVOICE_ITEM.PROJECT_ID is null.
+            // A left join like the two above, so items with no project are exported too.
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.InnerJoin,
+                JoinType = JoinTypeEnum.LeftJoin,
                 ToTable = "PROJECT",
                 ToColumn = "PROJECT_ID",
                 Comparison = ComparisonEnum.Equals,

@@ -92,8 +92,9 @@ namespace Quaberia.Core
 		{
 			AddContextVariables(input);
 			
-			// Sub-tasks get this task's input, as the sub-tasks of the other repeaters do.
-			LastResult = Tasks.Run(RunTime.ActiveWorkflow, _progress, _log, input, ChildTasksCanResume());
+			// Sub-tasks get a fresh empty object rather than this task's input, so they can only
+			// see the input through the context variables.
+			LastResult = Tasks.Run(RunTime.ActiveWorkflow, _progress, _log, new QuaberiaObject(), ChildTasksCanResume());
 			
 			// Only reached when the sub-tasks return normally; if Run throws, the catch in
 			// RunInternal fires and these variables stay on the workflow.

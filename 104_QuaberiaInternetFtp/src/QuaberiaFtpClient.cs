@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using Quaberia.Internet.Ftp.Helpers;
 
 namespace Quaberia.Internet.Ftp
 {
@@ -37,7 +38,7 @@ namespace Quaberia.Internet.Ftp
             // One value covers both the wait for a response and each read or write on the stream.
             request.Timeout = request.ReadWriteTimeout = m_Timeout;
 
-            return request;
+            return new FtpUploadRequest(request);
         }
     }
 }

@@ -23,8 +23,8 @@ namespace Quaberia.Internet.Http
 	/// reply goes to OutputFile if set, otherwise it is returned as a string.
 	/// </summary>
 	[Serializable]
-	[SystemAttribute(SystemName.Web, "HTTP")]
-	[TaskAttribute("HTTP Task", TaskGroupName.Workflow)]
+	[SystemAttribute(Core.Consts.SystemType.Web, "HTTP")]
+	[TaskAttribute("HTTP Task", Core.Consts.TaskType.Workflow)]
 	[HelpLink("http-rest/http-task.html")]
 	public class HttpTask : HttpBaseClass
 	{

@@ -7,9 +7,11 @@
  * The managed assembly imports every function, standard ones included, under the entry
  * names of its UnsafeNativeMethods declarations (SI + 16 hex digits); each is exported here
  * with the parameters of that declaration. Standard sqlite3_* calls are passed on to the
- * system library; the *_interop calls are written on its public C API. Calls that need
- * SQLite internals, which the public API does not reach, answer as a failure the managed
- * side handles: sqlite3_context_collseq_interop (no name), sqlite3_table_cursor_interop (-1),
+ * system library; the *_interop calls are written on its public C API, and opening a
+ * database adds the SQL functions last_rows_affected and charindex, which the EF6 provider's
+ * SQL calls. Calls that need SQLite internals, which the public API does not reach, answer as
+ * a failure the managed side handles: sqlite3_context_collseq_interop (no name, and
+ * sqlite3_context_collcompare_interop compares as BINARY), sqlite3_table_cursor_interop (-1),
  * sqlite3_cursor_rowid_interop (SQLITE_ERROR), sqlite3_create_disposable_module (NULL);
  * sqlite3_key/sqlite3_rekey accept only an empty key (the system library does not encrypt).
  * Declarations are written here from the SQLite C API, so no sqlite3.h is needed.
@@ -189,8 +191,9 @@ int SIf8090240c1414098(void *blob) { return sqlite3_blob_close(blob); }
 int SI7a4943591207dd14(void *stmt) { return sqlite3_reset(stmt); }
 int SI6e6c544c028b2de9(void *db) { return sqlite3_changes(db); }
 
-/* ---- Extension functions: CHARINDEX, which the SQL written by the EF6 provider calls
-   (StartsWith, EndsWith, Contains, IndexOf) and the system library lacks. ---- */
+/* ---- Extension functions that the SQL written by the EF6 provider calls and the system
+   library lacks: last_rows_affected (after an INSERT, UPDATE or DELETE) and CHARINDEX
+   (StartsWith, EndsWith, Contains, IndexOf). ---- */
 
 #define SQLITE_NULL 5
 int sqlite3_value_type(void *v);
@@ -224,17 +227,27 @@ static void fn_charindex(void *ctx, int argc, void **argv)
     sqlite3_result_int(ctx, 0);
 }
 
+/* last_rows_affected(): the rows changed by the last INSERT, UPDATE or DELETE. */
+void *sqlite3_context_db_handle(void *ctx);
+static void fn_last_rows_affected(void *ctx, int argc, void **argv)
+{
+    (void)argc;
+    (void)argv;
+    sqlite3_result_int(ctx, sqlite3_changes(sqlite3_context_db_handle(ctx)));
+}
+
 static void register_functions(void *db)
 {
     int flags = 1 /* SQLITE_UTF8 */ | 0x800 /* SQLITE_DETERMINISTIC */;
+    sqlite3_create_function(db, "last_rows_affected", 0, 1 /* SQLITE_UTF8 */, 0, (void *)fn_last_rows_affected, 0, 0);
     sqlite3_create_function(db, "charindex", 2, flags, 0, (void *)fn_charindex, 0, 0);
     sqlite3_create_function(db, "charindex", 3, flags, 0, (void *)fn_charindex, 0, 0);
 }
 
 /* sqlite3_open_interop, sqlite3_open16_interop: the file name comes as UTF-8 in both; open16
-   makes a new database UTF-16. extFuncs bit 1 asks for the extension functions: CHARINDEX
-   above (the interop's other ones, unused here, are not provided); bit 2 (NoCoreFunctions)
-   concerns functions of the interop's own, of which there are none here. */
+   makes a new database UTF-16. extFuncs bit 1 asks for the extension functions above (the
+   interop's others, unused here, are not provided); bit 2 (NoCoreFunctions) concerns
+   functions of the interop's own build, of which there are none here. */
 static int open_db(const char *file, const char *vfs, int flags, int extFuncs, void **db)
 {
     int rc = sqlite3_open_v2(file, db, flags, vfs);

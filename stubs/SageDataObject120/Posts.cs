@@ -222,6 +222,17 @@ namespace SageDataObject120
             {
                 return "A transaction needs at least one split.";
             }
+            // Each split carries the header's account, reference, type and date, as in the audit trail.
+            foreach (var item in items)
+            {
+                foreach (string field in new[] { "ACCOUNT_REF", "INV_REF", "TYPE", "DATE" })
+                {
+                    if (!item.Values.ContainsKey(field) && header.Values.ContainsKey(field))
+                    {
+                        item.Values[field] = header.Values[field];
+                    }
+                }
+            }
             int type = Convert.ToInt32(header.Values.ContainsKey("TYPE") ? header.Values["TYPE"] : 0);
             string table = SalesTypes.Contains(type) ? "SALES_LEDGER" : PurchaseTypes.Contains(type) ? "PURCHASE_LEDGER" : null;
             if (table != null)

@@ -102,6 +102,38 @@ namespace SageDataObject120
     [Table("PURCHASE_ORDER", "ORDER_NUMBER")] public class PopRecord : LinkedRecord<PopItem> { }
     [Table("PURCHASE_ORDER", "ORDER_NUMBER")] public class PopData : LinkedRecord<PopItem> { }
     [Table("POP_ITEM", "ITEM_NUMBER")] public class PopItem : ItemLine { }
-    [Table("AUDIT_HEADER", "HEADER_NUMBER")] public class HeaderData : LinkedRecord<SplitData> { }
-    [Table("AUDIT_SPLIT", "TRAN_NUMBER")] public class SplitData : ItemLine { }
+    /// <summary>
+    /// The audit trail keeps a transaction's TYPE as its two-letter code (SI, SC, ...), as Sage's
+    /// ODBC driver shows it; the data objects give and take its number (TransType).
+    /// </summary>
+    internal static class AuditType
+    {
+        private static readonly string[] Codes = { "", "SI", "SC", "SR", "SA", "SD", "PI", "PC", "PP", "PA", "PD", "BP", "BR", "CP", "CR", "JD", "JC", "VP", "VR", "", "", "", "", "", "SP", "PR" };
+
+        public static object ToStore(string field, object value)
+        {
+            int type;
+            return field == "TYPE" && value != null && int.TryParse(Convert.ToString(value), out type) && type > 0 && type < Codes.Length ? Codes[type] : value;
+        }
+
+        public static object FromStore(string field, object value)
+        {
+            int type = field == "TYPE" ? Array.IndexOf(Codes, Convert.ToString(value)) : -1;
+            return type > 0 ? (object)type : value;
+        }
+    }
+
+    [Table("AUDIT_HEADER", "HEADER_NUMBER")]
+    public class HeaderData : LinkedRecord<SplitData>
+    {
+        internal override object ToStore(string field, object value) { return AuditType.ToStore(field, value); }
+        internal override object FromStore(string field, object value) { return AuditType.FromStore(field, value); }
+    }
+
+    [Table("AUDIT_SPLIT", "TRAN_NUMBER")]
+    public class SplitData : ItemLine
+    {
+        internal override object ToStore(string field, object value) { return AuditType.ToStore(field, value); }
+        internal override object FromStore(string field, object value) { return AuditType.FromStore(field, value); }
+    }
 }

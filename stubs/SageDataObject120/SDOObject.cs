@@ -115,7 +115,11 @@ namespace SageDataObject120
                 return false;
             }
             row.Remove("RECORD_NUMBER");
-            _values = new Dictionary<string, object>(row, StringComparer.OrdinalIgnoreCase);
+            _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            foreach (var pair in row)
+            {
+                _values[pair.Key] = FromStore(pair.Key, pair.Value);
+            }
             _recordNumber = recordNumber;
             return true;
         }
@@ -187,9 +191,20 @@ namespace SageDataObject120
                 _values["RECORD_CREATE_DATE"] = now;
             }
             _values["RECORD_MODIFY_DATE"] = now;
-            _recordNumber = Store.Write(Table, _recordNumber, _values);
+            _recordNumber = Store.Write(Table, _recordNumber, _values.ToDictionary(v => v.Key, v => ToStore(v.Key, v.Value), StringComparer.OrdinalIgnoreCase));
             _editing = false;
             return true;
+        }
+
+        /// <summary>A field value as the company's data holds it (see AuditRecord).</summary>
+        internal virtual object ToStore(string field, object value)
+        {
+            return value;
+        }
+
+        internal virtual object FromStore(string field, object value)
+        {
+            return value;
         }
 
         /// <summary>Why the record cannot be saved, or null.</summary>

@@ -21,6 +21,11 @@ namespace SageDataObject120
         {
             _db = new SQLiteConnection("Data Source=" + Path.Combine(dataPath, FileName) + ";Pooling=False");
             _db.Open();
+            // Every company has all the tables, empty or not.
+            foreach (string table in Schema.Tables.Keys)
+            {
+                Columns(table);
+            }
         }
 
         public void Dispose()

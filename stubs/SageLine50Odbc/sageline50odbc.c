@@ -155,6 +155,8 @@ static char *rewrite_outer_joins(const char *sql)
         }
         else
         {
+            /* A (+) that marks no join side (e.g. after IS NOT NULL) means nothing: it is dropped. */
+            for (char *p; (p = strstr(condition, "(+)")); ) memmove(p, p + 3, strlen(p + 3) + 1);
             strcat(rest, rest[0] ? " AND" : "");
             strcat(rest, condition);
         }

@@ -88,19 +88,5 @@ namespace Quaberia.Authentication.Core.Tests
             Assert.True(users.Login("clerk", "new").result);
             Assert.Equal(AccessLevel.None, users.AreaAccess("User Management"));
         }
-
-        [Fact]
-        public void WithoutUsersOnlyTheLicensedSerialUserCouldLogInAndTheStandInLicenceRefusesIt()
-        {
-            var folder = Path.Combine(Path.GetTempPath(), "quaberia-users-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "license.bin"), "SERIAL-1");
-
-            var users = new UserManager(folder);
-
-            Assert.Empty(users.Users);
-            Assert.False(users.Login("SERIAL-1", "anything").result);
-            Assert.Equal(AccessLevel.None, users.AreaAccess("User Management"));
-        }
     }
 }

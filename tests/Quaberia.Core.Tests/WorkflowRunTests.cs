@@ -77,7 +77,7 @@ namespace Quaberia.Core.Tests
             var run = WorkflowHost.Run(path, "a");
 
             Assert.Empty(run.Log.Errors);
-            Assert.Equal(new[] { "One=ab", "Two=abc", "Inner=abcabc", "Last=!" }, AppendTask.Outputs);
+            Assert.Equal(new[] { "One=ab", "Two=abc", "Inner=abc", "Last=!" }, AppendTask.Outputs);
             Assert.True(run.Workflow.ElseFlag);
             Assert.Empty(run.Workflow.ContextVariables);
             Assert.Equal(ResultCode.Success, run.Workflow.LastResult);

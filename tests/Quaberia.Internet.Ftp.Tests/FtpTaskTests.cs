@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
+using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Internet.Ftp.Objects;
 using Quaberia.Tests.Shared;
@@ -10,6 +11,19 @@ using Xunit;
 
 namespace Quaberia.Internet.Ftp.Tests
 {
+    /// <summary>Keeps the output of the task before it.</summary>
+    public class RecordOutput : Task
+    {
+        public static QuaberiaObject Last;
+
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            Last = input;
+            LastResult = ResultCode.Success;
+            return input;
+        }
+    }
+
     public class FtpTaskTests
     {
         public FtpTaskTests() => FtpServer.Init();
@@ -48,18 +62,18 @@ namespace Quaberia.Internet.Ftp.Tests
         }
 
         [Fact]
-        public void FtpImportOfAMissingFileFailsAndOfAnExistingOneWithoutOverwriteSkips()
+        public void FtpImportWithoutAnInputFileFailsAndOfAnExistingOneWithoutOverwriteSkips()
         {
             var folder = FtpServer.NewFolder("upload-rejected", "orders.csv", "kept");
             var local = WorkflowHost.NewFolder("upload-rejected");
             var connection = Pointer(FtpServer.Connection());
-            var missing = new FtpUpload { FtpConnectionPointer = connection, Directory = folder, InputFile = FileValue(Path.Combine(local, "missing.csv")) };
+            var missing = new FtpUpload { FtpConnectionPointer = connection, Directory = folder, InputFile = FileValue("") };
             var existing = new FtpUpload { FtpConnectionPointer = connection, Directory = folder, InputFile = FileValue(Write(local, "orders.csv", "new")), OverwriteFile = false };
 
             var run = WorkflowHost.SaveAndRun("ftp-upload-rejected", null, missing, existing);
 
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
-            Assert.Contains(run.Log.Errors, e => e.Contains("File does not exist"));
+            Assert.Contains(run.Log.Errors, e => e.Contains("A file name must be provided in the Input File setting"));
             Assert.Equal(ResultCode.SuccessNoData, run.Workflow.Tasks[1].LastResult);
             Assert.Equal(new[] { "orders.csv" }, FtpServer.List(folder));
             Assert.Equal("kept", FtpServer.Read(folder + "/orders.csv"));
@@ -115,13 +129,13 @@ namespace Quaberia.Internet.Ftp.Tests
             var run = WorkflowHost.SaveAndRun("ftp-list", null,
                 new FtpListFiles { FtpConnectionPointer = connection, Directory = folder, ListRecursively = true, SearchPattern = "*.xml", OutputFile = FileValue(output) },
                 new FtpListFiles { FtpConnectionPointer = connection, Directory = empty, OutputFile = FileValue("") },
-                new FtpListFiles { FtpConnectionPointer = connection, Directory = folder, OutputFile = FileValue("") });
+                new FtpListFiles { FtpConnectionPointer = connection, Directory = folder, OutputFile = FileValue("") }, new RecordOutput());
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.SuccessNoData, ResultCode.Success }, tasks.Select(t => t.LastResult).ToArray());
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.SuccessNoData, ResultCode.Success, ResultCode.Success }, tasks.Select(t => t.LastResult).ToArray());
             var listed = Quaberia.Common.Serialization.SerializeStreamHelper.Deserialize<List<string>>(File.OpenRead(output));
             Assert.Equal(new[] { "a.xml", "sub/c.xml" }, listed.OrderBy(n => n));
-            Assert.Equal(new[] { "a.xml", "b.txt" }, ((List<string>)run.Workflow.PreviousOutput.Value).OrderBy(n => n));
+            Assert.Equal(new[] { "a.xml", "b.txt" }, ((List<string>)RecordOutput.Last.Value).OrderBy(n => n));
         }
 
         [Fact]
@@ -146,11 +160,12 @@ namespace Quaberia.Internet.Ftp.Tests
             var connection = Pointer(FtpServer.Connection());
             FtpRename Rename(string name, string output, bool overwrite) => new FtpRename { FtpConnectionPointer = connection, Directory = folder, Filename = name, OutputFile = output, OverwriteFile = overwrite };
 
-            var run = WorkflowHost.SaveAndRun("ftp-rename", null, Rename("a.txt", "renamed.txt", false), Rename("b.txt", "old.txt", true),
-                Rename("c.txt", "renamed.txt", false), Rename("missing.txt", "x.txt", true));
+            var run = WorkflowHost.SaveAndRun("ftp-rename", null, Rename("a.txt", "renamed.txt", false), Rename("c.txt", "renamed.txt", false),
+                Rename("missing.txt", "x.txt", true), Rename("b.txt", "old.txt", true), new RecordOutput());
 
             var tasks = run.Workflow.Tasks;
-            Assert.Equal(new[] { ResultCode.Success, ResultCode.Success, ResultCode.Fail, ResultCode.Fail }, tasks.Select(t => t.LastResult).ToArray());
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.Fail, ResultCode.Fail, ResultCode.Success }, tasks.Take(4).Select(t => t.LastResult).ToArray());
+            Assert.Equal(folder + "/old.txt", RecordOutput.Last.Value);
             Assert.Equal(new[] { "c.txt", "old.txt", "renamed.txt" }, FtpServer.List(folder));
             Assert.Equal("b", FtpServer.Read(folder + "/old.txt"));
             Assert.Equal("a", FtpServer.Read(folder + "/renamed.txt"));

@@ -29,8 +29,7 @@ namespace WeltaFen.Sage50.Tests
             export.OutputFile = FileValue(file);
             export.ExportSettings.ExportType = ExportTypeEnum.All;
             var (workflow, log) = WorkflowHost.SaveAndRun(name, null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
-            Assert.True(task.Success, log.All);
+            Assert.True(workflow.Tasks[0].Success, log.All);
             return Output(file);
         }
 
@@ -38,7 +37,7 @@ namespace WeltaFen.Sage50.Tests
         public void ExportInvoicesWritesTheImportedInvoicesWithTheirLines()
         {
             new OrderTests().ImportInvoicesAddsInvoicesWithTheirLinesAndFailsAnUnknownAccount();
-            var invoices = Export("export-invoices", new ExportInvoices()).Invoices.Cast<Invoice>().Where(i => i.CustomerOrderNumber == "PO-1").ToList();
+            var invoices = Export("export-invoices", new ExportInvoices()).Invoices.Cast<Invoice>().Where(i => i.CustomerOrderNumber.StartsWith("PO-1-")).ToList();
             Assert.NotEmpty(invoices);
             Assert.All(invoices, i => Assert.Equal("SHOP01", i.AccountReference));
             Assert.Equal(new[] { "GADGET", "WIDGET" }, invoices[0].InvoiceItems.Cast<Item>().Select(l => l.Sku).OrderBy(s => s));
@@ -48,7 +47,7 @@ namespace WeltaFen.Sage50.Tests
         public void ExportSalesOrdersWritesTheImportedOrders()
         {
             new OrderTests().ImportSalesOrdersAddsOrdersAndFailsAnOrderWithoutLines();
-            var orders = Export("export-sales-orders", new ExportSalesOrders()).SalesOrders.Cast<SalesOrder>().Where(o => o.CustomerOrderNumber == "WEB-2").ToList();
+            var orders = Export("export-sales-orders", new ExportSalesOrders()).SalesOrders.Cast<SalesOrder>().Where(o => o.CustomerOrderNumber.StartsWith("WEB-2-")).ToList();
             Assert.NotEmpty(orders);
             Assert.Equal(new[] { 2.0, 2.0 }, orders[0].SalesOrderItems.Cast<Item>().Select(l => l.QtyOrdered.Value));
         }

@@ -33,18 +33,18 @@ namespace WeltaFen.Sage50.Tests
         {
             double before = Balance("SalesRecord", "SHOP01");
             var company = new Company();
+            string tag = OrderTests.Tag();
             foreach (var (reference, account, net) in new[] { ("TX-1", "SHOP01", 100.0), ("TX-2", "SHOP01", 50.0), ("TX-3", "NOSUCH", 10.0) })
             {
                 company.Transactions.Add(new Transaction { Id = reference, Reference = reference, AccountReference = account, TransactionType = TransactionType.SalesInvoice,
-                    TransactionDate = new DateTime(2024, 3, 4), NominalCode = "4000", TaxCode = 1, NetAmount = net, TaxAmount = net / 5, Details = "Goods" });
+                    TransactionDate = new DateTime(2024, 3, 4), NominalCode = "4000", TaxCode = 1, NetAmount = net, TaxAmount = net / 5, Details = "Goods" + tag });
             }
             var files = Files("transactions", company);
             var task = new ImportTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-transactions", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
-            var splits = Records("SplitData").Where(s => s.Text("DETAILS") == "Goods").ToList();
+            var splits = Records("SplitData").Where(s => s.Text("DETAILS") == "Goods" + tag).ToList();
             Assert.Equal(new[] { 100.0, 50.0 }, splits.Select(s => Convert.ToDouble(s["NET_AMOUNT"])));
             Assert.Equal(before + 180.0, Balance("SalesRecord", "SHOP01"), 2);
             Assert.Equal(new[] { "TX-1", "TX-2" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
@@ -64,7 +64,6 @@ namespace WeltaFen.Sage50.Tests
             var task = new ImportStockTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-stock", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
             Assert.Equal(widgets + 5, Stock("WIDGET"));
             Assert.Equal(gadgets - 2, Stock("GADGET"));
@@ -87,7 +86,6 @@ namespace WeltaFen.Sage50.Tests
             var task = new ImportSuppliers { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-suppliers", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
             var accounts = Records("PurchaseRecord").ToDictionary(r => r.Text("ACCOUNT_REF"));
             Assert.Equal("PAPER01 Supplies", accounts["PAPER01"].Text("NAME"));

@@ -31,6 +31,12 @@ namespace WeltaFen.Sage50.Tests
             workspace.Disconnect();
         }
 
+        /// <summary>Marks the records of one run, as the company is shared by all tests.</summary>
+        public static string Tag()
+        {
+            return "-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        }
+
         static Item Line(string sku, double qty, double price)
         {
             return new Item { Sku = sku, QtyOrdered = qty, UnitPrice = price, TaxCode = 1 };
@@ -47,9 +53,10 @@ namespace WeltaFen.Sage50.Tests
         public void ImportInvoicesAddsInvoicesWithTheirLinesAndFailsAnUnknownAccount()
         {
             var company = new Company();
+            string tag = Tag();
             foreach (var (id, account) in new[] { ("1", "SHOP01"), ("2", "SHOP01"), ("3", "NOSUCH") })
             {
-                var invoice = new Invoice { Id = "inv-" + id, AccountReference = account, InvoiceDate = new DateTime(2024, 3, 1), CustomerOrderNumber = "PO-" + id };
+                var invoice = new Invoice { Id = "inv-" + id, AccountReference = account, InvoiceDate = new DateTime(2024, 3, 1), CustomerOrderNumber = "PO-" + id + tag };
                 invoice.InvoiceItems.Add(Line("WIDGET", 4, 2.5));
                 invoice.InvoiceItems.Add(Line("GADGET", 1, 10));
                 company.Invoices.Add(invoice);
@@ -59,8 +66,8 @@ namespace WeltaFen.Sage50.Tests
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-invoices", null, task);
 
-            var invoices = Records("InvoiceRecord").Where(r => r.Text("CUST_ORDER_NUMBER").StartsWith("PO-")).ToList();
-            Assert.Equal(new[] { "PO-1", "PO-2" }, invoices.Select(i => i.Text("CUST_ORDER_NUMBER")));
+            var invoices = Records("InvoiceRecord").Where(r => r.Text("CUST_ORDER_NUMBER").EndsWith(tag)).ToList();
+            Assert.Equal(new[] { "PO-1" + tag, "PO-2" + tag }, invoices.Select(i => i.Text("CUST_ORDER_NUMBER")));
             var numbers = invoices.Select(i => i.Text("INVOICE_NUMBER")).ToList();
             var lines = Records("InvoiceItem").Where(l => numbers.Contains(l.Text("INVOICE_NUMBER"))).ToList();
             Assert.Equal(4, lines.Count);
@@ -75,9 +82,10 @@ namespace WeltaFen.Sage50.Tests
         public void ImportSalesOrdersAddsOrdersAndFailsAnOrderWithoutLines()
         {
             var company = new Company();
+            string tag = Tag();
             foreach (var id in new[] { "1", "2", "3" })
             {
-                var order = new SalesOrder { Id = "so-" + id, AccountReference = "SHOP01", SalesOrderDate = new DateTime(2024, 3, 2), CustomerOrderNumber = "WEB-" + id };
+                var order = new SalesOrder { Id = "so-" + id, AccountReference = "SHOP01", SalesOrderDate = new DateTime(2024, 3, 2), CustomerOrderNumber = "WEB-" + id + tag };
                 if (id != "3")
                 {
                     order.SalesOrderItems.Add(Line("WIDGET", 2, 2.5));
@@ -89,10 +97,9 @@ namespace WeltaFen.Sage50.Tests
             var task = new ImportSalesOrders { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-sales-orders", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
-            var orders = Records("SopRecord").Where(r => r.Text("CUST_ORDER_NUMBER").StartsWith("WEB-")).ToList();
-            Assert.Equal(new[] { "WEB-1", "WEB-2" }, orders.Select(o => o.Text("CUST_ORDER_NUMBER")));
+            var orders = Records("SopRecord").Where(r => r.Text("CUST_ORDER_NUMBER").EndsWith(tag)).ToList();
+            Assert.Equal(new[] { "WEB-1" + tag, "WEB-2" + tag }, orders.Select(o => o.Text("CUST_ORDER_NUMBER")));
             var number = orders[1].Text("ORDER_NUMBER");
             var lines = Records("SopItem").Where(l => l.Text("ORDER_NUMBER") == number).ToList();
             Assert.Equal(new[] { 2.0, 2.0 }, lines.Select(l => Convert.ToDouble(l["QTY_ORDER"])));
@@ -104,6 +111,7 @@ namespace WeltaFen.Sage50.Tests
         public void ImportPurchaseOrdersAddsOrdersAndFailsAnUnknownSupplier()
         {
             var company = new Company();
+            int before = Records("PopRecord").Count;
             foreach (var (id, supplier) in new[] { ("1", "SUPP01"), ("2", "SUPP01"), ("3", "NOSUCH") })
             {
                 var order = new PurchaseOrder { Id = "po-" + id, AccountReference = supplier, PurchaseOrderDate = new DateTime(2024, 3, 3), Reference = "BUY-" + id };
@@ -116,10 +124,9 @@ namespace WeltaFen.Sage50.Tests
             var task = new ImportPurchaseOrders { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("import-purchase-orders", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
-            var orders = Records("PopRecord").Where(r => r.Text("ACCOUNT_REF") == "SUPP01").ToList();
-            Assert.Equal(2, orders.Count);
+            var orders = Records("PopRecord").Skip(before).ToList();
+            Assert.Equal(new[] { "SUPP01", "SUPP01" }, orders.Select(o => o.Text("ACCOUNT_REF")));
             Assert.Equal(new[] { "po-1", "po-2" }, Output(files.Ok).PurchaseOrders.Cast<PurchaseOrder>().Select(o => o.Id));
             Assert.Equal("po-3", Output(files.Fail).PurchaseOrders.Cast<PurchaseOrder>().Single().Id);
         }

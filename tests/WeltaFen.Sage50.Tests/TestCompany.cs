@@ -69,8 +69,8 @@ namespace WeltaFen.Sage50.Tests
             Add(workspace, "CurrencyData", ("NUMBER", 1), ("CODE", "GBP"), ("NAME", "Pound Sterling"), ("SYMBOL", "£"), ("EXCHANGE_RATE", 1.0));
             Add(workspace, "CountryCodeData", ("CODE", "GB"), ("COUNTRY_CODE", "GB"), ("COUNTRY_NAME", "United Kingdom"), ("EU_MEMBER", 0));
             workspace.Disconnect();
-            Sql("CREATE TABLE IF NOT EXISTS TAX_CODE (TAX_CODE_ID INTEGER, TAX_RATE DOUBLE, OSSIOSS_CODE INTEGER);" +
-                "INSERT INTO TAX_CODE VALUES (0, 0, 0), (1, 20, 0), (2, 0, 0), (9, 0, 0)");
+            Sql(
+                "INSERT INTO TAX_CODE (TAX_CODE_ID, TAX_CODE, TAX_RATE, OSSIOSS_CODE) VALUES (0, 0, 0, 0), (1, 1, 20, 0), (2, 2, 0, 0), (9, 9, 0, 0)");
 
             var company = new Quaberia.Sage.Sage50.Objects.Sage50Company { DataPath = DataPath, Username = "manager", Password = string.Empty, MajorVersion = 29 };
             using (var service = new ConnectionService())
