@@ -1,16 +1,22 @@
 #!/bin/bash
 # Builds every project of the solution into bin/ (the program folder), runs the initialiser there
-# (it writes the task library and connection-type catalogues), then runs every test project
-# (xunit, net48, under Mono). Run it under a display: xvfb-run -a bash test.sh
+# (it writes the task library and connection-type catalogues), then runs every test project that the
+# solution lists (xunit, net48, under Mono), one after another. Run it under a display:
+#   xvfb-run -a bash test.sh
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Quaberia.slnx -nologo -v:q -clp:ErrorsOnly || exit 1
-if [ -f bin/Quaberia.Initialiser.exe ]; then
-  (cd bin && mono Quaberia.Initialiser.exe) || exit 1
-fi
-status=0
+(cd bin && mono Quaberia.Initialiser.exe) || exit 1
+status=0 passed=0 failed=0
 for t in $(grep -o 'tests/[^"]*\.csproj' Quaberia.slnx); do
-  dotnet test "$t" -nologo --no-build -v:q || status=1
+  out=$(dotnet test "$t" -nologo --no-build -v:q --logger "console;verbosity=normal" 2>&1) || status=1
+  echo "$out" | grep -vE '^\s+at |^\s*$'
+  summary=$(echo "$out" | grep -E '^(Passed|Failed)!' | tail -1)
+  p=$(echo "$summary" | sed -nE 's/.*Passed: *([0-9]+).*/\1/p')
+  f=$(echo "$summary" | sed -nE 's/.*Failed: *([0-9]+),.*/\1/p')
+  passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
+  [ -n "$summary" ] || { echo "no test results from $t"; status=1; }
 done
+echo "$passed passed, $failed failed"
 exit $status

@@ -28,7 +28,7 @@ namespace SageDataObject120
         InvoicedCashOnAccount = 13,
         Posted = 14,
         Quotation = 15,
-        soExported = 16
+        soExported = 4
     }
 }
 

@@ -96,8 +96,22 @@ namespace SageDataObject120
     [Table("INVOICE", "INVOICE_NUMBER")] public class InvoiceRecord : LinkedRecord<InvoiceItem> { }
     [Table("INVOICE", "INVOICE_NUMBER")] public class InvoiceData : LinkedRecord<InvoiceItem> { }
     [Table("INVOICE_ITEM", "ITEM_NUMBER")] public class InvoiceItem : ItemLine { }
-    [Table("SALES_ORDER", "ORDER_NUMBER")] public class SopRecord : LinkedRecord<SopItem> { }
-    [Table("SALES_ORDER", "ORDER_NUMBER")] public class SopData : LinkedRecord<SopItem> { }
+    /// <summary>
+    /// A sales order; its allocation STATUS and DESPATCH_STATUS are also kept as the
+    /// ALLOCATED_STATUS_CODE and DESPATCH_STATUS_CODE that Sage's ODBC driver shows.
+    /// </summary>
+    public abstract class SalesOrderRecord : LinkedRecord<SopItem>
+    {
+        public override bool Update()
+        {
+            Values["ALLOCATED_STATUS_CODE"] = Values.ContainsKey("STATUS") ? Values["STATUS"] : 0;
+            Values["DESPATCH_STATUS_CODE"] = Values.ContainsKey("DESPATCH_STATUS") ? Values["DESPATCH_STATUS"] : 0;
+            return base.Update();
+        }
+    }
+
+    [Table("SALES_ORDER", "ORDER_NUMBER")] public class SopRecord : SalesOrderRecord { }
+    [Table("SALES_ORDER", "ORDER_NUMBER")] public class SopData : SalesOrderRecord { }
     [Table("SOP_ITEM", "ITEM_NUMBER")] public class SopItem : ItemLine { }
     [Table("PURCHASE_ORDER", "ORDER_NUMBER")] public class PopRecord : LinkedRecord<PopItem> { }
     [Table("PURCHASE_ORDER", "ORDER_NUMBER")] public class PopData : LinkedRecord<PopItem> { }

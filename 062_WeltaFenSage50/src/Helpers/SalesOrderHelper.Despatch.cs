@@ -107,7 +107,6 @@ namespace WeltaFen.Sage50.Helpers
                 }
             }
 
-            // Complete when every line is delivered, otherwise part despatched.
             bool complete = true;
             sopItems.MoveFirst();
             do
@@ -119,7 +118,8 @@ namespace WeltaFen.Sage50.Helpers
             }
             while (sopItems.MoveNext());
             sopRecord.Edit();
-            FieldHelper.SetField(sopRecord.Fields, "DESPATCH_STATUS", complete ? (byte)OrderStatusType.Complete : (byte)OrderStatusType.Despatched);
+            // Despatch status: 1 part despatched, 2 complete.
+            FieldHelper.SetField(sopRecord.Fields, "DESPATCH_STATUS", complete ? (byte)2 : (byte)1);
             sopRecord.Update();
 
             if (autoPostInvoice)

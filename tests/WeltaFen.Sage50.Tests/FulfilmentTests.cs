@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static WeltaFen.Sage50.Tests.TestCompany;
+
+namespace WeltaFen.Sage50.Tests
+{
+    /// <summary>Goods in against purchase orders, and goods out on sales orders.</summary>
+    public class FulfilmentTests
+    {
+        public FulfilmentTests()
+        {
+            new OrderTests();
+        }
+
+        static double Stock(string code) => Records("StockRecord").Where(r => r.Text("STOCK_CODE") == code).Select(r => Convert.ToDouble(r["QTY_IN_STOCK"])).Single();
+
+        [Fact]
+        public void ImportGoodsReceivedNotesDeliversPurchaseOrderLinesIntoStockAndFailsAnOverDelivery()
+        {
+            var orders = new Company();
+            var order = new PurchaseOrder { Id = "grn-po", AccountReference = "SUPP01", PurchaseOrderDate = new DateTime(2024, 3, 5) };
+            order.PurchaseOrderItems.Add(new Item { Sku = "GADGET", QtyOrdered = 6, UnitPrice = 4, TaxCode = 1, NominalCode = "5000" });
+            orders.PurchaseOrders.Add(order);
+            var poFile = Input("grn-po", orders);
+            var po = new ImportPurchaseOrders { ConnectionPointer = Connection, AutoOnOrder = true, InputFile = FileValue(poFile),
+                SuccessFile = FileValue(poFile + ".ok"), FailFile = FileValue(poFile + ".fail") };
+            WorkflowHost.SaveAndRun("grn-po", null, po);
+            string number = Output(poFile + ".ok").PurchaseOrders.Cast<PurchaseOrder>().Single().PurchaseOrderNumber;
+            double before = Stock("GADGET");
+
+            var notes = new Company();
+            notes.GoodsNotes.Add(new GoodsNote { Id = "g1", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = number, Sku = "GADGET", Quantity = 2, Reference = "DEL1" });
+            notes.GoodsNotes.Add(new GoodsNote { Id = "g2", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = number, Sku = "GADGET", Quantity = 3, Reference = "DEL1" });
+            notes.GoodsNotes.Add(new GoodsNote { Id = "g3", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = number, Sku = "GADGET", Quantity = 9, Reference = "DEL2" });
+            var file = Input("grn", notes);
+            var task = new ImportGoodsReceivedNotes { ConnectionPointer = Connection, InputFile = FileValue(file), SuccessFile = FileValue(file + ".ok"), FailFile = FileValue(file + ".fail") };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("grn", null, task);
+
+            Assert.Equal(before + 5, Stock("GADGET"));
+            var line = Records("PopItem").Where(i => i.Text("ORDER_NUMBER") == number).Single();
+            Assert.Equal(5.0, Convert.ToDouble(line["QTY_DELIVERED"]));
+            Assert.Equal(new[] { "g1", "g2" }, Output(file + ".ok").GoodsNotes.Cast<GoodsNote>().Select(g => g.Id));
+            Assert.Equal("g3", Output(file + ".fail").GoodsNotes.Cast<GoodsNote>().Single().Id);
+        }
+
+        [Fact]
+        public void DespatchSalesOrdersInvoicesAllocatedOrdersAndTakesTheGoodsOutOfStock()
+        {
+            var orders = new Company();
+            string tag = OrderTests.Tag();
+            var order = new SalesOrder { Id = "desp", AccountReference = "SHOP01", SalesOrderDate = new DateTime(2024, 3, 6), CustomerOrderNumber = "DESP" + tag };
+            order.SalesOrderItems.Add(new Item { Sku = "WIDGET", QtyOrdered = 3, UnitPrice = 2.5, TaxCode = 1, QtyAllocated = 3 });
+            orders.SalesOrders.Add(order);
+            var orderFile = Input("desp-so", orders);
+            WorkflowHost.SaveAndRun("desp-so", null, new ImportSalesOrders { ConnectionPointer = Connection, InputFile = FileValue(orderFile),
+                SuccessFile = FileValue(orderFile + ".ok"), FailFile = FileValue(orderFile + ".fail") });
+            double before = Stock("WIDGET");
+            var folder = WorkflowHost.NewFolder("despatch");
+            var task = new DespatchSalesOrders { ConnectionPointer = Connection, OutputFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
+            task.ExportSettings.ExportType = ExportTypeEnum.All;
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("despatch", null, task);
+
+            Assert.True(workflow.Tasks[0].Success, log.All);
+            Assert.Equal(before - 3, Stock("WIDGET"));
+            var invoice = Records("InvoiceRecord").Single(i => i.Text("CUST_ORDER_NUMBER") == "DESP" + tag);
+            var lines = Records("InvoiceItem").Where(l => l.Text("INVOICE_NUMBER") == invoice.Text("INVOICE_NUMBER")).ToList();
+            Assert.Equal(3.0, Convert.ToDouble(lines.Single()["QTY_ORDER"]));
+            Assert.Equal(2.0, Convert.ToDouble(Records("SopRecord").Single(o => o.Text("CUST_ORDER_NUMBER") == "DESP" + tag)["DESPATCH_STATUS_CODE"]));
+        }
+    }
+}
