@@ -197,6 +197,10 @@ namespace Sage.Reporting.Engine.Integration
 
         private void WritePdf(string file, List<string> columns, List<List<string>> rows)
         {
+            if (PdfSharp.Fonts.GlobalFontSettings.FontResolver == null)
+            {
+                PdfSharp.Fonts.GlobalFontSettings.FontResolver = new FontResolver();
+            }
             using (var document = new PdfDocument())
             {
                 var font = new XFont("Arial", 9);

@@ -61,16 +61,34 @@ namespace SageDataObject120
         {
             var value = new T();
             value.Bind(Workspace);
-            object key = Text(field);
-            value.Load(ref key);
+            object key = Get(field) is string ? Text(field) : Get(field);
+            if (key != null)
+            {
+                value.Load(ref key);
+            }
             return value;
         }
     }
 
+    /// <summary>A project; its PROJECT_ID is its record number, as the other tables refer to it.</summary>
     [Table("PROJECT", "REFERENCE")]
     public class Project : SDOEntity
     {
         public int ProjectID { get { return RecordNumber; } }
+
+        public override bool Update()
+        {
+            if (!base.Update())
+            {
+                return false;
+            }
+            if (Get("PROJECT_ID") == null)
+            {
+                Set("PROJECT_ID", RecordNumber);
+                return base.Update();
+            }
+            return true;
+        }
         public string Reference { get { return Text("REFERENCE"); } set { Set("REFERENCE", value); } }
         public string Name { get { return Text("NAME"); } set { Set("NAME", value); } }
         public string Description { get { return Text("DESCRIPTION"); } set { Set("DESCRIPTION", value); } }
@@ -90,8 +108,8 @@ namespace SageDataObject120
         public string Analysis1 { get { return Text("ANALYSIS_1"); } set { Set("ANALYSIS_1", value); } }
         public string Analysis2 { get { return Text("ANALYSIS_2"); } set { Set("ANALYSIS_2", value); } }
         public string Analysis3 { get { return Text("ANALYSIS_3"); } set { Set("ANALYSIS_3", value); } }
-        public ProjectStatus Status { get { return Linked<ProjectStatus>("STATUS"); } set { Set("STATUS", value?.Reference); } }
-        public Customer Customer { get { return Linked<Customer>("ACCOUNT_REF"); } set { Set("ACCOUNT_REF", value?.Reference); } }
+        public ProjectStatus Status { get { return Linked<ProjectStatus>("STATUS_ID"); } set { Set("STATUS_ID", value?.RecordNumber); } }
+        public Customer Customer { get { return Linked<Customer>("CUSTOMER_REF"); } set { Set("CUSTOMER_REF", value?.Reference); } }
         public Country Country { get { return Linked<Country>("COUNTRY_CODE"); } set { Set("COUNTRY_CODE", value?.Code); } }
     }
 

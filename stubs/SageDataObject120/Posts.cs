@@ -222,6 +222,18 @@ namespace SageDataObject120
             {
                 return "A transaction needs at least one split.";
             }
+            // A new transaction is unpaid: its whole gross amount is outstanding.
+            foreach (var record in items.Concat(new SDOObject[] { header }))
+            {
+                double gross = items.Where(i => i == record || record == header).Sum(i => Convert.ToDouble(i.Values.ContainsKey("NET_AMOUNT") ? i.Values["NET_AMOUNT"] ?? 0.0 : 0.0) + Convert.ToDouble(i.Values.ContainsKey("TAX_AMOUNT") ? i.Values["TAX_AMOUNT"] ?? 0.0 : 0.0));
+                foreach (var value in new Dictionary<string, object> { { "PAID_FLAG", "N" }, { "AMOUNT_PAID", 0.0 }, { "OUTSTANDING", gross }, { "DELETED_FLAG", 0 } })
+                {
+                    if (!record.Values.ContainsKey(value.Key))
+                    {
+                        record.Values[value.Key] = value.Value;
+                    }
+                }
+            }
             // Each split carries the header's account, reference, type and date, as in the audit trail.
             foreach (var item in items)
             {

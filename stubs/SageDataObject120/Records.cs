@@ -66,8 +66,54 @@ namespace SageDataObject120
     [Table("DEPARTMENT", "NUMBER")] public class DepartmentData : SDOObject { public new int Count() { return base.Count; } }
     [Table("COURIER", "NUMBER")] public class CourierWWWData : SDOObject { public new int Count() { return base.Count; } }
     [Table("CHARITY_FUND", "REFERENCE")] public class CharityFund : SDOObject { }
-    [Table("PRICE_LIST", "REFERENCE")] public class PriceListRecord : SDOObject { }
-    [Table("PRICE", "STOCK_CODE")] public class PriceRecord : SDOObject { }
+    /// <summary>
+    /// Price lists and prices: the data objects' field names of a few columns differ from the names
+    /// Sage's ODBC driver gives them, and the price's TYPE is kept as its letter (P, S, U).
+    /// </summary>
+    public abstract class PricingRecord : SDOObject
+    {
+        protected abstract System.Collections.Generic.Dictionary<string, string> Columns { get; }
+
+        internal override string ColumnOf(string field)
+        {
+            string column;
+            return Columns.TryGetValue(field, out column) ? column : field;
+        }
+
+        internal override string FieldOf(string column)
+        {
+            return Columns.Where(c => string.Equals(c.Value, column, StringComparison.OrdinalIgnoreCase)).Select(c => c.Key).FirstOrDefault() ?? column;
+        }
+
+        internal override object ToStore(string field, object value)
+        {
+            int type;
+            return field == "TYPE" && value != null && !(value is string) && int.TryParse(Convert.ToString(value), out type) ? ((char)type).ToString() : value;
+        }
+
+        internal override object FromStore(string field, object value)
+        {
+            string type = value as string;
+            return field == "TYPE" && type != null && type.Length == 1 ? (object)(int)type[0] : value;
+        }
+    }
+
+    [Table("PRICE_LIST", "REFERENCE")]
+    public class PriceListRecord : PricingRecord
+    {
+        private static readonly System.Collections.Generic.Dictionary<string, string> Map = new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "REFERENCE", "PRICING_REF" } };
+        protected override System.Collections.Generic.Dictionary<string, string> Columns { get { return Map; } }
+    }
+
+    [Table("PRICE", "REFERENCE")]
+    public class PriceRecord : PricingRecord
+    {
+        private static readonly System.Collections.Generic.Dictionary<string, string> Map = new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "EXT_REF", "PRICING_REF" }, { "DISCOUNT_TYPE", "CALC_METHOD" }, { "VALUE", "CALC_VALUE" }
+        };
+        protected override System.Collections.Generic.Dictionary<string, string> Columns { get { return Map; } }
+    }
     [Table("DOCUMENT_LINK", "RECORD_NUMBER")] public class DocumentLink : SDOObject { }
 
     /// <summary>An item line: its text, and the project and cost code it is charged to.</summary>
@@ -126,6 +172,10 @@ namespace SageDataObject120
 
         public static object ToStore(string field, object value)
         {
+            if (field == "PAID_FLAG" && value != null && !(value is string))
+            {
+                return Convert.ToInt32(value) != 0 ? "Y" : "N";
+            }
             int type;
             return field == "TYPE" && value != null && int.TryParse(Convert.ToString(value), out type) && type > 0 && type < Codes.Length ? Codes[type] : value;
         }

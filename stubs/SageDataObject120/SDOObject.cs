@@ -92,7 +92,7 @@ namespace SageDataObject120
 
         internal IEnumerable<string> FieldNames()
         {
-            return Store.Columns(Table).Where(c => c != "RECORD_NUMBER").Union(_values.Keys, StringComparer.OrdinalIgnoreCase);
+            return Store.Columns(Table).Where(c => c != "RECORD_NUMBER").Select(FieldOf).Union(_values.Keys, StringComparer.OrdinalIgnoreCase);
         }
 
         internal IDictionary<string, object> Values
@@ -118,7 +118,8 @@ namespace SageDataObject120
             _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             foreach (var pair in row)
             {
-                _values[pair.Key] = FromStore(pair.Key, pair.Value);
+                string field = FieldOf(pair.Key);
+                _values[field] = FromStore(field, pair.Value);
             }
             _recordNumber = recordNumber;
             return true;
@@ -140,7 +141,7 @@ namespace SageDataObject120
             foreach (var row in Store.Select(Table))
             {
                 object stored;
-                if (row.TryGetValue(Key, out stored) && Matches(stored, wanted, partial))
+                if (row.TryGetValue(ColumnOf(Key), out stored) && Matches(FromStore(Key, stored), wanted, partial))
                 {
                     return Load(Convert.ToInt64(row["RECORD_NUMBER"]));
                 }
@@ -191,12 +192,23 @@ namespace SageDataObject120
                 _values["RECORD_CREATE_DATE"] = now;
             }
             _values["RECORD_MODIFY_DATE"] = now;
-            _recordNumber = Store.Write(Table, _recordNumber, _values.ToDictionary(v => v.Key, v => ToStore(v.Key, v.Value), StringComparer.OrdinalIgnoreCase));
+            _recordNumber = Store.Write(Table, _recordNumber, _values.ToDictionary(v => ColumnOf(v.Key), v => ToStore(v.Key, v.Value), StringComparer.OrdinalIgnoreCase));
             _editing = false;
             return true;
         }
 
-        /// <summary>A field value as the company's data holds it (see AuditRecord).</summary>
+        /// <summary>The column of the company's data that holds a field, where Sage names them differently.</summary>
+        internal virtual string ColumnOf(string field)
+        {
+            return field;
+        }
+
+        internal virtual string FieldOf(string column)
+        {
+            return column;
+        }
+
+        /// <summary>A field value as the company's data holds it (see AuditType).</summary>
         internal virtual object ToStore(string field, object value)
         {
             return value;

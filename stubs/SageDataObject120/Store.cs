@@ -82,7 +82,15 @@ namespace SageDataObject120
                     var row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                     for (int i = 0; i < reader.FieldCount; i++)
                     {
-                        row[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+                        // Each value as it is stored, whatever type its column was declared with.
+                        switch (reader.GetFieldAffinity(i))
+                        {
+                            case TypeAffinity.Null: row[reader.GetName(i)] = null; break;
+                            case TypeAffinity.Int64: row[reader.GetName(i)] = reader.GetInt64(i); break;
+                            case TypeAffinity.Double: row[reader.GetName(i)] = reader.GetDouble(i); break;
+                            case TypeAffinity.Text: row[reader.GetName(i)] = reader.GetString(i); break;
+                            default: row[reader.GetName(i)] = reader.GetValue(i); break;
+                        }
                     }
                     rows.Add(row);
                 }
@@ -98,7 +106,8 @@ namespace SageDataObject120
             {
                 EnsureColumn(table, pair.Key, pair.Value);
             }
-            var parameters = set.Select(v => v.Value is DateTime ? ((DateTime)v.Value).ToString("yyyy-MM-dd HH:mm:ss") : v.Value).ToArray();
+            // Text is kept without the spaces that pad Sage's fixed-width fields, as its ODBC driver gives it.
+            var parameters = set.Select(v => v.Value is DateTime ? ((DateTime)v.Value).ToString("yyyy-MM-dd HH:mm:ss") : v.Value is string ? ((string)v.Value).TrimEnd() : v.Value).ToArray();
             if (recordNumber == null)
             {
                 string sql = set.Count == 0 ? "INSERT INTO " + table + " DEFAULT VALUES"

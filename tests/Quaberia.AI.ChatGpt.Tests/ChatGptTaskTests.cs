@@ -6,24 +6,19 @@ using ChatGptConnection = Quaberia.AI.ChatGpt.Objects.ChatGptConnection;
 using Quaberia.AI.ChatGpt.Tasks;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.AI.ChatGpt.Tests
 {
     public class ChatGptTaskTests
     {
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
         /// <summary>Saves a ChatGPT connection to the stand-in, as the connection manager does.</summary>
         private static ConnectionPointer<ChatGptConnection> SaveConnection(ChatGptApiServer server, string apiKey)
         {
-            WorkflowHost.Init();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-            using (var database = new LogDatabase()) database.Upgrade(created);
+            WorkflowHost.InitDatabases();
             var connection = new ChatGptConnection { Title = "ChatGPT " + apiKey + server.Url, ApiKey = apiKey, User = "quaberia-user", BaseUrl = server.Url };
             using (var service = new ConnectionService()) service.SaveConnection(connection);
             return new ConnectionPointer<ChatGptConnection>(connection);

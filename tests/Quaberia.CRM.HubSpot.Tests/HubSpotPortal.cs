@@ -30,11 +30,7 @@ namespace Quaberia.CRM.HubSpot.Tests
         {
             if (_portal == null)
             {
-                WorkflowHost.Init();
-                RunTime.UpdateDatabaseSettings();
-                var database = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-                new QuaberiaDatabase(database).Upgrade();
-                RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(database)));
+                WorkflowHost.InitDatabases(truth: true);
                 _portal = new HubSpotStandIn("YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", "refresh-portal-1");
                 SignedIn = Save(new HubSpotConnection { RefreshToken = "refresh-portal-1", User = "owner@portal.test", HubDomain = "portal.test", HubId = "4711" });
                 WrongToken = Save(new HubSpotConnection { RefreshToken = "refresh-portal-0" });

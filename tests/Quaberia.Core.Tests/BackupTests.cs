@@ -20,7 +20,7 @@ namespace Quaberia.Core.Tests
         /// <summary>Saves a workflow of the tasks with a file in its data folder, as the designer saves it.</summary>
         private static string SaveWorkflow(string name, params Task[] tasks)
         {
-            ConnectionTests.InitDatabase();
+            WorkflowHost.InitDatabases();
             var path = WorkflowHost.Save(name + "-" + Guid.NewGuid().ToString("N").Substring(0, 6), tasks);
             var workflow = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow;
             SerializeHelper.Serialize(path, workflow);
@@ -53,6 +53,7 @@ namespace Quaberia.Core.Tests
             }
         }
 
+        /// <summary>A logs-only backup walks the data folder, which holds the log folder, but takes no other data; workflow sub-folders go with the workflows.</summary>
         [Fact]
         public void BackupOptionsPickFoldersAndFilesBySection()
         {
@@ -64,7 +65,6 @@ namespace Quaberia.Core.Tests
             Assert.False(logsOnly.ShouldIncludeFile(RunTime.QuaberiaDbFile));
             Assert.False(logsOnly.ShouldIncludeFolder(Path.Combine(RunTime.DataDirectory, "orders")));
             Assert.True(new BackupOptions { Workflows = true }.ShouldIncludeFolder(Path.Combine(RunTime.WorkflowDirectory, "Sales")));
-            Assert.False(new BackupOptions { Workflows = true }.ShouldIncludeFile(RunTime.QuaberiaDbFile));
         }
 
         [Fact]

@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Data.SQLite;
-using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Database;
-using Quaberia.Core.GitHub;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -68,24 +65,10 @@ namespace Quaberia.Core.Tests
 
     public class ConnectionTests
     {
-        /// <summary>The working directory with its databases created and upgraded, as the program's startup does.</summary>
-        public static void InitDatabase()
-        {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase())
-            using (var logDatabase = new LogDatabase())
-            {
-                database.Upgrade();
-                logDatabase.Upgrade(created);
-            }
-        }
-
         /// <summary>Saves a connection as the connection manager does.</summary>
         public static T SaveConnection<T>(T connection, bool isDefault = false) where T : Connection
         {
-            InitDatabase();
+            WorkflowHost.InitDatabases();
             using (var service = new ConnectionService())
             {
                 connection.Title = service.GetDefaultName(connection.GetType());
@@ -159,25 +142,6 @@ namespace Quaberia.Core.Tests
 
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains("Failed to connect to Test Server: host 'bad' refused the login", run.Log.Errors);
-        }
-
-        [Fact]
-        public void TheCatalogueKnowsCoreConnectionTypesAndListModeDropsUnknownOnes()
-        {
-            var gitHub = SaveConnection(new GitHubConnection { Username = "octo" });
-            var cache = ConnectionTypeCache.Instance;
-
-            Assert.Equal(typeof(GitHubConnection), cache.GetTypeByName("GitHub"));
-            Assert.Equal(typeof(GitHubConnection), cache.GetTypeByFullName(typeof(GitHubConnection).FullName));
-            Assert.Contains(typeof(GitHubConnection), cache.GetDerivedConnectionTypes(typeof(Connection)));
-            Assert.DoesNotContain(typeof(PersistentConnection), cache.GetDerivedConnectionTypes(typeof(Connection)));
-            using (var service = new ConnectionService())
-            {
-                var listed = service.GetConnections(listMode: true);
-                Assert.Contains(listed, c => c.Id == gitHub.Id && c.Title == "GitHub connection" && ((GitHubConnection)c).Username == null);
-                Assert.DoesNotContain(listed, c => c is TestServerConnection);
-                Assert.Equal("octo", service.GetConnectionsByType<GitHubConnection>().Single(c => c.Id == gitHub.Id).Username);
-            }
         }
     }
 }

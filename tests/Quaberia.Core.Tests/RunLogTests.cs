@@ -23,12 +23,8 @@ namespace Quaberia.Core.Tests
         /// <summary>The log database of the working directory, created and upgraded as the program's startup does.</summary>
         private static LogDatabase OpenLogDatabase()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            var database = new LogDatabase();
-            database.Upgrade(created);
-            return database;
+            WorkflowHost.InitDatabases();
+            return new LogDatabase();
         }
 
         [Fact]

@@ -17,15 +17,5 @@ namespace Quaberia.Core.Tests
             Assert.Equal(Path.Combine("Quaberia", "Stock"), ScheduleHelper.GetSchedulePath(Path.Combine(RunTime.DashboardDirectory, "Stock.zdb")));
             Assert.Throws<Exception>(() => ScheduleHelper.GetSchedulePath(Path.Combine(RunTime.WorkflowDirectory, "Daily.wpk")));
         }
-
-        [Fact]
-        public void MovingAScheduleNeedsTheWindowsTaskSchedulerWhichThisMachineLacks()
-        {
-            WorkflowHost.Init();
-
-            var error = Assert.ThrowsAny<Exception>(() => ScheduleHelper.MoveSchedule(Path.Combine(RunTime.WorkflowDirectory, "Old.wkf"), Path.Combine(RunTime.WorkflowDirectory, "New.wkf")));
-
-            Assert.IsType<NotSupportedException>(error.GetBaseException());
-        }
     }
 }

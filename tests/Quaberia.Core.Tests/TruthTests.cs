@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core.Database;
-using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
@@ -58,11 +57,7 @@ namespace Quaberia.Core.Tests
         /// <summary>A Truth store on the workflow database, as the program's startup makes it.</summary>
         private static void StartTruth()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-            new QuaberiaDatabase(connection).Upgrade();
-            RunTime.SetTruthInstance(new Objects.Truth(new TruthCoreDatabase(connection)));
+            WorkflowHost.InitDatabases(truth: true);
         }
 
         [Fact]

@@ -28,11 +28,7 @@ namespace Quaberia.Dashboards.Sql.Tests
 
         public SqlDashboardTests()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-            using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
+            WorkflowHost.InitDatabases();
             using (var db = new OdbcConnection(Odbc))
             using (var command = new OdbcCommand("DROP TABLE IF EXISTS dash_orders; CREATE TABLE dash_orders (id INTEGER, total NUMERIC, status TEXT);" +
                 "INSERT INTO dash_orders VALUES (1, 1500, 'new'), (2, 10250.5, 'new'), (3, 20, 'held');", db))

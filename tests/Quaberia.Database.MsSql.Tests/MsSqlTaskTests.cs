@@ -39,11 +39,7 @@ namespace Quaberia.Database.MsSql.Tests
 
         public MsSqlTaskTests()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-            using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
+            WorkflowHost.InitDatabases();
             _file = Path.Combine(WorkflowHost.NewFolder("mssql"), "shop.db");
             Sql("CREATE TABLE orders (id INTEGER PRIMARY KEY, customer TEXT, status TEXT);" +
                 "INSERT INTO orders VALUES (1, 'Ann', 'new'), (2, 'Bob', 'new'), (3, 'Cy', 'held');");

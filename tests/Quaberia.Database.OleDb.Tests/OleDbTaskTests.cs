@@ -40,11 +40,7 @@ namespace Quaberia.Database.OleDb.Tests
 
         public OleDbTaskTests()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-            using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
+            WorkflowHost.InitDatabases();
             _file = Path.Combine(WorkflowHost.NewFolder("oledb"), "shop.db");
             Sql("CREATE TABLE orders (id INTEGER PRIMARY KEY, customer TEXT, status TEXT);" +
                 "INSERT INTO orders VALUES (1, 'Ann', 'new'), (2, 'Bob', 'new'), (3, 'Cy', 'held');");

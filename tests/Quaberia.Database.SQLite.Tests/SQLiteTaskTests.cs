@@ -35,11 +35,7 @@ namespace Quaberia.Database.SQLite.Tests
         /// <summary>A fresh database file holding three orders, and a saved connection to it.</summary>
         public SQLiteTaskTests()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-            using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
+            WorkflowHost.InitDatabases();
             _file = Path.Combine(WorkflowHost.NewFolder("sqlite"), "shop.db");
             Sql("CREATE TABLE orders (id INTEGER PRIMARY KEY, customer TEXT, status TEXT);" +
                 "INSERT INTO orders VALUES (1, 'Ann', 'new'), (2, 'Bob', 'new'), (3, 'Cy', 'held');");

@@ -77,12 +77,16 @@ INSERT INTO [Payment] VALUES (1, 1, 10), (1, 2, 99), (2, 1, 20), (2, 1, 30), (4,
                 + "LEFT JOIN [Payment] paid ON [Customer].[Id] = paid.[CustomerId] AND paid.[Kind] = 2 ORDER BY [Customer].[Id] ASC", query.GenerateQuery());
             Assert.Equal(new[] { "Ann|GBP|99", "Bob|EUR|", "O'Neil|GBP|", "Eve|EUR|" }, Run(query));
 
-            // The export tasks clone a query (Core's Clone) and change the copy only.
+            // The export tasks clone a query (Core's Clone) and change the copy only; GROUP BY comes before ORDER BY.
             SelectQuery copy = query.Clone();
             copy.Joins.RemoveAt(1);
-            copy.Columns.RemoveAt(2);
-            Assert.Equal(new[] { "Ann|GBP", "Bob|EUR", "O'Neil|GBP", "Eve|EUR" }, Run(copy));
+            copy.Columns = new List<string> { "cur.[Code]", "COUNT(*)" };
+            copy.GroupBy.Add("cur.[Code]");
+            copy.OrderBy[0] = new OrderBy { FieldName = "cur.[Code]", SortOrder = SortingEnum.Descending };
+            Assert.EndsWith("GROUP BY cur.[Code] ORDER BY cur.[Code] DESC", copy.GenerateQuery());
+            Assert.Equal(new[] { "GBP|2", "EUR|2" }, Run(copy));
             Assert.Equal(2, query.Joins.Count);
+            Assert.Empty(query.GroupBy);
         }
 
         /// <summary>
@@ -142,24 +146,6 @@ INSERT INTO [Payment] VALUES (1, 1, 10), (1, 2, 99), (2, 1, 20), (2, 1, 30), (4,
             };
             Assert.Contains("[Name] = 'O''Neil' OR [Created] > '2024-05-01T12:00:00'", query.GenerateQuery());
             Assert.Equal(new[] { "3", "4" }, Run(query));
-        }
-
-        /// <summary>
-        /// GROUP BY comes before ORDER BY, and the ORDER BY fields keep their order and direction.
-        /// </summary>
-        [Fact]
-        public void GroupByAndOrderBy()
-        {
-            var query = new SelectQuery
-            {
-                Columns = { "[CustomerId]", "SUM([Amount]) AS Total" },
-                Tables = { "[Payment]" },
-                WhereClause = { new WhereClause { Where = { Cond("[Kind]", ComparisonEnum.Equals, "1") } } },
-                GroupBy = { "[CustomerId]" },
-                OrderBy = { new OrderBy { FieldName = "Total", SortOrder = SortingEnum.Descending }, new OrderBy { FieldName = "[CustomerId]" } }
-            };
-            Assert.EndsWith("GROUP BY [CustomerId] ORDER BY Total DESC, [CustomerId] ASC", query.GenerateQuery());
-            Assert.Equal(new[] { "2|50", "1|10", "4|7" }, Run(query));
         }
 
         private class FilterText : BaseQuery

@@ -5,21 +5,13 @@ using Quaberia.Core.Objects;
 using Quaberia.Documents.Csv;
 using Quaberia.Documents.CSV;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.CSV.Tests
 {
     public class CsvTaskTests
     {
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
-        private static string Write(string folder, string name, string text)
-        {
-            var path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
-
         [Fact]
         public void CsvToXmlWritesARowPerRecordWithQuotedAndMultilineFields()
         {

@@ -5,6 +5,7 @@ using Quaberia.Core;
 using Quaberia.Core.Objects;
 using Quaberia.Documents.Edifact.Tasks;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.Edifact.Tests
@@ -19,8 +20,6 @@ namespace Quaberia.Documents.Edifact.Tests
             "UNH+2+ORDERS:D:96A:UN'", "BGM+220+PO1002+9'", "LIN+1++ITEM-B:IN'", "QTY+21:3'", "UNT+5+2'",
             "UNZ+2+REF42'"
         };
-
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
 
         [Fact]
         public void AnInterchangeIsReadAsXmlAndWrittenBackAsEdifact()

@@ -6,14 +6,13 @@ using MiniExcelLibs;
 using Quaberia.Core.Objects;
 using Quaberia.Documents.Excel;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.Excel.Tests
 {
     public class ExcelTaskTests
     {
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
         /// <summary>Writes a workbook: each sheet is a header row of column names, then rows of values.</summary>
         private static string Workbook(string folder, string name, params (string Sheet, string[] Columns, object[][] Rows)[] sheets)
         {

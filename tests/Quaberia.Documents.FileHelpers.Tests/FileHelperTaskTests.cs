@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using Quaberia.Core.Objects;
 using Quaberia.Documents.FileHelpers;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.FileHelpers.Tests
@@ -11,15 +12,6 @@ namespace Quaberia.Documents.FileHelpers.Tests
     public class FileHelperTaskTests
     {
         private const string OrderClass = "[DelimitedRecord(\",\")] public class Order { public string Sku; public int Qty; }";
-
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
-        private static string Write(string folder, string name, string text)
-        {
-            var path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
 
         [Fact]
         public void BasicConverterWritesTheGoodRecordsAsXmlAndTheBadOnesToTheErrorFile()

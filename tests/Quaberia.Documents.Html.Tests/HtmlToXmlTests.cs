@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.Html.Tests
@@ -11,8 +12,6 @@ namespace Quaberia.Documents.Html.Tests
     public class HtmlToXmlTests
     {
         private const string Page = "<html><body><h1>Customers</h1><table><tr><td>Ann Smith</td><td>Leeds</td></tr><tr><td>Bob<br>Ltd</td><td>York</td></tr></table></body></html>";
-
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
 
         [Fact]
         public void HtmlIsWrittenAsXmlAndThroughAnXsltWithItsParameters()

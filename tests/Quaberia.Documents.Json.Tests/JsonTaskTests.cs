@@ -5,21 +5,13 @@ using Newtonsoft.Json.Linq;
 using Quaberia.Core.Objects;
 using Quaberia.Documents.Json;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.Json.Tests
 {
     public class JsonTaskTests
     {
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
-        private static string Write(string folder, string name, string text)
-        {
-            var path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
-
         [Fact]
         public void JsonToXmlWrapsATopLevelArrayAndXmlToJsonTurnsItBack()
         {

@@ -4,6 +4,7 @@ using System.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using UglyToad.PdfPig;
 using Xunit;
 
@@ -11,8 +12,6 @@ namespace Quaberia.Documents.PDF.Tests
 {
     public class PdfTaskTests
     {
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
         /// <summary>A list of files, as the designer makes it.</summary>
         private static QuaberiaObject List(params string[] files) => new QuaberiaObject(QuaberiaObjectType.ListValue, files.Select(FileValue).ToList());
 

@@ -6,6 +6,7 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
 using Quaberia.Documents.XML;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Documents.XML.Tests
@@ -13,15 +14,6 @@ namespace Quaberia.Documents.XML.Tests
     public class XmlTaskTests
     {
         private const string Orders = "<Root version=\"2\"><Orders><Order id=\"A1\"><Sku>S-1</Sku><Total>10.50</Total></Order><Order id=\"A2\"><Sku>S-\"2\"</Sku><Total>4</Total></Order><Order id=\"A3\"><Sku>S-3</Sku><Total>1.5</Total></Order></Orders></Root>";
-
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
-        private static string Write(string folder, string name, string text)
-        {
-            var path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
 
         [Fact]
         public void XsltTransformAppliesTheStylesheetWithItsParametersAndFailsOnAnEmptyInput()

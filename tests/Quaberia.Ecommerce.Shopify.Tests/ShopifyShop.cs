@@ -32,11 +32,7 @@ namespace Quaberia.Ecommerce.Shopify.Tests
             if (_shop == null)
             {
                 _shop = new ShopifyStandIn(Name, "app-key", "app-secret");
-                WorkflowHost.Init();
-                RunTime.UpdateDatabaseSettings();
-                var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-                new QuaberiaDatabase(connection).Upgrade();
-                RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(connection)));
+                WorkflowHost.InitDatabases(truth: true);
                 CustomApp = Save(new ShopifyCustomAppConnection { Subdomain = Name, AccessToken = _shop.AccessToken });
                 PrivateApp = Save(new ShopifyConnection { ShopName = $"https://{Name}.myshopify.com/admin", ApiKey = "app-key", ApiPassword = "app-secret" });
                 WrongToken = Save(new ShopifyCustomAppConnection { Subdomain = Name, AccessToken = "shpat_0000" });

@@ -42,13 +42,7 @@ namespace Quaberia.Ecommerce.WooCommerce.Tests
         /// <summary>Saves a WooCommerce connection to the stand-in, as the connection manager does, with the Truth store the program's startup makes.</summary>
         private static ConnectionPointer<WooCommerceConnection> SaveConnection(WooCommerceStandIn server, string consumerKey)
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            var database = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-            new QuaberiaDatabase(database).Upgrade();
-            using (var log = new LogDatabase()) log.Upgrade(created);
-            RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(database)));
+            WorkflowHost.InitDatabases(truth: true);
             var connection = new WooCommerceConnection { Title = "WooCommerce " + consumerKey + server.Url, Endpoint = server.Endpoint, ConsumerKey = consumerKey, ConsumerSecret = server.ConsumerSecret };
             using (var service = new ConnectionService()) service.SaveConnection(connection);
             return new ConnectionPointer<WooCommerceConnection>(connection);

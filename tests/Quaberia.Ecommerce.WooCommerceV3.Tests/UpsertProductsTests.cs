@@ -20,13 +20,7 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tests
         /// <summary>Saves a WordPress connection to the stand-in's site, as the connection manager does, with the Truth store the program's startup makes.</summary>
         private static ConnectionPointer<WordPressConnection> SaveConnection(WooCommerceV3StandIn server, string password)
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            var database = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-            new QuaberiaDatabase(database).Upgrade();
-            using (var log = new LogDatabase()) log.Upgrade(created);
-            RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(database)));
+            WorkflowHost.InitDatabases(truth: true);
             var connection = new WordPressApplicationPasswordConnection { Title = "WooCommerce " + password + server.Url, Url = server.Url, Username = server.Username, ApplicationPassword = password };
             using (var service = new ConnectionService()) service.SaveConnection(connection);
             return new ConnectionPointer<WordPressConnection>(connection);

@@ -10,22 +10,13 @@ using Quaberia.Core.Objects;
 using Quaberia.Filesystem;
 using Quaberia.Filesystem.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Filesystem.Tests
 {
     public class FilesystemTaskTests
     {
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
-
-        private static string Write(string folder, string name, string text)
-        {
-            var path = Path.Combine(folder, name);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-            return path;
-        }
-
         [Fact]
         public void CopyFileCopiesTheRecordsAndKeepsAnOutputItMustNotOverwrite()
         {
@@ -189,11 +180,10 @@ namespace Quaberia.Filesystem.Tests
             Write(working, "lines.xml", "<Lines/>");
 
             // The program's job history: the archive is recorded against the run.
-            RunTime.CreateLogDatabase(out var created);
+            WorkflowHost.InitDatabases();
             string recorded;
             using (var logDatabase = new LogDatabase(DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetLogDatabaseConnection())))
             {
-                logDatabase.Upgrade(created);
                 var history = new DatabaseReportingRepository(logDatabase);
                 var run = WorkflowHost.Run(path, null, new ReportingService(history));
                 Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);

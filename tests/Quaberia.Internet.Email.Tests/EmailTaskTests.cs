@@ -32,7 +32,7 @@ namespace Quaberia.Internet.Email.Tests
 
     public class EmailTaskTests
     {
-        public EmailTaskTests() => MailServer.Init();
+        public EmailTaskTests() => WorkflowHost.InitDatabases();
 
         static QuaberiaObject List(params string[] values) => new QuaberiaObject(QuaberiaObjectType.ListValue, values.ToList());
 

@@ -7,7 +7,6 @@ using MailKit.Net.Smtp;
 using MimeKit;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
 using Quaberia.Internet.Email.Objects;
 using Quaberia.Tests.Shared;
 
@@ -57,14 +56,6 @@ namespace Quaberia.Internet.Email.Tests
         public static SmtpConnection Smtp() => Save(new SmtpConnection { SmtpServer = Host, Port = SmtpPort });
 
         public static Pop3Connection Pop3(string user, string password) => Save(new Pop3Connection { Server = Host, Port = Pop3Port, Username = user, Password = password });
-
-        /// <summary>The working directory with its Quaberia database, as the program's startup makes them; tasks look up default connections from their constructors.</summary>
-        public static void Init()
-        {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-        }
 
         /// <summary>Saves a connection as the connection manager does.</summary>
         static T Save<T>(T connection) where T : Connection

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
 using Quaberia.Internet.Ftp.Objects;
 using Quaberia.Tests.Shared;
 
@@ -18,14 +17,6 @@ namespace Quaberia.Internet.Ftp.Tests
         public const string Url = "ftp://127.0.0.1:2121";
         const string Root = "/tmp/quaberia-ftp/root";
         static readonly NetworkCredential Login = new NetworkCredential("ftpuser", "secret");
-
-        /// <summary>The working directory with its Quaberia database, as the program's startup makes them.</summary>
-        public static void Init()
-        {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-        }
 
         /// <summary>Saves a connection to the server as the connection manager does.</summary>
         public static FtpConnection Connection(string password = "secret")

@@ -7,6 +7,7 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Internet.Ftp.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Internet.Ftp.Tests
@@ -26,18 +27,9 @@ namespace Quaberia.Internet.Ftp.Tests
 
     public class FtpTaskTests
     {
-        public FtpTaskTests() => FtpServer.Init();
-
-        static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
+        public FtpTaskTests() => WorkflowHost.InitDatabases();
 
         static ConnectionPointer<FtpConnection> Pointer(FtpConnection connection) => new ConnectionPointer<FtpConnection>(connection);
-
-        static string Write(string folder, string name, string text)
-        {
-            var path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
 
         [Fact]
         public void FtpImportUploadsEachFileDirectlyOrUnderATemporaryNameOrFolder()

@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
 using Quaberia.Core.Objects;
 using Quaberia.Internet.Sftp.Objects;
 using Quaberia.Tests.Shared;
@@ -18,14 +17,6 @@ namespace Quaberia.Internet.Sftp.Tests
     public static class SftpServer
     {
         const string Dir = "/tmp/quaberia-sftp";
-
-        /// <summary>The working directory with its Quaberia database, as the program's startup makes them.</summary>
-        public static void Init()
-        {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-        }
 
         /// <summary>Saves a connection to the server as the connection manager does, logging in by password or, without one, by key.</summary>
         public static SftpConnection Connection(string password = "secret")

@@ -7,6 +7,7 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Internet.Sftp.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Internet.Sftp.Tests
@@ -26,9 +27,7 @@ namespace Quaberia.Internet.Sftp.Tests
 
     public class SftpTaskTests
     {
-        public SftpTaskTests() => SftpServer.Init();
-
-        static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
+        public SftpTaskTests() => WorkflowHost.InitDatabases();
 
         static ConnectionPointer<SftpConnection> Pointer(SftpConnection connection) => new ConnectionPointer<SftpConnection>(connection);
 

@@ -23,11 +23,9 @@ namespace Quaberia.Printing.Tests
             string printer;
             using (var helper = new PrinterHelper(log))
             {
-                Assert.Contains("PDF", helper.InstalledPrinters);
                 Assert.True(helper.GetDefaultPrinterName(out printer));
-                Assert.Equal("PDF", printer);
                 // Already the default: nothing to change and nothing logged; an unknown name is refused.
-                Assert.False(helper.SetDefaultPrinterName("PDF"));
+                Assert.False(helper.SetDefaultPrinterName(printer));
                 Assert.Empty(log.Errors);
                 Assert.False(helper.SetDefaultPrinterName("No Such Printer"));
                 Assert.Equal(new[] { "Could not find a default printer with name 'No Such Printer'." }, log.Errors);

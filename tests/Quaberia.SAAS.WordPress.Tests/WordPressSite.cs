@@ -25,11 +25,7 @@ namespace Quaberia.SAAS.WordPress.Tests
         {
             if (RunTime.Truth == null)
             {
-                WorkflowHost.Init();
-                RunTime.UpdateDatabaseSettings();
-                var database = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-                new QuaberiaDatabase(database).Upgrade();
-                RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(database)));
+                WorkflowHost.InitDatabases(truth: true);
             }
             var site = new WordPressStandIn("admin", "abcd efgh ijkl");
             Connection = Save(new WordPressApplicationPasswordConnection { Url = site.Url, Username = "admin", ApplicationPassword = "abcd efgh ijkl" });

@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using Quaberia.Common.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
 using Quaberia.Core.Objects;
 using Quaberia.Sage.Payroll.Objects;
 using Quaberia.Tests.Shared;
@@ -28,9 +27,7 @@ namespace Quaberia.Sage.Payroll.Tests
         /// </summary>
         public PayrollTaskTests()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
+            WorkflowHost.InitDatabases();
             var install = WorkflowHost.NewFolder("payroll-install");
             foreach (var file in new[] { "PAYROLL.EXE", "PaySDO00.dll", "PaySDOUI00.dll" }) File.WriteAllText(Path.Combine(install, file), "");
             File.WriteAllText(Path.Combine(install, "regsvr32.exe"), "#!/bin/sh\n[ -f \"$2\" ]\n");

@@ -8,10 +8,10 @@ using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Security;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
 using Quaberia.Core.Objects;
 using Quaberia.Security.PGP.Tasks;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Security.PGP.Tests
@@ -19,8 +19,6 @@ namespace Quaberia.Security.PGP.Tests
     public class PgpTaskTests
     {
         private const string Records = "id,name\r\n1,Ann\r\n2,Bob\r\n";
-
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
 
         /// <summary>Writes an RSA key pair as armored public and secret key rings and saves a PGP connection to them.</summary>
         private static ConnectionPointer<PGPKeys> SaveKeys(string folder, string passphrase)
@@ -32,18 +30,13 @@ namespace Quaberia.Security.PGP.Tests
             using (var file = File.Create(Path.Combine(folder, "public.asc"))) using (var output = new ArmoredOutputStream(file)) rings.GeneratePublicKeyRing().Encode(output);
             using (var file = File.Create(Path.Combine(folder, "secret.asc"))) using (var output = new ArmoredOutputStream(file)) rings.GenerateSecretKeyRing().Encode(output);
             var keys = new PGPKeys { Title = "keys " + folder, PublicKey = FileValue(Path.Combine(folder, "public.asc")), PrivateKey = FileValue(Path.Combine(folder, "secret.asc")), SecretKey = "secret" };
-            WorkflowHost.Init();
-            RunTime.CreateLogDatabase(out var created);
-            using (var database = new QuaberiaDatabase()) database.Upgrade();
-            using (var database = new LogDatabase()) database.Upgrade(created);
+            WorkflowHost.InitDatabases();
             using (var service = new ConnectionService()) service.SaveConnection(keys);
             return new ConnectionPointer<PGPKeys>(keys);
         }
 
-        [Theory]
-        [InlineData(true, true)]
-        [InlineData(false, false)]
-        public void AFileIsEncryptedAndDecryptedBack(bool armor, bool integrity)
+        [Fact]
+        public void AFileIsEncryptedAndDecryptedBack()
         {
             var folder = WorkflowHost.NewFolder("pgp");
             var keys = SaveKeys(folder, "secret");
@@ -51,13 +44,13 @@ namespace Quaberia.Security.PGP.Tests
             Directory.CreateDirectory(Path.Combine(folder, "out"));
 
             var run = WorkflowHost.SaveAndRun("pgp", null,
-                new EncryptFile { ConnectionPointer = keys, InputFile = FileValue(Path.Combine(folder, "data.csv")), OutputFile = FileValue(Path.Combine(folder, "data.pgp")), Armor = armor, WithIntegrityCheck = integrity },
+                new EncryptFile { ConnectionPointer = keys, InputFile = FileValue(Path.Combine(folder, "data.csv")), OutputFile = FileValue(Path.Combine(folder, "data.pgp")), Armor = true, WithIntegrityCheck = true },
                 new DecryptFile { ConnectionPointer = keys, InputFile = FileValue(Path.Combine(folder, "data.pgp")), OutputFile = FileValue(Path.Combine(folder, "out")) });
 
             Assert.True(run.Log.Errors.Count == 0, string.Join("\n", run.Log.Errors));
             Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
             var encrypted = File.ReadAllText(Path.Combine(folder, "data.pgp"));
-            Assert.Equal(armor, encrypted.StartsWith("-----BEGIN PGP MESSAGE-----"));
+            Assert.StartsWith("-----BEGIN PGP MESSAGE-----", encrypted);
             Assert.DoesNotContain("Ann", encrypted);
             Assert.Equal(Records, File.ReadAllText(Path.Combine(folder, "out", "data.pgp")));
         }

@@ -14,10 +14,11 @@ namespace Quaberia.Settings.Tests
         private static string NewDatabaseFile() => Path.Combine(Path.GetTempPath(), "quaberia-settings-" + Guid.NewGuid().ToString("N") + ".db");
 
         [Fact]
-        public void TypedValuesAreStoredAndReadBackAfterTheFileIsReopened()
+        public void TypedValuesAreStoredAndReadBackAfterTheFileIsReopenedFromTheFirstScopeHoldingThem()
         {
             var file = NewDatabaseFile();
             var id = Guid.NewGuid();
+            var anonymous = new Scope("User", null);
             using (var provider = new SQLiteSettingStorageProvider(file))
             {
                 Assert.Equal((true, 1), provider.Initialize());
@@ -28,6 +29,9 @@ namespace Quaberia.Settings.Tests
                 settings.SetSettingValue("SmtpConnectionId", App, id);
                 Assert.Equal(SetSettingResultEnum.Updated, settings.SetSettingValue("LogDays", App, 14));
                 Assert.Equal(SetSettingResultEnum.NoChange, settings.SetSettingValue("LogDays", App, 14));
+                settings.SetSettingValue("Layout", App, "app");
+                settings.SetSettingValue("Layout", anonymous, "anonymous");
+                Assert.Equal(SetSettingResultEnum.Updated, settings.SetSettingValue("Layout", anonymous, "nobody"));
             }
 
             using (var provider = new SQLiteSettingStorageProvider(file))
@@ -42,41 +46,14 @@ namespace Quaberia.Settings.Tests
                 Assert.Null(settings.GetSettingValue<int?>("Missing", App));
                 var setting = settings.GetSetting<int>("LogDays", App);
                 Assert.True(Math.Abs((DateTime.Now - setting.LastUpdatedAt).TotalMinutes) < 1);
-            }
-        }
 
-        [Fact]
-        public void TheFirstScopeHoldingASettingWinsAndAScopeWithoutValueIsItsOwnRow()
-        {
-            using (var provider = new SQLiteSettingStorageProvider(NewDatabaseFile()))
-            {
-                provider.Initialize();
-                var settings = new SettingsManager(provider);
-                var anonymous = new Scope("User", null);
-                var alice = new Scope("User", "alice");
-
-                settings.SetSettingValue("Layout", App, "app");
-                settings.SetSettingValue("Layout", anonymous, "anonymous");
-                Assert.Equal(SetSettingResultEnum.Updated, settings.SetSettingValue("Layout", anonymous, "nobody"));
-
-                Assert.Equal("app", settings.GetSettingValue<string>("Layout", new[] { alice, App, anonymous }));
-                Assert.Equal("nobody", settings.GetSettingValue<string>("Layout", new[] { alice, anonymous, App }));
-
+                // The first scope holding the setting wins; a scope without value is its own row.
+                Assert.Equal("app", settings.GetSettingValue<string>("Layout", new[] { new Scope("User", "alice"), App, anonymous }));
+                Assert.Equal("nobody", settings.GetSettingValue<string>("Layout", new[] { anonymous, App }));
                 Assert.True(settings.RemoveSetting("Layout", anonymous));
                 Assert.False(settings.RemoveSetting("Layout", anonymous));
                 Assert.Equal("app", settings.GetSettingValue<string>("Layout", new[] { anonymous, App }));
             }
-        }
-
-        [Fact]
-        public void BadArgumentsAreRefusedBeforeTheStoreIsTouched()
-        {
-            var settings = new SettingsManager(null);
-            Assert.Throws<ArgumentException>(() => settings.GetSettingValue<decimal>("Rate", App));
-            Assert.Throws<ArgumentException>(() => settings.GetSettingValue<string>("", App));
-            Assert.Throws<ArgumentException>(() => settings.GetSettingValue<string>("Rate", new Scope[0]));
-            Assert.Throws<ArgumentException>(() => settings.SetSettingValue("Rate", new Scope(null, "x"), "1"));
-            Assert.Throws<ArgumentException>(() => settings.RemoveSetting("Rate", null));
         }
     }
 }

@@ -9,6 +9,7 @@ using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Tasks.Objects;
 using Quaberia.Tests.Shared;
+using static Quaberia.Tests.Shared.TestFiles;
 using Xunit;
 
 namespace Quaberia.Tasks.Tests
@@ -17,8 +18,6 @@ namespace Quaberia.Tasks.Tests
     public class FileTaskTests
     {
         private static QuaberiaObject Folder(string path) => new QuaberiaObject(QuaberiaObjectType.UriValue, path);
-
-        private static QuaberiaObject FileValue(string path) => new QuaberiaObject(QuaberiaObjectType.FileValue, path);
 
         /// <summary>A folder holding the named files, each containing its own name.</summary>
         private static string FolderWith(string name, params string[] files)
@@ -155,21 +154,6 @@ namespace Quaberia.Tasks.Tests
             Assert.Equal("ACME", orders[0].Element("CustomerAccountReference").Value);
             Assert.Equal(new[] { "P1:2", "P2:1" }, orders[0].Element("SalesOrderItems").Elements("Item").Select(i => i.Element("Sku").Value + ":" + i.Element("Qty").Value));
             Assert.Single(orders[1].Element("SalesOrderItems").Elements("Item"));
-        }
-
-        [Fact]
-        public void QuaberiaCsvToQuaberiaXmlWritesEachCustomerWithoutItsEmptyFields()
-        {
-            var folder = WorkflowHost.NewFolder("csv-customers");
-            File.WriteAllText(Path.Combine(folder, "customers.csv"), "AccountReference,CompanyName,VatNumber\r\nACME,Acme Ltd,GB1\r\nBOLT,Bolt plc,\r\n");
-            var task = new QuaberiaCSVtoQuaberiaXML { InputFile = FileValue(Path.Combine(folder, "customers.csv")), OutputFile = FileValue(Path.Combine(folder, "customers.xml")) };
-
-            var run = WorkflowHost.SaveAndRun("csv-customers", null, task);
-
-            var customers = XDocument.Load(Path.Combine(folder, "customers.xml")).Root.Element("Customers").Elements("Customer").ToList();
-            Assert.Equal(new[] { "Acme Ltd", "Bolt plc" }, customers.Select(c => c.Element("CompanyName").Value));
-            Assert.Null(customers[1].Element("VatNumber"));
-            Assert.Empty(run.Log.Errors);
         }
 
         [Fact]

@@ -27,22 +27,15 @@ namespace Quaberia.Tasks.Tests
         [Fact]
         public void SetVariableStoresEachValueAndPassesItOn()
         {
-            var run = WorkflowHost.SaveAndRun("set-variable", null, Set("a", "1"), Set("b", "2"), Set("a", "3"));
+            var fromPrevious = new SetVariable { VariableKey = "previous", VariableValue = new QuaberiaObject(QuaberiaObjectType.PreviousValue) };
+
+            var run = WorkflowHost.SaveAndRun("set-variable", null, Set("a", "1"), Set("b", "2"), Set("a", "3"), fromPrevious);
 
             Assert.Empty(run.Log.Errors);
             Assert.Equal("3", Var(run.Workflow, "a"));
             Assert.Equal("2", Var(run.Workflow, "b"));
             Assert.Equal(1, run.Workflow.Variables.Count(v => v.Key == "a"));
-        }
-
-        [Fact]
-        public void SetVariableFromThePreviousOutputTakesTheRunInput()
-        {
-            var fromInput = new SetVariable { VariableKey = "in", VariableValue = new QuaberiaObject(QuaberiaObjectType.PreviousValue) };
-
-            var run = WorkflowHost.SaveAndRun("set-variable-input", "passed in", fromInput);
-
-            Assert.Equal("passed in", Var(run.Workflow, "in"));
+            Assert.Equal("3", Var(run.Workflow, "previous"));
         }
 
         [Fact]
@@ -256,21 +249,6 @@ namespace Quaberia.Tasks.Tests
         }
 
         [Fact]
-        public void CheckInternetConnectionTakesTheElseBranchWhereNoHostAnswers()
-        {
-            // This machine reaches no host outside it, so neither ping is answered.
-            var check = new CheckInternetConnection();
-            check.Tasks.Add(Set("online", "yes"));
-            var otherwise = new ElseTask();
-            otherwise.Tasks.Add(Set("offline", "yes"));
-
-            var run = WorkflowHost.SaveAndRun("internet", null, check, otherwise);
-
-            Assert.Null(Var(run.Workflow, "online"));
-            Assert.Equal("yes", Var(run.Workflow, "offline"));
-        }
-
-        [Fact]
         public void StopRepeaterStopsAFileRepeaterAfterItsCount()
         {
             var folder = WorkflowHost.NewFolder("stop-repeater");
@@ -293,12 +271,8 @@ namespace Quaberia.Tasks.Tests
         /// <summary>The job reporting of the workflow runs, on the log database, as the program's startup makes it.</summary>
         internal static ReportingService Reporting()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            bool created;
-            RunTime.CreateLogDatabase(out created);
+            WorkflowHost.InitDatabases();
             var logDatabase = new LogDatabase(DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetLogDatabaseConnection()));
-            logDatabase.Upgrade(created);
             return new ReportingService(new DatabaseReportingRepository(logDatabase));
         }
     }

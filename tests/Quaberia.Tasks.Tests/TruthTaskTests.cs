@@ -17,11 +17,7 @@ namespace Quaberia.Tasks.Tests
         /// <summary>A Truth store on the workflow database, as the program's startup makes it.</summary>
         private static void StartTruth()
         {
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-            new QuaberiaDatabase(connection).Upgrade();
-            RunTime.SetTruthInstance(new Core.Objects.Truth(new TruthCoreDatabase(connection)));
+            WorkflowHost.InitDatabases(truth: true);
         }
 
         private static InsertTruthRecordTask Insert(string type, string internalId, string collection) => new InsertTruthRecordTask

@@ -35,13 +35,8 @@ namespace Quaberia.UI.Tests
             // The designer runs from the program folder, where the catalogue's task assemblies are.
             AppDomain.CurrentDomain.AssemblyResolve -= FromProgramFolder;
             AppDomain.CurrentDomain.AssemblyResolve += FromProgramFolder;
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-            new QuaberiaDatabase(connection).Upgrade();
-            RunTime.SetTruthInstance(new Quaberia.Core.Objects.Truth(new Quaberia.Core.Objects.TruthCoreDatabase(connection)));
+            WorkflowHost.InitDatabases(truth: true);
             _logDatabase = new LogDatabase(DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetLogDatabaseConnection()));
-            _logDatabase.Upgrade(created);
             Log = new LogService(new DatabaseLogRepository(_logDatabase), new DefaultTimeProvider());
             Reporting = new ReportingService(new DatabaseReportingRepository(_logDatabase));
             LogIn();

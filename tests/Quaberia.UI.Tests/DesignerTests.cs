@@ -34,7 +34,7 @@ namespace Quaberia.UI.Tests
         }
 
         [Fact]
-        public void OpensAWorkflowAddsATaskFromTheLibraryThenSavesRunsAndShowsOutputAndLog()
+        public void OpensAWorkflowRefusesATaskBeyondTheLicenceThenEditsSavesRunsAndShowsOutputAndLog()
         {
             var folder = WorkflowHost.NewFolder("designer");
             File.WriteAllText(Path.Combine(folder, "pets.txt"), "cat\nbig cat\n");
@@ -43,41 +43,46 @@ namespace Quaberia.UI.Tests
             first.OutputFile.Value = Path.Combine(folder, "dogs.txt");
             first.Find.Value = "cat";
             first.Replace.Value = "dog";
-            var path = WorkflowHost.Save("Pets " + Guid.NewGuid().ToString("N").Substring(0, 6), first);
+            var second = new FindAndReplaceText { Name = "Dogs", OverwriteInputFile = false };
+            second.InputFile.Value = Path.Combine(folder, "dogs.txt");
+            second.OutputFile.Value = Path.Combine(folder, "wolves.txt");
+            second.Find.Value = "dog";
+            var path = WorkflowHost.Save("Pets " + Guid.NewGuid().ToString("N").Substring(0, 6), first, second);
 
             using (var host = new DesignerHost(path))
             {
-                // Open: the editor lists the workflow's task.
+                // Open: the editor lists the workflow's tasks.
                 var editor = Assert.IsType<WorkflowEditor>(host.Designer.Editor);
                 var list = DesignerHost.Find<ListView>((Control)editor).Single();
-                Assert.Equal(new[] { "Cats to dogs" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "Cats to dogs", "Dogs" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 
-                // Add: the task library lists the catalogue the initialiser wrote; Add Task on a task node adds it.
+                // Add: the task library lists the catalogue the initialiser wrote; without a licence that allows more tasks, Add Task is refused.
                 var tree = DesignerHost.Find<TreeView>(host.Designer).First(t => t.Parent is TaskLibrary);
                 var node = Nodes(tree.Nodes).First(n => n.Tag is TaskInfo info && info.TypeName == typeof(FindAndReplaceText).FullName);
                 tree.SelectedNode = node;
-                node.ContextMenuStrip.Items.Find("addTaskToolStripMenuItem", false).Single().PerformClick();
+                using (var answers = new DialogAnswerer())
+                {
+                    node.ContextMenuStrip.Items.Find("addTaskToolStripMenuItem", false).Single().PerformClick();
+                    Assert.Contains(answers.Messages, m => m.StartsWith("You have reached the maximum number of Tasks that you can add to a Workflow with your current license."));
+                }
                 Assert.Equal(2, list.Items.Count);
-                Assert.True(editor.IsModified);
+                Assert.False(editor.IsModified);
 
-                // Edit: the new task is selected in the property grid; typed values go into it.
-                var added = Assert.IsType<FindAndReplaceText>(editor.SelectedTask);
+                // Edit: the selected task is shown in the property grid; typed values go into it.
+                list.Items[1].Selected = true;
                 var grid = DesignerHost.Find<PropertyGrid>((Control)editor).Single();
-                Assert.Same(added, grid.SelectedObject);
-                added.InputFile.Value = Path.Combine(folder, "dogs.txt");
-                added.OutputFile.Value = Path.Combine(folder, "wolves.txt");
-                EditProperty(grid, "Find", "dog");
+                Assert.Same(editor.Workflow.Tasks[1], grid.SelectedObject);
                 EditProperty(grid, "Replace", "wolf");
-                EditProperty(grid, "Overwrite Input File", "False");
                 EditProperty(grid, "Name", "Dogs to wolves");
                 Assert.Equal("Dogs to wolves", list.Items[1].Text);
+                Assert.True(editor.IsModified);
 
-                // Save: the file holds both tasks as configured.
+                // Save: the file holds the task as edited.
                 host.Click("save");
                 Assert.False(editor.IsModified);
                 var saved = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow;
                 var savedTask = Assert.IsType<FindAndReplaceText>(saved.Tasks[1]);
-                Assert.Equal(new object[] { "Dogs to wolves", "dog", "wolf", false }, new object[] { savedTask.Name, savedTask.Find.Value, savedTask.Replace.Value, savedTask.OverwriteInputFile });
+                Assert.Equal(new object[] { "Dogs to wolves", "dog", "wolf" }, new object[] { savedTask.Name, savedTask.Find.Value, savedTask.Replace.Value });
 
                 // Run: the file is changed by both tasks; the output and log views show the run.
                 host.Click("run");
@@ -88,7 +93,6 @@ namespace Quaberia.UI.Tests
                 var log = DesignerHost.Find<TextBox>(host.Designer).First(t => t.Parent.Text == "Log").Text;
                 Assert.Contains("Workflow finished: Success", log);
                 Assert.Equal("Success", list.Items[1].SubItems[2].Text);
-
             }
         }
 

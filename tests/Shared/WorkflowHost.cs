@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Quaberia.Core;
+using Quaberia.Core.Database;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
@@ -55,6 +56,20 @@ namespace Quaberia.Tests.Shared
                 RunTime.CreateFiles();
             }
             return _root;
+        }
+
+        /// <summary>Creates and upgrades the Quaberia and log databases of the working directory, as the program's startup does; with truth, also starts the Truth store on an open Quaberia database connection.</summary>
+        public static void InitDatabases(bool truth = false)
+        {
+            Init();
+            RunTime.UpdateDatabaseSettings();
+            RunTime.CreateLogDatabase(out var created);
+            using (var database = new QuaberiaDatabase()) database.Upgrade();
+            using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
+            if (truth)
+            {
+                RunTime.SetTruthInstance(new Quaberia.Core.Objects.Truth(new TruthCoreDatabase(DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection()))));
+            }
         }
 
         /// <summary>The program folder: bin/ of the first folder above the test assembly that has bin/Quaberia.Initialiser.exe.</summary>

@@ -4,6 +4,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
 using static WeltaFen.Sage50.Tests.TestCompany;
 
 namespace WeltaFen.Sage50.Tests
@@ -58,7 +59,6 @@ namespace WeltaFen.Sage50.Tests
             task.ExportSettings.ExportType = ExportTypeEnum.All;
 
             var (workflow, log) = WorkflowHost.SaveAndRun("export-customers", null, task);
-            File.WriteAllText("/tmp/s50log.txt", log.All);
 
             var names = Output(file).Customers.Cast<Customer>().ToDictionary(c => c.AccountReference, c => c.CompanyName);
             Assert.Equal("Export One", names["EXP01"]);

@@ -6,6 +6,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
 using static WeltaFen.Sage50.Tests.TestCompany;
 
 namespace WeltaFen.Sage50.Tests
@@ -57,8 +58,7 @@ namespace WeltaFen.Sage50.Tests
         {
             new OrderTests().ImportPurchaseOrdersAddsOrdersAndFailsAnUnknownSupplier();
             var orders = Export("export-purchase-orders", new ExportPurchaseOrders()).PurchaseOrders.Cast<PurchaseOrder>().Where(o => o.AccountReference == "SUPP01").ToList();
-            Assert.True(orders.Count >= 2);
-            Assert.Equal("WIDGET", orders[0].PurchaseOrderItems.Cast<Item>().Single().Sku);
+            Assert.True(orders.Count(o => o.PurchaseOrderItems.Cast<Item>().Any(l => l.Sku == "WIDGET" && l.QtyOrdered == 10)) >= 2);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
 using static WeltaFen.Sage50.Tests.TestCompany;
 
 namespace WeltaFen.Sage50.Tests
@@ -60,19 +61,21 @@ namespace WeltaFen.Sage50.Tests
             var orderFile = Input("desp-so", orders);
             WorkflowHost.SaveAndRun("desp-so", null, new ImportSalesOrders { ConnectionPointer = Connection, InputFile = FileValue(orderFile),
                 SuccessFile = FileValue(orderFile + ".ok"), FailFile = FileValue(orderFile + ".fail") });
-            double before = Stock("WIDGET");
             var folder = WorkflowHost.NewFolder("despatch");
-            var task = new DespatchSalesOrders { ConnectionPointer = Connection, OutputFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
+            var task = new DespatchSalesOrders { ConnectionPointer = Connection, AutoAllocateStock = true, OutputFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
             task.ExportSettings.ExportType = ExportTypeEnum.All;
 
             var (workflow, log) = WorkflowHost.SaveAndRun("despatch", null, task);
 
             Assert.True(workflow.Tasks[0].Success, log.All);
-            Assert.Equal(before - 3, Stock("WIDGET"));
+            var sopRecord = Records("SopRecord").Single(o => o.Text("CUST_ORDER_NUMBER") == "DESP" + tag);
+            var goodsOut = Records("StockTran").Single(t => t.Text("REFERENCE") == sopRecord.Text("ORDER_NUMBER") && t.Text("STOCK_CODE") == "WIDGET");
+            Assert.Equal(3.0, Convert.ToDouble(goodsOut["QUANTITY"]));
             var invoice = Records("InvoiceRecord").Single(i => i.Text("CUST_ORDER_NUMBER") == "DESP" + tag);
             var lines = Records("InvoiceItem").Where(l => l.Text("INVOICE_NUMBER") == invoice.Text("INVOICE_NUMBER")).ToList();
             Assert.Equal(3.0, Convert.ToDouble(lines.Single()["QTY_ORDER"]));
             Assert.Equal(2.0, Convert.ToDouble(Records("SopRecord").Single(o => o.Text("CUST_ORDER_NUMBER") == "DESP" + tag)["DESPATCH_STATUS_CODE"]));
+            Assert.Contains(Output(Path.Combine(folder, "ok.xml")).GoodsNotes.Cast<GoodsNote>(), g => g.Sku == "WIDGET" && g.Quantity == 3);
         }
     }
 }

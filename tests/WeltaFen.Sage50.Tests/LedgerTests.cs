@@ -4,6 +4,7 @@ using System.Linq;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
 using static WeltaFen.Sage50.Tests.TestCompany;
 
 namespace WeltaFen.Sage50.Tests
@@ -92,6 +93,40 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal("2 Mill Lane", accounts["INK01"].Text("ADDRESS_1"));
             Assert.False(accounts.ContainsKey("BAD01"));
             Assert.Equal("BAD01", Output(files.Fail).Suppliers.Cast<Supplier>().Single().AccountReference);
+        }
+    
+
+        [Fact]
+        public void ImportTransactionsRefusesADateInTheCompanysLockedPeriod()
+        {
+            void LockDate(DateTime date)
+            {
+                var workspace = Open();
+                var setup = (SageDataObject120.SetupData)workspace.CreateObject("SetupData");
+                setup.Fields.Item("LOCK_DATE").Value = date;
+                setup.Write(1);
+                workspace.Disconnect();
+            }
+            string tag = OrderTests.Tag();
+            var company = new Company();
+            foreach (var (reference, date) in new[] { ("LOCKED", new DateTime(2023, 12, 20)), ("OPEN", new DateTime(2024, 2, 15)) })
+            {
+                company.Transactions.Add(new Transaction { Id = reference, Reference = reference, AccountReference = "SHOP01", TransactionType = TransactionType.SalesInvoice,
+                    TransactionDate = date, NominalCode = "4000", TaxCode = 1, NetAmount = 10, TaxAmount = 2, Details = "Lock" + tag });
+            }
+            var files = Files("locked", company);
+            LockDate(new DateTime(2023, 12, 31));
+            try
+            {
+                WorkflowHost.SaveAndRun("locked", null, new ImportTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) });
+            }
+            finally
+            {
+                LockDate(new DateTime(1900, 1, 1));
+            }
+
+            Assert.Equal(new[] { "OPEN" }, Records("SplitData").Where(t => t.Text("DETAILS") == "Lock" + tag).Select(t => t.Text("INV_REF")));
+            Assert.Contains("locked period", Output(files.Fail).Transactions.Cast<Transaction>().Single().Errors.Cast<Error>().Single().Description);
         }
     }
 }

@@ -5,6 +5,7 @@ using Quaberia.Core;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
 using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
 using static WeltaFen.Sage50.Tests.TestCompany;
 
 namespace WeltaFen.Sage50.Tests

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Database;
-using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Sage.Sage50.Objects;
 using Quaberia.Tests.Shared;
@@ -43,13 +41,7 @@ namespace WeltaFen.Sage50.Tests
         {
             // A UK company: dates are read and written day first, as on the machines Sage 50 (UK) runs on.
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-GB");
-            WorkflowHost.Init();
-            RunTime.UpdateDatabaseSettings();
-            RunTime.CreateLogDatabase(out var created);
-            var connection = DatabaseConnectionManager.Instance.OpenConnection(DatabaseConnectionHelper.GetQuaberiaDatabaseConnection());
-            new QuaberiaDatabase(connection).Upgrade();
-            using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
-            RunTime.SetTruthInstance(new Quaberia.Core.Objects.Truth(new TruthCoreDatabase(connection)));
+            WorkflowHost.InitDatabases(truth: true);
 
             DataPath = Path.Combine(WorkflowHost.NewFolder("sage50"), "ACCDATA");
             Directory.CreateDirectory(DataPath);
@@ -59,7 +51,7 @@ namespace WeltaFen.Sage50.Tests
 
             var workspace = Open();
             Add(workspace, "SetupData", ("NAME", "Stand-in Ltd"), ("STOCK_UNITDP", 2), ("STOCK_QTYDP", 2), ("SALES_NOMINAL", "4000"), ("PURCHASE_NOMINAL", "5000"),
-                ("SALES_TAXCODE", "1"), ("PURCHASE_TAXCODE", "1"), ("CUSTOMER_COUNTRY_CODE", "GB"), ("INVOICE_DISC_UNITPRICE", "0"), ("ALLOW_NEGATIVE_STOCK", 0), ("BASE_CURRENCY", 1), ("SALES_CURRENCY", 1), ("PURCHASE_CURRENCY", 1));
+                ("SALES_TAXCODE", "1"), ("PURCHASE_TAXCODE", "1"), ("CUSTOMER_COUNTRY_CODE", "GB"), ("INVOICE_DISC_UNITPRICE", 0), ("ITEM_AMENDABLE", 0), ("ALLOW_NEGATIVE_STOCK", 0), ("BASE_CURRENCY", 1), ("SALES_CURRENCY", 1), ("PURCHASE_CURRENCY", 1));
             Add(workspace, "ControlData", ("T0_RATE", 0.0), ("T1_RATE", 20.0), ("T2_RATE", 0.0), ("T9_RATE", 0.0), ("LAST_INVOICE", 0), ("LAST_SOP", 0), ("LAST_POP", 0), ("LAST_GDN", 0), ("CONTRA", "9999"));
             foreach (var nominal in new[] { ("1200", "Bank Current Account", 2), ("4000", "Sales Type A", 0), ("5000", "Materials Purchased", 0), ("9999", "Mispostings", 0) })
             {
@@ -156,11 +148,6 @@ namespace WeltaFen.Sage50.Tests
             {
                 return (Company)new XmlSerializer(typeof(Company)).Deserialize(stream);
             }
-        }
-
-        public static QuaberiaObject FileValue(string path)
-        {
-            return new QuaberiaObject(QuaberiaObjectType.FileValue, path);
         }
     }
 }

@@ -97,7 +97,7 @@ namespace WeltaFen.Sage50.Helpers
                         {
                             WeltaFen.Objects.Currency currency = new WeltaFen.Objects.Currency();
                             currency.Name = name;
-                            currency.Number = i;
+                            currency.Number = i + 1;
                             currency.Code = f.GetString("CODE");
                             currency.EmuMember = f.GetBool("EMU_MEMBER");
                             currency.ExchangeRate = f.GetDouble("EXCHANGE_RATE");

@@ -101,6 +101,7 @@ namespace WeltaFen.Sage50.Helpers
                     {
                         throw new Exception(string.Format("Failed to take {0} out of stock: {1}", goodsNote.Sku, engine.LastError.Text));
                     }
+                    stockRecord.Find(false);
                     stockRecord.Edit();
                     FieldHelper.SetField(stockRecord.Fields, "QTY_ALLOCATED", Math.Max(0, FieldHelper.GetDouble(stockRecord.Fields, "QTY_ALLOCATED") - Math.Min(qtyAllocated, goodsNote.Quantity)));
                     stockRecord.Update();

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Quaberia.Core;
+using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.UI;
@@ -83,6 +84,14 @@ namespace Quaberia.UI.Panels
                 var task = (Task)Activator.CreateInstance(taskInfo.AssemblyName, taskInfo.TypeName).Unwrap();
                 task.Name = selectedNode.Text;
                 tasks.Add(task);
+            }
+
+            if (_workflow.Tasks.CountTasks() + tasks.CountTasks() > RunTime.MaximumTasks)
+            {
+                MessageBox.Show(ParentForm,
+                    "You have reached the maximum number of Tasks that you can add to a Workflow with your current license.\r\n\r\nPlease contact your vendor to obtain an upgrade.",
+                    @"Quaberia Workflow", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
 
             foreach (var task in tasks)
