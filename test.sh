@@ -12,11 +12,10 @@ status=0 passed=0 failed=0
 for t in $(grep -o 'tests/[^"]*\.csproj' Quaberia.slnx); do
   out=$(dotnet test "$t" -nologo --no-build -v:q --logger "console;verbosity=normal" 2>&1) || status=1
   echo "$out" | grep -vE '^\s+at |^\s*$'
-  summary=$(echo "$out" | grep -E '^(Passed|Failed)!' | tail -1)
-  p=$(echo "$summary" | sed -nE 's/.*Passed: *([0-9]+).*/\1/p')
-  f=$(echo "$summary" | sed -nE 's/.*Failed: *([0-9]+),.*/\1/p')
+  p=$(echo "$out" | sed -nE 's/^ +Passed: *([0-9]+)$/\1/p' | tail -1)
+  f=$(echo "$out" | sed -nE 's/^ +Failed: *([0-9]+)$/\1/p' | tail -1)
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
-  [ -n "$summary" ] || { echo "no test results from $t"; status=1; }
+  echo "$out" | grep -q '^Total tests:' || { echo "no test results from $t"; status=1; }
 done
 echo "$passed passed, $failed failed"
 exit $status

@@ -200,14 +200,19 @@ namespace SageDataObject120
                     Error(string.Format("Transaction {0} not found.", number));
                     return false;
                 }
-                double gross = Convert.ToDouble(row.ContainsKey("NET_AMOUNT") ? row["NET_AMOUNT"] ?? 0.0 : 0.0) + Convert.ToDouble(row.ContainsKey("TAX_AMOUNT") ? row["TAX_AMOUNT"] ?? 0.0 : 0.0);
-                double paid = Convert.ToDouble(row.ContainsKey("AMOUNT_PAID") ? row["AMOUNT_PAID"] ?? 0.0 : 0.0) + amount;
-                if (Math.Round(paid, 2) > Math.Round(Math.Abs(gross), 2))
+                // The split's transaction header is paid by the same amount.
+                var header = Store.Select("AUDIT_HEADER", "HEADER_NUMBER = @p0", row["HEADER_NUMBER"]).First();
+                foreach (var (table, record) in new[] { ("AUDIT_SPLIT", row), ("AUDIT_HEADER", header) })
                 {
-                    Error(string.Format("The amount {0} is more than transaction {1} has outstanding.", amount, number));
-                    return false;
+                    double gross = Convert.ToDouble(record.ContainsKey("NET_AMOUNT") ? record["NET_AMOUNT"] ?? 0.0 : 0.0) + Convert.ToDouble(record.ContainsKey("TAX_AMOUNT") ? record["TAX_AMOUNT"] ?? 0.0 : 0.0);
+                    double paid = Convert.ToDouble(record.ContainsKey("AMOUNT_PAID") ? record["AMOUNT_PAID"] ?? 0.0 : 0.0) + amount;
+                    if (Math.Round(paid, 2) > Math.Round(Math.Abs(gross), 2))
+                    {
+                        Error(string.Format("The amount {0} is more than transaction {1} has outstanding.", amount, number));
+                        return false;
+                    }
+                    Store.Write(table, Convert.ToInt64(record["RECORD_NUMBER"]), new Dictionary<string, object> { { "AMOUNT_PAID", paid }, { "PAID_FLAG", Math.Round(paid, 2) == Math.Round(Math.Abs(gross), 2) ? "Y" : "N" }, { "DATE_PAID", date } });
                 }
-                Store.Write("AUDIT_SPLIT", Convert.ToInt64(row["RECORD_NUMBER"]), new Dictionary<string, object> { { "AMOUNT_PAID", paid }, { "PAID_FLAG", Math.Round(paid, 2) == Math.Round(Math.Abs(gross), 2) ? "Y" : "N" }, { "DATE_PAID", date } });
             }
             return true;
         }
@@ -222,11 +227,13 @@ namespace SageDataObject120
             {
                 return "A transaction needs at least one split.";
             }
-            // A new transaction is unpaid: its whole gross amount is outstanding.
+            // A new transaction is unpaid: its whole gross amount is outstanding. The header totals its splits, at rate 1 unless set.
+            Func<SDOObject, string, double> sum = (record, field) => items.Where(i => i == record || record == header).Sum(i => Convert.ToDouble(i.Values.ContainsKey(field) ? i.Values[field] ?? 0.0 : 0.0));
             foreach (var record in items.Concat(new SDOObject[] { header }))
             {
-                double gross = items.Where(i => i == record || record == header).Sum(i => Convert.ToDouble(i.Values.ContainsKey("NET_AMOUNT") ? i.Values["NET_AMOUNT"] ?? 0.0 : 0.0) + Convert.ToDouble(i.Values.ContainsKey("TAX_AMOUNT") ? i.Values["TAX_AMOUNT"] ?? 0.0 : 0.0));
-                foreach (var value in new Dictionary<string, object> { { "PAID_FLAG", "N" }, { "AMOUNT_PAID", 0.0 }, { "OUTSTANDING", gross }, { "DELETED_FLAG", 0 } })
+                double gross = sum(record, "NET_AMOUNT") + sum(record, "TAX_AMOUNT");
+                foreach (var value in new Dictionary<string, object> { { "PAID_FLAG", "N" }, { "AMOUNT_PAID", 0.0 }, { "OUTSTANDING", gross }, { "DELETED_FLAG", 0 },
+                    { "NET_AMOUNT", sum(record, "NET_AMOUNT") }, { "TAX_AMOUNT", sum(record, "TAX_AMOUNT") }, { "GROSS_AMOUNT", gross }, { "FOREIGN_RATE", 1.0 } })
                 {
                     if (!record.Values.ContainsKey(value.Key))
                     {
@@ -244,6 +251,13 @@ namespace SageDataObject120
                         item.Values[field] = header.Values[field];
                     }
                 }
+            }
+            // The splits take the next transaction numbers (as PostBase gives them), chained from the header's FIRST_SPLIT by NEXT_SPLIT.
+            long first = Store.Max("AUDIT_SPLIT", "TRAN_NUMBER") + 1;
+            header.Values["FIRST_SPLIT"] = first;
+            for (int i = 0; i < items.Count; i++)
+            {
+                items[i].Values["NEXT_SPLIT"] = i + 1 < items.Count ? first + i + 1 : 0;
             }
             int type = Convert.ToInt32(header.Values.ContainsKey("TYPE") ? header.Values["TYPE"] : 0);
             string table = SalesTypes.Contains(type) ? "SALES_LEDGER" : PurchaseTypes.Contains(type) ? "PURCHASE_LEDGER" : null;

@@ -50,7 +50,7 @@ namespace Quaberia.Dashboards.Sage50.Tests
             var workspace = (WorkSpace)new SDOEngine().Workspaces.Add("Tests");
             workspace.Connect(dataPath, "manager", string.Empty, "Tests");
             int number = 0;
-            foreach (var o in SalesOrders) Add(workspace, "SopData", ("ORDER_NUMBER", ++number), ("ORDER_DATE", o.Date), ("ORDER_TYPE_CODE", o.Type), ("ALLOCATED_STATUS_CODE", o.Status.ToString()), ("INVOICE_NET", o.Net));
+            foreach (var o in SalesOrders) Add(workspace, "SopData", ("ORDER_NUMBER", ++number), ("ORDER_DATE", o.Date), ("ORDER_TYPE_CODE", o.Type), ("STATUS", o.Status), ("INVOICE_NET", o.Net));
             foreach (var i in Invoices) Add(workspace, "InvoiceData", ("INVOICE_NUMBER", ++number), ("INVOICE_DATE", i.Date), ("INVOICE_TYPE_CODE", i.Type), ("INVOICE_NET", i.Net));
             foreach (var p in PurchaseOrders) Add(workspace, "PopData", ("ORDER_NUMBER", ++number), ("ORDER_DATE", p.Date), ("INVOICE_NET", p.Net));
             foreach (var t in Transactions) Add(workspace, "HeaderData", ("HEADER_NUMBER", ++number), ("TRAN_NUMBER", number), ("TYPE", t.Type), ("DATE", t.Date), ("NET_AMOUNT", t.Net));

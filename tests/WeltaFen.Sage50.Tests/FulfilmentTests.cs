@@ -77,5 +77,37 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(2.0, Convert.ToDouble(Records("SopRecord").Single(o => o.Text("CUST_ORDER_NUMBER") == "DESP" + tag)["DESPATCH_STATUS_CODE"]));
             Assert.Contains(Output(Path.Combine(folder, "ok.xml")).GoodsNotes.Cast<GoodsNote>(), g => g.Sku == "WIDGET" && g.Quantity == 3);
         }
+
+        [Fact]
+        public void ImportPurchaseInvoicesInvoicesDeliveredPurchaseOrderLinesAndFailsMoreThanWasDelivered()
+        {
+            var orders = new Company();
+            var order = new PurchaseOrder { Id = "pi-po", AccountReference = "SUPP01", PurchaseOrderDate = new DateTime(2024, 3, 5) };
+            order.PurchaseOrderItems.Add(new Item { Sku = "GADGET", QtyOrdered = 6, UnitPrice = 4, TaxCode = 1, NominalCode = "5000" });
+            orders.PurchaseOrders.Add(order);
+            var poFile = Input("pi-po", orders);
+            WorkflowHost.SaveAndRun("pi-po", null, new ImportPurchaseOrders { ConnectionPointer = Connection, AutoOnOrder = true, InputFile = FileValue(poFile), SuccessFile = FileValue(poFile + ".ok"), FailFile = FileValue(poFile + ".fail") });
+            string number = Output(poFile + ".ok").PurchaseOrders.Cast<PurchaseOrder>().Single().PurchaseOrderNumber;
+            var notes = new Company();
+            notes.GoodsNotes.Add(new GoodsNote { Id = "pi-g", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = number, Sku = "GADGET", Quantity = 5, Reference = "DEL" });
+            var grnFile = Input("pi-grn", notes);
+            WorkflowHost.SaveAndRun("pi-grn", null, new ImportGoodsReceivedNotes { ConnectionPointer = Connection, InputFile = FileValue(grnFile), SuccessFile = FileValue(grnFile + ".ok"), FailFile = FileValue(grnFile + ".fail") });
+            string tag = OrderTests.Tag();
+            var invoices = new Company();
+            foreach (var (id, qty) in new[] { ("pi-1", 2.0), ("pi-2", 3.0), ("pi-3", 1.0) })
+            {
+                var invoice = new PurchaseInvoice { Id = id + tag, PurchaseOrderNumber = number, InvoiceNumber = id + tag, InvoiceDate = new DateTime(2024, 3, 8), PurchaseInvoiceItems = new ItemCollection() };
+                invoice.PurchaseInvoiceItems.Add(new Item { Sku = "GADGET", QtyInvoiced = qty });
+                invoices.PurchaseInvoices.Add(invoice);
+            }
+            var file = Input("pi", invoices);
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("pi", null, new ImportPurchaseInvoices { ConnectionPointer = Connection, InputFile = FileValue(file), SuccessFile = FileValue(file + ".ok"), FailFile = FileValue(file + ".fail") });
+
+            Assert.Equal(5.0, Convert.ToDouble(Records("PopItem").Single(i => i.Text("ORDER_NUMBER") == number)["QTY_INVOICED"]));
+            Assert.Equal(new[] { 8.0, 12.0 }, Records("SplitData").Where(t => t.Text("INV_REF").EndsWith(tag)).Select(t => Convert.ToDouble(t["NET_AMOUNT"])));
+            Assert.Equal(new[] { "pi-1" + tag, "pi-2" + tag }, Output(file + ".ok").PurchaseInvoices.Cast<PurchaseInvoice>().Select(i => i.Id));
+            Assert.Contains("higher than the quantity", Output(file + ".fail").PurchaseInvoices.Cast<PurchaseInvoice>().Single().Errors.Cast<Error>().Single().Description);
+        }
     }
 }

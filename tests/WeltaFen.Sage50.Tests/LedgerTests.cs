@@ -128,5 +128,31 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(new[] { "OPEN" }, Records("SplitData").Where(t => t.Text("DETAILS") == "Lock" + tag).Select(t => t.Text("INV_REF")));
             Assert.Contains("locked period", Output(files.Fail).Transactions.Cast<Transaction>().Single().Errors.Cast<Error>().Single().Description);
         }
+
+        [Fact]
+        public void AllocatePaymentsPaysTheInvoicesOfMatchingPaymentsAndLeavesAShortPayment()
+        {
+            string account = "AL" + OrderTests.Tag().Substring(1, 5).ToUpperInvariant();
+            var workspace = Open();
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", account), ("NAME", "Allocations"), ("CURRENCY", 1));
+            workspace.Disconnect();
+            var company = new Company();
+            foreach (var (reference, type, net, tax) in new[] { ("A1", TransactionType.SalesInvoice, 100.0, 20.0), ("A2", TransactionType.SalesInvoice, 50.0, 10.0), ("A3", TransactionType.SalesInvoice, 10.0, 2.0),
+                ("A1", TransactionType.SalesReceipt, 120.0, 0.0), ("A2", TransactionType.SalesReceipt, 60.0, 0.0), ("A3", TransactionType.SalesReceipt, 5.0, 0.0) })
+            {
+                company.Transactions.Add(new Transaction { Id = type + reference, Reference = reference, AccountReference = account, TransactionType = type, TransactionDate = new DateTime(2024, 3, 4),
+                    NominalCode = "4000", BankReference = "1200", TaxCode = type == TransactionType.SalesInvoice ? 1 : 9, NetAmount = net, TaxAmount = tax });
+            }
+            var files = Files("allocate", company);
+            WorkflowHost.SaveAndRun("allocate-post", null, new ImportTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) });
+            var output = Path.Combine(Path.GetDirectoryName(files.Input), "allocations.xml");
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("allocate", null, new AllocatePayments { ConnectionPointer = Connection, OutputFile = FileValue(output) });
+
+            Assert.True(workflow.Tasks[0].Success, log.All);
+            var splits = Records("SplitData").Where(s => s.Text("ACCOUNT_REF") == account).ToList();
+            Assert.Equal(new[] { "A1:Y", "A2:Y", "A3:N", "A1:Y", "A2:Y", "A3:N" }, splits.Select(s => s.Text("INV_REF") + ":" + s.Text("PAID_FLAG")));
+            Assert.Equal(new[] { "A1", "A2" }, Output(output).Transactions.Cast<Transaction>().Select(t => t.Reference).Distinct());
+        }
     }
 }
