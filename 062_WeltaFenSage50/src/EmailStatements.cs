@@ -151,7 +151,7 @@ namespace WeltaFen.Sage50
                 query.WhereClause[0].Where.Add(new Where
                 {
                     FieldName = "SALES_LEDGER.RESTRICT_MAIL",
-                    Comparison = ComparisonEnum.NotEquals,
+                    Comparison = ComparisonEnum.Equals,
                     LiteralValue = true,
                     Value = "0"
                 });

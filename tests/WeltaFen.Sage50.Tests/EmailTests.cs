@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using MimeKit;
+using Quaberia.Core.Connections;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
+using Quaberia.Database.SqlBuilder.Objects;
+using Quaberia.Internet.Email.Objects;
+using Quaberia.Tests.Shared;
+using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
+using static WeltaFen.Sage50.Tests.TestCompany;
+
+namespace WeltaFen.Sage50.Tests
+{
+    /// <summary>Statements and invoices rendered by the report engine and e-mailed through an SMTP connection to Debian's aiosmtpd on loopback.</summary>
+    public class EmailTests
+    {
+        [Fact]
+        public void EmailStatementsAndInvoicesSendEachCustomersReportAndNotifyAboutACustomerWithoutAnAddress()
+        {
+            Connection.ToString();
+            string p = "M" + OrderTests.Tag().Substring(1, 5).ToUpperInvariant();
+            int number = new Random().Next(10000, 90000) * 10;
+            var workspace = Open();
+            foreach (var (suffix, email, balance, restrict) in new[] { ("A", "a@shop.test", 10.0, 0), ("B", "b@shop.test", 20.0, 0), ("C", "", 5.0, 0), ("R", "r@shop.test", 30.0, 1), ("N", "n@shop.test", -5.0, 0) })
+            {
+                Add(workspace, "SalesRecord", ("ACCOUNT_REF", p + suffix), ("NAME", "Customer " + suffix), ("E_MAIL", email), ("BALANCE", balance), ("RESTRICT_MAIL", restrict), ("CURRENCY", 1));
+            }
+            foreach (var (offset, suffix, printed) in new[] { (1, "A", 0), (2, "A", 0), (3, "B", 0), (4, "C", 0), (5, "A", 1) })
+            {
+                Add(workspace, "InvoiceRecord", ("INVOICE_NUMBER", (number + offset).ToString()), ("ACCOUNT_REF", p + suffix), ("INVOICE_NET", 10.0 * offset), ("PRINTED_CODE", printed));
+            }
+            workspace.Disconnect();
+            var folder = WorkflowHost.NewFolder("email");
+            string statement = Write(folder, "statement.report", "<Report Title=\"Statement\" Table=\"SALES_LEDGER\" Columns=\"ACCOUNT_REF,NAME,BALANCE\"><Criterion Name=\"CUSTOMER_REF_FROM\" Column=\"ACCOUNT_REF\" /><Criterion Name=\"CUSTOMER_REF_TO\" Column=\"ACCOUNT_REF\" /></Report>");
+            string invoice = Write(folder, "invoice.report", "<Report Title=\"Invoice\" Table=\"INVOICE\" Columns=\"INVOICE_NUMBER,ACCOUNT_REF,INVOICE_NET\"><Criterion Name=\"INVOICE_NUMBER\" Column=\"INVOICE_NUMBER\" /></Report>");
+            using (var server = new MailServer())
+            {
+                var smtp = new SmtpConnection { SmtpServer = "127.0.0.1", Port = server.Port };
+                using (var service = new ConnectionService())
+                {
+                    smtp.Title = "SMTP " + p;
+                    service.SaveConnection(smtp);
+                }
+                T Configure<T>(T task, string report) where T : EmailReportsBaseTask
+                {
+                    task.ConnectionPointer = Connection;
+                    task.SmtpConnectionPointer = new ConnectionPointer<BaseSmtpConnection>(smtp);
+                    task.ReportFile = FileValue(report);
+                    task.From = "accounts@stand-in.test";
+                    task.Subject = "Your " + task.ReportTypeName;
+                    task.Body = "Please find attached.";
+                    task.SendFailureEmail = true;
+                    task.SendFailureEmailTo = "office@stand-in.test";
+                    task.Where.Add(new Where { FieldName = "SALES_LEDGER.ACCOUNT_REF", Comparison = ComparisonEnum.Like, Value = p + "%" });
+                    return task;
+                }
+
+                var (workflow, log) = WorkflowHost.SaveAndRun("email-reports", null, Configure(new EmailStatements(), statement), Configure(new EmailInvoices(), invoice));
+
+                Assert.True(workflow.Tasks.All(t => t.Success), log.All);
+                var sent = server.Messages.Select(m => m.Subject + " to " + string.Join(",", m.To.Mailboxes.Select(a => a.Address)) + ": " + string.Join(",", m.Attachments.OfType<MimePart>().Select(a => a.FileName))).OrderBy(s => s);
+                Assert.Equal(new[]
+                {
+                    "Quaberia 'Email Invoices' Task Notification to office@stand-in.test: " + p + "C_INV" + (number + 4) + ".pdf",
+                    "Quaberia 'Email Statements' Task Notification to office@stand-in.test: " + p + "C.pdf",
+                    "Your invoice to a@shop.test: " + p + "A_INV" + (number + 1) + ".pdf",
+                    "Your invoice to a@shop.test: " + p + "A_INV" + (number + 2) + ".pdf",
+                    "Your invoice to b@shop.test: " + p + "B_INV" + (number + 3) + ".pdf",
+                    "Your statement to a@shop.test: " + p + "A.pdf",
+                    "Your statement to b@shop.test: " + p + "B.pdf",
+                }, sent);
+                Assert.All(server.Messages.SelectMany(m => m.Attachments.OfType<MimePart>()), a => { using (var pdf = new MemoryStream()) { a.Content.DecodeTo(pdf); Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(pdf.ToArray())); } });
+                Assert.Equal(new[] { "1", "1", "1", "0", "1" }, Enumerable.Range(1, 5).Select(i => Records("InvoiceRecord").Single(r => r.Text("INVOICE_NUMBER") == (number + i).ToString()).Text("PRINTED_CODE")));
+            }
+        }
+    }
+
+    /// <summary>Debian's aiosmtpd (python3-aiosmtpd) on a free loopback port, keeping each message it receives in a maildir.</summary>
+    public sealed class MailServer : IDisposable
+    {
+        private readonly Process _process;
+        public readonly int Port;
+        public readonly string Maildir = Path.Combine(WorkflowHost.NewFolder("mail"), "maildir");
+
+        public MailServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _process = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m aiosmtpd -n -l 127.0.0.1:{Port} -c aiosmtpd.handlers.Mailbox \"{Maildir}\"") { UseShellExecute = false });
+            for (var i = 0; i < 100; i++, Thread.Sleep(100))
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) return; } catch (SocketException) { }
+            }
+            throw new Exception("The mail server did not start.");
+        }
+
+        public MimeMessage[] Messages => Directory.GetFiles(Path.Combine(Maildir, "new")).Select(f => MimeMessage.Load(f)).ToArray();
+
+        public void Dispose()
+        {
+            _process.Kill();
+            _process.WaitForExit();
+        }
+    }
+}
