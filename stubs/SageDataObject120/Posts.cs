@@ -252,9 +252,10 @@ namespace SageDataObject120
                     }
                 }
             }
-            // The splits take the next transaction numbers (as PostBase gives them), chained from the header's FIRST_SPLIT by NEXT_SPLIT.
+            // The splits take the next transaction numbers (as PostBase gives them), chained from the header's FIRST_SPLIT by NEXT_SPLIT;
+            // the header's TRAN_NUMBER is that of its first split.
             long first = Store.Max("AUDIT_SPLIT", "TRAN_NUMBER") + 1;
-            header.Values["FIRST_SPLIT"] = first;
+            header.Values["FIRST_SPLIT"] = header.Values["TRAN_NUMBER"] = first;
             for (int i = 0; i < items.Count; i++)
             {
                 items[i].Values["NEXT_SPLIT"] = i + 1 < items.Count ? first + i + 1 : 0;

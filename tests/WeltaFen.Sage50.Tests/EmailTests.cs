@@ -24,7 +24,7 @@ namespace WeltaFen.Sage50.Tests
         [Fact]
         public void EmailStatementsAndInvoicesSendEachCustomersReportAndNotifyAboutACustomerWithoutAnAddress()
         {
-            Connection.ToString();
+            TestCompany.Connection.ToString();
             string p = "M" + OrderTests.Tag().Substring(1, 5).ToUpperInvariant();
             int number = new Random().Next(10000, 90000) * 10;
             var workspace = Open();
@@ -50,7 +50,7 @@ namespace WeltaFen.Sage50.Tests
                 }
                 T Configure<T>(T task, string report) where T : EmailReportsBaseTask
                 {
-                    task.ConnectionPointer = Connection;
+                    task.ConnectionPointer = TestCompany.Connection;
                     task.SmtpConnectionPointer = new ConnectionPointer<BaseSmtpConnection>(smtp);
                     task.ReportFile = FileValue(report);
                     task.From = "accounts@stand-in.test";
