@@ -1,10 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using MailKit.Security;
 using MimeKit;
 using Quaberia.Core.Connections;
@@ -28,39 +24,11 @@ namespace Quaberia.Core.Tests
         public override bool TestConnection(out string errorMsg) { errorMsg = null; return true; }
     }
 
-    /// <summary>Debian's aiosmtpd (package python3-aiosmtpd) on 127.0.0.1, keeping each message it receives in a maildir.</summary>
-    public sealed class MailServer : IDisposable
+    public class EmailReportTests : IDisposable
     {
-        private readonly Process _process;
-        public readonly int Port;
-        public readonly string Maildir = Path.Combine(WorkflowHost.NewFolder("mail"), "maildir");
+        /// <summary>Later tests send no reports to a stopped mail server.</summary>
+        public void Dispose() => Settings.Instance.SmtpConnectionId = Guid.Empty;
 
-        public MailServer()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _process = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m aiosmtpd -n -l 127.0.0.1:{Port} -c aiosmtpd.handlers.Mailbox \"{Maildir}\"") { UseShellExecute = false });
-            for (var i = 0; i < 100; i++, Thread.Sleep(100))
-            {
-                try { using (new TcpClient("127.0.0.1", Port)) return; } catch (SocketException) { }
-            }
-            throw new Exception("The mail server did not start.");
-        }
-
-        public MimeMessage[] Messages => Directory.GetFiles(Path.Combine(Maildir, "new")).Select(f => MimeMessage.Load(f)).OrderBy(m => m.Subject).ToArray();
-
-        public void Dispose()
-        {
-            Settings.Instance.SmtpConnectionId = Guid.Empty;
-            _process.Kill();
-            _process.WaitForExit();
-        }
-    }
-
-    public class EmailReportTests
-    {
         /// <summary>Points the program's SMTP settings at the mail server through a saved connection.</summary>
         private static void UseMailServer(MailServer server)
         {

@@ -1,10 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using MimeKit;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
@@ -79,36 +75,6 @@ namespace WeltaFen.Sage50.Tests
                 Assert.All(server.Messages.SelectMany(m => m.Attachments.OfType<MimePart>()), a => { using (var pdf = new MemoryStream()) { a.Content.DecodeTo(pdf); Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(pdf.ToArray())); } });
                 Assert.Equal(new[] { "1", "1", "1", "0", "1" }, Enumerable.Range(1, 5).Select(i => Records("InvoiceRecord").Single(r => r.Text("INVOICE_NUMBER") == (number + i).ToString()).Text("PRINTED_CODE")));
             }
-        }
-    }
-
-    /// <summary>Debian's aiosmtpd (python3-aiosmtpd) on a free loopback port, keeping each message it receives in a maildir.</summary>
-    public sealed class MailServer : IDisposable
-    {
-        private readonly Process _process;
-        public readonly int Port;
-        public readonly string Maildir = Path.Combine(WorkflowHost.NewFolder("mail"), "maildir");
-
-        public MailServer()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _process = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"-m aiosmtpd -n -l 127.0.0.1:{Port} -c aiosmtpd.handlers.Mailbox \"{Maildir}\"") { UseShellExecute = false });
-            for (var i = 0; i < 100; i++, Thread.Sleep(100))
-            {
-                try { using (new TcpClient("127.0.0.1", Port)) return; } catch (SocketException) { }
-            }
-            throw new Exception("The mail server did not start.");
-        }
-
-        public MimeMessage[] Messages => Directory.GetFiles(Path.Combine(Maildir, "new")).Select(f => MimeMessage.Load(f)).ToArray();
-
-        public void Dispose()
-        {
-            _process.Kill();
-            _process.WaitForExit();
         }
     }
 }
