@@ -77,10 +77,10 @@ namespace Quaberia.SAAS.CalviTro.SalesLedger {
         private System.Nullable<System.DateTime> PostingDateField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Quaberia.SAAS.CalviTro.modEnumsPeriodType? PostingPeriodField;
+        private Quaberia.SAAS.CalviTro.SalesLedger.modEnumsPeriodType? PostingPeriodField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Quaberia.SAAS.CalviTro.modEnumsYearType? PostingYearField;
+        private Quaberia.SAAS.CalviTro.SalesLedger.modEnumsYearType? PostingYearField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string ReferenceField;
@@ -412,7 +412,7 @@ namespace Quaberia.SAAS.CalviTro.SalesLedger {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
-        public Quaberia.SAAS.CalviTro.modEnumsPeriodType? PostingPeriod {
+        public Quaberia.SAAS.CalviTro.SalesLedger.modEnumsPeriodType? PostingPeriod {
             get {
                 return this.PostingPeriodField;
             }
@@ -425,7 +425,7 @@ namespace Quaberia.SAAS.CalviTro.SalesLedger {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
-        public Quaberia.SAAS.CalviTro.modEnumsYearType? PostingYear {
+        public Quaberia.SAAS.CalviTro.SalesLedger.modEnumsYearType? PostingYear {
             get {
                 return this.PostingYearField;
             }

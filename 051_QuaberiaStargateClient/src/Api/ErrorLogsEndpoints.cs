@@ -7,8 +7,8 @@ namespace Quaberia.Stargate.Client.Api;
 
 public static class ErrorLogsEndpoints
 {
-    // Filename format: Quaberia.{AppName}.{Version}.{yyyyMMddHHmmssfff}.txt
-    private const string TimestampFormat = "yyyyMMddHHmmssfff";
+    // Filename format: Quaberia.{Machine}.{User}.{yyyyMMddHHmmss}.txt, as the program's ExceptionManager writes it
+    private const string TimestampFormat = "yyyyMMddHHmmss";
 
     /// <summary>
     /// Lists and serves the product's error log .txt files from the Logs folder under
@@ -64,30 +64,30 @@ public static class ErrorLogsEndpoints
     /// </summary>
     private static ErrorLogFileDto? TryParseLogFile(string filename)
     {
-        // Expected: Quaberia.{AppName}.{Version}.{yyyyMMddHHmmssfff}.txt
+        // Expected: Quaberia.{Machine}.{User}.{yyyyMMddHHmmss}.txt
         if (!filename.StartsWith("Quaberia.", StringComparison.OrdinalIgnoreCase) ||
             !filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
             return null;
 
         // Strip prefix "Quaberia." and suffix ".txt"
-        var core = filename[5..^4];
+        var core = filename[9..^4];
 
-        // Timestamp is always the last 17 chars: yyyyMMddHHmmssfff
-        if (core.Length < 17 + 1)
+        // Timestamp is always the last 14 chars: yyyyMMddHHmmss
+        if (core.Length < 14 + 1)
             return null;
 
-        // The timestamp is the fixed-width final 17 characters. TryParseExact with the invariant
+        // The timestamp is the fixed-width final 14 characters. TryParseExact with the invariant
         // culture rejects anything that is not exactly that format.
-        var timestampStr = core[^17..];
+        var timestampStr = core[^14..];
         if (!DateTime.TryParseExact(timestampStr, TimestampFormat, CultureInfo.InvariantCulture,
             DateTimeStyles.None, out var timestamp))
             return null;
 
-        // Everything before the timestamp is AppName.Version (minus the trailing "." separator)
-        var versionPart = core[..^18]; // strip timestamp + "." separator
-        // The first dot splits the name from the version, so a version may itself contain dots.
-        // For example, "Sync.3.0" gives app "Sync" and version "3.0". A leading dot or no dot is
-        // rejected.
+        // Everything before the timestamp is Machine.User (minus the trailing "." separator)
+        var versionPart = core[..^15]; // strip timestamp + "." separator
+        // The first dot splits the machine from the user, so a user may itself contain dots.
+        // For example, "PC1.ann.lee" gives machine "PC1" and user "ann.lee". A leading dot or no
+        // dot is rejected.
         var dotIdx = versionPart.IndexOf('.');
         if (dotIdx < 1)
             return null;
@@ -95,7 +95,7 @@ public static class ErrorLogsEndpoints
         var appName = versionPart[..dotIdx];
         var version = versionPart[(dotIdx + 1)..];
 
-        // A name with nothing after the dot has no version and is rejected.
+        // A name with nothing after the dot has no user and is rejected.
         if (string.IsNullOrEmpty(version))
             return null;
 

@@ -16,7 +16,10 @@ public class QuaberiaDataLocator
     }
 
     public string BasePath => _basePath;
-    public string WorkflowsPath => Path.Combine(_basePath, "Workflows");
+    /// <summary>
+    /// The program's workflows folder, beside its Data folder in the working directory.
+    /// </summary>
+    public string WorkflowsPath => Path.Combine(_basePath, "..", "My Workflows");
     public string LogsPath => Path.Combine(_basePath, "Logs");
     public string ArchivesPath => Path.Combine(_basePath, "Archives");
     public string RunHistoryPath => Path.Combine(_basePath, "History");
@@ -37,8 +40,8 @@ public class QuaberiaDataLocator
     }
 
     /// <summary>
-    /// Scans the workflow files for the one with the given id and returns the Data
-    /// subfolder beside it, or null if it is not found or has no Data folder.
+    /// Scans the workflow files for the one with the given id and returns its data folder, or
+    /// null if it is not found or has no data folder.
     /// </summary>
     public string? ResolveWorkflowDataPath(string workflowId)
     {
@@ -58,9 +61,11 @@ public class QuaberiaDataLocator
                 if (!string.Equals(id, workflowId, StringComparison.OrdinalIgnoreCase))
                     continue;
 
-                var wkfDir = Path.GetDirectoryName(wkfFile)!;
-                var dataPath = Path.Combine(wkfDir, "Data");
-                // The first matching file decides the result; a match without a Data folder
+                // The program keeps a workflow's data under the data path, at the file's path
+                // below the workflows folder without its extension: "Sales/Orders.wkf" has
+                // "Sales/Orders".
+                var dataPath = Path.Combine(_basePath, Path.ChangeExtension(Path.GetRelativePath(WorkflowsPath, wkfFile), null));
+                // The first matching file decides the result; a match without a data folder
                 // returns null without looking at later files.
                 return Directory.Exists(dataPath) ? dataPath : null;
             }

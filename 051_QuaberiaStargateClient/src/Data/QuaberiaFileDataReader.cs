@@ -213,7 +213,7 @@ public class QuaberiaFileDataReader : IQuaberiaDataReader
                     CompletedAt: DateTime.TryParse(root.Element("CompletedAt")?.Value, out var ca) ? ca : null,
                     Status: runStatus,
                     RecordsProcessed: int.TryParse(root.Element("RecordsProcessed")?.Value, out var rp) ? rp : 0,
-                    Result: null
+                    ArchivePath: null
                 ));
             }
             catch (Exception ex)
@@ -251,7 +251,7 @@ public class QuaberiaFileDataReader : IQuaberiaDataReader
                 CompletedAt: DateTime.TryParse(root.Element("CompletedAt")?.Value, out var ca) ? ca : null,
                 Status: root.Element("Status")?.Value ?? "Unknown",
                 RecordsProcessed: int.TryParse(root.Element("RecordsProcessed")?.Value, out var rp) ? rp : 0,
-                Result: null
+                ArchivePath: null
             ));
         }
         catch (Exception ex)

@@ -3,8 +3,6 @@ using System.Drawing.Design;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Data;
-using Quaberia.Core.Data.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
@@ -44,7 +42,7 @@ namespace Quaberia.SAAS.CalviTro
             else
             {
                 Parent.Log.Error($"No connection to {"CalviTro"} has been selected in the task settings.");
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return ret;

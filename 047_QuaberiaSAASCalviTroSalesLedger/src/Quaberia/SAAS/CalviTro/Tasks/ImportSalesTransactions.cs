@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using Quaberia.Common.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Data;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -53,9 +52,9 @@ namespace Quaberia.SAAS.CalviTro.Tasks
         public ImportSalesTransactions()
         {
             Name = "Import Sales Transactions";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.TaskReturnFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "calvitro_import_sales_transactions_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "calvitro_import_sales_transactions_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "calvitro_import_sales_transactions_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "calvitro_import_sales_transactions_fail.xml");
         }
 
         /// <summary>
@@ -151,7 +150,7 @@ namespace Quaberia.SAAS.CalviTro.Tasks
             }
             // A run where every record fails, or the file is empty, ends as Unknown rather than
             // Success.
-            LastResult = progress.Cancelled ? ResultCode.Cancel : OutCount > 0 ? ResultCode.Success : ResultCode.Unknown;
+            LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.Unknown;
             return SuccessFile.ToTaskReturnFile();
         }
 
