@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Intacct.SDK;
-using Intacct.SDK.Exceptions.Service;
 using Intacct.SDK.Functions.Common;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;

@@ -40,8 +40,8 @@ namespace Quaberia.SAAS.QuickBooksOnline
 
         public BaseDownloadTask(string dataType) : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"quickbooks_online_export_{dataType}.xml");
-            Filter = new QuaberiaObject(QuaberiaObjectType.Text);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"quickbooks_online_export_{dataType}.xml");
+            Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportSettings = new ExportSettings();
             PageSize = 100;
         }

@@ -84,13 +84,13 @@ namespace Quaberia.SAAS.QuickBooksOnline
                     }
                     else
                     {
-                        this.LastResult = ResultCode.Error;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error("No connection to QuickBooks Online has been selected in the task settings.");
-                    this.LastResult = Core.Objects.ResultCode.Error;
+                    this.LastResult = Core.Objects.ResultCode.Fail;
                 }
             }
             catch (Intuit.Ipp.Exception.InvalidTokenException)
@@ -98,18 +98,18 @@ namespace Quaberia.SAAS.QuickBooksOnline
                 log.Error("Your auth token for QuickBooks is no longer valid. Please edit the connection and log in to QuickBooks again.");
                 EmailReportHelper.SendConnectionFailureReport(connection, "Your auth token for QuickBooks is no longer valid. Please edit the connection and log in to QuickBooks again.", Parent, log);
 
-                LastResult = ResultCode.ExecuteError;
+                LastResult = ResultCode.Fail;
             }
             catch (ConnectionException ex)
             {
                 log.Error(ex);
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.ExecuteError;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -63,9 +63,9 @@ namespace Quaberia.SAAS.QuickBooksOnline
 
         public BaseUploadTask(string dataType) : base()
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Stream);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"quickbooks_online_import_{dataType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"quickbooks_online_import_{dataType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"quickbooks_online_import_{dataType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"quickbooks_online_import_{dataType}_fail.xml");
             BatchSize = 25;
         }
 
@@ -207,7 +207,7 @@ namespace Quaberia.SAAS.QuickBooksOnline
 
             // Cancellation takes priority. An empty input file reports NoData even though both
             // output files were written.
-            LastResult = progress.Cancelled ? ResultCode.Cancelled : InCount > 0 ? ResultCode.Success : ResultCode.NoData;
+            LastResult = progress.Cancelled ? ResultCode.Cancelled : InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
 
             RecordLookupHelper = null;
 

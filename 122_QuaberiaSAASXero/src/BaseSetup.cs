@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -40,8 +39,8 @@ namespace Quaberia.SAAS.Xero
 
         public BaseSetup() : base()
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #endregion Constructors
@@ -79,7 +78,7 @@ namespace Quaberia.SAAS.Xero
                 }
                 catch (ValidationException ex)
                 {
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
 
                     // Validation errors are logged one by one; with none listed the exception
                     // itself is logged so the failure is not silent.

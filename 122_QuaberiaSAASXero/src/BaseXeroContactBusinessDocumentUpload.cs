@@ -12,7 +12,6 @@ using Quaberia.Core.Objects;
 using Quaberia.SAAS.Xero.Helpers;
 using Quaberia.SAAS.Xero.Interfaces;
 using Quaberia.SAAS.Xero.Objects;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.SAAS.Xero
 {
@@ -54,7 +53,7 @@ namespace Quaberia.SAAS.Xero
         [Category("Contact Settings")]
         [DisplayName("Default Contact Number")]
         [Description("Optionally set a default contact number, so if a value is not provided in the data or a contact number cannot be generated, the given value will be used.")]
-        public QuaberiaObject DefaultContactNumber { get; set; } = new QuaberiaObject(QuaberiaObjectType.UnSpecified);
+        public QuaberiaObject DefaultContactNumber { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Contact Settings")]
         [DisplayName("Match Contacts On")]
@@ -213,7 +212,7 @@ namespace Quaberia.SAAS.Xero
                         SetContactNumber(quaberiaRecord, xeroRecord, record.ContactNumber);
                         // contact.Id is the Id of the mapped input, not of the record Xero
                         // returned.
-                        Truth.InsertRecord(contact, contact.Id.ToString(), quaberiaRecord.ExternalId, Parent.Id);
+                        Core.RunTime.Truth.InsertRecord(contact, contact.Id.ToString(), quaberiaRecord.ExternalId, Parent.Id);
                     }
                 }
             }
@@ -254,7 +253,7 @@ namespace Quaberia.SAAS.Xero
             // The number is read from ContactNumber or AccountNumber depending on Field. If the
             // chosen property is null, DefaultContactNumber is used. An empty string is not null
             // and so does not fall back.
-            return Field == AccountCodeField.ContactNumber ? _quaberiaRecord.Contact?.ContactNumber ?? (string)DefaultContactNumber : _quaberiaRecord.Contact?.AccountNumber ?? (string)DefaultContactNumber;
+            return Field == ContactNumberField.ContactNumber ? _quaberiaRecord.Contact?.ContactNumber ?? (string)DefaultContactNumber : _quaberiaRecord.Contact?.AccountNumber ?? (string)DefaultContactNumber;
         }
 
         protected override List<ContactPerson> GetContactPersonsFromXeroRecord(TXero xeroRecord)
@@ -287,7 +286,7 @@ namespace Quaberia.SAAS.Xero
 
         protected override void SetContactNumber(TQuaberia quaberiaRecord, TXero xeroRecord, string contactNumber)
         {
-            if (Field == AccountCodeField.ContactNumber)
+            if (Field == ContactNumberField.ContactNumber)
             {
                 quaberiaRecord.Contact.ContactNumber = contactNumber;
             }
@@ -327,7 +326,7 @@ namespace Quaberia.SAAS.Xero
                 {
                     switch (matchContactsOn)
                     {
-                        case MatchContactsOn.FirstName:
+                        case Objects.MatchContactsOn.FirstName:
 
                             // GetFirstNameFromXeroRecord is called inside the lambda for every
                             // cached contact. It reuses _quaberiaRecord after the first call, so
@@ -338,7 +337,7 @@ namespace Quaberia.SAAS.Xero
                             }
                             break;
 
-                        case MatchContactsOn.LastName:
+                        case Objects.MatchContactsOn.LastName:
 
                             if (_xeroContactsCache.Values.Any(xc => xc.LastName == GetLastNameFromXeroRecord(xeroRecord)))
                             {
@@ -346,7 +345,7 @@ namespace Quaberia.SAAS.Xero
                             }
                             break;
 
-                        case MatchContactsOn.EmailAddress:
+                        case Objects.MatchContactsOn.EmailAddress:
 
                             _quaberiaRecord = _quaberiaRecord ?? GetMapper<TQuaberia, TXero>().Map<TQuaberia>(xeroRecord);
                             
@@ -356,7 +355,7 @@ namespace Quaberia.SAAS.Xero
                             }
                             break;
 
-                        case MatchContactsOn.TaxNumber:
+                        case Objects.MatchContactsOn.TaxNumber:
 
                             _quaberiaRecord = _quaberiaRecord ?? GetMapper<TQuaberia, TXero>().Map<TQuaberia>(xeroRecord);
 
@@ -366,7 +365,7 @@ namespace Quaberia.SAAS.Xero
                             }
                             break;
 
-                        case MatchContactsOn.Website:
+                        case Objects.MatchContactsOn.Website:
 
                             _quaberiaRecord = _quaberiaRecord ?? GetMapper<TQuaberia, TXero>().Map<TQuaberia>(xeroRecord);
 
@@ -376,8 +375,8 @@ namespace Quaberia.SAAS.Xero
                             }
                             break;
 
-                        case MatchContactsOn.PostalBoxOfficeAddressLine1:
-                        case MatchContactsOn.PostalBoxOfficePostalCode:
+                        case Objects.MatchContactsOn.PostalBoxOfficeAddressLine1:
+                        case Objects.MatchContactsOn.PostalBoxOfficePostalCode:
                             var addresses = GetAddressesFromXeroRecord(xeroRecord);
 
                             // Only the first post-office-box address on each side is compared. A
@@ -387,7 +386,7 @@ namespace Quaberia.SAAS.Xero
                             {
                                 var postalBoxOfficeAddress = addresses.Where(a => a.AddressType == AddressType.PostOfficeBox).First();
 
-                                if (matchContactsOn == MatchContactsOn.PostalBoxOfficeAddressLine1)
+                                if (matchContactsOn == Objects.MatchContactsOn.PostalBoxOfficeAddressLine1)
                                 {
                                     if (_xeroContactsCache.Values.Any(xc => xc.Addresses.Any(a => a.AddressType == AddressType.PostOfficeBox) &&
                                             xc.Addresses.Where(a => a.AddressType == AddressType.PostOfficeBox).First().AddressLine1 == postalBoxOfficeAddress.AddressLine1))
@@ -410,8 +409,8 @@ namespace Quaberia.SAAS.Xero
 
                             break;
 
-                        case MatchContactsOn.ContactPersonFirstName:
-                        case MatchContactsOn.ContactPersonLastName:
+                        case Objects.MatchContactsOn.ContactPersonFirstName:
+                        case Objects.MatchContactsOn.ContactPersonLastName:
                             var contactPersons = GetContactPersonsFromXeroRecord(xeroRecord);
 
                             // Only the first contact person of the record and of each cached
@@ -420,7 +419,7 @@ namespace Quaberia.SAAS.Xero
                             {
                                 var contactPerson = contactPersons.First();
 
-                                if (matchContactsOn == MatchContactsOn.ContactPersonFirstName)
+                                if (matchContactsOn == Objects.MatchContactsOn.ContactPersonFirstName)
                                 {
                                     if (_xeroContactsCache.Values.Any(xc => xc.ContactPersons.Any() && xc.ContactPersons.First().FirstName == contactPerson.FirstName))
                                     {
@@ -440,9 +439,9 @@ namespace Quaberia.SAAS.Xero
 
                             break;
 
-                        case MatchContactsOn.DefaultPhoneNumber:
-                        case MatchContactsOn.MobilePhoneNumber:
-                        case MatchContactsOn.FaxNumber:
+                        case Objects.MatchContactsOn.DefaultPhoneNumber:
+                        case Objects.MatchContactsOn.MobilePhoneNumber:
+                        case Objects.MatchContactsOn.FaxNumber:
 
                             _quaberiaRecord = _quaberiaRecord ?? GetMapper<TQuaberia, TXero>().Map<TQuaberia>(xeroRecord);
 
@@ -450,7 +449,7 @@ namespace Quaberia.SAAS.Xero
                             // on both sides.
                             var phones = _quaberiaRecord.Contact.Phones;
 
-                            if (matchContactsOn == MatchContactsOn.DefaultPhoneNumber)
+                            if (matchContactsOn == Objects.MatchContactsOn.DefaultPhoneNumber)
                             {
                                 if (phones.Any(p => p.PhoneType == PhoneType.Default))
                                 {
@@ -465,7 +464,7 @@ namespace Quaberia.SAAS.Xero
                                     }
                                 }
                             }
-                            else if (matchContactsOn == MatchContactsOn.MobilePhoneNumber)
+                            else if (matchContactsOn == Objects.MatchContactsOn.MobilePhoneNumber)
                             {
                                 if (phones.Any(p => p.PhoneType == PhoneType.Mobile))
                                 {

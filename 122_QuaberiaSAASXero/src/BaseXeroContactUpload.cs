@@ -63,7 +63,7 @@ namespace Quaberia.SAAS.Xero
             if (_xeroContactsCache.Values.Any(xc => xc.Id == id && !string.IsNullOrEmpty(xc.ContactNumber)))
             {
                 contactNumber = _xeroContactsCache.Values.Where(xc => xc.Id == id && !string.IsNullOrEmpty(xc.ContactNumber)).First().ContactNumber;
-                _log.Debug($"Found Xero contact number '{contactNumber}' from Xero matching ID: {quaberiaRecord.Id}", Quaberia.Core.Objects.LogLevelEnum.Debug);
+                _log.Debug($"Found Xero contact number '{contactNumber}' from Xero matching ID: {quaberiaRecord.Id}", Quaberia.Core.Objects.LogLevelEnum.Task);
                 return true;
             }
             

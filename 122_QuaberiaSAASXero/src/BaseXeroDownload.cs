@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -51,8 +50,8 @@ namespace Quaberia.SAAS.Xero
         {
             // Default file name carries the data type, e.g. "contacts" gives
             // xero_export_contacts.xml.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("xero_export_{0}.xml", dataType));
-            Filter = new QuaberiaObject(QuaberiaObjectType.Variable);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("xero_export_{0}.xml", dataType));
+            Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion Constructors

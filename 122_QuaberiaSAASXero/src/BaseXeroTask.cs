@@ -74,19 +74,19 @@ namespace Quaberia.SAAS.Xero
                 // a connection failure e-mail.
                 var msg = ProcessRuntimeError(ex);
                 log.Error(msg);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             catch (ConnectionException ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 // Invalid connections are reported by e-mail. A missing connection is only logged
                 // through the general catch.
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
 

@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.Xero.Extensions;

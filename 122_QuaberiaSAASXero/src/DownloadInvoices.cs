@@ -2,7 +2,6 @@ using AutoMapper;
 using System;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.Xero.Extensions;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -38,7 +37,7 @@ namespace Quaberia.SAAS.Xero
 
             // Default file is xero_export_organisation.xml, the same pattern the other exports
             // use.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("xero_export_{0}.xml", "organisation"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("xero_export_{0}.xml", "organisation"));
         }
 
         #endregion Constructors

@@ -71,7 +71,7 @@ namespace Quaberia.SAAS.Xero
         {
             // Outside the ContactNumber setting, AccountNumber and ContactNumber both receive the
             // same value; this assumes Contact is not null.
-            if (Field == CustomerNumber.ContactNumber)
+            if (Field == ContactNumberField.ContactNumber)
                 xeroRecord.Contact.ContactNumber = contactNumber;
             else
                 xeroRecord.Contact.AccountNumber = xeroRecord.Contact.ContactNumber = contactNumber;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Xero.Api.Core.Model.Types;
 using Quaberia.Core.Attributes;
 using Quaberia.SAAS.Xero.Objects;
-using Quaberia.SAAS.Xero.Schemas.Imports;
 
 namespace Quaberia.SAAS.Xero
 {
@@ -66,7 +65,7 @@ namespace Quaberia.SAAS.Xero
         {
             // Either setting writes ContactNumber; the other setting also copies it into
             // AccountNumber. Contact must not be null here.
-            if (Field == CustomerNumber.ContactNumber)
+            if (Field == ContactNumberField.ContactNumber)
                 xeroRecord.Contact.ContactNumber = contactNumber;
             else
                 xeroRecord.Contact.AccountNumber = xeroRecord.Contact.ContactNumber = contactNumber;

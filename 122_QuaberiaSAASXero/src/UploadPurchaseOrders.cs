@@ -61,7 +61,7 @@ namespace Quaberia.SAAS.Xero
         {
             // Either setting writes ContactNumber; the other setting also copies it into
             // AccountNumber. Contact must not be null here.
-            if (Field == CustomerNumber.ContactNumber)
+            if (Field == ContactNumberField.ContactNumber)
                 xeroRecord.Contact.ContactNumber = contactNumber;
             else
                 xeroRecord.Contact.AccountNumber = xeroRecord.Contact.ContactNumber = contactNumber;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Quaberia.Core.Attributes;
 using Quaberia.SAAS.Xero.Objects;
-using Quaberia.SAAS.Xero.Schemas.Imports;
 using Xero.Api.Core.Model;
 using Xero.Api.Core.Model.Types;
 
@@ -61,7 +60,7 @@ namespace Quaberia.SAAS.Xero
         {
             // The number read back follows the Field setting, matching which field
             // SetContactNumber treats as the source.
-            return Field == CustomerNumber.ContactNumber ? xeroRecord.ContactNumber : xeroRecord.AccountNumber;
+            return Field == ContactNumberField.ContactNumber ? xeroRecord.ContactNumber : xeroRecord.AccountNumber;
         }
 
         /// <inheritdoc />
@@ -99,7 +98,7 @@ namespace Quaberia.SAAS.Xero
         {
             // Both the Quaberia record and the Xero record get the number so they stay in step;
             // outside the ContactNumber setting, AccountNumber gets the same value on each.
-            if (Field == CustomerNumber.ContactNumber)
+            if (Field == ContactNumberField.ContactNumber)
                 quaberiaRecord.ContactNumber = xeroRecord.ContactNumber = contactNumber;
             else
                 quaberiaRecord.AccountNumber = quaberiaRecord.ContactNumber = xeroRecord.AccountNumber = xeroRecord.ContactNumber = contactNumber;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Xero.Api.Core.Model.Types;
 using Quaberia.Core.Attributes;
 using Quaberia.SAAS.Xero.Objects;
-using Quaberia.SAAS.Xero.Schemas.Imports;
 
 namespace Quaberia.SAAS.Xero
 {

@@ -76,6 +76,9 @@ namespace ApiStandIn
     {
         public int Status { get; set; } = 200;
         public JToken Body { get; set; }
+        /// <summary>A reply that is not JSON (e.g. a file): its bytes, sent as they are, and their type.</summary>
+        public byte[] Content { get; set; }
+        public string ContentType { get; set; } = "application/json; charset=utf-8";
         public Dictionary<string, string> Headers { get; } = new Dictionary<string, string>();
 
         public static StandInResponse Json(JToken body, int status = 200) => new StandInResponse { Body = body, Status = status };

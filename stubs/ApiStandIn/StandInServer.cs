@@ -83,10 +83,12 @@ namespace ApiStandIn
                 }
                 // The listener takes requests for the name on the same port as for 127.0.0.1.
                 _listener.Prefixes.Add($"http://{host}:{Port}/");
+                _httpsHosts.Add(host);
+                // Names on the same address share its port 443 (one certificate names them all).
+                if (_tlsListeners.Any(l => ((IPEndPoint)l.LocalEndpoint).Address.Equals(address))) continue;
                 var tls = new TcpListener(address, 443);
                 tls.Start();
                 _tlsListeners.Add(tls);
-                _httpsHosts.Add(host);
                 new Thread(() => AcceptTls(tls, address)) { IsBackground = true }.Start();
             }
             if (httpsHosts.Length > 0)
@@ -149,9 +151,9 @@ namespace ApiStandIn
 
         private static void Reply(HttpListenerResponse response, StandInResponse reply)
         {
-            var bytes = Encoding.UTF8.GetBytes(reply.Body?.ToString(Newtonsoft.Json.Formatting.None) ?? "");
+            var bytes = reply.Content ?? Encoding.UTF8.GetBytes(reply.Body?.ToString(Newtonsoft.Json.Formatting.None) ?? "");
             response.StatusCode = reply.Status;
-            response.ContentType = "application/json; charset=utf-8";
+            response.ContentType = reply.ContentType;
             foreach (var header in reply.Headers)
             {
                 response.Headers[header.Key] = header.Value;

@@ -17,6 +17,11 @@ namespace Quaberia.Core.UI
 
         public Uri SuccessUri { get; private set; }
 
+        /// <summary>
+        /// Shows the address the browser is at in the title bar.
+        /// </summary>
+        public bool ShowUrl { get; set; }
+
         public BrowserDialog()
         {
             Text = "Sign in";
@@ -25,6 +30,7 @@ namespace Quaberia.Core.UI
             StartPosition = FormStartPosition.CenterParent;
             _browser = new WebBrowser { Dock = DockStyle.Fill, ScriptErrorsSuppressed = true };
             _browser.Navigating += Browser_Navigating;
+            _browser.Navigated += (sender, e) => { if (ShowUrl) Text = e.Url.ToString(); };
             Controls.Add(_browser);
         }
 

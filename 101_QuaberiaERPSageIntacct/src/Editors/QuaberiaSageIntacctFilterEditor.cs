@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using Quaberia.Core;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Variables;
 using Quaberia.ERP.SageIntacct.Extensions;
 using Quaberia.ERP.SageIntacct.Model;
 using Quaberia.ERP.SageIntacct.Tasks;

@@ -12,7 +12,7 @@ namespace Quaberia.ERP.SageIntacct.Extensions
         /// </summary>
         public static IFilter ConvertToFilter(this QuaberiaSageIntacctFilterItem quaberiaSageIntacctFilterItem)
         {
-            if (quaberiaSageIntacctFilterItem.Type == FilterType.Condition)
+            if (quaberiaSageIntacctFilterItem.Type == QuaberiaSageIntacctFilterItemType.Condition)
             {
                 return quaberiaSageIntacctFilterItem.Condition.ConvertToFilter();
             }

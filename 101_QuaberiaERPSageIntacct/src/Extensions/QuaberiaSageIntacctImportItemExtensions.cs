@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Intacct.SDK.Functions.Common;
 using Quaberia.ERP.SageIntacct.Model.Import;
-using Quaberia.ERP.SageIntacct.Model.RelationshipField;
 
 namespace Quaberia.ERP.SageIntacct.Extensions
 {

@@ -98,5 +98,61 @@ namespace Quaberia.ERP.SageIntacct.Extensions
 
             return newElement;
         }
+
+        #region Element names
+
+        /// <summary>
+        /// The element names read by name (nameof) from transaction XML; each holds its own name.
+        /// </summary>
+        public const string BASECURR = nameof(BASECURR);
+        public const string BILLINGTEMPLATE = nameof(BILLINGTEMPLATE);
+        public const string BUNDLENUMBER = nameof(BUNDLENUMBER);
+        public const string CLASSID = nameof(CLASSID);
+        public const string CONTRACTID = nameof(CONTRACTID);
+        public const string CREATEDFROM = nameof(CREATEDFROM);
+        public const string CURRENCY = nameof(CURRENCY);
+        public const string CUSTOMERID = nameof(CUSTOMERID);
+        public const string CUSTVENDID = nameof(CUSTVENDID);
+        public const string DEPARTMENTID = nameof(DEPARTMENTID);
+        public const string DISCOUNTPERCENT = nameof(DISCOUNTPERCENT);
+        public const string DISCOUNT_MEMO = nameof(DISCOUNT_MEMO);
+        public const string DOCID = nameof(DOCID);
+        public const string DOCNO = nameof(DOCNO);
+        public const string DOCPARID = nameof(DOCPARID);
+        public const string DROPSHIP = nameof(DROPSHIP);
+        public const string EMPLOYEEID = nameof(EMPLOYEEID);
+        public const string EXCHRATE = nameof(EXCHRATE);
+        public const string EXCHRATEDATE = nameof(EXCHRATEDATE);
+        public const string EXCHRATETYPE = nameof(EXCHRATETYPE);
+        public const string ITEMDESC = nameof(ITEMDESC);
+        public const string ITEMID = nameof(ITEMID);
+        public const string LINELEVELSIMPLETAXTYPE = nameof(LINELEVELSIMPLETAXTYPE);
+        public const string LINE_NO = nameof(LINE_NO);
+        public const string LOCATIONID = nameof(LOCATIONID);
+        public const string MEMO = nameof(MEMO);
+        public const string MESSAGE = nameof(MESSAGE);
+        public const string NAME = nameof(NAME);
+        public const string ORIGDOCDATE = nameof(ORIGDOCDATE);
+        public const string PONUMBER = nameof(PONUMBER);
+        public const string PRICE = nameof(PRICE);
+        public const string PROJECTID = nameof(PROJECTID);
+        public const string QUANTITY = nameof(QUANTITY);
+        public const string RENEWALMACRO = nameof(RENEWALMACRO);
+        public const string REVRECENDDATE = nameof(REVRECENDDATE);
+        public const string REVRECSTARTDATE = nameof(REVRECSTARTDATE);
+        public const string REVRECTEMPLATE = nameof(REVRECTEMPLATE);
+        public const string SHIPPINGMETHOD = nameof(SHIPPINGMETHOD);
+        public const string STATE = nameof(STATE);
+        public const string SUPDOCID = nameof(SUPDOCID);
+        public const string TASKID = nameof(TASKID);
+        public const string TAXABLE = nameof(TAXABLE);
+        public const string UNIT = nameof(UNIT);
+        public const string VENDORID = nameof(VENDORID);
+        public const string WAREHOUSEID = nameof(WAREHOUSEID);
+        public const string WHENCREATED = nameof(WHENCREATED);
+        public const string WHENDUE = nameof(WHENDUE);
+        public const string WHENPOSTED = nameof(WHENPOSTED);
+
+        #endregion
     }
 }

@@ -4,9 +4,8 @@ using System;
 using System.Text;
 using MimeKit;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.Logging;
 using Quaberia.Core.Properties;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.ERP.SageIntacct.Model;
 
 #endregion

@@ -339,7 +339,7 @@ namespace Quaberia.ERP.SageIntacct.Helpers
 
             // DOCPARID is checked as optional here, even though the find filter matches on it.
             // Whatever this check reports stays outside the returned error list.
-            purchaseOrderImportItem.Xml.CheckElement("DOCPARID", "Purchase Order", required: false);
+            purchaseOrderImportItem.Xml.CheckElement("DOCPARID", "Purchase Order", false);
 
             DateTime? dueDate = purchaseOrderImportItem.Xml.GetDateTime("WHENDUE");
             DateTime? documentDate = purchaseOrderImportItem.Xml.GetDateTime("WHENCREATED");

@@ -26,7 +26,7 @@ namespace Quaberia.ERP.SageIntacct.Helpers
         /// Keeps only the first result's first data element, encrypted. Success means nothing was
         /// thrown; on failure the lookup holds only the object name, and err holds the message.
         /// </summary>
-        public static (bool, QuaberiaSageIntacctLookup, string) ExecuteLookup(QuaberiaSageIntacctClient client, string objectName) {
+        public static (bool Success, QuaberiaSageIntacctLookup Lookup, string ErrorMessage) ExecuteLookup(QuaberiaSageIntacctClient client, string objectName) {
             QuaberiaSageIntacctLookup lookup = new QuaberiaSageIntacctLookup() { ObjectName = objectName };
             string err = "";
             Lookup request = new Lookup("") { Object = objectName };
@@ -50,7 +50,7 @@ namespace Quaberia.ERP.SageIntacct.Helpers
         /// never added, so a repeat is fetched again and adds another error. The flag is true if
         /// any lookup succeeded, even when errors were collected.
         /// </summary>
-        public static (bool, List<QuaberiaSageIntacctRelationshipLookup>, List<string>) ExecuteRelationshipLookups(QuaberiaSageIntacctClient client, QuaberiaSageIntacctLookup lookup) {
+        public static (bool Success, List<QuaberiaSageIntacctRelationshipLookup> RelationshipLookups, List<string> ErrorMessages) ExecuteRelationshipLookups(QuaberiaSageIntacctClient client, QuaberiaSageIntacctLookup lookup) {
             List<QuaberiaSageIntacctRelationshipLookup> lookups = new List<QuaberiaSageIntacctRelationshipLookup>();
             List<string> errs = new List<string>();
             foreach (XElement x in lookup.XDocument.XPathSelectElements("//Relationship"))

@@ -231,7 +231,7 @@ namespace Quaberia.ERP.SageIntacct.Helpers
 
             // Runs before the date check. Its result is not stored, so any effect it has comes
             // from inside CheckElement itself and not from the errors list returned here.
-            salesOrderImportItem.Xml.CheckElement(nameof(XElementExtensions.DOCPARID), "Sales Order", reference: false);
+            salesOrderImportItem.Xml.CheckElement(nameof(XElementExtensions.DOCPARID), "Sales Order", false);
 
             DateTime? whenDue = salesOrderImportItem.Xml.GetDateTime(nameof(XElementExtensions.WHENDUE));
             DateTime? whenCreated = salesOrderImportItem.Xml.GetDateTime(nameof(XElementExtensions.WHENCREATED));

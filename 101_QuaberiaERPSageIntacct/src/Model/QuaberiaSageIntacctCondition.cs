@@ -15,7 +15,7 @@ namespace Quaberia.ERP.SageIntacct.Model
         /// <summary>
         /// The default is an empty string value, so ToString works on a new condition.
         /// </summary>
-        public QuaberiaObject Value { get; set; } = new QuaberiaObject(QuaberiaObjectType.String, "");
+        public QuaberiaObject Value { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue, "");
 
         public QuaberiaSageIntacctCondition()
         {

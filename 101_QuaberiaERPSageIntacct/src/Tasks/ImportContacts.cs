@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Intacct.SDK.Functions;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Models.FileDirectory;
 using Quaberia.ERP.SageIntacct.Extensions;
 using Quaberia.ERP.SageIntacct.Helpers;
 using Quaberia.ERP.SageIntacct.Model.Import;

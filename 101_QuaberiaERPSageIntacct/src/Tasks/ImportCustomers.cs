@@ -7,7 +7,6 @@ using Intacct.SDK.Functions;
 using Intacct.SDK.Functions.Common.NewQuery.QueryFilter;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Models.FileDirectory;
 using Quaberia.ERP.SageIntacct.Helpers;
 using Quaberia.ERP.SageIntacct.Model.Import;
 

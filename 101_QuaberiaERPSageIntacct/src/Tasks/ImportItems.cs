@@ -6,14 +6,14 @@ using Intacct.SDK.Functions;
 
 namespace Quaberia.ERP.SageIntacct.Tasks
 {
-    [Task(name: "Import Items", group: "Workflow")]
-    [HelpLink(path: "sage-intacct/import-items.html")]
+    [Task("Import Items", "Workflow")]
+    [HelpLink("sage-intacct/import-items.html")]
     public class ImportItems : SageIntacctBaseImportTask
     {
         /// <summary>
         /// Items are read from the "items" queue.
         /// </summary>
-        public ImportItems() : base(queueName: "items")
+        public ImportItems() : base(fileType: "items")
         {
             Name = "Import Items";
         }
@@ -36,7 +36,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         /// The ref parameter is not reassigned here; the helper receives the item by value and only
         /// its success flag and error list are returned.
         /// </summary>
-        protected override (bool success, List<QuaberiaSageIntacctImportItemError> errors) PreValidate(ref QuaberiaSageIntacctImportItem importItem) =>
+        protected override (bool, List<QuaberiaSageIntacctImportItemError>) PreValidate(ref QuaberiaSageIntacctImportItem importItem) =>
             ItemHelper.PreValidate(importItem);
 
         protected override void ValidateAndPrepareImportQueueItem(QuaberiaSageIntacctQueueItem importQueueItem) =>

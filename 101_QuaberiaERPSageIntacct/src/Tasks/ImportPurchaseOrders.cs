@@ -10,7 +10,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.ERP.SageIntacct.Extensions;
 using Quaberia.ERP.SageIntacct.Helpers;
 using Quaberia.ERP.SageIntacct.Model.Import;
@@ -154,12 +154,12 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         /// than contact, item and vendor fall through the switch and are not checked at all. The
         /// result is true only when no group reported an error.
         /// </summary>
-        protected override (Boolean result, List<QuaberiaSageIntacctImportItemError> errors) PreValidate(ref QuaberiaSageIntacctImportItem importItem)
+        protected override (Boolean, List<QuaberiaSageIntacctImportItemError>) PreValidate(ref QuaberiaSageIntacctImportItem importItem)
         {
             return PurchaseOrderHelper.PreValidate(ref importItem);
         }
 
-        protected override (Boolean result, List<QuaberiaSageIntacctImportItemError> errors) PreValidateSubImportItems(ref QuaberiaSageIntacctQueueItem queueItem)
+        protected override (Boolean, List<QuaberiaSageIntacctImportItemError>) PreValidateSubImportItems(ref QuaberiaSageIntacctQueueItem queueItem)
         {
             var errors = new List<QuaberiaSageIntacctImportItemError>();
 
@@ -209,7 +209,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
             foreach (var contact in contactsGroup.Where(c => c.ShouldImport))
             {
-                var validationResult = ContactHelper.PreValidate(contact);
+                (bool result, List<QuaberiaSageIntacctImportItemError> errors) validationResult = ContactHelper.PreValidate(contact);
 
                 if (validationResult.result == false)
                     errors.AddRange(validationResult.errors);
@@ -224,7 +224,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
             foreach (var item in itemsGroup.Where(i => i.ShouldImport))
             {
-                var validationResult = ItemHelper.PreValidate(item);
+                (bool result, List<QuaberiaSageIntacctImportItemError> errors) validationResult = ItemHelper.PreValidate(item);
 
                 if (validationResult.result == false)
                     errors.AddRange(validationResult.errors);
@@ -239,7 +239,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
             foreach (var vendor in vendorsGroup.Where(v => v.ShouldImport))
             {
-                var validationResult = VendorHelper.PreValidate(vendor);
+                (bool result, List<QuaberiaSageIntacctImportItemError> errors) validationResult = VendorHelper.PreValidate(vendor);
 
                 if (validationResult.result == false)
                     errors.AddRange(validationResult.errors);
@@ -258,7 +258,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         /// knows whether the record already exists. This method never adds to the list, so it
         /// always returns true with no errors.
         /// </summary>
-        protected override (Boolean result, List<QuaberiaSageIntacctImportItemError> errors) SubImportItemsExist(ref QuaberiaSageIntacctQueueItem queueItem)
+        protected override (Boolean, List<QuaberiaSageIntacctImportItemError>) SubImportItemsExist(ref QuaberiaSageIntacctQueueItem queueItem)
         {
             var errors = new List<QuaberiaSageIntacctImportItemError>();
 

@@ -5,7 +5,7 @@ using Quaberia.ERP.SageIntacct.Extensions;
 using Quaberia.ERP.SageIntacct.Helpers;
 using Quaberia.ERP.SageIntacct.Model.Import;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -158,7 +158,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         /// <param name="importItem">The import item to pre-validate.</param>
         /// <returns><see cref="ValueTuple"/> of <see cref="bool"/> and <see cref="List{QuaberiaSageIntacctImportItemError}"/> where the bool is the result
         /// of the pre-validation operation and the list is any errors that came about as the result of the operation.</returns>
-        protected override (bool ItemIsValid, List<QuaberiaSageIntacctImportItemError> Errors) PreValidate(ref QuaberiaSageIntacctImportItem importItem)
+        protected override (bool, List<QuaberiaSageIntacctImportItemError>) PreValidate(ref QuaberiaSageIntacctImportItem importItem)
         {
             return SalesOrderHelper.PreValidate(ref importItem);
         }
@@ -171,7 +171,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         /// passes the main import item and the queue item after you've done the sub import items prevalidation.
         /// </summary>
         /// <param name="queueItem">The queue item whose sub import items are pre-validated.</param>
-        protected override (bool ItemIsValid, List<QuaberiaSageIntacctImportItemError> Errors) PreValidateSubImportItems(ref QuaberiaSageIntacctQueueItem queueItem)
+        protected override (bool, List<QuaberiaSageIntacctImportItemError>) PreValidateSubImportItems(ref QuaberiaSageIntacctQueueItem queueItem)
         {
             List<QuaberiaSageIntacctImportItemError> errors = new List<QuaberiaSageIntacctImportItemError>();
             // Sub items are grouped by Truth type name. Any type not listed in the switch is
@@ -210,7 +210,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             // Sub items not flagged ShouldImport are not validated.
             foreach (var contactImportItem in contactsGroup.Where(c => c.ShouldImport))
             {
-                var result = ContactHelper.PreValidate(contactImportItem);
+                (bool ItemIsValid, List<QuaberiaSageIntacctImportItemError> Errors) result = ContactHelper.PreValidate(contactImportItem);
                 if (!result.ItemIsValid) { errors.AddRange(result.Errors); }
             }
 
@@ -226,7 +226,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             List<QuaberiaSageIntacctImportItemError> errors = new List<QuaberiaSageIntacctImportItemError>();
             foreach (var itemImportItem in itemsGroup.Where(i => i.ShouldImport))
             {
-                var result = ItemHelper.PreValidate(itemImportItem);
+                (bool ItemIsValid, List<QuaberiaSageIntacctImportItemError> Errors) result = ItemHelper.PreValidate(itemImportItem);
                 if (!result.ItemIsValid) { errors.AddRange(result.Errors); }
             }
 
@@ -242,7 +242,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             List<QuaberiaSageIntacctImportItemError> errors = new List<QuaberiaSageIntacctImportItemError>();
             foreach (var customerImportItem in customersGroup.Where(c => c.ShouldImport))
             {
-                var result = CustomerHelper.PreValidate(customerImportItem);
+                (bool ItemIsValid, List<QuaberiaSageIntacctImportItemError> Errors) result = CustomerHelper.PreValidate(customerImportItem);
                 if (!result.ItemIsValid) { errors.AddRange(result.Errors); }
             }
 
@@ -259,7 +259,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             return SalesOrderHelper.GenerateFindQueryFilter(importItem);
         }
 
-        protected override (bool AllSubItemsExist, List<QuaberiaSageIntacctImportItemError> Errors) SubImportItemsExist(ref QuaberiaSageIntacctQueueItem queueItem)
+        protected override (bool, List<QuaberiaSageIntacctImportItemError>) SubImportItemsExist(ref QuaberiaSageIntacctQueueItem queueItem)
         {
             List<QuaberiaSageIntacctImportItemError> errors = new List<QuaberiaSageIntacctImportItemError>();
 
@@ -420,7 +420,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             {
                 foreach (var importItem in importQueueItem.SubImportItems.Where(sii => sii.TruthRecordTypeName == "Quaberia.ERP.SageIntacct.ITEM" && sii.ShouldImport).ToList())
                 {
-                    var result = ItemHelper.ValidateAndPrepareImportQueueItem(importItem);
+                    (bool IsValid, List<QuaberiaSageIntacctImportItemError> Errors) result = ItemHelper.ValidateAndPrepareImportQueueItem(importItem);
                     // Each item error is prefixed with the item's friendly type and identifier and
                     // keeps its own BreakOnFailure flag.
                     if (!result.IsValid) importQueueItem.Errors.AddRange(result.Errors.Select(e => new QuaberiaSageIntacctImportItemError($"The {importItem.FriendlyTypeName} {importItem.FriendlyIdentifier} did not pass validation." + " " + e.Message, e.BreakOnFailure)));
@@ -432,7 +432,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                 // Only the first importable customer is validated, matching GenerateSubImports,
                 // which adds at most one customer.
                 var customerImportItem = importQueueItem.SubImportItems.FirstOrDefault(sii => sii.TruthRecordTypeName == "Quaberia.ERP.SageIntacct.CUSTOMER" && sii.ShouldImport);
-                var result = CustomerHelper.ValidateAndPrepareImportQueueItem(customerImportItem);
+                (bool IsValid, List<QuaberiaSageIntacctImportItemError> Errors) result = CustomerHelper.ValidateAndPrepareImportQueueItem(customerImportItem);
                 if (!result.IsValid) importQueueItem.Errors.AddRange(result.Errors.Select(e => new QuaberiaSageIntacctImportItemError($"The {customerImportItem.FriendlyTypeName} {customerImportItem.FriendlyIdentifier} did not pass validation." + " " + e.Message, e.BreakOnFailure)));
             }
         }

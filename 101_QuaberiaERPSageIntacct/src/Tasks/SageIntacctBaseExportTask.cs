@@ -17,7 +17,7 @@ using System.Xml.XPath;
 using Quaberia.Common.Encryption;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using RunTime = Quaberia.Core.RunTime;
 using Quaberia.ERP.SageIntacct.Editors;
 using Quaberia.ERP.SageIntacct.Enums;
 using Quaberia.ERP.SageIntacct.Extensions;
@@ -123,7 +123,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         public SageIntacctBaseExportTask(string fileType) : base()
         {
             OutputFile = new QuaberiaObject(
-                QuaberiaObjectType.File, $"sage_intacct_export_{fileType}.xml"
+                QuaberiaObjectType.FileValue, $"sage_intacct_export_{fileType}.xml"
             );
         }
 
@@ -608,12 +608,12 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                         var recordId = record.GetString(IdFieldName);
                         // The external id is added only when the truth store already links this
                         // internal id for this task's parent.
-                        if (!string.IsNullOrEmpty(recordId) && Truth.RecordExistsWithInternalId(
+                        if (!string.IsNullOrEmpty(recordId) && RunTime.Truth.RecordExistsWithInternalId(
                             TruthRecordTypeName, recordId, Parent.Id))
                         {
                             record.CheckElement(
                                 "EXTERNALID",
-                                Truth.GetExternalId(
+                                RunTime.Truth.GetExternalId(
                                     TruthRecordTypeName, recordId, Parent.Id), true);
                         }
 
@@ -657,7 +657,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
             LastResult = Parent.Progress.Cancelled
                 ? ResultCode.Cancelled
-                : OutCount == 0 ? ResultCode.NoData : ResultCode.Success;
+                : OutCount == 0 ? ResultCode.SuccessNoData : ResultCode.Success;
 
             return OutputFile.ToTaskReturnFile();
         }

@@ -8,10 +8,11 @@ using Intacct.SDK;
 using Intacct.SDK.Functions;
 using Intacct.SDK.Functions.Common.NewQuery;
 using Intacct.SDK.Functions.Common.NewQuery.QueryFilter;
+using QuerySelect = Intacct.SDK.Functions.Common.NewQuery.QuerySelect;
 using Intacct.SDK.Xml.Response;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using RunTime = Quaberia.Core.RunTime;
 using Quaberia.ERP.SageIntacct.Extensions;
 using Quaberia.ERP.SageIntacct.Model.Import;
 
@@ -21,9 +22,9 @@ namespace Quaberia.ERP.SageIntacct.Tasks
     {
         public SageIntacctBaseImportTask(string fileType)
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.Filepath, $"sage_intacct_import_{fileType}_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Filepath, $"sage_intacct_import_{fileType}.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.Filepath, $"sage_intacct_import_{fileType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_intacct_import_{fileType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_intacct_import_{fileType}.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_intacct_import_{fileType}_success.xml");
         }
 
         protected XDocument Failed { get; private set; }
@@ -516,17 +517,17 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
         protected virtual bool RecordExistsWithExternalId(QuaberiaSageIntacctImportItem importItem)
         {
-            return Truth.RecordExistsWithExternalId(importItem.TruthRecordTypeName, importItem.ExternalId, Parent.Id);
+            return RunTime.Truth.RecordExistsWithExternalId(importItem.TruthRecordTypeName, importItem.ExternalId, Parent.Id);
         }
 
         protected virtual string GetInternalId(QuaberiaSageIntacctImportItem importItem)
         {
-            return Truth.GetInternalId(importItem.TruthRecordTypeName, importItem.ExternalId, Parent.Id);
+            return RunTime.Truth.GetInternalId(importItem.TruthRecordTypeName, importItem.ExternalId, Parent.Id);
         }
 
         protected virtual void InsertTruthRecord(QuaberiaSageIntacctImportItem importItem)
         {
-            Truth.InsertRecord(importItem.TruthRecordTypeName, importItem.InternalId, importItem.ExternalId, Parent.Id);
+            RunTime.Truth.InsertRecord(importItem.TruthRecordTypeName, importItem.InternalId, importItem.ExternalId, Parent.Id);
         }
 
         #endregion
@@ -595,7 +596,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                 // CheckElement is called for IdFieldName on every record before anything else.
                 // Later steps write the found or created key into that element by name, and
                 // Element(...).Value would throw if the element were absent.
-                record.CheckElement(IdFieldName);
+                record.CheckElement(IdFieldName, null);
 
                 var queueItem = new QuaberiaSageIntacctQueueItem();
 
@@ -713,8 +714,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                 if (importQueue.Where(qi => qi.ImportItem.FindQuery != null).Any() || importQueue.SelectMany(qi => qi.SubImportItems).Where(sqi => sqi.FindQuery != null).Any())
                 {
                     // Items later given errors during lookup stay in importQueueValid. The
-                    // RemoveAll calls below only drop those with breaking errors, and only when
-                    // sub-items exist.
+                    // RemoveAll calls below only drop those with breaking errors.
                     ExecuteFindQueriesAndUpdateImportItems(ref importQueue);
 
                     Parent.Progress.Update(0);
@@ -737,12 +737,9 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                 }
 
                 // FORGET ANY QUEUE ITEMS THAT FAILED VALIDATION SO IT DOESN'T WASTE OUR TIME
-                if (importQueueValid.SelectMany(qi => qi.SubImportItems).Any()) // if there are sub import items remove any parents that didn't pass validation as they will be useless
-                {
-                    // Parents with breaking errors are removed first, so their children are not
-                    // imported.
-                    importQueueValid.RemoveAll(importQueueItem => importQueueItem.Errors.Any(e => e.BreakOnFailure));
-                }
+                // Parents with breaking errors are removed first, so neither they nor their
+                // children are imported.
+                importQueueValid.RemoveAll(importQueueItem => importQueueItem.Errors.Any(e => e.BreakOnFailure));
 
                 // Now do the import and also import any sub import items
                 var importItems = importQueueValid.SelectMany(iqi => iqi.SubImportItems).Where(sii => sii.ShouldImport)?.ToList();
@@ -891,7 +888,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
             // Cancelled takes priority. Otherwise an empty input is reported as NoDataToProcess
             // even though both output files are still written.
-            LastResult = Parent.Progress.Cancelled ? ResultCode.Cancelled : InCount == 0 ? ResultCode.NoDataToProcess : ResultCode.Success;
+            LastResult = Parent.Progress.Cancelled ? ResultCode.Cancelled : InCount == 0 ? ResultCode.SuccessNoData : ResultCode.Success;
 
             return SuccessFile.ToTaskReturnFile();
         }

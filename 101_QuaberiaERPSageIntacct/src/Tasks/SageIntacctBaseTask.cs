@@ -78,7 +78,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                         output = RunSageIntacctInternal();
                     }
                     else
-                        LastResult = ResultCode.Failure;
+                        LastResult = ResultCode.Fail;
                 }
                 else
                 {
@@ -86,7 +86,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                     
                     // A missing connection is a setup problem, so it counts as Error rather than
                     // the Failure used for connection problems.
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException cex)
@@ -97,7 +97,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                 // exceptions are just logged.
                 EmailReportHelper.SendConnectionFailureReport(cex, Parent, Parent.Log);
 
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
@@ -126,7 +126,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
 
             Parent.Log.Error(ex);
 
-            LastResult = ResultCode.Error;
+            LastResult = ResultCode.Fail;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using Intuit.Ipp.Data;
 using System;
 using System.ComponentModel;
 using Quaberia.Core.Attributes;
+using Quaberia.Core.Objects;
 
 namespace Quaberia.SAAS.QuickBooksOnline.Objects
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using Intuit.Ipp.Data;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Results;
 using Quaberia.SAAS.QuickBooksOnline.Extensions;
 using Quaberia.SAAS.QuickBooksOnline.Helpers;
 using Quaberia.SAAS.QuickBooksOnline.Objects;

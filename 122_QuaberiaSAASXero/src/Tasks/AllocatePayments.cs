@@ -14,9 +14,6 @@ using Xero.Api.Core.Model.Types;
 using Xero.Api.Core.Response;
 using Xero.Api.Infrastructure.Exceptions;
 using Xero.Api.Infrastructure.Interfaces;
-using Quaberia.Common.Interfaces;
-using Quaberia.Common.Objects;
-using Quaberia.Common.Utility;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Interfaces;
@@ -146,7 +143,7 @@ namespace Quaberia.SAAS.Xero.Tasks
         public AllocatePayments()
         {
             Name = "Allocate Payments";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.Variable, "xero_allocated_payments.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, "xero_allocated_payments.xml");
             AccountType = AccountTypeEnum.AccountsReceivable;
             AllocateCredits = true;
             AllocateSpendMoneyOverpayments = true;
@@ -156,8 +153,8 @@ namespace Quaberia.SAAS.Xero.Tasks
             SkipAccountsWithUnallocatedCredits = false;
             OnlyCheckZeroBalanceAccounts = false;
             MatchingOptions = MatchingOptionsEnum.ClosestDateMatch;
-            DateFrom = new QuaberiaObject(QuaberiaObjectType.Value);
-            DateTo = new QuaberiaObject(QuaberiaObjectType.Value);
+            DateFrom = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -192,7 +189,7 @@ namespace Quaberia.SAAS.Xero.Tasks
             if (OutputFile == null || !OutputFile.HasValue)
             {
                 log.Error("You must specify an Output File.");
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return result;
             }
 
@@ -203,7 +200,7 @@ namespace Quaberia.SAAS.Xero.Tasks
             if (dateFromParsed != null && !dateFromParsed.Value)
             {
                 log.Error($"The 'Date From' value '{DateFrom.Value}' could not be parsed as a date");
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return result;
             }
 
@@ -212,7 +209,7 @@ namespace Quaberia.SAAS.Xero.Tasks
             if (dateToParsed != null && !dateToParsed.Value)
             {
                 log.Error($"The 'Date To' value '{DateTo.Value}' could not be parsed as a date");
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return result;
             }
 
@@ -692,11 +689,11 @@ namespace Quaberia.SAAS.Xero.Tasks
             // whether any allocation succeeded, so errors alone do not fail the task.
             if (LastResult != ResultCode.Cancelled)
             {
-                LastResult = OutCount > 0 ? ResultCode.Succeeded : ResultCode.NoRecords;
+                LastResult = OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             }
 
             // The output path is returned as a variable, whether or not anything was written.
-            result.Type = QuaberiaObjectType.Variable;
+            result.Type = QuaberiaObjectType.StaticValue;
             result.Value = outputFile;
 
             return result;

@@ -48,6 +48,20 @@ namespace Quaberia.Common.Serialization
             return (T)CreateSerializer(typeof(T), rootName, extraTypes).Deserialize(stream);
         }
 
+        /// <summary>
+        /// Reads under the root name given, with the extra types, overrides and default namespace;
+        /// checkCharacters false lets the XML hold control characters, as the files written with
+        /// CheckCharacters false do.
+        /// </summary>
+        public static T Deserialize<T>(Stream stream, bool checkCharacters, Type[] extraTypes, string rootName, XmlAttributeOverrides overrides, string defaultNamespace)
+        {
+            var root = string.IsNullOrEmpty(rootName) ? null : new XmlRootAttribute(rootName);
+            using (var reader = XmlReader.Create(stream, new XmlReaderSettings { CheckCharacters = checkCharacters, CloseInput = false }))
+            {
+                return (T)new XmlSerializer(typeof(T), overrides, extraTypes ?? new Type[0], root, defaultNamespace).Deserialize(reader);
+            }
+        }
+
         private static void Serialize(Stream stream, object value, XmlSerializer serializer)
         {
             var settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true, CloseOutput = false };
