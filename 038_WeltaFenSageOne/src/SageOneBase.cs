@@ -84,7 +84,7 @@ namespace WeltaFen.SageOne
                 }
                 else
                 {
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                     log.Error($"No connection to {"Sage Business Cloud Accounting"} has been selected in the task settings.");
                 }
             }
@@ -93,12 +93,12 @@ namespace WeltaFen.SageOne
                 // Prefers the service's response body, which carries the error detail, over the
                 // generic exception message.
                 var result = webException.Response is HttpWebResponse response ? new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd() : webException.Message;
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(result);
             }
             catch(ConnectionException ex)
             {
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
                 // Only connection failures send an email report; web and other errors are just
                 // logged.
@@ -106,7 +106,7 @@ namespace WeltaFen.SageOne
             }
             catch(Exception ex)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
 

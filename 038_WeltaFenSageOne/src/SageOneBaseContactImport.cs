@@ -8,7 +8,6 @@ using WeltaFen.SageOne.Api.Objects;
 using WeltaFen.SageOne.Api.Objects.Contact;
 using WeltaFen.SageOne.Helpers;
 using WeltaFen.SageOne.Objects;
-using Quaberia.Core.Tasks;
 
 namespace WeltaFen.SageOne
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
 using WeltaFen.SageOne.Api.Objects;
 
 namespace WeltaFen.SageOne
@@ -34,7 +33,7 @@ namespace WeltaFen.SageOne
 		{
 			// Page size sent as items_per_page; smaller pages mean more requests.
 			this.ItemsPerPage = 20;
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_one_export_{resource}.xml");
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_one_export_{resource}.xml");
 		}
 
 		protected NameValueCollection GetBaseExportParameters()
@@ -50,7 +49,7 @@ namespace WeltaFen.SageOne
 
 		#region Base Template Methods
 		protected virtual NameValueCollection GetParameters() {return GetBaseExportParameters();}
-		protected virtual void ProcessRecord(T record) {record.external_id = Truth.GetExternalId(record, record.id, this.Parent.Id);}
+		protected virtual void ProcessRecord(T record) {record.external_id = Quaberia.Core.RunTime.Truth.GetExternalId(record, record.id, this.Parent.Id);}
 		#endregion
 
 		#region Overridden Methods

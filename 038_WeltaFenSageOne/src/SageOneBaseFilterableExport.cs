@@ -23,7 +23,7 @@ namespace WeltaFen.SageOne
 		public SageOneBaseFilterableExport(string resource): base(resource)
 		{
 			// Empty text value by default, so no search parameter is sent unless one is set.
-			this.Search = new QuaberiaObject(QuaberiaObjectType.Text);
+			this.Search = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		#region Overrides

@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
 using WeltaFen.SageOne.Api.Objects;
 
 namespace WeltaFen.SageOne
@@ -55,9 +54,9 @@ namespace WeltaFen.SageOne
 		{
 			// File names derive from the resource, so tasks for different resources do not
 			// overwrite each other's files.
-			this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_one_import_{resource}_fail.xml");
-			this.InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_one_import_{resource}.xml");
-			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_one_import_{resource}_success.xml");
+			this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_one_import_{resource}_fail.xml");
+			this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_one_import_{resource}.xml");
+			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_one_import_{resource}_success.xml");
 		}
 
 		#region Base Template Methods
@@ -66,7 +65,7 @@ namespace WeltaFen.SageOne
 			// Only fills a missing id from the external id map, so a record already mapped is
 			// updated instead of created again.
 			if(String.IsNullOrEmpty(record.id) && !String.IsNullOrEmpty(record.external_id))
-				record.id = Truth.GetInternalId(record, record.external_id, base.Parent.Id);
+				record.id = Quaberia.Core.RunTime.Truth.GetInternalId(record, record.external_id, base.Parent.Id);
 		}
 
 		protected virtual S Import<S>(S record, String resource) where S: Api.Objects.BaseSageOneObject
@@ -83,9 +82,9 @@ namespace WeltaFen.SageOne
 			error = "";
 			// Only checked when PreventReprocessing is on and an external id is present; records
 			// without one are never treated as duplicates.
-			if(PreventReprocessing && !String.IsNullOrEmpty(record.external_id) && Truth.RecordExistsWithExternalId(record, record.external_id, this.Parent.Id))
+			if(PreventReprocessing && !String.IsNullOrEmpty(record.external_id) && Quaberia.Core.RunTime.Truth.RecordExistsWithExternalId(record, record.external_id, this.Parent.Id))
 			{
-				error = $"This record has already been processed (Sage Business Cloud Accounting ID: {Truth.GetInternalId(record, record.external_id, this.Parent.Id)}).";
+				error = $"This record has already been processed (Sage Business Cloud Accounting ID: {Quaberia.Core.RunTime.Truth.GetInternalId(record, record.external_id, this.Parent.Id)}).";
 				return true;
 			}
 			return false;
@@ -120,7 +119,7 @@ namespace WeltaFen.SageOne
 
 				if(SageOneCompany == null)
 				{
-					this.LastResult = ResultCode.Error;
+					this.LastResult = ResultCode.Fail;
 					return new QuaberiaObject();
 				}
 
@@ -191,7 +190,7 @@ namespace WeltaFen.SageOne
                             // The mapping is only stored with an external id, which duplicate
                             // detection and SetRecordId later depend on.
                             if(!String.IsNullOrEmpty(record.external_id))
-                                Truth.InsertRecord(record, result.id, record.external_id, this.Parent.Id);
+                                Quaberia.Core.RunTime.Truth.InsertRecord(record, result.id, record.external_id, this.Parent.Id);
 
 							// Runs after the parent result exists, so related records can
 							// reference its id.

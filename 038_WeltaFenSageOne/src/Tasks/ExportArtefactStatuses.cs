@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Artefact;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Artefact Statuses", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-artefact-statuses.html")]
+    [Quaberia.Core.Attributes.Task("Export Artefact Statuses", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-artefact-statuses.html")]
     public class ExportArtefactStatuses : SageOneBaseExport<Artefact>
     {
         public ExportArtefactStatuses()

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using WeltaFen.SageOne.Api.Objects;
 using WeltaFen.SageOne.Api.Objects.BankAccount;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Tasks;
 
 namespace WeltaFen.SageOne.Tasks
 {

@@ -7,7 +7,6 @@ using WeltaFen.SageOne.Api.Objects;
 using WeltaFen.SageOne.Api.Objects.Contact;
 using WeltaFen.SageOne.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Tasks;
 
 namespace WeltaFen.SageOne.Tasks
 {

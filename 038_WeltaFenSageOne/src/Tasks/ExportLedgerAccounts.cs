@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.LedgerAccount;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Ledger Accounts", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-ledger-accounts.html")]
+    [Quaberia.Core.Attributes.Task("Export Ledger Accounts", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-ledger-accounts.html")]
     public class ExportLedgerAccounts : SageOneBaseModifiedExport<LedgerAccount>
     {
         public ExportLedgerAccounts()

@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Product;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Products", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-products.html")]
+    [Quaberia.Core.Attributes.Task("Export Products", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-products.html")]
     public class ExportProducts : SageOneBaseFilterableExport<Product>
     {
         public ExportProducts()

@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Purchase;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Purchase Credit Notes", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-purchase-credit-notes.html")]
+    [Quaberia.Core.Attributes.Task("Export Purchase Credit Notes", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-purchase-credit-notes.html")]
     public class ExportPurchaseCreditNotes : SageOneBaseFilterableExport<PurchaseCreditNote>
     {
         public ExportPurchaseCreditNotes()

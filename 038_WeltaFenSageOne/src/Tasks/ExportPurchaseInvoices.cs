@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Purchase;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Purchase Invoices", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-purchase-invoices.html")]
+    [Quaberia.Core.Attributes.Task("Export Purchase Invoices", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-purchase-invoices.html")]
     public class ExportPurchaseInvoices : SageOneBaseFilterableExport<PurchaseInvoice>
     {
         public ExportPurchaseInvoices()

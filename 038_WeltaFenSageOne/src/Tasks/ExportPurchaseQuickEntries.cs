@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Purchase;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Purchase Quick Entries", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-purchase-quick-entries.html")]
+    [Quaberia.Core.Attributes.Task("Export Purchase Quick Entries", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-purchase-quick-entries.html")]
     public class ExportPurchaseQuickEntries : SageOneBaseFilterableExport<PurchaseQuickEntry>
     {
         public ExportPurchaseQuickEntries()

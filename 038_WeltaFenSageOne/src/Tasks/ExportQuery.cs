@@ -10,8 +10,8 @@ using Quaberia.Core.Objects;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Query", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-query.html")]
+    [Quaberia.Core.Attributes.Task("Export Query", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-query.html")]
     public class ExportQuery : SageOneBaseExport<BaseSageOneFilterableObject>
     {
         [Category("Sage Business Cloud Accounting Settings")]
@@ -29,8 +29,8 @@ namespace WeltaFen.SageOne.Tasks
         {
             Name = "Export Query";
             // The default resource is products, so an unconfigured task still runs a valid query.
-            Resource = new QuaberiaObject(QuaberiaObjectType.Dynamic, "products");
-            Root = new QuaberiaObject(QuaberiaObjectType.Dynamic, "Root");
+            Resource = new QuaberiaObject(QuaberiaObjectType.StaticValue, "products");
+            Root = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Root");
         }
 
         protected override string GetResource()
@@ -52,7 +52,7 @@ namespace WeltaFen.SageOne.Tasks
             string outputToFile = OutputFile;
             string rootElementName = Root;
 
-            int pageNumber = 1;
+            int pageNumber = 0;
             string results = Client.Get(GetResource(), null, pageNumber);
             // Root becomes the XML root element; the XPath queries below depend on this name.
             XmlDocument document = JsonConvert.DeserializeXmlNode(results, rootElementName);

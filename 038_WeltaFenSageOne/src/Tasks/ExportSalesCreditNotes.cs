@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Sales;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Sales Credit Notes", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-sales-credit-notes.html")]
+    [Quaberia.Core.Attributes.Task("Export Sales Credit Notes", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-sales-credit-notes.html")]
     public class ExportSalesCreditNotes : SageOneBaseFilterableExport<SalesCreditNote>
     {
         public ExportSalesCreditNotes()

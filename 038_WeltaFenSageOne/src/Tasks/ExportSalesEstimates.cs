@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Sales;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Sales Estimates", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-sales-estimates.html")]
+    [Quaberia.Core.Attributes.Task("Export Sales Estimates", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-sales-estimates.html")]
     public class ExportSalesEstimates : SageOneBaseFilterableExport<SalesEstimate>
     {
         public ExportSalesEstimates()

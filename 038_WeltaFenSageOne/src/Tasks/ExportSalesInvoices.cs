@@ -7,8 +7,8 @@ using WeltaFen.SageOne.Objects;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Sales Invoices", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-sales-invoices.html")]
+    [Quaberia.Core.Attributes.Task("Export Sales Invoices", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-sales-invoices.html")]
     public class ExportSalesInvoices : SageOneBaseFilterableExport<SalesInvoice>
     {
         [Category("Sage Business Cloud Accounting Settings")]

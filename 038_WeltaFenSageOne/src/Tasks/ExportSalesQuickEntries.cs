@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Sales;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Sales Quick Entries", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-sales-quick-entries.html")]
+    [Quaberia.Core.Attributes.Task("Export Sales Quick Entries", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-sales-quick-entries.html")]
     public class ExportSalesQuickEntries : SageOneBaseFilterableExport<SalesQuickEntry>
     {
         public ExportSalesQuickEntries()

@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Invoice.Sales;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Sales Quotes", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-sales-quotes.html")]
+    [Quaberia.Core.Attributes.Task("Export Sales Quotes", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-sales-quotes.html")]
     public class ExportSalesQuotes : SageOneBaseFilterableExport<SalesQuote>
     {
         public ExportSalesQuotes()

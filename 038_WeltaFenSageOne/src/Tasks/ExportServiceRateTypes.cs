@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Product;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Service Rate Types", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-service-rate-types.html")]
+    [Quaberia.Core.Attributes.Task("Export Service Rate Types", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-service-rate-types.html")]
     public class ExportServiceRateTypes : SageOneBaseModifiedExport<ServiceRateType>
     {
         public ExportServiceRateTypes()

@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Product;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Services", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-services.html")]
+    [Quaberia.Core.Attributes.Task("Export Services", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-services.html")]
     public class ExportServices : SageOneBaseFilterableExport<Service>
     {
         public ExportServices()

@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Product;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Stock Items", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-stock-items.html")]
+    [Quaberia.Core.Attributes.Task("Export Stock Items", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-stock-items.html")]
     public class ExportStockItems : SageOneBaseFilterableExport<StockItem>
     {
         public ExportStockItems()

@@ -6,8 +6,8 @@ using WeltaFen.SageOne.Objects;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Suppliers", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-suppliers.html")]
+    [Quaberia.Core.Attributes.Task("Export Suppliers", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-suppliers.html")]
     public class ExportSuppliers : SageOneBaseContactExport
     {
         public ExportSuppliers()

@@ -4,8 +4,8 @@ using WeltaFen.SageOne.Api.Objects.Tax;
 namespace WeltaFen.SageOne.Tasks
 {
     [Serializable]
-    [Core.Attributes.Task("Export Tax Rates", "Workflow")]
-    [Core.Attributes.HelpLink("sage-business-cloud/export-tax-rates.html")]
+    [Quaberia.Core.Attributes.Task("Export Tax Rates", "Workflow")]
+    [Quaberia.Core.Attributes.HelpLink("sage-business-cloud/export-tax-rates.html")]
     public class ExportTaxRates : SageOneBaseModifiedExport<TaxRate>
     {
         public ExportTaxRates()
