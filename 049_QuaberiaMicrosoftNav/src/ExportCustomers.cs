@@ -50,9 +50,9 @@ namespace Quaberia.Microsoft.Nav
         {
             Name = "Export Customers";
             Resource = "Customers";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_customers_export.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_customers_export.xml");
             ExportAll = false;
-            FilterValue = new QuaberiaObject(QuaberiaObjectType.String);
+            FilterValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -66,7 +66,7 @@ namespace Quaberia.Microsoft.Nav
             progress.Update(0);
 
             //Create the output object
-            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             //Create a customers client
             Customers_PortClient client = null;
@@ -128,14 +128,14 @@ namespace Quaberia.Microsoft.Nav
                     filters = null;
 
                     //Set success
-                    LastResult = Quaberia.Core.Objects.ResultCode.SUCCESS;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Success;
                 }
                 catch (Exception ex)
                 {
                     // Any failure in reading or writing lands here, so the output file may be
                     // absent or left from an earlier run.
                     log.Error(ex);
-                    LastResult = Quaberia.Core.Objects.ResultCode.FAILURE;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Fail;
                 }
                 finally
                 {

@@ -46,8 +46,8 @@ namespace Quaberia.Microsoft.Nav
         {
             Name = "Export Prices";
             Resource = "SalesPrices";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_prices_export.xml");
-            FilterValue = new QuaberiaObject(QuaberiaObjectType.String);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_prices_export.xml");
+            FilterValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -61,7 +61,7 @@ namespace Quaberia.Microsoft.Nav
             progress.Update(0);
 
             //Create the output object
-            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             //Create a sales prices client
             SalesPrices_PortClient client = null;
@@ -109,14 +109,14 @@ namespace Quaberia.Microsoft.Nav
                     filters = null;
 
                     //Set success
-                    LastResult = Quaberia.Core.Objects.ResultCode.SUCCESS;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Success;
                 }
                 catch (Exception ex)
                 {
                     // Any failure in reading or writing lands here, so the output file may be
                     // missing or stale.
                     log.Error(ex);
-                    LastResult = Quaberia.Core.Objects.ResultCode.FAILURE;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Fail;
                 }
                 finally
                 {

@@ -50,9 +50,9 @@ namespace Quaberia.Microsoft.Nav
         {
             Name = "Export Products";
             Resource = "Items";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_products_export.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_products_export.xml");
             ExportAll = false;
-            FilterValue = new QuaberiaObject(QuaberiaObjectType.String);
+            FilterValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -66,7 +66,7 @@ namespace Quaberia.Microsoft.Nav
             progress.Update(0);
 
             //Create the output object
-            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             //Create an items client
             Items_PortClient client = null;
@@ -127,14 +127,14 @@ namespace Quaberia.Microsoft.Nav
                     filters = null;
 
                     //Set success
-                    LastResult = Quaberia.Core.Objects.ResultCode.SUCCESS;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Success;
                 }
                 catch (Exception ex)
                 {
                     // Any failure in reading or writing lands here, so the output file may be
                     // missing or stale.
                     log.Error(ex);
-                    LastResult = Quaberia.Core.Objects.ResultCode.FAILURE;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Fail;
                 }
                 finally
                 {

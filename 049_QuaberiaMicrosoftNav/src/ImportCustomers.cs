@@ -37,10 +37,10 @@ namespace Quaberia.Microsoft.Nav
             Name = "Import Customers";
             Resource = "Customers";
 
-            // A ManualFile is supplied by the user rather than given a default name.
-            InputFile = new QuaberiaObject(QuaberiaObjectType.ManualFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_import_customers_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_import_customers_fail.xml");
+            // The input file is supplied by the user rather than given a default name.
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_import_customers_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_import_customers_fail.xml");
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Quaberia.Microsoft.Nav
             progress.Update(0);
 
             //Create the output object
-            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             Customers_PortClient client = null;
 
@@ -88,13 +88,13 @@ namespace Quaberia.Microsoft.Nav
                     }
 
                     //Set success
-                    LastResult = Quaberia.Core.Objects.ResultCode.SUCCESS;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Success;
                 }
                 catch (Exception ex)
                 {
                     log.Error(ex);
                     //Set failure
-                    LastResult = Quaberia.Core.Objects.ResultCode.FAILURE;
+                    LastResult = Quaberia.Core.Objects.ResultCode.Fail;
                 }
                 finally
                 {

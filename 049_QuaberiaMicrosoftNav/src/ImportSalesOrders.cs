@@ -8,7 +8,7 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Microsoft.Nav.ServiceReferenceRef;
 using Quaberia.Core.Helpers;
 using System.IO;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using System.ServiceModel;
 using Quaberia.Microsoft.Nav.Extensions;
 using Quaberia.Microsoft.Nav.Helpers;
@@ -66,9 +66,9 @@ namespace Quaberia.Microsoft.Nav
             Name = "Import Sales Orders";
             Resource = "SalesOrders";
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.None);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_import_sales_orders_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "nav_import_sales_orders_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_import_sales_orders_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "nav_import_sales_orders_fail.xml");
 
             AutoCreateCustomer = true;
             PreventDuplicates = true;
@@ -77,7 +77,7 @@ namespace Quaberia.Microsoft.Nav
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.FileValue);
             _log = log;
 
             _successSalesOrders = new List<SalesOrders>();
@@ -108,7 +108,7 @@ namespace Quaberia.Microsoft.Nav
                             // Skips the order when a record with this external document number
                             // already exists for this parent task. Orders with a null or empty
                             // number are never checked, so they can be imported again on each run.
-                            insert = !Truth.RecordExistsWithExternalId(order, extDocNo, Parent.Id);
+                            insert = !RunTime.Truth.RecordExistsWithExternalId(order, extDocNo, Parent.Id);
                             if (!insert)
                             {
                                 log.Warning($"Record already exists with external document no {extDocNo}");
@@ -135,7 +135,7 @@ namespace Quaberia.Microsoft.Nav
                             // PreventDuplicates cannot detect them on a later run.
                             if(!string.IsNullOrEmpty(extDocNo))
                             {
-                                Truth.InsertRecord(order, order.No, extDocNo, Parent.Id);
+                                RunTime.Truth.InsertRecord(order, order.No, extDocNo, Parent.Id);
                             }
                             _successSalesOrders.Add(order);
                         }
@@ -156,7 +156,7 @@ namespace Quaberia.Microsoft.Nav
                 catch (Exception ex)
                 {
                     log.Error(ex);
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
                 finally
                 {
@@ -283,6 +283,7 @@ namespace Quaberia.Microsoft.Nav
         void SetLineInformation(Sales_Order_Line newSalesLine, Sales_Order_Line salesLine)
         {
             newSalesLine.Type = salesLine.Type;
+            newSalesLine.TypeSpecified = true;
             newSalesLine.No = salesLine.No;
             newSalesLine.Cross_Reference_No = salesLine.Cross_Reference_No;
             newSalesLine.IC_Partner_Code = salesLine.IC_Partner_Code;

@@ -31,10 +31,10 @@ namespace Quaberia.ERP.Sage200Online
 
         public BaseDownloadTask(string dataType)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FilePath,
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 $"sage_200_online_export_{dataType}.xml");
 
-            Filter = new QuaberiaObject(QuaberiaObjectType.String);
+            Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             
             PageSize = 50;
         }

@@ -67,7 +67,7 @@ namespace Quaberia.ERP.Sage200Online
                 {
                     log.Error($"No connection to {"Sage 200 Online"} has been selected in the task settings.");
 
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch(ConnectionException ce)
@@ -76,13 +76,13 @@ namespace Quaberia.ERP.Sage200Online
 
                 EmailReportHelper.SendConnectionFailureReport(ce, Parent, log);
 
-                LastResult = ResultCode.Retry;
+                LastResult = ResultCode.NotAuthorised;
             }
             catch(Exception e)
             {
                 log.Error(e);
 
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

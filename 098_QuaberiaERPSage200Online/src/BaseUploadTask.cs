@@ -24,14 +24,21 @@ namespace Quaberia.ERP.Sage200Online
         [Category("File Settings"), DisplayName("Fail File"), Description("The file to save records which failed to import.")]
         public QuaberiaObject FailFile { get; set; }
 
+        /// <summary>
+        /// The API resource the records are posted to, named by the data type.
+        /// </summary>
+        protected string Resource { get; }
+
         public BaseUploadTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.XmlFile);
+            Resource = dataType;
 
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FilePath,
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 $"sage_200_online_import_{dataType}_success.xml");
 
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FilePath,
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 $"sage_200_online_import_{dataType}_fail.xml");
         }
         
@@ -43,7 +50,7 @@ namespace Quaberia.ERP.Sage200Online
         {
             progress.Update(0);
 
-            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             XmlWriterSettings xmlWriterSettings = new XmlWriterSettings()
             {
@@ -147,7 +154,7 @@ namespace Quaberia.ERP.Sage200Online
                 }
                 else
                 {
-                    LastResult = ResultCode.NoRecords;
+                    LastResult = ResultCode.SuccessNoData;
                 }
 
                 returnFile = SuccessFile.ToTaskReturnFile();

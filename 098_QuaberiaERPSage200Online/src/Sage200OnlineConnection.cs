@@ -86,7 +86,7 @@ namespace Quaberia.ERP.Sage200Online
         
         /// <summary>
         /// Renews the token before creating the client; an invalid connection throws
-        /// ConnectionException so the task asks for a retry.
+        /// ConnectionException so the task reports it as not authorised.
         /// </summary>
         public Sage200OnlineApiClient Connect()
         {
@@ -135,7 +135,7 @@ namespace Quaberia.ERP.Sage200Online
                     }
                     catch(Exception e)
                     {
-                        throw new ConnectionException("Failed to renew the access token for Sage 200 Online: " + e.Message, e, this);
+                        throw new ConnectionException("Failed to renew the access token for Sage 200 Online: " + e.Message, this);
                     }
                 }
                 else

@@ -1,8 +1,8 @@
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
+using Quaberia.Core;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.SAAS.SalesForce.Helpers;
 using Quaberia.SAAS.SalesForce.Objects;
 
@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using File = System.IO.File;
 
 namespace Quaberia.SAAS.SalesForce
 {
@@ -84,10 +85,10 @@ namespace Quaberia.SAAS.SalesForce
 			Name = "Bulk Salesforce Operation";
 
 			OperationType = OperationTypeEnum.insert;
-			InputFiles = new QuaberiaObject(QuaberiaObjectType.MultiFile);
-			ObjectType = new QuaberiaObject(QuaberiaObjectType.String);
-			ExternalId = new QuaberiaObject(QuaberiaObjectType.String);
-			OutputLocation = new QuaberiaObject(QuaberiaObjectType.Folder);
+			InputFiles = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			ExternalId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			OutputLocation = new QuaberiaObject(QuaberiaObjectType.UriValue);
 		}
 
 		protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -111,7 +112,7 @@ namespace Quaberia.SAAS.SalesForce
 					{
 						// Only plain file paths are checked for existence; other object types are
 						// opened directly and fail inside the try if unreadable.
-						if (inputFile.Type == QuaberiaObjectType.File && !File.Exists((string)inputFile))
+						if (inputFile.Type == QuaberiaObjectType.FileValue && !File.Exists((string)inputFile))
 						{
 							Parent.Log.Warning($"The input file {inputFile} does not exist. It will not be uploaded to Salesforce.");
 							continue;
@@ -162,7 +163,7 @@ namespace Quaberia.SAAS.SalesForce
 			string outputDir = (string)OutputLocation;
 			if (!string.IsNullOrEmpty(outputDir))
 			{
-				if (OutputLocation.Type == QuaberiaObjectType.Folder)
+				if (OutputLocation.Type == QuaberiaObjectType.UriValue)
 					OutputToFolder = true;
 				else
 				{

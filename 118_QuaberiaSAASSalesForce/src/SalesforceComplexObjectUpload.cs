@@ -2,10 +2,12 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using Quaberia.SAAS.SalesForce.Objects.ComplexObjects;
+using Error = Quaberia.SAAS.SalesForce.Objects.ComplexObjectsV2.Error;
 using System.ComponentModel;
 using Quaberia.Core.Objects;
 using Quaberia.Common.Serialization;
 using System.IO;
+using File = System.IO.File;
 using Quaberia.Core.Interfaces;
 using System.Xml;
 using System.Collections.Generic;
@@ -61,9 +63,9 @@ namespace Quaberia.SAAS.SalesForce
         public SalesforceComplexObjectUpload()
         {
             this.Name = "Salesforce Complex Object Import";
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.OpenFileWithPathRequired);
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.SaveFileWithoutPathRequired, "salesforce_upload_complex_object_success.xml");
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.SaveFileWithoutPathRequired, "salesforce_upload_complex_object_fail.xml");
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "salesforce_upload_complex_object_success.xml");
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "salesforce_upload_complex_object_fail.xml");
             this.OperationType = ComplexUploadOperationTypeEnum.Upsert;
         }
         #endregion
@@ -208,20 +210,20 @@ namespace Quaberia.SAAS.SalesForce
                         progress.Update((int)((double)currentProgress / recordsToBeProcessed.Objects.Count * 100));
                     }
 
-                    LastResult = progress.Cancelled ? ResultCode.Stopped : ResultCode.Success;
+                    LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
                     // A successful or cancelled run clears the resume state, so the next run
                     // starts from scratch.
                     ResumeIndexes = null;
                 }
                 else
                 {
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
 
                 // Any failure that escapes the loop, including the API limit error rethrown below,
                 // records which records were left so the next run can resume.

@@ -101,9 +101,9 @@ namespace Quaberia.SAAS.SalesForce
             Name = "Salesforce Complex Object Import";
             RestConnectionPointer = new ConnectionPointer<SalesforceOAuthConnection>();
             BulkConnectionPointer = new ConnectionPointer<SalesforceDetails>();
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileFolder);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("salesforce_{0}_success.xml", "upload_complex_object"));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("salesforce_{0}_fail.xml", "upload_complex_object"));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.UriValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("salesforce_{0}_success.xml", "upload_complex_object"));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("salesforce_{0}_fail.xml", "upload_complex_object"));
             BulkBatchSize = MaxBulkBatchSize;
             BulkThreshold = 1000;
             ConcurrencyMode = ConcurrencyModeEnum.Parallel;
@@ -120,14 +120,14 @@ namespace Quaberia.SAAS.SalesForce
             if (RestBatchSize < 1 || RestBatchSize > MaxRestBatchSize)
             {
                 log.Error($"The value '{RestBatchSize}' in the 'REST Batch Size' setting is invalid, it must be between 1 and {MaxRestBatchSize}.");
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
                 return new QuaberiaObject();
             }
 
             if (BulkBatchSize < 1 || BulkBatchSize > MaxBulkBatchSize)
             {
                 log.Error($"The value '{BulkBatchSize}' in the 'Bulk Batch Size' setting is invalid, it must be between 1 and {MaxBulkBatchSize}.");
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
                 return new QuaberiaObject();
             }
 
@@ -162,8 +162,8 @@ namespace Quaberia.SAAS.SalesForce
 
             // Both output files are truncated up front, so results from a previous run never
             // remain.
-            using (Stream successStream = SuccessFile.OpenWrite("Success File", overwrite: true), 
-                failStream = FailFile.OpenWrite("Fail File", overwrite: true))
+            using (Stream successStream = SuccessFile.OpenWrite("Success File", overwriteFile: true), 
+                failStream = FailFile.OpenWrite("Fail File", overwriteFile: true))
             {
                 try
                 {
@@ -196,19 +196,19 @@ namespace Quaberia.SAAS.SalesForce
                         }
                         else
                         {
-                            LastResult = ResultCode.NotConnected;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     else
                     {
                         // An empty input file counts as a validation error rather than a success.
-                        LastResult = ResultCode.ValidationError;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 catch (Exception ex)
                 {
                     log.Error(ex);
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                 }
                 finally
                 {

@@ -10,6 +10,7 @@ using Quaberia.Internet.Http;
 using Quaberia.Core.Attributes;
 using Newtonsoft.Json.Linq;
 using System.IO;
+using Quaberia.SAAS.SalesForce.Objects;
 using System.Xml.Serialization;
 
 namespace Quaberia.SAAS.SalesForce
@@ -40,9 +41,9 @@ namespace Quaberia.SAAS.SalesForce
             : base()
         {
             this.Name = "Salesforce Create";
-            Input = new QuaberiaObject(QuaberiaObjectType.Xml);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "salesforce_create_output.xml");
-            ObjectType = new QuaberiaObject(QuaberiaObjectType.String);
+            Input = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "salesforce_create_output.xml");
+            ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 
@@ -67,7 +68,7 @@ namespace Quaberia.SAAS.SalesForce
                     httpTask.Url = $"{_connection.InstanceUrl}/services/data/v{_connection.ApiVersion}/sobjects/{objectType}";
                     httpTask.Input = Input;
                     httpTask.OutputFile = OutputFile;
-                    httpTask.Method = HttpMethod.Post;
+                    httpTask.Method = HttpMethod.POST;
                     httpTask.HeaderValues.Add(new Variable("Authorization", $"OAuth {_connection.AccessToken}"));
                     // The input document is sent as XML and must match the fields of ObjectType.
                     httpTask.HeaderValues.Add(new Variable("Content-Type", "application/xml"));
@@ -97,14 +98,14 @@ namespace Quaberia.SAAS.SalesForce
                 }
                 else
                 {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
 
             }
             catch (Exception exc)
             {
                 log.Error(exc);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

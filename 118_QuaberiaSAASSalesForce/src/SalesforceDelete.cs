@@ -40,9 +40,9 @@ namespace Quaberia.SAAS.SalesForce
             : base()
         {
             this.Name = "Salesforce Delete";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "salesforce_delete_output.xml");
-            ObjectType = new QuaberiaObject(QuaberiaObjectType.String);
-            ObjectId = new QuaberiaObject(QuaberiaObjectType.String);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "salesforce_delete_output.xml");
+            ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ObjectId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 
@@ -68,7 +68,7 @@ namespace Quaberia.SAAS.SalesForce
                     // record.
                     httpTask.Url = $"{_connection.InstanceUrl}/services/data/v{_connection.ApiVersion}/sobjects/{objectType}/{objectId}";
                     httpTask.OutputFile = OutputFile;
-                    httpTask.Method = HttpMethod.Delete;
+                    httpTask.Method = HttpMethod.DELETE;
                     // No Content-Type header is added because no body is sent.
                     httpTask.HeaderValues.Add(new Variable("Authorization", $"OAuth {_connection.AccessToken}"));
                     output = httpTask.Run(progress, log);
@@ -77,14 +77,14 @@ namespace Quaberia.SAAS.SalesForce
                     this.LastResult = ResultCode.Success;
                 } else
                 {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
                
             }
             catch (Exception exc)
             {
                 log.Error(exc);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -72,9 +72,9 @@ namespace Quaberia.SAAS.SalesForce
 
             this.RestConnectionPointer = new ConnectionPointer<SalesforceOAuthConnection>();
 
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousTaskOutput);
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("salesforce_{0}_success.xml", "import_files"));
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("salesforce_{0}_fail.xml", "import_files"));
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("salesforce_{0}_success.xml", "import_files"));
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("salesforce_{0}_fail.xml", "import_files"));
 
             this.RestBatchSize = 50;
         }
@@ -93,7 +93,7 @@ namespace Quaberia.SAAS.SalesForce
             if (this.RestBatchSize < 1 || this.RestBatchSize > MaxRestBatchSize)
             {
                 log.Error($"The value '{this.RestBatchSize}' in the 'REST Batch Size' setting is invalid, it must be between 1 and {MaxRestBatchSize}.");
-                this.LastResult = ResultCode.Error;
+                this.LastResult = ResultCode.Fail;
                 return new QuaberiaObject();
             }
 
@@ -171,7 +171,7 @@ namespace Quaberia.SAAS.SalesForce
                             }
                             else
                             {
-                                this.LastResult = ResultCode.SpecifiedConnectionFailed;
+                                this.LastResult = ResultCode.Fail;
                             }
                         }
                         else
@@ -183,7 +183,7 @@ namespace Quaberia.SAAS.SalesForce
                 catch (Exception ex)
                 {
                     log.Error(ex);
-                    this.LastResult = ResultCode.Error;
+                    this.LastResult = ResultCode.Fail;
                 }
 
                 // Counts and both output files are written even after an exception, so they hold
@@ -267,7 +267,7 @@ namespace Quaberia.SAAS.SalesForce
                 {
                     // The path is resolved through the object helper before the existence check,
                     // and the resolved path is kept for reading the bytes later.
-                    file.FilePath = QuaberiaObjectHelper.GetObjectValue(new QuaberiaObject(QuaberiaObjectType.File, file.FilePath), false, true, false);
+                    file.FilePath = QuaberiaObjectHelper.GetObjectValue(new QuaberiaObject(QuaberiaObjectType.FileValue, file.FilePath), false, true, false);
 
                     if (!System.IO.File.Exists(file.FilePath))
                     {

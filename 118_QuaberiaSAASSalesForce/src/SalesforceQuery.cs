@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.IO;
+using File = System.IO.File;
 using System.Net;
 using System.Web;
 using System.Xml;
@@ -84,13 +85,13 @@ namespace Quaberia.SAAS.SalesForce {
         /// </summary>
         public SalesforceQuery() : base() {
             this.Name = "Salesforce Query";
-            this.Query = new QuaberiaObject(QuaberiaObjectType.String);
+            this.Query = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // Starts at midnight today local time, so a first run filtering on these dates sees
             // only records from today onward.
             this.CreatedSince = DateTime.Today;
             this.ModifiedSince = DateTime.Today;
             this.IgnoreChildRecordDates = true;
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.OpenFile, string.Format("salesforce_{0}_output.xml", "query"));
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("salesforce_{0}_output.xml", "query"));
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input) {
@@ -129,7 +130,7 @@ namespace Quaberia.SAAS.SalesForce {
                         if (this._resultPages.Count > 0) {
                             // If these are not the only results, an XMLMergeTask is performed to combine the individual pages with the first response
                             QuaberiaObject firstResponse = new QuaberiaObject() {
-                                Type = QuaberiaObjectType.OpenFile,
+                                Type = QuaberiaObjectType.FileValue,
                                 Value = Path.GetTempFileName(),
                                 UseEncryption = this.OutputFile.UseEncryption
                             };
@@ -187,13 +188,13 @@ namespace Quaberia.SAAS.SalesForce {
                     }
                     
                 } else {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
 
             } catch (Exception ex) {
                 log.Error(ex);
                 this.ErrorCount++;
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
 
             } finally {
                 // Whatever happens, ensure we and any temporary result files are deleted
@@ -214,7 +215,7 @@ namespace Quaberia.SAAS.SalesForce {
                         File.Delete(file);
 
                     } catch(Exception e) {
-                        log.Debug(string.Format("Failed to delete temporary file {0}: {1}", file, e.Message), LogLevelEnum.Debug);
+                        log.Debug(string.Format("Failed to delete temporary file {0}: {1}", file, e.Message), LogLevelEnum.Task);
                     }
                 }
             }
@@ -315,7 +316,7 @@ namespace Quaberia.SAAS.SalesForce {
 
             // Check the done flag to see if we need to get another page
             if (!done.HasValue) {
-                this.Parent.Log.Debug("The 'done' node was not found in the response from Salesforce. Unable to download any additional pages of results (if any).", LogLevelEnum.Debug);
+                this.Parent.Log.Debug("The 'done' node was not found in the response from Salesforce. Unable to download any additional pages of results (if any).", LogLevelEnum.Task);
 
             } else if (!done.Value) {
                 if (nextUrl == null) {
@@ -329,7 +330,7 @@ namespace Quaberia.SAAS.SalesForce {
                         string nextPagePath = Path.GetTempFileName();
 
                         QuaberiaObject nextPage = new QuaberiaObject() {
-                            Type = QuaberiaObjectType.OpenFile,
+                            Type = QuaberiaObjectType.FileValue,
                             Value = nextPagePath,
                             UseEncryption = this.OutputFile.UseEncryption
                         };

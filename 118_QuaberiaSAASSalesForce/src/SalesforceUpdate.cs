@@ -10,6 +10,7 @@ using Quaberia.Internet.Http;
 using Quaberia.Core.Attributes;
 using Newtonsoft.Json.Linq;
 using System.IO;
+using Quaberia.SAAS.SalesForce.Objects;
 
 namespace Quaberia.SAAS.SalesForce
 {
@@ -43,10 +44,10 @@ namespace Quaberia.SAAS.SalesForce
             : base()
         {
             this.Name = "Salesforce Update";
-            Input = new QuaberiaObject(QuaberiaObjectType.Xml);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "salesforce_update_output.xml");
-            ObjectType = new QuaberiaObject(QuaberiaObjectType.String);
-            ObjectId = new QuaberiaObject(QuaberiaObjectType.String);
+            Input = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "salesforce_update_output.xml");
+            ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ObjectId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 
@@ -73,7 +74,7 @@ namespace Quaberia.SAAS.SalesForce
                     httpTask.Url = $"{_connection.InstanceUrl}/services/data/v{_connection.ApiVersion}/sobjects/{objectType}/{objectId}";
                     httpTask.Input = Input;
                     httpTask.OutputFile = OutputFile;
-                    httpTask.Method = HttpMethod.Patch;
+                    httpTask.Method = HttpMethod.PATCH;
                     httpTask.HeaderValues.Add(new Variable("Authorization", $"OAuth {_connection.AccessToken}"));
                     // The body is sent as XML, so the input must be a record in XML form.
                     httpTask.HeaderValues.Add(new Variable("Content-Type", "application/xml"));
@@ -104,14 +105,14 @@ namespace Quaberia.SAAS.SalesForce
                 }
                 else
                 {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
 
             }
             catch (Exception exc)
             {
                 log.Error(exc);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -10,6 +10,7 @@ using Quaberia.Internet.Http;
 using Quaberia.Core.Attributes;
 using Newtonsoft.Json.Linq;
 using System.IO;
+using Quaberia.SAAS.SalesForce.Objects;
 
 namespace Quaberia.SAAS.SalesForce
 {
@@ -47,11 +48,11 @@ namespace Quaberia.SAAS.SalesForce
         public SalesforceUpsert() : base()
         {
             this.Name = "Salesforce Insert";
-            Input = new QuaberiaObject(QuaberiaObjectType.Xml);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "salesforce_insert_output.xml");
-            ObjectType = new QuaberiaObject(QuaberiaObjectType.String);
-            KeyField = new QuaberiaObject(QuaberiaObjectType.String);
-            KeyValue = new QuaberiaObject(QuaberiaObjectType.String);
+            Input = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "salesforce_insert_output.xml");
+            ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            KeyField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            KeyValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace Quaberia.SAAS.SalesForce
                     httpTask.OutputFile = OutputFile;
                     // PATCH is the method used for an upsert on this URL, and the XML body
                     // supplies the field values.
-                    httpTask.Method = HttpMethod.Patch;
+                    httpTask.Method = HttpMethod.PATCH;
                     httpTask.HeaderValues.Add(new Variable("Authorization", $"OAuth {_connection.AccessToken}"));
                     httpTask.HeaderValues.Add(new Variable("Content-Type", "application/xml"));
                     output = httpTask.Run(progress, log);
@@ -111,13 +112,13 @@ namespace Quaberia.SAAS.SalesForce
                 }
                 else
                 {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception exc)
             {
                 log.Error(exc);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

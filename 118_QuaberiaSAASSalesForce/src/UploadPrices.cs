@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.IO;
+using File = System.IO.File;
 using System.Linq;
 using System.Xml;
 using Quaberia.Core;
@@ -110,11 +111,11 @@ namespace Quaberia.SAAS.SalesForce {
 
             // XmlCurrencyField is not initialised here. It is read only when MultiCurrency is
             // true.
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.SessionVariable);
-            this.XPathQuery = new QuaberiaObject(QuaberiaObjectType.String);
-            this.XmlSkuField = new QuaberiaObject(QuaberiaObjectType.String);
-            this.XmlPricebookField = new QuaberiaObject(QuaberiaObjectType.String);
-            this.XsltFile = new QuaberiaObject(QuaberiaObjectType.OpenFile);
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.VariableValue);
+            this.XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.XmlSkuField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.XmlPricebookField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.XsltFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             this.MultiCurrency = false;
         }
         #endregion
@@ -169,7 +170,7 @@ namespace Quaberia.SAAS.SalesForce {
 
                         // If no records were found in the source, output a message and exit
                         if (this.InCount == 0) {
-                            this.LastResult = ResultCode.NoOutput;
+                            this.LastResult = ResultCode.SuccessNoData;
                             // With no matching records, nothing is uploaded and the result is
                             // NoOutput rather than Success.
                             return new QuaberiaObject();
@@ -335,7 +336,7 @@ namespace Quaberia.SAAS.SalesForce {
                                 this.OutCount += numInserts;
 
                             } else {
-                                log.Debug("No prices were found to insert into Salesforce", LogLevelEnum.Debug);
+                                log.Debug("No prices were found to insert into Salesforce", LogLevelEnum.Task);
                             }
 
                             // Inform the user of our progress
@@ -350,7 +351,7 @@ namespace Quaberia.SAAS.SalesForce {
                                 this.OutCount += numUpdates;
 
                             } else {
-                                log.Debug("No prices were found to update on Salesforce", LogLevelEnum.Debug);
+                                log.Debug("No prices were found to update on Salesforce", LogLevelEnum.Task);
                             }
 
                             // Set the last result
@@ -361,14 +362,14 @@ namespace Quaberia.SAAS.SalesForce {
                         }
 
                     } else {
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
 
             } catch (Exception ex) {
                 log.Error(ex);
                 this.ErrorCount++;
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             // Clearing the cache forces the next run to fetch current price book entries.
@@ -445,7 +446,7 @@ namespace Quaberia.SAAS.SalesForce {
                 transformedFile = SalesforceHelper.GenerateSalesforceDocument(priceDoc, this.XsltFile, this.Parent.Progress, this.Parent.Log);
 
                 // Split into concurrent batches
-                splitOutputFolder = (string)new QuaberiaObject(QuaberiaObjectType.TemporaryFolder, "Salesforce Import Price Splits");
+                splitOutputFolder = (string)new QuaberiaObject(QuaberiaObjectType.UriValue, "Salesforce Import Price Splits");
 
                 // Splits the transformed sObjects into files of at most 5000 records each. Every
                 // file becomes one input to the bulk job.

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using File = System.IO.File;
 using System.Linq;
 using System.Xml;
 using Quaberia.Core.Attributes;
@@ -68,11 +69,11 @@ namespace Quaberia.SAAS.SalesForce
         public UploadProducts()
         {
             Name = "Import Products";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            XPathQuery = new QuaberiaObject(QuaberiaObjectType.Text);
-            XmlSkuField = new QuaberiaObject(QuaberiaObjectType.Text);
-            XmlPriceField = new QuaberiaObject(QuaberiaObjectType.Text);
-            XsltFile = new QuaberiaObject(QuaberiaObjectType.XsltFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            XmlSkuField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            XmlPriceField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            XsltFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             MultiCurrency = false;
         }
 
@@ -119,12 +120,12 @@ namespace Quaberia.SAAS.SalesForce
                         // Map of ProductCode to Product2 Id for every product in the org, used to
                         // decide insert versus update.
                         Hashtable productIds = FetchSalesforceProducts();
-                        while (reader.Read())
+                        while ((reader.NodeType == XmlNodeType.Element && reader.Name == prodNode) || reader.Read())
                         {
                             if (reader.NodeType == XmlNodeType.Element && reader.Name == prodNode)
                             {
-                                // ReadNode advances the reader past the whole element, so the next
-                                // Read continues after this product.
+                                // ReadNode advances the reader past the whole element, onto the node
+                                // after this product, which the loop looks at before reading on.
                                 XmlNode product = sourceNode.AppendChild(sourceDoc.ReadNode(reader));
                                 XmlNode skuNode = product.SelectSingleNode(xmlSkuField);
                                 if (skuNode == null)
@@ -173,7 +174,7 @@ namespace Quaberia.SAAS.SalesForce
                         }
                         else
                         {
-                            log.Debug("No products were found to insert into Salesforce", LogLevelEnum.Info);
+                            log.Debug("No products were found to insert into Salesforce", LogLevelEnum.Task);
                         }
                         if (updateCount > 0)
                         {
@@ -181,7 +182,7 @@ namespace Quaberia.SAAS.SalesForce
                         }
                         else
                         {
-                            log.Debug("No products were found to update on Salesforce", LogLevelEnum.Info);
+                            log.Debug("No products were found to update on Salesforce", LogLevelEnum.Task);
                         }
                         // OutCount is set to InCount without checking the bulk job results.
                         OutCount = InCount;
@@ -312,7 +313,7 @@ namespace Quaberia.SAAS.SalesForce
                         {
                             // Nothing was found in the input file, so the task is reported as
                             // skipped.
-                            LastResult = ResultCode.Skipped;
+                            LastResult = ResultCode.SuccessNoData;
                         }
                     }
                     else
@@ -325,7 +326,7 @@ namespace Quaberia.SAAS.SalesForce
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using File = System.IO.File;
 using System.Linq;
 using System.Xml;
 using Quaberia.Core.Attributes;
@@ -57,12 +58,12 @@ namespace Quaberia.SAAS.SalesForce
         public UploadRecords()
         {
             Name = "Import Records";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            XPathQuery = new QuaberiaObject(QuaberiaObjectType.Text);
-            XmlKeyField = new QuaberiaObject(QuaberiaObjectType.Text);
-            XsltFile = new QuaberiaObject(QuaberiaObjectType.XsltFile);
-            SalesforceObject = new QuaberiaObject(QuaberiaObjectType.Text);
-            SalesforceKeyField = new QuaberiaObject(QuaberiaObjectType.Text);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            XmlKeyField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            XsltFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SalesforceObject = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            SalesforceKeyField = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -299,7 +300,7 @@ namespace Quaberia.SAAS.SalesForce
                     else
                     {
                         File.Delete(tempFile1);
-                        log.Debug("No records were found to insert into Salesforce", LogLevelEnum.Info);
+                        log.Debug("No records were found to insert into Salesforce", LogLevelEnum.Task);
                     }
 
                     
@@ -326,7 +327,7 @@ namespace Quaberia.SAAS.SalesForce
                     else
                     {
                         File.Delete(tempFile2);
-                        log.Debug("No records were found to update on Salesforce", LogLevelEnum.Info);
+                        log.Debug("No records were found to update on Salesforce", LogLevelEnum.Task);
                     }
                     // Success is reported even when no records were found, unlike the product
                     // import.
@@ -334,14 +335,14 @@ namespace Quaberia.SAAS.SalesForce
                 }
                 else
                 {
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch(Exception ex)
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -24,8 +24,8 @@ namespace Quaberia.SaaS.SugarCRM
 		{
 			base.Name = "Sugar CRM Count";
 
-			ModuleName = new QuaberiaObject(QuaberiaObjectType.String);
-			Criteria = new QuaberiaObject(QuaberiaObjectType.String);
+			ModuleName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			Criteria = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			IncludeDeleted = false;
 		}
 
@@ -56,13 +56,13 @@ namespace Quaberia.SaaS.SugarCRM
 				}
 				else
 				{
-					base.LastResult = ResultCode.ConnectionFailed;
+					base.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				base.LastResult = ResultCode.Failed;
+				base.LastResult = ResultCode.Fail;
 			}
 			progress.Complete();
 			return output;

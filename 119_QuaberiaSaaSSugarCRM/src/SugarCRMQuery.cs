@@ -84,16 +84,16 @@ namespace Quaberia.SaaS.SugarCRM
 			base.Name = "SugarCRM Query";
 
 			MaximumRecords = -1;
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "sugar_crm_query.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sugar_crm_query.xml");
 			Query = new RootQuery();
 
-			ModuleName = new QuaberiaObject(QuaberiaObjectType.String, "Accounts");
-			Order = new QuaberiaObject(QuaberiaObjectType.String, string.Empty);
+			ModuleName = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Accounts");
+			Order = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Empty);
 			XmlRootName = new QuaberiaObject("Rows");
 			XmlRowName = new QuaberiaObject("Row");
 			IncludeDeleted = false;
-			Criteria = new QuaberiaObject(QuaberiaObjectType.String);
-			Fields = new QuaberiaObject(QuaberiaObjectType.Collection);
+			Criteria = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			Fields = new QuaberiaObject(QuaberiaObjectType.ListValue);
 
 			Offset = 0;
 		}
@@ -147,7 +147,7 @@ namespace Quaberia.SaaS.SugarCRM
 									resultsToReturn = maximumRecords - OutCount;
 								}
 
-								log.Debug($@"Downloading results page {pageNumber}", LogLevelEnum.SuperDebug);
+								log.Debug($@"Downloading results page {pageNumber}", LogLevelEnum.Task);
 								get_entry_list_result_version2 results = soapClient.get_entry_list(_connection.SessionId, Query.FieldList.ModuleName, Query.Criteria, Query.Order, resultCount, fields,
 									new link_name_to_fields_array[0], resultsToReturn, Query.IncludeDeleted ? 1 : 0, false);
 
@@ -215,13 +215,13 @@ namespace Quaberia.SaaS.SugarCRM
 				}
 				else
 				{
-					base.LastResult = ResultCode.ConnectionFailed;
+					base.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				base.LastResult = ResultCode.Failed;
+				base.LastResult = ResultCode.Fail;
 			}
 			progress.Complete();
 

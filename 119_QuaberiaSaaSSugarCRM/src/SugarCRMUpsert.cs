@@ -69,10 +69,10 @@ namespace Quaberia.SaaS.SugarCRM
 
       ModuleName = new QuaberiaObject("Contacts");
       XPath = new QuaberiaObject("Rows/Row");
-      Input = new QuaberiaObject(QuaberiaObjectType.InputFile);
-      SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("sugar_crm_{0}.xml", "upload_success"));
-      FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("sugar_crm_{0}.xml", "upload_fail"));
-      KeyField = new QuaberiaObject(QuaberiaObjectType.String, "id");
+      Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
+      SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sugar_crm_{0}.xml", "upload_success"));
+      FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sugar_crm_{0}.xml", "upload_fail"));
+      KeyField = new QuaberiaObject(QuaberiaObjectType.StaticValue, "id");
       OperationType = OperationTypeEnum.Upsert;
     }
 
@@ -251,11 +251,11 @@ namespace Quaberia.SaaS.SugarCRM
         catch (Exception ex)
         {
           log.Error(ex);
-          LastResult = ResultCode.Failed;
+          LastResult = ResultCode.Fail;
         }
       }
       else
-        LastResult = ResultCode.FailedToConnect;
+        LastResult = ResultCode.Fail;
 
       progress.Complete();
 

@@ -170,7 +170,9 @@ namespace ApiStandIn
             {
                 TcpClient client;
                 try { client = tls.AcceptTcpClient(); } catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ =>
+                // A thread of its own: a relay lasts as long as the client keeps its connection,
+                // and relays waiting on the thread pool would starve it.
+                new Thread(() =>
                 {
                     try
                     {
@@ -188,7 +190,7 @@ namespace ApiStandIn
                     {
                         // A client that drops the connection ends its relay.
                     }
-                });
+                }) { IsBackground = true }.Start();
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using Quaberia.ERP.Sage200Online.Interfaces;
-using Quaberia.ERP.Sage200Online.ODBCMappings;
 
 namespace Quaberia.ERP.Sage200Online.Objects
 {

@@ -1,10 +1,6 @@
-using Quaberia.ERP.Sage200Online.Enums;
-using Quaberia.ERP.Sage200Online.Forms;
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using Quaberia.ERP.Sage200Online.Attributes;
-using Quaberia.ERP.Sage200Online.Classes;
 
 namespace Quaberia.ERP.Sage200Online.Objects
 {

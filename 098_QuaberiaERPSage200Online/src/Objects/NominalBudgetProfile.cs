@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Quaberia.ERP.Sage200Online.Attributes;
-using Quaberia.ERP.Sage200Online.Classes;
 using Quaberia.ERP.Sage200Online.Interfaces;
 
 namespace Quaberia.ERP.Sage200Online.Objects

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Quaberia.ERP.Sage200Online.Attributes;
-using Quaberia.ERP.Sage200Online.Classes;
-using Quaberia.ERP.Sage200Online.Enums;
 using Quaberia.ERP.Sage200Online.Interfaces;
 using Newtonsoft.Json;
 

@@ -1,8 +1,5 @@
 using Newtonsoft.Json;
 using System.Xml.Serialization;
-using Quaberia.ERP.Sage200Online.Attributes;
-using Quaberia.ERP.Sage200Online.Classes;
-using Quaberia.ERP.Sage200Online.Enums;
 using Quaberia.ERP.Sage200Online.Interfaces;
 
 namespace Quaberia.ERP.Sage200Online.Objects

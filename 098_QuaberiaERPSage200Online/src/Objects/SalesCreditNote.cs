@@ -1,9 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Quaberia.ERP.Sage200Online.Attributes;
-using Quaberia.ERP.Sage200Online.Classes;
-using Quaberia.ERP.Sage200Online.Enums;
 using Quaberia.ERP.Sage200Online.Interfaces;
 
 namespace Quaberia.ERP.Sage200Online.Objects

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Conditions;
 using Quaberia.ERP.Sage200Online.ApiClient;
 
 namespace Quaberia.ERP.Sage200Online.Tasks

@@ -1,5 +1,4 @@
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Conditions;
 using Quaberia.ERP.Sage200Online.ApiClient;
 
 namespace Quaberia.ERP.Sage200Online.Tasks

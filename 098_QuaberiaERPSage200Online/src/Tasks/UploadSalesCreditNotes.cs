@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Quaberia.Common;
-using Quaberia.Core.Data;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage200Online.Objects;
 using Quaberia.ERP.Sage200Online.Helpers;

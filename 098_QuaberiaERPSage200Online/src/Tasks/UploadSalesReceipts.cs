@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
 
-using Quaberia.Common.Logging;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Helpers;
 using Quaberia.ERP.Sage200Online.ApiClient;

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
 
-using Quaberia.Common.Logging;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage200Online.ApiClient;
 using Quaberia.ERP.Sage200Online.Objects;

@@ -5,6 +5,7 @@ using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage200Online.ApiClient;
 using Quaberia.ERP.Sage200Online.Helpers;
+using Quaberia.ERP.Sage200Online.Interfaces;
 using Quaberia.ERP.Sage200Online.Objects;
 using Quaberia.Core.Objects;
 
@@ -118,7 +119,7 @@ namespace Quaberia.ERP.Sage200Online.Tasks
         }
 
         /// <summary>
-        /// Marks every supplied contact as the default one. Under Standardv2, more than one
+        /// Marks every supplied contact as the default one. In the Standard edition, more than one
         /// contact, or more than one value of any kind on a contact, is an error.
         /// </summary>
         protected override bool PreValidateRecord(TTrader record)
@@ -133,7 +134,7 @@ namespace Quaberia.ERP.Sage200Online.Tasks
 
             if (record.contacts != null)
             {
-                if (record.contacts.Count > 1 && this.Edition == Sage200OnlineEdition.Standardv2)
+                if (record.contacts.Count > 1 && this.Edition == EditionEnum.Standard)
                 {
                     this.LogError(record, "Only the primary contact can be provided.");
                     valid = false;
@@ -162,14 +163,14 @@ namespace Quaberia.ERP.Sage200Online.Tasks
         }
 
         /// <summary>
-        /// Only applies under Standardv2. There, a list with more than one value is an error and a
+        /// Only applies in the Standard edition. There, a list with more than one value is an error and a
         /// single value is marked as default. Null or empty lists pass.
         /// </summary>
         private bool PreValidateContactValueCollection<T>(List<T> contactValues, string contactValueType, TTrader record) where T : BaseTraderContactValue
         {
             var valid = true;
 
-            if (contactValues != null && this.Edition == Sage200OnlineEdition.Standardv2)
+            if (contactValues != null && this.Edition == EditionEnum.Standard)
             {
                 if (contactValues.Count > 1)
                 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using File = System.IO.File;
 using System.Xml;
 using System.Text;
 using Quaberia.Core.Extensions;
@@ -452,7 +453,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
             return lookups;
         }
 
-        public static bool FieldValueRequiresQuotes(FieldDefinition fieldDefinition)
+        public static bool FieldValueRequiresQuotes(this FieldDefinition fieldDefinition)
         {
             // Without a definition the value is quoted, so unknown fields are treated as strings.
             return fieldDefinition == null || (fieldDefinition.soapType == "xsd:string" || fieldDefinition.soapType == "tns:ID");

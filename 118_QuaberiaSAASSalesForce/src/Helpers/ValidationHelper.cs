@@ -442,10 +442,10 @@ namespace Quaberia.SAAS.SalesForce.Helpers
                 switch (field.Comparison.Value)
                 {
                     // Ordering comparisons are allowed only on numeric, date and dateTime fields.
-                    case ComparisonEnum.Less:
-                    case ComparisonEnum.LessOrEqual:
-                    case ComparisonEnum.Greater:
-                    case ComparisonEnum.GreaterOrEqual:
+                    case ComparisonEnum.LessThan:
+                    case ComparisonEnum.LessThanOrEquals:
+                    case ComparisonEnum.GreaterThan:
+                    case ComparisonEnum.GreaterThanOrEquals:
                         if (whereFieldDefinition.type != "int" &&
                             whereFieldDefinition.type != "double" &&
                             whereFieldDefinition.type != "currency" &&

@@ -7,7 +7,6 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
-using Quaberia.Core.Serialisation;
 using Quaberia.SAAS.SalesForce.com.salesforce;
 using Quaberia.SAAS.SalesForce.Properties;
 

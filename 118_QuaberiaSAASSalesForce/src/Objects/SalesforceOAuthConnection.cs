@@ -10,7 +10,6 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
-using Quaberia.Core.Serialisation;
 using Quaberia.Internet.Http;
 using Quaberia.SAAS.SalesForce.com.salesforce;
 using Quaberia.SAAS.SalesForce.UI;

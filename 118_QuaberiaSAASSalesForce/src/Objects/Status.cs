@@ -1,6 +1,5 @@
 using System;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Serialisation;
 
 namespace Quaberia.SAAS.SalesForce.Objects
 {

@@ -1,5 +1,4 @@
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Serialisation;
 
 namespace Quaberia.SAAS.SalesForce.Objects
 {

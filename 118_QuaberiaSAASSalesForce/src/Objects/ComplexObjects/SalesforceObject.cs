@@ -7,6 +7,7 @@ namespace Quaberia.SAAS.SalesForce.Objects.ComplexObjects
     using System.Linq;
     using System.Xml;
     using System.Xml.Serialization;
+    using Error = Quaberia.SAAS.SalesForce.Objects.ComplexObjectsV2.Error;
 
 
 

@@ -1,0 +1,105 @@
+using System;
+using System.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Tests.Shared;
+using Xunit;
+using static Quaberia.SAAS.SalesForce.Tests.SalesforceOrg;
+
+namespace Quaberia.SAAS.SalesForce.Tests
+{
+    public class RestTaskTests
+    {
+        [Fact]
+        public void CreateAndUpdateSendTheRecordsAndLogWhatSalesforceRefuses()
+        {
+            var org = Start();
+            var acme = org.Add("Account", new { Name = "Acme", Industry = "Retail" });
+            var create = new SalesforceCreate { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Account"), Input = Text("<Account><Name>Globex</Name><Industry>Banking</Industry><AnnualRevenue>2500000</AnnualRevenue></Account>"), OutputFile = NewFile("SalesforceCreate", "globex.json") };
+            var create2 = new SalesforceCreate { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Contact"), Input = Text("<Contact><LastName>Ng</LastName><Email>ng@globex.test</Email><AccountId>" + acme["Id"] + "</AccountId></Contact>"), OutputFile = NewFile("SalesforceCreate", "ng.json") };
+            var update = new SalesforceUpdate { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Account"), ObjectId = Text((string)acme["Id"]), Input = Text("<Account><Industry>Technology</Industry><fieldsToNull>Phone</fieldsToNull></Account>"), OutputFile = NewFile("SalesforceUpdate", "acme.json") };
+
+            var run = WorkflowHost.SaveAndRun("salesforce-create-update", null, create, create2, update);
+
+            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
+            Assert.Equal(new[] { "Acme", "Globex" }, org.Names("Account"));
+            var globex = org.Records("Account")[1];
+            Assert.Equal(2500000d, (double)globex["AnnualRevenue"]);
+            Assert.Contains((string)globex["Id"], System.IO.File.ReadAllText((string)create.OutputFile.Value));
+            Assert.Equal((string)acme["Id"], (string)org.Records("Contact").Single()["AccountId"]);
+            Assert.Equal("Technology", (string)acme["Industry"]);
+
+            // A value the picklist does not hold, and a record that is not there, are refused.
+            create.Input = Text("<Account><Name>Initech</Name><Industry>Shipping</Industry></Account>");
+            update.ObjectId = Text("001000000009999AAA");
+            run = WorkflowHost.SaveAndRun("salesforce-create-update-refused", null, create, update);
+            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Fail, t.LastResult));
+            Assert.Contains("INVALID_OR_NULL_FOR_RESTRICTED_PICKLIST: Industry: bad value for restricted picklist field: Shipping", run.Log.Errors);
+            Assert.Contains(run.Log.Errors, e => e.StartsWith("NOT_FOUND: "));
+            Assert.Equal(2, org.Records("Account").Count);
+        }
+
+        [Fact]
+        public void UpsertMatchesOnTheExternalIdDeleteRemovesAndAWrongRefreshTokenIsRefused()
+        {
+            var org = Start();
+            org.Schema.Define("Account", null, "Account_ref__c:string:ext");
+            var acme = org.Add("Account", new { Name = "Acme", Account_ref__c = "ABC001" });
+            var old = org.Add("Account", new { Name = "Old Co", Account_ref__c = "ABC009" });
+            var upsert1 = new SalesforceUpsert { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Account"), KeyField = Text("Account_ref__c"), KeyValue = Text("ABC001"), Input = Text("<Account><Name>Acme Ltd</Name></Account>"), OutputFile = NewFile("SalesforceUpsert", "1.json") };
+            var upsert2 = new SalesforceUpsert { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Account"), KeyField = Text("Account_ref__c"), KeyValue = Text("ABC002"), Input = Text("<Account><Name>Hooli</Name></Account>"), OutputFile = NewFile("SalesforceUpsert", "2.json") };
+            var delete = new SalesforceDelete { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Account"), ObjectId = Text((string)old["Id"]), OutputFile = NewFile("SalesforceDelete", "delete.json") };
+
+            var run = WorkflowHost.SaveAndRun("salesforce-upsert-delete", null, upsert1, upsert2, delete);
+
+            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
+            Assert.Equal(new[] { "Acme Ltd", "Hooli" }, org.Names("Account"));
+            Assert.Equal("ABC002", (string)org.Records("Account")[1]["Account_ref__c"]);
+            Assert.Contains("\"created\":true", System.IO.File.ReadAllText((string)upsert2.OutputFile.Value));
+
+            // A field that only Salesforce sets is refused; a connection whose refresh token was revoked gets no session.
+            upsert1.Input = Text("<Account><Name>Acme</Name><IsDeleted>true</IsDeleted></Account>");
+            delete.ConnectionPointer = Pointer(WrongToken);
+            delete.ObjectId = Text((string)acme["Id"]);
+            run = WorkflowHost.SaveAndRun("salesforce-upsert-delete-refused", null, upsert1, delete);
+            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Fail, t.LastResult));
+            Assert.Contains(run.Log.Errors, e => e.StartsWith("INVALID_FIELD_FOR_INSERT_UPDATE: Unable to create/update fields: IsDeleted."));
+            Assert.Contains(run.Log.Errors, e => e.Contains("An error occurred when requesting the access token from Salesforce"));
+            Assert.Equal(new[] { "Acme Ltd", "Hooli" }, org.Names("Account"));
+        }
+
+        [Fact]
+        public void QueryFetchesEveryPageAndKeepsTheNewestDatesAndABadQueryFails()
+        {
+            var org = Start();
+            org.PageSize = 2;
+            org.Add("Account", new { Name = "Old", CreatedDate = "2023-12-01T09:00:00.000Z", LastModifiedDate = "2023-12-01T09:00:00.000Z" });
+            org.Add("Account", new { Name = "Beta", CreatedDate = "2024-03-01T10:00:00.000Z", LastModifiedDate = "2024-03-05T08:00:00.000Z" });
+            org.Add("Account", new { Name = "Alpha", CreatedDate = "2024-02-01T10:00:00.000Z", LastModifiedDate = "2024-02-01T10:00:00.000Z" });
+            org.Add("Account", new { Name = "Gamma", Industry = "Retail", CreatedDate = "2024-04-01T12:30:00.000Z", LastModifiedDate = "2024-04-01T12:30:00.000Z" });
+            var query = new SalesforceQuery
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                Query = Text("SELECT Id, Name, Industry, CreatedDate, LastModifiedDate FROM Account WHERE CreatedDate > @CreatedDate AND (Industry = null OR Industry != 'Banking') ORDER BY Name"),
+                CreatedSince = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(),
+                ModifiedSince = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(),
+                OutputFile = NewFile("SalesforceQuery", "accounts.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("salesforce-query", null, query);
+
+            // The pages are merged into the output file.
+            Assert.Equal(ResultCode.SuccessData, run.Workflow.Tasks[0].LastResult);
+            var records = Load(query.OutputFile).Descendants("records").ToList();
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, records.Select(r => (string)r.Element("Name")).OrderBy(n => n));
+            Assert.Contains(org.Requests, r => r.Path.Contains("/query/01g"));
+            var ran = (SalesforceQuery)run.Workflow.Tasks[0];
+            Assert.Equal(new DateTime(2024, 4, 1, 12, 30, 0), ran.CreatedSince.ToUniversalTime());
+            Assert.Equal(new DateTime(2024, 4, 1, 12, 30, 0), ran.ModifiedSince.ToUniversalTime());
+
+            query.Query = Text("SELECT Id, Nmae FROM Account");
+            run = WorkflowHost.SaveAndRun("salesforce-query-refused", null, query);
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
+            Assert.Contains(run.Log.Errors, e => e.StartsWith("INVALID_FIELD: No such column 'Nmae' on entity 'Account'."));
+        }
+    }
+}
