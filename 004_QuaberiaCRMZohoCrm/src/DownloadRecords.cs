@@ -69,11 +69,11 @@ namespace Quaberia.CRM.ZohoCrm
         public DownloadRecords()
         {
             this.Name = "Export Records";
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "zoho_export_record.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "zoho_export_record.xml");
             this.DownloadAll = false;
             this.DownloadFrom = new DateTime(2000, 1, 1);
             this.type = RecordType.Accounts;
-            this.Filter = new QuaberiaObject(QuaberiaObjectType.Text);
+            this.Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.RelatedRecordsType = new List<String>();
             this.SingleRelatedRecords = new List<SingleRelatedRecord>();
         }
@@ -250,15 +250,15 @@ namespace Quaberia.CRM.ZohoCrm
                         {
                             if (DownloadAll)
                             {
-                                log.Debug("Zoho CRM returned no results", LogLevelEnum.Debug);
+                                log.Debug("Zoho CRM returned no results", LogLevelEnum.Task);
                             }
                             else
                             {
-                                log.Debug("No " + this.type.ToString().ToLower() + " have been created or modified since this task last ran", LogLevelEnum.Debug);
+                                log.Debug("No " + this.type.ToString().ToLower() + " have been created or modified since this task last ran", LogLevelEnum.Task);
                             }
                             // NoData is set after DownloadFrom has already advanced; with no newer
                             // records it stays at the old date plus one second.
-                            this.LastResult = ResultCode.NoData;
+                            this.LastResult = ResultCode.SuccessNoData;
                         }
                     }
 
@@ -278,7 +278,7 @@ namespace Quaberia.CRM.ZohoCrm
 
         private XDocument GetPage(Int32 page)
         {
-            this.Parent.Log.Debug($"Downloading page {page + 1} of the results.", LogLevelEnum.Debug);
+            this.Parent.Log.Debug($"Downloading page {page + 1} of the results.", LogLevelEnum.Task);
 
             // Indexes are one-based and inclusive. Page 0 covers 1 to 100 and page 2 covers 201 to
             // 300.
@@ -307,7 +307,7 @@ namespace Quaberia.CRM.ZohoCrm
 
         private List<XElement> GetRelatedRecords(String parentId, String relatedModule)
         {
-            this.Parent.Log.Debug($"Downloading the related {relatedModule} for {GetSingularFromType(this.type.ToString())} with ID {parentId}.", LogLevelEnum.Debug);
+            this.Parent.Log.Debug($"Downloading the related {relatedModule} for {GetSingularFromType(this.type.ToString())} with ID {parentId}.", LogLevelEnum.Task);
 
             String url = $"https://crm.zoho.com/crm/private/xml/{relatedModule}/getRelatedRecords?newFormat=1&authtoken={this._connection.AuthToken}&scope=crmapi&version=2&id={parentId}&parentModule={this.type}";
             String result = ZohoBase.Get(url);
@@ -363,7 +363,7 @@ namespace Quaberia.CRM.ZohoCrm
                     IEnumerable<String> records100 = IdsNotCached.Skip(i).Take(DownloadRecords.RecordsPerPage);
                     String idsString = String.Join(";", records100);
 
-                    this.Parent.Log.Debug($"Downloading the {(records100.Count() > 1 ? type.ToString() : GetSingularFromType(type.ToString()))} with {(records100.Count() > 1 ? "IDs" : "ID")} {idsString}.", LogLevelEnum.Debug);
+                    this.Parent.Log.Debug($"Downloading the {(records100.Count() > 1 ? type.ToString() : GetSingularFromType(type.ToString()))} with {(records100.Count() > 1 ? "IDs" : "ID")} {idsString}.", LogLevelEnum.Task);
 
                     String url = $"https://crm.zoho.com/crm/private/xml/{type.ToString()}/getRecordById?newFormat=1&authtoken={this._connection.AuthToken}&scope=crmapi&version=2&idlist={idsString}";
                     String result = ZohoBase.Get(url);

@@ -15,13 +15,9 @@ using System.Web;
 using Quaberia;
 using Quaberia.Core;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Other;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Attributes;
-using Quaberia.Resources.Dialogs;
-using Quaberia.Resources.Editors;
 
 namespace Quaberia.CRM.ZohoCrm
 {
@@ -37,9 +33,9 @@ namespace Quaberia.CRM.ZohoCrm
             : base()
         {
             this.Name = Consts.Task.UpsertRecords;
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileToRead);
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileToWrite, "zoho_import_record_success.xml");
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileToWrite, "zoho_import_record_fail.xml");
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "zoho_import_record_success.xml");
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "zoho_import_record_fail.xml");
             this.Type = RecordType.Accounts;
         }
 
@@ -95,7 +91,7 @@ namespace Quaberia.CRM.ZohoCrm
                 this.InCount = xmlRecords.Count();
 
                 //  Log records found
-                log.Debug("Found " + this.InCount + " " + this.Type.ToString() + " in '" + (string)this.InputFile + "'", LogLevelEnum.Info);
+                log.Debug("Found " + this.InCount + " " + this.Type.ToString() + " in '" + (string)this.InputFile + "'", LogLevelEnum.Task);
 
                 // Get the Zoho CRM style type string e.g. Account for Accounts, Contact for Contacts
                 string recordType = this.Type.ToString();
@@ -120,7 +116,7 @@ namespace Quaberia.CRM.ZohoCrm
                     // If no records exist, return no records
                     if (this.InCount == 0)
                     {
-                        this.LastResult = ResultCode.NoData;
+                        this.LastResult = ResultCode.SuccessNoData;
                     }
                     else
                     {
@@ -130,7 +126,7 @@ namespace Quaberia.CRM.ZohoCrm
                             // Check for cancellation
                             if (progress.Cancelled)
                             {
-                                this.LastResult = ResultCode.Cancel;
+                                this.LastResult = ResultCode.Cancelled;
                                 break;
                             }
 
@@ -332,7 +328,7 @@ namespace Quaberia.CRM.ZohoCrm
 
             // This overwrites the NoData result set for an empty input, so an empty file still
             // finishes as Success unless the run was cancelled.
-            this.LastResult = progress.Cancelled ? ResultCode.Cancel : ResultCode.Success;
+            this.LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
 
             return this.SuccessFile.ToTaskReturnFile();
         }

@@ -70,7 +70,7 @@ namespace Quaberia.CRM.ZohoCrm
 
                 EmailReportHelper.SendConnectionFailureReport(cEx, this.Parent, log);
 
-                this.LastResult = ResultCode.ConnectionError;
+                this.LastResult = ResultCode.Fail;
             }
             catch (UnauthorizedAccessException uaEx)
             {
@@ -78,7 +78,7 @@ namespace Quaberia.CRM.ZohoCrm
 
                 EmailReportHelper.SendConnectionFailureReport(this._connection, uaEx.Message, this.Parent, log);
 
-                this.LastResult = ResultCode.ConnectionError;
+                this.LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {

@@ -59,13 +59,13 @@ namespace Quaberia.CRM.webCRM
                     }
                     else
                     {
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     this.Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", Consts.Connector));
-                    this.LastResult = ResultCode.InvalidObject;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
@@ -73,7 +73,7 @@ namespace Quaberia.CRM.webCRM
                 log.Error(ex);
                 // Only connection failures trigger the email report; other errors are just logged.
                 EmailReportHelper.SendConnectionFailureReport(ex, this.Parent, log);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {

@@ -56,9 +56,9 @@ namespace Quaberia.CRM.webCRM
         public webCRMImportBase(string rootName, string defaultSuccessFile, string defaultFailFile) : base()
         {
             m_rootName = rootName;
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.String, defaultSuccessFile);
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.String, defaultFailFile);
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, defaultSuccessFile);
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, defaultFailFile);
             this.PreventReprocessing = true;
         }
 
@@ -168,7 +168,7 @@ namespace Quaberia.CRM.webCRM
             }
             else
             {
-                this.LastResult = ResultCode.NoRecords;
+                this.LastResult = ResultCode.SuccessNoData;
             }
 
             return this.SuccessFile.ToTaskReturnFile();
@@ -222,7 +222,7 @@ namespace Quaberia.CRM.webCRM
                     if (int.TryParse(RunTime.Truth.GetInternalId(record, record.ExternalId), out id))
                     {
                         record.Id = id;
-                        Parent.Log.Debug(string.Format("{0} id found in truth: {1}", typeof(R).Name, record.Id), LogLevelEnum.Debug);
+                        Parent.Log.Debug(string.Format("{0} id found in truth: {1}", typeof(R).Name, record.Id), LogLevelEnum.Task);
                     }
                 }
                 else if (!string.IsNullOrEmpty(record.LookupField))
@@ -252,7 +252,7 @@ namespace Quaberia.CRM.webCRM
                                 // Single quotes are doubled so the value stays inside the string
                                 // literal, e.g. O'Neil becomes 'O''Neil'.
                                 var query = "SELECT " + tableName + "Id FROM " + tableName + " WHERE " + tableName + fieldName + " = '" + lookupValue.Replace("'", "''") + "'";
-                                Parent.Log.Debug("Looking up " + typeof(R).Name + ": " + query, LogLevelEnum.Debug);
+                                Parent.Log.Debug("Looking up " + typeof(R).Name + ": " + query, LogLevelEnum.Task);
                                 // Asks for up to 2 rows, which is just enough to tell a single
                                 // match from an ambiguous one.
                                 var matches = QueryApi.QueriesGet<R>(1, 2, query);
@@ -262,7 +262,7 @@ namespace Quaberia.CRM.webCRM
                                     if (!record.ExactMatch || (record.ExactMatch && matches.Count == 1))
                                     {
                                         record.Id = matches[0].Id;
-                                        Parent.Log.Debug(string.Format("Match found: {0}", record.Id), LogLevelEnum.Debug);
+                                        Parent.Log.Debug(string.Format("Match found: {0}", record.Id), LogLevelEnum.Task);
                                         // The match is stored with no workflow id, so the next
                                         // truth-store lookup for this ExternalId can resolve it
                                         // without a query.
@@ -270,13 +270,13 @@ namespace Quaberia.CRM.webCRM
                                     }
                                     else
                                     {
-                                        Parent.Log.Debug("Multiple matches found, skipping record", LogLevelEnum.Debug);
+                                        Parent.Log.Debug("Multiple matches found, skipping record", LogLevelEnum.Task);
                                         record.Errors.Add("Lookup failed, multiple matches returned and ExactMatch is enabled: " + fieldName + " = " + lookupValue);
                                     }
                                 }
                                 else
                                 {
-                                    Parent.Log.Debug("No match found", LogLevelEnum.Debug);
+                                    Parent.Log.Debug("No match found", LogLevelEnum.Task);
                                 }
                             }
                         }

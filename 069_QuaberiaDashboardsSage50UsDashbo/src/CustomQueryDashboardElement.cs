@@ -41,7 +41,7 @@ namespace Quaberia.Dashboards.Sage50Us.DashboardElements
         {
             // Starts as a string object so the editor has a typed value to fill in before any
             // query is entered.
-            CustomQuery = new QuaberiaObject(QuaberiaObjectType.String);
+            CustomQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Quaberia.Dashboards.Sage50Us.DashboardElements
         /// </summary>
         public override ResultCode CalculateValue(Task parentTask, ILog log, bool taskDebugLoggingEnabled)
         {
-            var resultCode = ResultCode.Unprocessed;
+            var resultCode = ResultCode.Unknown;
 
             using (var connection = new OdbcConnection(Connection.ConnectionString))
             {
@@ -40,7 +40,7 @@ namespace Quaberia.Dashboards.Sage50Us.DashboardElements
                 // Queries runs once per call, so every query in the list shares the same "now".
                 foreach (string queryString in Queries)
                 {
-                    log.Debug(string.Format("Running query for the '{0}' element: {1}", Title, queryString), LogLevelEnum.Extensive);
+                    log.Debug(string.Format("Running query for the '{0}' element: {1}", Title, queryString), LogLevelEnum.Task);
 
                     var queryCommand = connection.CreateCommand();
                     queryCommand.CommandText = queryString;
@@ -54,7 +54,7 @@ namespace Quaberia.Dashboards.Sage50Us.DashboardElements
                 // query.
                 ProcessResult(results);
 
-                resultCode = ResultCode.ProcessedSuccessfully;
+                resultCode = ResultCode.Success;
             }
 
             return resultCode;

@@ -56,11 +56,11 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
             // dashboard.
             soql.Parent = parentTask.Parent;
             soql.ConnectionPointer = new ConnectionPointer<SalesforceOAuthConnection>(this.Connection);
-            soql.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, filePath);
+            soql.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, filePath);
             soql.Query = this.Query;
             soql.DebugLoggingEnabled = taskDebugLoggingEnabled;
 
-            log.Debug(string.Format("Running query for the '{0}' element: {1}", this.Title, this.Query), LogLevelEnum.Debug);
+            log.Debug(string.Format("Running query for the '{0}' element: {1}", this.Title, this.Query), LogLevelEnum.Task);
 
             soql.Run(new NullProgress(), log, new QuaberiaObject());
 
@@ -100,7 +100,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
             }
             finally
             {
-                File.Delete(filePath);
+                System.IO.File.Delete(filePath);
             }
 
             return result;

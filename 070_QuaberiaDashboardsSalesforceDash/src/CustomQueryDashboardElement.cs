@@ -34,7 +34,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 
 		public CustomQueryDashboardElement()
 		{
-            this.CustomQuery = new QuaberiaObject(QuaberiaObjectType.Text);
+            this.CustomQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		#endregion

@@ -2,7 +2,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using Quaberia.Dashboards.Core.Attributes;
 using Quaberia.Dashboards.Core.Helpers;
-using Quaberia.Dashboards.Core.Strategy;
 
 namespace Quaberia.Dashboards.Salesforce.DashboardElements
 {

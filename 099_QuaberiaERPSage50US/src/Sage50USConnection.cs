@@ -75,7 +75,7 @@ namespace Quaberia.ERP.Sage50US
     /// the Sage 50 US data.
     /// </remarks>
     [XmlIgnore]
-    public object Company { get; private set; }
+    public Company Company { get; private set; }
 
     /// <summary>
     /// True if the connection is open
@@ -130,7 +130,7 @@ namespace Quaberia.ERP.Sage50US
       }
     }
 
-    public DatabaseTypeEnum DbType => DatabaseTypeEnum.ODBC;
+    public DatabaseTypeEnum DbType => DatabaseTypeEnum.Odbc;
 
     /// <summary>
     /// The COM object

@@ -30,7 +30,7 @@ namespace System.Data.Entity.Design.PluralizationServices
 
     /// <summary>
     /// Works on the last word of a phrase ("sales order" becomes "sales orders") and keeps the
-    /// case of its first letter.
+    /// case of the letters it keeps ("SalesOrder" becomes "SalesOrders").
     /// </summary>
     internal class EnglishPluralizationService : PluralizationService
     {
@@ -99,7 +99,11 @@ namespace System.Data.Entity.Design.PluralizationServices
         {
             var start = phrase.LastIndexOf(' ') + 1;
             var last = phrase.Substring(start);
-            var changed = change(last.ToLowerInvariant());
+            var lower = last.ToLowerInvariant();
+            var changed = change(lower);
+            var kept = 0;
+            while (kept < lower.Length && kept < changed.Length && lower[kept] == changed[kept]) kept++;
+            changed = last.Substring(0, kept) + changed.Substring(kept);
             if (last.Length > 0 && char.IsUpper(last[0])) changed = char.ToUpperInvariant(changed[0]) + changed.Substring(1);
             return phrase.Substring(0, start) + changed;
         }

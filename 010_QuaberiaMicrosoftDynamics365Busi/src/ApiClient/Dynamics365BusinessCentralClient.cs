@@ -10,7 +10,6 @@ using System.Threading;
 using Quaberia.Core;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Logging;
 using Quaberia.Core.Objects;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
 
@@ -150,11 +149,11 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient
             }
 
             // if we get rate limited retry after 20 seconds
-            if (response.StatusCode == HttpStatusCode.TooManyRequests)
+            if (response.StatusCode == (HttpStatusCode)429)
             {
                 // At most three retries, 20 seconds apart, so a throttled call can block for about
                 // a minute before its final status is used.
-                for (int x = 0; x < 3 && response.StatusCode == HttpStatusCode.TooManyRequests; x++)
+                for (int x = 0; x < 3 && response.StatusCode == (HttpStatusCode)429; x++)
                 {
                     if (RunTime.ActiveWorkflow != null)
                         RunTime.ActiveWorkflow.Log.Debug("The API request was throttled. Waiting 20 seconds and retrying.");

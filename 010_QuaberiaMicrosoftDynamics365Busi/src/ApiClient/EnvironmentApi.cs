@@ -16,6 +16,11 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient
         {
         }
 
+        public Environment Get(string id, ODataParameters parameters = null)
+        {
+            return ApiClient.Get<Environment>($"environments/v1.1/{id}", parameters);
+        }
+
         /// <summary>
         /// Get all environments
         /// </summary>

@@ -6,7 +6,6 @@ using System.Linq;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
@@ -51,7 +50,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                     //check truth table
                     if (!string.IsNullOrWhiteSpace(record.ExternalId))
                     {
-                        id = Truth.GetInternalId(record, record.ExternalId);
+                        id = Core.RunTime.Truth.GetInternalId(record, record.ExternalId);
                     }
 
                     if (string.IsNullOrEmpty(id))
@@ -76,7 +75,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                     }
                     else
                     {
-                        log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the Truth Table: " + id, LogLevelEnum.Debug);
+                        log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the Truth Table: " + id, LogLevelEnum.Task);
                     }
                 }
 
@@ -95,7 +94,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
             if (_idCache.ContainsKey(cacheKey))
             {
                 id = _idCache[cacheKey];
-                log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the lookup cache: " + id, LogLevelEnum.Debug);
+                log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the lookup cache: " + id, LogLevelEnum.Task);
             }
             else
             {
@@ -104,7 +103,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                 if (response.Values.Count == 1)
                 {
                     id = response.Values[0].Id;
-                    log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " on the " + parent.GetFriendlyIdentifier() + " by lookup where (" + filter + "): " + id, LogLevelEnum.Debug);
+                    log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " on the " + parent.GetFriendlyIdentifier() + " by lookup where (" + filter + "): " + id, LogLevelEnum.Task);
                     UpdateCache(cacheKey, response.Values[0]);
                 }
                 else if (response.Values.Count > 1)
@@ -113,7 +112,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                 }
                 else
                 {
-                    log.Debug("Could not find the Id for the " + record.GetFriendlyIdentifier() + " on the " + parent.GetFriendlyIdentifier() + " by lookup where (" + filter + ")", LogLevelEnum.Debug);
+                    log.Debug("Could not find the Id for the " + record.GetFriendlyIdentifier() + " on the " + parent.GetFriendlyIdentifier() + " by lookup where (" + filter + ")", LogLevelEnum.Task);
                     _idCache[cacheKey] = null;
                 }
             }
@@ -136,7 +135,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                     var record = _api.Get(parent.Id, id, p);
                     if (!string.IsNullOrEmpty(record?.ODataETag))
                     {
-                        UpdateCache(null, record);
+                        UpdateCache((Tuple<string, string>)null, record);
                         eTag = record.ODataETag;
                     }
                     else

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
 {
@@ -50,7 +49,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                     //check truth table
                     if (!string.IsNullOrWhiteSpace(record.ExternalId))
                     {
-                        id = Truth.GetInternalId(record, record.ExternalId);
+                        id = Core.RunTime.Truth.GetInternalId(record, record.ExternalId);
                     }
 
                     if (string.IsNullOrEmpty(id))
@@ -75,7 +74,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                     }
                     else
                     {
-                        log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the Truth Table: " + id, LogLevelEnum.Debug);
+                        log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the Truth Table: " + id, LogLevelEnum.Task);
                     }
                 }
 
@@ -92,7 +91,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
             if (_idCache.ContainsKey(filter))
             {
                 id = _idCache[filter];
-                log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the lookup cache: " + id, LogLevelEnum.Debug);
+                log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " in the lookup cache: " + id, LogLevelEnum.Task);
             }
             else
             {
@@ -101,7 +100,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                 if (response.Values.Count == 1)
                 {
                     id = response.Values[0].Id;
-                    log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " by lookup where (" + filter + "): " + id, LogLevelEnum.Debug);
+                    log.Debug("Found the Id for the " + record.GetFriendlyIdentifier() + " by lookup where (" + filter + "): " + id, LogLevelEnum.Task);
                     UpdateCache(filter, response.Values[0]);
                 }
                 else if (response.Values.Count > 1)
@@ -110,7 +109,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup
                 }
                 else
                 {
-                    log.Debug("Could not find the Id for the " + record.GetFriendlyIdentifier() + " by lookup where (" + filter + ")", LogLevelEnum.Debug);
+                    log.Debug("Could not find the Id for the " + record.GetFriendlyIdentifier() + " by lookup where (" + filter + ")", LogLevelEnum.Task);
                     _idCache[filter] = null;
                 }
             }

@@ -12,7 +12,7 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;
@@ -68,19 +68,19 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
                 else
                 {
                     log.Error($"No connection to Dynamics 365 Business Central has been selected in the task settings.");
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Quaberia.Core.Objects.ConnectionException ex)
             {
                 log.Error(ex);
                 Quaberia.Core.Helpers.EmailReportHelper.SendConnectionFailureReport(ex, this.Parent, log);
-                this.LastResult = ResultCode.ConnectionFail;
+                this.LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -16,7 +16,6 @@ using Quaberia.Core.Editors;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;
-using Quaberia.Core.RunTime;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
@@ -74,9 +73,9 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
         #region Constructors
         public BaseExportTask(string dataType)
         {
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"dynamics_365_business_central_export_{dataType}.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dynamics_365_business_central_export_{dataType}.xml");
             this.ExportSettings = new ExportSettings();
-            this.Filter = new QuaberiaObject(QuaberiaObjectType.Text);
+            this.Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.PageSize = 100;
         }
 
@@ -92,7 +91,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
             var parameters = this.GetRequestParameters();
             if (this.DebugLoggingEnabled)
-                log.Debug(parameters.ToString(), LogLevelEnum.Debug);
+                log.Debug(parameters.ToString(), LogLevelEnum.Task);
             _xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
             XmlWriterSettings settings = new XmlWriterSettings()
             {
@@ -110,7 +109,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
                 {
                     if (progress.Cancelled)
                         break;
-                    log.Debug($"Downloading page {page + 1} of results", LogLevelEnum.Debug);
+                    log.Debug($"Downloading page {page + 1} of results", LogLevelEnum.Task);
                     result = api.List(parameters);
                     this.ProcessRecords(result.Values);
                     page++;
@@ -126,7 +125,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
             if (!progress.Cancelled)
             {
-                this.LastResult = ResultCode.Successful;
+                this.LastResult = ResultCode.Success;
                 this.ExportSettings.DateTimeModified = _workingModifiedDate.ToLocalTime();
             }
             else
@@ -143,7 +142,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
                 Top = this.PageSize,
                 Filter = (string)this.Filter
             };
-            if (this.ExportSettings.ExportType == ExportTypeEnum.Modified)
+            if (this.ExportSettings.ExportType == Objects.ExportTypeEnum.Modified)
             {
                 // The Filter field given by the user is then combined with the modified date filter
                 // using an AND operator.
@@ -182,7 +181,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
                 if (!string.IsNullOrEmpty(record.Id))
                 {
                     // Set before serializing so the value is written into the output.
-                    record.ExternalId = Truth.GetExternalId(record, record.Id, Parent.Id);
+                    record.ExternalId = Core.RunTime.Truth.GetExternalId(record, record.Id, Parent.Id);
                 }
                 if (record.LastModifiedDateTime != null && record.LastModifiedDateTime > this._workingModifiedDate)
                 {

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Core.Extensions;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
@@ -58,9 +57,9 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
         /// </summary>
         public BaseImportTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousTaskOutput);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("dynamics_365_business_central_import_{0}_success.xml", dataType));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("dynamics_365_business_central_import_{0}_fail.xml", dataType));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("dynamics_365_business_central_import_{0}_success.xml", dataType));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("dynamics_365_business_central_import_{0}_fail.xml", dataType));
         }
 
         #endregion
@@ -71,7 +70,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
         {
             progress.Update(0);
 
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             TApi api = GetApi();
             TLookup lookup = GetLookup(api);
@@ -98,7 +97,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
                 // A null list returns before any end tags are written or any result is set,
                 // leaving the output as an empty file object.
-                List<TRecord> recordsToProcess = inputStream.Deserialize<List<TRecord>>(GetListRootElement(typeof(TRecord)));
+                List<TRecord> recordsToProcess = SerializeStreamHelper.Deserialize<List<TRecord>>(inputStream, GetListRootElement(typeof(TRecord)));
 
                 if (recordsToProcess == null)
                 {
@@ -208,7 +207,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
                 // Pass needs at least one record in the success file. A run where every record
                 // failed or was skipped as a duplicate ends as Fail.
-                LastResult = progress.Cancelled ? ResultCode.Cancelled : (OutCount > 0) ? ResultCode.Pass : ResultCode.Fail;
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : (OutCount > 0) ? ResultCode.Success : ResultCode.Fail;
 
                 output = SuccessFile.ToTaskReturnFile();
             }
@@ -247,7 +246,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
             if (!string.IsNullOrEmpty(record.Id))
             {
-                Parent.Log.Debug(@"Updating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Info);
+                Parent.Log.Debug(@"Updating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Task);
 
                 // An update needs an ETag for optimistic concurrency. It is fetched here only when
                 // the input did not supply one.
@@ -262,7 +261,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
             }
             else
             {
-                Parent.Log.Debug(@"Creating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Info);
+                Parent.Log.Debug(@"Creating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Task);
 
                 importedRecord = api.Create(record);
 
@@ -273,7 +272,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
             // the exports read.
             if (!string.IsNullOrEmpty(importedRecord.ExternalId))
             {
-                Truth.InsertRecord(importedRecord, importedRecord.Id, importedRecord.ExternalId, Parent.Id);
+                Core.RunTime.Truth.InsertRecord(importedRecord, importedRecord.Id, importedRecord.ExternalId, Parent.Id);
             }
 
             // Refreshing the cache lets later records in the same run find this record instead of
@@ -319,7 +318,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
                 if (!string.IsNullOrEmpty(record.Id))
                 {
-                    Parent.Log.Debug(@"Updating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Info);
+                    Parent.Log.Debug(@"Updating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Task);
 
                     if (string.IsNullOrEmpty(record.ODataETag))
                     {
@@ -330,14 +329,14 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
                 }
                 else
                 {
-                    Parent.Log.Debug(@"Creating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Info);
+                    Parent.Log.Debug(@"Creating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Task);
 
                     importedRecord = api.Create(parent.Id, record);
                 }
 
                 if (!string.IsNullOrEmpty(importedRecord.ExternalId))
                 {
-                    Truth.InsertRecord(importedRecord, importedRecord.Id, importedRecord.ExternalId, Parent.Id);
+                    Core.RunTime.Truth.InsertRecord(importedRecord, importedRecord.Id, importedRecord.ExternalId, Parent.Id);
                 }
 
                 lookup.UpdateCache(parent.Id, importedRecord);
@@ -389,7 +388,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
         {
             if (record != null)
             {
-                Parent.Log.Debug(@"Auto creating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Info);
+                Parent.Log.Debug(@"Auto creating the " + record.GetFriendlyIdentifier(), LogLevelEnum.Task);
 
                 T importedRecord = api.Create(record);
 
@@ -397,7 +396,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
                 if (!string.IsNullOrEmpty(importedRecord.ExternalId))
                 {
-                    Truth.InsertRecord(importedRecord, importedRecord.Id, importedRecord.ExternalId, Parent.Id);
+                    Core.RunTime.Truth.InsertRecord(importedRecord, importedRecord.Id, importedRecord.ExternalId, Parent.Id);
                 }
 
                 return importedRecord;
@@ -423,7 +422,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
         {
             if (!string.IsNullOrEmpty(record.ExternalId))
             {
-                if (Truth.RecordExistsWithExternalId(record, record.ExternalId, Parent.Id))
+                if (Core.RunTime.Truth.RecordExistsWithExternalId(record, record.ExternalId, Parent.Id))
                 {
                     LogError(record,
                         @"The " + record.GetType().GetFriendlyName() + @" with ExternalId '" + record.ExternalId + "' has already been processed.",

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
 

@@ -8,7 +8,6 @@ using Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.TypeConverters;
-using Quaberia.Microsoft.Dynamics365BusinessCentral.ValueConverters;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 {

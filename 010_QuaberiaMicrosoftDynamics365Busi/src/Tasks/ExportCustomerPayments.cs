@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;

@@ -4,7 +4,6 @@ using Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Model;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
-using Quaberia.Microsoft.Dynamics365BusinessCentral.ValueConverters;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 {

@@ -1,10 +1,6 @@
 using System.ComponentModel;
-using Quaberia.Common.Internals;
-using Quaberia.Communications.Common.Endpoint;
+using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Nodes;
-using Quaberia.Core.Nodes.Endpoint;
-using Quaberia.Core.Nodes.Process;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup;

@@ -1,15 +1,11 @@
 using System.ComponentModel;
-using Quaberia.Common.Internals;
-using Quaberia.Communications.Common.Endpoint;
+using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Nodes;
-using Quaberia.Core.Nodes.Endpoint;
-using Quaberia.Core.Nodes.Process;
-using Quaberia.Core.RunTime;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Interface;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
+using static Quaberia.Core.RunTime;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 {

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Quaberia.Common.Internals;
-using Quaberia.Communications.Common.Endpoint;
+using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Nodes;
-using Quaberia.Core.Nodes.Endpoint;
-using Quaberia.Core.Nodes.Process;
-using Quaberia.Microsoft.Dynamics365BusinessCentral.Attributes;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Lookup;
 
 namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks.Connectors.Base.Export;
 
 namespace Quaberia.SAAS.Shiptheory.Objects
 {

@@ -8,7 +8,6 @@ using Quaberia.Common.Serialization;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.SAAS.Shiptheory.Model;
 
 namespace Quaberia.SAAS.Shiptheory.Tasks
@@ -29,7 +28,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
 
         public BaseExportTask(string dataType)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"shiptheory_export_{dataType}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shiptheory_export_{dataType}.xml");
         }
 
         protected override QuaberiaObject RunShiptheoryInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -60,7 +59,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
             // element.
             if (progress.Cancelled)
             {
-                LastResult = ResultCode.TaskCancelled;
+                LastResult = ResultCode.Cancelled;
             }
             else
             {
@@ -86,7 +85,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
                 // Records with no InternalId are written without an ExternalId lookup.
                 if (!string.IsNullOrEmpty(record.InternalId))
                 {
-                    record.ExternalId = Truth.GetExternalId(record, record.InternalId, Parent.Id);
+                    record.ExternalId = Core.RunTime.Truth.GetExternalId(record, record.InternalId, Parent.Id);
                 }
 
                 _xmlSerializer.Serialize(_xmlWriter, record);

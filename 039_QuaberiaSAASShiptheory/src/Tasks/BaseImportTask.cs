@@ -8,7 +8,6 @@ using Quaberia.Common.Serialization;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.SAAS.Shiptheory.Model;
 
 namespace Quaberia.SAAS.Shiptheory.Tasks
@@ -42,15 +41,15 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
 
         public BaseImportTask(string dataType)
         {
-            InputFile   = new QuaberiaObject(QuaberiaObjectType.Filepath);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"shiptheory_import_{dataType}_success.xml");
-            FailFile    = new QuaberiaObject(QuaberiaObjectType.File, $"shiptheory_import_{dataType}_fail.xml");
+            InputFile   = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shiptheory_import_{dataType}_success.xml");
+            FailFile    = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shiptheory_import_{dataType}_fail.xml");
         }
 
         protected override QuaberiaObject RunShiptheoryInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var quaberiaObject = new QuaberiaObject(QuaberiaObjectType.File);
+            var quaberiaObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
             var xmlWriterSettings = new XmlWriterSettings()
             {
                 Indent = true,
@@ -125,7 +124,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
                         // without one PreventReprocessing cannot spot them again.
                         if (!string.IsNullOrEmpty(record.ExternalId))
                         {
-                            Truth.InsertRecord(record, record.InternalId, record.ExternalId, Parent.Id);
+                            Core.RunTime.Truth.InsertRecord(record, record.InternalId, record.ExternalId, Parent.Id);
                         }
                     }
                     else
@@ -143,7 +142,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
                 failWriter.WriteEndDocument();
 
                 // A run where every record failed counts as NoData rather than Success.
-                LastResult = progress.Cancelled ? ResultCode.TaskCancelled : OutCount > 0 ? ResultCode.Success : ResultCode.NoData;
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
 
                 quaberiaObject = SuccessFile.ToTaskReturnFile();
             }
@@ -159,7 +158,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
         protected bool IsDuplicate(TRecord record)
         {
             if (!string.IsNullOrEmpty(record.ExternalId) &&
-                Truth.RecordExistsWithExternalId(record, record.ExternalId, Parent.Id))
+                Core.RunTime.Truth.RecordExistsWithExternalId(record, record.ExternalId, Parent.Id))
             {
                 LogError(record, $"The {record.GetType().GetFriendlyName()} with ExternalId '{record.ExternalId}' has already been processed.", "Prevent Reprocessing");
                 return true;

@@ -50,14 +50,14 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
                 if (Connection == null)
                 {
                     log.Error("No connection to Shiptheory has been selected in the task settings.");
-                    LastResult = ResultCode.TaskFailed;
+                    LastResult = ResultCode.Fail;
                     return quaberiaObject;
                 }
 
                 var connected = Connection.Connect(PersistentConnectionService.Instance, Parent.Log);
                 if (!connected)
                 {
-                    LastResult = ResultCode.ConnectionFailed;
+                    LastResult = ResultCode.Fail;
                     return quaberiaObject;
                 }
 
@@ -76,12 +76,12 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
             {
                 log.Error(ex);
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.ConnectionFailed;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.TaskFailed;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

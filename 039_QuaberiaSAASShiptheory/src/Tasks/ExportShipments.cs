@@ -67,8 +67,8 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
             PageSize = 100;
 
             ShipmentStatus = null;
-            Channel = new QuaberiaObject(QuaberiaObjectType.Text);
-            Carrier = new QuaberiaObject(QuaberiaObjectType.Text);
+            Channel = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Carrier = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override void RunExport()
@@ -91,7 +91,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
                 for (int i = 0; i < daysToQuery; i++)
                 {
                     var currentDateFilter = newFilterDate.Date.AddDays(i);
-                    Parent.Log.Debug($"Getting shipments for {currentDateFilter.ToShortDateString()}", Core.Objects.LogLevelEnum.Normal);
+                    Parent.Log.Debug($"Getting shipments for {currentDateFilter.ToShortDateString()}", Core.Objects.LogLevelEnum.Task);
 
                     GetRecords(newFilterDate, currentDateFilter, !trackProgress);
 

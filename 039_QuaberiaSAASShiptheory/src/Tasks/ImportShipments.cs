@@ -5,7 +5,6 @@ using RestSharp;
 
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks.Connectors.Base.Import;
 using Quaberia.SAAS.Shiptheory.Model;
 
 namespace Quaberia.SAAS.Shiptheory.Tasks

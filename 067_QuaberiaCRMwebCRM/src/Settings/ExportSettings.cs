@@ -4,6 +4,7 @@ using System.ComponentModel;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Converters;
 using Quaberia.Database.SqlBuilder.Objects;
+using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
 
 namespace Quaberia.CRM.webCRM.Settings
@@ -95,8 +96,8 @@ namespace Quaberia.CRM.webCRM.Settings
         public ExportMainPersonSettings()
         {
             ExportMainPerson = true;
-            FilterField = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String, "CheckMark7");
-            FilterValue = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String, "true");
+            FilterField = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue, "CheckMark7");
+            FilterValue = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue, "true");
         }
 
         /// <summary>

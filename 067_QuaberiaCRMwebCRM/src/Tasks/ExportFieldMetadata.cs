@@ -26,7 +26,7 @@ namespace Quaberia.CRM.webCRM.Tasks
         public ExportFieldMetadata() : base()
         {
             Name = Consts.Task.ExportFieldMetadata;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.String, Consts.Default.ExportFieldMetadataOutputFile);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, Consts.Default.ExportFieldMetadataOutputFile);
         }
 
         protected override QuaberiaObject RunwebCRMInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -34,13 +34,12 @@ namespace Quaberia.CRM.webCRM.Tasks
             progress.Update(0);
             var api = new FieldMetadataApi(Client);
             List<FieldMetadata> results = api.FieldsMetadataGet();    
+            this.InCount = this.OutCount = results.Count;
             using (var outputStream = OutputFile.OpenWrite("Output File", false, null, true))
             {
                 SerializeStreamHelper.Serialize(outputStream, results, "FieldMetadata");
             }
 
-            // OutCount is not set anywhere in this task, so the result is NoRecords unless it is
-            // set elsewhere.
             if (progress.Cancelled)
             {
                 this.LastResult = ResultCode.Cancelled;
@@ -51,7 +50,7 @@ namespace Quaberia.CRM.webCRM.Tasks
             }
             else
             {
-                this.LastResult = ResultCode.NoRecords;
+                this.LastResult = ResultCode.SuccessNoData;
             }
 
             return this.OutputFile.ToTaskReturnFile();

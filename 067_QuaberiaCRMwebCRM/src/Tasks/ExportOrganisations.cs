@@ -2,6 +2,7 @@ using Quaberia.CRM.webCRM.Model;
 using Quaberia.Core.Attributes;
 using System.ComponentModel;
 using Quaberia.CRM.webCRM.Settings;
+using Quaberia.Core.Objects;
 
 namespace Quaberia.CRM.webCRM.Tasks
 {
@@ -43,7 +44,7 @@ namespace Quaberia.CRM.webCRM.Tasks
                     // unchanged.
                     var query = string.Format("SELECT * FROM Person WHERE PersonOrganisationId = {0} AND {1} = '{2}'", 
                         t.Id, filterField, filterValue.Replace("'", "''"));
-                    Parent.Log.Debug("Looking up main person with query: " + query, LogLevelEnum.Debug);
+                    Parent.Log.Debug("Looking up main person with query: " + query, LogLevelEnum.Task);
                     // Page 1, size 1: with several matches, only the first one returned is used.
                     var persons = QueryApi.QueriesGet<Person>(1, 1, query);
                     if (persons != null && persons.Count > 0)

@@ -61,13 +61,13 @@ namespace Quaberia.CRM.webCRM.Tasks
             if (record.Id != 0)
             {
                 OrganisationApi.OrganisationsByIdPut((int)record.Id, record);
-                Parent.Log.Debug(string.Format("Organisation updated: {0}", record.Id.Value), LogLevelEnum.Medium);
+                Parent.Log.Debug(string.Format("Organisation updated: {0}", record.Id.Value), LogLevelEnum.Task);
                 ret = true;
             }
             else
             {
                 OrganisationApi.OrganisationsPost(record);
-                Parent.Log.Debug(string.Format("Organisation created: {0}", record.Id.Value), LogLevelEnum.Medium);
+                Parent.Log.Debug(string.Format("Organisation created: {0}", record.Id.Value), LogLevelEnum.Task);
                 ret = true;
             }
 

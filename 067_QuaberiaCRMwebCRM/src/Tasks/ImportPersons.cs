@@ -98,7 +98,7 @@ namespace Quaberia.CRM.webCRM.Tasks
             if(record.Id != 0)
             {
                 PersonApi.PersonsByIdPut((int)record.Id, record);
-                Parent.Log.Debug(string.Format("Person updated: {0}", record.Id.Value), LogLevelEnum.Medium);
+                Parent.Log.Debug(string.Format("Person updated: {0}", record.Id.Value), LogLevelEnum.Task);
                 ret = true;
             }
             else
@@ -106,7 +106,7 @@ namespace Quaberia.CRM.webCRM.Tasks
                 PersonApi.PersonsPost(record);
                 // The Id logged here is whatever the record holds after the post; this is 0 unless
                 // PersonsPost writes the new Id back into the record.
-                Parent.Log.Debug(string.Format("Person created: {0}", record.Id.Value), LogLevelEnum.Medium);
+                Parent.Log.Debug(string.Format("Person created: {0}", record.Id.Value), LogLevelEnum.Task);
                 ret = true;
             }
             

@@ -43,7 +43,7 @@ namespace Quaberia.CRM.webCRM.Tasks
             if (record.Id != 0)
             {
                 DeliveryApi.DeliveriesByIdPut(record.Id.Value, record);
-                Parent.Log.Debug(string.Format("Delivery updated: {0}", record.Id.Value), Core.Objects.LogLevelEnum.Debug);
+                Parent.Log.Debug(string.Format("Delivery updated: {0}", record.Id.Value), Core.Objects.LogLevelEnum.Task);
 
                 // Success rests on the PUT returning without an exception; API errors reach the
                 // ApiException handler in the base class.

@@ -71,7 +71,7 @@ namespace Quaberia.CRM.webCRM.Tasks
             m_rootName = rootName;
             m_tableName = tableName;
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, defaultOutputFile);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFile);
             PageSize = 25;
             ExportSettings = new ExportSettings();
         } 
@@ -87,7 +87,7 @@ namespace Quaberia.CRM.webCRM.Tasks
         override protected QuaberiaObject RunwebCRMInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject retVal = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject retVal = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
@@ -173,11 +173,11 @@ namespace Quaberia.CRM.webCRM.Tasks
 
                 if (OutCount > 0)
                 {
-                    LastResult = ResultCode.DirtyOperation;
+                    LastResult = ResultCode.SuccessData;
                 }
                 else
                 {
-                    LastResult = ResultCode.CleanOperation;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
 

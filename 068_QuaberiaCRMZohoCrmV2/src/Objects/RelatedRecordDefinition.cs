@@ -21,8 +21,8 @@ namespace Quaberia.CRM.ZohoCrmV2.Objects
 		/// </summary>
 		public RelatedRecordDefinition() : base()
 		{
-			Path = new QuaberiaObject(QuaberiaObjectType.String);
-			ModuleName = new QuaberiaObject(QuaberiaObjectType.String, "contacts");
+			Path = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+			ModuleName = new QuaberiaObject(QuaberiaObjectType.StaticValue, "contacts");
 		}
 
 		/// <summary>

@@ -60,19 +60,19 @@ namespace Quaberia.CRM.ZohoCrmV2.Tasks
 				else
 				{
 					log.Error("No connection to Zoho CRM has been selected in the task settings.");
-					this.LastResult = ResultCode.Error;
+					this.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (ConnectionException cEx)
 			{
 				log.Error(cEx);
 				EmailReportHelper.SendConnectionFailureReport(cEx, this.Parent, log);
-				this.LastResult = ResultCode.ConnectionFailure;
+				this.LastResult = ResultCode.Fail;
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 			finally
 			{

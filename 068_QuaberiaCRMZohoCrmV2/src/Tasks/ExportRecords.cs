@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Xml;
 using System.Drawing.Design;
 using Quaberia.CRM.ZohoCrmV2.Client;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using System.Xml.Serialization;
 using Quaberia.CRM.ZohoCrmV2.Objects;
 using System.Linq;
@@ -69,12 +69,12 @@ namespace Quaberia.CRM.ZohoCrmV2.Tasks
 		{
 			this.Name = "Export Records";
 
-			this.ModuleName = new QuaberiaObject(QuaberiaObjectSourceType.Constant, "contacts");
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectSourceType.File, "zoho_export_records.xml");
+			this.ModuleName = new QuaberiaObject(QuaberiaObjectType.StaticValue, "contacts");
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "zoho_export_records.xml");
 			this.ExportAll = false;
 			this.ExportFrom = DateTime.Today;
 			this.ExportSubformRecords = false;
-			this.Filter = new QuaberiaObject(QuaberiaObjectSourceType.Constant);
+			this.Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			this.PageSize = 200;
 			this.RelatedRecords = new List<RelatedRecordDefinition>();
 		}
@@ -222,7 +222,7 @@ namespace Quaberia.CRM.ZohoCrmV2.Tasks
 
 			if (id != null)
 			{
-				externalId = Truth.GetExternalId(this.GetTruthType(workingModuleName), id.ToString(), this.Parent.Id);
+				externalId = RunTime.Truth.GetExternalId(this.GetTruthType(workingModuleName), id.ToString(), this.Parent.Id);
 
 				if (ExportSubformRecords)
 				{

@@ -65,9 +65,9 @@ namespace Quaberia.CRM.ZohoCrmV2.Tasks
         public ImportRecords() : base()
         {
             Name = "Import Records";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.Text, "zoho_import_records_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.Text, "zoho_import_records_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "zoho_import_records_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "zoho_import_records_fail.xml");
             PageSize = 100;
             TriggerWorkflows = true;
             TriggerApprovals = true;
@@ -83,7 +83,7 @@ namespace Quaberia.CRM.ZohoCrmV2.Tasks
         /// <returns>Content for the next task.</returns>
         protected override QuaberiaObject RunZohoCrmInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.Text);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             RecordsApi client = new RecordsApi(Client);
 
             // CloseOutput hands the file streams to the writers; CheckCharacters off lets record
@@ -107,14 +107,14 @@ namespace Quaberia.CRM.ZohoCrmV2.Tasks
                 ZohoRecordList records = SerializeStreamHelper.Deserialize<ZohoRecordList>(stream);
                 if (records == null)
                 {
-                    LastResult = ResultCode.SettingsError;
+                    LastResult = ResultCode.Fail;
                     return result;
                 }
 
                 if (string.IsNullOrEmpty(records.Module))
                 {
                     log.Error("The module name must be provided in the input file");
-                    LastResult = ResultCode.SettingsError;
+                    LastResult = ResultCode.Fail;
                     return result;
                 }
 

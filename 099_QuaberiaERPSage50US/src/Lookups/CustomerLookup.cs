@@ -17,6 +17,8 @@ namespace Quaberia.ERP.Sage50US.Lookups
     /// </summary>
     class CustomerLookup : EntityLookup<Sage.Peachtree.API.Customer, CustomerLookupResult, Sage.Peachtree.API.Customer>
     {
+        internal const string TypeStringPlural = "customers";
+
         public CustomerLookup(Sage.Peachtree.API.Company company) : base(company)
         {
         }

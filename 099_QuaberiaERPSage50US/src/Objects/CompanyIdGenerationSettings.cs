@@ -64,7 +64,7 @@ namespace Quaberia.ERP.Sage50US.Objects
                 // already exists.
                 if (_quaberiaObjectMask == null)
                 {
-                    _quaberiaObjectMask = new QuaberiaObject(QuaberiaObjectType.Text, Mask);
+                    _quaberiaObjectMask = new QuaberiaObject(QuaberiaObjectType.StaticValue, Mask);
                 }
                 return _quaberiaObjectMask;
             }

@@ -1,4 +1,5 @@
 using System;
+using Sage.Peachtree.API;
 
 namespace Quaberia.ERP.Sage50US.Objects
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Quaberia.Core.Configuration;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Properties;
 using Quaberia.ERP.Sage50US.Helpers;

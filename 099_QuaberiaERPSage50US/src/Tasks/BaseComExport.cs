@@ -28,7 +28,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // That setter runs before the derived constructor body.
             Filters = new List<ComExportFilter<F>>();
             // The output is created as a File object so the designer treats it as a file setting.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
     using Interop.PeachwServer;
 
-    using Quaberia.Core.RunTime;
     using Quaberia.Core.Objects;
     using Quaberia.ERP.Sage50US.Helpers;
     using Quaberia.Core.Interfaces;
@@ -119,9 +118,9 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                     // A Full export writes every record. The other export types
                                     // ask Truth whether the record changed, and the flag passed to
                                     // Truth is true only for Incremental.
-                                    if (ExportType == ExportTypeEnum.Full || Truth.HasChanged(record, record.Key, ExportType == ExportTypeEnum.Incremental, Parent.Id))
+                                    if (ExportType == ExportTypeEnum.All || Core.RunTime.Truth.HasChanged(record, record.Key, ExportType == ExportTypeEnum.New, Parent.Id))
                                     {
-                                        record.ExternalId = Truth.GetExternalId(record, record.Key, Parent.Id);
+                                        record.ExternalId = Core.RunTime.Truth.GetExternalId(record, record.Key, Parent.Id);
                                         outputSerializer.Serialize(outputXml, record);
                                         OutCount++;
                                     }
@@ -147,11 +146,11 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
             if (!progress.Cancelled)
             {
-                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoRecords;
+                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             }
             else
             {
-                task.LastResult = LastResult = ResultCode.TaskCanceled;
+                task.LastResult = LastResult = ResultCode.Cancelled;
             }
 
             progress.Complete();

@@ -39,9 +39,9 @@ namespace Quaberia.ERP.Sage50US.Tasks
         {
             // The input defaults to a physical file, while the success and fail outputs default to
             // in-memory objects.
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.InMemory);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.InMemory);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
         #endregion
     }

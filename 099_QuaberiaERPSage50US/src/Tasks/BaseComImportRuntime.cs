@@ -10,7 +10,6 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
     using Interop.PeachwServer;
 
-    using Quaberia.Core.RunTime;
     using Quaberia.Core.Objects;
     using Quaberia.ERP.Sage50US.Helpers;
     using Quaberia.Core.Interfaces;
@@ -136,7 +135,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                                         // case, so its form matches the keys Truth holds for
                                                         // the record.
                                                         inRecord.Key = guids[0].Trim(new[] { '{', '}' }).ToLower();
-                                                        Truth.InsertRecord(inRecord, inRecord.Key, inRecord.ExternalId, Parent.Id);
+                                                        Core.RunTime.Truth.InsertRecord(inRecord, inRecord.Key, inRecord.ExternalId, Parent.Id);
                                                         outputSerializer.Serialize(outputXml, inRecord);
                                                         OutCount++;
                                                     }
@@ -195,16 +194,16 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 {
                     // Success means at least one input record was present, even if every one of
                     // them failed.
-                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoRecords;
+                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                 }
                 else
                 {
-                    LastResult = ResultCode.TaskCanceled;
+                    LastResult = ResultCode.Cancelled;
                 }
             }
             else
             {
-                LastResult = ResultCode.ConnectionFailed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

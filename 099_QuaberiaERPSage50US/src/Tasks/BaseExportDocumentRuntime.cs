@@ -9,7 +9,6 @@ namespace Quaberia.ERP.Sage50US.Tasks
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
-    using Quaberia.ERP.Sage50US.Common;
     using Quaberia.ERP.Sage50US.Extensions;
     using Quaberia.ERP.Sage50US.Lookups;
     using Quaberia.ERP.Sage50US.Objects;
@@ -126,7 +125,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
         protected override FilterExpression GetFilters()
         {
-            if (ExportType == ExportTypeEnum.New || ExportType == ExportTypeEnum.Incremental)
+            if (ExportType == ExportTypeEnum.New || ExportType == ExportTypeEnum.Modified)
             {
                 // The comparison is greater-or-equal, so documents saved exactly at the stored
                 // watermark are exported again on the next run.

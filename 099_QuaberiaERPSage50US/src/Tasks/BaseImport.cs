@@ -23,9 +23,9 @@ namespace Quaberia.ERP.Sage50US.Tasks
         /// </summary>
         public BaseImport()
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileIn);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
     }
 }

@@ -323,13 +323,13 @@ namespace Quaberia.ERP.Sage50US.Tasks
             }
         }
 
-        private void SetNumbers(Quaberia.ERP.Sage50US.Objects.Contact quaberiaContact, PhoneNumberCollection phoneNumberCollection)
+        private void SetNumbers(Quaberia.ERP.Sage50US.Objects.Contact quaberiaContact, Sage.Peachtree.API.PhoneNumberCollection phoneNumberCollection)
         {
             if (quaberiaContact != null)
             {
-                this.SetNumber(PhoneNumberKind.Office, quaberiaContact.Telephone1, phoneNumberCollection);
-                this.SetNumber(PhoneNumberKind.Alternate, quaberiaContact.Telephone2, phoneNumberCollection);
-                this.SetNumber(PhoneNumberKind.Fax, quaberiaContact.Fax, phoneNumberCollection);
+                this.SetNumber(Sage.Peachtree.API.PhoneNumberKind.Office, quaberiaContact.Telephone1, phoneNumberCollection);
+                this.SetNumber(Sage.Peachtree.API.PhoneNumberKind.Alternate, quaberiaContact.Telephone2, phoneNumberCollection);
+                this.SetNumber(Sage.Peachtree.API.PhoneNumberKind.Fax, quaberiaContact.Fax, phoneNumberCollection);
             }
         }
 
@@ -337,7 +337,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
         /// Only updates a number kind that already exists in the collection; a missing kind is
         /// never added, and a null value changes nothing.
         /// </summary>
-        private void SetNumber(PhoneNumberKind kind, string value, PhoneNumberCollection phoneNumberCollection)
+        private void SetNumber(Sage.Peachtree.API.PhoneNumberKind kind, string value, Sage.Peachtree.API.PhoneNumberCollection phoneNumberCollection)
         {
             if (value != null)
             {

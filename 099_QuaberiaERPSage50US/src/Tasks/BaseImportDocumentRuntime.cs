@@ -1,8 +1,8 @@
+using System;
 using System.IO;
 
 using Quaberia.Core.Objects;
 using Quaberia.Core.Exceptions;
-using Quaberia.Core.RunTime;
 using Quaberia.Core.Extensions;
 
 using Interop.PeachwServer;
@@ -176,7 +176,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
         {
             // Only records that carry an external ID are checked for duplicates; records without
             // one always pass this check.
-            if (this.PreventDuplicates && !string.IsNullOrEmpty(record?.ExternalId) && Truth.RecordExistsWithExternalId(record, record.ExternalId, this.Parent.Id))
+            if (this.PreventDuplicates && !string.IsNullOrEmpty(record?.ExternalId) && Core.RunTime.Truth.RecordExistsWithExternalId(record, record.ExternalId, this.Parent.Id))
             {
                 this.LogImportError(record, new Quaberia.ERP.Sage50US.Objects.ImportMessage { Field = "ExternalId", Message = "Duplicate record."});
 
@@ -235,7 +235,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 import.ImportAndReturnGUIDs(out string[] importedReference);
                 if (importedReference.Length > 0)
                 {
-                    this.Parent.Log.Debug($"Auto created the '{line.InventoryItemReference}' item in Sage 50 US", LogLevelEnum.Info);
+                    this.Parent.Log.Debug($"Auto created the '{line.InventoryItemReference}' item in Sage 50 US", LogLevelEnum.Task);
 
                     return EntityReference.Create<InventoryItem>(importedReference[0].ParseComGuidString());
                 }

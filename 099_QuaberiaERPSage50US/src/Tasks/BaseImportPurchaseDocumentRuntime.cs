@@ -59,7 +59,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // an item was found.
             if (string.IsNullOrEmpty(line.AccountReference) && this.UseItemGlAccount && inventoryItem != null)
             {
-                InventoryTypeEnum classification = inventoryItem.Classification;
+                InventoryTypeEnum classification = (InventoryTypeEnum)inventoryItem.Classification;
                 EntityReference<Sage.Peachtree.API.Account> accountRef = null;
 
                 // The account is read through the concrete item type; any classification not

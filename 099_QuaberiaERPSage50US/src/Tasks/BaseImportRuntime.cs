@@ -157,7 +157,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                     quaberiaRecord,
                                     new ImportMessage
                                     {
-                                        Type = problem.Severity,
+                                        Type = (ImportMessageTypeEnum)problem.Severity,
                                         Field = problem.PropertyName,
                                         Message = problem.Message
                                     });
@@ -203,7 +203,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 // zero input gives Empty.
                 if (!progress.Cancelled)
                 {
-                    LastResult = InCount > 0 ? ResultCode.Successful : ResultCode.Empty;
+                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                 }
                 else
                 {
@@ -212,7 +212,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             }
             else
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             // Called on every path, including a failed connect, so the progress display always

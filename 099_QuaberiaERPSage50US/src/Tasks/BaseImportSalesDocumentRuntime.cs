@@ -138,7 +138,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // found. A value already in the file always wins.
             if (string.IsNullOrEmpty(line.AccountReference) && UseItemGlAccount && inventoryItemLookup.HasValue)
             {
-                var type = inventoryItemLookup.Value.Classification;
+                var type = (InventoryTypeEnum)inventoryItemLookup.Value.Classification;
 
                 EntityReference<Sage.Peachtree.API.Account> accountRef = null;
 

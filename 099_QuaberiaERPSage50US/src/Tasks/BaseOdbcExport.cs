@@ -43,8 +43,8 @@ namespace Quaberia.ERP.Sage50US.Tasks
         /// </summary>
         public BaseOdbcExport()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ExportType = ExportTypeEnum.ModifiedRecords;
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ExportType = ExportTypeEnum.Modified;
             Filters = new List<QuaberiaDB.Objects.Where>();
         }
     }

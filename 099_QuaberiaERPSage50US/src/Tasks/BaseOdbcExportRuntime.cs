@@ -177,7 +177,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             {
                 // InCount has skipped records taken off, so an export where every record is
                 // unchanged ends as Empty.
-                LastResult = InCount > 0 ? ResultCode.Successful : ResultCode.Empty;
+                LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             }
             else
             {
@@ -214,8 +214,8 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 // AllRecords bypasses the truth table. Otherwise HasChanged is asked about new
                 // records only when ExportType is NewRecords, and about changed records in other
                 // modes.
-                if (ExportType == ExportTypeEnum.AllRecords ||
-                    RunTime.Truth.HasChanged(record, record.Key, ExportType == ExportTypeEnum.NewRecords, Parent.Id))
+                if (ExportType == ExportTypeEnum.All ||
+                    RunTime.Truth.HasChanged(record, record.Key, ExportType == ExportTypeEnum.New, Parent.Id))
                 {
                     record.ExternalId = RunTime.Truth.GetExternalId(record, record.Key, Parent.Id);
                     xmlSerializer.Serialize(xmlWriter, record);

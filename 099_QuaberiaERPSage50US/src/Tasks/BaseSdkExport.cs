@@ -35,8 +35,8 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
         public BaseSdkExport()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ExportType = ExportTypeEnum.ModifiedRecords;
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ExportType = ExportTypeEnum.Modified;
             Filters = new FieldFilterList();
         }
     }

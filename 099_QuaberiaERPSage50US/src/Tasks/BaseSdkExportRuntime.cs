@@ -8,7 +8,6 @@ using Quaberia.Core.Connections;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50US.Extensions;
 using Quaberia.ERP.Sage50US.Lookups;
 using Quaberia.ERP.Sage50US.Objects;
@@ -66,9 +65,9 @@ namespace Quaberia.ERP.Sage50US.Tasks
                         {
                             // Full mode writes every record; the other modes write only records
                             // HasChanged reports as changed for this workflow.
-                            if (ExportType == ExportTypeEnum.Full || quaberiaObject.HasChanged(quaberiaObject.Key, ExportType == ExportTypeEnum.WriteBack, Parent.Id))
+                            if (ExportType == ExportTypeEnum.All || Core.RunTime.Truth.HasChanged(quaberiaObject, quaberiaObject.Key, ExportType == ExportTypeEnum.New, Parent.Id))
                             {
-                                quaberiaObject.ExternalId = quaberiaObject.GetExternalId(quaberiaObject.Key, Parent.Id);
+                                quaberiaObject.ExternalId = Core.RunTime.Truth.GetExternalId(quaberiaObject, quaberiaObject.Key, Parent.Id);
                                 quaberiaWriter.Serialize(xmlWriter, quaberiaObject);
                                 OutCount++;
                             }
@@ -92,11 +91,11 @@ namespace Quaberia.ERP.Sage50US.Tasks
             if (!progress.Cancelled)
             {
                 // Zero records sent out gives NoAction instead of Success.
-                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoAction;
+                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             }
             else
             {
-                task.LastResult = LastResult = ResultCode.UserCancelled;
+                task.LastResult = LastResult = ResultCode.Cancelled;
             }
 
             progress.Complete();

@@ -12,6 +12,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
     /// <summary>
     /// Base for Sage 50 US task settings; holds the connection chosen in the designer.
     /// </summary>
+    [SystemAttribute("Accounting", "Sage 50 US", "v2018.0")]
     [Serializable]
     public abstract class BaseTask : Quaberia.Core.Task, Core.Interfaces.ILicense
     {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using Quaberia.Core.Connections;
-using Quaberia.Core.Execution;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50US.Lookups;
@@ -83,7 +82,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 }
                 else
                 {
-                    LastResult = ResultCode.ConfigurationError;
+                    LastResult = ResultCode.Fail;
                 }
 
                 // Counts are copied back only on this path; after an exception the task keeps its
@@ -98,7 +97,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 log.Error(ex);
                 this.ErrorCount++;
                 // This result is set only on the runtime, not on the task.
-                LastResult = ResultCode.InternalProcessingError;
+                LastResult = ResultCode.Fail;
             }
 
             return returnObject;

@@ -39,7 +39,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // quantity queries see the same point in time. It is local time in the same text
             // format the SQL date comparisons use.
             WorkingInventoryDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            CustomFields = ((Company)Connection.Company).Defaults.Inventory.CustomFieldDefinitions;
+            CustomFields = Connection.Company.Defaults.Inventory.CustomFieldDefinitions;
 
             var rtnVal = base.RunSageInternal(task, progress, log, input);
 
@@ -95,7 +95,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // Join to Vendor
             rtnVal.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "LineItem",
                 FromColumn = "VendorRecordNumber",
                 ToTable = "Vendors",
@@ -105,7 +105,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // Join to cogs Account
             rtnVal.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "LineItem",
                 FromColumn = "COGSAcctRecordNumber",
                 ToTable = "Chart",
@@ -116,7 +116,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // Join to Sales Account
             rtnVal.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "LineItem",
                 FromColumn = "SaleAcctRecordNumber",
                 ToTable = "Chart",
@@ -127,7 +127,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // Join to Inventory Account
             rtnVal.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "LineItem",
                 FromColumn = "InvAcctRecordNumber",
                 ToTable = "Chart",
@@ -138,7 +138,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // Join to Buyer
             rtnVal.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Left,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "LineItem",
                 FromColumn = "EmpRecordNumber",
                 ToTable = "Employee",
@@ -147,7 +147,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
             // In Changes mode, only items saved strictly after the last successful watermark are
             // read. An item saved at exactly that instant is not picked up again.
-            if (ExportType == ExportTypeEnum.Changes)
+            if (ExportType == ExportTypeEnum.Modified)
             {
                 var whereGroup = new WhereClause();
                 whereGroup.Where.Add(new Where
@@ -183,7 +183,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 Note = row.GetString("Note"),
                 SalePrice = Math.Round(row.GetDecimal("PriceLevel1Amount"), 2),
                 IsInactive = row.GetBool("ItemIsInactive"),
-                IsTaxable = ((Company)Connection.Company).Defaults.Receivables.SalesTaxTypeDefinitions.FirstOrDefault(t => t.Number == row.GetInt("TaxFlag") + 1)?.Taxable,
+                IsTaxable = Connection.Company.Defaults.Receivables.SalesTaxTypeDefinitions.FirstOrDefault(t => t.Number == row.GetInt("TaxFlag") + 1)?.Taxable,
                 SalesTaxType = row.GetInt("TaxFlag") + 1,
                 CustomFields = GetCustomFields(CustomFields, row),
                 DescriptionForSales = row.GetString("SalesDescription"),

@@ -1,5 +1,6 @@
 using System;
 using Quaberia.Core.Attributes;
+using static Quaberia.Core.Consts;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50US.Extensions;

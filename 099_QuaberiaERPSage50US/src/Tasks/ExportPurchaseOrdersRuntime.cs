@@ -2,7 +2,6 @@ using Sage.Peachtree.API;
 using System;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.ERP.Sage50US.Enums;
 using Quaberia.ERP.Sage50US.Extensions;
 using Quaberia.ERP.Sage50US.Objects;
 

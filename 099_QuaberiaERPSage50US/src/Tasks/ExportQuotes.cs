@@ -3,7 +3,6 @@ using System;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.ERP.Sage50US.Enums;
 using Quaberia.ERP.Sage50US.Extensions;
 
 #nullable enable

@@ -2,10 +2,7 @@ using System;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.ERP.Sage50US.Connection;
-using Quaberia.ERP.Sage50US.Enums;
 using Quaberia.ERP.Sage50US.Objects;
-using Quaberia.ERP.Sage50US.Runtime;
 using System.ComponentModel;
 
 namespace Quaberia.ERP.Sage50US.Tasks

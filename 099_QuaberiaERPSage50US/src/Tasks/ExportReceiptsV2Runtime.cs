@@ -77,7 +77,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             query.Tables.Add("JrnlHdr");
             query.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 FromTable = "JrnlHdr",
                 FromColumn = "CustVendId",
                 ToTable = "Customers",
@@ -85,7 +85,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             });
             query.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 FromTable = "JrnlHdr",
                 FromColumn = "GLAcntNumber",
                 ToTable = "Chart",
@@ -93,7 +93,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             });
             query.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 FromTable = "JrnlHdr",
                 FromColumn = "EmpRecordNumber",
                 ToTable = "Employee",
@@ -107,7 +107,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             whereClause.Where.Add(new Where()
             {
                 FieldName = "JrnlHdr.JournalEx",
-                Comparison = ComparisonEnum.EqualTo,
+                Comparison = ComparisonEnum.Equals,
                 LiteralValue = true,
                 Value = (short)3,
             });
@@ -115,7 +115,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             whereClause.Where.Add(new Where()
             {
                 FieldName = "JrnlHdr.PayCustOrRecVend",
-                Comparison = ComparisonEnum.EqualTo,
+                Comparison = ComparisonEnum.Equals,
                 LiteralValue = true,
                 Value = (short)0,
             });

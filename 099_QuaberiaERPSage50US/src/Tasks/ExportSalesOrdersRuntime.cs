@@ -2,7 +2,6 @@ using System;
 
 using Quaberia.Core.Attributes;
 
-using Sage.PeachtreeSDKProvider;
 using Sage.Peachtree.API;
 using Sage.Peachtree.API.Collections.Generic;
 

@@ -1,12 +1,9 @@
 using System;
 
-using Quaberia.Core.API;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 
-using Sage.PeachtreeSDKProvider;
 using Sage.Peachtree.API;
 using Sage.Peachtree.API.Collections.Generic;
 

@@ -5,7 +5,6 @@ using Quaberia.ERP.Sage50US.Lookups;
 using Quaberia.ERP.Sage50US.Objects;
 
 using Peachw = Sage.Peachtree.API;
-using SageSDK = Sage.PeachtreeSDKProvider;
 
 namespace Quaberia.ERP.Sage50US.Tasks
 {

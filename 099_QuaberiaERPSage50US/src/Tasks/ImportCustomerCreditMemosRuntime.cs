@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Misc;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50US.Extensions;
 using Quaberia.ERP.Sage50US.Lookups;

@@ -6,8 +6,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
-using Quaberia.Core.Validation;
 using Quaberia.ERP.Sage50US;
 using Quaberia.ERP.Sage50US.Objects;
 using Quaberia.ERP.Sage50US.Extensions;
@@ -57,7 +55,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             if (record.CustomerReference == null)
             {
                 // search for one with this account external key...
-                var currentInternalId = Truth.GetInternalId(new Quaberia.ERP.Sage50US.Objects.Customer(), record.AccountExternalId, Parent.Id);
+                var currentInternalId = RunTime.Truth.GetInternalId(new Quaberia.ERP.Sage50US.Objects.Customer(), record.AccountExternalId, Parent.Id);
 
                 if (currentInternalId != null)
                 {
@@ -231,7 +229,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                 // this customer at the top of ProcessRecord.
                                 record.Customer.Key = newCustomer.Key.Guid.ToString();
 
-                                Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
+                                RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
                             }
                             catch (Sage.Peachtree.API.Exceptions.ValidationException ex)
                             {
@@ -250,7 +248,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                         {
                             LogImportError(record.Customer, new ImportMessage()
                             {
-                                Type = problem.Severity,
+                                Type = (ImportMessageTypeEnum)problem.Severity,
                                 Field = problem.PropertyName,
                                 Message = problem.Message
                             });

@@ -5,7 +5,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Validation;
 using Quaberia.ERP.Sage50US;
 using Quaberia.ERP.Sage50US.Objects;
 

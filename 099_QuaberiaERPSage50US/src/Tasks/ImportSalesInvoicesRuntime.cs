@@ -5,8 +5,6 @@ using Sage.Peachtree.API;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
-using Quaberia.Core.Wrappers;
 using Quaberia.ERP.Sage50US.Extensions;
 using Quaberia.ERP.Sage50US.Lookups;
 using Quaberia.ERP.Sage50US.Objects;
@@ -292,7 +290,7 @@ namespace Quaberia.ERP.Sage50US.Tasks {
             if (record.CustomerReference == null) {
                 // Without a customer ID, the external account ID is mapped to an internal key
                 // saved by an earlier import for this task.
-                string projectId = Truth.GetInternalId(new Customer(), record.AccountExternalId, Parent.Id);
+                string projectId = RunTime.Truth.GetInternalId(new Customer(), record.AccountExternalId, Parent.Id);
                 if (projectId != null) {
                     result = m_CustomerLookup.FromKey(projectId);
                 }
@@ -427,7 +425,7 @@ namespace Quaberia.ERP.Sage50US.Tasks {
                                 record.Customer.Key = customer.Key.Guid.ToString();
                                 // Stores the new customer's key with its external ID so a later
                                 // import can find it through Truth.GetInternalId.
-                                Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
+                                RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
                             }
                             catch (Sage.Peachtree.API.Exceptions.ValidationException ex) {
                                 validationException = ex;
@@ -438,9 +436,9 @@ namespace Quaberia.ERP.Sage50US.Tasks {
                         validationException = ex;
                     }
                     if (validationException != null) {
-                        foreach (ValidationProblem problem in validationException.ProblemList) {
+                        foreach (var problem in validationException.ProblemList) {
                             LogImportError(record.Customer, new ImportMessage {
-                                Type = problem.Severity,
+                                Type = (ImportMessageTypeEnum)problem.Severity,
                                 Field = problem.PropertyName,
                                 Message = problem.Message,
                             });

@@ -1,9 +1,7 @@
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Constants;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50US.Objects;
-using Quaberia.ERP.Sage50US.Parameters;
 
 namespace Quaberia.ERP.Sage50US.Tasks {
     /// <summary>

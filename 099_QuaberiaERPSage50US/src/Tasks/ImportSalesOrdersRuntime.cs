@@ -1,23 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.ERP.Sage50US.Connections;
 using Quaberia.ERP.Sage50US.Extensions;
 using Quaberia.ERP.Sage50US.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
-using Quaberia.Core.Files;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50US.Lookups;
-using Quaberia.Core.RunTime;
-using Sage =  Sage.Peachtree.API;
 using Sage.Peachtree.API.Exceptions;
 
 namespace Quaberia.ERP.Sage50US.Tasks
 {
-	public class ImportSalesOrdersRuntime : BaseImportSalesDocumentRuntime<SalesOrder, Sage.SalesOrder>
+	public class ImportSalesOrdersRuntime : BaseImportSalesDocumentRuntime<SalesOrder, Sage.Peachtree.API.SalesOrder>
 	{
 		~ImportSalesOrdersRuntime()
 		{
@@ -34,11 +29,11 @@ namespace Quaberia.ERP.Sage50US.Tasks
 			return success;
 		}
 
-		public override Sage.SalesOrder ProcessRecord(SalesOrder record)
+		public override Sage.Peachtree.API.SalesOrder ProcessRecord(SalesOrder record)
 		{
 			// Existing orders are loaded and updated in place; IsAdded is true only for a new
 			// order, and most defaults below are applied only in that case.
-			Sage.SalesOrder sageDocument = this.m_SalesOrderLookup.CreateOrUpdate(record);
+			Sage.Peachtree.API.SalesOrder sageDocument = this.m_SalesOrderLookup.CreateOrUpdate(record);
 
 			#region Customer
 
@@ -49,7 +44,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 				CustomerLookupResult customerResult = this.MatchOrCreateCustomer(record);
 				if (customerResult.HasValue)
 				{
-					Sage.Customer sageCustomer = customerResult.Value;
+					Sage.Peachtree.API.Customer sageCustomer = customerResult.Value;
 					sageDocument.CustomerReference = customerResult.Reference;
 					if (record.ShipToAddress == null)
 					{
@@ -186,8 +181,8 @@ namespace Quaberia.ERP.Sage50US.Tasks
 			{
 				// The lines are copied to a list before the loop because removing lines while
 				// enumerating the document's own collection would change it during the loop.
-				List<Sage.SalesOrderLine> sageLines = sageDocument.SalesOrderLines.ToList<Sage.SalesOrderLine>();
-				foreach (Sage.SalesOrderLine sageLine in sageLines)
+				List<Sage.Peachtree.API.SalesOrderLine> sageLines = sageDocument.SalesOrderLines.ToList<Sage.Peachtree.API.SalesOrderLine>();
+				foreach (Sage.Peachtree.API.SalesOrderLine sageLine in sageLines)
 				{
 					sageDocument.RemoveLine(sageLine);
 				}
@@ -277,7 +272,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 			CustomerLookupResult customerLookup = new CustomerLookupResult();
 			if (record.CustomerReference == null)
 			{
-				string customerKey = Truth.GetInternalId(new Customer(), record.AccountExternalId, this.Parent.Id);
+				string customerKey = Core.RunTime.Truth.GetInternalId(new Customer(), record.AccountExternalId, this.Parent.Id);
 				if (customerKey != null)
 				{
 					customerLookup = this.m_CustomerLookup.FromKey(customerKey);
@@ -358,7 +353,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 					if (string.IsNullOrEmpty(record.Customer.Name) && record.ShipToAddress != null)
 						record.Customer.Name = record.ShipToAddress.Name;
 
-					Sage.Customer sageCustomer = this.Connection.Company.Factories.CustomerFactory.Create();
+					Sage.Peachtree.API.Customer sageCustomer = this.Connection.Company.Factories.CustomerFactory.Create();
 					
 					// AccountReference
 					if (sageCustomer.IsAdded)
@@ -404,7 +399,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 						        // The new customer's key is stored against its external ID, so
 						        // later orders for the same account find it by key and no second
 						        // customer is created.
-						        Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, this.Parent.Id);
+						        Core.RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, this.Parent.Id);
 						        customerLookup = this.m_CustomerLookup.FromKey(record.Customer.Key);
 					        }
 					        catch (ValidationException exception)
@@ -421,7 +416,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 					{
 						foreach (ValidationProblem validationProblem in validationError.ProblemList)
 						{
-							this.LogImportError(record.Customer, new ImportMessage { Type = validationProblem.Severity, Field = validationProblem.PropertyName, Message = validationProblem.Message });
+							this.LogImportError(record.Customer, new ImportMessage { Type = (ImportMessageTypeEnum)validationProblem.Severity, Field = validationProblem.PropertyName, Message = validationProblem.Message });
 						}
 					}
 				}
@@ -429,7 +424,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 			return customerLookup;
 		}
 
-		private void ProcessLine(Sage.SalesOrder salesOrder, SalesOrderLine salesOrderLine)
+		private void ProcessLine(Sage.Peachtree.API.SalesOrder salesOrder, SalesOrderLine salesOrderLine)
 		{
 			bool hasInventoryItem = (salesOrderLine.InventoryItemReference != null);
 			InventoryItemLookupResult inventoryItemResult = (hasInventoryItem ? this.m_InventoryItemLookup.FromField("ID", salesOrderLine.InventoryItemReference) : null);
@@ -439,7 +434,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 			if (hasInventoryItem && !inventoryItemResult.HasValue && this.AutoCreateInventoryItems ||
 				!(hasInventoryItem && !inventoryItemResult.HasValue))
 			{
-				Sage.SalesOrderLine sageLine = salesOrder.AddLine();
+				Sage.Peachtree.API.SalesOrderLine sageLine = salesOrder.AddLine();
 				if (salesOrderLine.Quantity.HasValue)
 				{
 					sageLine.Quantity = salesOrderLine.Quantity.Value;
@@ -465,7 +460,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 				{
 					// With no description supplied, the line takes the description stored on the
 					// inventory item.
-					Sage.EntityReference<Sage.InventoryItem> inventoryItemRef = Sage.EntityReference.Create<Sage.InventoryItem>(inventoryItemResult.EntityReference.Guid);
+					Sage.Peachtree.API.EntityReference<Sage.Peachtree.API.InventoryItem> inventoryItemRef = Sage.Peachtree.API.EntityReference.Create<Sage.Peachtree.API.InventoryItem>(inventoryItemResult.EntityReference.Guid);
 					sageLine.Description = this.Connection.Company.Factories.InventoryItemFactory.Load(inventoryItemRef).Description;
 				}
 				if (salesOrderLine.AccountReference != null)
@@ -516,7 +511,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 		/// Runs before validation. An order still without a reference number takes the next sales
 		/// order number from the company, and that number is written back to the import record.
 		/// </summary>
-		public override void BeforeValidate(SalesOrder quaberiaRecord, Sage.SalesOrder sageRecord)
+		public override void BeforeValidate(SalesOrder quaberiaRecord, Sage.Peachtree.API.SalesOrder sageRecord)
 		{
 			if (string.IsNullOrEmpty(sageRecord.ReferenceNumber))
 			{

@@ -1,8 +1,5 @@
-using Quaberia.ERP.Sage50US.Connections;
 using Quaberia.ERP.Sage50US.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
-using Quaberia.Core.Files;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -10,7 +7,6 @@ using Sage = Sage.Peachtree.API;
 using Quaberia.ERP.Sage50US.Extensions;
 using Sage.Peachtree.API.Exceptions;
 using Quaberia.ERP.Sage50US.Lookups;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.ERP.Sage50US.Tasks
 {

@@ -1,4 +1,3 @@
-using Sage.Peachtree.API;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Extensions
@@ -9,7 +8,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Extensions
         /// Copies the contact's name and address fields into a new NameAndAddress. contact.Address
         /// must not be null.
         /// </summary>
-        internal static NameAndAddress GetNameAndAddress(this Contact contact)
+        internal static NameAndAddress GetNameAndAddress(this Sage.Peachtree.API.Contact contact)
         {
             
             return new NameAndAddress()

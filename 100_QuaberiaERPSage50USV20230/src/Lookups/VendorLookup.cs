@@ -60,6 +60,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
                     {
                         // The new vendor is returned without its Key being cleared.
                         sageVendor = ((VendorFactory)this.Factory).Create();
+                        if (!string.IsNullOrEmpty(vendor.Id))
+                        {
+                            sageVendor.ID = vendor.Id.Length > 20 ? vendor.Id.Substring(0, 20) : vendor.Id;
+                        }
                     }
                 }
             }

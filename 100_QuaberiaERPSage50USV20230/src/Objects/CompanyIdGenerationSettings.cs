@@ -50,7 +50,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects
                 // this is set.
                 if (_quaberiaObjectMask == null)
                 {
-                    _quaberiaObjectMask = new QuaberiaObject(QuaberiaObjectType.Text, Mask);
+                    _quaberiaObjectMask = new QuaberiaObject(QuaberiaObjectType.StaticValue, Mask);
                 }
                 return _quaberiaObjectMask;
             }

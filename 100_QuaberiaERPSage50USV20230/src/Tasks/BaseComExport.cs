@@ -36,7 +36,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             // Filters is abstract, so this assignment runs the derived setter before the derived
             // constructor body.
             this.Filters = new List<ComObjects.ComExportFilter<F>>();
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
     }
 }

@@ -9,11 +9,11 @@ using System.Xml.Serialization;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50USV2023_0.Helpers;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects.COM;
 using Sage.Peachtree.API;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -74,8 +74,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 exporter.SetIncludeHeadersFlag (1);
                 // Replace mode lets the same export.xml in the task data directory be reused on
                 // every run.
-                exporter.SetFileExistsOption (peachwExpFileExistsOpt.peachwExpFileExistsOptReplace);
-                exporter.SetFileType (PeachwIEFileType.peachwIEFileTypeXML);
+                exporter.SetFileExistsOption (peachwExpFileExistsOpt.PeachwExp_OverwriteExisting);
+                exporter.SetFileType (PeachwIEFileType.PeachwIE_TextFile);
                 exporter.SetFilename (filename);
 
                 // ValueFrom and ValueTo are cast to string, so a filter value of any other type
@@ -115,9 +115,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                             // record changed, and the flag is true only for Modified. Records that
                             // are skipped are taken back out of InCount, so InCount ends up as the
                             // number of records written.
-                            if (ExportType == ExportTypeEnum.Full || Truth.HasChanged (result, result.Key, ExportType == ExportTypeEnum.Modified, Parent.Id))
+                            if (ExportType == ExportTypeEnum.All || Core.RunTime.Truth.HasChanged (result, result.Key, ExportType == ExportTypeEnum.Modified, Parent.Id))
                             {
-                                result.ExternalId = Truth.GetExternalId (result, result.Key, Parent.Id);
+                                result.ExternalId = Core.RunTime.Truth.GetExternalId (result, result.Key, Parent.Id);
                                 serializer.Serialize (writer, result);
                                 OutCount++;
                             }
@@ -135,7 +135,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             // Success needs at least one counted record. An export in which nothing changed ends
             // as NoAction.
             if (!progress.Cancelled)
-                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoAction;
+                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             else
                 task.LastResult = LastResult = ResultCode.Cancelled;
 
@@ -172,17 +172,17 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             switch (filter)
             {
                 case FilterOperationEnum.All:
-                    return PeachwIEFilterOperation.peachwIEFltrAll;
+                    return PeachwIEFilterOperation.PeachwIE_All;
                 case FilterOperationEnum.Mask:
-                    return PeachwIEFilterOperation.peachwIEFltrMask;
+                    return PeachwIEFilterOperation.PeachwIE_Mask;
                 case FilterOperationEnum.NotEqualTo:
-                    return PeachwIEFilterOperation.peachwIEFltrNotEqualTo;
+                    return PeachwIEFilterOperation.PeachwIE_NotEqualTo;
                 case FilterOperationEnum.NumOperations:
-                    return PeachwIEFilterOperation.peachwIEFltrNumOperations;
+                    return PeachwIEFilterOperation.PeachwIE_LastOperationType;
                 case FilterOperationEnum.Range:
-                    return PeachwIEFilterOperation.peachwIEFltrRange;
+                    return PeachwIEFilterOperation.PeachwIE_Range;
                 default:
-                    return PeachwIEFilterOperation.peachwIEFltrEqualTo;
+                    return PeachwIEFilterOperation.PeachwIE_Equal;
             }
         }
 

@@ -26,9 +26,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         public BaseComImport ()
         {
             // Input has to be an existing file. Success and fail are created as new output files.
-            InputFile = new QuaberiaObject (QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject (QuaberiaObjectType.NewFile);
-            FailFile = new QuaberiaObject (QuaberiaObjectType.NewFile);
+            InputFile = new QuaberiaObject (QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject (QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject (QuaberiaObjectType.FileValue);
         }
     }
 }

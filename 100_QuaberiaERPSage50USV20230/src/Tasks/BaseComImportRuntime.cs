@@ -12,7 +12,6 @@ using Quaberia.ERP.Sage50USV2023_0.Helpers;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects.COM;
 using Sage.Peachtree.API;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -115,7 +114,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
                                     importer.SetFileIncludesHeadersFlag (1);
                                     importer.SetFilename (fullFilename);
-                                    importer.SetFileType (PeachwIEFileType.peachwIEFileTypeXML);
+                                    importer.SetFileType (PeachwIEFileType.PeachwIE_TextFile);
                                     importer.ImportAndReturnGUIDs (out string[] guids);
 
                                     if (guids.Length > 0)
@@ -124,7 +123,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                         // case and without braces, before it is stored in Truth.
                                         // For example {AB-12} becomes ab-12.
                                         record.Key = guids[0].Trim ('{', '}').ToLower ();
-                                        Truth.InsertRecord (record, record.Key, record.ExternalId, Parent.Id);
+                                        Core.RunTime.Truth.InsertRecord (record, record.Key, record.ExternalId, Parent.Id);
                                         serializer.Serialize (successWriter, record);
                                         OutCount++;
                                     }
@@ -185,12 +184,12 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 result = SuccessFile.ToTaskReturnFile ();
 
                 if (!progress.Cancelled)
-                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoAction;
+                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                 else
                     LastResult = ResultCode.Cancelled;
             }
             else
-                LastResult = ResultCode.UnableToLoadSettings;
+                LastResult = ResultCode.Fail;
 
             progress.Complete ();
 

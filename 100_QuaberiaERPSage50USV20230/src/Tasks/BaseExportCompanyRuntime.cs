@@ -9,6 +9,7 @@ using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Address = Quaberia.ERP.Sage50USV2023_0.Objects.Address;
 using Contact = Quaberia.ERP.Sage50USV2023_0.Objects.Contact;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -103,8 +104,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 Telephone2 = contact.PhoneNumbers[1].Number,
                 Fax = contact.PhoneNumbers[2].Number,
                 Email = contact.Email,
-                Gender = contact.Gender,
-                NameToUseOnForms = contact.NameToUseOnForms,
+                Gender = (Objects.GenderEnum)contact.Gender,
+                NameToUseOnForms = (Objects.NameToUseOnFormsEnum)contact.NameToUseOnForms,
                 Address = new Address
                 {
                     Address1 = contact.Address.Address1,

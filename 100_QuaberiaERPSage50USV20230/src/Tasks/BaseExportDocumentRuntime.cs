@@ -9,6 +9,7 @@ using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Address = Quaberia.ERP.Sage50USV2023_0.Objects.Address;
 using NameAndAddress = Quaberia.ERP.Sage50USV2023_0.Objects.NameAndAddress;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

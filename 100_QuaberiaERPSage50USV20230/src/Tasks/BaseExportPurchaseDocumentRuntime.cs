@@ -1,11 +1,8 @@
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
-    using Quaberia.Core.EXCEL;
-    using Quaberia.Core.RunTime;
     using Quaberia.ERP.Sage50USV2023_0.Extensions;
     using Quaberia.ERP.Sage50USV2023_0.Lookups;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
-    using Quaberia.Trace;
 
     using Sage.Peachtree.API;
 

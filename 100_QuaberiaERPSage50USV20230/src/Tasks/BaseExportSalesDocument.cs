@@ -3,8 +3,6 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Objects;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
-    using Quaberia.Plugin;
-    using Quaberia.Trace;
 
     /// <summary>
     /// Marker base for sales document exports; it adds no members of its own.

@@ -3,12 +3,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Objects;
-    using Quaberia.Core.RunTime;
     using Quaberia.ERP.Sage50USV2023_0.Extensions;
     using Quaberia.ERP.Sage50USV2023_0.Helpers;
     using Quaberia.ERP.Sage50USV2023_0.Lookups;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
-    using Quaberia.Trace;
 
     using Sage.Peachtree.API;
 

@@ -3,13 +3,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     using System.ComponentModel;
     using System.IO;
 
-    using Quaberia.Core.EXCEL;
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Objects;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
-    using Quaberia.Plugin;
-    using Quaberia.Trace;
 
     using Interop.PeachwServer;
 
@@ -44,9 +41,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         {
             // The input is a single file, but success and fail outputs are directories, so the
             // object types differ on purpose.
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.Directory);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.Directory);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #endregion

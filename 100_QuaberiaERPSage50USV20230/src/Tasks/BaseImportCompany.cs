@@ -2,12 +2,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
     using System;
 
-    using Quaberia.Core.EXCEL;
     using Quaberia.ERP.Sage50USV2023_0.Extensions;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
     using Quaberia.ERP.Sage50USV2023_0.Objects.COM;
-    using Quaberia.Plugin;
-    using Quaberia.Trace;
     using System.ComponentModel;
 
     public abstract class BaseImportCompany : BaseImport

@@ -6,22 +6,22 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     using System.IO;
     using System.Text;
 
-    using Quaberia.Core.EXCEL;
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Extensions;
-    using Quaberia.Core.RunTime;
     using Quaberia.ERP.Sage50USV2023_0.Extensions;
     using Quaberia.ERP.Sage50USV2023_0.Helpers;
     using Quaberia.ERP.Sage50USV2023_0.Lookups;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
     using Quaberia.ERP.Sage50USV2023_0.Objects.COM;
-    using Quaberia.Trace;
 
     using Interop.PeachwServer;
 
     using Sage.Peachtree.API;
     using Sage.Peachtree.API.Collections.Generic;
     using StringExtensions = Quaberia.Core.Extensions.StringExtensions;
+    using PhoneNumberCollection = Sage.Peachtree.API.PhoneNumberCollection;
+    using PhoneNumberKind = Sage.Peachtree.API.PhoneNumberKind;
+    using PhoneNumber = Sage.Peachtree.API.PhoneNumber;
 
     /// <summary>
     /// Base for customer and vendor imports: loads the lookups, matches contacts, merges payment
@@ -127,7 +127,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                             string sageValue = String.Empty;
                             string quaberiaValue = String.Empty;
 
-                            if (fieldToMatch == MatchContactsEnum.CompanyOrPersonName)
+                            if (fieldToMatch == MatchContactsEnum.CompanyName)
                             {
                                 sageValue = tempContact.CompanyName;
                                 quaberiaValue = quaberiaContact.CompanyName;
@@ -251,14 +251,14 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                     sageContact.Email = quaberiaContact.Email;
                 }
 
-                if(quaberiaContact.Gender != null && quaberiaContact.Gender != sageContact.Gender)
+                if(quaberiaContact.Gender != null && (Sage.Peachtree.API.GenderEnum)quaberiaContact.Gender != sageContact.Gender)
                 {
-                    sageContact.Gender = quaberiaContact.Gender.Value;
+                    sageContact.Gender = (Sage.Peachtree.API.GenderEnum)quaberiaContact.Gender.Value;
                 }
 
-                if(quaberiaContact.NameToUseOnForms != null && quaberiaContact.NameToUseOnForms != sageContact.NameToUseOnForms)
+                if(quaberiaContact.NameToUseOnForms != null && (Sage.Peachtree.API.NameToUseOnFormsEnum)quaberiaContact.NameToUseOnForms != sageContact.NameToUseOnForms)
                 {
-                    sageContact.NameToUseOnForms = quaberiaContact.NameToUseOnForms.Value;
+                    sageContact.NameToUseOnForms = (Sage.Peachtree.API.NameToUseOnFormsEnum)quaberiaContact.NameToUseOnForms.Value;
                 }
 
                 if(quaberiaContact.Address != null)
@@ -396,7 +396,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
                 if(quaberiaTerms.PaymentTimeFrame == null)
                 {
-                    quaberiaTerms.PaymentTimeFrame = sageTerms.PaymentTimeFrame;
+                    quaberiaTerms.PaymentTimeFrame = (Objects.PaymentTimeFrameEnum)sageTerms.PaymentTimeFrame;
                 }
 
                 if(quaberiaTerms.UseDiscounts == null)
@@ -404,7 +404,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                     quaberiaTerms.UseDiscounts = sageTerms.UseDiscounts;
                 }
 
-                return ((Sage.Peachtree.API.Company)Connection.Company).Factories.PaymentTermsFactory.Create(quaberiaTerms.PaymentTimeFrame.Value, (int)quaberiaTerms.DueDays, (bool)quaberiaTerms.UseDiscounts, (int)quaberiaTerms.DiscountDays, (decimal)quaberiaTerms.DiscountPercent, (decimal)quaberiaTerms.CreditLimit, (bool)quaberiaTerms.ChargeInterest);
+                return ((Sage.Peachtree.API.Company)Connection.Company).Factories.PaymentTermsFactory.Create((Sage.Peachtree.API.PaymentTimeFrameEnum)quaberiaTerms.PaymentTimeFrame.Value, (int)quaberiaTerms.DueDays, (bool)quaberiaTerms.UseDiscounts, (int)quaberiaTerms.DiscountDays, (decimal)quaberiaTerms.DiscountPercent, (decimal)quaberiaTerms.CreditLimit, (bool)quaberiaTerms.ChargeInterest);
             }
 
             return sageTerms;

@@ -2,13 +2,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
     using System.ComponentModel;
 
-    using Quaberia.Core.EXCEL;
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Objects;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
-    using Quaberia.Plugin;
-    using Quaberia.Trace;
 
     using Interop.PeachwServer;
 

@@ -3,8 +3,6 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     using System;
     using System.IO;
 
-    using Quaberia.Core.RunTime;
-    using Quaberia.Core.EXCEL;
     using Quaberia.Core.Exceptions;
     using Quaberia.Core.Extensions;
     using Quaberia.ERP.Sage50USV2023_0.Extensions;
@@ -12,7 +10,6 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     using Quaberia.ERP.Sage50USV2023_0.Lookups;
     using Quaberia.ERP.Sage50USV2023_0.Objects;
     using Quaberia.ERP.Sage50USV2023_0.Objects.COM;
-    using Quaberia.Trace;
 
     using Interop.PeachwServer;
 
@@ -154,7 +151,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             {
                 // Records without an external ID are never treated as duplicates. The check is
                 // scoped to this task's parent ID.
-                if (!string.IsNullOrEmpty(record?.ExternalId) && Truth.RecordExistsWithExternalId(record, record.ExternalId, Parent.Id))
+                if (!string.IsNullOrEmpty(record?.ExternalId) && Core.RunTime.Truth.RecordExistsWithExternalId(record, record.ExternalId, Parent.Id))
                 {
                     LogImportError(record, new ImportMessage() { Field = "ExternalId", Message = "Duplicate record." });
                     return false;
@@ -194,7 +191,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 }
 
                 // Get the import object
-                var importer = (Import)Connection.ComApp.CreateImporter(PeachwIEObj.peachwObjInventoryItem);
+                var importer = (Import)Connection.ComApp.CreateImporter(PeachwIEObj.peIEObjItems);
                 // This fixed file name is reused on every call, so the files are cleared in
                 // finally even when the import fails.
                 var filePath = Path.Combine(this.TaskDataDirectory, "item.xml");
@@ -211,7 +208,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 // Set file attributes
                 importer.SetFileIncludesHeadersFlag(1);
                 importer.SetFilename(filePath);
-                importer.SetFileType(PeachwIEFileType.peachwFileTypeXML);
+                importer.SetFileType(PeachwIEFileType.PeachwIE_TextFile);
 
                 // Import the file
                 importer.ImportAndReturnGUIDs(out string[] guids);
@@ -219,7 +216,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 // An empty GUID array is treated as a failed creation and throws.
                 if (guids.Length > 0)
                 {
-                    this.Parent.Log.Debug($"Auto created the '{line.InventoryItemReference}' item in Sage 50 US", Quaberia.Core.Objects.LogLevelEnum.Error);
+                    this.Parent.Log.Debug($"Auto created the '{line.InventoryItemReference}' item in Sage 50 US", Quaberia.Core.Objects.LogLevelEnum.Task);
 
                     return Sage.Peachtree.API.EntityReference.Create<Sage.Peachtree.API.InventoryItem>(ComHelper.ParseComGuidString(guids[0]));
                 }

@@ -53,7 +53,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
                 // Item classifications not listed here, such as activity or charge items, leave
                 // the reference null and the line account untouched.
-                switch (inventoryItem.Classification)
+                switch ((InventoryTypeEnum)inventoryItem.Classification)
                 {
                     case InventoryTypeEnum.StockItem:
                         accountReference = ((StockItem)inventoryItem).COGSAccountReference;

@@ -44,9 +44,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
                 using (Stream input_stream = InputFile.OpenRead("Input File"))
                 {
-                    using (Stream success_stream = SuccessFile.OpenWrite("Success File", closeOnComplete: true))
+                    using (Stream success_stream = SuccessFile.OpenWrite("Success File"))
                     {
-                        using (Stream fail_stream = FailFile.OpenWrite("Fail File", closeOnComplete: true))
+                        using (Stream fail_stream = FailFile.OpenWrite("Fail File"))
                         {
                             using (XmlWriter success_writer = XmlWriter.Create(success_stream, xmlWriterSettings))
                             {
@@ -99,7 +99,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                                         // carry the new key.
                                                         record.Key = entity.Key.Guid.ToString();
 
-                                                        Truth.InsertRecord(record, record.Key, record.ExternalId, Parent.Id);
+                                                        Core.RunTime.Truth.InsertRecord(record, record.Key, record.ExternalId, Parent.Id);
 
                                                         sageSerializer.Serialize(success_writer, record);
 
@@ -124,7 +124,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                         {
                                             foreach (ValidationProblem p in valExc.ProblemList)
                                             {
-                                                LogImportError(record, new ImportMessage() { Type = p.Severity, Field = p.PropertyName, Message = p.Message });
+                                                LogImportError(record, new ImportMessage() { Type = (ImportMessageTypeEnum)p.Severity, Field = p.PropertyName, Message = p.Message });
                                             }
 
                                             sageSerializer.Serialize(fail_writer, record);
@@ -163,12 +163,12 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 // A run whose input had no records is reported as WarningsNoData rather than
                 // Success.
                 if (!progress.Cancelled)
-                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.WarningsNoData;
+                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                 else
                     LastResult = ResultCode.Cancelled;
             }
             else
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
 
             progress.Complete();
 
@@ -206,7 +206,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             {
                 sageCustomField = null;
 
-                foreach (CustomFieldValue cfv in (ReadOnlyCollection<CustomFieldValue>)sageCustomFields)
+                foreach (CustomFieldValue cfv in sageCustomFields)
                 {
                     if (quaberiaCustomField.Name == cfv.Key)
                     {

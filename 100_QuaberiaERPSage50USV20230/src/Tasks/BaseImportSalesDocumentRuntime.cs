@@ -6,6 +6,8 @@ using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Sage.Peachtree.API;
+using NameAndAddress = Quaberia.ERP.Sage50USV2023_0.Objects.NameAndAddress;
+using Contact = Sage.Peachtree.API.Contact;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -103,7 +105,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             {
                 EntityReference<Account> accountReference = null;
 
-                switch (inventoryItemLookup.Value.Classification)
+                switch ((InventoryTypeEnum)inventoryItemLookup.Value.Classification)
                 {
                     case InventoryTypeEnum.StockItem:
                         accountReference = ((StockItem)inventoryItemLookup.Value).SalesAccountReference;

@@ -15,6 +15,7 @@ using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using static Quaberia.Core.RunTime;
 using Sage.Peachtree.API;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -49,7 +50,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 Indent = true
             };
 
-            using (Stream output = OutputFile.OpenWrite("Output File", closeOnComplete: true))
+            using (Stream output = OutputFile.OpenWrite("Output File"))
             {
                 using (XmlWriter xmlWriter = XmlWriter.Create(output, xmlWriterSettings))
                 {
@@ -96,7 +97,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
                         string query = sageQuery.GenerateQuery();
                         if (Filters.Count > 0)
-                            log.Debug(String.Format("Running custom export {0}", query), LogLevelEnum.SELECTED_RECORD_INFO);
+                            log.Debug(String.Format("Running custom export {0}", query), LogLevelEnum.Task);
 
                         using (OdbcCommand command = CreateOdbcCommand(connection, query))
                         {
@@ -147,7 +148,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             }
 
             if (!progress.Cancelled)
-                LastResult = InCount > 0 ? ResultCode.Success : ResultCode.WarningsNoData;
+                LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             else
                 LastResult = ResultCode.Cancelled;
 
@@ -183,9 +184,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             {
                 // All bypasses the truth table; otherwise only records new, or changed when
                 // Modified is chosen, are written.
-                if (ExportType == ExportTypeEnum.All || Truth.HasChanged(record, record.Key, ExportType == ExportTypeEnum.Modified, toolChain_Id: Parent.Id))
+                if (ExportType == ExportTypeEnum.All || Core.RunTime.Truth.HasChanged(record, record.Key, ExportType == ExportTypeEnum.Modified, profile: Parent.Id))
                 {
-                    record.ExternalId = Truth.GetExternalId(record, record.Key, Parent.Id);
+                    record.ExternalId = Core.RunTime.Truth.GetExternalId(record, record.Key, Parent.Id);
 
                     xmlSerializer.Serialize(xmlWriter, record);
 

@@ -15,7 +15,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         public BaseSdkExport()
             : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FILE_WRITE);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             ExportType = ExportTypeEnum.New;
             Filters = new FieldFilterList();
         }

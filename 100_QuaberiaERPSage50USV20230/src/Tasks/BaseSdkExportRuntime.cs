@@ -8,9 +8,9 @@ using Quaberia.Core.Connections;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -63,9 +63,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                             // A full export writes every record. Otherwise only records the change
                             // tracker reports as changed are written, and the tracker is told
                             // whether to record the capture.
-                            if (ExportType == ExportTypeEnum.FullExport || Truth.HasChanged(quaberiaRecord, quaberiaRecord.Key, ExportType == ExportTypeEnum.CaptureChangedData, Parent.Id))
+                            if (ExportType == ExportTypeEnum.All || Core.RunTime.Truth.HasChanged(quaberiaRecord, quaberiaRecord.Key, ExportType == ExportTypeEnum.New, Parent.Id))
                             {
-                                quaberiaRecord.ExternalId = Truth.GetExternalId(quaberiaRecord, quaberiaRecord.Key, Parent.Id);
+                                quaberiaRecord.ExternalId = Core.RunTime.Truth.GetExternalId(quaberiaRecord, quaberiaRecord.Key, Parent.Id);
                                 serializer.Serialize(xmlWriter, quaberiaRecord);
                                 OutCount++;
                             }
@@ -91,7 +91,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             // When nothing was exported, including an incremental run where nothing changed, the
             // result is NoDataToProcess rather than Succeeded.
             if (!progress.Cancelled)
-                task.LastResult = LastResult = InCount > 0 ? ResultCode.Succeeded : ResultCode.NoDataToProcess;
+                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             else
                 task.LastResult = LastResult = ResultCode.Cancelled;
 

@@ -9,6 +9,7 @@ using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
+using Sage50USConnection = Quaberia.ERP.Sage50US.Sage50USConnection;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

@@ -8,6 +8,7 @@ using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
+using Sage50USConnection = Quaberia.ERP.Sage50US.Sage50USConnection;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -81,7 +82,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             if (!ConnectorHelper.IsConnectorInstalled(_fileNamesAndVersions))
             {
                 log.Error("The connector, 'Sage 50 US v2023.0', needs to be installed separately. Please navigate to Manage -> Connectors to review the options for installing this connector.");
-                LastResult = ResultCode.Requires_Connector_Installation;
+                LastResult = ResultCode.NotInstalled;
                 ErrorCount++;
                 return new QuaberiaObject();
             }
@@ -102,7 +103,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 }
                 else
                 {
-                    LastResult = ResultCode.ExternalConnectionFailed;
+                    LastResult = ResultCode.Fail;
                 }
 
                 // Counts are copied back only on the normal path. When an exception is caught, the
@@ -118,7 +119,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 ErrorCount++;
                 // Any exception, including one thrown partway through writing the file, is logged
                 // and reported as a failure, and an empty output is returned.
-                LastResult = ResultCode.FailedWithExceptions;
+                LastResult = ResultCode.Fail;
             }
             return output;
         }

@@ -1,5 +1,4 @@
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

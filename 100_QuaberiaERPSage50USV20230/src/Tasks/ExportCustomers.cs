@@ -1,6 +1,5 @@
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

@@ -6,6 +6,7 @@ using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -44,7 +45,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             // The cutoff moves forward only when the run succeeds. A failed run leaves it as it
             // was, so the next delta run exports the same items again.
-            if (LastResult.Success())
+            if (Core.Extensions.ResultCodeExtensions.Success(LastResult))
             {
                 DateTimeCreated = WorkingDateTimeCreated;
             }
@@ -82,7 +83,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 Key = record.Key.Guid.ToString(),
                 Id = record.ID,
                 PartNumber = record.PartNumber,
-                Type = record.Classification,
+                Type = (InventoryTypeEnum)record.Classification,
                 Description = record.Description,
                 Category = record.Category,
                 Note = record.Note,
@@ -211,7 +212,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             rtnVal.UPC = record.UPC;
             rtnVal.VendorReference = m_VendorLookup.FromReference(record.VendorReference).Id ?? string.Empty;
             rtnVal.Weight = Math.Round(record.Weight, 2);
-            rtnVal.CostingMethod = record.CostingMethod;
+            rtnVal.CostingMethod = (InventoryCostingMethodEnum)record.CostingMethod;
             rtnVal.InventoryAccountReference = m_AccountLookup.FromReference(record.InventoryAccountReference).Id ?? string.Empty;
             rtnVal.MinimumStock = Math.Round(record.MinimumStock, 2);
             rtnVal.ReorderQuantity = Math.Round(record.ReorderQuantity, 2);
@@ -235,7 +236,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             rtnVal.UPC = record.UPC;
             rtnVal.VendorReference = m_VendorLookup.FromReference(record.VendorReference).Id ?? string.Empty;
             rtnVal.Weight = Math.Round(record.Weight, 2);
-            rtnVal.CostingMethod = record.CostingMethod;
+            rtnVal.CostingMethod = (InventoryCostingMethodEnum)record.CostingMethod;
             rtnVal.InventoryAccountReference = m_AccountLookup.FromReference(record.InventoryAccountReference).Id ?? string.Empty;
             rtnVal.MinimumStock = Math.Round(record.MinimumStock, 2);
             rtnVal.ReorderQuantity = Math.Round(record.ReorderQuantity, 2);
@@ -300,7 +301,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             rtnVal.SubjectToCommission = record.SubjectToCommission;
             rtnVal.VendorReference = m_VendorLookup.FromReference(record.VendorReference).Id ?? string.Empty;
             rtnVal.Weight = Math.Round(record.Weight, 2);
-            rtnVal.CostingMethod = record.CostingMethod;
+            rtnVal.CostingMethod = (InventoryCostingMethodEnum)record.CostingMethod;
             rtnVal.InventoryAccountReference = m_AccountLookup.FromReference(record.InventoryAccountReference).Id ?? string.Empty;
         }
 
@@ -316,7 +317,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             rtnVal.UPC = record.UPC;
             rtnVal.VendorReference = m_VendorLookup.FromReference(record.VendorReference).Id ?? string.Empty;
             rtnVal.Weight = Math.Round(record.Weight, 2);
-            rtnVal.CostingMethod = record.CostingMethod;
+            rtnVal.CostingMethod = (InventoryCostingMethodEnum)record.CostingMethod;
             rtnVal.InventoryAccountReference = m_AccountLookup.FromReference(record.InventoryAccountReference).Id ?? string.Empty;
             rtnVal.MinimumStock = Math.Round(record.MinimumStock, 2);
             rtnVal.ReorderQuantity = Math.Round(record.ReorderQuantity, 2);
@@ -336,7 +337,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             rtnVal.UPC = record.UPC;
             rtnVal.VendorReference = m_VendorLookup.FromReference(record.VendorReference).Id ?? string.Empty;
             rtnVal.Weight = Math.Round(record.Weight, 2);
-            rtnVal.CostingMethod = record.CostingMethod;
+            rtnVal.CostingMethod = (InventoryCostingMethodEnum)record.CostingMethod;
             rtnVal.InventoryAccountReference = m_AccountLookup.FromReference(record.InventoryAccountReference).Id ?? string.Empty;
             rtnVal.MinimumStock = Math.Round(record.MinimumStock, 2);
             rtnVal.ReorderQuantity = Math.Round(record.ReorderQuantity, 2);
@@ -354,7 +355,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             rtnVal.UPC = record.UPC;
             rtnVal.VendorReference = m_VendorLookup.FromReference(record.VendorReference).Id ?? string.Empty;
             rtnVal.Weight = Math.Round(record.Weight, 2);
-            rtnVal.CostingMethod = record.CostingMethod;
+            rtnVal.CostingMethod = (InventoryCostingMethodEnum)record.CostingMethod;
             rtnVal.InventoryAccountReference = m_AccountLookup.FromReference(record.InventoryAccountReference).Id ?? string.Empty;
             rtnVal.MinimumStock = Math.Round(record.MinimumStock, 2);
             rtnVal.ReorderQuantity = Math.Round(record.ReorderQuantity, 2);
@@ -367,7 +368,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         /// </summary>
         protected override FilterExpression GetFilters()
         {
-            if (ExportType == ExportTypeEnum.Delta)
+            if (ExportType == ExportTypeEnum.Modified)
             {
                 // The property path has the form "InventoryItem.LastSavedAt", built from the type
                 // and member names so that renames stay in sync.

@@ -4,13 +4,14 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using System.Data.Odbc;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using System.Linq;
 using System.Collections.Generic;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
+using Company = Sage.Peachtree.API.Company;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -141,7 +142,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             // Full exports take every item. Changed exports filter on LastSavedAt against the
             // committed watermark, not the working copy.
-            if (ExportType == ExportTypeEnum.Changed)
+            if (ExportType == ExportTypeEnum.Modified)
             {
                 sql.WhereClause.Add(new WhereClause
                 {
@@ -153,7 +154,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                             // time are exported again on the next run. This gives duplicates
                             // rather than gaps when several saves share one timestamp.
                             FieldName = "LineItem.LastSavedAt",
-                            Comparison = ComparisonEnum.GreaterThanOrEqual,
+                            Comparison = ComparisonEnum.GreaterOrEquals,
                             LiteralValue = false,
                             Value = DateTimeCreated.ToString("yyyy-MM-dd HH:mm:ss")
                         }

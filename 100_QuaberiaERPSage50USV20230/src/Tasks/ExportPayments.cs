@@ -7,6 +7,7 @@ using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
+using Company = Sage.Peachtree.API.Company;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

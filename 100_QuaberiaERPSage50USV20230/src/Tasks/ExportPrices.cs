@@ -5,6 +5,7 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
+using Company = Sage.Peachtree.API.Company;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -89,7 +90,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             if (priceLevelList != null)
             {
-                foreach (Sage.Peachtree.API.PriceLevel sagePriceLevel in priceLevelList)
+                foreach (Sage.Peachtree.API.ItemPriceLevel sagePriceLevel in priceLevelList)
                 {
                     Objects.PriceLevel quaberiaPriceLevel = new Objects.PriceLevel()
                     {

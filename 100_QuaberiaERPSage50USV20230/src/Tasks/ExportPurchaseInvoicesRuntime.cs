@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Sage.Peachtree.API;
 using Sage.Peachtree.API.Collections.Generic;
-using Sage.Peachtree.API.Queries;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 
@@ -92,11 +90,11 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             _obj.VendorNote = record.VendorNote;
 
             //ORDER LINES...
-            if (record.ApplyToOrderLines != null && record.ApplyToOrderLines.Count > 0)
+            if (record.ApplyToPurchaseOrderLines != null && record.ApplyToPurchaseOrderLines.Count > 0)
             {
                 // Only the first order line is used to find the parent purchase order, so all
                 // applied order lines are treated as belonging to that one order.
-                PurchaseInvoiceOrderLine m_PurchaseInvoiceOrderLine = record.ApplyToOrderLines.First();
+                PurchaseInvoiceOrderLine m_PurchaseInvoiceOrderLine = record.ApplyToPurchaseOrderLines.First();
                 PurchaseOrderLineLookupResult m_PurchaseOrderLineLookup = this.PurchaseOrderLineLookup.FromReference(m_PurchaseInvoiceOrderLine.PurchaseOrderLineReference);
                 // If the line cannot be resolved, the order stays null and the order header fields
                 // are left unset, but the lines below are still exported.
@@ -111,7 +109,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                     _obj.PurchaseInvoiceOrderLines.PurchaseOrderExternalId = Quaberia.Core.RunTime.Truth.GetExternalId(new Objects.PurchaseOrder(), _obj.PurchaseInvoiceOrderLines.PurchaseOrderKey, this.Parent.Id);
                 }
 
-                foreach (PurchaseInvoiceOrderLine m_GetPurchaseInvoiceOrderLine in record.ApplyToOrderLines)
+                foreach (PurchaseInvoiceOrderLine m_GetPurchaseInvoiceOrderLine in record.ApplyToPurchaseOrderLines)
                     _obj.PurchaseInvoiceOrderLines.List.Add(this.GetPurchaseInvoiceOrderLine(m_GetPurchaseInvoiceOrderLine));
             }
 

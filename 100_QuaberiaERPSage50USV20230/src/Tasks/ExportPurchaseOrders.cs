@@ -4,7 +4,6 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
-using Quaberia.Core.RunTime;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage50USV2023_0;
 using Sage.Peachtree.API;

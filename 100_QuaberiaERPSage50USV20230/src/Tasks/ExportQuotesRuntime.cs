@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using Sage.Peachtree.API;
 using Sage.Peachtree.API.Collections.Generic;
-using Sage.Peachtree.API.Queries;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 

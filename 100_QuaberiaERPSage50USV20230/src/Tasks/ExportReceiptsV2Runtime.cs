@@ -13,6 +13,7 @@ using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects.COM;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -74,7 +75,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
 			selectQuery.Joins.Add(new Join
 			{
-				JoinType = JoinTypeEnum.LeftOuter,
+				JoinType = JoinTypeEnum.LeftJoin,
 				FromTable = "JrnlHdr",
 				FromColumn = "CustVendId",
 				ToTable = "Customers",
@@ -83,7 +84,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
 			selectQuery.Joins.Add(new Join
 			{
-				JoinType = JoinTypeEnum.LeftOuter,
+				JoinType = JoinTypeEnum.LeftJoin,
 				FromTable = "JrnlHdr",
 				FromColumn = "GLAcntNumber",
 				ToTable = "Chart",
@@ -92,7 +93,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
 			selectQuery.Joins.Add(new Join
 			{
-				JoinType = JoinTypeEnum.LeftOuter,
+				JoinType = JoinTypeEnum.LeftJoin,
 				FromTable = "JrnlHdr",
 				FromColumn = "EmpRecordNumber",
 				ToTable = "Employee",
@@ -107,12 +108,12 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
 			// Only Full and Delta exports filter by LastPostedAt; other export types read every
 			// receipt.
-			if (ExportType == ExportTypeEnum.Full ||
-				ExportType == ExportTypeEnum.Delta)
+			if (ExportType == ExportTypeEnum.All ||
+				ExportType == ExportTypeEnum.Modified)
 			{
 				// The comparison is >=, so rows posted at exactly the previous mark are exported
 				// again. This trades duplicates for never skipping rows that share that timestamp.
-				whereClause.Where.Add(new Where { FieldName = "JrnlHdr.LastPostedAt", Comparison = ComparisonEnum.GreaterThanOrEqualTo, LiteralValue = false, Value = DateTimeModified.ToString("yyyy-MM-dd HH:mm:ss") });
+				whereClause.Where.Add(new Where { FieldName = "JrnlHdr.LastPostedAt", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = DateTimeModified.ToString("yyyy-MM-dd HH:mm:ss") });
 			}
 
 			selectQuery.WhereClause.Add(whereClause);

@@ -44,7 +44,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         /// <summary>
         /// Selects the receipt/payment object of the import/export interface.
         /// </summary>
-        protected override PeachwIEObj ImportObject => PeachwIEObj.peachwIERecPmt;
+        protected override PeachwIEObj ImportObject => PeachwIEObj.peIEObjReceipts;
         protected override QuaberiaObject RunSageInternal<T>(T task, IProgress progress, ILog log, QuaberiaObject input)
         {
             return base.RunSageInternal(task, progress, log, input);

@@ -62,7 +62,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 					DiscountPercent = Math.Round(record.Terms.DiscountPercent, 2),
 					DueDays = record.Terms.DueDays,
 					IsStandardTerms = record.Terms.IsStandardTerms,
-					PaymentTimeFrame = record.Terms.PaymentTimeFrame,
+					PaymentTimeFrame = (Objects.PaymentTimeFrameEnum)record.Terms.PaymentTimeFrame,
 					UseDiscounts = record.Terms.UseDiscounts
 				},
 				PaymentsContact = this.GetContact(record.PaymentsContact),
@@ -73,7 +73,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 				VendorSince = record.VendorSince,
 				PurchaseRepresentativeReference = this.EmployeeLookup.FromReference(record.PurchaseRepresentativeReference).Id ?? string.Empty,
 				ExpenseAccountReference = this.AccountLookup.FromReference(record.ExpenseAccountReference).Id ?? string.Empty,
-				Form1099Type = record.Form1099Type,
+				Form1099Type = (Objects.VendorForm1099TypeEnum)record.Form1099Type,
 				IncludePurchaseRepresentativeOnEmailedForms = record.IncludePurchaseRepresentativeOnEmailedForms,
 				TaxIDNumber = record.TaxIDNumber,
 				UsingPaymentDefaults = record.UsingPaymentDefaults,

@@ -4,7 +4,6 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 	using System.Threading.Tasks;
     using Quaberia.Core.Attributes;
     using Quaberia.Core.Objects;
-    using Quaberia.Core.Task;
     using Quaberia.Core.Interfaces;
 
     /// <summary>

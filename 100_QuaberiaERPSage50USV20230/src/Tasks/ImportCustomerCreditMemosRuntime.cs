@@ -5,11 +5,11 @@ using Sage.Peachtree.API;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
-using Quaberia.ERP.Sage50USV2023_0.Writers;
 
 using CustomerCreditMemo = Quaberia.ERP.Sage50USV2023_0.Objects.CustomerCreditMemo;
 using CustomerCreditMemoInvoiceLine = Quaberia.ERP.Sage50USV2023_0.Objects.CustomerCreditMemoInvoiceLine;
 using CustomerCreditMemoSalesLine = Quaberia.ERP.Sage50USV2023_0.Objects.CustomerCreditMemoSalesLine;
+using Company = Sage.Peachtree.API.Company;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Types;
 using Quaberia.Core.Objects;
 
 using Quaberia.ERP.Sage50USV2023_0.Objects;

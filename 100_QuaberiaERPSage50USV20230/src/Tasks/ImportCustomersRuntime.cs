@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Sage.Peachtree.API;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Controls;
 using Quaberia.Core.Interfaces;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
@@ -298,9 +297,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             {
                 sageRecord.UseEmailToDeliverForms = record.UseEmailToDeliverForms.Value;
             }
-            if (record.CreditStatus != null && record.CreditStatus != sageRecord.CreditStatus)
+            if (record.CreditStatus != null && (Sage.Peachtree.API.CustomerCreditStatusEnum)record.CreditStatus != sageRecord.CreditStatus)
             {
-                sageRecord.CreditStatus = record.CreditStatus.Value;
+                sageRecord.CreditStatus = (Sage.Peachtree.API.CustomerCreditStatusEnum)record.CreditStatus.Value;
             }
             if (record.Terms != null)
             {

@@ -39,7 +39,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     /// </summary>
     public class ImportInventoryRuntime : BaseComImportRuntime<Inventory, PAWItem>
     {
-        protected override PeachwIEObj ImportObject => PeachwIEObj.peaWItem;
+        protected override PeachwIEObj ImportObject => PeachwIEObj.peIEObjItems;
         private Sage.Peachtree.API.PriceLevelDefinitionCollection _priceLevelDefinitions;
 
 

@@ -2,13 +2,11 @@ using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using System;
 using System.Xml.Serialization;
 using Sage.Peachtree.API;
-using Quaberia.Core.Controls;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
-using Quaberia.ERP.Sage50USV2023_0.Runtime;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Exception = System.Exception;
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
+using Quaberia.ERP.Sage50USV2023_0.Extensions;
+using Sage.Peachtree.API;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -212,7 +214,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
                 if (record.PurchaseInvoiceOrderLines.List.Count > 0)
                 {
-                    foreach(var existingOrderLine in purchaseInvoice.ApplyToOrderLines.ToList())
+                    foreach(var existingOrderLine in purchaseInvoice.ApplyToPurchaseOrderLines.ToList())
                     {
                         purchaseInvoice.RemovePurchaseOrderLine(existingOrderLine);
                     }

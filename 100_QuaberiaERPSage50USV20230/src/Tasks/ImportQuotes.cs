@@ -5,7 +5,6 @@ using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Sage.Peachtree.API;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
-using Quaberia.Core.RunTime;
 using Sage.Peachtree.API.Exceptions;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quote = Quaberia.ERP.Sage50USV2023_0.Objects.Quote;
@@ -83,7 +82,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             if (record.CustomerReference == null)
             {
                 // we have customer data on the record, so look for an existing record
-                var internalCustomer = Truth.GetInternalId(new Customer(), record.AccountExternalId, Parent.Id);
+                var internalCustomer = Core.RunTime.Truth.GetInternalId(new Customer(), record.AccountExternalId, Parent.Id);
 
                 if (internalCustomer != null)
                 {
@@ -253,7 +252,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                 // that customerLookup is not refreshed here, so the quote itself
                                 // still reports no customer.
                                 record.Customer.Key = c.Key.Guid.ToString();
-                                Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, this.Parent.Id);
+                                Core.RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, this.Parent.Id);
                             }
                             catch (ValidationException vex)
                             {
@@ -272,7 +271,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                         {
                             LogImportError(record.Customer, new ImportMessage()
                             {
-                                Type = vp.Severity,
+                                Type = (ImportMessageTypeEnum)vp.Severity,
                                 Field = vp.PropertyName,
                                 Message = vp.Message
                             });
@@ -569,7 +568,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             if (quoteLine.SalesTaxType.HasValue)
             {
-                quoteLineRecord.SalesTaxType = (SalesTaxTypeEnum)quoteLine.SalesTaxType;
+                quoteLineRecord.SalesTaxType = (int)quoteLine.SalesTaxType;
             }
 
             // Unlike purchase order lines, this amount is not rounded.

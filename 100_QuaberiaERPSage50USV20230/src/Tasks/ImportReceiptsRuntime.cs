@@ -177,7 +177,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       SalesInvoiceLookupResult invoiceLookupResult = m_SalesInvoiceLookup.FromField("ReferenceNumber", invoiceLine.InvoiceReference);
       if (invoiceLookupResult.HasValue)
       {
-        Sage.Peachtree.API.ReceiptInvoiceLine invoiceLine1 = receipt.AddInvoiceLine((Sage.Peachtree.API.Transaction) invoiceLookupResult.Value);
+        Sage.Peachtree.API.ReceiptInvoiceLine invoiceLine1 = receipt.AddInvoiceLine(invoiceLookupResult.Value);
         if (invoiceLine.Description != null)
           invoiceLine1.Description = invoiceLine.Description;
         if (invoiceLine.AccountReference != null)
@@ -186,7 +186,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
           if (accountLookupResult.HasValue)
             invoiceLine1.AccountReference = accountLookupResult.Reference;
           else
-            LogImportError((object) invoiceLine, new ImportMessage()
+            LogImportError(invoiceLine, new ImportMessage()
             {
               Type = ImportMessageTypeEnum.Error,
               Field = "AccountReference",
@@ -205,7 +205,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
           if (jobLookupResult.HasValue)
             invoiceLine1.JobReference = jobLookupResult.Reference;
           else
-            LogImportError((object) invoiceLine, new ImportMessage()
+            LogImportError(invoiceLine, new ImportMessage()
             {
               Type = ImportMessageTypeEnum.Error,
               Field = "JobReference",
@@ -215,7 +215,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       }
       else
       {
-        LogImportError((object) invoiceLine, new ImportMessage()
+        LogImportError(invoiceLine, new ImportMessage()
         {
           Type = ImportMessageTypeEnum.Error,
           Field = "InvoiceReference",
@@ -250,7 +250,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         }
         else
         {
-          LogImportError((object) salesLine, new ImportMessage()
+          LogImportError(salesLine, new ImportMessage()
           {
             Type = ImportMessageTypeEnum.Error,
             Field = "InventoryItemReference",
@@ -273,7 +273,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       }
       else
       {
-        LogImportError((object) salesLine, new ImportMessage()
+        LogImportError(salesLine, new ImportMessage()
         {
           Type = ImportMessageTypeEnum.Error,
           Field = "AccountReference",
@@ -293,7 +293,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         if (jobLookupResult.HasValue)
           salesLine1.JobReference = jobLookupResult.Reference;
         else
-          LogImportError((object) salesLine, new ImportMessage()
+          LogImportError(salesLine, new ImportMessage()
           {
             Type = ImportMessageTypeEnum.Error,
             Field = "JobReference",

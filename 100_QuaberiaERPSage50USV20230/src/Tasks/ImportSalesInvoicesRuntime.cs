@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Quaberia.Core.Tasks;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
@@ -10,8 +9,7 @@ using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Sage.Peachtree.API;
-using Sage.Peachtree.API.Services.Linq;
-using Connection = Quaberia.ERP.Sage50USV2023_0.Connection;
+using SalesInvoice = Quaberia.ERP.Sage50USV2023_0.Objects.SalesInvoice;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {
@@ -483,7 +481,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             {
               LogImportError(record.Customer, new ImportMessage
               {
-                Type = problem.Severity,
+                Type = (ImportMessageTypeEnum)problem.Severity,
                 Field = problem.PropertyName,
                 Message = problem.Message
               });
@@ -501,7 +499,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
     /// Adds one imported line to the invoice. When a referenced item is missing and auto-create is
     /// off, the line is skipped and an error is logged. Lines with no item are always added.
     /// </summary>
-    private void ProcessLine(SalesInvoice salesInvoice, SalesInvoiceLine salesInvoiceLine)
+    private void ProcessLine(Sage.Peachtree.API.SalesInvoice salesInvoice, SalesInvoiceLine salesInvoiceLine)
     {
       var HasInventoryItem = salesInvoiceLine.InventoryItemReference != null;
       InventoryItemLookupResult itemResult = HasInventoryItem ? m_InventoryItemLookup.FromField("ID", salesInvoiceLine.InventoryItemReference) : null;

@@ -1,9 +1,7 @@
 using System;
-using Quaberia.Core.Tasks;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 {

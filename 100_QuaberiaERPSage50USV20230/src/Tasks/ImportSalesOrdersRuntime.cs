@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50USV2023_0.Extensions;
 using Quaberia.ERP.Sage50USV2023_0.Lookups;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
@@ -272,7 +271,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             if (record.CustomerReference == null)
             {
                 // Look for exact customer first to see if it is in there from the integration.
-                var customerId = Truth.GetInternalId(new Customer(), record.AccountExternalId, Parent.Id);
+                var customerId = Core.RunTime.Truth.GetInternalId(new Customer(), record.AccountExternalId, Parent.Id);
                 if (customerId != null)
                     lookupResult = m_CustomerLookup.FromKey(customerId);
             }
@@ -313,7 +312,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                 newFilter.Value = record.Customer.AccountNumber;
                                 break;
 
-                            case MatchCustomersEnum.CompanyName:
+                            case MatchCustomersEnum.Name:
                                 if (string.IsNullOrEmpty(record.Customer.Name))
                                 {
                                     LogImportError(record, new ImportMessage
@@ -350,7 +349,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                             }
                             lookupResult = m_CustomerLookup.FromField("AccountNumber", record.Customer.AccountNumber);
                             break;
-                        case MatchCustomersEnum.CompanyName:
+                        case MatchCustomersEnum.Name:
                         // Any field other than AccountNumber is matched by Name.
                         default:
                             if (string.IsNullOrEmpty(record.Customer.Name))
@@ -432,7 +431,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                 record.Customer.Key = customer.Key.Guid.ToString();
                                 // The Sage key is mapped to the external ID so that later records
                                 // for the same external customer match it through GetInternalId.
-                                Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
+                                Core.RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
                                 // The lookup is re-read by key so that callers get the same result
                                 // shape as for a matched customer.
                                 lookupResult = m_CustomerLookup.FromKey(record.Customer.Key);
@@ -456,7 +455,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                         {
                             LogImportError(record.Customer, new ImportMessage
                             {
-                                Type = problem.Severity,
+                                Type = (ImportMessageTypeEnum)problem.Severity,
                                 Field = problem.PropertyName,
                                 Message = problem.Message
                             });

@@ -253,9 +253,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 }
             }
 
-            if (record.Form1099Type != null && record.Form1099Type != vendor.Form1099Type)
+            if (record.Form1099Type != null && (Sage.Peachtree.API.VendorForm1099TypeEnum)record.Form1099Type != vendor.Form1099Type)
             {
-                vendor.Form1099Type = (VendorForm1099TypeEnum) record.Form1099Type;
+                vendor.Form1099Type = (Sage.Peachtree.API.VendorForm1099TypeEnum) record.Form1099Type;
             }
 
             if (record.IncludePurchaseRepresentativeOnEmailedForms != null && record.IncludePurchaseRepresentativeOnEmailedForms != vendor.IncludePurchaseRepresentativeOnEmailedForms)

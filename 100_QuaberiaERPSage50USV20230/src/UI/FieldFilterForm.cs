@@ -172,7 +172,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.UI
 				OperatorEnum o = (OperatorEnum)cmbOperator.SelectedValue;
 				// These operators take only a typed value, so comparing against another field is
 				// blocked.
-				if (o == OperatorEnum.IN || o == OperatorEnum.NOT_IN || o == OperatorEnum.LIKE)
+				if (o == OperatorEnum.Contains || o == OperatorEnum.StartsWith || o == OperatorEnum.EndsWith)
 				{
 					rbField.Enabled = false;
 					rbValue.Checked = true;

@@ -48,7 +48,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
             return retVal;
         }
 
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, string value, IEnumerable<(string, string)> attributes = null)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, string value, IEnumerable<(string, string)> attributes = null)
         {
             if (value != null)
             {
@@ -66,59 +66,59 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
 
                 // An id is recorded only when its element is written, so null values leave no
                 // trace in the result.
-                _fieldIds.Add(fieldId);
+                _fieldIds.Add(tagID);
             }
         }
 
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, string value, string type)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, string value, string type)
         {
-            WriteXmlElement(xmlWriter, elementName, fieldId, value, new[] { ("xsi:type", $"paw:{type}") });
+            WriteXmlElement(xmlWriter, elementName, tagID, value, new[] { ("xsi:type", $"paw:{type}") });
         }
 
         /// <summary>
         /// Written as upper-case TRUE or FALSE, which ReadXmlElementAsBool accepts back.
         /// </summary>
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, bool? value)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, bool? value)
         {
             if (value.HasValue)
             {
-                WriteXmlElement(xmlWriter, elementName, fieldId, value.Value ? "TRUE" : "FALSE", attributes: null);
+                WriteXmlElement(xmlWriter, elementName, tagID, value.Value ? "TRUE" : "FALSE", attributes: null);
             }
         }
 
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, int? value)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, int? value)
         {
             if (value.HasValue)
             {
-                WriteXmlElement(xmlWriter, elementName, fieldId, value.Value.ToString(), attributes: null);
+                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(), attributes: null);
             }
         }
 
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, decimal? value)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, decimal? value)
         {
             if (value.HasValue)
             {
                 // Uses the current culture, while reading strips commas. The two stay in step only
                 // where the decimal mark is a point.
-                WriteXmlElement(xmlWriter, elementName, fieldId, value.Value.ToString(), attributes: null);
+                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(), attributes: null);
             }
         }
 
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, Guid? value)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, Guid? value)
         {
             if (value.HasValue)
             {
                 // Upper-case GUID wrapped in braces.
-                WriteXmlElement(xmlWriter, elementName, fieldId, $"{{{value.Value.ToString().ToUpper()}}}", attributes: null);
+                WriteXmlElement(xmlWriter, elementName, tagID, $"{{{value.Value.ToString().ToUpper()}}}", attributes: null);
             }
         }
 
-        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 fieldId, DateTime? value)
+        protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, Int16 tagID, DateTime? value)
         {
             if (value.HasValue)
             {
                 // Dates carry an xsi:type of paw:date.
-                WriteXmlElement(xmlWriter, elementName, fieldId, value.Value.ToString(DateFormat), "date");
+                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(DateFormat), "date");
             }
         }
 

@@ -78,7 +78,7 @@ namespace Quaberia.Dashboards.Sage50Us
                     // A missing connection is logged and marked failed rather than thrown, so the
                     // run ends without an exception reaching the caller.
                     log.Error("No connection to Sage 50 US.");
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
@@ -86,7 +86,7 @@ namespace Quaberia.Dashboards.Sage50Us
                 // Any exception from resolving the connection or building the dashboard is logged
                 // and turns into a failed result instead of propagating.
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             return outputObject;

@@ -1,0 +1,18 @@
+using Sage.Peachtree.API;
+
+namespace Quaberia.ERP.Sage50US.Lookups
+{
+    /// <summary>
+    /// Result type for invoice sales lines, built by the invoice sales line factory.
+    /// </summary>
+    internal class SalesInvoiceSalesLineLookupResult : LookupResult<SalesInvoiceSalesLine>
+    {
+        internal override Sage.Peachtree.API.Factories.EntityFactoryBase<SalesInvoiceSalesLine> Factory
+        {
+            get
+            {
+                return Company.Factories.SalesInvoiceSalesLineFactory;
+            }
+        }
+    }
+}

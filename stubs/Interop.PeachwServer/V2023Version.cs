@@ -1,0 +1,3 @@
+// The file version of the Sage 50 US 2023.0 COM type library that this stand-in takes the place of; the
+// 2023.0 connector (Quaberia.ERP.Sage50USV2023_0) runs only when the SDK files of that version are installed.
+[assembly: System.Reflection.AssemblyFileVersion("30.0.0.0")]
