@@ -47,7 +47,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
         {
             // The data type names the default file, e.g. "carriers" gives
             // shipstation_export_carriers.xml.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"shipstation_export_{dataType}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shipstation_export_{dataType}.xml");
         }
 
         protected override QuaberiaObject RunShipStationInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -202,7 +202,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
         {
             List<string> stringList;
 
-            if (input.Type == QuaberiaObjectType.List)
+            if (input.Type == QuaberiaObjectType.ListValue)
             {
                 stringList = (List<string>)input;
             }

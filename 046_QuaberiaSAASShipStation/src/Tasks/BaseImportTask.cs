@@ -41,9 +41,9 @@ namespace Quaberia.SAAS.ShipStation.Tasks
 
         public BaseImportTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"shipstation_import_{dataType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"shipstation_import_{dataType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shipstation_import_{dataType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shipstation_import_{dataType}_fail.xml");
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
                     ? ResultCode.Cancelled
                     : InCount > 0
                         ? ResultCode.Success
-                        : ResultCode.NoRecords;
+                        : ResultCode.SuccessNoData;
             }
 
             return SuccessFile.ToTaskReturnFile();

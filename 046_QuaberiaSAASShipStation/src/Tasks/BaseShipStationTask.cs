@@ -66,7 +66,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
                 if (connection == null)
                 {
                     log.Error("No connection to ShipStation has been selected in the task settings.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
                 else
                 {
@@ -90,7 +90,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
             {
                 log.Error(ex);
                 // Exceptions are logged and turned into an Error result instead of propagating.
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

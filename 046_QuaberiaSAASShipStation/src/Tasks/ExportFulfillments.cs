@@ -47,8 +47,8 @@ namespace Quaberia.SAAS.ShipStation.Tasks
             Name = "Export Fulfillments";
             ExportSettings = new ExportNewAllSettings();
 
-            OrderIds = new QuaberiaObject(QuaberiaObjectType.String);
-            OrderNumbers = new QuaberiaObject(QuaberiaObjectType.String);
+            OrderIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OrderNumbers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportOrders = false;
         }
 
@@ -98,7 +98,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
             {
                 // New-only filters on the stored created date, converted the same way as in
                 // Initialise.
-                if (ExportSettings.ExportType == ExportTypeEnum.NewOnly)
+                if (ExportSettings.ExportType == ExportNewAllEnum.New)
                 {
                     // New ones 
                     var createDate = DateHelper.LocalTimeToPst(ExportSettings.DateTimeCreated);

@@ -125,9 +125,9 @@ namespace Quaberia.SAAS.ShipStation.Tasks
             // By default, only orders awaiting shipment are returned. The status filter also
             // applies to the order number and date searches.
             OrderStatus = OrderStatusEnum.awaiting_shipment;
-            OrderIds = new QuaberiaObject(QuaberiaObjectType.String);
-            OrderNumbers = new QuaberiaObject(QuaberiaObjectType.String);
-            StoreId = new QuaberiaObject(QuaberiaObjectType.String);
+            OrderIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OrderNumbers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            StoreId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportFulfillments = false;
             ExportShipments = false;
             ExportStore = false;
@@ -278,7 +278,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
                     var dateModifiedPst = DateHelper.LocalTimeToPst(ExportSettings.DateTimeModified);
                     res = Client.Orders.ListOrders(page, PageSize, OrderStatus, parsedStoreId, modifyDateStart: dateModifiedPst);
                 }
-                else if (ExportSettings.ExportType == ExportTypeEnum.Created)
+                else if (ExportSettings.ExportType == ExportTypeEnum.New)
                 {
                     var dateCreatedPst = DateHelper.LocalTimeToPst(ExportSettings.DateTimeCreated);
                     res = Client.Orders.ListOrders(page, PageSize, OrderStatus, parsedStoreId, createDateStart: dateCreatedPst);

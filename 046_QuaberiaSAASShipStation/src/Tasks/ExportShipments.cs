@@ -103,12 +103,12 @@ namespace Quaberia.SAAS.ShipStation.Tasks
             Name = "Export Shipments";
 
             ExportSettings = new ExportNewAllSettings();
-            OrderIds = new QuaberiaObject(QuaberiaObjectType.String);
-            OrderNumbers = new QuaberiaObject(QuaberiaObjectType.String);
+            OrderIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OrderNumbers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportShipmentItems = true;
             ExportShipmentOrder = false;
             ExportShipmentStore = false;
-            StoreId = new QuaberiaObject(QuaberiaObjectType.String);
+            StoreId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <inheritdoc/>
@@ -170,7 +170,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
             else if (OrderNumbers.HasValue)
             {
                 pagedResponse = GetAllPagesForEachParameter<Shipment, string, ShipmentPagedResponse>(
-                    (orderNo, pageNo) => Client.Shipments.ListShipments(pageNo, pageSize: PageSize, storeId: storeId, includeShipmentItems: ExportShipmentItems, orderNo: orderNo),
+                    (orderNo, pageNo) => Client.Shipments.ListShipments(pageNo, pageSize: PageSize, storeId: storeId, includeShipmentItems: ExportShipmentItems, orderNumber: orderNo),
                     ParseListOfStrings(OrderNumbers));
             }
             else if (ExportSettings.ExportType == ExportNewAllEnum.New)

@@ -111,7 +111,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
                     if (response.Success.HasValue && response.Success.Value == true)
                     {
                         // Successfully created order
-                        Parent.Log.Debug($"Order {response.OrderNumber} created", LogLevelEnum.Verbose);
+                        Parent.Log.Debug($"Order {response.OrderNumber} created", LogLevelEnum.Task);
                         // The created Id and OrderKey are copied onto the source record so they
                         // are carried forward with the successful import.
                         sourceOrder.Id = response.OrderId;
