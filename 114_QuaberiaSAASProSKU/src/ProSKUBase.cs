@@ -38,7 +38,7 @@ namespace Quaberia.SAAS.ProSKU
 
         /// <summary>
         /// Stores log and progress for RunProSKUInternal, which runs only after the connection test
-        /// passes. A failed test gives Failure and any exception gives ErrorFaulted. In both cases
+        /// passes. A failed test gives Fail and any exception gives Break. In both cases
         /// an empty object is returned.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -58,13 +58,13 @@ namespace Quaberia.SAAS.ProSKU
                 else
                 {
                     log.Error(err);
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.ErrorFaulted;
+                LastResult = ResultCode.Break;
             }
 
             return returnObject;

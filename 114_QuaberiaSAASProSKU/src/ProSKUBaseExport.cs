@@ -23,7 +23,7 @@ namespace Quaberia.SAAS.ProSKU
 
         public ProSKUBaseExport(string type) : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format(Consts.Files.OutputFile, type));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format(Consts.Files.OutputFile, type));
         }
 
         protected abstract string GetElementName();

@@ -34,9 +34,9 @@ namespace Quaberia.SAAS.ProSKU
 
         public ProSKUBaseImport(string type) : base()
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format(Consts.Files.FailFile, type));
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format(Consts.Files.InputFile, type));
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format(Consts.Files.SuccessFile, type));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format(Consts.Files.FailFile, type));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format(Consts.Files.InputFile, type));
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format(Consts.Files.SuccessFile, type));
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Quaberia.SAAS.ProSKU.Tasks
         public ExportStock() : base("stock")
         {
             this.Name = Consts.Tasks.ExportStock;
-            ProductCode = new QuaberiaObject(QuaberiaObjectType.String);
+            ProductCode = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
