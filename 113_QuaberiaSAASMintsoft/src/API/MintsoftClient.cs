@@ -52,7 +52,7 @@ public class MintsoftClient : IQuaberiaRestClient
 
         // There is no retry cap: a service that keeps answering 429 keeps this thread waiting, 10
         // seconds per attempt.
-        while (response.StatusCode == HttpStatusCode.TooManyRequests)
+        while (response.StatusCode == (HttpStatusCode)429)
         {
             if(Quaberia.Core.RunTime.CanLog)
                 Core.RunTime.ActiveWorkflow.Log.Debug("A request to the Mintsoft API was throttled.");

@@ -15,7 +15,7 @@ public class ASN : API.Model.ASN.ASN, IImportModel
     [JsonIgnore]
     public string ExternalID { get; set; }
     [JsonIgnore]
-    public List<Error> Errors { get; set; }
+    public List<Error> Errors { get; set; } = [];
 
     /// <summary>
     /// Newtonsoft calls this by naming convention. Because Errors is marked JsonIgnore, it is not

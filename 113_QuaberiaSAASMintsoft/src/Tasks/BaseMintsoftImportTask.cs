@@ -10,7 +10,6 @@ using System.Linq;
 using System.Xml;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
 using Quaberia.SAAS.Mintsoft.API;
 using Quaberia.SAAS.Mintsoft.API.Interfaces;
 using Quaberia.SAAS.Mintsoft.API.Model;
@@ -60,9 +59,9 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
         {
             // File names are built from RootElement, so the base constructor must have made it
             // available before this runs.
-            FailFile = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.File, $"mintsoft_import_{RootElement.ToLower()}_fail.xml");
-            InputFile = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.File, $"mintsoft_import_{RootElement.ToLower()}.xml");
-            SuccessFile = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.File, $"mintsoft_import_{RootElement.ToLower()}_success.xml");
+            FailFile = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, $"mintsoft_import_{RootElement.ToLower()}_fail.xml");
+            InputFile = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, $"mintsoft_import_{RootElement.ToLower()}.xml");
+            SuccessFile = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, $"mintsoft_import_{RootElement.ToLower()}_success.xml");
         }
 
         #endregion Public Constructors
@@ -628,11 +627,11 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
 
                 Log.Debug("Finished processing records.");
 
-                // Cancellation wins over the counts; an empty input gives SuccessNoAction, and any
+                // Cancellation wins over the counts; an empty input gives SuccessNoData, and any
                 // non-empty input gives Success even if every record failed.
                 if (Progress.Cancelled)
                 {
-                    LastResult = Core.Objects.ResultCode.Cancel;
+                    LastResult = Core.Objects.ResultCode.Cancelled;
                 }
                 else if (InCount > 0)
                 {
@@ -640,7 +639,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
                 }
                 else
                 {
-                    LastResult = Core.Objects.ResultCode.SuccessNoAction;
+                    LastResult = Core.Objects.ResultCode.SuccessNoData;
                 }
             }
 

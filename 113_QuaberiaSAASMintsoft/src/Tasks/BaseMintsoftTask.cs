@@ -168,14 +168,14 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Mintsoft"));
 
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException cex)
@@ -183,16 +183,16 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
                 log.Error(cex);
                 
                 // Only connection failures trigger the emailed report. Any other exception is
-                // logged and marked as Error instead of Failed.
+                // logged and marked as failed without it.
                 EmailReportHelper.SendConnectionFailureReport(cex, Parent, log);
 
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
 
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

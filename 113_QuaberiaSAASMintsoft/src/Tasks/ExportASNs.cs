@@ -30,7 +30,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by status.")]
         [Editor(typeof(DynamicOptionTypeEditor<ASNStatusDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject ASNStatusID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Mintsoft Settings")]
         [DisplayName("Client")]
@@ -38,7 +38,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by client.")]
         [Editor(typeof(DynamicOptionTypeEditor<ClientDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject ClientID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Mintsoft Settings")]
         [DisplayName("Warehouse")]
@@ -46,7 +46,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by warehouse.")]
         [Editor(typeof(DynamicOptionTypeEditor<WarehouseDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject WarehouseID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         protected override string Resource => "/api/ASN/List";
 

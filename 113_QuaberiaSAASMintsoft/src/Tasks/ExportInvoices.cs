@@ -86,8 +86,8 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
 
         protected override void AssignCustomQueryParameters(RestRequest request)
         {
-            // Any export type other than Default sends no date filter at all.
-            if (ExportType == InvoicesExportType.Default)
+            // Any export type other than New sends no date filter at all.
+            if (ExportType == InvoicesExportType.New)
             {
                 request.AddQueryParameter(
                     "SinceDate",

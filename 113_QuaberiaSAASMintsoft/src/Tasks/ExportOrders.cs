@@ -41,7 +41,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by channel.")]
         [Editor(typeof(DynamicOptionTypeEditor<ChannelDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject ChannelID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Mintsoft Settings")]
         [DisplayName("Client")]
@@ -49,7 +49,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by client.")]
         [Editor(typeof(DynamicOptionTypeEditor<ClientDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject ClientID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Mintsoft Settings")]
         [DisplayName("Courier Service")]
@@ -57,7 +57,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by courier.")]
         [Editor(typeof(DynamicOptionTypeEditor<CourierServiceDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject CourierServiceID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Mintsoft Settings")]
         [DisplayName("Date Created")]
@@ -83,7 +83,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by status.")]
         [Editor(typeof(DynamicOptionTypeEditor<OrderStatusDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject OrderStatusID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("Mintsoft Settings")]
         [DisplayName("Warehouse")]
@@ -91,14 +91,14 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             "Optionally filter the result data by warehouse.")]
         [Editor(typeof(DynamicOptionTypeEditor<WarehouseDynamicOptionProvider, MintsoftConnection>), typeof(UITypeEditor))]
         public QuaberiaObject WarehouseID { get; set; } =
-            new QuaberiaObject(QuaberiaObjectType.Null);
+            new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         protected override void AssignCustomQueryParameters(
             RestRequest request)
         {
-            // Default filters on creation date and Modified on last update. Any other type sends
+            // New filters on creation date and Modified on last update. Any other type sends
             // no date filter.
-            if (OrderExportType == OrdersExportType.Default)
+            if (OrderExportType == OrdersExportType.New)
             {
                 request.AddQueryParameter(
                     "SinceDate",

@@ -15,4 +15,14 @@ public abstract class BaseMintsoftObject
     }
     public DateTime? LastUpdated { get; set; }
     public string LastUpdatedByUser { get; set; }
+
+    /// <summary>
+    /// Whether the workflow's truth store maps a source record's external ID to this type under
+    /// the profile given.
+    /// </summary>
+    public bool RecordExistsWithExternalId(string externalId, string profile) => Core.RunTime.Truth.RecordExistsWithExternalId(this, externalId, profile);
+
+    public string GetInternalId(string externalId, string profile) => Core.RunTime.Truth.GetInternalId(this, externalId, profile);
+
+    public void InsertRecord(string internalId, string externalId, string profile) => Core.RunTime.Truth.InsertRecord(this, internalId, externalId, profile);
 }
