@@ -38,7 +38,7 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
         {
             // Default file name only; the resource string, e.g. "orders", gives
             // "dd_track_plus_export_orders.xml".
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"dd_track_plus_export_{resource}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dd_track_plus_export_{resource}.xml");
         }
 
         #endregion Constructors
@@ -59,7 +59,7 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
 
             // append is false, so each run truncates the previous output before anything is
             // written.
-            using (var outputFileStream = OutputFile.OpenWrite("Output File", append: false))
+            using (var outputFileStream = OutputFile.OpenWrite("Output File", overwriteFile: true))
             {
                 using (var xmlWriter = XmlWriter.Create(outputFileStream, XmlWriterSettings))
                 {
@@ -131,7 +131,7 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
 
             // NoData here depends on OutCount, so a response of zero records is NoData, not
             // Success.
-            LastResult = Progress.Cancelled ? ResultCode.Cancelled : OutCount == 0 ? ResultCode.NoData : ResultCode.Success;
+            LastResult = Progress.Cancelled ? ResultCode.Cancelled : OutCount == 0 ? ResultCode.SuccessNoData : ResultCode.Success;
 
             return OutputFile.ToTaskReturnFile();
         }

@@ -41,11 +41,11 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
 
         public BaseDDTrackPlusImportTask(string resource)
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"dd_track_plus_import_{resource}_fail.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dd_track_plus_import_{resource}_fail.xml");
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"dd_track_plus_import_{resource}.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dd_track_plus_import_{resource}.xml");
 
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"dd_track_plus_import_{resource}_success.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dd_track_plus_import_{resource}_success.xml");
         }
 
         #endregion Constructors
@@ -121,10 +121,10 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
         {
             Progress.Update(0);
 
-            using (var failFileStream = FailFile.OpenWrite("Fail File", append: false))
+            using (var failFileStream = FailFile.OpenWrite("Fail File", overwriteFile: true))
             using (var failXmlWriter = XmlWriter.Create(failFileStream, XmlWriterSettings))
             using (var inputFileStream = InputFile.OpenRead("Input File"))
-            using (var successFileStream = SuccessFile.OpenWrite("Success File", append: false))
+            using (var successFileStream = SuccessFile.OpenWrite("Success File", overwriteFile: true))
             using (var successXmlWriter = XmlWriter.Create(successFileStream, XmlWriterSettings))
             {
                 // Write the start elements to each of the output files, these will be written if no records are processed
@@ -211,7 +211,7 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
 
             // Unlike the export, NoData depends on InCount, so a file where every record failed
             // still reports Success.
-            LastResult = Progress.Cancelled ? ResultCode.Cancelled : InCount == 0 ? ResultCode.NoData : ResultCode.Success;
+            LastResult = Progress.Cancelled ? ResultCode.Cancelled : InCount == 0 ? ResultCode.SuccessNoData : ResultCode.Success;
 
             return SuccessFile.ToTaskReturnFile();
         }

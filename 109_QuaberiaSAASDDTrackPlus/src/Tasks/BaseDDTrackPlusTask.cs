@@ -145,13 +145,13 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.NoConnection;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     Log.Error($"No connection to {"DD Track+"} has been selected in the task settings.");
-                    LastResult = ResultCode.NoConnection;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException conEx)
@@ -162,13 +162,13 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
 
                 Log.Error(conEx);
 
-                LastResult = ResultCode.NoConnection;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 Log.Error(ex);
 
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             // On any failure this is an empty object, not null.

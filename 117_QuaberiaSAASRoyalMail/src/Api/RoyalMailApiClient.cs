@@ -111,7 +111,7 @@ namespace Quaberia.SAAS.RoyalMail.Api
                 }
             }
 
-            var restResponse = Deserialize<T>(Execute(request));
+            var restResponse = this.Deserialize<T>(Execute(request));
 
             return GetDataFromResponse(restResponse);
         }

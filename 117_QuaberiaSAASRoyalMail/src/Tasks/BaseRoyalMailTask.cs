@@ -48,25 +48,25 @@ namespace Quaberia.SAAS.RoyalMail.Tasks
                     else
                     {
                         log.Error($"The Royal Mail connection is invalid. Please ensure both a Client ID and Client Secret are provided.");
-                        LastResult = ResultCode.InvalidSettings;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error($"No connection to {"Royal Mail"} has been selected in the task settings.");
-                    LastResult = ResultCode.UnHandledException;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
             {
                 log.Error(ex);
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.InvalidSettings;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.UnHandledException;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
 

@@ -33,8 +33,8 @@ namespace Quaberia.SAAS.RoyalMail.Tasks
         public ExportTrackingSummaries()
         {
             Name = "Export Tracking Summaries";
-            TrackingNumbers = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FilePath, $"royal_mail_export_{"tracking_summaries"}.xml");
+            TrackingNumbers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"royal_mail_export_{"tracking_summaries"}.xml");
         }
 
 
@@ -134,7 +134,7 @@ namespace Quaberia.SAAS.RoyalMail.Tasks
         {
             List<string> trackingNumbers;
 
-            if (TrackingNumbers.Type == QuaberiaObjectType.StringArray)
+            if (TrackingNumbers.Type == QuaberiaObjectType.ListValue)
             {
                 trackingNumbers = (List<string>)TrackingNumbers;
             }
