@@ -1,4 +1,3 @@
-using Quaberia.SAAS.DhlExpress.Auth;
 
 namespace Quaberia.SAAS.DhlExpress.Api
 {

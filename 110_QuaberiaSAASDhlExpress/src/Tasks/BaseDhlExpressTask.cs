@@ -80,25 +80,25 @@ namespace Quaberia.SAAS.DhlExpress.Tasks
                     else
                     {
                         log.Error("The DHL Express connection is invalid. Please ensure both a API Username and API Password are provided.");
-                        LastResult = ResultCode.ConfigurationError;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error($"No connection to {"DHL Express"} has been selected in the task settings.");
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
             {
                 log.Error(ex);
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.ConfigurationError;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

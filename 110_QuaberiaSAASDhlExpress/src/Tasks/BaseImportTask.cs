@@ -52,9 +52,9 @@ namespace Quaberia.SAAS.DhlExpress.Tasks
         /// </summary>
         public BaseImportTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.TaskOutput);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"dhl_express_import_{dataType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"dhl_express_import_{dataType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dhl_express_import_{dataType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dhl_express_import_{dataType}_fail.xml");
             PreventReprocessing = true;
         }
 
@@ -171,7 +171,7 @@ namespace Quaberia.SAAS.DhlExpress.Tasks
             }
 
             // NoData means no record succeeded, even if some were attempted and failed.
-            LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.NoData;
+            LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             
             return SuccessFile.ToTaskReturnFile();
         }

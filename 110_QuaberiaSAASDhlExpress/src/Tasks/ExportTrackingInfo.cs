@@ -48,8 +48,8 @@ namespace Quaberia.SAAS.DhlExpress.Tasks
         public ExportTrackingInfo()
         {
             Name = "Export Tracking Info";
-            ShipmentTrackingNumbers = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"dhl_express_export_{"tracking_info"}.xml");
+            ShipmentTrackingNumbers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dhl_express_export_{"tracking_info"}.xml");
         }
 
         #endregion
@@ -147,7 +147,7 @@ namespace Quaberia.SAAS.DhlExpress.Tasks
                         
             if (!progress.Cancelled)
             {
-                LastResult = OutCount > 0 ? ResultCode.Success : ResultCode.NoData;
+                LastResult = OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             }
             else
             {
@@ -169,7 +169,7 @@ namespace Quaberia.SAAS.DhlExpress.Tasks
         {
             List<string> shipmentTrackingNumbers;
 
-            if (ShipmentTrackingNumbers.Type == QuaberiaObjectType.List)
+            if (ShipmentTrackingNumbers.Type == QuaberiaObjectType.ListValue)
             {
                 shipmentTrackingNumbers = (List<string>)ShipmentTrackingNumbers;
             }

@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
-using Quaberia.Common.Extensions;
 using RestSharp;
-using RestSharp.Deserializers;
 using Newtonsoft.Json;
 
 namespace Quaberia.SAAS.DhlExpress.Model.CreateShipmentResponse {

@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Quaberia.Common.Extensions;
 using RestSharp;
-using RestSharp.Deserializers;
 using Newtonsoft.Json;
 
 namespace Quaberia.SAAS.DhlExpress.Model.CreateShipmentResponse {

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using Quaberia.Common.Extensions;
 using RestSharp;
-using RestSharp.Deserializers;
 using Newtonsoft.Json;
 
 namespace Quaberia.SAAS.DhlExpress.Model.DocumentImageResponse {

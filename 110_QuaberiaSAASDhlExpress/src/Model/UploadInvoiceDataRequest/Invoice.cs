@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
-using Quaberia.Common.Extensions;
 using RestSharp;
-using RestSharp.Deserializers;
 using Newtonsoft.Json;
 
 namespace Quaberia.SAAS.DhlExpress.Model.UploadInvoiceDataRequest {
@@ -27,6 +25,6 @@ namespace Quaberia.SAAS.DhlExpress.Model.UploadInvoiceDataRequest {
         /// Gets or Sets DHL response.
         /// </summary>
         /// <value>The response.</value>
-        public UploadInvoiceDataResponse.UploadInvoiceDataResponse Response { get; set; }
+        public UploadInvoiceDataResponse Response { get; set; }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Quaberia.Common.Extensions;
 using RestSharp;
-using RestSharp.Deserializers;
 using Newtonsoft.Json;
 
 namespace Quaberia.SAAS.DhlExpress.Model.UploadInvoiceDataRequest {
