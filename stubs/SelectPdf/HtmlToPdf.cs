@@ -14,7 +14,7 @@ namespace SelectPdf
 
     public enum PdfPageOrientation { Portrait, Landscape }
 
-    public enum HtmlToPdfPageFitMode { NoAdjustment, ShrinkOnly }
+    public enum HtmlToPdfPageFitMode { NoAdjustment, ShrinkOnly, AutoFit }
 
     public class HtmlToPdfOptions
     {

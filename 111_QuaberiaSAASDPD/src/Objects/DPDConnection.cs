@@ -70,11 +70,11 @@ namespace Quaberia.SAAS.DPD.Objects
                 // Send Login request (aim of this request is to obtain the session id)
                 var client = new DPDAPIClient(this);
                 var request = new DPDRestRequest();
-                request.Method = RestSharp.Method.POST;
+                request.Method = RestSharp.Method.Post;
                 request.Resource = "user/?action=login";
 
                 // Blocks on the async call; the calling thread waits for the response.
-                var response = client.ExecuteAsync<DPDResponse<Login>>(request).Result;
+                var response = client.Execute<DPDResponse<Login>>(request);
 
                 if (response.StatusCode == HttpStatusCode.OK && response.Data != null && response.Data.Result != null && !string.IsNullOrEmpty(response.Data.Result.Session))
                 {                    
@@ -132,10 +132,10 @@ namespace Quaberia.SAAS.DPD.Objects
             {
                 var client = new DPDAPIClient(this);
                 var request = new DPDRestRequest();
-                request.Method = RestSharp.Method.GET;
+                request.Method = RestSharp.Method.Get;
                 request.Resource = string.Format("shipping/country/{0}", "GB");
 
-                var response = client.ExecuteAsync<DPDResponse<Country>>(request).Result;
+                var response = client.Execute<DPDResponse<Country>>(request);
 
                 if (response.StatusCode == HttpStatusCode.OK)
                 {

@@ -41,7 +41,7 @@ namespace Quaberia.SAAS.DPD.OptionProviders
 
                         // Blocks on the async call because GetOptions must return the table
                         // synchronously.
-                        var result = client.ExecuteAsync<DPDResponse<DPDObject>>(request).Result;
+                        var result = client.Execute<DPDResponse<DPDObject>>(request);
 
                         // A table is returned only for an OK status with a parsed result;
                         // otherwise DPD's listed errors are thrown, or a generic message when the

@@ -83,25 +83,25 @@ namespace Quaberia.SAAS.DPD.Tasks
                     {
                         Log.Error(errorMessage);
                         EmailReportHelper.SendConnectionFailureReport(Connection, errorMessage, Parent, Log);
-                        LastResult = ResultCode.ReferenceDataError;
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     Log.Error(string.Format("No connection to {0} has been selected in the task settings.", "DPD"));
-                    LastResult = ResultCode.ReferenceDataError;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException x)
             {
                 Log.Error(x);
                 EmailReportHelper.SendConnectionFailureReport(x, Parent, Log);
-                LastResult = ResultCode.ReferenceDataError;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception x)
             {
                 Log.Error(x);
-                LastResult = ResultCode.ParametersError;
+                LastResult = ResultCode.Fail;
             }
 
             return returnObject;

@@ -46,9 +46,9 @@ namespace Quaberia.SAAS.DPD.Tasks
         public ExportLabels()
             : base()
         {
-            OutputDirectory = new QuaberiaObject(QuaberiaObjectType.Folder, "Labels");
+            OutputDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue, "Labels");
             LabelFormat = LabelFormatEnum.HTML;
-            ShipmentID = new QuaberiaObject(QuaberiaObjectType.Text);
+            ShipmentID = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             Name = "Export Labels";
         }
 
@@ -63,7 +63,7 @@ namespace Quaberia.SAAS.DPD.Tasks
             string referenceList = (string)ShipmentID;
 
             string[] shipmentIDList;
-            if (ShipmentID.Type == QuaberiaObjectType.List)
+            if (ShipmentID.Type == QuaberiaObjectType.ListValue)
             {
                 shipmentIDList = ((List<string>)ShipmentID).ToArray();
             }
@@ -133,10 +133,9 @@ namespace Quaberia.SAAS.DPD.Tasks
                     continue;
                 }
 
-                // The body is parsed as JSON even for HTML and printer formats, so content that is
-                // not valid JSON throws and ends the whole run through the base class handler.
-                JToken responseContent = JToken.Parse(response.Content);
-                if (responseContent["error"] != null)
+                // Only a JSON body is read for errors; a label in the format asked is written below.
+                JToken responseContent = response.ContentType?.Contains("json") == true ? JToken.Parse(response.Content) : null;
+                if (responseContent?["error"] != null)
                 {
                     if (responseContent["error"] is JArray)
                     {
@@ -180,20 +179,20 @@ namespace Quaberia.SAAS.DPD.Tasks
 
              
                 // The result depends only on cancellation and on InCount being above zero, so
-                // failed labels still report ExportSuccessful.
-                if (Progress.Cancelled && LastResult != ResultCode.UserCancelled)
+                // failed labels still report Success.
+                if (Progress.Cancelled && LastResult != ResultCode.Cancelled)
                 {
-                    LastResult = ResultCode.UserCancelled;
+                    LastResult = ResultCode.Cancelled;
                 }
                 else
                 {
                     if (InCount > 0)
                     {
-                        LastResult = ResultCode.ExportSuccessful;
+                        LastResult = ResultCode.Success;
                     }
                     else
                     {
-                        LastResult = ResultCode.NoInputsError;
+                        LastResult = ResultCode.SuccessNoData;
                     }
                 }
 

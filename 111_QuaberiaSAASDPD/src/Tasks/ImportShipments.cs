@@ -58,10 +58,10 @@ namespace Quaberia.SAAS.DPD.Tasks
         public ImportShipments()
             : base()
         {
-            Country = new QuaberiaObject(QuaberiaObjectType.Text);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "dpd_import_shipments_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, "dpd_import_shipments.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "dpd_import_shipments_success.xml");
+            Country = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "dpd_import_shipments_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "dpd_import_shipments.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "dpd_import_shipments_success.xml");
             PreventReprocessing = true;
             Name = "Import Shipments";
         }
@@ -217,13 +217,13 @@ namespace Quaberia.SAAS.DPD.Tasks
 
                                 if (Progress.Cancelled)
                                 {
-                                    LastResult = ResultCode.UserCancelled;
+                                    LastResult = ResultCode.Cancelled;
                                 }
                                 else
                                 {
-                                    // A run where every record failed reports NoInputsError, not
+                                    // A run where every record failed reports SuccessNoData, not
                                     // an import failure.
-                                    LastResult = OutCount > 0 ? ResultCode.ImportSuccessful : ResultCode.NoInputsError;
+                                    LastResult = OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                                 }
 
                                 // Closes the root elements opened by WriteStartList; this must
