@@ -70,11 +70,11 @@ namespace Quaberia.SAAS.Amazon
             : base()
         {
             // Initialise Quaberia Objects
-            AccessKey = new QuaberiaObject(QuaberiaObjectType.String);
+            AccessKey = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // The key and bucket start as empty string objects so later reads and the upgrade path
             // never see a null property.
-            SecretKey = new QuaberiaObject(QuaberiaObjectType.String);
-            Bucket = new QuaberiaObject(QuaberiaObjectType.String);
+            SecretKey = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Bucket = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             Name = "Base Amazon S3 Task";
             // A fresh pointer names no connection yet; SetupConnection then logs that none has
@@ -105,7 +105,7 @@ namespace Quaberia.SAAS.Amazon
                 else
                 {
                     log.Error("Unable to connect to Amazon S3.");
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
@@ -113,7 +113,7 @@ namespace Quaberia.SAAS.Amazon
                 // Exceptions from the subclass work end here and become a Failure result instead
                 // of propagating.
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -39,7 +39,7 @@ namespace Quaberia.SAAS.Amazon
             // Set for backward compatibility with saved tasks; nothing in this class reads it at
             // run time.
             Name = Consts.Tasks.ImportBucket;
-            BucketName = new QuaberiaObject(QuaberiaObjectType.String);
+            BucketName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             CreateInEurope = true;
         }
 
@@ -51,7 +51,7 @@ namespace Quaberia.SAAS.Amazon
         {
             progress.Update(0);
 
-            var result = new QuaberiaObject(QuaberiaObjectType.String);
+            var result = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             string bucket = Bucket;
             log.Debug(string.Format("Creating bucket '{0}'", Bucket));

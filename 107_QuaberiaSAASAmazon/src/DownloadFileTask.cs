@@ -35,8 +35,8 @@ namespace Quaberia.SAAS.Amazon
             : base()
         {
             Name = Consts.Tasks.ExportFile;
-            FileName = new QuaberiaObject(QuaberiaObjectType.String);
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            FileName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #region Task Methods

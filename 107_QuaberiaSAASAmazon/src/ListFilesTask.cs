@@ -41,8 +41,8 @@ namespace Quaberia.SAAS.Amazon
         {
             Name = Consts.Tasks.ExportFileList;
             // Default file name used when the user gives none.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "amazon_s3_list_files.xml");
-            Prefix = new QuaberiaObject(QuaberiaObjectType.String);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "amazon_s3_list_files.xml");
+            Prefix = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #region Task Methods
@@ -98,13 +98,13 @@ namespace Quaberia.SAAS.Amazon
                 }
             }
 
-            // Yes or No tells the workflow whether the prefix had any files; Failure is reserved
+            // SuccessData or SuccessNoData tells the workflow whether the prefix had any files; Fail is reserved
             // for a non-OK status.
             LastResult = response.HttpStatusCode == HttpStatusCode.OK
                 ? response.S3Objects.Count > 0
-                    ? ResultCode.Yes
-                    : ResultCode.No
-                : ResultCode.Failure;
+                    ? ResultCode.SuccessData
+                    : ResultCode.SuccessNoData
+                : ResultCode.Fail;
             progress.Complete();
             return OutputFile.ToTaskReturnFile();
         }

@@ -34,8 +34,8 @@ namespace Quaberia.SAAS.Amazon
             : base()
         {
             Name = Consts.Tasks.ImportFile;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            OutputFileName = new QuaberiaObject(QuaberiaObjectType.String);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFileName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #region Task Methods
@@ -64,7 +64,7 @@ namespace Quaberia.SAAS.Amazon
                 // until the request completes.
                 PutObjectResponse response = _amazonS3Client.PutObject(request);
                 LastResult = response.HttpStatusCode == System.Net.HttpStatusCode.OK
-                    ? ResultCode.Success : ResultCode.Failure;
+                    ? ResultCode.Success : ResultCode.Fail;
             }
 
             progress.Complete();
