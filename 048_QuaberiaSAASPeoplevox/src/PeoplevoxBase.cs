@@ -80,14 +80,14 @@ namespace Quaberia.SAAS.Peoplevox
             PeoplevoxConnection = ConnectionPointer.GetConnection(Parent.ConnectionService);
 
             // A null connection means none was selected in the task settings; that is reported as
-            // ConnectionFailed rather than thrown.
+            // Fail rather than thrown.
             if (PeoplevoxConnection != null)
             {
                 // Update Peoplevox connection object debug logging property
                 PeoplevoxConnection.LogRequests = DebugLoggingEnabled;
 
                 // Exceptions from either connecting or the derived task land in the catch below
-                // and are reported as ConnectionFailed, not as Error.
+                // and are reported as Fail.
                 try
                 {
                     // If we're connected to the api
@@ -110,20 +110,19 @@ namespace Quaberia.SAAS.Peoplevox
                     }
                     else
                     {
-                        // Connect returning false without throwing is treated as a plain error
-                        // rather than a connection failure.
-                        LastResult = ResultCode.Error;
+                        // Connect returning false without throwing is reported as Fail too.
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 catch (Exception exc)
                 {
-                    LastResult = ResultCode.ConnectionFailed;
+                    LastResult = ResultCode.Fail;
                     log.Error(exc);
                 }
             }
             else
             {
-                LastResult = ResultCode.ConnectionFailed;
+                LastResult = ResultCode.Fail;
                 log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Peoplevox"));
             }
 

@@ -91,7 +91,7 @@ namespace Quaberia.SAAS.Peoplevox
             this.ExportTimeout = 10;
             this.ApiCallDelay = 1;
             this.ItemsPerPage = 100;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("peoplevox_export_{0}.xml", template));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("peoplevox_export_{0}.xml", template));
             SearchClauses = new List<SearchClause>();
         }
 
@@ -199,12 +199,12 @@ namespace Quaberia.SAAS.Peoplevox
 
             //Only show filter log in debug(development)
             if (!string.IsNullOrEmpty(filter))
-                Log.Debug($"Filter: {filter}", LogLevelEnum.Development);
+                Log.Debug($"Filter: {filter}", LogLevelEnum.Task);
 
             string search = GetSearchClause();
 
             if (!string.IsNullOrEmpty(search))
-                Log.Debug($"Search: {search}", LogLevelEnum.Development);
+                Log.Debug($"Search: {search}", LogLevelEnum.Task);
 
             try
             {
@@ -247,7 +247,7 @@ namespace Quaberia.SAAS.Peoplevox
                             // Update progress
                             if (Progress.Cancelled)
                             {
-                                LastResult = ResultCode.Cancel;
+                                LastResult = ResultCode.Cancelled;
                                 break;
                             }
 
@@ -314,7 +314,7 @@ namespace Quaberia.SAAS.Peoplevox
             // written.
             OutCount = searchResponse != null ? searchResponse.TotalCount : 0;
 
-            Log.Debug($"Exported {OutCount} records from Peoplevox to {OutputFile}", LogLevelEnum.Development);
+            Log.Debug($"Exported {OutCount} records from Peoplevox to {OutputFile}", LogLevelEnum.Task);
 
             // Runs after the file is closed, with every record received in order, so derived tasks
             // can use the last one.

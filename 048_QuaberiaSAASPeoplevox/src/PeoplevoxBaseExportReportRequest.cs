@@ -60,7 +60,7 @@ namespace Quaberia.SAAS.Peoplevox
         public PeoplevoxBaseExportReportRequest(string template)
             : base(template)
         {
-            this.Columns = new QuaberiaObject(QuaberiaObjectType.Record);
+            this.Columns = new QuaberiaObject(QuaberiaObjectType.ListValue);
             this.DownloadAll = false;
             // By default the first run covers the last day.
             this.CreatedSince = DateTime.Now.AddDays(-1);

@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using Quaberia.Common.Extensions;
 using Quaberia.Common.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
-using Quaberia.Core.RunTime;
-using Quaberia.Core.Serialization;
+using Quaberia.Core.Helpers;
 using Quaberia.Documents.Csv;
 using Quaberia.Documents.XML;
 using Quaberia.Filesystem;
@@ -93,12 +91,12 @@ namespace Quaberia.SAAS.Peoplevox
         public PeoplevoxBaseImport(String template)
         {
             _template = template;
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("peoplevox_import_{0}_fail.xml", template));
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("peoplevox_import_{0}.xml", template));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("peoplevox_import_{0}_fail.xml", template));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("peoplevox_import_{0}.xml", template));
             PageSize = 100;
             PreventReprocessing = false;
             RetrySettings = new RetrySettings();
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("peoplevox_import_{0}_success.xml", template));
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("peoplevox_import_{0}_success.xml", template));
             Timeout = 10;
             ValidateTemplate = false;
         }
@@ -147,7 +145,7 @@ namespace Quaberia.SAAS.Peoplevox
                 {
                     // All retry files for this template are merged into one temporary file, so
                     // they can be read back as a single list.
-                    new XmlMergeTask() { InputFiles = new QuaberiaObject(QuaberiaObjectType.List, files.Select(file => file.FullName).ToList()), OutputFile = tempFile }.Run(new NullProgress(), Log, new QuaberiaObject());
+                    new XmlMergeTask() { InputFiles = new QuaberiaObject(QuaberiaObjectType.ListValue, files.Select(file => file.FullName).ToList()), OutputFile = tempFile }.Run(new NullProgress(), Log, new QuaberiaObject());
                     retryRecords = SerializeHelper.Deserialize<ListOfPVXObject>(tempFile);
 
                     //Logging
@@ -170,7 +168,7 @@ namespace Quaberia.SAAS.Peoplevox
 
                         if (filesToDelete != null && filesToDelete.Count > 0)
                         {
-                            new DeleteFile() { InputFile = new QuaberiaObject(QuaberiaObjectType.List, filesToDelete.Select(file => file.FullName).ToList()) }.Run(new NullProgress(), Log, null);
+                            new DeleteFile() { InputFile = new QuaberiaObject(QuaberiaObjectType.ListValue, filesToDelete.Select(file => file.FullName).ToList()) }.Run(new NullProgress(), Log, null);
                             foreach (FileSystemInfo file in filesToDelete)
                                 files.Remove(file);
                         }
@@ -202,7 +200,7 @@ namespace Quaberia.SAAS.Peoplevox
                         // Only checked when an ExternalId is present, so records without one are
                         // always sent again. A hit goes to the catch below and is handled as a
                         // failure.
-                        if (PreventReprocessing && !String.IsNullOrEmpty(record.ExternalId) && Truth.RecordExistsWithExternalId(record, record.ExternalId))
+                        if (PreventReprocessing && !String.IsNullOrEmpty(record.ExternalId) && RunTime.Truth.RecordExistsWithExternalId(record, record.ExternalId))
                             throw new Exception($"The record with external id {record.ExternalId} has already been processed.");
                         else
                         {
@@ -488,7 +486,7 @@ namespace Quaberia.SAAS.Peoplevox
             successful.Add(record);
             base.OutCount++;
 
-            Truth.InsertRecord(record, id, record.ExternalId);
+            RunTime.Truth.InsertRecord(record, id, record.ExternalId);
         }
 
         /// <summary>

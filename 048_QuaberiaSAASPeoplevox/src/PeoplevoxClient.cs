@@ -47,7 +47,7 @@ namespace Quaberia.SAAS.Peoplevox
             // the directory already exists.
             if (Connection.LogRequests && Directory.Exists(LogDirectory))
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, timestamp + "_Authenticate_response.txt"));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, timestamp + "_Authenticate_response.txt"));
                 SerializeHelper.Serialize(outputFile, response);
             }
 
@@ -63,7 +63,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests)
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, string.Format("{0}_{1}_request_{2}.txt", timestamp, getRequest.TemplateName, getRequest.PageNo)));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, string.Format("{0}_{1}_request_{2}.txt", timestamp, getRequest.TemplateName, getRequest.PageNo)));
                 SerializeHelper.Serialize(outputFile, getRequest);
             }
 
@@ -74,7 +74,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests)
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, string.Format("{0}_{1}_response_{2}.txt", timestamp, getRequest.TemplateName, getRequest.PageNo)));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, string.Format("{0}_{1}_response_{2}.txt", timestamp, getRequest.TemplateName, getRequest.PageNo)));
                 SerializeHelper.Serialize(outputFile, response);
             }
 
@@ -90,7 +90,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests && Directory.Exists(LogDirectory))
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, timestamp + "_" + report + "_GetReportColumns_response.txt"));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, timestamp + "_" + report + "_GetReportColumns_response.txt"));
                 SerializeHelper.Serialize(outputFile, response);
             }
 
@@ -103,7 +103,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests)
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, string.Format("{0}_{1}_request_{2}.txt", timestamp, getReportRequest.TemplateName, getReportRequest.PageNo)));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, string.Format("{0}_{1}_request_{2}.txt", timestamp, getReportRequest.TemplateName, getReportRequest.PageNo)));
                 SerializeHelper.Serialize(outputFile, getReportRequest);
             }
 
@@ -113,7 +113,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests)
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, string.Format("{0}_{1}_response_{2}.txt", timestamp, getReportRequest.TemplateName, getReportRequest.PageNo)));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, string.Format("{0}_{1}_response_{2}.txt", timestamp, getReportRequest.TemplateName, getReportRequest.PageNo)));
                 SerializeHelper.Serialize(outputFile, response);
             }
 
@@ -129,7 +129,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests && Directory.Exists(LogDirectory))
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, timestamp + "_" + template + "_GetSaveTemplate_response.txt"));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, timestamp + "_" + template + "_GetSaveTemplate_response.txt"));
                 SerializeHelper.Serialize(outputFile, response);
             }
 
@@ -145,7 +145,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests)
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, timestamp + "_" + record + "_" + saveDataRequest.TemplateName + "_request.txt"));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, timestamp + "_" + record + "_" + saveDataRequest.TemplateName + "_request.txt"));
                 SerializeHelper.Serialize(outputFile, saveDataRequest);
             }
 
@@ -155,7 +155,7 @@ namespace Quaberia.SAAS.Peoplevox
 
             if (Connection.LogRequests)
             {
-                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(LogDirectory, timestamp + "_" + record + "_" + saveDataRequest.TemplateName + "_response.txt"));
+                QuaberiaObject outputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(LogDirectory, timestamp + "_" + record + "_" + saveDataRequest.TemplateName + "_response.txt"));
                 SerializeHelper.Serialize(outputFile, response);
             }
 

@@ -6,10 +6,10 @@ using System.Xml.Serialization;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Common;
+using Quaberia.Core.Extensions;
 
 using Quaberia.SAAS.Peoplevox.PVXService;
 using Quaberia.SAAS.Peoplevox.Properties;
-using Quaberia.SAAS.Peoplevox.Extensions;
 
 namespace Quaberia.SAAS.Peoplevox
 {
@@ -134,7 +134,7 @@ namespace Quaberia.SAAS.Peoplevox
             // connection.
             Client.Connection = this;
 
-            IntegrationResponse response = Client.Authenticate(ClientId, Username, Password.Encode());
+            IntegrationResponse response = Client.Authenticate(ClientId, Username, Password.Base64Encode());
 
             // A nonzero ResponseId means failure, and Detail then carries the message shown to the
             // user.

@@ -152,7 +152,7 @@ namespace Quaberia.SAAS.Peoplevox
 			public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
 			{
 				QuaberiaObject columns = (QuaberiaObject)value;
-				if (columns.Type == QuaberiaObjectType.List)
+				if (columns.Type == QuaberiaObjectType.ListValue)
 				{
 					var count = ((List<string>)columns).Count;
 
@@ -656,7 +656,8 @@ namespace Quaberia.SAAS.Peoplevox.Enums
 		Attribute12,
 		Attribute13,
 		Attribute14,
-		Attribute15
+		Attribute15,
+		Off
 	}
 
 	public enum MethodEnum

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Authentication;
-using Common.Enums;
 using Quaberia.Core;
 using Quaberia.SAAS.Peoplevox.Enums;
 using Quaberia.SAAS.Peoplevox.Objects;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using FileHelpers;
-using Quaberia.Common.Core;
 
 // Peoplevox Namespace
 namespace Quaberia.SAAS.Peoplevox.Objects
@@ -161,6 +160,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
         /// SalesOrder is a property, not a field, so it takes no column in the CSV row. It exists
         /// only to carry the linked order into the XML.
         /// </summary>
+        [FieldHidden]
         public SalesOrder SalesOrder { get; set; }
         /// <summary>
         /// XmlSerializer calls this by naming convention. A null order, or one with an empty or

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using FileHelpers;
-using Quaberia.Common.Core;
 
 namespace Quaberia.SAAS.Peoplevox.Objects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using FileHelpers;
-using Quaberia.Common.Core;
 
 // Peoplevox Namespace
 namespace Quaberia.SAAS.Peoplevox.Objects
@@ -130,6 +129,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
         public string Site_reference;
 
         //Required for setup
+        [FieldHidden]
         public PurchaseOrder PurchaseOrder { get; set; }
         //Key to prevent loading externally, work around create POB without a receiving note
         [FieldOptional]

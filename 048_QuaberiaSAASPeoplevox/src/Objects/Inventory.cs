@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FileHelpers;
 using System;
 using System.Xml.Serialization;
-using Quaberia.Common.Core;
 
 namespace Quaberia.SAAS.Peoplevox.Objects
 {
@@ -42,6 +41,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
         public int TotalAvailable { get; set; }
         public int TotalOnHand { get; set; }
 
+        [FieldHidden]
         public List<InventorySite> Sites { get; set; }
         /// <summary>
         /// An empty Sites list is left out of the XML instead of being written as an empty element.
@@ -51,6 +51,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             return Sites != null && Sites.Count > 0;
         }
 
+        [FieldHidden]
         public InventorySummary InventorySummaryAllSites { get; set; }
         public bool ShouldSerializeInventorySummaryAllSites()
         {
@@ -59,6 +60,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             return InventorySummaryAllSites != null && InventorySummaryAllSites.Item_code != null;
         }
 
+        [FieldHidden]
         public List<ItemType> ItemTypes { get; set; }
         /// <summary>
         /// XmlSerializer pairs ShouldSerialize methods with members by exact name. This method's
@@ -101,11 +103,13 @@ namespace Quaberia.SAAS.Peoplevox.Objects
         public int Available { get; set; }
         public int OnHand { get; set; }
 
+        [FieldHidden]
         public List<Allocation> Allocations { get; set; }
         public bool ShouldSerializeAllocations()
         {
             return Allocations != null && Allocations.Count > 0;
         }
+        [FieldHidden]
         public List<InventoryChange> InventoryChanges { get; set; }
         public bool ShouldSerializeInventoryChanges()
         {
@@ -115,6 +119,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
         /// <summary>
         /// As on InventoryItem, the summary is written only when Item_code is not null.
         /// </summary>
+        [FieldHidden]
         public InventorySummary InventorySummary { get; set; }
         public bool ShouldSerializeInventorySummary()
         {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FileHelpers;
 using System.Xml.Serialization;
-using Quaberia.Common.Core;
 
 namespace Quaberia.SAAS.Peoplevox.Objects
 {

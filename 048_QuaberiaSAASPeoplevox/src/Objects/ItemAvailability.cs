@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FileHelpers;
 using System;
 using System.Xml.Serialization;
-using Quaberia.Common.Core;
 
 namespace Quaberia.SAAS.Peoplevox.Objects
 {

@@ -4,6 +4,13 @@ using FileHelpers;
 namespace Quaberia.SAAS.Peoplevox.Objects
 {
     /// <summary>
+    /// The list serialises under the element name ItemMovementHistory.
+    /// </summary>
+    [System.Serializable]
+    [System.Xml.Serialization.XmlType("ItemMovementHistory")]
+    public class ItemMovementHistory : System.Collections.Generic.List<ItemMovement> { }
+
+    /// <summary>
     /// One CSV record per stock movement. Every field is a quoted string, so quantities, prices and
     /// timestamps arrive as text and are not parsed here.
     /// </summary>

@@ -84,6 +84,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             return true;
         }
 
+        [FieldHidden]
         public GoodsInSummary GoodsInSummary { get; set; }
 
         /// <summary>
@@ -132,6 +133,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             Line = string.Empty;
         }
 
+        [FieldHidden]
         public ItemTypes ItemTypes { get; set; }
 
         /// <summary>

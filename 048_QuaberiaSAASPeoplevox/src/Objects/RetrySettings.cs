@@ -49,8 +49,8 @@ namespace Quaberia.SAAS.Peoplevox.Objects
         {
             Archive = false;
             ArchiveDays = 30;
-            Errors = new QuaberiaObject(QuaberiaObjectType.StringList, new List<string> { "The underlying connection was closed", "There was no endpoint listening", "The request channel timed out", "An error occurred while receiving the HTTP Response" });
-            Folder = new QuaberiaObject(QuaberiaObjectType.Directory, "Retry");
+            Errors = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<string> { "The underlying connection was closed", "There was no endpoint listening", "The request channel timed out", "An error occurred while receiving the HTTP Response" });
+            Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, "Retry");
             RetryEnabled = false;
         }
 
@@ -109,7 +109,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             if (Archive && ArchiveDays == 0)
                 return false;
 
-            return RetryEnabled && !string.IsNullOrEmpty((string)Folder) && Errors.Type == QuaberiaObjectType.StringList && Errors.HasValue;
+            return RetryEnabled && !string.IsNullOrEmpty((string)Folder) && Errors.Type == QuaberiaObjectType.ListValue && Errors.HasValue;
         }
     }
 }

@@ -183,6 +183,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             return true;
         }
 
+        [FieldHidden]
         public DespatchSummary DespatchSummary { get; set; }
 
         /// <summary>
@@ -231,6 +232,7 @@ namespace Quaberia.SAAS.Peoplevox.Objects
             Line = string.Empty;
         }
 
+        [FieldHidden]
         public ItemTypes ItemTypes { get; set; }
 
         /// <summary>

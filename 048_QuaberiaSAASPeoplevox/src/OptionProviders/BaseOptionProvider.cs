@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Quaberia.Common.Helpers;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Options;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Progress;
 using Quaberia.SAAS.Peoplevox.Helpers;

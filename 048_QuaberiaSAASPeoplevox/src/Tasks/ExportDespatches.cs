@@ -40,7 +40,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
         {
             if (DownloadAll == false)
             {
-                return new SearchClause("D.EndTimestamp", true, OperatorEnum.And, ComparisonEnum.GreaterThan,
+                return new SearchClause("D.EndTimestamp", true, OperatorEnum.AND, ComparisonEnum.GreaterThan,
                     $"DateTime({CreatedSince.ToUniversalTime().ToString("yyyy,MM,dd,HH,mm,ss")})").Clause;
             }
 

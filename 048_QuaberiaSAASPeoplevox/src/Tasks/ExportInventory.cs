@@ -7,7 +7,6 @@ using Quaberia.Common.Serialization;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks;
 using Quaberia.SAAS.Peoplevox.Converters;
 using Quaberia.SAAS.Peoplevox.Enums;
 using Quaberia.SAAS.Peoplevox.Helpers;
@@ -178,7 +177,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
             this.ExportItemTypes = false;
             this.ExportTimeout = 10;
             this.ItemsPerPage = 100;
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "peoplevox_export_inventory.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "peoplevox_export_inventory.xml");
             this.SearchClauses = new List<SearchClause>();
         }
 
@@ -264,7 +263,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                     // serialized below.
                     if (this.Progress.Cancelled)
                     {
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                         break;
                     }
 
@@ -385,14 +384,14 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
 
             if (!String.IsNullOrEmpty(searchClause))
             {
-                this.Log.Debug(searchClause, LogLevelEnum.Medium);
+                this.Log.Debug(searchClause, LogLevelEnum.Task);
             }
 
             do
             {
                 if (this.Progress.Cancelled)
                 {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
 
                     throw new Exception("Task cancelled.");
                 }
@@ -404,7 +403,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                 // Page numbers start at 1.
                 responseResult = this.GetResponse(request, ++count, report);
 
-                this.Log.Debug(string.Format("Exporting page {0}", count), LogLevelEnum.Medium);
+                this.Log.Debug(string.Format("Exporting page {0}", count), LogLevelEnum.Task);
 
                 apiCall = DateTime.Now;
 

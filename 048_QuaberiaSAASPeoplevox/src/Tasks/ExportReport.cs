@@ -9,13 +9,10 @@ using System.Xml;
 using System.Xml.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Progress;
 using Quaberia.Documents.CSV;
-using Quaberia.Documents.Xml;
-using Quaberia.SAAS.Peoplevox.Connections;
 using Quaberia.SAAS.Peoplevox.Converters;
 using Quaberia.SAAS.Peoplevox.Editors;
 using Quaberia.SAAS.Peoplevox.Enums;
@@ -122,7 +119,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
             ItemsPerPage = 100;
             CreatedSince = DateTime.Now.AddDays(-1);
             OrderByField = "Incremental change ID";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("peoplevox_export_{0}.xml", "report"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("peoplevox_export_{0}.xml", "report"));
             Root = "InventoryChanges";
             Row = "InventoryChange";
             SearchClauses = new List<SearchClause>();
@@ -245,7 +242,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
             } while (itemsPerPage * page < response.TotalCount);
 
             CsvToXml csvToXMl = new CsvToXml();
-            csvToXMl.InputFile = new QuaberiaObject(QuaberiaObjectType.Text, sb.ToString());
+            csvToXMl.InputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, sb.ToString());
             csvToXMl.OutputFile = OutputFile;
             csvToXMl.Root = Root;
             csvToXMl.Row = Row;

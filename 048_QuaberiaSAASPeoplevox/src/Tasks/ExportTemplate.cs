@@ -31,7 +31,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
       ApiCallDelay = 1;
       DownloadAsElements = true;
       ItemsPerPage = 100;
-      OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string
+      OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string
         .Format("peoplevox_export_{0}.xml", (object)"template"));
       Root = (QuaberiaObject)"Carriers";
       Row = (QuaberiaObject)"Carrier";

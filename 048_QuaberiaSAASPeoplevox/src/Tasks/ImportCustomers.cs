@@ -78,18 +78,18 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
       if (string.IsNullOrEmpty(record.Reference)) {
         if (this.MatchCustomersOn != null && this.MatchCustomersOn.Count > 0) {
           List<SearchClause> list = PeoplevoxCustomerSupplierHelper
-            .ConvertMatchCustomersSuppliersOnListToSearchClauses<Customer>(record,
+            .ConvertMatchCustomersSuppliersOnListToSearchClauses(record,
               this.MatchCustomersOn);
           // Matching proceeds only if every configured field produced a search clause, i.e. the
           // record has values for them all.
           if (list.Count.Equals(this.MatchCustomersOn.Count)) {
             string reference = string.Empty;
-            if (PeoplevoxCustomerSupplierHelper.CustomerExists<Customer>(
+            if (PeoplevoxCustomerSupplierHelper.CustomerExists(
                   this.PeoplevoxConnection, record, list, out reference))
               record.Reference = reference;
             else if (!reference.StartsWith("There was an error "))
               record.Reference = PeoplevoxCustomerSupplierHelper
-                .BuildCustomerReference<Customer>(record, this.MatchCustomersOn);
+                .BuildCustomerReference(record, this.MatchCustomersOn);
             else {
               errors.Add(reference);
               flag = false;

@@ -131,7 +131,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                             }
                             else
                             {
-                                Parent.Log.Debug("Quaberia did not receive a status from the Peoplevox API when creating the item group " + group.Name, Core.Objects.LogLevelEnum.Low);
+                                Parent.Log.Debug("Quaberia did not receive a status from the Peoplevox API when creating the item group " + group.Name, Core.Objects.LogLevelEnum.Task);
                             }
                         }
                     }

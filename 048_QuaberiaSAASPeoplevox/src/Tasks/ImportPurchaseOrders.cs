@@ -85,7 +85,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
             this.Name = "Import Purchase Orders";
             this.AutoCreateItemTypes = false;
             this.AutoCreateSuppliers = false;
-            this.DefaultItemTypeCode = new QuaberiaObject(QuaberiaObjectType.None);
+            this.DefaultItemTypeCode = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.MatchItemTypesOn = MatchItemTypesOnEnum.ItemCode;
             this.MatchSuppliersOn = new List<MatchCustomersSuppliersOnEnum>();
             this.RemoveItems = false;

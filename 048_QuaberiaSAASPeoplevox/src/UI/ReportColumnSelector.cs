@@ -71,7 +71,7 @@ namespace Quaberia.SAAS.Peoplevox.UI
                 {
                     QuaberiaObject columns = PeoplevoxApiHelper.GetReportColumns(_connection, _template, false);
 
-                    if (columns.Type == QuaberiaObjectType.Collection)
+                    if (columns.Type == QuaberiaObjectType.ListValue)
                     {
                         foreach (string column in (List<string>)columns)
                         {

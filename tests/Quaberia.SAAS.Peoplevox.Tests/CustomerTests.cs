@@ -1,0 +1,54 @@
+using System.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.SAAS.Peoplevox.Tasks;
+using Quaberia.Tests.Shared;
+using Xunit;
+
+namespace Quaberia.SAAS.Peoplevox.Tests
+{
+    public class CustomerTests
+    {
+        [Fact]
+        public void ImportSavesCustomersWithAddressesAndExportReadsThemBack()
+        {
+            var pvx = Peoplevox.Start();
+            var import = new ImportCustomers
+            {
+                ConnectionPointer = Peoplevox.Connection(),
+                InputFile = Peoplevox.NewFile("customers.xml", "<Customers>"
+                    + "<Customer><CustomerType>Business</CustomerType><Name>Ann's Cafe</Name><Reference>C001</Reference><Email>ann@example.com</Email><CustomerAddresses><CustomerAddress><AddressLine1>1 High St</AddressLine1><AddressCity>Leeds</AddressCity><AddressPostcode>LS1 1AA</AddressPostcode></CustomerAddress></CustomerAddresses></Customer>"
+                    + "<Customer><CustomerType>Individual</CustomerType><Name>Bob Baker</Name><Reference>C002</Reference><Phone>0113 555</Phone></Customer>"
+                    + "<Customer><CustomerType>Business</CustomerType><Reference>C003</Reference></Customer>"
+                    + "</Customers>"),
+                SuccessFile = Peoplevox.NewFile("success.xml"),
+                FailFile = Peoplevox.NewFile("fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("peoplevox-import-customers", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "C001", "C002" }, pvx.Records("Customers").Select(c => (string)c["Reference"]));
+            Assert.Equal("Ann's Cafe", (string)pvx.Records("Customers")[0]["Name"]);
+            var address = Assert.Single(pvx.Records("Customer addresses"));
+            Assert.Equal("C001", (string)address["CustomerReference"]);
+            Assert.Equal("Leeds", (string)address["AddressCity"]);
+            Assert.Equal(new[] { "C001", "C002" }, Peoplevox.Records(import.SuccessFile).Select(r => (string)r.Element("Reference")).OrderBy(r => r));
+            var failed = Assert.Single(Peoplevox.Records(import.FailFile));
+            Assert.Contains("'Name' is a required field on Customers", failed.ToString());
+
+            var export = new ExportCustomers { ConnectionPointer = Peoplevox.Connection(), OutputFile = Peoplevox.NewFile("export.xml"), ApiCallDelay = 0 };
+            run = WorkflowHost.SaveAndRun("peoplevox-export-customers", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var exported = Peoplevox.Records(export.OutputFile);
+            Assert.Equal(new[] { "Ann's Cafe", "Bob Baker" }, exported.Select(r => (string)r.Element("Name")));
+            Assert.Equal("LS1 1AA", (string)exported[0].Element("CustomerAddresses").Element("CustomerAddress").Element("AddressPostcode"));
+
+            export.ConnectionPointer = Peoplevox.Connection("wrong-pass");
+            run = WorkflowHost.SaveAndRun("peoplevox-export-customers-refused", null, export);
+
+            Assert.NotEqual(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Contains(run.Log.Errors, e => e.Contains("Authentication failed"));
+        }
+    }
+}
