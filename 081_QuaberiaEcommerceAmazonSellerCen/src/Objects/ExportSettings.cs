@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Quaberia.Core.TypeConverters;
-using Quaberia.Core.Providers;
 using Quaberia.Ecommerce.AmazonSpApi.Objects;
 
 namespace Quaberia.Ecommerce.AmazonSellerCentral.Objects

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.Ecommerce.AmazonSellerCentral.Model.JSON;
 using Quaberia.Ecommerce.AmazonSpApi.Objects;
 
 namespace Quaberia.Ecommerce.AmazonSellerCentral.Objects

@@ -65,11 +65,11 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 						if (!Marketplaces.IsAnyMarketplaceEnabled)
 						{
 							log.Error("You must have one or more marketplaces enabled to run this task.");
-							LastResult = ResultCode.Failed;
+							LastResult = ResultCode.Fail;
 						}
 						else if (!ValidateConnectionRegions(log))
 						{
-							LastResult = ResultCode.Failed;
+							LastResult = ResultCode.Fail;
 						}
 						else
 						{
@@ -83,13 +83,13 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 					}
 					else
 					{
-						LastResult = ResultCode.ConnectionFailure;
+						LastResult = ResultCode.Fail;
 					}
 				}
 				else
 				{
 					log.Error(String.Format("No connection to {0} has been selected in the task settings.", "Amazon Seller Central"));
-					LastResult = ResultCode.Failed;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (ConnectionException ex)
@@ -100,13 +100,13 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 				// is just logged and marks the task as failed.
 				EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
 
-				LastResult = ResultCode.ConnectionFailure;
+				LastResult = ResultCode.Fail;
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
 
-				LastResult = ResultCode.Failed;
+				LastResult = ResultCode.Fail;
 			}
 			finally
 			{
@@ -154,7 +154,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 		{
 			List<string> ids;
 
-			if (orderIds.Type == QuaberiaObjectType.List)
+			if (orderIds.Type == QuaberiaObjectType.ListValue)
 			{
 				ids = (List<string>)orderIds;
 			}

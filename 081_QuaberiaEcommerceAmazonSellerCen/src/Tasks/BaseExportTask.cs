@@ -29,7 +29,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 
         public BaseExportTask(string dataType) : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("amazon_seller_central_export_{0}.xml", dataType));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("amazon_seller_central_export_{0}.xml", dataType));
         }
 
         #endregion Constructor
@@ -75,7 +75,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                             break;
                         }
 
-                        log.Debug($"Downloading page {page + 1} of results from the {region} region", LogLevelEnum.Debug);
+                        log.Debug($"Downloading page {page + 1} of results from the {region} region", LogLevelEnum.Task);
 
                         var records = GetNextPage(region);
 
@@ -93,7 +93,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 
             if (!progress.Cancelled)
             {
-                LastResult = ResultCode.Successful;
+                LastResult = ResultCode.Success;
             }
             else
             {

@@ -68,7 +68,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             DownloadFrom = DateTime.Today;
             ExportToBuffer = 0;
             OrderIds = new QuaberiaObject();
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("amazon_seller_central_export_{0}.xml", dataType));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("amazon_seller_central_export_{0}.xml", dataType));
         }
 
         #endregion Constructor
@@ -168,7 +168,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                                 // 400 day range runs as 180, 180 and 40 days.
                                 downloadToCurrentLoopEnd = downloadTo > downloadFrom.AddDays(180) ? downloadFrom.AddDays(180) : downloadTo;
 
-                                log.Debug($"Exporting {region} financial events from {downloadFrom} to {downloadToCurrentLoopEnd}", LogLevelEnum.Debug);
+                                log.Debug($"Exporting {region} financial events from {downloadFrom} to {downloadToCurrentLoopEnd}", LogLevelEnum.Task);
 
                                 do
                                 {
@@ -197,7 +197,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                         // The start date is only moved on after a run that was not cancelled, so a
                         // cancelled run exports the same range again next time.
                         DownloadFrom = highestModifiedDate.ToLocalTime();
-                        LastResult = ResultCode.Successful;
+                        LastResult = ResultCode.Success;
                     }
                     else
                     {
@@ -210,7 +210,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             return result;

@@ -51,7 +51,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
         public ExportCatalogueItems() : base("catalogue_items")
         {
             Name = "Export Catalogue Items";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Input);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             ExportVariations = false;
             ExportVendorDetails = false;
         }

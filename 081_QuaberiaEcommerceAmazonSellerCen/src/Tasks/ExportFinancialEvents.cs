@@ -1,6 +1,5 @@
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Common.Extensions;
 using Quaberia.Ecommerce.AmazonSellerCentral.Api;
 using Quaberia.Ecommerce.AmazonSellerCentral.Extensions;
 using Quaberia.Ecommerce.AmazonSellerCentral.Model.Finances;

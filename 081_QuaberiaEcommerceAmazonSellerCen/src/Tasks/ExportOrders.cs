@@ -9,7 +9,6 @@ using Quaberia.Ecommerce.AmazonSellerCentral.Objects;
 using Quaberia.Ecommerce.AmazonSpApi.Extensions;
 using Quaberia.Ecommerce.AmazonSpApi.Model.Tokens_2021_03_01;
 using Quaberia.Ecommerce.AmazonSpApi.Objects;
-using Quaberia.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -89,7 +88,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             this.ExportSettings = new ExportSettings();
             this.ExportSettings.ExportType = NewModifiedEnum.Modified;
             this.FulfillmentChannel = FulfillmentChannelEnum.All;
-            this.OrderIds = new QuaberiaObject(QuaberiaObjectType.String);
+            this.OrderIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.OrderStatus = OrderStatusEnum.Shipped;
             this.StartDate = null;
         }
@@ -173,7 +172,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                 // the API.
                 if (_pendingOrderIds.Count == 0)
                 {
-                    this.Parent.Log.Debug($"Skipping the {region} region, all order IDs have been found in other regions", LogLevelEnum.Trace);
+                    this.Parent.Log.Debug($"Skipping the {region} region, all order IDs have been found in other regions", LogLevelEnum.Task);
                     return null;
                 }
 
@@ -203,7 +202,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                     marketplaceIds: Marketplaces.GetEnabledMarketplaceIds(region),
                     createdAfter: this.ExportSettings.ExportType == NewModifiedEnum.New ? ExportSettings.CreatedDates.GetDate(region).ToAmazonFormat() : null,
                     lastUpdatedAfter: this.ExportSettings.ExportType == NewModifiedEnum.Modified ? ExportSettings.ModifiedDates.GetDate(region).ToAmazonFormat() : null,
-                    orderStatuses: this.OrderStatus == OrderStatusEnum.None ? null : new List<string>() { this.OrderStatus.ToString() },
+                    orderStatuses: this.OrderStatus == OrderStatusEnum.All ? null : new List<string>() { this.OrderStatus.ToString() },
                     fulfillmentChannels: this.FulfillmentChannel == FulfillmentChannelEnum.FBA ? new List<string>() { "AFN" } : this.FulfillmentChannel == FulfillmentChannelEnum.SellerFulfilled ? new List<string>() { "MFN" } : null,
                     nextToken: _nextToken);
                 _nextToken = response.Payload?.NextToken;

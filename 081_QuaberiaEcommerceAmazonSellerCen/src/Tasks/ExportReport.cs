@@ -75,7 +75,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
         {
             Name = "Export Report";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("amazon_seller_central_export_{0}.xml", "report"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("amazon_seller_central_export_{0}.xml", "report"));
             StartDate = new QuaberiaObject();
             EndDate = new QuaberiaObject();
             ReportOptions = new List<Variable>();
@@ -139,7 +139,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             if (createResponse == null || string.IsNullOrEmpty(createResponse.ReportId))
             {
                 log.Error("An unexpected error occurred when requesting the report. The CreateReport call did not return a ReportId.");
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 return;
             }
 
@@ -150,7 +150,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             // result further down.
             Report.ProcessingStatusEnum status = Report.ProcessingStatusEnum.IN_QUEUE;
 
-            log.Debug("The report was successfully requested, waiting for Amazon to produce the report. ReportId = " + reportId, LogLevelEnum.Verbose);
+            log.Debug("The report was successfully requested, waiting for Amazon to produce the report. ReportId = " + reportId, LogLevelEnum.Task);
 
             // There is no time limit: the loop ends only on DONE, CANCELLED, FATAL or a user
             // cancel. Any status not handled below just keeps polling.
@@ -170,16 +170,16 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                 switch (status)
                 {
                     case Report.ProcessingStatusEnum.IN_QUEUE:
-                        log.Debug("Amazon has not started processing the report yet", LogLevelEnum.Verbose);
+                        log.Debug("Amazon has not started processing the report yet", LogLevelEnum.Task);
                         break;
 
                     case Report.ProcessingStatusEnum.IN_PROGRESS:
-                        log.Debug("Amazon are processing the report", LogLevelEnum.Verbose);
+                        log.Debug("Amazon are processing the report", LogLevelEnum.Task);
                         break;
 
                     case Report.ProcessingStatusEnum.DONE:
                         reportDocumentId = report.ReportDocumentId;
-                        log.Debug("Amazon have finished processing the report. ReportDocumentId = " + reportDocumentId, LogLevelEnum.Verbose);
+                        log.Debug("Amazon have finished processing the report. ReportDocumentId = " + reportDocumentId, LogLevelEnum.Task);
                         waiting = false;
                         break;
 
@@ -200,13 +200,13 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             // If the user cancels after DONE has been reached, the download is still skipped.
             if (status == Report.ProcessingStatusEnum.DONE && !progress.Cancelled)
             {
-                log.Debug("Requesting the report data URL", LogLevelEnum.Verbose);
+                log.Debug("Requesting the report data URL", LogLevelEnum.Task);
 
                 ReportDocument document = _client.Reports.GetReportDocument(reportDocumentId);
 
                 progress.Update(90);
 
-                log.Debug("Downloading the report data", LogLevelEnum.Verbose);
+                log.Debug("Downloading the report data", LogLevelEnum.Task);
 
                 // The output stream is opened before the HTTP request, so a failed download can
                 // leave OutputFile created but empty or partial.
@@ -242,7 +242,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             }
             else if (!progress.Cancelled)
             {
-                LastResult = ResultCode.Warning;
+                LastResult = ResultCode.SuccessNoData;
             }
             else
             {

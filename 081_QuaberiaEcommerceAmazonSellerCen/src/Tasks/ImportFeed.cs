@@ -62,9 +62,9 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
         public ImportFeed()
         {
             Name = "Import Feed";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "amazon_seller_central_import_feed_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "amazon_seller_central_import_feed_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "amazon_seller_central_import_feed_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "amazon_seller_central_import_feed_fail.xml");
             FeedType = XmlFeedTypeEnum.POST_INVENTORY_AVAILABILITY_DATA;
             FeedOptions = new List<Core.Objects.Variable>();
         }
@@ -114,7 +114,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             if (InCount == 0)
             {
                 log.Debug("There are no Messages in the input file to send to Amazon");
-                LastResult = ResultCode.NoItemsProcessed;
+                LastResult = ResultCode.SuccessNoData;
                 inputXml.Save((string)SuccessFile);
                 inputXml.Save((string)FailFile);
                 return;
@@ -401,7 +401,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                 inputXml.XPathSelectElements("/AmazonEnvelope/Message").Remove();
                 inputXml.Save(successStream);
 
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Quaberia.Ecommerce.AmazonSpApi.Api
 
         public NewtonsoftJsonSerializer()
         {
-            ContentType = global::RestSharp.ContentType.Json;
+            ContentType = global::RestSharp.Serializers.ContentType.Json;
         }
 
         public bool IsSupportedContentType(string contentType)

@@ -37,7 +37,7 @@ namespace Quaberia.Ecommerce.AmazonSpApi.Api
                 if (RunTime.CanLog)
                 {
                     // Only logs when a workflow logger is available, so waits may happen silently.
-                    RunTime.ActiveWorkflow.Log.Debug($"Waiting {milliseconds} milliseconds to prevent the {call} call being throttled", LogLevelEnum.Light);
+                    RunTime.ActiveWorkflow.Log.Debug($"Waiting {milliseconds} milliseconds to prevent the {call} call being throttled", LogLevelEnum.Task);
                 }
 
                 Thread.Sleep(milliseconds);

@@ -25,7 +25,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.CatalogItems_2020_12_01
 		{
 			// Null maps to NONE so that an absent marketplace reads as NONE and ToMarketplaceEnum
 			// never receives null.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// Setting the enum stores the converted identifier in MarketplaceId, the only
 			// serialized form.
 			set { MarketplaceId = value.ToMarketplaceId(); }

@@ -26,7 +26,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.CatalogItems_2020_12_01
 		{
 			// When MarketplaceId is absent, the getter returns NONE and does not call the
 			// conversion. Only the string field is written to JSON.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// The enum is a write-through view, so assigning it replaces MarketplaceId with the
 			// converted identifier.
 			set { MarketplaceId = value.ToMarketplaceId(); }

@@ -23,7 +23,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.CatalogItems_2020_12_01
 		public MarketplaceEnum Marketplace
 		{
 			// An absent identifier reads as NONE. Only non-null strings reach ToMarketplaceEnum.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// Assigning the enum rewrites MarketplaceId, the field that is actually serialized.
 			set { MarketplaceId = value.ToMarketplaceId(); }
 		}

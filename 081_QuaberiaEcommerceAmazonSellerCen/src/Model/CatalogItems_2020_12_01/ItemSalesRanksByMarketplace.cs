@@ -26,7 +26,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.CatalogItems_2020_12_01
 		{
 			// Null MarketplaceId gives NONE without calling the conversion. Marketplace is
 			// JsonIgnore, so this getter never affects the JSON.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// The enum holds no state and stores through MarketplaceId by way of ToMarketplaceId.
 			set { MarketplaceId = value.ToMarketplaceId(); }
 		}

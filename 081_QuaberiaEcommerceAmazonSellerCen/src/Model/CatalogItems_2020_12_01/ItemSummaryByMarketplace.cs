@@ -26,7 +26,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.CatalogItems_2020_12_01
 			// rather than passing null into ToMarketplaceEnum. An empty string is not caught by
 			// this check. Because the property is JsonIgnore, deserialization fills only
 			// MarketplaceId, and this view is computed on every read.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// Setting the enum overwrites MarketplaceId. Code that sets both properties keeps
 			// whichever was assigned last.
 			set { MarketplaceId = value.ToMarketplaceId(); }

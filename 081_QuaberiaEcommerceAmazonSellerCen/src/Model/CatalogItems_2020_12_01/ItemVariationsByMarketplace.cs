@@ -28,7 +28,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.CatalogItems_2020_12_01
 			// A missing identifier reads as NONE, and only non-null strings are converted. The
 			// enum is computed on each read from MarketplaceId, which is the only serialized
 			// member.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// Assigning the enum replaces the stored identifier with the ToMarketplaceId result,
 			// so both properties always describe the same marketplace.
 			set { MarketplaceId = value.ToMarketplaceId(); }

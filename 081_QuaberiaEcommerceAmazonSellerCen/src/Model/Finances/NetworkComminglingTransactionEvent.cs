@@ -56,7 +56,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.Finances
 		{
 			// A missing identifier maps straight to NONE without calling the conversion. An empty
 			// string is not null, so it still goes through ToMarketplaceEnum.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// The enum keeps no state of its own. Setting it replaces MarketplaceId with whatever
 			// ToMarketplaceId returns for the value.
 			set { MarketplaceId = value.ToMarketplaceId(); }

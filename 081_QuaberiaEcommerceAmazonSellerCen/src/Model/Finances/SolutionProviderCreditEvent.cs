@@ -38,7 +38,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Model.Finances
 		{
 			// A null MarketplaceId yields NONE and skips ToMarketplaceEnum. Any other value,
 			// including an empty string, is handed to the extension for conversion.
-			get { return MarketplaceId == null ? MarketplaceEnum.NONE : MarketplaceId.ToMarketplaceEnum(); }
+			get { return MarketplaceId == null ? MarketplaceEnum.Unknown : MarketplaceId.ToMarketplaceEnum(); }
 			// Writing the enum overwrites the stored identifier, so later reads of MarketplaceId
 			// and Marketplace both reflect the last value set through either property.
 			set { MarketplaceId = value.ToMarketplaceId(); }
