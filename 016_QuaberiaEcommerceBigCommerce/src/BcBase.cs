@@ -20,7 +20,6 @@ using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Objects.Attributes;
 
 
 
@@ -87,7 +86,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 			XDocument xDocument = new XDocument();
 			try {
 				// Write the XML to the file
-				using (Stream fileStream = outputFile.OpenWrite(isResult: true)) {
+				using (Stream fileStream = outputFile.OpenWrite()) {
 					//
 					// Figure out how many pages we need to iterate through. This means one initial HTTP request, but
 					// performing this step at the start of the export allows us to show a progress, and know when we're done.
@@ -97,10 +96,10 @@ namespace Quaberia.Ecommerce.BigCommerce {
 					// An empty result still writes a valid file with just an empty root element
 					// named after the entity, so downstream steps always find a document.
 					if (Pages == 0) {
-						log.Debug("The request returned no results", LogLevelEnum.Trace);
+						log.Debug("The request returned no results", LogLevelEnum.Task);
 						xDocument = XDocument.Parse(string.Format("<{0}/>", entity));
 						xDocument.Save(fileStream);
-						LastResult = ResultCode.NoData;
+						LastResult = ResultCode.SuccessNoData;
 						return outputFile.ToTaskReturnFile();
 					}
 				
@@ -124,7 +123,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 							request.IfModifiedSince = modifiedSince;
 						}
 
-						log.Debug("Exporting page " + index + " of " + Pages + " from '" + Connection.ApiUrl + "'", LogLevelEnum.Trace);
+						log.Debug("Exporting page " + index + " of " + Pages + " from '" + Connection.ApiUrl + "'", LogLevelEnum.Task);
 						XDocument pageData;
 						using (WebResponse webResponse = request.GetResponse()) {
 							using (StreamReader streamReader = new StreamReader(webResponse.GetResponseStream())) {
@@ -147,7 +146,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 						MajorProgress = (int)((((double)index / (double)Pages)) * 100);
 						Progress.Update(MajorProgress);
 
-						log.Debug("Page " + index + " of " + Pages + " exported successfully", LogLevelEnum.Trace);
+						log.Debug("Page " + index + " of " + Pages + " exported successfully", LogLevelEnum.Task);
 					}
 					// Now we've processed all of the pages, save the XDocument
 					xDocument.Save(fileStream);
@@ -161,7 +160,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 			}
 			catch (WebException we) {
 				log.Error(this.HandleException(we));
-				LastResult = ResultCode.OperationFailed;
+				LastResult = ResultCode.Fail;
 			}
 			// This runs after a web failure too. Only the cancel path returns before it.
 			progress.Complete();
@@ -320,7 +319,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 			// gives "product". Records are then read from products/product.
 			string singleEntity = entity.ToString().Substring(0, entity.ToString().Length - 1);
 			XPathNodeIterator allRecords = xPathNavigator.Select(entity + "/" + singleEntity);
-			log.Debug("Found " + allRecords.Count + " " + entity + " in '" + inputFile + "'", LogLevelEnum.Trace);
+			log.Debug("Found " + allRecords.Count + " " + entity + " in '" + inputFile + "'", LogLevelEnum.Task);
 
 			InCount = allRecords.Count;
 		
@@ -344,7 +343,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 
 									// Has the user asked us to cancel?
 									if (progress.Cancelled) {
-										log.Debug("Task cancelled.", LogLevelEnum.Trace);
+										log.Debug("Task cancelled.", LogLevelEnum.Task);
 										// Closing both documents before returning keeps the
 										// partial success and fail files well-formed on cancel.
 										success.WriteEndDocument();
@@ -395,7 +394,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 
 									OutCount++;
 
-									log.Debug((update ? "Updated" : "Inserted") + " " + singleEntity + " " + allRecords.CurrentPosition + " of " + allRecords.Count, LogLevelEnum.Trace);
+									log.Debug((update ? "Updated" : "Inserted") + " " + singleEntity + " " + allRecords.CurrentPosition + " of " + allRecords.Count, LogLevelEnum.Task);
 									progress.Update((int)((allRecords.CurrentPosition / (double)allRecords.Count) * 100));
 								}
 								catch (WebException we) {
@@ -406,7 +405,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 										success.WriteEndDocument();
 										fail.WriteEndDocument();
 										log.Error(this.HandleException(we));
-										LastResult = ResultCode.OperationFailed;
+										LastResult = ResultCode.Fail;
 										return result;
 									}
 									
@@ -485,13 +484,13 @@ namespace Quaberia.Ecommerce.BigCommerce {
 				XPathNavigator xPathNavigator = xPathDocument.CreateNavigator();
 				string singleEntity = entity.ToString().Substring(0, entity.ToString().Length - 1);
 				XPathNodeIterator allRecords = xPathNavigator.Select(entity + "/" + singleEntity);
-				log.Debug("Found " + allRecords.Count + " " + entity + " in '" + (string)inputFile + "'", LogLevelEnum.Trace);
+				log.Debug("Found " + allRecords.Count + " " + entity + " in '" + (string)inputFile + "'", LogLevelEnum.Task);
 
 				InCount = allRecords.Count;
 
-				using (Stream successStream = successFile.OpenWrite(isResult: true))
+				using (Stream successStream = successFile.OpenWrite())
 				using (XmlWriter success = XmlWriter.Create(successStream)) {
-					using (Stream failStream = failFile.OpenWrite(isResult: true))
+					using (Stream failStream = failFile.OpenWrite())
 					using (XmlWriter fail = XmlWriter.Create(failStream)) {
 
 						// create files with root tags
@@ -507,7 +506,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 
 								// Has the user asked us to cancel?
 								if (progress.Cancelled) {
-									log.Debug("Task cancelled.", LogLevelEnum.Trace);
+									log.Debug("Task cancelled.", LogLevelEnum.Task);
 									success.WriteEndDocument();
 									fail.WriteEndDocument();
 									return result;
@@ -580,7 +579,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 
 								OutCount++;
 
-								log.Debug((isUpdate? "Updated" :"Inserted") + " " + singleEntity + " " + allRecords.CurrentPosition + " of " + allRecords.Count, LogLevelEnum.Trace);
+								log.Debug((isUpdate? "Updated" :"Inserted") + " " + singleEntity + " " + allRecords.CurrentPosition + " of " + allRecords.Count, LogLevelEnum.Task);
 								progress.Update((int)((allRecords.CurrentPosition / (double)allRecords.Count) * 100));
 							}
 							catch (WebException we) {
@@ -588,7 +587,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 									success.WriteEndDocument();
 									fail.WriteEndDocument();
 									log.Error("Failed to log in to BigCommerce. Please check your login details.");
-									LastResult = ResultCode.OperationFailed;
+									LastResult = ResultCode.Fail;
 									return result;
 								}
 								this.AppendToFailFile(fail, allRecords.Current.OuterXml, log, allRecords.CurrentPosition, we);
@@ -676,7 +675,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 			return result;
 		}
 
-		protected Uri BuildUri(Entity entity, string path, NameValueCollection query) {
+		protected Uri BuildUri(Entity entity, string path, NameValueCollection query = null) {
 
 			StringBuilder uri = new StringBuilder(Connection.ApiUrl);
 			uri.Append(entity);

@@ -30,7 +30,7 @@ namespace Quaberia.Ecommerce.BigCommerce
 		public DownloadCustomers()
 		{
 			this.Name = Consts.Tasks.ExportCustomers;
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_export_customers.xml");
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_customers.xml");
 			this.DownloadAll = false;
 		}
 
@@ -58,13 +58,13 @@ namespace Quaberia.Ecommerce.BigCommerce
 				else
 				{
 					// Unlike the orders and products exports, progress is not completed here.
-					this.LastResult = ResultCode.Error;
+					this.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception x)
 			{
 				log.Error(x);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			return returnObject;

@@ -35,7 +35,7 @@ namespace Quaberia.Ecommerce.BigCommerce
 		public DownloadOrders()
 		{
 			this.Name = Consts.Tasks.ExportOrders;
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_export_orders.xml");
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_orders.xml");
 			this.DownloadAll = true;
 			this.DownloadStatus = OrderStatus.AwaitingFulfillment;
 		}
@@ -69,13 +69,13 @@ namespace Quaberia.Ecommerce.BigCommerce
 				else
 				{
 					progress.Complete();
-					this.LastResult = ResultCode.Error;
+					this.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception x)
 			{
 				log.Error(x);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			return returnObject;

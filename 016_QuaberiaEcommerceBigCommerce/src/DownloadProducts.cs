@@ -30,7 +30,7 @@ namespace Quaberia.Ecommerce.BigCommerce
 		public DownloadProducts()
 		{
 			this.Name = Consts.Tasks.ExportProducts;
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_export_products.xml");
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_products.xml");
 			this.DownloadAll = false;
 		}
 
@@ -58,13 +58,13 @@ namespace Quaberia.Ecommerce.BigCommerce
 				else
 				{
 					progress.Complete();
-					this.LastResult = ResultCode.Error;
+					this.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception x)
 			{
 				log.Error(x);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			return returnObject;

@@ -42,9 +42,9 @@ namespace Quaberia.Ecommerce.BigCommerce
 		public UpdateInventory()
 		{
 			this.Name = Consts.Tasks.UpdateInventory;
-			this.InputFile = new QuaberiaObject(QuaberiaObjectType.InputPath);
-			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_import_inventory_updates_success.xml");
-			this.FailFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_import_inventory_updates_fail.xml");
+			this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_inventory_updates_success.xml");
+			this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_inventory_updates_fail.xml");
 		}
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace Quaberia.Ecommerce.BigCommerce
 						using (StreamReader reader = new StreamReader(fileStream))
 							allInventory = (List<Inventory>)serializer.Deserialize(reader);
 
-						log.Debug("Found " + allInventory.Count + " products in '" + this.InputFile + "'", LogLevelEnum.Debug);
+						log.Debug("Found " + allInventory.Count + " products in '" + this.InputFile + "'", LogLevelEnum.Task);
 						this.InCount = allInventory.Count;
 
                         // Each record is validated and updated on its own; one bad record only
@@ -84,7 +84,7 @@ namespace Quaberia.Ecommerce.BigCommerce
                             // outcome is lost.
                             if (progress.Cancelled)
 							{
-								log.Debug("Task cancelled.", LogLevelEnum.Debug);
+								log.Debug("Task cancelled.", LogLevelEnum.Task);
 
 								SerializeStreamHelper.Serialize(successStream, successInventory);
 								SerializeStreamHelper.Serialize(failStream, failInventory);
@@ -118,14 +118,14 @@ namespace Quaberia.Ecommerce.BigCommerce
 					else
 					{
 						progress.Complete();
-						this.LastResult = ResultCode.Error;
+						this.LastResult = ResultCode.Fail;
 					}
 				}
 			}
 			catch (Exception x)
 			{
 				log.Error(x);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			return returnObject;

@@ -44,9 +44,9 @@ namespace Quaberia.Ecommerce.BigCommerce
 		public UpdateOrderStatus()
 		{
 			this.Name = Consts.Tasks.UpdateOrderStatus;
-			this.FailFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_import_order_status_updates_fail.xml");
-			this.InputFile = new QuaberiaObject(QuaberiaObjectType.InputPath);
-			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.Path, "big_commerce_import_order_status_updates_success.xml");
+			this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_order_status_updates_fail.xml");
+			this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_order_status_updates_success.xml");
 			this.NotifyStage = NotifyStatus.Completed;
 		}
 
@@ -67,13 +67,13 @@ namespace Quaberia.Ecommerce.BigCommerce
 				else
 				{
 					progress.Complete();
-					this.LastResult = ResultCode.Error;
+					this.LastResult = ResultCode.Fail;
 				}
 			}
 			catch (Exception x)
 			{
 				log.Error(x);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			return returnObject;
@@ -100,7 +100,7 @@ namespace Quaberia.Ecommerce.BigCommerce
                 XPathNavigator nav = doc.CreateNavigator();
                 XPathNodeIterator orderIterator = nav.Select("orders/order");
 
-                log.Debug(string.Format("Found {0} orders in '{1}'", orderIterator.Count, this.InputFile), LogLevelEnum.Debug);
+                log.Debug(string.Format("Found {0} orders in '{1}'", orderIterator.Count, this.InputFile), LogLevelEnum.Task);
                 this.InCount = orderIterator.Count;
 
                 NameValueCollection dummyQuery = new NameValueCollection();
@@ -116,7 +116,7 @@ namespace Quaberia.Ecommerce.BigCommerce
                         // Cancelling returns without saving the success and fail documents.
                         if (progress.Cancelled)
                         {
-                            log.Debug("Task cancelled.", LogLevelEnum.Debug);
+                            log.Debug("Task cancelled.", LogLevelEnum.Task);
                             return returnFile;
                         }
                         
@@ -163,7 +163,7 @@ namespace Quaberia.Ecommerce.BigCommerce
                         if (IsAuthorisationError(x))
                         {
                             log.Error("Failed to log in to BigCommerce. Please check your login details.");
-                            this.LastResult = ResultCode.Error;
+                            this.LastResult = ResultCode.Fail;
                             return returnFile;
                         }
 

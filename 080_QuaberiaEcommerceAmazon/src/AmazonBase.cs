@@ -10,10 +10,7 @@ using System.Text;
 using System.Xml;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Data;
 using Quaberia.Core.Editors;
-using Quaberia.Core.Ecommerce;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
@@ -40,7 +37,7 @@ namespace Quaberia.Ecommerce.Amazon
         {
             ConnectionPointer = new Core.Connections.ConnectionPointer<AmazonConnection>();
             APICallDelay = 1000;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("amazon_{0}.xml", fileType));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("amazon_{0}.xml", fileType));
             Channels = new ChannelSettings ();
         }
 
@@ -125,7 +122,7 @@ namespace Quaberia.Ecommerce.Amazon
                             return RunTask (progress, log, input);
                         } catch (Exception ex) {
                             log.Error (ex);
-                            LastResult = ResultCode.Failure;
+                            LastResult = ResultCode.Fail;
                         }
                     } else {
                         log.Error (msg);
@@ -150,7 +147,7 @@ namespace Quaberia.Ecommerce.Amazon
             {
                 c.ProxyHost = RunTime.Variables.Search ("PROXY_ADDRESS");
                 c.ProxyPort = RunTime.Variables.SearchInt ("PROXY_PORT");
-                Parent.Log.Debug(string.Format("Connecting to Amazon MWS via proxy {0}, port {1}", c.ProxyHost, c.ProxyPort), LogLevelEnum.Debug);
+                Parent.Log.Debug(string.Format("Connecting to Amazon MWS via proxy {0}, port {1}", c.ProxyHost, c.ProxyPort), LogLevelEnum.Task);
             }
             c.ServiceURL = url;
             return new MarketplaceWebService.MarketplaceWebServiceClient (access, secret, "Quaberia", "1.0", c);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Models;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Amazon.Objects;
 

@@ -46,7 +46,7 @@ namespace Quaberia.Ecommerce.Amazon
             // A 1980 default means that, in practice, no order is excluded by purchase date.
             DownloadDate = new DateTime(1980, 1, 1);
             // A Null order-ID object means the rolling-date export path is used.
-            OrderId = new QuaberiaObject(QuaberiaObjectType.Null);
+            OrderId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 
@@ -98,7 +98,7 @@ namespace Quaberia.Ecommerce.Amazon
             // Send an initial update to the progress bar
             progress.Update(0);
             // Stays an empty string object if the run fails, so the caller gets no file.
-            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             _progress = progress;
             _log = log;
             // Get the Throttling Helper instance
@@ -164,7 +164,7 @@ namespace Quaberia.Ecommerce.Amazon
                             DownloadFromDates = _workingDownloadFrom.ToLocalTime();
                             writer.WriteEndElement();
                         }
-                        log.Debug($"{OutCount} orders saved to {OutputFile}", LogLevelEnum.Trace);
+                        log.Debug($"{OutCount} orders saved to {OutputFile}", LogLevelEnum.Task);
                         returnFile = OutputFile.ToTaskReturnFile();
                         LastResult = ResultCode.Success;
                     }
@@ -173,7 +173,7 @@ namespace Quaberia.Ecommerce.Amazon
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             // The progress bar is completed on both success and failure.
@@ -210,7 +210,7 @@ namespace Quaberia.Ecommerce.Amazon
             int currentRecord = 0;
             float totalRecords = orders.Count;
 
-            _log.Debug($"Processing {totalRecords} order(s)", LogLevelEnum.Trace);
+            _log.Debug($"Processing {totalRecords} order(s)", LogLevelEnum.Task);
             // Write the orders
             foreach (Order order in orders)
             {
@@ -250,7 +250,7 @@ namespace Quaberia.Ecommerce.Amazon
             {
                 float totalRecords = orders.Count;
                 int currentRecord = 0;
-                _log.Debug($"Processing {totalRecords} order(s)", LogLevelEnum.Trace);
+                _log.Debug($"Processing {totalRecords} order(s)", LogLevelEnum.Task);
                 // Write the orders
                 foreach (Order order in orders)
                 {
@@ -493,7 +493,7 @@ namespace Quaberia.Ecommerce.Amazon
         private List<string> ParseOrderIds()
         {
             List<string> ids;
-            if (OrderId.Type == QuaberiaObjectType.List)
+            if (OrderId.Type == QuaberiaObjectType.ListValue)
             {
                 ids = (List<string>)OrderId;
             }
@@ -565,10 +565,10 @@ namespace Quaberia.Ecommerce.Amazon
             }
             // Each further page adds one level of recursion. Pages are appended in the order they
             // are received.
-            _log.Debug($"Downloaded {orders.Count} order{(orders.Count != 1 ? "s" : string.Empty)}", LogLevelEnum.Trace);
+            _log.Debug($"Downloaded {orders.Count} order{(orders.Count != 1 ? "s" : string.Empty)}", LogLevelEnum.Task);
             if (!String.IsNullOrEmpty(nextToken))
             {
-                _log.Debug($"Downloading next page of orders", LogLevelEnum.Trace);
+                _log.Debug($"Downloading next page of orders", LogLevelEnum.Task);
                 // Follow-up pages use the passed token. The first page reads the token from the
                 // connection.
                 List<Order> nextOrders = GetOrderList(client, token, nextToken, channel);
@@ -655,10 +655,10 @@ namespace Quaberia.Ecommerce.Amazon
                     }
                 }
             }
-            _log.Debug($"Downloaded {orders.Count} order item{(orders.Count != 1 ? "s" : string.Empty)}", LogLevelEnum.Trace);
+            _log.Debug($"Downloaded {orders.Count} order item{(orders.Count != 1 ? "s" : string.Empty)}", LogLevelEnum.Task);
             if (!String.IsNullOrEmpty(nextToken))
             {
-                _log.Debug($"Downloading next page of order items", LogLevelEnum.Trace);
+                _log.Debug($"Downloading next page of order items", LogLevelEnum.Task);
                 // Each extra page of items for the order adds one recursion level.
                 List<OrderItem> nextOrders = GetOrderItemList(client, token, orderId, nextToken, channel);
                 if (nextOrders.Count > 0)

@@ -124,7 +124,7 @@ namespace Quaberia.Ecommerce.Amazon
                 // advances it.
                 DownloadFrom = exportStarted;
 
-                LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Successful;
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
                 output = OutputFile.ToTaskReturnFile();
             }
             catch (Exception ex)
@@ -149,7 +149,7 @@ namespace Quaberia.Ecommerce.Amazon
             {
                 List<string> orderIds;
 
-                if (OrderIds.Type == QuaberiaObjectType.StringCollection)
+                if (OrderIds.Type == QuaberiaObjectType.ListValue)
                 {
                     orderIds = (List<string>)OrderIds;
                 }

@@ -44,14 +44,14 @@ namespace Quaberia.Ecommerce.Amazon
             // Passed to the throttling helper as the per-call delay.
             APICallDelay = 100;
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileName);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #region Events
 
         protected override QuaberiaObject RunTask(Quaberia.Core.Interfaces.IProgress progress, Quaberia.Core.Interfaces.ILog log, QuaberiaObject input)
         {
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.Text);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             // Created once per run and shared by all channels, unlike the per-region helpers in
             // the financial events export.
@@ -93,7 +93,7 @@ namespace Quaberia.Ecommerce.Amazon
 
             output.Value = OutputFile.ToTaskReturnFile();
 
-            LastResult = !progress.Cancelled ? ResultCode.Successful : ResultCode.Cancelled;
+            LastResult = !progress.Cancelled ? ResultCode.Success : ResultCode.Cancelled;
 
             return output;
         }

@@ -180,7 +180,7 @@ namespace Quaberia.Ecommerce.Amazon
                         else
                         {
                             log.Error("An unexpected error occurred when requesting the report ID");
-                            LastResult = (ResultCode.Failed);
+                            LastResult = (ResultCode.Fail);
                             return;
                         }
                     }
@@ -193,13 +193,13 @@ namespace Quaberia.Ecommerce.Amazon
                 }
                 else if (state == "_DONE_NO_DATA_")
                 {
-                    LastResult = ResultCode.NoRecords;
+                    LastResult = ResultCode.SuccessNoData;
                 }
             }
             else
             {
                 log.Error("An unexpected error occurred when requesting the report");
-                LastResult = (ResultCode.Failed);
+                LastResult = (ResultCode.Fail);
             }
         }
 

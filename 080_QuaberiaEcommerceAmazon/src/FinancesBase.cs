@@ -171,7 +171,7 @@ namespace Quaberia.Ecommerce.Amazon
             // object is reused, with only AmazonOrderId changed for each id.
             if (OrderIds.HasValue)
             {
-                var list = OrderIds.Type == QuaberiaObjectType.List ? (List<string>)OrderIds : ((string)OrderIds).Split(',').Select(s => s.Trim()).ToList();
+                var list = OrderIds.Type == QuaberiaObjectType.ListValue ? (List<string>)OrderIds : ((string)OrderIds).Split(',').Select(s => s.Trim()).ToList();
 
                 for (var i = 0; i < list.Count; i++)
                 {

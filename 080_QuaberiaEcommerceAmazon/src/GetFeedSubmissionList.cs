@@ -65,7 +65,7 @@ namespace Quaberia.Ecommerce.Amazon
 		{
 			progress.Update(0);
 
-			var returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+			var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			try
 			{

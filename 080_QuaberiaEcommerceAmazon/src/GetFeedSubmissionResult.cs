@@ -45,14 +45,14 @@ namespace Quaberia.Ecommerce.Amazon
 		public GetFeedSubmissionResult() : base("export_feed_submission_result")
 		{
 			Name = "Export Feed Submission Result";
-			SubmissionId = new QuaberiaObject(QuaberiaObjectType.String);
+			SubmissionId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		protected override QuaberiaObject RunTask(IProgress progress, ILog log, QuaberiaObject input)
 		{
 			progress.Update(0);
 
-			var returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+			var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			try
 			{

@@ -82,9 +82,9 @@ namespace Quaberia.Ecommerce.Amazon
 		public ImportFeed() : base("output")
 		{
 			  Name = "Import Feed";
-			  InputFile = new QuaberiaObject(QuaberiaObjectType.Xml);
-			  SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "amazon_import_feed_success.xml");
-			  FailFile = new QuaberiaObject(QuaberiaObjectType.File, "amazon_import_feed_fail.xml");
+			  InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			  SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "amazon_import_feed_success.xml");
+			  FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "amazon_import_feed_fail.xml");
 			  // Default 20 second delay, used both by the throttling helper and between status
 			  // polls.
 			  APICallDelay = 20000;
@@ -136,7 +136,7 @@ namespace Quaberia.Ecommerce.Amazon
 				if (InCount == 0)
 				{
 					log.Debug("There are no Messages in the input file to send to Amazon");
-					LastResult = ResultCode.NoData;
+					LastResult = ResultCode.SuccessNoData;
 
 					inputXml.Save((string)SuccessFile);
 					inputXml.Save((string)FailFile);

@@ -8,10 +8,8 @@ using MarketplaceWebService;
 using MarketplaceWebService.Model;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks;
 using Quaberia.Ecommerce.Amazon.Helpers;
 using Quaberia.Ecommerce.Amazon.Objects;
 using Quaberia.Core.Extensions;
@@ -53,7 +51,7 @@ namespace Quaberia.Ecommerce.Amazon
             : base("upload_feed_output")
         {
             Name = "Submit Feed";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         #endregion
@@ -63,7 +61,7 @@ namespace Quaberia.Ecommerce.Amazon
         protected override QuaberiaObject RunTask(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject retobj = new QuaberiaObject(QuaberiaObjectType.Null);
+            QuaberiaObject retobj = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             // A new helper per run, so throttling state is never carried over from an earlier run.
             _throttlingHelper = new ThrottlingHelper(APICallDelay);
@@ -110,7 +108,7 @@ namespace Quaberia.Ecommerce.Amazon
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -1,5 +1,4 @@
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Tasks;
 using Quaberia.Ecommerce.Amazon.Objects;
 using System;
 using System.ComponentModel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using EdiFabric.Definitions.D96A.Messages;
 using EdiFabric.Framework.InterchangeEnvelopes.Edifact;
 using EdiFabric.Framework.InterchangeEnvelopes;
 using Quaberia.Core.Interfaces;
@@ -92,7 +91,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
             if (!Core.Helpers.ConnectorHelper.IsConnectorInstalled(new[] { "EdiFabric.Definitions.dll", "EdiFabric.Framework.dll", "EdiFabric.Validators.dll" }))
             {
                 log.Error(string.Format("The connector, '{0}', needs to be installed separately. Please navigate to Manage -> Connectors to review the options for installing this connector.", "Amazon Vendor Central (EDI)"));
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
                 return new QuaberiaObject();
             }

@@ -9,8 +9,6 @@ using System.Linq;
 using System.Xml.XPath;
 using EdiFabric.Framework.InterchangeEnvelopes;
 using EdiFabric.Framework.InterchangeEnvelopes.Edifact;
-using EdiFabric.Definitions.D96A.Segments;
-using EdiFabric.Definitions.D96A.Messages;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
@@ -78,7 +76,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
         public ExportBase(string defaultFolderName)
         {
             ConnectionPointer = new ConnectionPointer<AmazonVendorCentralExportConnection>();
-            OutputDirectory = new QuaberiaObject(QuaberiaObjectType.Directory, string.Format("Amazon Vendor Central Downloaded {0}", defaultFolderName));
+            OutputDirectory = new QuaberiaObject(QuaberiaObjectType.UriValue, string.Format("Amazon Vendor Central Downloaded {0}", defaultFolderName));
         }
 
         #region Runtime Methods
@@ -121,7 +119,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                     {
                         Parent.Log.Debug("There are no files to download.");
                         useFileList = false;
-                        LastResult = ResultCode.NoData;
+                        LastResult = ResultCode.SuccessNoData;
                     }
 
                     if (useFileList)
@@ -159,7 +157,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                 catch (Exception e)
                 {
                     Parent.Log.Error(e);
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                     // This is set to 1 rather than incremented, so any per-file error counts from
                     // before the exception are overwritten.
                     ErrorCount = 1;
@@ -168,7 +166,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
             else
             {
                 Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Amazon Vendor Central (EDI)"));
-                LastResult = ResultCode.MissingInput;
+                LastResult = ResultCode.Fail;
             }
 
             Parent.Progress.Complete();
@@ -195,7 +193,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                     ConnectionPointer = new ConnectionPointer<Internet.Sftp.Objects.SftpConnection>(workingConnection.Id),
                     Directory = workingConnection.Directory,
                     Filename = file,
-                    OutputFile = localDownloadedEdiFile,
+                    OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, localDownloadedEdiFile),
                     Parent = Parent,
                     DebugLoggingEnabled = DebugLoggingEnabled
                 };

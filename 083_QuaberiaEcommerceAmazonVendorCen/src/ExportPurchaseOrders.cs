@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Design;
 using System.IO;
-using EdiFabric.Definitions.D96A.Messages;
 using EdiFabric.Framework.InterchangeEnvelopes.Edifact;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -49,7 +48,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
         protected override QuaberiaObject RunAmazonVendorCentralInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.Directory);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.UriValue);
 
             try
             {
@@ -59,7 +58,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
             catch (Exception e)
             {
                 Parent.Log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 ErrorCount = 1;
             }
 

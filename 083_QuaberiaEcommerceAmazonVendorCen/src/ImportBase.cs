@@ -139,16 +139,16 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
         {
             ConnectionPointer = new ConnectionPointer<AmazonVendorCentralUploadConnection>();
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Read);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.Text, $"amazon_vendor_central_import_{defaultFileName}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.Text, $"amazon_vendor_central_import_{defaultFileName}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"amazon_vendor_central_import_{defaultFileName}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"amazon_vendor_central_import_{defaultFileName}_fail.xml");
             TestMode = false;
         }
 
         protected override QuaberiaObject RunAmazonVendorCentralInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var returnFile = new QuaberiaObject(QuaberiaObjectType.Text);
+            var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 // The success and fail files are opened before the connection is checked, so they
@@ -214,14 +214,14 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                     else
                     {
                         Parent.Log.Error($"No connection to {"Amazon Vendor Central (EDI)"} has been selected in the task settings.");
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
                 }
             }
             catch (Exception ex)
             {
                 Parent.Log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 // An exception that stops the whole run sets ErrorCount to 1, whatever was counted
                 // before.
                 this.ErrorCount = 1;
@@ -329,7 +329,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                 string filename = $"{inputFilename}.{GetIdentifier(obj)}";
                 // The name is the input file name plus the identifier as the extension. For
                 // example, input orders.xml and identifier 12345 give orders.12345.
-                var ediFile = new QuaberiaObject(QuaberiaObjectType.Text, filename);
+                var ediFile = new QuaberiaObject(QuaberiaObjectType.FileValue, filename);
                 // append is false, so a later interchange with the same identifier overwrites the
                 // file.
                 using (var sw = new StreamWriter((string)ediFile, append: false))
@@ -356,7 +356,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                         DebugLoggingEnabled = DebugLoggingEnabled
                     };
 
-                    Parent.Log.Debug($"Importing {upload.InputFile} to {upload.Directory}/{upload.OutputFile}", Quaberia.Core.Objects.LogLevelEnum.Normal);
+                    Parent.Log.Debug($"Importing {upload.InputFile} to {upload.Directory}/{upload.OutputFile}", Quaberia.Core.Objects.LogLevelEnum.Task);
                     upload.Run(new Quaberia.Core.Progress.NullProgress(), Parent.Log, new Quaberia.Core.Objects.QuaberiaObject());
                     // A failed upload sends the record to the fail file, although its EDI file has
                     // already been written.

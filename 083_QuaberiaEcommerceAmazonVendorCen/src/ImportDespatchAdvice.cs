@@ -4,7 +4,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
     using Quaberia.Core.Attributes;
 
     /// <summary>Import despatch advice to Amazon Vendor Central.</summary>
-    [Task("Import Despatch Advice", TaskTypes.Workflow)]
+    [Task("Import Despatch Advice", "Workflow")]
     [HelpLink("amazon-vendor-central/import-despatch-advice.html")]
     public class ImportDespatchAdvice : ImportBase<M_DESADV>
     {

@@ -12,7 +12,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
     using Quaberia.Internet.Sftp.Objects;
 
     /// <summary>Import invoices to Amazon Vendor Central.</summary>
-    [Task("Import Invoices", TaskTypes.Workflow)]
+    [Task("Import Invoices", "Workflow")]
     [HelpLink("amazon-vendor-central/import-invoices.html")]
     public class ImportInvoices : ImportBase<M_INVOIC>
     {

@@ -15,7 +15,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
     /// Sends ORDRSP messages. The base argument "Purchase Orders" puts a space and capitals into
     /// the default file names, unlike the other tasks.
     /// </summary>
-    [Task("Import Purchase Order Responses", TaskTypes.Workflow)]
+    [Task("Import Purchase Order Responses", "Workflow")]
     [HelpLink("amazon-vendor-central/import-purchase-order-responses.html")]
     public class ImportPurchaseOrderResponses : ImportBase<M_ORDRSP>
     {

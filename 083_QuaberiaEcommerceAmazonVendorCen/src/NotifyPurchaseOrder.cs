@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Design;
 using System.IO;
 using System.Linq;
-using EdiFabric.Definitions.D96A.Messages;
 using EdiFabric.Framework.InterchangeEnvelopes.Edifact;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -52,7 +51,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
         public NotifyPurchaseOrder()
         {
             Name = "Notify Purchase Order";
-            Filename = new QuaberiaObject(QuaberiaObjectType.File);
+            Filename = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         /// <summary>
@@ -63,7 +62,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
         protected override QuaberiaObject RunAmazonVendorCentralInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             try
             {
@@ -106,14 +105,14 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral
                 else
                 {
                     log.Error("No input file provided.");
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                     ErrorCount = 1;
                 }
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 ErrorCount = 1;
             }
 

@@ -1,7 +1,8 @@
 // Stand-in for EdiFabric's EDIFACT interchange (EdiFabric.Framework, which no registry serves). It
-// reads an EDIFACT interchange (UNA service string advice, UNB, UNH ... UNT messages, UNZ) with its
-// separators and release character, writes it back as segment lines, serializes it to XML and
-// checks the envelope rules of a D96A interchange.
+// reads an EDIFACT interchange (UNA service string advice, UNB, groups of UNH ... UNT messages with
+// or without UNG ... UNE, UNZ) with its separators and release character, writes it back as segment
+// lines, serializes it to XML in the namespace www.edifabric.com/edifact (each message an element
+// M_<message type> holding its segments) and checks the envelope rules of a D96A interchange.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,8 +14,11 @@ using EdiFabric.Framework.Entities;
 
 namespace EdiFabric.Framework.InterchangeEnvelopes.Edifact
 {
+    [XmlRoot(Namespace = Namespace)]
     public class INTERCHANGE
     {
+        public const string Namespace = "www.edifabric.com/edifact";
+
         private const string DefaultAdvice = ":+.? '";
 
         /// <summary>The six service characters of the UNA segment, when the interchange has one.</summary>
@@ -22,8 +26,7 @@ namespace EdiFabric.Framework.InterchangeEnvelopes.Edifact
 
         public Segment UNB { get; set; }
 
-        [XmlElement("MESSAGE")]
-        public List<Message> Messages { get; set; } = new List<Message>();
+        public List<GROUP> GROUPS { get; set; } = new List<GROUP>();
 
         public Segment UNZ { get; set; }
 
@@ -38,23 +41,30 @@ namespace EdiFabric.Framework.InterchangeEnvelopes.Edifact
                 interchange.UNA = advice = text.Substring(3, 6);
                 text = text.Substring(9);
             }
-            Message message = null;
+            GROUP group = null;
+            List<Segment> message = null;
             foreach (var segment in Split(text, advice[5], advice[3]).Select(s => s.Trim('\r', '\n', ' ')).Where(s => s.Length > 0).Select(s => Parse(s, advice)))
             {
                 switch (segment.Tag)
                 {
                     case "UNB": interchange.UNB = segment; break;
                     case "UNZ": interchange.UNZ = segment; break;
-                    case "UNH": message = new Message { UNH = segment }; interchange.Messages.Add(message); break;
+                    case "UNG": group = new GROUP { UNG = segment }; interchange.GROUPS.Add(group); break;
+                    case "UNE":
+                        if (group?.UNG == null) throw new InvalidDataException("UNE segment without a UNG segment.");
+                        group.UNE = segment; group = null; break;
+                    case "UNH": message = new List<Segment> { segment }; break;
                     case "UNT":
                         if (message == null) throw new InvalidDataException("UNT segment without a UNH segment.");
-                        message.UNT = segment; message = null; break;
+                        message.Add(segment);
+                        if (group == null) { group = new GROUP(); interchange.GROUPS.Add(group); }
+                        group.MESSAGES.Add(new MESSAGE(message)); message = null; break;
                     default:
                         if (message == null) throw new InvalidDataException($"Segment '{segment.Tag}' is outside a message.");
-                        message.Segments.Add(segment); break;
+                        message.Add(segment); break;
                 }
             }
-            if (interchange.UNB == null || interchange.UNZ == null || message != null)
+            if (interchange.UNB == null || interchange.UNZ == null || message != null || (group?.UNG != null && group.UNE == null))
             {
                 throw new InvalidDataException("The interchange must start with UNB, end with UNZ and close each message with UNT.");
             }
@@ -81,7 +91,8 @@ namespace EdiFabric.Framework.InterchangeEnvelopes.Edifact
             {
                 lines.Add("UNA" + UNA);
             }
-            foreach (var segment in new[] { UNB }.Concat(Messages.SelectMany(m => m.All)).Concat(new[] { UNZ }))
+            var groups = GROUPS.SelectMany(g => new[] { g.UNG }.Concat(g.MESSAGES.SelectMany(m => m.Segments)).Concat(new[] { g.UNE }));
+            foreach (var segment in new[] { UNB }.Concat(groups.Where(s => s != null)).Concat(new[] { UNZ }))
             {
                 lines.Add(segment.Tag + string.Concat(segment.Elements.Select(e => advice[1] + string.Join(advice[0].ToString(), e.Components.Select(c => Escape(c ?? "", advice))))) + advice[5]);
             }
@@ -94,22 +105,33 @@ namespace EdiFabric.Framework.InterchangeEnvelopes.Edifact
             var envelope = new MessageErrorContext { MessagePosition = "" };
             if (UNB.Elements.Count < 5 || UNB.Value(2) == "" || UNB.Value(3) == "" || UNB.Value(5) == "")
                 envelope.BrokenRules.Add("UNB must give the sender, the recipient and the control reference.");
-            if (UNZ.Value(1) != Messages.Count.ToString())
-                envelope.BrokenRules.Add($"UNZ gives {UNZ.Value(1)} messages but the interchange has {Messages.Count}.");
+            var messages = GROUPS.SelectMany(g => g.MESSAGES).ToList();
+            var count = GROUPS.Any(g => g.UNG != null) ? GROUPS.Count : messages.Count;
+            if (UNZ.Value(1) != count.ToString())
+                envelope.BrokenRules.Add($"UNZ gives {UNZ.Value(1)} messages or groups but the interchange has {count}.");
             if (UNZ.Value(2) != UNB.Value(5))
                 envelope.BrokenRules.Add($"UNZ control reference '{UNZ.Value(2)}' differs from UNB's '{UNB.Value(5)}'.");
             yield return envelope;
 
-            for (int i = 0; i < Messages.Count; i++)
+            for (int i = 0; i < messages.Count; i++)
             {
-                var message = Messages[i];
+                var segments = messages[i].Segments;
                 var context = new MessageErrorContext { MessagePosition = (i + 1).ToString() };
-                if (message.UNH.Value(2, 2) != "D" || message.UNH.Value(2, 3) != "96A")
-                    context.BrokenRules.Add($"UNH message version '{message.UNH.Value(2, 2)}:{message.UNH.Value(2, 3)}' is not D:96A.");
-                if (message.UNT.Value(1) != (message.Segments.Count + 2).ToString())
-                    context.BrokenRules.Add($"UNT gives {message.UNT.Value(1)} segments but the message has {message.Segments.Count + 2}.");
-                if (message.UNT.Value(2) != message.UNH.Value(1))
-                    context.BrokenRules.Add($"UNT reference '{message.UNT.Value(2)}' differs from UNH's '{message.UNH.Value(1)}'.");
+                var unh = segments.FirstOrDefault();
+                var unt = segments.LastOrDefault();
+                if (unh?.Tag != "UNH" || unt?.Tag != "UNT" || segments.Count < 2)
+                {
+                    context.BrokenRules.Add("The message must start with UNH and end with UNT.");
+                }
+                else
+                {
+                    if (unh.Value(2, 2) != "D" || unh.Value(2, 3) != "96A")
+                        context.BrokenRules.Add($"UNH message version '{unh.Value(2, 2)}:{unh.Value(2, 3)}' is not D:96A.");
+                    if (unt.Value(1) != segments.Count.ToString())
+                        context.BrokenRules.Add($"UNT gives {unt.Value(1)} segments but the message has {segments.Count}.");
+                    if (unt.Value(2) != unh.Value(1))
+                        context.BrokenRules.Add($"UNT reference '{unt.Value(2)}' differs from UNH's '{unh.Value(1)}'.");
+                }
                 yield return context;
             }
         }

@@ -1,7 +1,6 @@
 // Stand-in for EdiFabric's segment model (EdiFabric.Framework, which no registry serves): an
 // EDIFACT segment as its tag and data elements, each element a list of components.
 using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Serialization;
 
 namespace EdiFabric.Framework.InterchangeEnvelopes
@@ -26,18 +25,5 @@ namespace EdiFabric.Framework.InterchangeEnvelopes
     {
         [XmlElement("C")]
         public List<string> Components { get; set; } = new List<string>();
-    }
-
-    /// <summary>A message: its UNH header, the segments between, and its UNT trailer.</summary>
-    public class Message
-    {
-        public Segment UNH { get; set; }
-
-        [XmlElement("S")]
-        public List<Segment> Segments { get; set; } = new List<Segment>();
-
-        public Segment UNT { get; set; }
-
-        internal IEnumerable<Segment> All => new[] { UNH }.Concat(Segments).Concat(new[] { UNT });
     }
 }

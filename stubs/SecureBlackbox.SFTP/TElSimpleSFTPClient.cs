@@ -1,6 +1,6 @@
 // Stand-in for the outside library's simple SFTP client, as the SFTP connection and tasks call it:
 // Open logs in to Address:Port as Username, with Password or the keys in KeyStorage, and the file
-// operations run on the server through SSH.NET's SftpClient.
+// operations (list, download, upload, remove, rename) run on the server through SSH.NET's SftpClient.
 using System;
 using System.Collections;
 using System.IO;
@@ -70,6 +70,17 @@ namespace SBSimpleSftp
             }
             var total = _client.GetAttributes(remotePath).Size;
             _client.DownloadFile(remotePath, stream, done =>
+            {
+                var cancel = false;
+                OnProgress?.Invoke(this, total, (long)done, ref cancel);
+            });
+        }
+
+        /// <summary>Writes stream to the remote file, replacing it when the mode is overwrite.</summary>
+        public void UploadStream(Stream stream, string remotePath, TSBFileTransferMode mode)
+        {
+            var total = stream.CanSeek ? stream.Length - stream.Position : 0;
+            _client.UploadFile(stream, remotePath, mode == TSBFileTransferMode.ftmOverwrite, done =>
             {
                 var cancel = false;
                 OnProgress?.Invoke(this, total, (long)done, ref cancel);

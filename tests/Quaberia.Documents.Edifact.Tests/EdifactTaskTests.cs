@@ -33,9 +33,10 @@ namespace Quaberia.Documents.Edifact.Tests
 
             Assert.True(run.Log.Errors.Count == 0, run.Log.All);
             Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
-            var messages = XDocument.Load(Path.Combine(folder, "orders.xml")).Root.Elements("MESSAGE").ToList();
-            Assert.Equal(new[] { "PO1001", "PO1002" }, messages.Select(m => m.Elements("S").First(s => (string)s.Attribute("Tag") == "BGM").Elements("E").ElementAt(1).Value));
-            Assert.Contains(messages[0].Descendants("C"), c => c.Value == "ACME+SONS");
+            XNamespace ns = "www.edifabric.com/edifact";
+            var messages = XDocument.Load(Path.Combine(folder, "orders.xml")).Root.Descendants(ns + "M_ORDERS").ToList();
+            Assert.Equal(new[] { "PO1001", "PO1002" }, messages.Select(m => m.Elements(ns + "S").First(s => (string)s.Attribute("Tag") == "BGM").Elements(ns + "E").ElementAt(1).Value));
+            Assert.Contains(messages[0].Descendants(ns + "C"), c => c.Value == "ACME+SONS");
             Assert.Equal(Orders, File.ReadAllLines(Path.Combine(folder, "orders-out.edi")));
         }
 

@@ -123,5 +123,22 @@ namespace Quaberia.Internet.Sftp.Tests
             Assert.Equal("a", SftpServer.Read(folder + "/renamed.txt"));
             Assert.Equal(folder + "/T_b2.txt", RecordOutput.Last.Value);
         }
+
+        [Fact]
+        public void SftpImportUploadsEachFileByPasswordOrKeyAndFailsForAWrongLogin()
+        {
+            var folder = SftpServer.NewFolder("upload", "b.csv", "old");
+            var local = WorkflowHost.NewFolder("upload");
+            SftpUpload Upload(string input, string output, SftpConnection connection) => new SftpUpload { ConnectionPointer = Pointer(connection), Directory = folder, InputFile = FileValue(input), OutputFile = output };
+
+            var run = WorkflowHost.SaveAndRun("sftp-upload", null, Upload(Write(local, "c.csv", "3,plum\n"), "c.csv", SftpServer.Connection("wrong")),
+                Upload(Write(local, "a.csv", "1,apple\n"), "a.csv", SftpServer.Connection()), Upload(Write(local, "b.csv", "2,pear\n"), "b.csv", SftpServer.Connection(null)), new RecordOutput());
+
+            Assert.Equal(new[] { ResultCode.Fail, ResultCode.Success, ResultCode.Success, ResultCode.Success }, Results(run.Workflow));
+            Assert.Equal(new[] { "a.csv", "b.csv" }, SftpServer.List(folder));
+            Assert.Equal("1,apple\n", SftpServer.Read(folder + "/a.csv"));
+            Assert.Equal("2,pear\n", SftpServer.Read(folder + "/b.csv"));
+            Assert.Equal(folder + "/b.csv", RecordOutput.Last.Value);
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.Tasks;
 using Quaberia.Ecommerce.Amazon.UI;
 using System.Collections.Generic;
 using System.ComponentModel;

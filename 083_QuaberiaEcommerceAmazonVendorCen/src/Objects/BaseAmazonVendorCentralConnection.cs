@@ -4,7 +4,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral.Objects
     using Quaberia.Core.Attributes;
     using Quaberia.Core.Objects;
     using Quaberia.Ecommerce.AmazonVendorCentral.UI;
-    using Quaberia.Internet.Sftp.Enums;
+    using static Quaberia.Internet.Sftp.Enums;
     using Quaberia.Internet.Sftp.Objects;
 
     /// <summary>
@@ -21,13 +21,13 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral.Objects
         {
             this.Server = "eu-sftp.amazonsedi.com";
             this.Port = 22;
-            this.Username = new QuaberiaObject(QuaberiaObjectType.Secret);
+            this.Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // Left empty because AuthType is key-based.
-            this.Password = new QuaberiaObject(QuaberiaObjectType.Secret, string.Empty);
-            this.AuthType = AuthenticationType.Key;
+            this.Password = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Empty);
+            this.AuthType = AuthenticationType.PublicKey;
 
-            this.PrivateKeyFile = new QuaberiaObject(QuaberiaObjectType.Text);
-            this.Passphrase = new QuaberiaObject(QuaberiaObjectType.Secret);
+            this.PrivateKeyFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.Passphrase = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.Directory = string.Empty;
         }
 

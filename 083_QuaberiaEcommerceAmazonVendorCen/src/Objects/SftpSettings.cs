@@ -2,7 +2,6 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral.Objects
 {
     using System.ComponentModel;
     using Quaberia.Core.Objects;
-    using Quaberia.Core.Validators;
 
     /// <summary>
     /// Class containing the SFTP connection settings.
@@ -44,12 +43,12 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral.Objects
         /// </summary>
         public SftpSettings()
         {
-            this.Username = new QuaberiaObject(QuaberiaObjectType.Secret);
-            this.PrivateKeyFile = new QuaberiaObject(QuaberiaObjectType.Text);
-            this.Passphrase = new QuaberiaObject(QuaberiaObjectType.Secret);
-            // Directory uses the Secret type like Username, not the Text type used for the key
+            this.Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.PrivateKeyFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.Passphrase = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            // Directory uses the StaticValue type like Username, not the FileValue type used for the key
             // file.
-            this.Directory = new QuaberiaObject(QuaberiaObjectType.Secret);
+            this.Directory = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
