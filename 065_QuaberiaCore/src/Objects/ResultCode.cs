@@ -60,6 +60,16 @@ namespace Quaberia.Core.Objects
         /// <summary>
         /// The execution failed because a component has not yet been installed. 
         /// </summary>
-        NotInstalled
+        NotInstalled,
+
+        /// <summary>
+        /// The execution failed because the connection to the outside system was refused.
+        /// </summary>
+        ConnectionFailed,
+
+        /// <summary>
+        /// The execution ended without a record processed (e.g. every record of an import failed).
+        /// </summary>
+        NoRecordsProcessed
     }
 }

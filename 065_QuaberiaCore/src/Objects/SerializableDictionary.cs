@@ -23,6 +23,9 @@ namespace Quaberia.Core.Objects
         private static XmlSerializer KeySerializer => _keySerializer ?? (_keySerializer = new XmlSerializer(typeof(TKey)));
         private static XmlSerializer ValueSerializer => _valueSerializer ?? (_valueSerializer = new XmlSerializer(typeof(TValue)));
 
+        /// <summary>The element name of each pair; a derived dictionary can name it otherwise.</summary>
+        protected virtual string ItemTagName => ItemElement;
+
         public static bool IsNullOrEmpty(SerializableDictionary<TKey, TValue> dictionary)
         {
             return dictionary == null || dictionary.Count == 0;
@@ -47,7 +50,7 @@ namespace Quaberia.Core.Objects
 
             while (reader.NodeType != XmlNodeType.EndElement)
             {
-                reader.ReadStartElement(ItemElement);
+                reader.ReadStartElement(ItemTagName);
 
                 reader.ReadStartElement(KeyElement);
                 TKey key = (TKey)KeySerializer.Deserialize(reader);
@@ -70,7 +73,7 @@ namespace Quaberia.Core.Objects
         {
             foreach (KeyValuePair<TKey, TValue> pair in this)
             {
-                writer.WriteStartElement(ItemElement);
+                writer.WriteStartElement(ItemTagName);
 
                 writer.WriteStartElement(KeyElement);
                 KeySerializer.Serialize(writer, pair.Key);

@@ -87,7 +87,12 @@ namespace Quaberia.Ecommerce.BigCommerceV3.ApiClient
                     // message, and the "ErrorException" is a null refrence exception
                     throw new Exception(response.Content);
                 }
-                throw response.ErrorException;
+                // RestSharp also sets ErrorException for an answer with an error status; those are
+                // read below, so only a request that got no answer (status 0) is thrown here.
+                if (response.StatusCode == 0)
+                {
+                    throw response.ErrorException;
+                }
             }
 
             // A 429 with no parsable reset header is not retried; it falls through to the

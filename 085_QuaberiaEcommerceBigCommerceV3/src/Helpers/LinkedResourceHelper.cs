@@ -21,6 +21,14 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Helpers
         }
 
         /// <summary>
+        /// Linked resources are v2 lists, read as bare arrays.
+        /// </summary>
+        public void FetchLinkedData<TRecord>(LinkedResource<TRecord> linkedResource)
+        {
+            FetchLinkedData<TRecord, ApiResponseV2Array<TRecord>>(linkedResource);
+        }
+
+        /// <summary>
         /// Does nothing for a null resource or an empty url, so records stay as they were.
         /// </summary>
         public void FetchLinkedData<TRecord, TResponse>(LinkedResource<TRecord> linkedResource) where TResponse : IApiResponse<TRecord>, new()

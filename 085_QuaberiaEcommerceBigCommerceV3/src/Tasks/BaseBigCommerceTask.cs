@@ -85,7 +85,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", Consts.ConnectorName));
-                    this.LastResult = ResultCode.Error;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
@@ -99,7 +99,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Error;
+                this.LastResult = ResultCode.Fail;
             }
 
             // Progress is completed on every path, including errors, so the host never waits on an

@@ -45,7 +45,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
 
         public BaseImportTask()
         {
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         protected override QuaberiaObject RunBigCommerceInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var returnFile = new QuaberiaObject(QuaberiaObjectType.None);
+            var returnFile = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             var xmlSettings = new XmlWriterSettings()
             {

@@ -51,14 +51,14 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         public ExportCategories() : base()
         {
             Name = "Export Categories";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_export_categories.xml");
-            CategoryId = new QuaberiaObject(QuaberiaObjectType.Text);
-            CategoryName = new QuaberiaObject(QuaberiaObjectType.Text);
-            CategoryParentId = new QuaberiaObject(QuaberiaObjectType.Text);
-            CategoryPageTitle = new QuaberiaObject(QuaberiaObjectType.Text);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_categories.xml");
+            CategoryId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            CategoryName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            CategoryParentId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            CategoryPageTitle = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 
-            CategoryMetaKeywords = new QuaberiaObject(QuaberiaObjectType.Text);
+            CategoryMetaKeywords = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override void AddParameters(List<Parameter> parameters)
@@ -112,13 +112,13 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
 
             switch (quaberiaObject.Type)
             {
-                case QuaberiaObjectType.Text:
+                case QuaberiaObjectType.StaticValue:
                     // Text is split on commas only; each piece is then parsed by int.TryParse,
                     // which accepts surrounding white space, so "1, 2" gives "1,2".
                     rawIds = ((string)quaberiaObject).Split(',').ToList();
                     break;
-                case QuaberiaObjectType.List:
-                    rawIds = new List<string>((int)quaberiaObject);
+                case QuaberiaObjectType.ListValue:
+                    rawIds = new List<string>((List<string>)quaberiaObject);
                     break;
                 default:
                     // An unsupported type is logged and leaves the list empty, which makes the

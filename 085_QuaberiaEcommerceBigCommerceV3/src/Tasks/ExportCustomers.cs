@@ -31,7 +31,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         {
             Name = "Export Customers";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_export_customers.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_customers.xml");
             ExportAddresses = true;
         }
 

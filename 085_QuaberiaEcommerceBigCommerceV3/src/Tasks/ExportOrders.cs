@@ -44,11 +44,11 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         {
             Name = "Export Orders";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_export_orders.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_orders.xml");
 
             ExportShippingAddresses = true;
             ExportCoupons = false;
-            OrderStatus = new QuaberiaObject(QuaberiaObjectType.Text);
+            OrderStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override string GetResource()

@@ -18,7 +18,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         public ExportProducts() : base()
         {
             Name = "Export Products";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_export_products.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_export_products.xml");
         }
 
         protected override string GetResource()

@@ -19,8 +19,8 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         public ImportProducts()
         {
             Name = "Import Products";
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_import_products_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_import_products_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_products_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_products_fail.xml");
             PreventReprocessing = false; // Since this can update products, it may be a common scenario to want to import a list more than once
         }
 

@@ -27,8 +27,8 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         public ImportShipments()
         {
             Name = "Import Shipments";
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_import_shipments_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_import_shipments_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_shipments_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_import_shipments_fail.xml");
             PreventReprocessing = true;
         }
 

@@ -35,8 +35,8 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         public UpdateInventory()
         {
             Name = "Update Inventory";
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_update_inventory_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_update_inventory_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_update_inventory_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_update_inventory_fail.xml");
             PreventReprocessing = false; // Since this can update products, it may be a common scenario to want to import a list more than once
             _productIdCache = new Dictionary<string, int>();
             _variantIdCache = new Dictionary<int, List<Tuple<string, int?>>>();

@@ -5,11 +5,8 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Xml.Serialization;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Common.Logging;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Objects.Tasks;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.BigCommerceV3.ApiClient;
 using Quaberia.Ecommerce.BigCommerceV3.Objects;
 using Quaberia.Ecommerce.BigCommerceV3.OptionProviders;
@@ -49,8 +46,8 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         public UpdateOrderStatus()
         {
             Name = "Update Order Status";
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_update_order_status_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "big_commerce_update_order_status_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_update_order_status_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "big_commerce_update_order_status_fail.xml");
             NotifyStage = new QuaberiaObject();
             // Reprocessing is allowed, so the same order can have its status changed again on a
             // later run.
@@ -70,7 +67,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         {
             if (!record.id.HasValue && !string.IsNullOrEmpty(record.quaberia_external_id))
             {
-                string internalId = Truth.GetInternalId(record, record.quaberia_external_id, Parent.Id);
+                string internalId = Quaberia.Core.RunTime.Truth.GetInternalId(record, record.quaberia_external_id, Parent.Id);
                 int id;
                 // A mapping that is empty or not an integer leaves id unset, and the check below
                 // then rejects the record.

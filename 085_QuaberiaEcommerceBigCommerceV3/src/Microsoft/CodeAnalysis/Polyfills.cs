@@ -27,6 +27,8 @@ namespace System.Runtime.CompilerServices
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Event | AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.GenericParameter, AllowMultiple = false, Inherited = false)]
 	internal sealed partial class NullableAttribute : Attribute
 	{
+		public readonly byte[] NullableFlags;
+
 		/// <summary>Initializes the attribute with a single byte.</summary>
 		/// <param name="b">The byte.</param>
 		public NullableAttribute(byte b) => NullableFlags = new byte[] { b };
@@ -44,6 +46,8 @@ namespace System.Runtime.CompilerServices
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Interface | AttributeTargets.Delegate, AllowMultiple = false, Inherited = false)]
 	internal sealed partial class NullableContextAttribute : Attribute
 	{
+		public readonly byte Flag;
+
 		/// <summary>Initializes the attribute with a flags byte.</summary>
 		/// <param name="b">The flags byte.</param>
 		public NullableContextAttribute(byte b) => Flag = b;
