@@ -24,7 +24,7 @@ using Newtonsoft.Json.Linq;
 
 namespace AmazonSpApi
 {
-    public class AmazonSpApiStandIn : StandInServer
+    public partial class AmazonSpApiStandIn : StandInServer
     {
         public const string TokenHost = "api.amazon.com";
 
@@ -81,6 +81,7 @@ namespace AmazonSpApi
             Route("GET", "/reports/2021-06-30/documents/{id}", r => DocumentInfo(r, "reportDocumentId"));
             Route("PUT", "/documents/{id}", Upload);
             Route("GET", "/documents/{id}", Download);
+            AddVendorRoutes();
             Start(new[] { TokenHost }.Concat(ApiHosts.Keys).ToArray());
         }
 
@@ -229,7 +230,7 @@ namespace AmazonSpApi
             {
                 var path = (string)resource["path"];
                 if (!new[] { "GET", "PUT", "POST", "DELETE" }.Contains((string)resource["method"])) return Error(400, "InvalidInput", $"Invalid method {resource["method"]}");
-                if (!RestrictedPaths.Any(p => p == path || PathMatches(p, path) || PathMatches(path, p))) return Error(400, "InvalidInput", $"{path} is not a restricted resource");
+                if (!RestrictedPaths.Concat(VendorRestrictedPaths).Any(p => p == path || PathMatches(p, path) || PathMatches(path, p))) return Error(400, "InvalidInput", $"{path} is not a restricted resource");
             }
             var token = "Atz.sprdt|" + Guid.NewGuid().ToString("N");
             lock (_restrictedTokens) _restrictedTokens[token] = resources;

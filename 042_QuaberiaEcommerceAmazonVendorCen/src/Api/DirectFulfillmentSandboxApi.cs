@@ -1,9 +1,7 @@
 using System;
 using RestSharp;
-using Quaberia.Ecommerce.AmazonVendorCentralV2.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model;
 using Quaberia.Ecommerce.AmazonSpApi.Api;
-using Quaberia.Ecommerce.AmazonSpApi.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.DirectFulfillmentSandbox_2021_10_28;
 
 namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api

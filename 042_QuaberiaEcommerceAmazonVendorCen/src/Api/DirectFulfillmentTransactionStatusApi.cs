@@ -1,8 +1,6 @@
 using RestSharp;
-using Quaberia.Ecommerce.AmazonVendorCentralV2.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model;
 using Quaberia.Ecommerce.AmazonSpApi.Api;
-using Quaberia.Ecommerce.AmazonSpApi.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.DirectFulfillmentTransactionStatus_2021_12_28;
 
 namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api

@@ -1,11 +1,9 @@
 using RestSharp;
 using System;
 using System.Collections.Generic;
-using Quaberia.Ecommerce.AmazonVendorCentralV2.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorOrder;
 using Quaberia.Ecommerce.AmazonSpApi.Api;
-using Quaberia.Ecommerce.AmazonSpApi.Client;
 using Quaberia.Ecommerce.AmazonSpApi.Model;
 using Order = Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorOrder.Order;
 using OrderList = Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorOrder.OrderList;

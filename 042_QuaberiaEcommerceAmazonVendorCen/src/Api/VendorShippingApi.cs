@@ -1,8 +1,6 @@
 using RestSharp;
-using Quaberia.Ecommerce.AmazonVendorCentralV2.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model;
 using Quaberia.Ecommerce.AmazonSpApi.Api;
-using Quaberia.Ecommerce.AmazonSpApi.Client;
 using Quaberia.Ecommerce.AmazonSpApi.Model;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorShipment;
 

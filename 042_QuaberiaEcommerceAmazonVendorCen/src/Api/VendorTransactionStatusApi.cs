@@ -1,9 +1,7 @@
 using RestSharp;
-using Quaberia.Ecommerce.AmazonVendorCentralV2.Client;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model;
 using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorTransactionStatus;
 using Quaberia.Ecommerce.AmazonSpApi.Api;
-using Quaberia.Ecommerce.AmazonSpApi.Client;
 using Quaberia.Ecommerce.AmazonSpApi.Model;
 
 namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api

@@ -39,7 +39,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 		public BaseAmazonVendorCentralTask()
 		{
 			ConnectionPointer = new ConnectionPointer<AmazonVendorCentralV2Connection>();
-			AmazonRegion = RegionEnum.UnitedKingdom;
+			AmazonRegion = RegionEnum.Europe;
 		}
 
 		/// <summary>
@@ -86,19 +86,19 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 							// token here means the chosen region was never authorised, not a
 							// general connection fault.
 							log.Error($"The {"Amazon Region"} setting is set to '{AmazonRegion}', but the connection does not contain a token for {AmazonRegion.ToRegionName()}.");
-							LastResult = ResultCode.Failure_DataSourceOrDestinationProblem;
+							LastResult = ResultCode.Fail;
 						}
 					}
 					else
 					{
 						// Connect is given the log itself, so nothing more is logged here.
-						LastResult = ResultCode.Failure_DataSourceOrDestinationProblem;
+						LastResult = ResultCode.Fail;
 					}
 				}
 				else
 				{
 					log.Error($"No connection to {"Amazon Vendor Central"} has been selected in the task settings.");
-					LastResult = ResultCode.Failure_ConfigurationProblem;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			catch (ConnectionException cex)
@@ -107,12 +107,12 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 				// Connection failures also trigger an email report; other exceptions are only
 				// logged and treated as a configuration problem.
 				EmailReportHelper.SendConnectionFailureReport(cex, Parent, log);
-				LastResult = ResultCode.Failure_DataSourceOrDestinationProblem;
+				LastResult = ResultCode.Fail;
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				LastResult = ResultCode.Failure_ConfigurationProblem;
+				LastResult = ResultCode.Fail;
 			}
 			finally
 			{

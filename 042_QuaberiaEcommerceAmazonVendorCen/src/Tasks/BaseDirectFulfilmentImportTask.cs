@@ -23,7 +23,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 			// If the status is Processing and the create date is more than 15 mins old, assume it has errors
 			if (DateTime.Now > transaction.TransactionDate.AddMinutes(15))
 			{
-				Parent.Log.Debug($"The status of transaction {transaction.TransactionId} has been 'Processing' for more than 15 mins, so it is assumed to have failed.", LogLevelEnum.Debugging);
+				Parent.Log.Debug($"The status of transaction {transaction.TransactionId} has been 'Processing' for more than 15 mins, so it is assumed to have failed.", LogLevelEnum.Task);
 				return TransactionStatusEnum.Failure;
 			}
 

@@ -33,7 +33,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 		{
 			// The API accepts 1 to 100 per call; nothing here enforces that range.
 			PageSize = 100;
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"amazon_vendor_central_export_{dataType}.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"amazon_vendor_central_export_{dataType}.xml");
 		}
 
 		protected override QuaberiaObject RunAmazonVendorCentralInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -62,7 +62,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 						break;
 					}
 
-					log.Debug($"Downloading page {pageNumber + 1} of results", LogLevelEnum.Debugging);
+					log.Debug($"Downloading page {pageNumber + 1} of results", LogLevelEnum.Task);
 					
 					// GetNextPage always runs at least once, even when there are no results,
 					// because MorePages is only checked after the first page.
@@ -88,7 +88,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 				LastResult = ResultCode.Cancelled;
 			}
 
-			result.Type = QuaberiaObjectType.File;
+			result.Type = QuaberiaObjectType.FileValue;
 			result.Value = OutputFile;
 			return result;
 		}
@@ -128,7 +128,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 
 			if (PurchaseOrderNumbers.HasValue)
 			{
-				if (PurchaseOrderNumbers.Type == QuaberiaObjectType.EmbeddedList)
+				if (PurchaseOrderNumbers.Type == QuaberiaObjectType.ListValue)
 				{
 					purchaseOrderNumbers = (List<string>)PurchaseOrderNumbers;
 				}

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using Quaberia.Common.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Extensions;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.AmazonSpApi.Model;
@@ -44,9 +45,9 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 
 		public BaseImportTask(string dataType)
 		{
-			InputFile = new QuaberiaObject(QuaberiaObjectType.Stream);
-			SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"amazon_vendor_central_import_{dataType}_success.xml");
-			FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"amazon_vendor_central_import_{dataType}_fail.xml");
+			InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"amazon_vendor_central_import_{dataType}_success.xml");
+			FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"amazon_vendor_central_import_{dataType}_fail.xml");
 			PreventReprocessing = true;
 		}
 
@@ -68,8 +69,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 				if (processingTransactions == null)
 				{
 					log.Error($"Failed to load the transaction file {transactionsFile}");
-					LastResult = ResultCode.Failure_ConfigurationProblem;
-					return new QuaberiaObject(QuaberiaObjectType.File);
+					LastResult = ResultCode.Fail;
+					return new QuaberiaObject(QuaberiaObjectType.FileValue);
 				}
 			}
 			else
@@ -80,8 +81,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 			var xmlSettings = new XmlWriterSettings() { Indent = true, Encoding = System.Text.Encoding.UTF8, CloseOutput = true, CheckCharacters = false };
 
 			using (var inStream = InputFile.OpenRead("Input File"))
-			using (var outStream = SuccessFile.OpenWrite("Success File", false, closeStream: true))
-			using (var errorStream = FailFile.OpenWrite("Fail File", false, closeStream: true))
+			using (var outStream = SuccessFile.OpenWrite("Success File", false))
+			using (var errorStream = FailFile.OpenWrite("Fail File", false))
 			{
 				try
 				{
@@ -97,7 +98,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 						{
 							// Returns before either list is closed; the finally block still saves
 							// the transaction list.
-							return new QuaberiaObject(QuaberiaObjectType.File);
+							return new QuaberiaObject(QuaberiaObjectType.FileValue);
 						}
 						
 						InCount = records.Count;
@@ -150,7 +151,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 											Data = record,
 										});
 
-										_log.Debug("The " + record.GetFriendlyIdentifier() + " has been sent to Amazon Vendor Central. Transaction ID: " + transactionId.TransactionId, LogLevelEnum.Debugging);
+										_log.Debug("The " + record.GetFriendlyIdentifier() + " has been sent to Amazon Vendor Central. Transaction ID: " + transactionId.TransactionId, LogLevelEnum.Task);
 
 										// If the record has an ExternalId then add it to the history
 										if (!string.IsNullOrEmpty(record.ExternalId))
@@ -197,12 +198,12 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 
 							try
 							{
-								log.Debug($"Checking the status of transaction ID {transaction.TransactionId}", LogLevelEnum.Debugging);
+								log.Debug($"Checking the status of transaction ID {transaction.TransactionId}", LogLevelEnum.Task);
 								var transactionStatus = GetTransactionStatus(transaction.TransactionId);
 								// A null status object gives a null status, which falls to the
 								// "could not be determined" branch and is kept for next time.
 								var status = transactionStatus?.Status;
-								log.Debug($"The status of transaction {transaction.TransactionId} is '{status}'", LogLevelEnum.Debugging);
+								log.Debug($"The status of transaction {transaction.TransactionId} is '{status}'", LogLevelEnum.Task);
 
 								if (status == TransactionStatusEnum.Processing)
 								{
@@ -226,12 +227,12 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 									// If the record failed then we can remove it from the truth
 									if (!string.IsNullOrEmpty(transaction.Data.ExternalId))
 									{
-										RunTime.Truth.DeleteTruthRecord(transactionId: transaction.TransactionId, externalId: transaction.Data.ExternalId, entityType: typeof(T).FullName, connectionId: Parent.Id);
+										RunTime.Truth.DeleteWithInternalAndExternalId(transaction.TransactionId, transaction.Data.ExternalId, Parent.Id);
 									}
 								}
 								else if (status == TransactionStatusEnum.Processing)
 								{
-									log.Debug($"Transaction {transaction.TransactionId} is still being processed", LogLevelEnum.Debugging);
+									log.Debug($"Transaction {transaction.TransactionId} is still being processed", LogLevelEnum.Task);
 									i++;
 								}
 								else
@@ -258,7 +259,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 						// NothingToDo counts only new submissions, so a run that only confirms
 						// earlier successes reports NothingToDo.
 						LastResult = progress.Cancelled ? ResultCode.Cancelled : 
-							OutCount > 0 ? ResultCode.Success : ResultCode.NothingToDo;
+							OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
 					}
 				}
 				finally

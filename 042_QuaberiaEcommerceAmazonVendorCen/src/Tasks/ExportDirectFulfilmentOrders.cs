@@ -46,9 +46,9 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
         {
             Name = "Export Direct Fulfilment Orders";
             CreatedSince = DateTime.Today;
-            OrderStatus = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
-            PurchaseOrderNumbers = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
-            ShipFromParty = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
+            OrderStatus = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            PurchaseOrderNumbers = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            ShipFromParty = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
         }
 
         protected override void Initialise()
@@ -125,8 +125,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
                     var response = Client.DirectFulfillmentOrders.GetPurchaseOrders(
                         createdAfter: CreatedSince,
                         createdBefore: _createdBefore,
-                        shipFromParty: ShipFromParty.HasValue ? (string)ShipFromParty : null,
-                        orderStatus: OrderStatus.HasValue ? ((string)OrderStatus).Trim().ToUpper() : null,
+                        shipFromPartyId: ShipFromParty.HasValue ? (string)ShipFromParty : null,
+                        status: OrderStatus.HasValue ? ((string)OrderStatus).Trim().ToUpper() : null,
                         limit: PageSize,
                         sortOrder: "ASC",
                         includeDetails: true);

@@ -45,8 +45,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
         {
             Name = "Export Direct Fulfilment Packing Slips";
             CreatedSince = DateTime.Today;
-            PurchaseOrderNumbers = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
-            ShipFromParty = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
+            PurchaseOrderNumbers = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            ShipFromParty = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
         }
 
         protected override void Initialise()
@@ -130,7 +130,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
                     response = Client.DirectFulfillmentShipping.GetPackingSlips(
                         createdAfter: _workingCreatedSince,
                         createdBefore: _workingCreatedBefore,
-                        shipFromParty: ShipFromParty.HasValue ? (string)ShipFromParty : null,
+                        shipFromPartyId: ShipFromParty.HasValue ? (string)ShipFromParty : null,
                         limit: PageSize,
                         sortOrder: "ASC");
                 }

@@ -45,8 +45,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
         {
             Name = "Export Direct Fulfilment Shipping Labels";
             CreatedSince = DateTime.Today;
-            PurchaseOrderNumbers = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
-            ShipFromParty = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.String);
+            PurchaseOrderNumbers = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            ShipFromParty = new Core.Objects.QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
         }
 
         protected override void Initialise()
@@ -117,7 +117,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
                     response = Client.DirectFulfillmentShipping.GetShippingLabels(
                         createdAfter: _workingCreatedSince,
                         createdBefore: _workingCreatedBefore,
-                        shipFromParty: ShipFromParty.HasValue ? (string)ShipFromParty : null,
+                        shipFromPartyId: ShipFromParty.HasValue ? (string)ShipFromParty : null,
                         limit: PageSize,
                         sortOrder: "ASC");
                 }

@@ -48,9 +48,9 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 			ExportSettings = new ExportSettings();
 			ExportSettings.ExportType = ExportTypeEnum.All;
 
-			OrderingVendorCode = new QuaberiaObject( QuaberiaObjectType.String );
-			PurchaseOrderNumbers = new QuaberiaObject( QuaberiaObjectType.String );
-			PurchaseOrderState = new QuaberiaObject( QuaberiaObjectType.String, "New" );
+			OrderingVendorCode = new QuaberiaObject( QuaberiaObjectType.StaticValue );
+			PurchaseOrderNumbers = new QuaberiaObject( QuaberiaObjectType.StaticValue );
+			PurchaseOrderState = new QuaberiaObject( QuaberiaObjectType.StaticValue, "New" );
 		}
 
 		protected override void Initialise()

@@ -3,7 +3,7 @@ using System.IO;
 namespace Quaberia.Common.Serialization
 {
     /// <summary>
-    /// Writes an object as XML on a stream, as SerializeStreamHelper does.
+    /// Writes and reads objects as XML on a stream (or a file), as SerializeStreamHelper does.
     /// </summary>
     public static class StreamExtensions
     {
@@ -26,6 +26,33 @@ namespace Quaberia.Common.Serialization
         public static T Deserialize<T>(this Stream stream)
         {
             return SerializeStreamHelper.Deserialize<T>(stream);
+        }
+
+        /// <summary>
+        /// Reads an object written as XML under the root element name given from the stream.
+        /// </summary>
+        public static T Deserialize<T>(this Stream stream, string rootName)
+        {
+            return SerializeStreamHelper.Deserialize<T>(stream, rootName);
+        }
+
+        /// <summary>
+        /// Reads an object written as XML from the file at the path; the default (null) when the
+        /// file cannot be read as one.
+        /// </summary>
+        public static T Deserialize<T>(this string path)
+        {
+            try
+            {
+                using (var stream = File.OpenRead(path))
+                {
+                    return SerializeStreamHelper.Deserialize<T>(stream);
+                }
+            }
+            catch (System.Exception)
+            {
+                return default(T);
+            }
         }
     }
 }

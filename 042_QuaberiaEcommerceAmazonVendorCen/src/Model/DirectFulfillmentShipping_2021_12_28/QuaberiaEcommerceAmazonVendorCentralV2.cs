@@ -7,6 +7,7 @@ using Quaberia.Ecommerce.AmazonSpApi.Api;
 using Quaberia.Ecommerce.AmazonSpApi.Objects;
 using Quaberia.Ecommerce.AmazonSpApi.Model.Tokens_2021_03_01;
 using RestSharp;
+using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorInvoice;
 
 namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Model.DirectFulfillmentShipping_2021_12_28 {
     /// <summary>

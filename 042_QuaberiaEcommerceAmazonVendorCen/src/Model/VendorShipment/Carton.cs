@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
+using Quaberia.Ecommerce.AmazonVendorCentralV2.Model.DirectFulfillmentShipping_2021_12_28;
 
 namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Model.VendorShipment
 {
