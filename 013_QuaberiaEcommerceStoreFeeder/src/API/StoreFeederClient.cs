@@ -31,7 +31,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.API
         {
             _client = new RestClient(
                 options: new RestClientOptions() { BaseUrl = new Uri("https://rest.storefeeder.com/") },
-                configureRestClient: null);
+                configureDefaultHeaders: null);
 
             _client.SetupRestClientFromQuaberiaSettings();
 
@@ -45,7 +45,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.API
 
             _client = new RestClient(
                 options: new RestClientOptions() { BaseUrl = new Uri("https://rest.storefeeder.com/") },
-                configureRestClient: null)
+                configureDefaultHeaders: null)
             {
                 Authenticator = new StoreFeederAuthenticator(_connection.AccessToken)
             };

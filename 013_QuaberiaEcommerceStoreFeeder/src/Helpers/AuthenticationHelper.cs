@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using Quaberia.Ecommerce.StoreFeeder.API;
 using Quaberia.Ecommerce.StoreFeeder.API.Model.Authentication;
+using RestSharp;
 using Method = RestSharp.Method;
 using RestRequest = RestSharp.RestRequest;
 using DataFormat = RestSharp.DataFormat;

@@ -18,7 +18,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
     {
         public BaseStoreFeederExportTask(string filename) : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"storefeeder_export_{filename}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"storefeeder_export_{filename}.xml");
         }
 
         #region Properties
@@ -67,7 +67,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
         {
             Parent.Progress.Update(0);
 
-            using (Stream outXml = OutputFile.OpenWrite(OutputFile, false, singleFileStream: true))
+            using (Stream outXml = OutputFile.OpenWrite(OutputFile, false))
             {
                 using (XmlWriter xmlWriter = XmlWriter.Create(outXml, XmlWriterSettings))
                 {
@@ -76,7 +76,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                     List<TStoreFeederModel> records = Export();
 
                     // With a null or empty result, the file holds only the list element and the
-                    // result is NoData.
+                    // result is SuccessNoData.
                     if (records != null && records.Any())
                     {
                         InCount = records.Count;
@@ -110,8 +110,8 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
             }
 
             // Cancellation takes precedence. Otherwise any written record gives
-            // SuccessWithWarning, even when some records failed.
-            LastResult =  Parent.Progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.SuccessWithWarning : ResultCode.NoData;
+            // Success, even when some records failed.
+            LastResult =  Parent.Progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
 
             return OutputFile.ToTaskReturnFile();
         }

@@ -20,13 +20,13 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
     public abstract class BaseStoreFeederImportTask<TStoreFeederModel, TStoreFeederResponseItemModel, TStoreFeederResponseModel> : BaseStoreFeederTask<TStoreFeederModel>
         where TStoreFeederModel : IImportable, new()
         where TStoreFeederResponseItemModel : IImportableResponse
-        where TStoreFeederResponseModel : IImportBatchResponse<TStoreFeederResponseItemModel>
+        where TStoreFeederResponseModel : class, IImportBatchResponse<TStoreFeederResponseItemModel>
     {
         public BaseStoreFeederImportTask(string filename) : base()
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"storefeeder_import_{filename}_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"storefeeder_import_{filename}.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"storefeeder_import_{filename}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"storefeeder_import_{filename}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"storefeeder_import_{filename}.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"storefeeder_import_{filename}_success.xml");
         }
 
         #region Properties
@@ -88,13 +88,13 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
         protected override QuaberiaObject RunStoreFeederInternal()
         {
             Parent.Progress.Update(0);
-            using (Stream failXml = FailFile.OpenWrite("Fail File", false, singleFileStream: true))
+            using (Stream failXml = FailFile.OpenWrite("Fail File", false))
             {
                 using (XmlWriter failXmlWriter = XmlWriter.Create(failXml, XmlWriterSettings))
                 {
                     using (Stream inXml = InputFile.OpenRead("Input File"))
                     {
-                        using (Stream successXml = SuccessFile.OpenWrite("Success File", false, singleFileStream: true))
+                        using (Stream successXml = SuccessFile.OpenWrite("Success File", false))
                         {
                             using (XmlWriter successXmlWriter = XmlWriter.Create(successXml, XmlWriterSettings))
                             {
@@ -146,9 +146,9 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                 }
             }
 
-            // NoData only when the input was empty. Otherwise the result is SuccessWithWarning,
+            // SuccessNoData only when the input was empty. Otherwise the result is Success,
             // even if every record failed.
-            LastResult =  Parent.Progress.Cancelled ? ResultCode.Cancelled : InCount == 0 ? ResultCode.NoData : ResultCode.SuccessWithWarning;
+            LastResult =  Parent.Progress.Cancelled ? ResultCode.Cancelled : InCount == 0 ? ResultCode.SuccessNoData : ResultCode.Success;
 
             return SuccessFile.ToTaskReturnFile();
         }

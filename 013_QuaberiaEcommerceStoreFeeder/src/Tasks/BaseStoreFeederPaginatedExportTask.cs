@@ -39,7 +39,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
         [DisplayName("Page Size")]
         [Description("Required. You can set this to limit the number of records returned per page during the request.")]
         [Category("Export Settings")]
-        public QuaberiaObject PageSize { get; set; } = new QuaberiaObject(QuaberiaObjectType.Integer, 100);
+        public QuaberiaObject PageSize { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue, 100);
 
         [DisplayName("Status Modified Since")]
         [Description("When the 'Export Type' setting is set to modified, you can set this to return orders that have changed status in StoreFeeder on or after the given date.")]
@@ -79,6 +79,12 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
         /// </summary>
         protected override void Deinitialise()
         {
+            // Initialise never ran (e.g. the connection failed): the dates stay as they were.
+            if (!_createdSince.HasValue)
+            {
+                return;
+            }
+
             this.CreatedSince = _createdSince.Value.AddSeconds(1).ToLocalTime();
             this.ModifiedSince = _modifiedSince.Value.AddSeconds(1).ToLocalTime();
         }

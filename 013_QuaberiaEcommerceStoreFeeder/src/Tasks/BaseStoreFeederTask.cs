@@ -152,7 +152,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.ConnectionFailure;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
 
                 }
@@ -160,7 +160,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                 {
                     log.Error($"No connection to {nameof(StoreFeeder)} has been selected in the task settings.");
 
-                    LastResult = ResultCode.ConnectionFailure;
+                    LastResult = ResultCode.ConnectionFailed;
                 }
             }
             catch (ConnectionException connectionException)
@@ -171,13 +171,13 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                 // logged.
                 EmailReportHelper.SendConnectionFailureReport(connectionException, Parent, log);
 
-                LastResult = ResultCode.ConnectionFailure;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception exception)
             {
                 log.Error(exception);
 
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

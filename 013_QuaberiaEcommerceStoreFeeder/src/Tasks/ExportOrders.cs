@@ -28,30 +28,30 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
         [DisplayName("Channel")]
         [Description("Optional. You can set this to only return orders from the given channel.")]
         [Editor(typeof(DynamicOptionTypeEditor<ChannelsOptionProvider, Model.StoreFeederConnection>), typeof(UITypeEditor))]
-        public QuaberiaObject Channel { get; set; } = new QuaberiaObject(QuaberiaObjectType.Null);
+        public QuaberiaObject Channel { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("StoreFeeder Settings")]
         [DisplayName("Order #")]
         [Description("Optional. You can provide the channel's order reference to return a single order.")]
-        public QuaberiaObject OrderReference { get; set; } = new QuaberiaObject(QuaberiaObjectType.Null);
+        public QuaberiaObject OrderReference { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("StoreFeeder Settings")]
         [DisplayName("Shipping Method")]
         [Description("Optional. You can set this to one of the values provided to only return orders with the given shipping method in StoreFeeder.")]
         [Editor(typeof(DynamicOptionTypeEditor<ShippingMethodsOptionProvider, Model.StoreFeederConnection>), typeof(UITypeEditor))]
-        public QuaberiaObject ShippingMethod { get; set; } = new QuaberiaObject(QuaberiaObjectType.Null);
+        public QuaberiaObject ShippingMethod { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("StoreFeeder Settings")]
         [DisplayName("Status")]
         [Description("Optional. You can set this to one of the options provided to only return orders matching the given status in StoreFeeder.")]
         [Editor(typeof(DynamicOptionTypeEditor<OrderStatusesOptionProvider, Model.StoreFeederConnection>), typeof(UITypeEditor))]
-        public QuaberiaObject OrderStatus { get; set; } = new QuaberiaObject(QuaberiaObjectType.Null);
+        public QuaberiaObject OrderStatus { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [Category("StoreFeeder Settings")]
         [DisplayName("Warehouse")]
         [Description("Optional. You can set this to one of the values provided to only return orders located in the given warehouse in StoreFeeder.")]
         [Editor(typeof(DynamicOptionTypeEditor<WarehousesOptionProvider, Model.StoreFeederConnection>), typeof(UITypeEditor))]
-        public QuaberiaObject Warehouse { get; set; } = new QuaberiaObject(QuaberiaObjectType.Null);
+        public QuaberiaObject Warehouse { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         public ExportOrders() : base("orders")
         {
