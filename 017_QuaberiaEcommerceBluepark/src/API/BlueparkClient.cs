@@ -99,7 +99,7 @@ namespace Quaberia.Ecommerce.Bluepark.API
 			{
 				if (RunTime.CanLog)
 				{
-					RunTime.ActiveWorkflow.Log.Debug("The request to the Bluepark API was throttled.", LogLevelEnum.Verbose);
+					RunTime.ActiveWorkflow.Log.Debug("The request to the Bluepark API was throttled.", LogLevelEnum.Task);
 				}
 				Thread.Sleep(TimeSpan.FromSeconds(1));
 				_retryCount++;

@@ -14,7 +14,7 @@ namespace Quaberia.Ecommerce.Bluepark.Model
 	/// Stores the shop's username, API key and base URL used by BlueparkClient.
 	/// </summary>
 	[ConnectionTypeName("Bluepark")]
-	[ConnectionEditor(typeof(GenericConnectionEditor), "Please enter your username, API key and URL.", typeof(Properties.Resources), "bluepark-logo")]
+	[ConnectionEditor(typeof(GenericConnectionEditor), "Please enter your username, API key and URL.", typeof(Properties.Resources), "bluepark_logo")]
 	public class BlueparkConnection : Connection
 	{
 		[DisplayName("URL")]

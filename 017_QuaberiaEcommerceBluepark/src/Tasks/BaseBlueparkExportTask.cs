@@ -26,7 +26,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         [Category("Bluepark Settings")]
         [DisplayName("Page Size")]
         [Description("You can limit the number of records returned per page.")]
-        public QuaberiaObject PageSize { get; set; } = new QuaberiaObject(QuaberiaObjectType.Text, 100);
+        public QuaberiaObject PageSize { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue, 100);
 
         /// <summary>
         /// Caps the per-page limit at 100 whatever PageSize holds, e.g. a PageSize of 250 still
@@ -39,7 +39,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 
         public BaseBlueparkExportTask(string fileName)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.ScriptOrFile, $"bluepark_export_{fileName}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"bluepark_export_{fileName}.xml");
         }
 
         protected virtual Dictionary<string, string> GetQueryParameters()
@@ -134,17 +134,17 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         /// </summary>
         protected (bool valid, List<string> idList, string errorMessage) GetIDListFromQuaberiaObject(QuaberiaObject quaberiaObject)
         {
-            var validationOK = quaberiaObject.Type == QuaberiaObjectType.List || quaberiaObject.Type == QuaberiaObjectType.Text || quaberiaObject.Type == QuaberiaObjectType.ScriptOrFile;
+            var validationOK = quaberiaObject.Type == QuaberiaObjectType.ListValue || quaberiaObject.Type == QuaberiaObjectType.StaticValue || quaberiaObject.Type == QuaberiaObjectType.FileValue;
 
             var idList = new List<string>();
 
             var errorMessage = validationOK ? "" : "The Order IDs task setting must be a type of list, text or script or file.";
 
-            if (quaberiaObject.Type == QuaberiaObjectType.List)
+            if (quaberiaObject.Type == QuaberiaObjectType.ListValue)
             {
                 idList = quaberiaObject;
             }
-            else if (quaberiaObject.Type == QuaberiaObjectType.Text || quaberiaObject.Type == QuaberiaObjectType.ScriptOrFile)
+            else if (quaberiaObject.Type == QuaberiaObjectType.StaticValue || quaberiaObject.Type == QuaberiaObjectType.FileValue)
             {
                 var value = QuaberiaObjectHelper.GetObjectValue(quaberiaObject, true);
 
@@ -184,7 +184,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 
             Parent.Progress.Update(0);
 
-            using (var stream = OutputFile.OpenWrite(fileName: OutputFile))
+            using (var stream = OutputFile.OpenWrite("Output File"))
             using (var xmlWriter = XmlWriter.Create(stream, XmlWriterSettings))
             {
                 WriteStartList(xmlWriter);

@@ -43,9 +43,9 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 
         public BaseBlueparkImportTask(string fileName)
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.ScriptOrFile, $"bluepark_import_{fileName}_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.ScriptOrFile, $"bluepark_import_{fileName}.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.ScriptOrFile, $"bluepark_import_{fileName}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"bluepark_import_{fileName}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"bluepark_import_{fileName}.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"bluepark_import_{fileName}_success.xml");
         }
 
         protected virtual Method CreateMethod => Method.Post;
@@ -274,7 +274,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 
                                 // The record is stored only after the response is accepted, so
                                 // failed imports can be retried later.
-                                RunTime.Truth.InsertRecord(CurrentRecord, recordId: CurrentRecord.ID, recordExternalId: CurrentRecord.ExternalID, taskId: Parent.Id);
+                                RunTime.Truth.InsertRecord(CurrentRecord, CurrentRecord.ID, CurrentRecord.ExternalID, Parent.Id);
 
                                 XmlSerializer.Serialize(successXmlWriter, CurrentRecord);
 

@@ -132,7 +132,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
                 {
                     log.Error($"No connection to {"Bluepark"} has been selected in the task settings.");
 
-                    LastResult = ResultCode.InvalidSettings;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch(ConnectionException ex)
@@ -141,13 +141,13 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
 
-                LastResult = ResultCode.InvalidSettings;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch(Exception ex)
             {
                 log.Error(ex);
 
-                LastResult = ResultCode.FatalError;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

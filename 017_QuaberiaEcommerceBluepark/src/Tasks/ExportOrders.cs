@@ -31,7 +31,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 		[Category("Bluepark Settings")]
 		[DisplayName("Order IDs")]
 		[Description("You can optionally specify one or several order ID to filter the export from Bluepark. Please note, if you are specifying more than one ID, then comma separate the values (e.g, 1, 2, 3 etc.).")]
-		public QuaberiaObject OrderIDs { get; set; } = new QuaberiaObject(QuaberiaObjectType.Empty);
+		public QuaberiaObject OrderIDs { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 		public ExportOrders() : base("orders")
 		{

@@ -30,7 +30,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
 		[Category("Bluepark Settings")]
 		[DisplayName("SKUs")]
 		[Description("You can optionally specify one or several SKU to filter the export from Bluepark. Please note, if you are specifying more than one SKU, then comma separate the values (e.g, PROD1, PROD2 etc.).")]
-		public QuaberiaObject SKUs { get; set; } = new QuaberiaObject(QuaberiaObjectType.Empty);
+		public QuaberiaObject SKUs { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 		public ExportProducts() : base("products")
 		{

@@ -37,7 +37,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
 
         /// <summary>
         /// A ConnectionException raised anywhere in the subclass ends up here, sends the failure
-        /// report and sets CONNECTION_ERROR. Other exceptions are only logged.
+        /// report and sets ConnectionFailed. Other exceptions are only logged.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
@@ -68,7 +68,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                 //send an email about this connection failure problem using the best method available
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
 
-                LastResult = ResultCode.CONNECTION_ERROR;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception ex)
             {

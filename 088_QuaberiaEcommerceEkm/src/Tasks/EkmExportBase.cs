@@ -77,22 +77,22 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
 
         public EkmExportBase(string dataType)
         {
-            OutputFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.LOCAL, "ekm_export_" + dataType + ".xml");
+            OutputFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, "ekm_export_" + dataType + ".xml");
             PageSize = 20;
             ExportSettings = new TExportSettings();
-            RecordIds = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
-            Query = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
+            RecordIds = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            Query = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
         /// Order of precedence: Record IDs override everything, otherwise the subclass query and
         /// the Query setting are combined with "and". A ConnectionException is rethrown to the base
-        /// task, while any other error is logged and sets FAIL.
+        /// task, while any other error is logged and sets Fail.
         /// </summary>
         protected override QuaberiaObject RunEkmInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var result = new QuaberiaObject(Core.Objects.QuaberiaObjectType.LOCAL);
+            var result = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue);
             _maxModifiedDate = DateTime.MinValue;
             _maxCreatedDate = DateTime.MinValue;
 
@@ -201,7 +201,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                             }
                         }
 
-                        LastResult = ResultCode.SUCCESS;
+                        LastResult = ResultCode.Success;
                         result = OutputFile.ToTaskReturnFile();
                     }
                     catch (ConnectionException)
@@ -211,7 +211,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.FAIL;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // The end document is written even after a failure, so the output stays
@@ -224,7 +224,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
             // and if no record had dates they stay at MinValue.
             if (progress.Cancelled)
             {
-                LastResult = ResultCode.CANCELLED;
+                LastResult = ResultCode.Cancelled;
             }
             else
             {
@@ -283,7 +283,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                 List<long> ids = new List<long>();
                 List<string> rawIds;
 
-                if (RecordIds.Type == QuaberiaObjectType.LIST)
+                if (RecordIds.Type == QuaberiaObjectType.ListValue)
                 {
                     rawIds = (List<string>)RecordIds;
                 }

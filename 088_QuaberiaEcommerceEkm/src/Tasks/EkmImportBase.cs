@@ -48,15 +48,15 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
         public EkmImportBase(string dataType) : base()
         {
             // This is a folder-type object.
-            InputFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FOLDER);
-            SuccessFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.LOCAL, "ekm_import_" + dataType + "_success.xml");
-            FailFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.LOCAL, "ekm_import_" + dataType + "_fail.xml");
+            InputFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.UriValue);
+            SuccessFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, "ekm_import_" + dataType + "_success.xml");
+            FailFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, "ekm_import_" + dataType + "_fail.xml");
         }
 
         protected override QuaberiaObject RunEkmInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var result = new QuaberiaObject(Core.Objects.QuaberiaObjectType.LOCAL);
+            var result = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue);
 
             XmlWriterSettings xmlWritterSettings = new XmlWriterSettings()
             {
@@ -84,11 +84,11 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
 
                                 var records = SerializeStreamHelper.Deserialize<List<TRecord>>(readXmlStream, GetTypeName(typeof(TRecord)) + "s");
 
-                                // When the input cannot be read, the result returned is FAIL and
+                                // When the input cannot be read, the result returned is Fail and
                                 // the success and fail files hold only an open root element.
                                 if (records == null)
                                 {
-                                    LastResult = ResultCode.FAIL;
+                                    LastResult = ResultCode.Fail;
                                     return result;
                                 }
 
@@ -189,8 +189,8 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                                 successXmlWriter.WriteEndDocument();
                                 failXmlWriter.WriteEndDocument();
 
-                                // A run with only failures reports NO_DATA, not FAIL.
-                                LastResult = progress.Cancelled ? ResultCode.CANCELLED : OutCount > 0 ? ResultCode.SUCCESS : ResultCode.NO_DATA;
+                                // A run with only failures reports NoRecordsProcessed, not Fail.
+                                LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
                                 result = SuccessFile.ToTaskReturnFile();
                             }
                         }
@@ -287,7 +287,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
 
                 if (successRecord?.Id != null)
                 {
-                    RunTime.Truth.InsertRecord(successRecord, successRecord.Id.ToString(), successRecord.ExternalId, Parent.Id);
+                    RunTime.Truth.InsertRecord(successRecord, successRecord.Id.ToString(), record.ExternalId, Parent.Id);
                 }
 
                 //Associate the child record with the parent record

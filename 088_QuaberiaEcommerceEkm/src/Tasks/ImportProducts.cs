@@ -744,7 +744,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                                     // The POST response is read as the full variant list of the
                                     // product, and the new variant is found in it by its
                                     // combinations.
-                                    var updateVariant = Client.UploadWithoutConstraint<ProductVariant, List<ProductVariant>>($"{variantsResource}", productVariant, Method.POST);
+                                    var updateVariant = Client.UploadWithoutConstraint<ProductVariant, List<ProductVariant>>($"{variantsResource}", productVariant, Method.Post);
                                     if (updateVariant != null)
                                     {
                                         //Find the matching variant based on the combinations
