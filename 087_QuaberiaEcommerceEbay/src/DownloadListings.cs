@@ -74,7 +74,7 @@ namespace Quaberia.Ecommerce.Ebay
             : base()
         {
             Name = "Exporting Listings";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileSave, string.Format("ebay_export_{0}.xml", "listings"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("ebay_export_{0}.xml", "listings"));
             // The default window covers the last seven days, e.g. a task created at noon on the
             // 8th starts at noon on the 1st.
             ListingStartFrom = DateTime.Now.AddDays(-7);
@@ -114,13 +114,13 @@ namespace Quaberia.Ecommerce.Ebay
                         }
                         else
                         {
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.ConnectionFailed;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                     // Runs even after an error, so the file then holds whatever response existed;
                     // before GetListings returns this is the empty object made above.
@@ -131,7 +131,7 @@ namespace Quaberia.Ecommerce.Ebay
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return result;

@@ -87,10 +87,10 @@ namespace Quaberia.Ecommerce.Ebay
             : base()
         {
             Name = "Export Orders";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileSave, string.Format("ebay_export_{0}.xml", "orders"));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("ebay_export_{0}.xml", "orders"));
             DownloadDate = DateTime.Now;
             DownloadFrom = DateTime.Now;
-            OrderID = new QuaberiaObject(QuaberiaObjectType.String);
+            OrderID = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             IncludeItemSpecifics = false;
             PageSize = 100;
         }
@@ -191,7 +191,7 @@ namespace Quaberia.Ecommerce.Ebay
                     }
                     else
                     {
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
                 }
             }
@@ -199,7 +199,7 @@ namespace Quaberia.Ecommerce.Ebay
             {
                 log.Error(ex);
                 ErrorCount++;
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return result;
@@ -243,7 +243,7 @@ namespace Quaberia.Ecommerce.Ebay
 
             if (response.Errors != null && response.Errors.Length > 0)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 _log.Warning("eBay Transport Errors: ");
                 foreach (com.ebay.ErrorType error in response.Errors)
                 {

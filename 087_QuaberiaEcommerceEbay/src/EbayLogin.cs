@@ -53,7 +53,7 @@ namespace Quaberia.Ecommerce.Ebay
                 // Any failure from the calls or the dialog marks the task Failed, and the empty
                 // output is still returned.
                 log.Error(exception);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -49,7 +49,7 @@ namespace Quaberia.Ecommerce.Ebay
 		public ExportAllSelling()
 		{
 			Name = "Export All Selling";
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "export_ebay_active_selling.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "export_ebay_active_selling.xml");
 			PageSize = 100;
 		}
 

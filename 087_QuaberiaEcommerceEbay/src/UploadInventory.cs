@@ -52,10 +52,10 @@ namespace Quaberia.Ecommerce.Ebay
         public UploadInventory()
         {
             this.Name = "Update Inventory";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.IFileStream);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.OFileStream,
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 string.Format("ebay_import_{0}_success.xml", "inventory"));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.OFileStream,
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 string.Format("ebay_import_{0}_fail.xml", "inventory"));
             LookupItemIds = false;
         }
@@ -193,15 +193,15 @@ namespace Quaberia.Ecommerce.Ebay
                                 progress.Update((int) ((currItem / items.Count) * 100));
                             }
 
-                            // A cancelled run is not a failure. Rows after the break are in
+                            // A cancelled run ends Cancelled. Rows after the break are in
                             // neither output file.
                             LastResult = !progress.Cancelled
-                                ? ResultCode.SuccessWithInfo
-                                : ResultCode.SuccessWithWarnings;
+                                ? ResultCode.Success
+                                : ResultCode.Cancelled;
                         }
                         else
                         {
-                            LastResult = ResultCode.Failure;
+                            LastResult = ResultCode.ConnectionFailed;
                             // Without a connection nothing is sent, so every input row is written
                             // to the fail file.
                             _failItems.AddRange(items);
@@ -209,7 +209,7 @@ namespace Quaberia.Ecommerce.Ebay
                     }
                     catch (Exception ex)
                     {
-                        LastResult = ResultCode.Failure;
+                        LastResult = ResultCode.Fail;
                         log.Error(ex);
                     }
 
@@ -226,7 +226,7 @@ namespace Quaberia.Ecommerce.Ebay
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
 
