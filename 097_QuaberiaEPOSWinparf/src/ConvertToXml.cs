@@ -42,10 +42,8 @@ namespace Quaberia.EPOS.Winparf
         public ConvertToXml()
         {
             Name = "Convert to XML";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            // An append file, so repeated runs can add further documents to the same output rather
-            // than replacing it.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.AppendFile, "winparf_converted.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "winparf_converted.xml");
         }
 
         /// <summary>
@@ -154,7 +152,7 @@ namespace Quaberia.EPOS.Winparf
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
 

@@ -57,9 +57,9 @@ namespace Quaberia.SAAS.GitHub.Tasks
         {
             // The default file names come from the resource name. For example, "repository_files"
             // gives github_import_repository_files.xml, with _fail and _success variants.
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"github_import_{resource}_fail.xml");
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"github_import_{resource}.xml");
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"github_import_{resource}_success.xml");
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"github_import_{resource}_fail.xml");
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"github_import_{resource}.xml");
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"github_import_{resource}_success.xml");
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Quaberia.SAAS.GitHub.Tasks
 
             // Per-record failures still end as Success. Only a cancel or an empty input changes
             // the result.
-            this.LastResult = this.Progress.Cancelled ? Core.Objects.ResultCode.Cancel : this.InCount == 0 ? ResultCode.NoRecords : ResultCode.Success;
+            this.LastResult = this.Progress.Cancelled ? Core.Objects.ResultCode.Cancelled : this.InCount == 0 ? ResultCode.NoRecordsProcessed : ResultCode.Success;
             return this.SuccessFile.ToTaskReturnFile();
         }
 

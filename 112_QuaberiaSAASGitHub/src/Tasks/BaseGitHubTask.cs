@@ -174,7 +174,7 @@ namespace Quaberia.SAAS.GitHub.Tasks
             catch (Exception ex)
             {
                 Log.Error(ex);
-                LastResult = Core.Objects.ResultCode.Error;
+                LastResult = Core.Objects.ResultCode.Fail;
             }
 
             return result;
