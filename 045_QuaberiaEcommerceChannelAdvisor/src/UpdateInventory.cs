@@ -57,8 +57,8 @@ namespace Quaberia.Ecommerce.ChannelAdvisor
 		{
 			Name = "Update Inventory";
 			PageSize = 200;
-			InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.VirtualFile, "channel_advisor_update_inventory_output.xml");
+			InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "channel_advisor_update_inventory_output.xml");
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace Quaberia.Ecommerce.ChannelAdvisor
 		/// </summary>
 		protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
 		{
-			var returns = new QuaberiaObject(QuaberiaObjectType.VirtualFile);
+			var returns = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			if (Connect())
 			{
 				try
@@ -140,13 +140,13 @@ namespace Quaberia.Ecommerce.ChannelAdvisor
 				{
 					log.Error(ex);
 					ErrorCount++;
-					LastResult = ResultCode.Error;
+					LastResult = ResultCode.Fail;
 				}
 			}
 			else
 			{
 				log.Error("Unable to connect to Channel Advisor.");
-				LastResult = ResultCode.Failure;
+				LastResult = ResultCode.ConnectionFailed;
 			}
 			return returns;
 		}

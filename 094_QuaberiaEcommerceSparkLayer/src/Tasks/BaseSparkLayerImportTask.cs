@@ -49,9 +49,9 @@ namespace Quaberia.Ecommerce.SparkLayer.Tasks
         /// </summary>
         public BaseSparkLayerImportTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Unspecified);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("sparklayer_import_{0}_success.xml", dataType));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("sparklayer_import_{0}_fail.xml", dataType));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("sparklayer_import_{0}_success.xml", dataType));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("sparklayer_import_{0}_fail.xml", dataType));
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Quaberia.Ecommerce.SparkLayer.Tasks
         {
             progress.Update(0);
 
-            var result = new QuaberiaObject(QuaberiaObjectType.File);
+            var result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             var settings = new XmlWriterSettings
             {
@@ -175,10 +175,10 @@ namespace Quaberia.Ecommerce.SparkLayer.Tasks
                     successWriter.WriteEndDocument();
                     failWriter.WriteEndDocument();
 
-                    // A run where every record failed ends as a Warning, not a Failed.
+                    // A run where every record failed ends as NoRecordsProcessed, not a Fail.
                     LastResult = progress.Cancelled
                         ? ResultCode.Cancelled
-                        : (OutCount > 0 ? ResultCode.Success : ResultCode.Warning);
+                        : (OutCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed);
 
                     result = SuccessFile.ToTaskReturnFile();
                 }

@@ -42,7 +42,7 @@ namespace Quaberia.Ecommerce.SparkLayer.Tasks
         }
 
         /// <summary>
-        /// Every outcome sets LastResult: Error for connection problems and Failed for missing
+        /// Every outcome sets LastResult: ConnectionFailed for connection problems and Fail for missing
         /// settings or any other exception. Progress is always marked complete.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -66,25 +66,25 @@ namespace Quaberia.Ecommerce.SparkLayer.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
                 }
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "SparkLayer"));
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException connectionException)
             {
                 log.Error(connectionException);
                 EmailReportHelper.SendConnectionFailureReport(connectionException, Parent, log);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             finally
             {
