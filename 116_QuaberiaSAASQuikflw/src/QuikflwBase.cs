@@ -63,7 +63,7 @@ namespace Quaberia.SAAS.Quikflw
                 // This path logs and sets an error result instead of throwing, and progress is
                 // still completed below.
                 this.Parent.Log.Error("No connection to Zigaflow has been selected in the task settings.");
-                LastResult = Core.Objects.ResultCode.Error;
+                LastResult = Core.Objects.ResultCode.Fail;
             }
 
             progress.Complete();

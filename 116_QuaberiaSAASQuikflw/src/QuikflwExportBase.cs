@@ -16,8 +16,8 @@ using Quaberia.SAAS.Quikflw.Objects;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
 using ResultCode = Quaberia.Core.Objects.ResultCode;
+using ExportTypeEnum = Quaberia.SAAS.Quikflw.Objects.ExportTypeEnum;
 using Quaberia.SAAS.Quikflw.Interfaces;
-using Quaberia.SAAS.Quikflw.Client.Requests.Clients;
 
 namespace Quaberia.SAAS.Quikflw
 {
@@ -49,7 +49,7 @@ namespace Quaberia.SAAS.Quikflw
         public QuikflwExportBase(string rootName, string defaultOutputFile)
         {
             _rootName = rootName;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, defaultOutputFile);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFile);
             // Defaults to now so that a first Modified export does not pull the whole history.
             ExportSettings = new ExportSettings { DateTimeModified = DateTime.Now };
         }
@@ -138,7 +138,7 @@ namespace Quaberia.SAAS.Quikflw
                 while (response.Data.Count == PageSize);
                 // As long as the response has the number of records we requested we will continue to look for more records.
 
-                LastResult = (InCount > 0) ? ResultCode.Warning : ResultCode.NoAction;
+                LastResult = (InCount > 0) ? ResultCode.SuccessData : ResultCode.NoRecordsProcessed;
                 
                 if(LastResult.Success())
                 { 

@@ -11,7 +11,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.SAAS.Quikflw.Client.Requests.Contacts;
 using Quaberia.SAAS.Quikflw.Objects;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
@@ -47,9 +46,9 @@ namespace Quaberia.SAAS.Quikflw
         public QuikflwImportBase(string rootName, string defaultSuccessFile, string defaultFailFile)
         {
             _rootName = rootName;
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Input);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, defaultSuccessFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, defaultFailFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultSuccessFile);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultFailFile);
         }
 
         protected override QuaberiaObject RunQuikflwInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -133,7 +132,7 @@ namespace Quaberia.SAAS.Quikflw
 
             // Aborted takes precedence; otherwise a single successful upload is enough for
             // Success, even alongside failures.
-            LastResult = progress.Cancelled ? ResultCode.Aborted : (OutCount > 0) ? ResultCode.Success : ResultCode.NoAction;
+            LastResult = progress.Cancelled ? ResultCode.Cancelled : (OutCount > 0) ? ResultCode.Success : ResultCode.NoRecordsProcessed;
             return SuccessFile.ToTaskReturnFile();
         }
 

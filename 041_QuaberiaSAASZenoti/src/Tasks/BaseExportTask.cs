@@ -9,7 +9,6 @@ using System.Drawing.Design;
 using System.Xml;
 using System.Xml.Serialization;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Support;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Connections;
@@ -34,7 +33,7 @@ namespace Quaberia.SAAS.Zenoti.Tasks
         public BaseExportTask(string dataType) : base()
         {
             // Default file name embeds the data type, e.g. "sales" gives zenoti_export_sales.xml.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.Filename, $"zenoti_export_{dataType}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"zenoti_export_{dataType}.xml");
         }
 
         protected override QuaberiaObject RunZenotiInternal(Quaberia.Core.Interfaces.IProgress progress, Quaberia.Core.Interfaces.ILog log, QuaberiaObject input)
@@ -73,7 +72,7 @@ namespace Quaberia.SAAS.Zenoti.Tasks
             if (!progress.Cancelled)
                 LastResult = ResultCode.Success;
             else
-                LastResult = ResultCode.Canceled;
+                LastResult = ResultCode.Cancelled;
 
             // Records are counted as they are written, so the input count is derived from the
             // output and error counts.
@@ -127,7 +126,7 @@ namespace Quaberia.SAAS.Zenoti.Tasks
 
                 // A list value is used as is; any other value is read as comma-separated text,
                 // e.g. "A,,B" gives A and B.
-                if (centers.Type == QuaberiaObjectType.List)
+                if (centers.Type == QuaberiaObjectType.ListValue)
                     providedCenters = (List<string>)centers;
 
                 else

@@ -6,7 +6,6 @@ using System.Drawing.Design;
 
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Support;
 using Quaberia.Core;
 using Quaberia.Core.Interfaces;
 using System.Xml;
@@ -76,7 +75,7 @@ namespace Quaberia.SAAS.Zenoti.Tasks
                 if (Connection == null)
                 {
                     log.Error($"No connection to {"Zenoti"} has been selected in the task settings.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
                 else if (Connection.Connect(PersistentConnectionService.Instance, Parent.Log))
                 {
@@ -91,18 +90,18 @@ namespace Quaberia.SAAS.Zenoti.Tasks
                     result = RunZenotiInternal(progress, log, input);
                 }
                 else
-                    LastResult = ResultCode.ConnectionError;
+                    LastResult = ResultCode.ConnectionFailed;
             }
             catch (ConnectionException e)
             {
                 log.Error(e);
                 Quaberia.Core.Helpers.EmailReportHelper.SendConnectionFailureReport(e, Parent, log);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             // Runs on success and failure alike, so progress always finishes.

@@ -68,9 +68,9 @@ namespace Quaberia.SAAS.Zenoti.Tasks
         {
             this.Name = "Export Sales";
 
-            this.Centers = new QuaberiaObject(QuaberiaObjectType.Text);
-            this.StartDate = new QuaberiaObject(QuaberiaObjectType.Text, DateTime.Today.ToShortDateString());
-            this.EndDate = new QuaberiaObject(QuaberiaObjectType.Text, DateTime.Today.ToShortDateString());
+            this.Centers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.StartDate = new QuaberiaObject(QuaberiaObjectType.StaticValue, DateTime.Today.ToShortDateString());
+            this.EndDate = new QuaberiaObject(QuaberiaObjectType.StaticValue, DateTime.Today.ToShortDateString());
             this.InvoiceStatus = InvoiceStatusEnum.All;
             this.ItemType = ItemTypeEnum.All;
         }

@@ -46,8 +46,8 @@ namespace Quaberia.SAAS.Zenoti.Tasks
         {
             this.Name = "Export Stock";
 
-            this.Centers = new QuaberiaObject(QuaberiaObjectType.Text);
-            this.InventoryDate = new QuaberiaObject(QuaberiaObjectType.Text);
+            this.Centers = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.InventoryDate = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 

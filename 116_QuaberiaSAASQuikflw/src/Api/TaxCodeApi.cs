@@ -15,7 +15,7 @@ namespace Quaberia.SAAS.Quikflw.Api
         /// Same list pattern as the other lookups: caller-supplied parameters, wrapped in
         /// ApiResponse.
         /// </summary>
-        public ApiResponse<TaxCode> GetListOfTaxCodes(List<Parameter> parameters)
+        public ApiResponse<TaxCode> GetListOfTaxCodes(List<Parameter> parameters = null)
         {
             var request = new RestRequest("taxcodes");
 

@@ -42,7 +42,7 @@ namespace Quaberia.SAAS.Quikflw.Client
 
             UseSerializer(() => serializer);
 
-            AddDefaultParameter("Authorization", "Basic " + _quikflwConnection.Base64ApiKey, ParameterType.HttpHeader);
+            this.AddDefaultHeader("Authorization", "Basic " + _quikflwConnection.Base64ApiKey);
             this.SetupRestClientFromQuaberiaSettings();
             // Setup API's
             Products = new ProductApi(this);
@@ -72,7 +72,7 @@ namespace Quaberia.SAAS.Quikflw.Client
             //Save API request to file.
             request.SaveToFile(this, "Zigaflow");
 
-            var response = ExecuteAsync<T>(request, new CancellationToken()).Result;
+            var response = this.ExecuteAsync<T>(request, new CancellationToken()).Result;
 
             //Save API response to file.
             response.SaveToFile(this, "Zigaflow");

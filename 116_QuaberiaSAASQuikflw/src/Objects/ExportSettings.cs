@@ -1,4 +1,3 @@
-using Quaberia.Core.Converters;
 using System;
 using System.ComponentModel;
 

@@ -6,9 +6,6 @@ using System.Threading.Tasks;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.SAAS.Quikflw.Client.Requests.Clients;
-using Quaberia.SAAS.Quikflw.Client.Requests.Quotations;
-using Quaberia.SAAS.Quikflw.Client.Requests.TaxCodes;
 using Quaberia.SAAS.Quikflw.Objects;
 using Quaberia.Common;
 using RestSharp;
@@ -97,7 +94,7 @@ namespace Quaberia.SAAS.Quikflw.Tasks
             // Relies on the conversions QuaberiaObject provides to string and to a list of strings.
             if (!string.IsNullOrWhiteSpace(ExportStatus) || ((List<string>)ExportStatus).Any())
             {
-                if (ExportStatus.Type == QuaberiaObjectType.Static || ExportStatus.Type == QuaberiaObjectType.Variable)
+                if (ExportStatus.Type == QuaberiaObjectType.StaticValue || ExportStatus.Type == QuaberiaObjectType.VariableValue)
                 {
                     QueryParameter filter = GenerateStatusFilter( ExportStatus);
                     if (filter != null) 
@@ -105,7 +102,7 @@ namespace Quaberia.SAAS.Quikflw.Tasks
                         filters.Add(filter);
                     }
                 }
-                else if (ExportStatus.Type == QuaberiaObjectType.List)
+                else if (ExportStatus.Type == QuaberiaObjectType.ListValue)
                 {
                     // Each named status adds its own repeated statuses parameter.
                     foreach (string status in ((List<string>)ExportStatus))

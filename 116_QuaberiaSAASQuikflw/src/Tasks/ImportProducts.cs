@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.SAAS.Quikflw.Client.Requests.Products;
-using Quaberia.SAAS.Quikflw.Client.Requests.TaxCodes;
 using Quaberia.SAAS.Quikflw.Objects;
 using Quaberia.Core.Extensions;
 using Quaberia.SAAS.Quikflw.Helpers;
