@@ -77,7 +77,7 @@ namespace Quaberia.SAAS.JobAdder
             else
             {
                 Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Job Adder"));
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
             // Completes progress on both branches.
             progress.Complete();

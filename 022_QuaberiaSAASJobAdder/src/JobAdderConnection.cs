@@ -59,7 +59,7 @@ namespace Quaberia.SAAS.JobAdder
             if (IsValid())
             {
                 // Refresh the token when it is about to expire and save the connection.
-                if (DateTime.Now.AddMinutes(-5) >= Token.ExpiresOn)
+                if (DateTime.Now.AddMinutes(5) >= Token.ExpiresOn)
                 {
                     log.Debug($"Token expired (Expiry time : {Token.ExpiresOn}).");
                     RefreshAuthorizationCode();

@@ -8,11 +8,9 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.Structures;
 using System.Xml.Serialization;
 using Quaberia.Core.TypeConverters;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.MetaDataRuntime;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Connections;
 using Quaberia.SAAS.Workbooks;
@@ -71,7 +69,7 @@ namespace Quaberia.SAAS.Workbooks
                 else
                 {
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Workbooks"));
-                    this.LastResult = ResultCode.Error;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException cEx)
@@ -80,7 +78,7 @@ namespace Quaberia.SAAS.Workbooks
                 // Only connection failures send a report email; API and other exceptions are
                 // logged and marked Fail.
                 EmailReportHelper.SendConnectionFailureReport(cEx, this.Parent, log);
-                this.LastResult = ResultCode.Error;
+                this.LastResult = ResultCode.ConnectionFailed;
             }
             catch (WorkbooksApiException wEx)
             {
@@ -107,7 +105,7 @@ namespace Quaberia.SAAS.Workbooks
                 }
                 else
                 {
-                    this.LastResult = ResultCode.NoData;
+                    this.LastResult = ResultCode.NoRecordsProcessed;
                 }
             }
 

@@ -40,7 +40,7 @@ namespace Quaberia.SAAS.JobAdder.Tasks
         {
             Name = "Export Placements";
             DateModified = DateTime.Now;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "jobadder_export_placements.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "jobadder_export_placements.xml");
         }
 
         protected override QuaberiaObject RunJobAdderInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -117,7 +117,7 @@ namespace Quaberia.SAAS.JobAdder.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.NoResults;
+                        LastResult = ResultCode.NoRecordsProcessed;
                     }
                 }
             }

@@ -64,7 +64,7 @@ namespace Quaberia.SAAS.JobAdder.Tasks
         {
             Name = "Export Timesheets";
             ApprovedPlacements = true;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "jobadder_export_timesheets.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "jobadder_export_timesheets.xml");
 
             // Export Settings
             var exportSettings = new ExportSettings();
@@ -247,7 +247,7 @@ namespace Quaberia.SAAS.JobAdder.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.NoResults;
+                        LastResult = ResultCode.NoRecordsProcessed;
                     }
                     
                     // Update the settings

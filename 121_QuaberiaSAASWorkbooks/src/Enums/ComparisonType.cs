@@ -16,6 +16,14 @@ namespace Quaberia.SAAS.Workbooks.Enums
         IsBlank,
         [Description("not_blank")]
         IsNotBlank,
+        [Description("null")]
+        IsNull,
+        [Description("not_null")]
+        IsNotNull,
+        [Description("empty")]
+        IsEmpty,
+        [Description("not_empty")]
+        IsNotEmpty,
         [Description("ct")]
         Contains,
         [Description("nct")]
@@ -30,6 +38,8 @@ namespace Quaberia.SAAS.Workbooks.Enums
         IsFalse,
         [Description("true")]
         IsTrue,
+        [Description("not_false")]
+        IsNotFalse,
         [Description("ge")]
         GreaterThanOrEqualTo,
         [Description("gt")]

@@ -9,7 +9,7 @@ namespace Quaberia.SAAS.Workbooks.Objects
     {
         [DisplayName("Field")]
         [Description("The name of the field you would like to filter on.")]
-        public QuaberiaObject Field { get; set; } = new QuaberiaObject(QuaberiaObjectType.Text);
+        public QuaberiaObject Field { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [DisplayName("Comparison")]
         [Description("The operator to use when filtering, e.g name eq 'Quaberia Software'")]
@@ -17,7 +17,7 @@ namespace Quaberia.SAAS.Workbooks.Objects
 
         [DisplayName("Value")]
         [Description("The value you would like to filter.")]
-        public QuaberiaObject Value { get; set; } = new QuaberiaObject(QuaberiaObjectType.Text);
+        public QuaberiaObject Value { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
     }
 
     /// <summary>

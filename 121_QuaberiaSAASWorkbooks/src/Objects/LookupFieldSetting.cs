@@ -13,9 +13,9 @@ namespace Quaberia.SAAS.Workbooks.Objects
     [Serializable]
     public class LookupFieldSetting
     {
-        public QuaberiaObject Name { get; set; } = new QuaberiaObject(QuaberiaObjectType.Text);
+        public QuaberiaObject Name { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
-        public QuaberiaObject Value { get; set; } = new QuaberiaObject(QuaberiaObjectType.Text);
+        public QuaberiaObject Value { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         public ComparisonType Operator { get; set; } = ComparisonType.Equals;
 

@@ -14,7 +14,7 @@ namespace Quaberia.SAAS.Workbooks.Objects
     [Serializable]
     public class RelationshipSetting
     {
-        public QuaberiaObject Endpoint { get; set; } = new QuaberiaObject(QuaberiaObjectType.Text);
+        public QuaberiaObject Endpoint { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
         [DisplayName("Fields")]
         [TypeConverter(typeof(Quaberia.SAAS.Workbooks.TypeConverters.LookupFieldSettingListConverter))]

@@ -43,12 +43,12 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         [Category("Export Settings")]
         [DisplayName("Columns")]
         [Description("Optionally filter the columns returned from the Workbooks API. For API reference, login to Workbooks and navigate to Configuration -> Automation -> API Reference")]
-        public QuaberiaObject Columns { get; set; } = new QuaberiaObject(QuaberiaObjectType.List);
+        public QuaberiaObject Columns { get; set; } = new QuaberiaObject(QuaberiaObjectType.ListValue);
 
         [Category("Export Settings")]
         [DisplayName("Endpoint")]
         [Description("The name of the endpoint you would like to retrieve data from. For example, 'crm/organisations', to get Workbooks organisations.")]
-        public QuaberiaObject Endpoint { get; set; } = new QuaberiaObject(defaultValue: "crm/organisations");
+        public QuaberiaObject Endpoint { get; set; } = new QuaberiaObject(value: "crm/organisations");
 
         [Category("Export Settings")]
         [DisplayName("Filters")]
@@ -59,7 +59,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         [Category("Export Settings")]
         [DisplayName("Limit")]
         [Description("Limit the number of records returned per page.")]
-        public QuaberiaObject Limit { get; set; } = new QuaberiaObject(defaultValue: 100);
+        public QuaberiaObject Limit { get; set; } = new QuaberiaObject(value: 100);
 
         [Category("Export Settings")]
         [DisplayName("Relationships")]
@@ -70,7 +70,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         [Category("File Settings")]
         [DisplayName("Output File")]
         [Description("The file to save the exported records to.")]
-        public QuaberiaObject OutputFile { get; set; } = new QuaberiaObject(type: QuaberiaObjectType.File, defaultValue: "workbooks_export.xml");
+        public QuaberiaObject OutputFile { get; set; } = new QuaberiaObject(type: QuaberiaObjectType.FileValue, value: "workbooks_export.xml");
 
         #endregion Properties
 
@@ -265,7 +265,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
 
                     // Cancellation takes precedence. Otherwise the run succeeds only if at least
                     // one record was written, so a valid but empty result is reported as Fail.
-                    LastResult = Progress.Cancelled ? ResultCode.Term : OutCount > 0 ? ResultCode.Succeed : ResultCode.Fail;
+                    LastResult = Progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.Fail;
 
                     // Closes the root element left open above. It also runs when validation
                     // failed, so the file stays well-formed.
@@ -519,7 +519,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
             // null, and the default is applied later.
             if (Limit.HasValue)
             {
-                if (Limit.Type == QuaberiaObjectType.Text)
+                if (Limit.Type == QuaberiaObjectType.StaticValue)
                 {
                     int limit;
                     if (Int32.TryParse(Limit, out limit))
@@ -539,7 +539,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
 
             if (Columns.HasValue)
             {
-                if (Columns.Type == QuaberiaObjectType.List)
+                if (Columns.Type == QuaberiaObjectType.ListValue)
                 {
                     _columns = Columns;
                 }

@@ -28,7 +28,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         [Category("File Settings")]
         [DisplayName("Fail File")]
         [Description("The file to write failed records to.")]
-        public QuaberiaObject FailFile { get; set; } = new QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.File, "workbooks_import_records_fail.xml");
+        public QuaberiaObject FailFile { get; set; } = new QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.FileValue, "workbooks_import_records_fail.xml");
 
         /// <summary>
         /// The file containing the records you wish to process.
@@ -36,7 +36,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         [Category("File Settings")]
         [DisplayName("Input File")]
         [Description("The file containing the records you wish to process.")]
-        public QuaberiaObject InputFile { get; set; } = new QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.File, "workbooks_import_records.xml");
+        public QuaberiaObject InputFile { get; set; } = new QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.FileValue, "workbooks_import_records.xml");
 
         /// <summary>
         /// The file to write successful records to.
@@ -44,7 +44,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         [Category("File Settings")]
         [DisplayName("Success File")]
         [Description("The file to write successful records to.")]
-        public QuaberiaObject SuccessFile { get; set; } = new QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.File, "workbooks_import_records_success.xml");
+        public QuaberiaObject SuccessFile { get; set; } = new QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.FileValue, "workbooks_import_records_success.xml");
 
         /// <summary>
         /// Optionally enable batch importing into Workbooks
@@ -300,7 +300,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
                     }
 
                     //set the result code to cancelled if the user cancelled it.
-                    LastResult = Progress.Cancelled ? Quaberia.Core.Objects.ResultCode.Cancelled : OutCount > 0 ? Quaberia.Core.Objects.ResultCode.Success : Quaberia.Core.Objects.ResultCode.NoRecords;
+                    LastResult = Progress.Cancelled ? Quaberia.Core.Objects.ResultCode.Cancelled : OutCount > 0 ? Quaberia.Core.Objects.ResultCode.Success : Quaberia.Core.Objects.ResultCode.NoRecordsProcessed;
 
                     if (InCount > 1)
                     {
@@ -392,7 +392,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
             if (!IsResponseSuccessful(response, out object[] resultData, out Dictionary<string, object> dictionaryErrorResponse, out object[] objectArrayErrorResponse, out string message))
             {
                 // The batch response lists a result per record in the same order as the request,
-                // so entry ea is matched to recordsBatchDictionary[ea].
+                // so entry ea is matched to recordsBatch[ea].
                 if (response.ContainsKey("affected_object_information") && response["affected_object_information"] is object[])
                 {
                     var errorsArray = response["affected_object_information"] as object[];
@@ -400,7 +400,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
                     for (int ea = 0; ea < errorsArray.Length; ea++)
                     {
                         var errorObject = errorsArray[ea];
-                        var record = (WorkbooksRecord)recordsBatchDictionary[ea];
+                        var record = recordsBatch[ea];
 
                         if (errorObject is Dictionary<string, object>)
                         {
