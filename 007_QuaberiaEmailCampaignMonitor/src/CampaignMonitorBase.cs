@@ -36,7 +36,7 @@ namespace Quaberia.Email.CampaignMonitor
 
         /// <summary>
         /// Called only after Connect succeeds; exceptions thrown here are caught by RunInternal and
-        /// recorded as ResultCode.Error.
+        /// recorded as ResultCode.Fail.
         /// </summary>
         protected abstract QuaberiaObject RunCampaignMonitorInternal(IProgress progress, ILog log, QuaberiaObject input, ApiKeyAuthenticationDetails auth);
 
@@ -88,7 +88,7 @@ namespace Quaberia.Email.CampaignMonitor
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            var result = new QuaberiaObject(QuaberiaObjectType.File);
+            var result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             try
             {
                 if (Connect())
@@ -99,7 +99,7 @@ namespace Quaberia.Email.CampaignMonitor
                 }
                 else
                 {
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (CreatesendException ex)
@@ -107,12 +107,12 @@ namespace Quaberia.Email.CampaignMonitor
                 // CreatesendException is caught before the general Exception so API errors are
                 // logged with their own prefix.
                 log.Error(string.Format("Createsend Exception: {0}", ex));
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             // Runs on every path, including after caught exceptions, so progress always reaches
             // completion.

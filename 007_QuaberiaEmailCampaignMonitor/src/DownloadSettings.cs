@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Quaberia.Core;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Subscription;
 
 namespace Quaberia.Email.CampaignMonitor
 {

@@ -22,7 +22,7 @@ namespace Quaberia.Email.CampaignMonitor
         {
             Name = Consts.Task.DownloadSubscribers;
             DownloadSettings = new DownloadSettings();
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format(Consts.File.DownloadFileFormat, Consts.File.Type.Subscribers));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format(Consts.File.DownloadFileFormat, Consts.File.Type.Subscribers));
         }
 
         [Category(Consts.Setting.DownloadSettings)]

@@ -40,8 +40,8 @@ namespace Quaberia.Email.CampaignMonitor
         public UploadSubscribers()
         {
             Name = "Import Subscribers";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ResponseFile = new QuaberiaObject(QuaberiaObjectType.TempFile, string.Format("campaign_monitor_{0}_response.xml", "subscribers"));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ResponseFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("campaign_monitor_{0}_response.xml", "subscribers"));
             Resubscribe = false;
         }
 

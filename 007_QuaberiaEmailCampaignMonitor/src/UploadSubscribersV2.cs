@@ -75,9 +75,9 @@ namespace Quaberia.Email.CampaignMonitor
         public UploadSubscribersV2()
         {
             Name = "Import Subscribers";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.TempFile, string.Format("campaign_monitor_{0}_fail.xml", "subscribers"));
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.TempFile, string.Format("campaign_monitor_{0}_success.xml", "subscribers"));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("campaign_monitor_{0}_fail.xml", "subscribers"));
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("campaign_monitor_{0}_success.xml", "subscribers"));
 
             AlwaysResubscribeBouncedSubscribers = false;
             AlwaysResubscribeUnsubscribedSubscribers = false;
@@ -114,11 +114,9 @@ namespace Quaberia.Email.CampaignMonitor
                     XmlType = new XmlTypeAttribute("CampaignMonitor_SubscriberDetail")
                 };
                 var xmlIgnore = new XmlAttributes { XmlIgnore = true };
-                var overrides = new XmlAttributeOverrides
-                {
-                    { typeof(BasicSubscriber), "Date", xmlIgnore },
-                    { typeof(SubscriberDetail), xmlAttributes }
-                };
+                var overrides = new XmlAttributeOverrides();
+                overrides.Add(typeof(BasicSubscriber), "Date", xmlIgnore);
+                overrides.Add(typeof(SubscriberDetail), xmlAttributes);
 
                 var campaignMonitorSubscribers =
                     inputStream.Deserialize<List<QuaberiaSubscriberDetail>>(null, overrides);
@@ -200,17 +198,24 @@ namespace Quaberia.Email.CampaignMonitor
                         }
                         else
                         {
-                            failedProcessing.Add(subscriber);
-                            ErrorCount++;
+                            RunTime.Truth.UpdateTruthRecord(ref truthRecord, truthRecord.Id.ToString(), null, null, null, null, null);
                         }
 
                         OutCount++;
+                    }
+                    else
+                    {
+                        failedProcessing.Add(subscriber);
+                        ErrorCount++;
                     }
 
                     // InCount is never zero inside the loop, because an empty input never enters
                     // it.
                     progress.Update((int)((float)(OutCount + ErrorCount) / InCount * 100));
                 }
+
+                SerializeStreamHelper.Serialize(successStream, successful, overrides: overrides);
+                SerializeStreamHelper.Serialize(failStream, failedProcessing, overrides: overrides);
 
                 return SuccessFile.ToTaskReturnFile();
             }
@@ -291,7 +296,7 @@ namespace Quaberia.Email.CampaignMonitor
 
                         // An added subscriber may read back as unconfirmed rather than active, so
                         // both states count as settled.
-                        CheckSubscriberState(subscriberListApi, email, GetSubscriber, s => s.IsActive() || s.IsUnconfirmed(), out existingSubscriber);
+                        CheckSubscriberState(subscriberListApi, newEmail, GetSubscriber, s => s.IsActive() || s.IsUnconfirmed(), out existingSubscriber);
                     }
                     else
                     {
@@ -363,7 +368,7 @@ namespace Quaberia.Email.CampaignMonitor
 
                         if (state != null)
                         {
-                            CheckSubscriberState(subscriberListApi, email, GetSubscriber, state, out existingSubscriber);
+                            CheckSubscriberState(subscriberListApi, newEmail, GetSubscriber, state, out existingSubscriber);
                         }
                     }
                     else
@@ -386,7 +391,7 @@ namespace Quaberia.Email.CampaignMonitor
                         {
                             log?.Debug($"Marking the Subscriber '{newEmail}' as Deleted.");
 
-                            UpdateStatus(subscriberListApi, newEmail, subscriberListApi.Delete, GetSubscriber, s => s.IsUnsubscribed(), out existingSubscriber);
+                            UpdateStatus(subscriberListApi, newEmail, subscriberListApi.Delete, GetSubscriber, s => s.IsDeleted(), out existingSubscriber);
                         }
                     }
 

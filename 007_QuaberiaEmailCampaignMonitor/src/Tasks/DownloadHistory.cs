@@ -3,10 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using Quaberia.Common.Extensions;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
@@ -41,7 +39,7 @@ namespace Quaberia.Email.CampaignMonitor.Tasks
             this.Name = "Download History";
             // Default output name is campaign_monitor_export_history.xml, relative to wherever the
             // file object resolves it.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "campaign_monitor_export_" + "history" + ".xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "campaign_monitor_export_" + "history" + ".xml");
         }
 
         protected override QuaberiaObject RunCampaignMonitorInternal(IProgress progress, ILog log, QuaberiaObject input, ApiKeyAuthenticationDetails auth)

@@ -3,15 +3,11 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using System.IO;
 using Quaberia.Common.Serialization;
-using Quaberia.Core.Workflow;
 using Net = createsend_dotnet;
 using System.ComponentModel;
 using System.Collections.Generic;
-using Quaberia.Core.Sessions;
 using System;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
-using Quaberia.Common.Extensions;
 using QuaberiaObjectType = Quaberia.Core.Objects.QuaberiaObjectType;
 using Quaberia.Email.CampaignMonitor.Extensions;
 
@@ -38,7 +34,7 @@ namespace Quaberia.Email.CampaignMonitor.Tasks
         {
             this.Name = "Export Lists";
             // Default output name is campaign_monitor_export_lists.xml.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "campaign_monitor_export_" + "lists" + ".xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "campaign_monitor_export_" + "lists" + ".xml");
         }
 
         protected override QuaberiaObject RunCampaignMonitorInternal(IProgress progress, ILog log, QuaberiaObject input, Net.ApiKeyAuthenticationDetails auth)

@@ -27,7 +27,7 @@ namespace Quaberia.Common.Serialization
             Serialize(stream, value, CreateSerializer(value?.GetType() ?? typeof(T), null, extraTypes));
         }
 
-        public static void Serialize<T>(Stream stream, T value, string rootName, Type[] extraTypes, XmlAttributeOverrides overrides)
+        public static void Serialize<T>(Stream stream, T value, string rootName = null, Type[] extraTypes = null, XmlAttributeOverrides overrides = null)
         {
             var root = string.IsNullOrEmpty(rootName) ? null : new XmlRootAttribute(rootName);
             Serialize(stream, value, new XmlSerializer(value?.GetType() ?? typeof(T), overrides, extraTypes ?? new Type[0], root, null));

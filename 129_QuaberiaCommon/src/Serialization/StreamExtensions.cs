@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml.Serialization;
 
 namespace Quaberia.Common.Serialization
 {
@@ -34,6 +35,15 @@ namespace Quaberia.Common.Serialization
         public static T Deserialize<T>(this Stream stream, string rootName)
         {
             return SerializeStreamHelper.Deserialize<T>(stream, rootName);
+        }
+
+        /// <summary>
+        /// Reads an object written as XML from the stream, under the root element name given (null
+        /// for the type's own) and with the overrides given.
+        /// </summary>
+        public static T Deserialize<T>(this Stream stream, string rootName, XmlAttributeOverrides overrides)
+        {
+            return SerializeStreamHelper.Deserialize<T>(stream, true, null, rootName, overrides, null);
         }
 
         /// <summary>
