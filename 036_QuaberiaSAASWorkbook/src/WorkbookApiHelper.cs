@@ -71,6 +71,18 @@ namespace Quaberia.SAAS.Workbook
         }
 
         /// <summary>
+        /// The same request in the form the import tasks call: the session is given as companyId and
+        /// patchId, and the reply's body and the address it was sent to are handed back as well.
+        /// </summary>
+        public HttpResponseMessage Request(string path, string method, string companyId, string patchId, out string serialisedRsponse, StringContent payload, out string originalUrl)
+        {
+            HttpResponseMessage response = Request(path, method, companyId, patchId, out _, out _, payload);
+            serialisedRsponse = response.Content?.ReadAsStringAsync().Result;
+            originalUrl = response.RequestMessage?.RequestUri?.ToString();
+            return response;
+        }
+
+        /// <summary>
         /// Cookies are set only when both values are present, so a first call without a session
         /// relies on whatever the container already holds.
         /// </summary>

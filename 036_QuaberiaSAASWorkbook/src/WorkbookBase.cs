@@ -65,13 +65,13 @@ namespace Quaberia.SAAS.Workbook
                     }
                     else
                     {
-                        LastResult = ResultCode.TaskSettingsError;
+                        LastResult = ResultCode.ConnectionFailed;
                         log.Error(errorMessage);
                     }
                 }
                 else
                 {
-                    LastResult = ResultCode.TaskSettingsError;
+                    LastResult = ResultCode.Fail;
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Workbook"));
                 }
             }

@@ -48,7 +48,7 @@ namespace Quaberia.SAAS.Workbook
         public WorkbookExportBase(string defaultOutputFile)
             : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, defaultOutputFile);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFile);
         }
 
 
@@ -135,7 +135,7 @@ namespace Quaberia.SAAS.Workbook
             }
 
             LastResult = ResultCode.Success;
-            log.Debug(string.Format("Exported {0} from {1}", InCount, workbookEndpoint), LogLevelEnum.Fullest);
+            log.Debug(string.Format("Exported {0} from {1}", InCount, workbookEndpoint), LogLevelEnum.Task);
             return OutputFile.ToTaskReturnFile();
         }
 

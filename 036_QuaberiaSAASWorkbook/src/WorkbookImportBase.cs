@@ -52,9 +52,9 @@ namespace Quaberia.SAAS.Workbook
         {
             RootName = rootName;
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Any);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, defaultSuccessFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, defaultFailFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultSuccessFile);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultFailFile);
         }
 
         #endregion Constructors
@@ -86,7 +86,7 @@ namespace Quaberia.SAAS.Workbook
                 {
                     try
                     {
-                        if (UploadRecord(record))
+                        if (PreValidateRecord(record) && UploadRecord(record))
                         {
                             serializer.Serialize(successWriter, record);
                         }
@@ -109,11 +109,11 @@ namespace Quaberia.SAAS.Workbook
                 // base class has set.
                 if (OutCount > 0)
                 {
-                    LastResult = ResultCode.Warning;
+                    LastResult = ResultCode.Success;
                 }
                 else
                 {
-                    LastResult = ResultCode.NoData;
+                    LastResult = ResultCode.NoRecordsProcessed;
                 }
                 return SuccessFile.ToTaskReturnFile();
             }

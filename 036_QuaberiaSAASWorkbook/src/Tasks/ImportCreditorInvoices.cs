@@ -117,7 +117,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
                             {
                                 if (updateFirstLine.IsSuccessStatusCode)
                                 {
-                                    Log.Debug($"Updated Workbook Creditor Invoice's first item ({firstLine.Comment}).", LogLevelEnum.Trace);
+                                    Log.Debug($"Updated Workbook Creditor Invoice's first item ({firstLine.Comment}).", LogLevelEnum.Task);
                                 }
                                 else
                                 {
@@ -145,7 +145,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
                             {
                                 if (responseMessage2.IsSuccessStatusCode)
                                 {
-                                    Log.Debug($"Added item ({record.CreditorInvoiceLines[i].Comment}) to Workbook Creditor Invoice.", LogLevelEnum.Trace);
+                                    Log.Debug($"Added item ({record.CreditorInvoiceLines[i].Comment}) to Workbook Creditor Invoice.", LogLevelEnum.Task);
                                 }
                                 else
                                 {
@@ -199,7 +199,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
                                 {
                                     if (updateNewLines.IsSuccessStatusCode)
                                     {
-                                        Log.Debug($"Updated Workbook Creditor Invoice item ({responseGetEntryLinesContent2[i].Comment}) tax.", LogLevelEnum.Trace);
+                                        Log.Debug($"Updated Workbook Creditor Invoice item ({responseGetEntryLinesContent2[i].Comment}) tax.", LogLevelEnum.Task);
                                     }
                                     else
                                     {

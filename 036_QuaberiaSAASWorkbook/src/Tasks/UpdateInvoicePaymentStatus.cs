@@ -83,7 +83,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
 
                     if (response.IsSuccessStatusCode)
                     {
-                        Log.Debug($"Invoice {record.Id} : marked as 'Paid'.", LogLevelEnum.Trace);
+                        Log.Debug($"Invoice {record.Id} : marked as 'Paid'.", LogLevelEnum.Task);
 
                         OutCount++;
 

@@ -140,7 +140,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
                     // line then throws.
                     var content = response.Content.ReadAsStringAsync().Result;
                     invoice.InvoiceItems = JsonConvert.DeserializeObject<InvoiceItem[]>(content);
-                    Log.Debug(string.Format("Exported {0} invoice items for invoice {1} from {2}", invoice.InvoiceItems.Length, invoice.Id, endpoint), LogLevelEnum.Fullest);
+                    Log.Debug(string.Format("Exported {0} invoice items for invoice {1} from {2}", invoice.InvoiceItems.Length, invoice.Id, endpoint), LogLevelEnum.Task);
                 }
 
                 //Get debtor information and assign to invoice object
@@ -150,7 +150,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
                     invoice.Debtor = JsonConvert.DeserializeObject<Debtor>(debtorContent);
                     // The logged endpoint is still the lines URL, because it is not reassigned
                     // before this call.
-                    Log.Debug(string.Format("Exported {0} debtor for invoice {1} from {2}", invoice.Debtor.Id, invoice.Id, endpoint), LogLevelEnum.Fullest);
+                    Log.Debug(string.Format("Exported {0} debtor for invoice {1} from {2}", invoice.Debtor.Id, invoice.Id, endpoint), LogLevelEnum.Task);
                 }
 
                 // Get delivery debtor information and assign to invoice object
@@ -159,7 +159,7 @@ namespace Quaberia.SAAS.Workbook.Tasks
                 {
                     var debtorContent = debtorResponse.Content.ReadAsStringAsync().Result;
                     invoice.DeliveryDebtor = JsonConvert.DeserializeObject<Debtor>(debtorContent);
-                    Log.Debug(string.Format("Exported {0} delivery debtor for invoice {1} from {2}", invoice.DeliveryDebtor.Id, invoice.Id, endpoint), LogLevelEnum.Fullest);
+                    Log.Debug(string.Format("Exported {0} delivery debtor for invoice {1} from {2}", invoice.DeliveryDebtor.Id, invoice.Id, endpoint), LogLevelEnum.Task);
                 }
 
                 // Get activity information for for invoice items
@@ -172,14 +172,14 @@ namespace Quaberia.SAAS.Workbook.Tasks
                         {
                             var debtorContent = debtorResponse.Content.ReadAsStringAsync().Result;
                             item.Activity = JsonConvert.DeserializeObject<Activity>(debtorContent);
-                            Log.Debug(string.Format("Exported {0} activity for item {1}", item.ActivityId, item.Id), LogLevelEnum.Fullest);
+                            Log.Debug(string.Format("Exported {0} activity for item {1}", item.ActivityId, item.Id), LogLevelEnum.Task);
                         }
                         endpoint = $"api/integration/sage50/invoice/{invoice.Id}/line/externalreference?LineId={item.Id}";
                         using (HttpResponseMessage debtorResponse = WorkbookConnection.WorkbookApiHelper.Request(endpoint, method: "GET", id: WorkbookConnection.id, pid: WorkbookConnection.pid, ssid: out _, sspid: out _))
                         {
                             var debtorContent = debtorResponse.Content.ReadAsStringAsync().Result;
                             item.Departments = JsonConvert.DeserializeObject<List<Department>>(debtorContent);
-                            Log.Debug(string.Format("Exported {0} departments for item {1}", item.Departments.Count, item.Id), LogLevelEnum.Fullest);
+                            Log.Debug(string.Format("Exported {0} departments for item {1}", item.Departments.Count, item.Id), LogLevelEnum.Task);
                         }
                     }
 
@@ -278,12 +278,12 @@ namespace Quaberia.SAAS.Workbook.Tasks
                         // returning false files a finalised invoice with the failures.
                         if (response2.IsSuccessStatusCode)
                         {
-                            Log.Debug(string.Format("Invoice {0} marked as 'Paid'.", record.Id), LogLevelEnum.Fullest);
+                            Log.Debug(string.Format("Invoice {0} marked as 'Paid'.", record.Id), LogLevelEnum.Task);
                             return true;
                         }
                         else
                         {
-                            Log.Debug(string.Format("Invoice {0} failed to be marked as 'Paid'.", record.Id), LogLevelEnum.Fullest);
+                            Log.Debug(string.Format("Invoice {0} failed to be marked as 'Paid'.", record.Id), LogLevelEnum.Task);
                             return false;
                         }
                     }
