@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 using WeltaFen.Sage200V6.Helpers;
-using WeltaFen.Sage200V6.SDOProxy;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Interfaces;
@@ -18,6 +17,7 @@ namespace Quaberia.Dashboards.Sage200V6
     /// Dashboard task that reads one Sage 200 company through a stored connection pointer and
     /// builds its elements from it.
     /// </summary>
+    [Quaberia.Core.Attributes.SystemAttribute("Accounting", Consts.SystemName)]
     public class Sage200Dashboard : Quaberia.Dashboards.Core.BaseDashboardTask, Quaberia.Core.Interfaces.ILicense
     {
         [CategoryAttribute("Dashboard Settings")]

@@ -123,7 +123,14 @@ namespace WeltaFen.Objects
         [EnumMember]
         Fixedprice = 2,
         [EnumMember]
-        Unsupported = 3
+        Unsupported = 3,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        Percent = Percentage,
+        [EnumMember]
+        Consol = Amount,
+        [EnumMember]
+        NoPreference = Unsupported
     }
     #endregion
 
@@ -136,7 +143,14 @@ namespace WeltaFen.Objects
         [EnumMember]
         SalesOrders = 1,
         [EnumMember]
-        SalesReturns = 2
+        SalesReturns = 2,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        Both = All,
+        [EnumMember]
+        SalesOrdersOnly = SalesOrders,
+        [EnumMember]
+        SalesReturnsOnly = SalesReturns
     }
     #endregion
 
@@ -151,7 +165,16 @@ namespace WeltaFen.Objects
         [EnumMember]
         SalesOrderNumberAscending = 2,
         [EnumMember]
-        SalesOrderNumberDescending = 3
+        SalesOrderNumberDescending = 3,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        OldestOrdersFirst = SalesOrderDateAscending,
+        [EnumMember]
+        NewestOrdersFirst = SalesOrderDateDescending,
+        [EnumMember]
+        OrderNumberAscending = SalesOrderNumberAscending,
+        [EnumMember]
+        OrderNumberDescending = SalesOrderNumberDescending
     }
     #endregion
 
@@ -186,7 +209,28 @@ namespace WeltaFen.Objects
         [EnumMember]
         ManualPayment = 10,
         ManualRemittanceCheque = 98,
-        AutomaticRemittanceCheque = 99
+        AutomaticRemittanceCheque = 99,
+        // The Sage 200 purchase ledger allocation types (v12 part).
+        [EnumMember]
+        PrePayment = 101,
+        [EnumMember]
+        PaymentOnAccount = 102,
+        [EnumMember]
+        Payment = 103,
+        [EnumMember]
+        Prepayment = 104,
+        [EnumMember]
+        Refund = 105,
+        [EnumMember]
+        PaymentOnAccount_2 = 106,
+        [EnumMember]
+        Invoice = 107,
+        [EnumMember]
+        Credit = 108,
+        [EnumMember]
+        Adjustment = 109,
+        [EnumMember]
+        FXUnreal = 110
     }
     #endregion
 
@@ -213,7 +257,15 @@ namespace WeltaFen.Objects
         [EnumMember]
         Replace = 1,
         [EnumMember]
-        Update = 2
+        Update = 2,
+        // The names the Sage 200 v8 part uses.
+        [EnumMember]
+        Default = NotSet,
+        [EnumMember]
+        All = 3,
+        // The names the Sage 200 v10 part uses.
+        [EnumMember]
+        Fetch = 4
     }
     #endregion
 
@@ -226,7 +278,17 @@ namespace WeltaFen.Objects
         [EnumMember]
         ServiceFreeText = 1,
         [EnumMember]
-        NoConfirmation = 2
+        NoConfirmation = 2,
+        // The names the Sage 200 v8 part uses.
+        [EnumMember]
+        Unknown = 3,
+        [EnumMember]
+        Print = 4,
+        [EnumMember]
+        Telephone = 5,
+        // The names the Sage 200 v10 part uses.
+        [EnumMember]
+        Fax = 6
     }
     #endregion
 
@@ -269,7 +331,12 @@ namespace WeltaFen.Objects
         [EnumMember]
         ProductGroup = 0,
         [EnumMember]
-        StockItem = 1
+        StockItem = 1,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        Quantity = ProductGroup,
+        [EnumMember]
+        LinesDiscount = StockItem
     }
     #endregion
 
@@ -304,7 +371,20 @@ namespace WeltaFen.Objects
         [EnumMember]
         FlatRate = 0,
         [EnumMember]
-        QtyBreak = 1
+        QtyBreak = 1,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        Quantity = FlatRate,
+        [EnumMember]
+        Fixed = FlatRate,
+        [EnumMember]
+        Amount = FlatRate,
+        [EnumMember]
+        Percentage = FlatRate,
+        [EnumMember]
+        Volume = QtyBreak,
+        [EnumMember]
+        Percent = QtyBreak
     }
     #endregion
 
@@ -324,7 +404,21 @@ namespace WeltaFen.Objects
         [EnumMember]
         Live = 3,
         [EnumMember]
-        OnHold = 4
+        OnHold = 4,
+        // The names the Sage 200 v8 part uses.
+        [EnumMember]
+        Open = Live,
+        [EnumMember]
+        Posted = Complete,
+        [EnumMember]
+        InProgress = 5,
+        // The names the Sage 200 v10 part uses.
+        [EnumMember]
+        Released = 6,
+        [EnumMember]
+        PartDelivered = 7,
+        [EnumMember]
+        Expired = 8
     }
     #endregion
 
@@ -337,7 +431,14 @@ namespace WeltaFen.Objects
         [EnumMember]
         FromSupplier = 1,
         [EnumMember]
-        DirectToCustomer = 2
+        DirectToCustomer = 2,
+        // The names the Sage 200 v10 part uses.
+        [EnumMember]
+        Delivery = 3,
+        [EnumMember]
+        Collection = 4,
+        [EnumMember]
+        None = 5
     }
     #endregion
 
@@ -405,7 +506,10 @@ namespace WeltaFen.Objects
         [EnumMember]
         GoodsDespatchedNote = 1,
         [EnumMember]
-        GoodsReturnedNote = 2
+        GoodsReturnedNote = 2,
+        // The name the Sage 200 v12 part uses.
+        [EnumMember]
+        GoodsOut = GoodsDespatchedNote
     }
     #endregion
 
@@ -570,7 +674,16 @@ namespace WeltaFen.Objects
         [EnumMember]
         Surcharge = 1,
         [EnumMember]
-        Fixed = 2
+        Fixed = 2,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        Plus = Surcharge,
+        [EnumMember]
+        Minus = Discount,
+        [EnumMember]
+        Subtract = Discount,
+        [EnumMember]
+        Percent = Fixed
     }
     #endregion
 
@@ -714,7 +827,10 @@ namespace WeltaFen.Objects
         [EnumMember]
         Product = PriceList,
         [EnumMember]
-        Customer = Special
+        Customer = Special,
+        // The name the Sage 200 v12 part uses.
+        [EnumMember]
+        Standard = PriceList
     }
     #endregion
 
@@ -800,7 +916,22 @@ namespace WeltaFen.Objects
         SopReturn = 12,
         // Names the Sage 50 connector uses for these values.
         [EnumMember]
-        Quote = SopQuote
+        Quote = SopQuote,
+        // The names the Sage 200 v12 part uses.
+        [EnumMember]
+        Order = SopInvoice,
+        [EnumMember]
+        SalesOrder = SopInvoice,
+        [EnumMember]
+        Return = SopReturn,
+        [EnumMember]
+        SalesReturn = SopReturn,
+        [EnumMember]
+        SalesQuote = SopQuote,
+        [EnumMember]
+        ProformaInvoice = SopProforma,
+        [EnumMember]
+        ProFormaInvoice = SopProforma
     }
     #endregion
 
@@ -815,7 +946,16 @@ namespace WeltaFen.Objects
         [EnumMember]
         EmailStandard = 2,
         [EnumMember]
-        EmailAlternative = 3
+        EmailAlternative = 3,
+        // The statement settings the Sage 200 parts set.
+        [EnumMember]
+        Yes = 4,
+        [EnumMember]
+        No = 5,
+        [EnumMember]
+        OnInvoice = 6,
+        [EnumMember]
+        OnDemand = 7
     }
     #endregion
 
@@ -903,7 +1043,18 @@ namespace WeltaFen.Objects
         [EnumMember]
         ShortestSellByDate = 3,
         [EnumMember]
-        LongestSellByDate = 4
+        LongestSellByDate = 4,
+        // The names the Sage 200 parts use.
+        [EnumMember]
+        FIFO = 5,
+        [EnumMember]
+        FirstExpiryOut = 6,
+        NoSort = Default,
+        None = Default,
+        UseByAscending = ShortestUseByDate,
+        UseByDescending = LongestUseByDate,
+        SellByAscending = ShortestSellByDate,
+        SellByDescending = LongestSellByDate
     }
     #endregion
 
@@ -1025,7 +1176,46 @@ namespace WeltaFen.Objects
         [EnumMember]
         PiPoChequeCredit = 54,
         [EnumMember]
-        TransferMoney = 55
+        TransferMoney = 55,
+        // The names the Sage 200 v10 part uses.
+        [EnumMember]
+        SalesReceiptSalesAllocation = 56,
+        [EnumMember]
+        PurchasePaymentPurchaseAllocation = 57,
+        [EnumMember]
+        NominalJournalDebit = 58,
+        [EnumMember]
+        NominalJournalCredit = 59,
+        [EnumMember]
+        NominalPayment = 60,
+        [EnumMember]
+        NominalReceipt = 61,
+        [EnumMember]
+        CashPurchase = 62,
+        [EnumMember]
+        CashSale = 63,
+        [EnumMember]
+        ProjectOpeningBalanceDebit = 64,
+        [EnumMember]
+        ProjectOpeningBalanceCredit = 65,
+        [EnumMember]
+        ProjectAdjustmentDebit = 66,
+        [EnumMember]
+        ProjectAdjustmentCredit = 67,
+        [EnumMember]
+        OpeningBalanceCreditNote = 68,
+        [EnumMember]
+        ProformaInvoice = 69,
+        [EnumMember]
+        ProformaCredit = 70,
+        [EnumMember]
+        NominalReceiptNoVat = 71,
+        [EnumMember]
+        NominalPaymentNoVat = 72,
+        [EnumMember]
+        NominalCreditor = 73,
+        [EnumMember]
+        NominalDebtor = 74
         #endregion
     }
     #endregion

@@ -16,6 +16,7 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Database.SqlBuilder.Objects;
 using Customer = Sage.Accounting.SOP.Customer;
+using Company = WeltaFen.Objects.Company;
 
 namespace WeltaFen.Sage200V10
 {
@@ -127,8 +128,8 @@ namespace WeltaFen.Sage200V10
             Name = "Allocate Sales Orders";
             AllocationType = AllocationTypeEnum.Partial;
             AllowNegativeStock = false;
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_allocate_sales_orders_fail.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_allocate_sales_orders_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_allocate_sales_orders_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_allocate_sales_orders_success.xml");
             QuerySettings = new QuerySettings();
             AllocateAsCurrentUser = false;
             AllocateSalesOrderType = AllocateSalesOrderTypeEnum.Both;
@@ -287,7 +288,7 @@ namespace WeltaFen.Sage200V10
            
             var where = new Where
             {
-                Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equal,
+                Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,
                 FieldName = "[StockItem].[Code]",
                 LiteralValue = false,
                 Value = sku
@@ -331,7 +332,7 @@ namespace WeltaFen.Sage200V10
             qso.Columns.Add("[SOPOrderReturnLine].[LineTypeID]");
             var where = new Where
             {
-                Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equal,
+                Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,
                 FieldName = "[SOPOrderReturn].[DocumentNo]",
                 LiteralValue = false,
                 Value = salesOrderNumber
@@ -376,7 +377,7 @@ namespace WeltaFen.Sage200V10
                 case AllocateSalesOrderTypeEnum.SalesOrder:
                     var where1 = new Where
                     {
-                        Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equal,
+                        Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,
                         FieldName = "[SOPOrderReturn].[DocumentTypeID]",
                         LiteralValue = true,
                         Value = 0
@@ -388,7 +389,7 @@ namespace WeltaFen.Sage200V10
                 case AllocateSalesOrderTypeEnum.SalesReturn:
                     var where1SalesReturn = new Where
                     {
-                        Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equal,
+                        Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,
                         FieldName = "[SOPOrderReturn].[DocumentTypeID]",
                         LiteralValue = true,
                         Value = 1
@@ -416,7 +417,7 @@ namespace WeltaFen.Sage200V10
             {
                 var where3 = new Where
                 {
-                    Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equal,
+                    Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,
                     FieldName = "[SOPOrderReturn].[DocumentCreatedBy]",
                     LiteralValue = false,
                     Value = Sage.Accounting.Security.LoginCoordinator.ActiveUserLogin.UserName

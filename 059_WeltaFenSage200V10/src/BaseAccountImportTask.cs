@@ -17,7 +17,6 @@ using Quaberia.Core;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V10.Objects;
 using WeltaFen.Sage200V10.Helpers;
@@ -124,7 +123,7 @@ namespace WeltaFen.Sage200V10
             {
                 #region Processing / Logging
 
-                _log.Debug("Processing " + GetFriendlyCustomerIdentifier(customer), LogLevelEnum.DebugPlus);
+                _log.Debug("Processing " + GetFriendlyCustomerIdentifier(customer), LogLevelEnum.Task);
 
                 if (string.IsNullOrEmpty(customer.Id))
                     _log.Warning("An Id was not specified for the customer, account reference lookup by CustomerId in other tasks will not work. Customer Name: '" + customer.GetCompanyName() + "'");
@@ -559,7 +558,7 @@ namespace WeltaFen.Sage200V10
 
                     //Insert new record in the truth table
                     if (!string.IsNullOrEmpty(customer.Id))
-                        Truth.InsertRecord(customer, customer.AccountReference, customer.Id, Parent.Id);
+                        RunTime.Truth.InsertRecord(customer, customer.AccountReference, customer.Id, Parent.Id);
                 }
 
                 //Do a check of the registration and see whether we can update it
@@ -707,7 +706,7 @@ namespace WeltaFen.Sage200V10
 
                 #region Processing / Logging
 
-                Parent.Log.Debug("Processing " + GetFriendlySupplierIdentifier(supplier), LogLevelEnum.DebugPlus);
+                Parent.Log.Debug("Processing " + GetFriendlySupplierIdentifier(supplier), LogLevelEnum.Task);
 
                 if (string.IsNullOrEmpty(supplier.Id))
                     Parent.Log.Warning("An Id was not specified for the supplier, account reference lookup by SupplierId in other tasks will not work. Supplier Name: '" + supplier.GetCompanyName() + "'");
@@ -1102,7 +1101,7 @@ namespace WeltaFen.Sage200V10
 
                     //Insert new record in the truth table
                     if (!string.IsNullOrEmpty(supplier.Id))
-                        Truth.InsertRecord(supplier, supplier.AccountReference, supplier.Id, Parent.Id);
+                        RunTime.Truth.InsertRecord(supplier, supplier.AccountReference, supplier.Id, Parent.Id);
                 }
 
                 #region Analysis Codes

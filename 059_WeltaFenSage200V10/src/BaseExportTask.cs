@@ -13,9 +13,9 @@ namespace WeltaFen.Sage200V10
     using System.Xml;
     using System.Xml.Serialization;
     using WeltaFen.Sage200V10.Extensions;
+    using WeltaFen.Objects;
     using WeltaFen.Sage200V10.Objects;
     using Quaberia.Core;
-    using Quaberia.Core.Enums;
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Helpers;
     using Quaberia.Core.Interfaces;
@@ -174,7 +174,7 @@ namespace WeltaFen.Sage200V10
             : this()
         {
             this.Name = "Base Export Task";
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_200_export_{dataType}.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_200_export_{dataType}.xml");
             this.ExportAll = false;
             this.QuerySettings = new QuerySettings();
             this.QueryTimeout = null;
@@ -222,7 +222,7 @@ namespace WeltaFen.Sage200V10
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject quaberiaObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject quaberiaObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             SqlDataReader dr = null;
             progress.Update(0);
@@ -364,11 +364,11 @@ namespace WeltaFen.Sage200V10
 
                             string innerQueryString = idQueryForInner.GenerateQuery();
 
-                            log.Debug("Running inner query to generate list of updated records based on criteria", LogLevelEnum.Debug);
+                            log.Debug("Running inner query to generate list of updated records based on criteria", LogLevelEnum.Task);
 
                             if ((this.QuerySettings.Columns.Count > 0) || (this.QuerySettings.Joins.Count > 0) || (this.QuerySettings.Where.Count > 0))
                             {
-                                log.Debug($"Running inner query custom export: {innerQueryString}", LogLevelEnum.Debug);
+                                log.Debug($"Running inner query custom export: {innerQueryString}", LogLevelEnum.Task);
                             }
 
                             Regex regexqualifiedColumn = new Regex(@"([\[]?)([a-zA-Z0-9_]+)([\]]?)\.([\[]?)([a-zA-Z0-9_]+)([\]]?)");
@@ -505,7 +505,7 @@ namespace WeltaFen.Sage200V10
 
                         if ((this.QuerySettings.Columns.Count > 0) || (this.QuerySettings.Joins.Count > 0) || (this.QuerySettings.Where.Count > 0))
                         {
-                            log.Debug($"Running custom export: {selectQueryString}", LogLevelEnum.Debug);
+                            log.Debug($"Running custom export: {selectQueryString}", LogLevelEnum.Task);
                         }
 
                         // InCount is overwritten at the end with OutCount + ErrorCount, so this
@@ -565,7 +565,7 @@ namespace WeltaFen.Sage200V10
                     }
                     else
                     {
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
 
                     // The writer is disposed here, inside the stream's using block, so its closing
@@ -579,7 +579,7 @@ namespace WeltaFen.Sage200V10
             }
             catch (Exception ex)
             {
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             finally
@@ -826,7 +826,7 @@ namespace WeltaFen.Sage200V10
             {
                 baseCollection = new CustomFieldCollection();
                 int[] assignedIndices = this._customFieldIndexObjectAssignment[connectObjectType].ToArray();
-                this._log.Debug($"{assignedIndices.Length} custom columns for type {connectObjectType.FullName}", LogLevelEnum.Debug);
+                this._log.Debug($"{assignedIndices.Length} custom columns for type {connectObjectType.FullName}", LogLevelEnum.Task);
                 foreach (int i in assignedIndices)
                 {
                     string fieldName = this._schemaTable.Rows[i]["ColumnName"].ToString();
@@ -835,7 +835,7 @@ namespace WeltaFen.Sage200V10
                         Name = fieldName,
                         Value = this._row[i].ToString()
                     });
-                    this._log.Debug($"{fieldName} has value {this._row[i].ToString()}", LogLevelEnum.Debug);
+                    this._log.Debug($"{fieldName} has value {this._row[i].ToString()}", LogLevelEnum.Task);
                 }
             }
 
@@ -974,7 +974,7 @@ namespace WeltaFen.Sage200V10
                 indexList.Add(customFieldIndex);
             }
 
-            this._log.Debug($"Added custom field index {customFieldIndex} for connect object type {connectObjectType.FullName}", LogLevelEnum.Debug);
+            this._log.Debug($"Added custom field index {customFieldIndex} for connect object type {connectObjectType.FullName}", LogLevelEnum.Task);
         }
 
         protected string GetHexOplockValue()

@@ -50,7 +50,7 @@ namespace WeltaFen.Sage200V10
         {
             // Only the document number gets a value here; each derived task must set SuccessFile
             // and FailFile itself, since both are left null by this constructor.
-            this.DocumentNumber = new QuaberiaObject(QuaberiaObjectType.String);
+            this.DocumentNumber = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
         #endregion
 

@@ -8,7 +8,7 @@ using System.Windows.Forms.Design;
 
 namespace WeltaFen.Sage200V10
 {
-    using Common.Serialization;
+    using Quaberia.Common.Serialization;
     using WeltaFen.Objects;
     using WeltaFen.Sage200V10.Helpers;
     using WeltaFen.Sage200V10.Objects;
@@ -93,7 +93,7 @@ namespace WeltaFen.Sage200V10
 
             // The data type forms the default file name, e.g. "customers" gives
             // "sage_200_export_customers.xml".
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_200_export_{dataType}.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_200_export_{dataType}.xml");
 
             // Caching is on by default; the setting's description advises turning it off if memory
             // runs out.

@@ -105,7 +105,7 @@ namespace WeltaFen.Sage200V10
       catch( Exception e )
       {
         log.Error( e );
-        this.LastResult = ResultCode.Failed;
+        this.LastResult = ResultCode.Fail;
         return new QuaberiaObject();
       }
     }
@@ -117,7 +117,7 @@ namespace WeltaFen.Sage200V10
       QuaberiaObject input )
     {
       QuaberiaObject result = new QuaberiaObject(
-        QuaberiaObjectType.File );
+        QuaberiaObjectType.FileValue );
 
       progress.Update( 0 );
 
@@ -292,7 +292,7 @@ namespace WeltaFen.Sage200V10
           }
           else
           {
-            this.LastResult = ResultCode.Failed;
+            this.LastResult = ResultCode.Fail;
           }
 
           // Closes all open elements, so the file is well formed even when no record was written.
@@ -301,7 +301,7 @@ namespace WeltaFen.Sage200V10
       }
       catch( Exception e )
       {
-        this.LastResult = ResultCode.Failed;
+        this.LastResult = ResultCode.Fail;
         log.Error( e );
       }
       finally
@@ -346,7 +346,7 @@ namespace WeltaFen.Sage200V10
           sb.Append( column );
           isFirstColumn = false;
         }
-        this.Parent.Log.Debug( sb.ToString(), LogLevelEnum.Custom );
+        this.Parent.Log.Debug( sb.ToString(), LogLevelEnum.Task );
       }
 
       if( this.SdkQuerySettings.Joins.Count > 0 )
@@ -382,13 +382,13 @@ namespace WeltaFen.Sage200V10
               join.Keys[0].LeftColumn );
           }
         }
-        this.Parent.Log.Debug( sb.ToString(), LogLevelEnum.Custom );
+        this.Parent.Log.Debug( sb.ToString(), LogLevelEnum.Task );
       }
 
       // log custom filter clause
       if( this.SdkQuerySettings.Where.Count > 0 )
       {
-        this.Parent.Log.Debug( $"Running custom query: WHERE {query.FilterText}", LogLevelEnum.Custom );
+        this.Parent.Log.Debug( $"Running custom query: WHERE {query.FilterText}", LogLevelEnum.Task );
       }
     }
 
@@ -794,16 +794,16 @@ namespace WeltaFen.Sage200V10
 
         switch( sdkJoin.JoinType )
         {
-          case JoinTypeEnum.Inner:
+          case JoinTypeEnum.InnerJoin:
             join.Type = JoinType.Inner;
             break;
           case JoinTypeEnum.LeftOuter:
             join.Type = JoinType.Left;
             break;
-          case JoinTypeEnum.Left:
+          case JoinTypeEnum.LeftJoin:
             join.Type = JoinType.Left;
             break;
-          case JoinTypeEnum.Right:
+          case JoinTypeEnum.RightJoin:
             join.Type = JoinType.Right;
             break;
         }
@@ -1065,7 +1065,7 @@ namespace WeltaFen.Sage200V10
                 {
                   if( !_customFieldToPersistentObjectFieldsCollection.ContainsKey( column.Key ) )
                   {
-                    this.Parent.Log.Debug( $"Found {column.Key} in {persistentObjectType.Name}", LogLevelEnum.Custom );
+                    this.Parent.Log.Debug( $"Found {column.Key} in {persistentObjectType.Name}", LogLevelEnum.Task );
                     _customFieldToPersistentObjectFieldsCollection.Add( column.Key, new Tuple<Type, string>( persistentObjectType, ( (Sage.ObjectStore.Builder.Field)sageField ).ActualColumnName ) );
                   }
                   found = true;

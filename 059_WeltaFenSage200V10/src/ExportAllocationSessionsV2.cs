@@ -7,7 +7,7 @@ using Quaberia.Core.Objects;
 
 namespace WeltaFen.Sage200V10
 {
-    using Common.Serialization;
+    using Quaberia.Common.Serialization;
     using WeltaFen.Objects;
     using Quaberia.Core.TypeConverters;
     using Quaberia.Database.SqlBuilder.Objects;

@@ -8,7 +8,7 @@ using Quaberia.Core.Objects;
 
 namespace WeltaFen.Sage200V10
 {
-    using Common.Serialization;
+    using Quaberia.Common.Serialization;
     using WeltaFen.Objects;
     using Quaberia.Core.Editors;
     using Quaberia.Core.TypeConverters;

@@ -4,7 +4,7 @@ namespace WeltaFen.Sage200V10
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using Connect.Objects;
+	using WeltaFen.Objects;
 	using Sage.ObjectStore;
 	using Sage.Common.Data;
 	using WeltaFen.Sage200V10.Helpers;
@@ -108,7 +108,7 @@ namespace WeltaFen.Sage200V10
 				var where = new Where
 				{
 					FieldName = "SLCustomerAccount.OpLock",
-					Comparison = ComparisonEnum.LargerThan,
+					Comparison = ComparisonEnum.GreaterThan,
 					LiteralValue = true,
 					Value = _oplockQuery
 				};
@@ -130,7 +130,7 @@ namespace WeltaFen.Sage200V10
 					{
 						LogicOperator = LogicOperatorEnum.Or,
 						FieldName = "SLCustomerContact.OpLock",
-						Comparison = ComparisonEnum.LargerThan,
+						Comparison = ComparisonEnum.GreaterThan,
 						LiteralValue = true,
 						Value = _oplockQuery
 					});
@@ -138,7 +138,7 @@ namespace WeltaFen.Sage200V10
 					{
 						LogicOperator = LogicOperatorEnum.Or,
 						FieldName = "SLCustomerContactRole.OpLock",
-						Comparison = ComparisonEnum.LargerThan,
+						Comparison = ComparisonEnum.GreaterThan,
 						LiteralValue = true,
 						Value = _oplockQuery
 					});
@@ -146,7 +146,7 @@ namespace WeltaFen.Sage200V10
 					{
 						LogicOperator = LogicOperatorEnum.Or,
 						FieldName = "SLCustomerContactValue.OpLock",
-						Comparison = ComparisonEnum.LargerThan,
+						Comparison = ComparisonEnum.GreaterThan,
 						LiteralValue = true,
 						Value = _oplockQuery
 					});
@@ -162,7 +162,7 @@ namespace WeltaFen.Sage200V10
 					{
 						LogicOperator = LogicOperatorEnum.Or,
 						FieldName = "CustDeliveryAddress.OpLock",
-						Comparison = ComparisonEnum.LargerThan,
+						Comparison = ComparisonEnum.GreaterThan,
 						LiteralValue = true,
 						Value = _oplockQuery
 					});
@@ -178,7 +178,7 @@ namespace WeltaFen.Sage200V10
 					{
 						LogicOperator = LogicOperatorEnum.Or,
 						FieldName = "SLCustomerPeriodValue.OpLock",
-						Comparison = ComparisonEnum.LargerThan,
+						Comparison = ComparisonEnum.GreaterThan,
 						LiteralValue = true,
 						Value = _oplockQuery
 					});
@@ -202,7 +202,7 @@ namespace WeltaFen.Sage200V10
 			/// <param name = "customer">
 			///   The customer record to be translated.
 			/// </param>
-			internal override Connect.Objects.Customer ProcessRecord(Sage.Accounting.PersistentCustomer customer)
+			internal override WeltaFen.Objects.Customer ProcessRecord(Sage.Accounting.PersistentCustomer customer)
 			{
 				// Make a call to initialise the names of the analysis codes
 				if (_analysisCodeNames == null)
@@ -213,7 +213,7 @@ namespace WeltaFen.Sage200V10
 				}
 
 				// Construct Sage 200 Z-Object
-				var webAPICustomer = new Connect.Objects.Customer
+				var webAPICustomer = new WeltaFen.Objects.Customer
 				{
 					// Core fields
 					UniqueId = customer.PrimaryKey.Value.ToString(),
@@ -243,7 +243,7 @@ namespace WeltaFen.Sage200V10
 					Analysis1 = (customer.AnalysisCode1 as String),
 					Analysis2 = (customer.AnalysisCode2 as String),
 					Analysis3 = (customer.AnalysisCode3 as String),
-					AccountType = (Connect.Objects.AccountTypeEnum)(int)(long)customer.SYSAccountTypeDbKey,
+					AccountType = (WeltaFen.Objects.AccountTypeEnum)(int)(long)customer.SYSAccountTypeDbKey,
 					SettlementDiscount = (double)customer.EarlySettlementDiscountPercent,
 					SettlementDays = customer.DaysEarlySettlementDiscApplies,
 					LineDiscount = (double)customer.InvoiceLineDiscountPercent,
@@ -262,8 +262,8 @@ namespace WeltaFen.Sage200V10
 				webAPICustomer.Id = Quaberia.Core.RunTime.Truth.GetExternalId(webAPICustomer, webAPICustomer.AccountReference, this.Parent.Id);
 
 				webAPICustomer.DUNSNumber = customer.DUNSCode as String;
-				webAPICustomer.Contacts = new Connect.Objects.ContactCollection();
-				webAPICustomer.DeliveryAddresses = new Connect.Objects.ContactCollection();
+				webAPICustomer.Contacts = new WeltaFen.Objects.ContactCollection();
+				webAPICustomer.DeliveryAddresses = new WeltaFen.Objects.ContactCollection();
 
 				webAPICustomer.AnalysisCodes = GetAnalysisCodes(customer);
 
@@ -379,7 +379,7 @@ namespace WeltaFen.Sage200V10
 			/// </summary>
 			private AnalysisCodeCollection GetAnalysisCodes(Sage.Accounting.PersistentCustomer customer)
 			{
-				var analysisCodes = new Connect.Objects.AnalysisCodeCollection();
+				var analysisCodes = new WeltaFen.Objects.AnalysisCodeCollection();
 				GeneralHelper.AddAnalysisCode(analysisCodes, _analysisCodeNames, 1, customer.AnalysisCode1);
 				GeneralHelper.AddAnalysisCode(analysisCodes, _analysisCodeNames, 2, customer.AnalysisCode2);
 				GeneralHelper.AddAnalysisCode(analysisCodes, _analysisCodeNames, 3, customer.AnalysisCode3);
@@ -443,7 +443,7 @@ namespace WeltaFen.Sage200V10
 				return contact;
 			}
 
-			private Connect.Objects.StatementProductionEnum? GetStatementProduction(Sage.Accounting.PersistentCustomer customer)
+			private WeltaFen.Objects.StatementProductionEnum? GetStatementProduction(Sage.Accounting.PersistentCustomer customer)
 			{
 				// Only the first statement document is used. A transmission method or layout name
 				// other than the ones matched here leaves the result null.
@@ -453,7 +453,7 @@ namespace WeltaFen.Sage200V10
 				});
 				var document = documents.First;
 				documents = null;
-				Connect.Objects.StatementProductionEnum? result = null;
+				WeltaFen.Objects.StatementProductionEnum? result = null;
 				if (document != null)
 				{
 					var method = document.SYSDocTransmissionMethod.Name;
@@ -462,22 +462,22 @@ namespace WeltaFen.Sage200V10
 					{
 						if (version == "Standard")
 						{
-							result = Connect.Objects.StatementProductionEnum.p;
+							result = WeltaFen.Objects.StatementProductionEnum.p;
 						}
 						else if (version == "Alternative")
 						{
-							result = Connect.Objects.StatementProductionEnum.pa;
+							result = WeltaFen.Objects.StatementProductionEnum.pa;
 						}
 					}
 					else if (method == "E-mail")
 					{
 						if (version == "Standard")
 						{
-							result = Connect.Objects.StatementProductionEnum.e;
+							result = WeltaFen.Objects.StatementProductionEnum.e;
 						}
 						else if (version == "Alternative")
 						{
-							result = Connect.Objects.StatementProductionEnum.ea;
+							result = WeltaFen.Objects.StatementProductionEnum.ea;
 						}
 					}
 					document = null;
@@ -563,7 +563,7 @@ namespace WeltaFen.Sage200V10
 			/// </summary>
 			/// <param name="record">The customer that's failed to serialise</param>
 			/// <param name="exception">The error that occurred</param>
-			protected override void CustomProcessSerializeError(Connect.Objects.Customer record, Exception exception)
+			protected override void CustomProcessSerializeError(WeltaFen.Objects.Customer record, Exception exception)
 			{
 				// Every serialisation failure is logged as an invalid character, whatever the
 				// exception says. Only the account reference is recorded, so the record can be

@@ -39,7 +39,7 @@ namespace WeltaFen.Sage200V10
             this.Name = "Export Discount Groups";
             this.Filter = new QuaberiaObject();
             this.Sort = new QuaberiaObject();
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("sage_200_export_{0}.xml", "discount_groups"));
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("sage_200_export_{0}.xml", "discount_groups"));
             // The timeout is in seconds and is passed to the main reader query.
             this.QueryTimeout = 15;
             this.ExportAll = false;
@@ -47,7 +47,7 @@ namespace WeltaFen.Sage200V10
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             var output = new WeltaFen.Objects.Company();
 
@@ -103,7 +103,7 @@ namespace WeltaFen.Sage200V10
                         {
                             if (progress.Cancelled)
                             {
-                                this.LastResult = ResultCode.TaskCancelled;
+                                this.LastResult = ResultCode.Cancelled;
                                 break;
                             }
 

@@ -5,7 +5,7 @@ using Quaberia.Common;
 using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
@@ -82,23 +82,23 @@ namespace WeltaFen.Sage200V10
             this._selectQuery.Columns.Add("CONVERT(bigint, [SOPDespatchReceiptLine].[OpLock]) AS [LineOpLock]");
 
             this._selectQuery.Tables.Add("SOPDespatchReceipt");
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "SOPDespatchReceiptLine", ToColumn = "SOPDespatchReceiptID", Comparison = ComparisonEnum.Equal, FromTable = "SOPDespatchReceipt", FromColumn = "SOPDespatchReceiptID" });
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "SOPOrderReturnLine", ToColumn = "SOPOrderReturnLineID", Comparison = ComparisonEnum.Equal, FromTable = "SOPDespatchReceiptLine", FromColumn = "SOPOrderReturnLineID" });
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "SOPOrderReturn", ToColumn = "SOPOrderReturnID", Comparison = ComparisonEnum.Equal, FromTable = "SOPOrderReturnLine", FromColumn = "SOPOrderReturnID" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "SOPDespatchReceiptLine", ToColumn = "SOPDespatchReceiptID", Comparison = ComparisonEnum.Equals, FromTable = "SOPDespatchReceipt", FromColumn = "SOPDespatchReceiptID" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SOPOrderReturnLine", ToColumn = "SOPOrderReturnLineID", Comparison = ComparisonEnum.Equals, FromTable = "SOPDespatchReceiptLine", FromColumn = "SOPOrderReturnLineID" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SOPOrderReturn", ToColumn = "SOPOrderReturnID", Comparison = ComparisonEnum.Equals, FromTable = "SOPOrderReturnLine", FromColumn = "SOPOrderReturnID" });
             // The type-name test sits inside the join condition, so orders of another type still
             // return rows with a null Type instead of being dropped.
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "[SOPOrderReturnType]", ToColumn = "[SOPOrderReturnTypeID] AND [SOPOrderReturnType].[SOPOrderReturnTypeName] = 'Sales Order'", Comparison = ComparisonEnum.Equal, FromTable = "[SOPOrderReturn]", FromColumn = "[DocumentTypeID]" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[SOPOrderReturnType]", ToColumn = "[SOPOrderReturnTypeID] AND [SOPOrderReturnType].[SOPOrderReturnTypeName] = 'Sales Order'", Comparison = ComparisonEnum.Equals, FromTable = "[SOPOrderReturn]", FromColumn = "[DocumentTypeID]" });
 
             if (ExportTraceableItems)
             {
                 // These inner joins drop despatch lines with no traceable record while traceable
                 // export is on.
-                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[TraceSOPDespRcptLine]", ToColumn = "[SOPDespatchReceiptLineID]", Comparison = ComparisonEnum.Equal, FromTable = "[SOPDespatchReceiptLine]", FromColumn = "[SOPDespatchReceiptLineID]" });
-                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[TraceableBinItem]", ToColumn = "[TraceableBinItemID]", Comparison = ComparisonEnum.Equal, FromTable = "[TraceSOPDespRcptLine]", FromColumn = "[TraceableBinItemID]" });
-                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equal, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
+                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[TraceSOPDespRcptLine]", ToColumn = "[SOPDespatchReceiptLineID]", Comparison = ComparisonEnum.Equals, FromTable = "[SOPDespatchReceiptLine]", FromColumn = "[SOPDespatchReceiptLineID]" });
+                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[TraceableBinItem]", ToColumn = "[TraceableBinItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceSOPDespRcptLine]", FromColumn = "[TraceableBinItemID]" });
+                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
                 // Each attribute row repeats its traceable item, so one despatch line can span
                 // many rows; ProcessTraceableAttribute merges them.
-                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equal, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
+                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
             }
 
             // Each clause holds one condition on header or line, so a new line on an old despatch

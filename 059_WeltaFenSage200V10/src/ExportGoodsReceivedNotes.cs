@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Quaberia.Common;
 using WeltaFen.Objects;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
@@ -35,11 +35,11 @@ namespace WeltaFen.Sage200V10
             this._selectQuery.Columns.Add("CONVERT(bigint, SOPDespatchReceiptLine.[OpLock]) AS OpLock");
 
             this._selectQuery.Tables.Add("SOPDespatchReceiptLine");
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "SOPOrderReturnLine", ToColumn = "SOPOrderReturnLineID", Comparison = ComparisonEnum.Equal, FromTable = "SOPDespatchReceiptLine", FromColumn = "SOPOrderReturnLineID" });
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "SOPOrderReturn", ToColumn = "SOPOrderReturnID", Comparison = ComparisonEnum.Equal, FromTable = "SOPOrderReturnLine", FromColumn = "SOPOrderReturnID" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SOPOrderReturnLine", ToColumn = "SOPOrderReturnLineID", Comparison = ComparisonEnum.Equals, FromTable = "SOPDespatchReceiptLine", FromColumn = "SOPOrderReturnLineID" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SOPOrderReturn", ToColumn = "SOPOrderReturnID", Comparison = ComparisonEnum.Equals, FromTable = "SOPOrderReturnLine", FromColumn = "SOPOrderReturnID" });
             // The 'Sales Return' test is part of the join condition, so rows of other types stay
             // in with a null Type.
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "[SOPOrderReturnType]", ToColumn = "[SOPOrderReturnTypeID] AND [SOPOrderReturnType].[SOPOrderReturnTypeName] = 'Sales Return'", Comparison = ComparisonEnum.Equal, FromTable = "[SOPOrderReturn]", FromColumn = "[DocumentTypeID]" });
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[SOPOrderReturnType]", ToColumn = "[SOPOrderReturnTypeID] AND [SOPOrderReturnType].[SOPOrderReturnTypeName] = 'Sales Return'", Comparison = ComparisonEnum.Equals, FromTable = "[SOPOrderReturn]", FromColumn = "[DocumentTypeID]" });
 
             this._newWhere = new List<WhereClause>
             {

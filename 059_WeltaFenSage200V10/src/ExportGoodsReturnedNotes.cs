@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
@@ -87,21 +87,21 @@ namespace WeltaFen.Sage200V10
             _selectQuery.Columns.Add("CONVERT(bigint, [POPReceiptReturnLine].[OpLock]) AS [LineOpLock]");
 
             _selectQuery.Tables.Add("POPReceiptReturn");
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Inner, ToTable = "POPReceiptReturnLine", ToColumn = "POPReceiptReturnID", Comparison = ComparisonEnum.EqualTo, FromTable = "POPReceiptReturn", FromColumn = "POPReceiptReturnID" });
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "POPOrderReturnLine", ToColumn = "POPOrderReturnLineID", Comparison = ComparisonEnum.EqualTo, FromTable = "POPReceiptReturnLine", FromColumn = "POPOrderReturnLineID" });
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "POPOrderReturn", ToColumn = "POPOrderReturnID", Comparison = ComparisonEnum.EqualTo, FromTable = "POPOrderReturnLine", FromColumn = "POPOrderReturnID" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.InnerJoin, ToTable = "POPReceiptReturnLine", ToColumn = "POPReceiptReturnID", Comparison = ComparisonEnum.Equals, FromTable = "POPReceiptReturn", FromColumn = "POPReceiptReturnID" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "POPOrderReturnLine", ToColumn = "POPOrderReturnLineID", Comparison = ComparisonEnum.Equals, FromTable = "POPReceiptReturnLine", FromColumn = "POPOrderReturnLineID" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "POPOrderReturn", ToColumn = "POPOrderReturnID", Comparison = ComparisonEnum.Equals, FromTable = "POPOrderReturnLine", FromColumn = "POPOrderReturnID" });
             // ToColumn carries an extra join condition. Only types named 'Purchase Return' match,
             // so for any other type the Type column comes back NULL.
-            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "[POPOrderReturnType]", ToColumn = "[POPOrderReturnTypeID] AND [POPOrderReturnType].[Name] = 'Purchase Return'", Comparison = ComparisonEnum.EqualTo, FromTable = "[POPOrderReturn]", FromColumn = "[DocumentTypeID]" });
+            _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[POPOrderReturnType]", ToColumn = "[POPOrderReturnTypeID] AND [POPOrderReturnType].[Name] = 'Purchase Return'", Comparison = ComparisonEnum.Equals, FromTable = "[POPOrderReturn]", FromColumn = "[DocumentTypeID]" });
 
             if (this.ExportTraceableItems)
             {
                 // This is an inner join. With traceable export on, return lines that have no
                 // TracePOPRcptRtnLine row are not returned at all.
-                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Inner, ToTable = "[TracePOPRcptRtnLine]", ToColumn = "[POPReceiptReturnLineID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[POPReceiptReturnLine]", FromColumn = "[POPReceiptReturnLineID]" });
-                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "[TraceableBinItem]", ToColumn = "[TraceableBinItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[TracePOPRcptRtnLine]", FromColumn = "[TraceableBinItemID]" });
-                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
-                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.Inner, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
+                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[TracePOPRcptRtnLine]", ToColumn = "[POPReceiptReturnLineID]", Comparison = ComparisonEnum.Equals, FromTable = "[POPReceiptReturnLine]", FromColumn = "[POPReceiptReturnLineID]" });
+                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[TraceableBinItem]", ToColumn = "[TraceableBinItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TracePOPRcptRtnLine]", FromColumn = "[TraceableBinItemID]" });
+                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
+                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
             }
 
             // A row counts as new when either the return header or its line was created after the

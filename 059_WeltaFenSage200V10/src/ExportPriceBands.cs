@@ -39,7 +39,7 @@ namespace WeltaFen.Sage200V10
         public ExportPriceBands()
         {
             this.Name = "Export Price Bands";
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace WeltaFen.Sage200V10
         {
             progress.Update(percentage: 0);
 
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Company record = new Company();
 
             // Deprecated
@@ -103,7 +103,7 @@ namespace WeltaFen.Sage200V10
                     }
                     else
                     {
-                        this.LastResult = ResultCode.Error;
+                        this.LastResult = ResultCode.Fail;
                     }
 
                     // Reached even when the connection fails. In that case an empty Company is
@@ -115,7 +115,7 @@ namespace WeltaFen.Sage200V10
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Error;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

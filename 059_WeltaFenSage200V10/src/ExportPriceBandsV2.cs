@@ -69,7 +69,7 @@ namespace WeltaFen.Sage200V10
                         // Uses >= so rows created at exactly the stored time are picked up again
                         // rather than missed.
                         FieldName = "[PriceBand].[DateTimeCreated]",
-                        Comparison = ComparisonEnum.GreaterThanOrEqualTo,
+                        Comparison = ComparisonEnum.GreaterOrEquals,
                         LiteralValue = false,
                         Value = ExportSettings.DateTimeCreated
                     }
@@ -83,7 +83,7 @@ namespace WeltaFen.Sage200V10
                     new Where
                     {
                         FieldName = "[StockItemPrice].[DateTimeCreated]",
-                        Comparison = ComparisonEnum.GreaterThanOrEqualTo,
+                        Comparison = ComparisonEnum.GreaterOrEquals,
                         LiteralValue = false,
                         Value = ExportSettings.DateTimeCreated
                     }
@@ -106,7 +106,7 @@ namespace WeltaFen.Sage200V10
             // a currency ISO code.
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 ToTable = "[StockItemPrice]",
                 ToColumn = "[PriceBandID]",
                 Comparison = ComparisonEnum.Equals,
@@ -116,7 +116,7 @@ namespace WeltaFen.Sage200V10
 
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 ToTable = "[StockItem]",
                 ToColumn = "[ItemID]",
                 Comparison = ComparisonEnum.Equals,
@@ -126,7 +126,7 @@ namespace WeltaFen.Sage200V10
 
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 ToTable = "[SYSCurrency]",
                 ToColumn = "[SYSCurrencyID]",
                 Comparison = ComparisonEnum.Equals,
@@ -136,7 +136,7 @@ namespace WeltaFen.Sage200V10
 
             _selectQuery.Joins.Add(new Join
             {
-                JoinType = JoinTypeEnum.Inner,
+                JoinType = JoinTypeEnum.InnerJoin,
                 ToTable = "[SYSCurrencyISOCode]",
                 ToColumn = "[SYSCurrencyISOCodeID]",
                 Comparison = ComparisonEnum.Equals,

@@ -10,7 +10,7 @@ using Quaberia.Core.TypeConverters;
 
 namespace WeltaFen.Sage200V10
 {
-    using Common.Serialization;
+    using Quaberia.Common.Serialization;
     using WeltaFen.Objects;
     using Quaberia.Database.SqlBuilder.Objects;
 

@@ -15,7 +15,7 @@ using Quaberia.Printing;
 
 namespace WeltaFen.Sage200V10
 {
-    using Common.Serialization;
+    using Quaberia.Common.Serialization;
 
     /// <summary>
     /// Runs a Sage report file with the given criteria, writes the result to a file and can also
@@ -90,12 +90,12 @@ namespace WeltaFen.Sage200V10
             // PDF output and no printing by default; a report file and an output file must be set
             // before running.
             this.Name = "Export Report";
-            this.ReportFile = new QuaberiaObject(QuaberiaObjectType.File);
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            this.ReportFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             this.ReportExportType = ReportExportTypeEnum.PDF;
             this.Criteria = new List<Variable>();
             this.ShouldPrint = false;
-            this.Printer = new QuaberiaObject(QuaberiaObjectType.String);
+            this.Printer = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace WeltaFen.Sage200V10
         {
             progress.Update(0);
 
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             try
             {
@@ -205,13 +205,13 @@ namespace WeltaFen.Sage200V10
                 }
                 else
                 {
-                    this.LastResult = ResultCode.Failed;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Failed;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -1,9 +1,8 @@
 using Sage.Accounting.OrderProcessing;
 using Sage.Accounting.Stock;
 using WeltaFen.Objects;
-using WeltaFen.Objects.Objects;
-using Quaberia.Core.RunTime;
 using Sage.ObjectStore;
+using static Quaberia.Core.RunTime;
 using System;
 using System.Collections.Generic;
 using System.Linq;

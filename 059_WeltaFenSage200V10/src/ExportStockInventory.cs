@@ -152,16 +152,16 @@ namespace WeltaFen.Sage200V10
 
             _selectQuery.Tables.Add("[StockItem]");
 
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[WarehouseItem]", ToColumn = "[ItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[StockItem]", FromColumn = "[ItemID]" });
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[Warehouse]", ToColumn = "[WarehouseID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[WarehouseItem]", FromColumn = "[WarehouseID]" });
-            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Inner, ToTable = "[BinItem]", ToColumn = "[WarehouseItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[WarehouseItem]", FromColumn = "[WarehouseItemID]" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[WarehouseItem]", ToColumn = "[ItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[StockItem]", FromColumn = "[ItemID]" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[Warehouse]", ToColumn = "[WarehouseID]", Comparison = ComparisonEnum.Equals, FromTable = "[WarehouseItem]", FromColumn = "[WarehouseID]" });
+            _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[BinItem]", ToColumn = "[WarehouseItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[WarehouseItem]", FromColumn = "[WarehouseItemID]" });
 
             if (ExportTraceable)
             {
 
                 // Left joins keep a row for every bin even when it has no traceable entries.
-                _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "[TraceableBinItem]", ToColumn = "[BinItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[BinItem]", FromColumn = "[BinItemID]" });
-                _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.Left, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.EqualTo, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
+                _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[TraceableBinItem]", ToColumn = "[BinItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[BinItem]", FromColumn = "[BinItemID]" });
+                _selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
 
                 RegisterConnectObjectCustomFieldTables<Batch>("TraceableItem", "TraceableBinItem");
             }

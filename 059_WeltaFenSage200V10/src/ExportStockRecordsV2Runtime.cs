@@ -9,10 +9,9 @@ namespace WeltaFen.Sage200V10
     using WeltaFen.Objects;
     using Quaberia.Database.SqlBuilder.Objects;
     using Quaberia.Database.SqlBuilder.Enums;
-    using WeltaFen.Objects.Converters;
     using System.Linq;
     using WeltaFen.Sage200V10.Helpers;
-    using Attribute = Objects.Attribute;
+    using Attribute = WeltaFen.Objects.Attribute;
     using StaticHelper = WeltaFen.Sage200V10.Helpers.GeneralHelper;
     using System.ComponentModel;
     using System.Reflection;

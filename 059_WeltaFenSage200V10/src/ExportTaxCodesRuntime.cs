@@ -6,7 +6,7 @@ using Sage.ObjectStore;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 
@@ -46,7 +46,7 @@ namespace WeltaFen.Sage200V10
             clauses.Add(new Where
             {
                 FieldName = "SYSTaxRate.DateTimeCreated",
-                Comparison = ComparisonEnum.GreaterThanOrEqualTo,
+                Comparison = ComparisonEnum.GreaterOrEquals,
                 LiteralValue = false,
                 Value = ExportSettings.DateTimeCreated
             });

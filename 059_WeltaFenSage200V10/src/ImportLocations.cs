@@ -6,10 +6,8 @@ using Sage.ObjectStore;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace WeltaFen.Sage200V10
 {
@@ -178,7 +176,7 @@ namespace WeltaFen.Sage200V10
                 location.UniqueId = warehouse.Warehouse.ToString();
                 if (!String.IsNullOrEmpty(location.Id))
                 {
-                    Truth.InsertRecord(location, location.UniqueId, location.Id, Parent.Id);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(location, location.UniqueId, location.Id, Parent.Id);
                 }
             }
         }

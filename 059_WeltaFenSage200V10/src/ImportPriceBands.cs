@@ -8,6 +8,7 @@ using Sage.ObjectStore;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V10.Helpers;
 using WeltaFen.Sage200V10.Objects;
+using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -93,12 +94,12 @@ namespace WeltaFen.Sage200V10
                 }
                 // When the run is cancelled, the lists already processed keep their outputs and
                 // the run reports a warning instead of success.
-                LastResult = progress.Cancelled ? ResultCode.SuccessWithWarning : ResultCode.Success;
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
         }
 

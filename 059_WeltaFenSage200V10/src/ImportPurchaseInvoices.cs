@@ -16,7 +16,7 @@ namespace WeltaFen.Sage200V10
 	[Serializable]
 	[Task("Import Purchase Invoices", "Workflow")]
     [HelpLink("sage-200/import-purchase-invoices.html")]
-	public class ImportPurchaseInvoices : BaseImportTask<Objects.PurchaseInvoice>
+	public class ImportPurchaseInvoices : BaseImportTask<WeltaFen.Objects.PurchaseInvoice>
 	{
 		[NonSerialized]
 		[XmlIgnore]
@@ -91,7 +91,7 @@ namespace WeltaFen.Sage200V10
 			catch(Exception ex)
 			{
 				log.Error(ex);
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 				return;
 			}
 

@@ -35,11 +35,9 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.Logging;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
-using Task = Quaberia.Core.Attributes.Task;
 
+using static Quaberia.Core.RunTime;
 #endregion
 
 namespace WeltaFen.Sage200V10
@@ -111,9 +109,9 @@ namespace WeltaFen.Sage200V10
             : base("purchase_orders")
         {
             Name = "Import Purchase Orders";
-            ProductLookup = new QuaberiaObject(QuaberiaObjectType.String, "Sku");
-            DefaultCategory = new QuaberiaObject(QuaberiaObjectType.String, "No Group");
-            DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.String, "");
+            ProductLookup = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Sku");
+            DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, "No Group");
+            DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.StaticValue, "");
             AutoCreateProducts = false;
             AutoCreateAccounts = false;
             VatSettings = new VatSettings();
@@ -673,7 +671,7 @@ namespace WeltaFen.Sage200V10
                         {
                             log.Debug(
                                 $"Creating cross cut message with the source, '{purchaseOrder.Notify.Name}'...",
-                                LogLevelEnum.Fine);
+                                LogLevelEnum.Task);
 
                             var source = new CrossCutMessageSource(
                                 purchaseOrder.Notify.Name,
@@ -685,7 +683,7 @@ namespace WeltaFen.Sage200V10
                             // but the type check above excludes it.
                             MessageService.GetInstance()?.Notify(source, order as POPOrder, new MessageArgs());
 
-                            log.Debug("Cross cut message sent.", LogLevelEnum.Fine);
+                            log.Debug("Cross cut message sent.", LogLevelEnum.Task);
                         }
                         catch (Exception ex)
                         {
@@ -840,7 +838,7 @@ namespace WeltaFen.Sage200V10
         /// The description falls back in order from Id, to Sku, to Name for stock-type lines, to
         /// Description or Text for text lines, to the position, and finally to the Carriage node.
         /// </summary>
-        private string GetFriendlyRecordIdentifier(Objects.Item item, int? itemIndex = null)
+        private string GetFriendlyRecordIdentifier(WeltaFen.Objects.Item item, int? itemIndex = null)
         {
             var itemType = "stock item";
             switch (item.Type)
@@ -902,7 +900,7 @@ namespace WeltaFen.Sage200V10
         /// The full message is attached to the item. The order only receives a pointer to which
         /// item failed.
         /// </summary>
-        private void LogError(PurchaseOrder purchaseOrder, Objects.Item item, int? itemIndex, string errorMessage, string errorName = "Import Error")
+        private void LogError(PurchaseOrder purchaseOrder, WeltaFen.Objects.Item item, int? itemIndex, string errorMessage, string errorName = "Import Error")
         {
             _log.Error($"Error processing {GetFriendlyRecordIdentifier(item, itemIndex)} on {GetFriendlyRecordIdentifier(purchaseOrder)}: {errorMessage}");
 
@@ -914,7 +912,7 @@ namespace WeltaFen.Sage200V10
         /// Failures are reported by setting rtnVal to false, which is never reset to true, so one
         /// failing item fails the whole order.
         /// </summary>
-        private void PreValidatePurchaseOrderItem(PurchaseOrder purchaseOrder, Objects.Item item, ref bool rtnVal, int? itemIndex = null)
+        private void PreValidatePurchaseOrderItem(PurchaseOrder purchaseOrder, WeltaFen.Objects.Item item, ref bool rtnVal, int? itemIndex = null)
         {
             switch (item.Type)
             {
@@ -1151,11 +1149,11 @@ namespace WeltaFen.Sage200V10
                         break;
                     //Invalid
                     case -1:
-                        _log.Debug($"{GetFriendlyRecordIdentifier(item, i)} on {GetFriendlyRecordIdentifier(purchaseOrder)} has an invalid item Type.", LogLevelEnum.Fine);
+                        _log.Debug($"{GetFriendlyRecordIdentifier(item, i)} on {GetFriendlyRecordIdentifier(purchaseOrder)} has an invalid item Type.", LogLevelEnum.Task);
                         continue;
                     //Unknown Type
                     default:
-                        _log.Debug($"{GetFriendlyRecordIdentifier(item, i)} on {GetFriendlyRecordIdentifier(purchaseOrder)} has an unknown item Type.", LogLevelEnum.Fine);
+                        _log.Debug($"{GetFriendlyRecordIdentifier(item, i)} on {GetFriendlyRecordIdentifier(purchaseOrder)} has an unknown item Type.", LogLevelEnum.Task);
                         continue;
                 }
 
@@ -1190,7 +1188,7 @@ namespace WeltaFen.Sage200V10
         /// <param name="item"></param>
         /// <param name="purchaseOrder"></param>
         /// <param name="itemLineType"></param>
-        private POPAdditionalChargeLine AddChargeLineItem(POPOrderReturn popOrder, Objects.Item item, PurchaseOrder purchaseOrder, ItemLineType itemLineType)
+        private POPAdditionalChargeLine AddChargeLineItem(POPOrderReturn popOrder, WeltaFen.Objects.Item item, PurchaseOrder purchaseOrder, ItemLineType itemLineType)
         {
             var popCharges = new POPAdditionalCharges
             {
@@ -1260,7 +1258,7 @@ namespace WeltaFen.Sage200V10
         /// </summary>
         /// <param name="popOrderReturn"></param>
         /// <param name="item"></param>
-        private POPCommentLine AddCommentLineItem(POPOrderReturn popOrderReturn, Objects.Item item)
+        private POPCommentLine AddCommentLineItem(POPOrderReturn popOrderReturn, WeltaFen.Objects.Item item)
         {
             POPCommentLine popOrderReturnLine = null;
 
@@ -1301,7 +1299,7 @@ namespace WeltaFen.Sage200V10
         /// <param name="mmsApp"></param>
         /// <param name="purchaseOrder"></param>
         /// <param name="popLedger"></param>
-        private POPFreeTextLine AddFreeTextItem(POPOrderReturn popOrderReturn, Objects.Item item, Application mmsApp, PurchaseOrder purchaseOrder, POPLedger popLedger)
+        private POPFreeTextLine AddFreeTextItem(POPOrderReturn popOrderReturn, WeltaFen.Objects.Item item, Application mmsApp, PurchaseOrder purchaseOrder, POPLedger popLedger)
         {
             // The line is returned even when it has no text and nothing was posted.
             var popOrderReturnLine = new POPFreeTextLine {POPOrderReturn = popOrderReturn};
@@ -1419,7 +1417,7 @@ namespace WeltaFen.Sage200V10
         /// <param name="popLedger"></param>
         /// <param name="item"></param>
         /// <returns></returns>
-        private POPStandardItemLine AddServiceItem(POPOrderReturn popOrderReturn, POPLedger popLedger, Objects.Item item)
+        private POPStandardItemLine AddServiceItem(POPOrderReturn popOrderReturn, POPLedger popLedger, WeltaFen.Objects.Item item)
         {
             //Check if it exists.
             var stockItems = new StockItems();
@@ -1508,7 +1506,7 @@ namespace WeltaFen.Sage200V10
             throw new Exception($"Service item not found: {item.Sku}");
         }
 
-        POPStandardItemLine AddStockItem(POPOrderReturn popOrderReturn, POPLedger popLedger, PurchaseOrder purchaseOrder, Objects.Item item)
+        POPStandardItemLine AddStockItem(POPOrderReturn popOrderReturn, POPLedger popLedger, PurchaseOrder purchaseOrder, WeltaFen.Objects.Item item)
         {
             var soStockItemsList = new StockItems();
 
@@ -1782,7 +1780,7 @@ namespace WeltaFen.Sage200V10
         /// A missing price or discount is filled back into the input item from Sage's line values.
         /// A supplied amount discount wins over a percentage.
         /// </summary>
-        private void SetPricing(POPTradeLine soPOPStandardItemLine, PurchaseOrder order, Objects.Item item)
+        private void SetPricing(POPTradeLine soPOPStandardItemLine, PurchaseOrder order, WeltaFen.Objects.Item item)
         {
             var ex20319 = new Ex20319Exception();
 
@@ -1824,7 +1822,7 @@ namespace WeltaFen.Sage200V10
             soPOPStandardItemLine.Update();
         }
 
-        private void SetNominalCode(Application mmsApp, Objects.Item item, StockItem soStockItem, POPStandardItemLine soPOPOrderLine, POPOrderReturn popOrder)
+        private void SetNominalCode(Application mmsApp, WeltaFen.Objects.Item item, StockItem soStockItem, POPStandardItemLine soPOPOrderLine, POPOrderReturn popOrder)
         {
             NominalSpecification purchaseNominalSpecification = null;
 
@@ -2020,7 +2018,7 @@ namespace WeltaFen.Sage200V10
             return rtnVal;
         }
 
-        private void SetProjectAccounting(POPOrderReturnLine popLine, Objects.Item item)
+        private void SetProjectAccounting(POPOrderReturnLine popLine, WeltaFen.Objects.Item item)
         {
             // A project reference needs a project item code. An unknown project or cost item
             // throws and fails the whole order.

@@ -51,10 +51,8 @@ using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Utils;
 using IProgress = Quaberia.Core.Interfaces.IProgress;
 using TraceableItem = Sage.Accounting.Stock.TraceableItem;
-using TransactionType = Quaberia.Core.TransactionType;
 using Customer = Sage.Accounting.SalesLedger.Customer;
 using Contact = WeltaFen.Objects.Contact;
 using WeltaFen.Sage200V10.OptionProviders;
@@ -328,10 +326,10 @@ namespace WeltaFen.Sage200V10
             : base("sales_orders")
         {
             Name = "Import Sales Orders";
-            ProductLookup = new QuaberiaObject(QuaberiaObjectType.String, "Sku");
-            DefaultCategory = new QuaberiaObject(QuaberiaObjectType.String, "No Group");
-            DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.String, "HOME");
-            DefaultCarriageSku = new QuaberiaObject(QuaberiaObjectType.String, "CAR001");
+            ProductLookup = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Sku");
+            DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, "No Group");
+            DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.StaticValue, "HOME");
+            DefaultCarriageSku = new QuaberiaObject(QuaberiaObjectType.StaticValue, "CAR001");
             WarehouseSortType = WarehouseSortType.Default;
             TraceableSortType = TraceableSortType.Default;
             UseWarehousesMarkedForTradingSales = true;

@@ -10,6 +10,7 @@ using Sage.Accounting.Stock;
 using Sage.Accounting.TaxModule;
 using Sage.ObjectStore;
 using Sage.Reporting.Engine;
+using ProductGroup = Sage.Accounting.Stock.ProductGroup;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Interfaces;
@@ -41,8 +42,8 @@ namespace WeltaFen.Sage200V10
 		public ImportStockRecords() : base("stock_records")
 		{
 			Name = "Import Stock Records";
-			DefaultCategory = new QuaberiaObject(QuaberiaObjectType.String, "");
-			AutoCreateProducts = (bool)new QuaberiaObject(QuaberiaObjectType.String, true);
+			DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, "");
+			AutoCreateProducts = (bool)new QuaberiaObject(QuaberiaObjectType.StaticValue, true);
 		}
 
 		protected override void RunSageImportInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -386,7 +387,7 @@ namespace WeltaFen.Sage200V10
 			{
 				log.Error(ex);
 
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 			}
 		}
 

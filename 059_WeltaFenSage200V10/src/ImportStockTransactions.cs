@@ -14,10 +14,9 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Sage.Accounting.PersistentObjects;
 using Sage.Accounting.SalesLedger;
-using Sage.Accounting.Application;
 using Sage.Accounting.Exceptions;
 using Sage.Accounting.Commercials;
 
@@ -145,7 +144,7 @@ namespace WeltaFen.Sage200V10
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 
 			this.OutCount = this.SuccessCompany.StockTransactions.Count;
@@ -265,37 +264,37 @@ namespace WeltaFen.Sage200V10
 
 					catch (StockLevelBelowZeroException)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockLevelBelowZeroException));
-						AllowableWarnings.Add(transferMovementTransfer, typeof(InsufficientFreeStockException));
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowMinimumLevelException));
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockLevelBelowZeroException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(InsufficientFreeStockException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowMinimumLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
 						retryRequired = true;
 					}
 
 					catch (InsufficientFreeStockException)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(InsufficientFreeStockException));
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowMinimumLevelException));
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(InsufficientFreeStockException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowMinimumLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
 						retryRequired = true;
 					}
 
 					catch (StockItemHoldingBelowMinimumLevelException)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowMinimumLevelException));
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowMinimumLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
 						retryRequired = true;
 					}
 
 					catch (StockItemHoldingBelowReorderLevelException)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingBelowReorderLevelException));
 						retryRequired = true;
 					}
 
 					catch (StockItemHoldingExceedsMaximumException)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingExceedsMaximumException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(StockItemHoldingExceedsMaximumException));
 						retryRequired = true;
 					}
 
@@ -308,20 +307,20 @@ namespace WeltaFen.Sage200V10
 
 					catch (InsufficientFreeStockDUPEException)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(InsufficientFreeStockDUPEException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(InsufficientFreeStockDUPEException));
 						retryRequired = true;
 					}
 
 					catch(Ex20591Exception)
 					{
-						AllowableWarnings.Add(transferMovementTransfer, typeof(Ex20591Exception));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(Ex20591Exception));
 						retryRequired = true;
 					}
 
 					catch (IdenticalCreditDebitCodesException)
 					{
                         // should be fine to ignore this exception
-						AllowableWarnings.Add(transferMovementTransfer, typeof(IdenticalCreditDebitCodesException));
+						Sage.Accounting.Application.AllowableWarnings.Add(transferMovementTransfer, typeof(IdenticalCreditDebitCodesException));
 						retryRequired = true;
 					}
 

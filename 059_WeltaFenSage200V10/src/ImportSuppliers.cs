@@ -78,7 +78,7 @@ namespace WeltaFen.Sage200V10
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				this.LastResult = ResultCode.Error;
+				this.LastResult = ResultCode.Fail;
 			}
 			finally
 			{

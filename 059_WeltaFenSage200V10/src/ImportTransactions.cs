@@ -82,7 +82,7 @@ namespace WeltaFen.Sage200V10
             LogWarnings = true;
             PreventDuplicates = true;
         }
-        protected override void RunSageImportInternal(Core.Interfaces.IProgress progress, Core.Interfaces.ILog log, QuaberiaObject input)
+        protected override void RunSageImportInternal(Quaberia.Core.Interfaces.IProgress progress, Quaberia.Core.Interfaces.ILog log, QuaberiaObject input)
         {
             progress.Update(0);
 
@@ -171,7 +171,7 @@ namespace WeltaFen.Sage200V10
                             postTransaction = TransactionHelper.PostSalesInvoice(Company.MMSApp, transactionGroup, log, Parent.Id, out transactionNumber);
                             break;
 
-                        case TransactionType.SalesCreditNote:
+                        case TransactionType.SalesCredit:
                             postTransaction = TransactionHelper.PostSalesCredit(Company.MMSApp, transactionGroup, log, Parent.Id, out transactionNumber);
                             break;
 
@@ -187,7 +187,7 @@ namespace WeltaFen.Sage200V10
                             postTransaction = TransactionHelper.PostPurchaseInvoice(Company.MMSApp, transactionGroup, log, Parent.Id, out transactionNumber);
                             break;
 
-                        case TransactionType.PurchaseCreditNote:
+                        case TransactionType.PurchaseCredit:
                             postTransaction = TransactionHelper.PostPurchaseCredit(Company.MMSApp, transactionGroup, log, Parent.Id, out transactionNumber);
                             break;
 
@@ -285,7 +285,7 @@ namespace WeltaFen.Sage200V10
                 // Any exception stops the rest of the run, and groups not yet reached stay in
                 // neither the success nor the fail set.
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             // Counts are taken from the result sets after the try block, so they are set even

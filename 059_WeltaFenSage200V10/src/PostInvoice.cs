@@ -5,12 +5,13 @@ namespace WeltaFen.Sage200V10
     using Sage.Accounting;
     using Sage.Accounting.SOP;
     using WeltaFen.Objects;
+    using Company = WeltaFen.Objects.Company;
     using WeltaFen.Sage200V10.Helpers;
     using Quaberia.Core.Attributes;
     using Quaberia.Core.Extensions;
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
-    using XmlSerializer = Common.Serialization.SerializeStreamHelper;
+    using XmlSerializer = Quaberia.Common.Serialization.SerializeStreamHelper;
 
     /// <summary>
     /// Post sales order invoice
@@ -31,8 +32,8 @@ namespace WeltaFen.Sage200V10
             // The two default file names are used only when the workflow does not supply its own
             // paths.
             Name = "Post Invoice";
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_post_invoices_success.xml");
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_post_invoices_fail.xml");
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_post_invoices_success.xml");
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_post_invoices_fail.xml");
         }
 
         /// <summary>
@@ -42,7 +43,7 @@ namespace WeltaFen.Sage200V10
         /// <param name="log">Log object</param>
         /// <param name="input">Input quaberia object</param>
         /// <returns>Quaberia object results</returns>
-        protected override QuaberiaObject RunInternal(IProgress progress, Core.Interfaces.ILog log, QuaberiaObject input)
+        protected override QuaberiaObject RunInternal(IProgress progress, Quaberia.Core.Interfaces.ILog log, QuaberiaObject input)
         {
             progress.Update(0);
 
@@ -53,9 +54,9 @@ namespace WeltaFen.Sage200V10
 
             // Both files are opened with overwrite before any work, so each run replaces the
             // previous output even when the connection fails.
-            using (Stream successFileStream = this.SuccessFile.OpenWrite("Success File", false, null, overwrite: true))
+            using (Stream successFileStream = this.SuccessFile.OpenWrite("Success File", false, null, overwriteFile: true))
             {
-                using (Stream failFileStream = this.FailFile.OpenWrite("Fail File", false, null, overwrite: true))
+                using (Stream failFileStream = this.FailFile.OpenWrite("Fail File", false, null, overwriteFile: true))
                 {
                     // Fresh containers per run; the task holds at most one sales order in either
                     // list, because only a single document number is processed.
@@ -93,12 +94,12 @@ namespace WeltaFen.Sage200V10
                             {
                                 this.Failed.SalesOrders.Add(currentSalesOrder);
                                 this.ErrorCount = this.InCount = 1;
-                                this.LastResult = ResultCode.Failed;
+                                this.LastResult = ResultCode.Fail;
                             }
                         }
                         else
                         {
-                            this.LastResult = ResultCode.Failed;
+                            this.LastResult = ResultCode.Fail;
                         }
                     }
                     catch (Exception ex)
@@ -108,7 +109,7 @@ namespace WeltaFen.Sage200V10
                         currentSalesOrder.Errors.Add(new Error(ex.Source, ex.Message));
                         this.Failed.SalesOrders.Add(currentSalesOrder);
                         log.Error(ex);
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
 
                     //  Serialize to output file

@@ -40,10 +40,10 @@ namespace WeltaFen.Sage200V10
             // Defaults differ from PostInvoice so both tasks can run in one workflow without
             // overwriting each other's files.
             Name = "Print Invoice";
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_print_invoices_success.xml");
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_print_invoices_fail.xml");
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_print_invoices_success.xml");
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_print_invoices_fail.xml");
             // A string type lets any date text be entered; parsing is deferred to run time.
-            this.InvoiceDate = new QuaberiaObject(QuaberiaObjectType.String);
+            this.InvoiceDate = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -64,9 +64,9 @@ namespace WeltaFen.Sage200V10
 
             // Both files are truncated at the start of every run, including runs that fail to
             // connect.
-            using (Stream successFileStream = this.SuccessFile.OpenWrite("Success File", false, null, overwrite: true))
+            using (Stream successFileStream = this.SuccessFile.OpenWrite("Success File", false, null, overwriteFile: true))
             {
-                using (Stream failFileStream = this.FailFile.OpenWrite("Fail File", false, null, overwrite: true))
+                using (Stream failFileStream = this.FailFile.OpenWrite("Fail File", false, null, overwriteFile: true))
                 {
                     this.Failed = new Company();
                     this.Successful = new Company();
@@ -119,12 +119,12 @@ namespace WeltaFen.Sage200V10
                             {
                                 this.Failed.SalesOrders.Add(currentSalesOrder);
                                 this.ErrorCount = this.InCount = 1;
-                                this.LastResult = ResultCode.Failed;
+                                this.LastResult = ResultCode.Fail;
                             }
                         }
                         else
                         {
-                            this.LastResult = ResultCode.Failed;
+                            this.LastResult = ResultCode.Fail;
                         }
                     }
                     catch (Exception ex)
@@ -134,7 +134,7 @@ namespace WeltaFen.Sage200V10
                         currentSalesOrder.Errors.Add(new Error(ex.Source, ex.Message));
                         this.Failed.SalesOrders.Add(currentSalesOrder);
                         log.Error(ex);
-                        this.LastResult = ResultCode.Failed;
+                        this.LastResult = ResultCode.Fail;
                     }
 
                     //  Serialize to output file

@@ -45,8 +45,8 @@ namespace WeltaFen.Sage200V10
 		public PrintInvoices() : base ("print_invoices")
 		{
 			this.Name = "Print Invoices";
-			this.SuccessFile = new QuaberiaObject( QuaberiaObjectType.Xml, "sage_200_print_invoices_success.xml");
-			this.FailFile    = new QuaberiaObject( QuaberiaObjectType.Xml, "sage_200_print_invoices_fail.xml");
+			this.SuccessFile = new QuaberiaObject( QuaberiaObjectType.FileValue, "sage_200_print_invoices_success.xml");
+			this.FailFile    = new QuaberiaObject( QuaberiaObjectType.FileValue, "sage_200_print_invoices_fail.xml");
 
 			this.ConsolidateInvoices = false;
 			this.ConsolidateInvoicesWithDifferentAddresses = false;
@@ -60,7 +60,7 @@ namespace WeltaFen.Sage200V10
 		/// <param name="log">A log to log events to.</param>
 		/// <param name="input">An input object representing the data to import.</param>
 		/// <param name="progress">A progress object to update processing completion status</param>
-		protected override void RunSageImportInternal( Core.Interfaces.IProgress progress, Core.Interfaces.ILog log, QuaberiaObject input)
+		protected override void RunSageImportInternal( Quaberia.Core.Interfaces.IProgress progress, Quaberia.Core.Interfaces.ILog log, QuaberiaObject input)
 		{
 			progress.Update( 0);
 			_log = log;
@@ -72,7 +72,7 @@ namespace WeltaFen.Sage200V10
 			float total = this.InCount = InputCompany.SalesOrders.Count;
 			int count = 0;
 
-			SalesDocumentHelper salesDocumentHelper = new SalesDocumentHelper(log, Core.RunTime.Truth, Core.RunTime.ActiveWorkflow.Id);
+			SalesDocumentHelper salesDocumentHelper = new SalesDocumentHelper(log, Quaberia.Core.RunTime.Truth, Quaberia.Core.RunTime.ActiveWorkflow.Id);
 			List<SalesOrder> consolidatedInvoices = new List<SalesOrder>();
 
 			foreach (SalesOrder salesOrder in InputCompany.SalesOrders)
@@ -100,7 +100,7 @@ namespace WeltaFen.Sage200V10
 					}
 					else if (sageSalesOrderReturn.DocumentType == SOPDocumentTypeEnum.Return)
 					{
-						salesOrder.SalesOrderType = SalesOrderType.CreditNote;
+						salesOrder.SalesOrderType = SalesOrderType.SopReturn;
 					}
 					else
 					{

@@ -229,7 +229,7 @@ namespace WeltaFen.Sage200V10
                                 {
                                     // Exceptions from an order adjustment are only logged at debug
                                     // level and mark the order as failed.
-                                    log.Debug($"error when processing : {ex.Message}", LogLevelEnum.Normal);
+                                    log.Debug($"error when processing : {ex.Message}", LogLevelEnum.Task);
                                     exitReturnHelper = false;
                                 }
                                 finally

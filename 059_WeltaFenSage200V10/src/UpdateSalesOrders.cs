@@ -10,7 +10,7 @@ using Quaberia.Core.Objects;
 
 namespace WeltaFen.Sage200V10
 {
-	[Serializable, Task("Update Sales Orders", ConfigFileType.Workflow), HelpLink("sage-200/update-sales-orders.html")]
+	[Serializable, Task("Update Sales Orders", "Workflow"), HelpLink("sage-200/update-sales-orders.html")]
 	public class UpdateSalesOrders : BaseImportTask<SalesOrder>
 	{
 		[
@@ -210,10 +210,10 @@ namespace WeltaFen.Sage200V10
 										success = true;
 										try
 										{
-											success = amendSalesReceiptHelper.ProcessAdjustment(salesOrder, Connect.Objects.TraceableSortType.None);
+											success = amendSalesReceiptHelper.ProcessAdjustment(salesOrder, WeltaFen.Objects.TraceableSortType.None);
 											if (success)
 											{
-												success = salesReceiptHelper.ProcessAdjustment(salesOrder, Connect.Objects.TraceableSortType.None);
+												success = salesReceiptHelper.ProcessAdjustment(salesOrder, WeltaFen.Objects.TraceableSortType.None);
 											}
 										}
 										catch

@@ -7,9 +7,10 @@ using System.Threading.Tasks;
 using System.Xml.Serialization;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
-using WeltaFen.Sage200V12.Objects;
+using WeltaFen.Sage200V10.Helpers;
+using WeltaFen.Sage200V10;
+using WeltaFen.Sage200V10.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
@@ -117,8 +118,8 @@ namespace WeltaFen.Sage200V12
             Name = "Allocate Sales Orders";
             AllocationType = AllocationTypeEnum.Partial;
             AllowNegativeStock = false;
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_allocate_sales_orders_fail.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "sage_200_allocate_sales_orders_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_allocate_sales_orders_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_allocate_sales_orders_success.xml");
             QuerySettings = new QuerySettings();
             AllocateAsCurrentUser = false;
             AllocateSalesOrderType = AllocateSalesOrderTypeEnum.Both;
@@ -247,11 +248,11 @@ namespace WeltaFen.Sage200V12
                     else
                     {
                         log.Debug("There were no live sales orders matching the criteria.");
-                        LastResult = ResultCode.NoData;
+                        LastResult = ResultCode.SuccessNoData;
                     }
                 }
                 else
-                    LastResult = ResultCode.ConnectionError;
+                    LastResult = ResultCode.Fail;
 
                 // Both files are written on every run, including when no orders are found or the
                 // connection fails; in those cases they hold empty companies. An exception thrown
@@ -403,7 +404,7 @@ namespace WeltaFen.Sage200V12
                 SdkQuerySettings = querySettings
             };
 
-            exportSalesOrders.ExportSettings = new Sage200V12.Objects.SdkExportSettings
+            exportSalesOrders.ExportSettings = new SdkExportSettings
             {
                 ExportType = ExportTypeEnum.Orders
             };

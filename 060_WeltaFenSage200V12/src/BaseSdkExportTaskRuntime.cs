@@ -16,8 +16,9 @@ using System.Xml;
 using System.Xml.Serialization;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
-using WeltaFen.Sage200V12.Objects;
-using WeltaFen.Sage200V12.Sage200;
+using WeltaFen.Sage200V10.Helpers;
+using WeltaFen.Sage200V10;
+using WeltaFen.Sage200V10.Objects;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Extensions;
@@ -27,6 +28,8 @@ using Quaberia.Core.Objects;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 using ListExtensions = Quaberia.Core.Objects.ListExtensions;
+using Core = Quaberia.Core;
+using Join = Sage.ObjectStore.Join;
 
 namespace WeltaFen.Sage200V12
 {
@@ -153,7 +156,7 @@ namespace WeltaFen.Sage200V12
       catch (Exception ex)
       {
         log.Error(ex);
-        this.LastResult = ResultCode.Error;
+        this.LastResult = ResultCode.Fail;
         return new Core.Objects.QuaberiaObject();
       }
     }
@@ -170,7 +173,7 @@ namespace WeltaFen.Sage200V12
     /// </summary>
     internal Core.Objects.QuaberiaObject RunInternal(IProgress progress, Core.Interfaces.ILog log, Core.Objects.QuaberiaObject input)
     {
-      var returnFile = new Core.Objects.QuaberiaObject(QuaberiaObjectType.Return);
+      var returnFile = new Core.Objects.QuaberiaObject(QuaberiaObjectType.StaticValue);
       progress.Update(0);
 
       m_WorkingOpLock = this.ExportSettings.OpLockValue;
@@ -309,7 +312,7 @@ namespace WeltaFen.Sage200V12
                 ExportSettings.DateTimeCreated = m_WorkingCreatedDate;
 
                 returnFile = OutputFile.ToTaskReturnFile();
-                LastResult = ResultCode.Successful;
+                LastResult = ResultCode.Success;
               }
               else
               {
@@ -319,7 +322,7 @@ namespace WeltaFen.Sage200V12
           }
           else
           {
-            LastResult = ResultCode.Error;
+            LastResult = ResultCode.Fail;
           }
 
           // WriteEndDocument closes every open element, so even a failed connection produces a
@@ -330,7 +333,7 @@ namespace WeltaFen.Sage200V12
       }
       catch (Exception e)
       {
-        LastResult = ResultCode.Error;
+        LastResult = ResultCode.Fail;
         log.Error(e);
       }
       finally
@@ -1284,7 +1287,7 @@ namespace WeltaFen.Sage200V12
         {
           foreach (Type classType in classTypes)
           {
-            Attribute attribute = classType.GetCustomAttribute(typeof(PersistentObjectAttribute));
+            System.Attribute attribute = classType.GetCustomAttribute(typeof(PersistentObjectAttribute));
             if (attribute != null)
             {
               if (((PersistentObjectAttribute)attribute).TableName.Equals(table, StringComparison.CurrentCultureIgnoreCase))

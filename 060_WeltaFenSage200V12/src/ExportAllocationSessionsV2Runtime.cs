@@ -5,7 +5,8 @@ using Sage.Accounting;
 using Sage.ObjectStore;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
-using Quaberia.Core.RunTime;
+using WeltaFen.Sage200V10.Helpers;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 
@@ -136,7 +137,7 @@ namespace WeltaFen.Sage200V12
             {
                 // The lookup uses a plain Transaction object so allocation lines link to the ids
                 // already held for exported transactions.
-                allocationTransaction.Id = Truth.GetExternalId(new Connect.Objects.Transaction(), allocationTransaction.TransactionNumber, Parent.Id);
+                allocationTransaction.Id = Truth.GetExternalId(new Objects.Transaction(), allocationTransaction.TransactionNumber, Parent.Id);
             }
 
             AddCustomFieldCollectionToConnectObject(allocationTran, allocationTransaction);

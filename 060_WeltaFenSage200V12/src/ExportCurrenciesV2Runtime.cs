@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sage.Accounting;
 using Sage.ObjectStore;
 using WeltaFen.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 

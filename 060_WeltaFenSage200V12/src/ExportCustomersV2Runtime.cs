@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 

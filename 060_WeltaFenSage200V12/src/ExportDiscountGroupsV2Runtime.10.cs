@@ -14,6 +14,8 @@ namespace WeltaFen.Sage200V12
     using Sage.Accounting.SOP;
     using WeltaFen.Objects;
     using WeltaFen.Sage200V12.Helpers;
+    using WeltaFen.Sage200V10.Helpers;
+    using Sage200Company = WeltaFen.Sage200V12.Helpers.Sage200Company;
     using Quaberia.Core;
     using Quaberia.Core.Attributes;
     using Quaberia.Core.Connections;
@@ -43,8 +45,8 @@ namespace WeltaFen.Sage200V12
         public PrintInvoices() : base("print_invoices")
         {
             Name = "Print Invoices";
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.XML, "sage_200_print_invoices_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.XML, "sage_200_print_invoices_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_print_invoices_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "sage_200_print_invoices_fail.xml");
             ConsolidateInvoices = false;
             ConsolidateInvoicesWithDifferentAddresses = false;
         }
@@ -203,6 +205,9 @@ namespace WeltaFen.Sage200V12
         public int InCount { get; set; }
         public int OutCount { get; set; }
         public int ErrorCount { get; set; }
+
+        /// <summary>The program's store of the ids exchanged with other systems.</summary>
+        protected ITruth Truth => RunTime.Truth;
 
         #endregion
         #region Public Methods

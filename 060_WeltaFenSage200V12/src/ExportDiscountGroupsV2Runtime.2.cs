@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Sage.Accounting;
 using WeltaFen.Objects;
-using Quaberia.Core.Common;
-using WeltaFen.Sage200V12.Utilities;
 using Sage.Accounting.Common;
-using Quaberia.Core.RunTime;
-using Quaberia.Core.DynamicLinq;
+using Quaberia.Core;
 
 namespace WeltaFen.Sage200V12
 {

@@ -1,20 +1,14 @@
 using System;
 using System.Data.SqlClient;
 using Quaberia.Database.SqlBuilder;
+using Sage.Accounting;
 using Sage.Accounting.PersistentObjects;
-using WeltaFen.Tasks.Database;
 using Sage.ObjectStore.Builder;
 using Sage.ObjectStore;
-using Quaberia.Common.Diagnostics;
 using WeltaFen.Objects;
-using Quaberia.Database.SqlCore;
-using Quaberia.Common.Extensions;
 using Sage.Common.Utility;
-using WeltaFen.Tasks;
-using WeltaFen.Tasks.Base;
 using Sage.Accounting.Common;
 using Sage.Common.Extensions;
-using Exceptions = WeltaFen.Exceptions;
 
 
 namespace WeltaFen.Sage200V12

@@ -4,7 +4,6 @@ using Sage.Accounting.PersistentObjects;
 using Sage.ObjectStore;
 using System;
 using WeltaFen.Objects;
-using WeltaFen.SdkTasks;
 
 namespace WeltaFen.Sage200V12
 {

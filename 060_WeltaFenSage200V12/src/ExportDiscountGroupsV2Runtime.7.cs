@@ -8,15 +8,7 @@ using Sage.Accounting.SystemInformation.Services;
 using Sage.Accounting.Exceptions.Financials;
 using Sage.ObjectStore;
 using Quaberia.Common;
-using Quaberia.Common.Core.Attributes;
-using Quaberia.Common.Core.Entities;
 using WeltaFen.Objects;
-using WeltaFen.Sage200V12.Core.RuntimeLogger;
-using QuaberiaWCFService;
-using WeltaFen.Sage200V12.Configuration;
-using WeltaFen.Sage200V12.Core.Services;
-using Quaberia.Sage200V12.SageUtils;
-using WeltaFen.Sage200V12.SageUtils;
 using Sage.Accounting.Financials;
 using Sage.ObjectStore.Builder;
 

@@ -1,6 +1,5 @@
 using System;
 using Sage.Common.Syndication;
-using Quaberia.Common.Extensions;
 using WeltaFen.Objects;
 using Quaberia.Core.Extensions;
 using Sage.Accounting;

@@ -7,6 +7,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 using Sage.Accounting;
+using Join = Sage.ObjectStore.Join;
 
 namespace WeltaFen.Sage200V12
 {

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Xml;
 using WeltaFen.Objects;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 using Sage.Accounting;
 using Sage.Accounting.PersistentObjects;
 using Sage.ObjectStore;
 using Sage.Common.Data;
+using Join = Sage.ObjectStore.Join;
 
 namespace WeltaFen.Sage200V12
 {

@@ -5,7 +5,7 @@ using Sage.Accounting.PersistentObjects;
 using Sage.ObjectStore;
 using WeltaFen.Objects;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Objects;
 using Sage.Accounting.ProjectCosting.BusinessObjects;
 using Quaberia.Database.SqlBuilder.Enums;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Sage.Accounting;
 using WeltaFen.Objects;
+using Core = Quaberia.Core;
 
 namespace WeltaFen.Sage200V12
 {

@@ -6,10 +6,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
+using TaxCodeHelper = WeltaFen.Sage200V12.Helpers.TaxCodeHelper;
 using WeltaFen.Objects;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Objects;
+using Core = Quaberia.Core;
 
 namespace WeltaFen.Sage200V12
 {

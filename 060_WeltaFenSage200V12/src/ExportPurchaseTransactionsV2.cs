@@ -1,7 +1,7 @@
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 
 namespace WeltaFen.Sage200V12
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using WeltaFen.Sage200V12.Helpers;
-using WeltaFen.Sage200V12.Models;
-using Quaberia.Core.RunTime;
+using WeltaFen.Sage200V10.Helpers;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
-using Quaberia.Common.CustomFields;
-using WeltaFen.Sage200V12.Exceptions;
 using Sage.Accounting;
 using Sage.ObjectStore;
 using Quaberia.Core.Extensions;

@@ -9,12 +9,15 @@ using Sage.Common.Data;
 using Sage.ObjectStore;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
 using Accounting = Sage.Accounting;
 using Attribute = WeltaFen.Objects.Attribute;
+using AnalysisCodeCollection = WeltaFen.Objects.AnalysisCodeCollection;
+using Join = Sage.ObjectStore.Join;
 
 namespace WeltaFen.Sage200V12
 {

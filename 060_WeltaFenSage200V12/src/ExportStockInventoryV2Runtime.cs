@@ -1,6 +1,7 @@
 using WeltaFen.Objects;
 using WeltaFen.Runtime;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Core.Attributes;
 using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Database.SqlBuilder.Objects;
@@ -13,6 +14,7 @@ using Sage.ObjectStore;
 
 using System;
 using System.Collections.Generic;
+using Join = Sage.ObjectStore.Join;
 
 namespace WeltaFen.Sage200V12
 {

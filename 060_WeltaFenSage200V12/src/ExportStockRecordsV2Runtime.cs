@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
 using Sage.Accounting.BillOfMaterials;
 using Sage.Accounting.Stock;
 using Sage.Manufacturing.BusinessObjects.BillOfMaterials;
@@ -18,6 +19,8 @@ using Sage.Accounting.TradeLedger;
 using Sage.Accounting.Common;
 using Bin = WeltaFen.Objects.Bin;
 using Quaberia.Core.Objects;
+using AnalysisCodeCollection = WeltaFen.Objects.AnalysisCodeCollection;
+using Join = Sage.ObjectStore.Join;
 
 namespace WeltaFen.Sage200V12
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using WeltaFen.Objects;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder;
 
 namespace WeltaFen.Sage200V12

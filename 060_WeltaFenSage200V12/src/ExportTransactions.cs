@@ -4,8 +4,8 @@ using WeltaFen.Objects;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using WeltaFen.Sage200V12.Helpers;
-using Quaberia.Core.Constants;
-using Quaberia.Core.RunTime;
+using WeltaFen.Sage200V10.Helpers;
+using Quaberia.Core;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Enums;
 

@@ -1,11 +1,13 @@
 namespace WeltaFen.Sage200V12
 {
     using System;
+    using Quaberia.Core;
     using Quaberia.Core.Interfaces;
     using Quaberia.Core.Objects;
     using WeltaFen.Objects;
     using Quaberia.Core.Attributes;
     using WeltaFen.Sage200V12.Helpers;
+    using WeltaFen.Sage200V10.Helpers;
     using Sage.Accounting.SOP;
     using Sage.Accounting.OrderProcessing;
 
@@ -47,7 +49,7 @@ namespace WeltaFen.Sage200V12
                     // are reported as not found.
                     if (sageSalesOrder != null)
                     {
-                        log.Debug($"{friendlyIdentifier} found", LogLevelEnum.Info);
+                        log.Debug($"{friendlyIdentifier} found", LogLevelEnum.Task);
 
                         // The checks run in a fixed order: on hold, then complete, then
                         // acknowledge. An order that is both on hold and complete is reported as
@@ -91,7 +93,7 @@ namespace WeltaFen.Sage200V12
 
                 // Reached only when the loop finishes without throwing; an exception leaves
                 // LastResult as it was. The result is a warning even when every order succeeded.
-                LastResult = ResultCode.SuccessWithWarning;
+                LastResult = ResultCode.Success;
             }
             catch (Exception ex)
             {

@@ -4,6 +4,10 @@ using System.ComponentModel;
 using System.Text;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
+using TaxCodeHelper = WeltaFen.Sage200V12.Helpers.TaxCodeHelper;
+using Sage200Company = WeltaFen.Sage200V12.Helpers.Sage200Company;
+using CustomerHelper = WeltaFen.Sage200V12.Helpers.CustomerHelper;
 using Quaberia.Core.Interfaces;
 using Sage.Accounting.Common;
 using Sage.Accounting.Exceptions;
@@ -22,7 +26,7 @@ using Sage.Common.Messaging;
 using Sage.ObjectStore;
 using WeltaFen.Sage200V12.OptionProviders;
 using Query = Sage.ObjectStore.Query;
-using WeltaFen.Sage200V12.Objects;
+using WeltaFen.Sage200V10.Objects;
 using System.Linq;
 using System.Drawing.Design;
 using Sage.Accounting.SystemManager;
@@ -45,7 +49,7 @@ namespace WeltaFen.Sage200V12
         private bool _printPickingList = false;
         private bool _containsBackToBackItems = false;
 
-        [NonSerialized] private Helpers.SalesDocumentHelper _salesDocumentHelper;
+        [NonSerialized] private SalesDocumentHelper _salesDocumentHelper;
         private Dictionary<string, decimal> _traceableQuantityAvailable;
 
         [Category("Account Settings")]
@@ -197,10 +201,10 @@ namespace WeltaFen.Sage200V12
         public ImportSalesOrders() : base("sales_orders")
         {
             Name = "Import Sales Orders";
-            ProductLookup = new QuaberiaObject(QuaberiaObjectType.Option, "Sku");
-            DefaultCategory = new QuaberiaObject(QuaberiaObjectType.Option, "No Group");
-            DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.Option, "HOME");
-            DefaultCarriageSku = new QuaberiaObject(QuaberiaObjectType.Option, "CAR001");
+            ProductLookup = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Sku");
+            DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, "No Group");
+            DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.StaticValue, "HOME");
+            DefaultCarriageSku = new QuaberiaObject(QuaberiaObjectType.StaticValue, "CAR001");
             WarehouseSortType = WarehouseSortType.ImportOrder;
             TraceableSortType = TraceableSortType.ImportOrder;
             UseWarehousesMarkedForTradingSales = true;
@@ -1145,7 +1149,7 @@ namespace WeltaFen.Sage200V12
                                 {
                                     log.Debug(
                                         $"Creating cross cut message with the source, '{order.Notify.Name}'...",
-                                        LogLevelEnum.Verbose);
+                                        LogLevelEnum.Task);
 
                                     CrossCutMessageSource source = new CrossCutMessageSource(
                                         order.Notify.Name,
@@ -1157,7 +1161,7 @@ namespace WeltaFen.Sage200V12
                                         masterOrder as SOPOrder,
                                         new MessageArgs());
 
-                                    log.Debug("Cross cut message sent.", LogLevelEnum.Verbose);
+                                    log.Debug("Cross cut message sent.", LogLevelEnum.Task);
                                 }
                                 catch (Exception ex)
                                 {
@@ -1389,7 +1393,7 @@ namespace WeltaFen.Sage200V12
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

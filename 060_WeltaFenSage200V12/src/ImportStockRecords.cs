@@ -3,9 +3,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Linq;
-using Quaberia.Common.Helpers;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
+using Sage200Company = WeltaFen.Sage200V12.Helpers.Sage200Company;
 using WeltaFen.Sage200V12.OptionProviders;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
@@ -15,7 +16,6 @@ using Quaberia.Core.Objects;
 
 namespace WeltaFen.Sage200V12
 {
-    using Sage.Accounting.Application;
     using Sage.Accounting.Exceptions;
     using Sage.Accounting.Exceptions.Financials;
     using Sage.Accounting.NominalLedger;
@@ -40,10 +40,10 @@ namespace WeltaFen.Sage200V12
         public ImportStockRecords() : base("stock_records")
         {
             this.Name = "Import Stock Records";
-            this.DefaultCategory = new QuaberiaObject(QuaberiaObjectType.String, string.Empty);
+            this.DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Empty);
             // This is a string-typed QuaberiaObject holding true, cast to bool, so auto-create is
             // on by default.
-            this.AutoCreateProducts = (bool)new QuaberiaObject(QuaberiaObjectType.String, true);
+            this.AutoCreateProducts = (bool)new QuaberiaObject(QuaberiaObjectType.StaticValue, true);
         }
 
         protected override void RunSageImportInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -396,7 +396,7 @@ namespace WeltaFen.Sage200V12
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
         }
 

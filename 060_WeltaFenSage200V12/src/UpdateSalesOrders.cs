@@ -2,6 +2,7 @@ using System;
 using Sage.Accounting.OrderProcessing;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
+using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
@@ -161,7 +162,7 @@ namespace WeltaFen.Sage200V12
 									#region Adjustments
 									if (sageOrder.DocumentType == Sage.Accounting.SOP.SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesOrder)
 									{
-										log.Debug($"Processing document adjustments", LogLevelEnum.Debug);
+										log.Debug($"Processing document adjustments", LogLevelEnum.Task);
 
 										var availablehelper =
 											new AllocationHelper(log, RunTime.Truth, RunTime.ActiveWorkflow.Id, true);
@@ -183,26 +184,26 @@ namespace WeltaFen.Sage200V12
 										
 										try
 										{
-											log.Debug($"Amending despatches...", LogLevelEnum.Debug);
+											log.Debug($"Amending despatches...", LogLevelEnum.Task);
 											// Amendments use no traceable sort type; only new
 											// allocations and despatches use the configured one.
 											BASUpdated = amendDespatchHelper.ProcessAdjustment(order, TraceableSortType.None);
 
 											if (BASUpdated)
 											{
-												log.Debug($"Amending allocations...", LogLevelEnum.Debug);
+												log.Debug($"Amending allocations...", LogLevelEnum.Task);
 												BASUpdated = amendAvailableHelper.ProcessAdjustment(order, TraceableSortType.None);
 											}
 
 											if (BASUpdated)
 											{
-												log.Debug($"Allocating...", LogLevelEnum.Debug);
+												log.Debug($"Allocating...", LogLevelEnum.Task);
 												BASUpdated = availablehelper.ProcessAdjustment(order, TraceableSortType);
 											}
 											
 											if (BASUpdated)
 											{
-												log.Debug($"Despatching...", LogLevelEnum.Debug);
+												log.Debug($"Despatching...", LogLevelEnum.Task);
 												BASUpdated = despatchHelper.ProcessAdjustment(order, TraceableSortType);
 											}
 

@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.IO;
 using WeltaFen.Objects;
-using WeltaFen.Sage200V8.Consts;
-using WeltaFen.Sage200V8.Extensions;
+using Consts = WeltaFen.Sage200V10.Consts;
+using WeltaFen.Sage200V10.Extensions;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
@@ -62,9 +62,9 @@ namespace WeltaFen.Sage200V8
 	    {
             this.Name = "Export Discount Groups";
 
-            this.Filter = new QuaberiaObject(QuaberiaObjectType.Null);
-            this.Sort = new QuaberiaObject(QuaberiaObjectType.Null);
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("sage_200_export_{0}.xml", "discount_groups"));
+            this.Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.Sort = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("sage_200_export_{0}.xml", "discount_groups"));
             // Default query timeout in seconds.
             this.QueryTimeout = 15;
             this.ExportAll = false;
@@ -83,7 +83,7 @@ namespace WeltaFen.Sage200V8
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
 	    {
             // Returned unchanged if an exception occurs before the output file result is set.
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             WeltaFen.Objects.Company company = new WeltaFen.Objects.Company();
             
             try
@@ -216,14 +216,14 @@ namespace WeltaFen.Sage200V8
 
                                 // Only currency-amount discounts collect quantity breaks, one per
                                 // row.
-                                if ((discount != null) && (discount.DiscountType == DiscountTypeEnum.CurrencyAmount))
+                                if ((discount != null) && (discount.DiscountType == DiscountTypeEnum.QtyBreak))
                                 {
                                     productQtyBreak = new ProductQtyBreak()
                                     {
                                         Quantity = reader.GetDouble("QuantityMoreThan"),
                                         Value = Math.Abs(reader.GetDouble("Value")),
                                     };
-                                    productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.ExactAmount ? ModifierTypeEnum.Replace : (productQtyBreak.Value < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Add);
+                                    productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.Fixedprice ? ModifierTypeEnum.Fixed : (productQtyBreak.Value < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Surcharge);
                                     discount.ProductQtyBreaks.Add(productQtyBreak);
                                 }
 
@@ -275,7 +275,7 @@ namespace WeltaFen.Sage200V8
                     {
                         // When Connect fails, the company below is still serialized, writing an
                         // empty company to the output file.
-                        this.LastResult = ResultCode.SetupNeeded;
+                        this.LastResult = ResultCode.Fail;
                     }
 
                     Quaberia.Common.Serialization.SerializeStreamHelper.Serialize<WeltaFen.Objects.Company>(stream, company);
@@ -286,9 +286,9 @@ namespace WeltaFen.Sage200V8
             catch (Exception ex)
             {
                 // Any failure, including opening the output file or running the query, is reported
-                // as SetupNeeded.
+                // as Fail.
                 log.Error(ex);
-                this.LastResult = ResultCode.SetupNeeded;
+                this.LastResult = ResultCode.Fail;
             }
             finally
             {

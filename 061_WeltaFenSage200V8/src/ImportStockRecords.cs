@@ -4,6 +4,8 @@ using Quaberia.Core.Interfaces;
 using Sage.Accounting.PriceBook;
 using Sage.ObjectStore;
 using WeltaFen.Sage200V8.Helpers;
+using StockHelper = WeltaFen.Sage200V10.Helpers.StockHelper;
+using GeneralHelper = WeltaFen.Sage200V10.Helpers.GeneralHelper;
 using WeltaFen.Sage200V8.OptionProviders;
 using Quaberia.Core.Objects;
 using Sage.Accounting.Stock;
@@ -14,7 +16,9 @@ using Quaberia.Core.Editors;
 using StockItem = Sage.Accounting.Stock.StockItem;
 using ProductGroup = Sage.Accounting.Stock.ProductGroup;
 using Sage.Accounting.Exceptions;
+using Sage.Accounting.Exceptions.Commercials;
 using Quaberia.Core.Helpers;
+using TaskType = Quaberia.Core.Consts.TaskType;
 
 namespace WeltaFen.Sage200V8
 {
@@ -37,8 +41,8 @@ namespace WeltaFen.Sage200V8
 		public ImportStockRecords() : base("stock_records")
 		{
 			Name = "Import Stock Records";
-			DefaultCategory = new QuaberiaObject(QuaberiaObjectType.Null, "");
-			AutoCreateProducts = new QuaberiaObject(QuaberiaObjectType.Null, true);
+			DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, "");
+			AutoCreateProducts = new QuaberiaObject(QuaberiaObjectType.StaticValue, true);
 		}
 
 		protected override void RunSageImportInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -47,7 +51,7 @@ namespace WeltaFen.Sage200V8
 
 			try
 			{
-				var incount = InCount = (float)InputCompany.Products.Count;
+				float incount = InCount = InputCompany.Products.Count;
 
 				var i = 0;
 				foreach (var record in InputCompany.Products)
@@ -363,7 +367,7 @@ namespace WeltaFen.Sage200V8
 			catch (Exception exception)
 			{
 				log.Error(exception);
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 			}
 		}
 

@@ -5,11 +5,11 @@ using System.Linq;
 using System.Windows.Forms.Design;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V8.Helpers;
-using WeltaFen.Sage200V8.UI;
+using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Core.Attributes;
+using TaskCategories = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace WeltaFen.Sage200V8
 {
@@ -63,7 +63,7 @@ namespace WeltaFen.Sage200V8
                 // Kept as a float so pass / totalCount divides without truncating. For example, 3
                 // of 4 gives 0.75 * 50 = 37.5, which Convert.ToInt32 rounds to 38.
                 float totalCount;
-                InCount = totalCount = InputCompany.Transactions.Count;
+                totalCount = InCount = InputCompany.Transactions.Count;
                 var current = 0;
                 var pass = 0;
 
@@ -233,7 +233,7 @@ namespace WeltaFen.Sage200V8
                     current++;
                     progress.Update(50 + Convert.ToInt32((current / totalCount) * 50));
                 }
-                LastResult = ResultCode.Pass;
+                LastResult = ResultCode.Success;
             }
             catch (Exception e)
             {

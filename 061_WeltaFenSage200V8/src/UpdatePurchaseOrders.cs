@@ -1,16 +1,20 @@
 using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
+using TaskCategories = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using System;
 using System.Diagnostics;
-using WeltaFen.Sage200V8.UI;
 using WeltaFen.Sage200V8.Helpers;
+using GeneralHelper = WeltaFen.Sage200V10.Helpers.GeneralHelper;
+using PurchaseDocumentHelper = WeltaFen.Sage200V10.Helpers.PurchaseDocumentHelper;
+using PurchaseReceiptHelper = WeltaFen.Sage200V10.Helpers.PurchaseReceiptHelper;
+using AmendPurchaseReceiptHelper = WeltaFen.Sage200V10.Helpers.AmendPurchaseReceiptHelper;
+using ReturnHelper = WeltaFen.Sage200V10.Helpers.ReturnHelper;
+using AmendReturnHelper = WeltaFen.Sage200V10.Helpers.AmendReturnHelper;
 using System.Linq;
 using Sage.Accounting.POP;
 using Sage.ObjectStore;
-using WeltaFen.Objects.Situation;
 
 namespace WeltaFen.Sage200V8
 {
@@ -296,7 +300,7 @@ namespace WeltaFen.Sage200V8
                         if (success)
                         {
                             sagePoOReturn.Update(UpdateFlags.NoUpdateDates);
-                            LastResult = ResultCode.Pass;
+                            LastResult = ResultCode.Success;
                             this.SuccessCompany.PurchaseOrders.Add(order);
                             this.OutCount++;
                         }
@@ -315,7 +319,7 @@ namespace WeltaFen.Sage200V8
                     }
                 }
 
-                LastResult = ResultCode.Pass;
+                LastResult = ResultCode.Success;
             }
             catch (Exception e)
             {

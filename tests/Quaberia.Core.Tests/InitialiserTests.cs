@@ -28,6 +28,13 @@ namespace Quaberia.Core.Tests
             Assert.NotEmpty(tasks);
             Assert.All(tasks, t => Assert.NotNull(Assembly.LoadFrom(Path.Combine(WorkflowHost.ProgramFolder, new AssemblyName(t.AssemblyName).Name + ".dll"))
                 .GetType(t.TypeName).GetCustomAttribute<TaskAttribute>()));
+            foreach (var part in new[] { "Quaberia.WeltaFen.Sage50", "Quaberia.WeltaFen.Sage200V10", "Quaberia.ERP.Sage50US" })
+                Assert.Contains(tasks, t => new AssemblyName(t.AssemblyName).Name == part);
+            // The Sage 50 UK tasks take the Sage 50 UK connection of Quaberia.Sage.Sage50.
+            var connectionTypes = SerializeHelper.Deserialize<ConnectionTypes>(RunTime.ConnectionTypesFile, "ConnectionTypes");
+            Assert.StartsWith("Quaberia.Sage.Sage50.Objects.Sage50Company, Quaberia.Sage.Sage50,", connectionTypes["Sage 50 UK"].TypeName);
+            Assert.StartsWith("WeltaFen.Sage200V10.Helpers.Sage200Company, Quaberia.WeltaFen.Sage200V10,", connectionTypes["Sage 200 v10 (2015)"].TypeName);
+            Assert.StartsWith("Quaberia.ERP.Sage50US.Sage50USConnection, Quaberia.ERP.Sage50US,", connectionTypes["Sage 50 US v2018.0"].TypeName);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using WeltaFen.Sage200V6.Queries.XML;
 using Quaberia.Core.Objects;
 using Quaberia.Dashboards.Core.Attributes;
 using Quaberia.Dashboards.Sage200V6.UI;
@@ -44,7 +43,7 @@ namespace Quaberia.Dashboards.Sage200V6.DashboardElements
         public CustomQueryDashboardElement()
         {
             // Starts as a Custom-type object, so QueryObj is never null on a newly built element.
-            QueryObj = new QuaberiaObject(QuaberiaObjectType.Custom);
+            QueryObj = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override void ProcessResult(XmlNode result)

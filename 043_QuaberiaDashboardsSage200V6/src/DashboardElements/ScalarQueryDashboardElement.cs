@@ -28,7 +28,7 @@ namespace Quaberia.Dashboards.Sage200V6.DashboardElements
 
         /// <summary>
         /// Returns the export task's last result unless it succeeded with no rows, in which case
-        /// the element is marked not to run again.
+        /// the element fails.
         /// </summary>
         public override ResultCode CalculateValue(Task parentTask, ILog log, bool taskDebugLoggingEnabled)
         {
@@ -44,7 +44,7 @@ namespace Quaberia.Dashboards.Sage200V6.DashboardElements
                 {
                     Parent = parentTask.Parent,
                     ConnectionPointer = new ConnectionPointer<Sage200Company>(this.Connection),
-                    OutputFile = new QuaberiaObject(QuaberiaObjectType.File, outputFile),
+                    OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, outputFile),
                     Query = new QuaberiaObject(Query),
                     Root = new QuaberiaObject("rows"),
                     Row = new QuaberiaObject("row"),
@@ -68,7 +68,7 @@ namespace Quaberia.Dashboards.Sage200V6.DashboardElements
                     if (resultRows.Count == 0)
                     {
                         log.Error("The query did not return any results.");
-                        return ResultCode.SkippedDoNotRunAgain;
+                        return ResultCode.Fail;
                     }
 
                     // Only the first row is used; scalar queries return one aggregate row.

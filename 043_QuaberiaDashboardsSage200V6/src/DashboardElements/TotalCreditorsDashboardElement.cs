@@ -2,8 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using WeltaFen.Sage200V6.Helpers;
-using WeltaFen.Sage200V6.Services;
-using WeltaFen.Sage200V6.SDOProxy;
 using Quaberia.Dashboards.Core.Attributes;
 using Quaberia.Dashboards.Core.Objects;
 

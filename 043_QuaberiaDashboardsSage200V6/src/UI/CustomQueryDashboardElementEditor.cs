@@ -65,13 +65,12 @@ namespace Quaberia.Dashboards.Sage200V6.UI
 
         private void UpdateValue(TextBox textBox, QuaberiaObject value)
         {
-            // Only SqlFilter and String values are editable as text. Other types are read-only and
+            // Only text values are editable as text. Other types are read-only and
             // change only through the "..." dialog.
             textBox.Text = (string)_quaberiaObjectConverter.ConvertTo(value, typeof(string));
             switch (value.Type)
             {
-                case QuaberiaObjectType.SqlFilter:
-                case QuaberiaObjectType.String:
+                case QuaberiaObjectType.StaticValue:
                     textBox.ReadOnly = false;
                     break;
                 default:

@@ -1,4 +1,3 @@
-using System;
 using Quaberia.Core.Database;
 using Quaberia.Core.Interfaces;
 
@@ -13,29 +12,27 @@ namespace Quaberia.App.Helpers
         internal static void InitializeLibraries()
         {
             // Initialize Sage 200 libraries
-            InitializeLibrary("WeltaFen.Sage200V9.Initializer, WeltaFen.Sage200V10", "Sage 200");
-            InitializeLibrary("WeltaFen.Sage200V10.Initializer, WeltaFen.Sage200V10", "Sage 200");
-            InitializeLibrary("WeltaFen.Sage200V11.Initializer, WeltaFen.Sage200V10", "Sage 200");
-            InitializeLibrary("WeltaFen.Sage200V12.Initializer, WeltaFen.Sage200V10", "Sage 200");
-            InitializeLibrary("WeltaFen.Sage200V13.Initializer, WeltaFen.Sage200V10", "Sage 200");
+            InitializeLibrary(new WeltaFen.Sage200V9.Initializer(), "Sage 200");
+            InitializeLibrary(new WeltaFen.Sage200V10.Initializer(), "Sage 200");
+            InitializeLibrary(new WeltaFen.Sage200V11.Initializer(), "Sage 200");
+            InitializeLibrary(new WeltaFen.Sage200V12.Initializer(), "Sage 200");
+            InitializeLibrary(new WeltaFen.Sage200V13.Initializer(), "Sage 200");
 
             // Initialize Sage 50 US libraries
-            InitializeLibrary("Quaberia.ERP.Sage50USV2019_1.Initializer, Quaberia.ERP.Sage50US", "Sage 50 US");
-            InitializeLibrary("Quaberia.ERP.Sage50USV2020_0.Initializer, Quaberia.ERP.Sage50US", "Sage 50 US");
-            InitializeLibrary("Quaberia.ERP.Sage50USV2021_0.Initializer, Quaberia.ERP.Sage50US", "Sage 50 US");
-            InitializeLibrary("Quaberia.ERP.Sage50USV2022_0.Initializer, Quaberia.ERP.Sage50US", "Sage 50 US");
-            InitializeLibrary("Quaberia.ERP.Sage50USV2023_0.Initializer, Quaberia.ERP.Sage50US", "Sage 50 US");
+            InitializeLibrary(new Quaberia.ERP.Sage50USV2019_1.Initializer(), "Sage 50 US");
+            InitializeLibrary(new Quaberia.ERP.Sage50USV2020_0.Initializer(), "Sage 50 US");
+            InitializeLibrary(new Quaberia.ERP.Sage50USV2021_0.Initializer(), "Sage 50 US");
+            InitializeLibrary(new Quaberia.ERP.Sage50USV2022_0.Initializer(), "Sage 50 US");
+            InitializeLibrary(new Quaberia.ERP.Sage50USV2023_0.Initializer(), "Sage 50 US");
         }
 
-        /// <param name="initializerType">The assembly-qualified name of the version's Initializer; the
-        /// connector assembly is loaded only when present in the program folder.</param>
-        private static void InitializeLibrary(string initializerType, string componentName)
+        private static void InitializeLibrary(IInitialize initializer, string componentName)
         {
-            // Any exception is discarded, so a version that fails to initialize (or is not
-            // installed) is skipped and the remaining ones still run.
+            // Any exception is discarded, so a version that fails to initialize is skipped and the
+            // remaining ones still run.
             try
             {
-                ((IInitialize)Activator.CreateInstance(Type.GetType(initializerType, true))).Initialize();
+                initializer.Initialize();
             }
             catch
             {

@@ -11,11 +11,11 @@ namespace WeltaFen.Sage200V10.Helpers
     /// </summary>
     public class AmendPurchaseReceiptHelper : BaseAmendReceiptReturnHelper
     {
-        public AmendPurchaseReceiptHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId, bool trackUndos) : base(log, truth, workflowId, trackUndos)
+        public AmendPurchaseReceiptHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId, bool trackUndos) : base(log, truth, workflowId, trackUndos)
         {
         }
 
-        protected override GenericDocumentAdjustmentHelper<PurchaseOrder, PurchaseOrderType, POPOrderReturn, POPDocumentTypeEnum, POPOrderReturns, POPReceiptReturnAdjustment, POPReceiptReturnItems, POPReceiptReturnItem, POPAmendReceiptReturnAdjustment, POPAmendReceiptReturnItems, POPAmendReceiptReturnItem> InstantiateUndoAdjustmentHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId)
+        protected override GenericDocumentAdjustmentHelper<PurchaseOrder, PurchaseOrderType, POPOrderReturn, POPDocumentTypeEnum, POPOrderReturns, POPReceiptReturnAdjustment, POPReceiptReturnItems, POPReceiptReturnItem, POPAmendReceiptReturnAdjustment, POPAmendReceiptReturnItems, POPAmendReceiptReturnItem> InstantiateUndoAdjustmentHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId)
         {
             // The reversal helper is created with undo tracking off, so an undo does not record
             // undos of its own.

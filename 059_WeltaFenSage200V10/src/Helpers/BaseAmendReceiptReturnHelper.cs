@@ -15,7 +15,7 @@ namespace WeltaFen.Sage200V10.Helpers
     /// </summary>
     public abstract class BaseAmendReceiptReturnHelper : GenericPurchaseDocumentAdjustmentHelper<POPAmendReceiptReturnAdjustment, POPAmendReceiptReturnItems, POPAmendReceiptReturnItem, POPReceiptReturnAdjustment, POPReceiptReturnItems, POPReceiptReturnItem>
     {
-        public BaseAmendReceiptReturnHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId, bool trackUndos) : base(log, truth, workflowId, true, trackUndos)
+        public BaseAmendReceiptReturnHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId, bool trackUndos) : base(log, truth, workflowId, true, trackUndos)
         {
         }
 
@@ -127,7 +127,7 @@ namespace WeltaFen.Sage200V10.Helpers
             return outstandingQty;
         }
 
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, POPAmendReceiptReturnItem sageDocumentAdjustmentItem, ref decimal thisAdjustment)
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, POPAmendReceiptReturnItem sageDocumentAdjustmentItem, ref decimal thisAdjustment)
         {
             // Amending takes quantity off the booked amount, the opposite of a plain receipt,
             // which adds to it.

@@ -10,7 +10,6 @@ using Sage.Common.Data;
 using Sage.Common.Utilities;
 using Sage.ObjectStore;
 using System;
-using WeltaFen.Helper;
 using WeltaFen.Objects;
 
 namespace WeltaFen.Sage200V10.Helpers
@@ -21,7 +20,7 @@ namespace WeltaFen.Sage200V10.Helpers
     /// </summary>
     public abstract class BaseReceiptReturnHelper : GenericPurchaseDocumentAdjustmentHelper<POPReceiptReturnAdjustment, POPReceiptReturnItems, POPReceiptReturnItem, POPAmendReceiptReturnAdjustment, POPAmendReceiptReturnItems, POPAmendReceiptReturnItem>
     {
-        public BaseReceiptReturnHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId, bool trackUndos) : base(log, truth, workflowId, false, trackUndos)
+        public BaseReceiptReturnHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId, bool trackUndos) : base(log, truth, workflowId, false, trackUndos)
         {
         }
 
@@ -185,7 +184,7 @@ namespace WeltaFen.Sage200V10.Helpers
             return outstandingQty;
         }
 
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, POPReceiptReturnItem sageDocumentAdjustmentItem, ref decimal thisAdjustment)
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, POPReceiptReturnItem sageDocumentAdjustmentItem, ref decimal thisAdjustment)
         {
             // Adds to the entered quantity, so calls for the same line add up.
             sageDocumentAdjustmentItem.LineUnitQuantity += thisAdjustment;

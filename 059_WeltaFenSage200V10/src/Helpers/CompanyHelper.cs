@@ -40,7 +40,7 @@ namespace WeltaFen.Sage200V10.Helpers
 					if (RunTime.CanLog)
 						RunTime.ActiveWorkflow.Log.Debug("Creating client initiators...");
 					else
-						new LogService().Debug("Creating client initiators...", LogLevelEnum.Normal);
+						new LogService().Debug("Creating client initiators...", LogLevelEnum.Task);
 					// CreateClientInitiators is static and non-public, so it is called by
 					// reflection; if it is renamed or removed, the lookup fails and the connection
 					// comes back null.
@@ -48,7 +48,7 @@ namespace WeltaFen.Sage200V10.Helpers
 					if (RunTime.CanLog)
 						RunTime.ActiveWorkflow.Log.Debug("Finished creating client initiators.");
 					else
-						new LogService().Debug("Finished creating client initiators.", LogLevelEnum.Normal);
+						new LogService().Debug("Finished creating client initiators.", LogLevelEnum.Task);
 				}
 			}
 			catch (Exception ex)

@@ -9,7 +9,7 @@ using Sage.ObjectStore;
 using System;
 using System.Collections.Generic;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using System.Text;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Extensions;
@@ -53,7 +53,7 @@ namespace WeltaFen.Sage200V10.Helpers
             // matching and generation.
             if (string.IsNullOrEmpty(accountRef) && string.IsNullOrEmpty(customer.Id) == false)
             {
-                accountRef = Truth.GetInternalId(customer, customer.Id, profile);
+                accountRef = RunTime.Truth.GetInternalId(customer, customer.Id, profile);
             }
 
             // Match before auto-generation, as we might not want to auto-generate,
@@ -224,10 +224,10 @@ namespace WeltaFen.Sage200V10.Helpers
             var surnameForename = customer.CustomerInvoiceAddress.FullName;
             switch (accountReferenceConvention)
             {
-                case GenerateAccountReferenceConventionTypeEnum.CompanyName:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseFullname:
                     refConvention = customer.GetCompanyName();
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.CompanyNameOrContactForenameSurname:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseForenameSurname:
                     if (!string.IsNullOrEmpty(customer.CompanyName) && customer.CompanyName != surnameForename)
                     {
                         refConvention = customer.CompanyName;
@@ -237,7 +237,7 @@ namespace WeltaFen.Sage200V10.Helpers
                         refConvention = string.Join(" ", new String[] { customer.CustomerInvoiceAddress.Forename, customer.CustomerInvoiceAddress.Surname });
                     }
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.CompanyNameOrContactSurnameForename:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseSurnameFullname:
                     if (!string.IsNullOrEmpty(customer.CompanyName) && customer.CompanyName != surnameForename)
                     {
                         refConvention = customer.CompanyName;
@@ -247,10 +247,10 @@ namespace WeltaFen.Sage200V10.Helpers
                         refConvention = string.Join(" ", new String[] { customer.CustomerInvoiceAddress.Surname, customer.CustomerInvoiceAddress.Forename });
                     }
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.ContactForenameSurname:
+                case GenerateAccountReferenceConventionTypeEnum.ForenameSurname:
                     refConvention = string.Join(" ", new String[] { customer.CustomerInvoiceAddress.Forename, customer.CustomerInvoiceAddress.Surname });
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.ContactSurnameForename:
+                case GenerateAccountReferenceConventionTypeEnum.SurnameForename:
                     refConvention = string.Join(" ", new String[] { customer.CustomerInvoiceAddress.Surname, customer.CustomerInvoiceAddress.Forename });
                     break;
             }
@@ -565,11 +565,11 @@ namespace WeltaFen.Sage200V10.Helpers
                 // external Id is taken from the UniqueId.
                 if (string.IsNullOrEmpty(contact.UniqueId))
                 {
-                    contact.UniqueId = Truth.GetInternalId(contact, contact.Id, profile);
+                    contact.UniqueId = RunTime.Truth.GetInternalId(contact, contact.Id, profile);
                 }
                 else
                 {
-                    contact.Id = Truth.GetExternalId(contact, contact.UniqueId, profile);
+                    contact.Id = RunTime.Truth.GetExternalId(contact, contact.UniqueId, profile);
                 }
                 var wasNew = false;
                 var sageContact = GetContact(contact, customer);
@@ -592,11 +592,11 @@ namespace WeltaFen.Sage200V10.Helpers
                 {
                     if (wasNew)
                     {
-                        Truth.UpsertWithExternalId(contact, contact.Id, contact.UniqueId, profile);
+                        RunTime.Truth.UpsertWithExternalId(contact, contact.Id, contact.UniqueId, profile);
                     }
                     else
                     {
-                        Truth.UpsertWithInternalId(contact, contact.UniqueId, contact.Id, profile);
+                        RunTime.Truth.UpsertWithInternalId(contact, contact.UniqueId, contact.Id, profile);
                     }
                 }
             }
@@ -946,7 +946,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     // The mapped internal Id is looked up only when no UniqueId was supplied.
                     if (string.IsNullOrEmpty(address.UniqueId) == true && string.IsNullOrEmpty(address.Id) == false)
                     {
-                        address.UniqueId = Truth.GetInternalId(address, address.Id, profile);
+                        address.UniqueId = RunTime.Truth.GetInternalId(address, address.Id, profile);
                     }
                     bool isNew;
                     var deliveryAddress = GetCustomerDeliveryAddress(customer, address, out isNew);
@@ -1033,11 +1033,11 @@ namespace WeltaFen.Sage200V10.Helpers
                     {
                         if (isNew)
                         {
-                            Truth.UpsertWithExternalId(address, address.Id, address.UniqueId, profile);
+                            RunTime.Truth.UpsertWithExternalId(address, address.Id, address.UniqueId, profile);
                         }
                         else
                         {
-                            Truth.UpsertWithInternalId(address, address.UniqueId, address.Id, profile);
+                            RunTime.Truth.UpsertWithInternalId(address, address.UniqueId, address.Id, profile);
                         }
                     }
                 }

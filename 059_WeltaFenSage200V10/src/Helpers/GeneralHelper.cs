@@ -557,7 +557,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
         #region Nominals
 
-        public static NominalCode GetNominalCode(ZCO.ReportingCategory traderReportingCategory, ZCO.ReportingCategory stockReportingCategory, ZCO.ReportingCategory inputReportingCategory, bool useStockNominal, bool useTraderCcDept)
+        public static NominalCode GetNominalCode(ZCO.ReportingCategory traderReportingCategory, ZCO.ReportingCategory stockReportingCategory, ZCO.ReportingCategory inputReportingCategory, bool useStockNominal = false, bool useTraderCcDept = true)
         {
             NominalCode nominalCode = null;
             string accountNumber = null;

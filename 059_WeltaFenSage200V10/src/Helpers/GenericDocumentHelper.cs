@@ -54,7 +54,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
         public abstract int GetSageDocumentLineCount(SageDocumentType sageDocument);
 
-        public GenericDocumentHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId)
+        public GenericDocumentHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId)
             : base(log, truth, workflowId)
         {
 

@@ -6,13 +6,13 @@ namespace WeltaFen.Sage200V10.Helpers
     /// </summary>
     public abstract class GenericHelper
     {
-        protected Core.Interfaces.ILog _log;
+        protected Quaberia.Core.Interfaces.ILog _log;
 
-        protected Core.Interfaces.ITruth _truth;
+        protected Quaberia.Core.Interfaces.ITruth _truth;
 
         protected string _workflowId;
 
-        public GenericHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId)
+        public GenericHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId)
         {
             _log = log;
             _truth = truth;

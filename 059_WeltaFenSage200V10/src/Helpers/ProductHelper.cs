@@ -7,7 +7,7 @@ namespace WeltaFen.Sage200V10.Helpers
 {
     public class ProductHelper : GenericHelper
     {
-        public ProductHelper(Core.Interfaces.ILog log, Core.Interfaces.ITruth truth, string workflowId) : base(log, truth, workflowId)
+        public ProductHelper(Quaberia.Core.Interfaces.ILog log, Quaberia.Core.Interfaces.ITruth truth, string workflowId) : base(log, truth, workflowId)
         {
             _log = log;
         }

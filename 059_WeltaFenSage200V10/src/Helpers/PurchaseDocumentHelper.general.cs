@@ -63,7 +63,7 @@ namespace WeltaFen.Sage200V10.Helpers
         /// </summary>
         protected override POPDocumentTypeEnum GetSageDocumentTypeEnumFromQuaberiaDocumentTypeEnum(PurchaseOrderType quaberiaDocumentType)
         {
-            return quaberiaDocumentType == PurchaseOrderType.Order || quaberiaDocumentType == PurchaseOrderType.Quotation ? POPDocumentTypeEnum.Order : POPDocumentTypeEnum.Return;
+            return quaberiaDocumentType == PurchaseOrderType.PopInvoice || quaberiaDocumentType == PurchaseOrderType.PopQuote ? POPDocumentTypeEnum.Order : POPDocumentTypeEnum.Return;
         }
 
         public override DbKey GetSageDocumentIdFromSageDocument(POPOrderReturn sageDocument)

@@ -340,9 +340,9 @@ namespace WeltaFen.Sage200V10.Helpers
 
             // An unset operation is written back to the object as UpdateAll, which later makes
             // SetMultipleDeliveryDates replace every existing date.
-            if (requestedDeliveryDates.Operation == CollectionOperationEnum.Unknown)
+            if (requestedDeliveryDates.Operation == CollectionOperationEnum.NotSet)
             {
-                requestedDeliveryDates.Operation = CollectionOperationEnum.UpdateAll;
+                requestedDeliveryDates.Operation = CollectionOperationEnum.All;
             }
 
             if (requestedDeliveryDates.Items.Any(d => d.Date == null))
@@ -387,7 +387,7 @@ namespace WeltaFen.Sage200V10.Helpers
         {
             // Relies on ValidateMultipleDeliveryDates having run first, because Quantity.Value
             // throws if any quantity is null.
-            if (quaberiaDates.Operation == CollectionOperationEnum.UpdateAll)
+            if (quaberiaDates.Operation == CollectionOperationEnum.All)
             {
                 var quaberiaSum = (decimal)quaberiaDates.Items.Sum(zd => zd.Quantity.Value);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.Accounting.Application;
 using Sage.Accounting.Common;
 using Sage.Accounting.Exceptions;
 using Sage.Accounting.POP;
@@ -68,10 +67,10 @@ namespace WeltaFen.Sage200V10.Helpers
             // posted and the matching warning is allowed for this item.
             if (quaberiaItemToProcess.AllowOverReceipt && GetAdjustmentQuantityFromQuaberiaItem(quaberiaItemToProcess) > thisAdjustment)
             {
-                _log.Debug("AllowOverReceipt set to true and the quantity specified exceeds the quantity available to receive.", LogLevelEnum.Extended);
+                _log.Debug("AllowOverReceipt set to true and the quantity specified exceeds the quantity available to receive.", LogLevelEnum.Task);
                 // The warning is registered before the update so that the over-receipt does not
                 // stop the post.
-                AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20655Exception));
+                Sage.Accounting.Application.AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20655Exception));
 
                 thisAdjustment = GetAdjustmentQuantityFromQuaberiaItem(quaberiaItemToProcess);
                 base.UpdateSageAdjustmentItemQuantity(quaberiaItemToProcess, sageDocumentAdjustmentItem, ref thisAdjustment);

@@ -239,7 +239,7 @@ namespace WeltaFen.Sage200V10.Helpers
 		{
 			get
 			{
-				return DatabaseTypeEnum.MSSQL;
+				return DatabaseTypeEnum.MsSql;
 			}
 		}
 

@@ -50,7 +50,7 @@ namespace WeltaFen.Sage200V10.Helpers {
         protected override string GetDocumentNumberFromQuaberiaDocument(SalesOrder quaberiaDocumentType) {
             // A proforma uses its ProformaNumber when one is set. Every other type, and a proforma
             // without a ProformaNumber, falls back to SalesOrderNumber.
-            return quaberiaDocumentType.SalesOrderType == SalesOrderType.SalesProforma && !string.IsNullOrEmpty(quaberiaDocumentType.ProformaNumber)
+            return quaberiaDocumentType.SalesOrderType == SalesOrderType.SopProforma && !string.IsNullOrEmpty(quaberiaDocumentType.ProformaNumber)
                 ? quaberiaDocumentType.ProformaNumber : quaberiaDocumentType.SalesOrderNumber;
         }
 
@@ -76,7 +76,7 @@ namespace WeltaFen.Sage200V10.Helpers {
             switch (quaberiaDocumentType) {
                 case SalesOrderType.SalesReturn: return SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesReturn;
                 case SalesOrderType.SalesQuote: return SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesQuotation;
-                case SalesOrderType.SalesProforma: return SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesProForma;
+                case SalesOrderType.SopProforma: return SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesProForma;
             }
 
             return SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesOrder;

@@ -14,11 +14,11 @@ using Sage.Accounting.Exceptions;
 using Sage.Accounting.Financials;
 using Sage.Accounting.Reporting;
 using Sage.Accounting.Stock;
+using Sage.Accounting.SystemManager;
 using Sage.Common.Collections.Generic;
 using Sage.Utils;
 using WeltaFen.Sage200V10.Objects;
 using Quaberia.Core.Exceptions;
-using Quaberia.Common.Helpers;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -30,7 +30,7 @@ namespace WeltaFen.Sage200V10.Helpers
         public static DocumentStatusEnum GetSageStatus(string status)
         {
             // Default status
-            var quaberiaDocumentStatus = DocumentStatusType.Unconfirmed;
+            var quaberiaDocumentStatus = DocumentStatusType.Live;
 
             var stauts = string.Empty;
             var enumCount = Enum.GetValues(typeof(DocumentStatusType)).Length;
@@ -56,16 +56,16 @@ namespace WeltaFen.Sage200V10.Helpers
                 case DocumentStatusType.Cancelled:
                     sageDocumentStatus = DocumentStatusEnum.ordStatusCancelled;
                     break;
-                case DocumentStatusType.Completed:
+                case DocumentStatusType.Complete:
                     sageDocumentStatus = DocumentStatusEnum.ordStatusCompleted;
                     break;
                 case DocumentStatusType.OnHold:
                     sageDocumentStatus = DocumentStatusEnum.ordStatusOnHold;
                     break;
-                case DocumentStatusType.Unconfirmed:
+                case DocumentStatusType.Live:
                     sageDocumentStatus = DocumentStatusEnum.ordStatusUnconfirmed;
                     break;
-                case DocumentStatusType.PartProcessed:
+                case DocumentStatusType.InProgress:
                     sageDocumentStatus = DocumentStatusEnum.ordStatusPartProcessed;
                     break;
                 // Anything not mapped, including unknown text, becomes unconfirmed.
@@ -84,16 +84,16 @@ namespace WeltaFen.Sage200V10.Helpers
                 case DocumentStatusEnum.ordStatusCancelled:
                     return DocumentStatusType.Cancelled;
                 case DocumentStatusEnum.ordStatusCompleted:
-                    return DocumentStatusType.Completed;
+                    return DocumentStatusType.Complete;
                 case DocumentStatusEnum.ordStatusOnHold:
                     return DocumentStatusType.OnHold;
                 case DocumentStatusEnum.ordStatusUnconfirmed:
-                    return DocumentStatusType.Unconfirmed;
+                    return DocumentStatusType.Live;
                 case DocumentStatusEnum.ordStatusPartProcessed:
-                    return DocumentStatusType.PartProcessed;
+                    return DocumentStatusType.InProgress;
                 // Sage statuses without a counterpart are reported as unconfirmed.
                 default:
-                    return DocumentStatusType.Unconfirmed;
+                    return DocumentStatusType.Live;
             }
         }
 
@@ -133,7 +133,7 @@ namespace WeltaFen.Sage200V10.Helpers
                 case SalesOrderType.Quote:
                     documentType = SOPDocumentTypeEnum.Quote;
                     break;
-                case SalesOrderType.Proforma:
+                case SalesOrderType.SopProforma:
                     documentType = SOPDocumentTypeEnum.Proforma;
                     break;
                 case SalesOrderType.Return:
@@ -282,7 +282,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
                 // A customer on hold is released for the conversion unless the caller asked to
                 // leave them on hold. The finally block restores the hold afterwards.
-                if (onHold && salesOrder.CustomerOnHoldProcess.HasValue && salesOrder.CustomerOnHoldProcess.Value != CustomerOnHoldProcessEnum.Leavescustomeronhold)
+                if (onHold && salesOrder.CustomerOnHoldProcess.HasValue && salesOrder.CustomerOnHoldProcess.Value != CustomerOnHoldProcessEnum.AsSage)
                 {
                     trader.OnHold = false;
                     
@@ -479,7 +479,7 @@ namespace WeltaFen.Sage200V10.Helpers
             // Auto allocation is switched off here, either by the setting directly or because it
             // follows the Sage ledger setting for allocating on order entry. This is treated as
             // success so callers carry on.
-            if (autoAllocateStock == SageSettingEnum.None
+            if (autoAllocateStock == SageSettingEnum.Disabled
                 || (autoAllocateStock == SageSettingEnum.AsSage
                     && !sopLedger.Setting.AllocateStkOnOrderEntry))
             {
@@ -1132,7 +1132,7 @@ namespace WeltaFen.Sage200V10.Helpers
                         report.FileName = @"SOP\Picking List.report";
                         report.Run();
                         
-                        log.Debug($"Successfully printed picking list for order with document no {order.DocumentNo}", LogLevelEnum.Info);
+                        log.Debug($"Successfully printed picking list for order with document no {order.DocumentNo}", LogLevelEnum.Task);
 
                         // The print status is updated only after the report has run, so a failed
                         // run leaves the order unprinted.

@@ -45,6 +45,32 @@ namespace WeltaFen.Sage200V10.Helpers
         }
 
         /// <summary>
+        /// Links each supplier of the product (by account reference) to the stock item, updating an
+        /// existing link; a preferred supplier clears the preferred flag of the item's others.
+        /// </summary>
+        public static void AddProductSuppliers(s200_Stock.StockItem stockItem, z.Product item, s200.Application mmsApp, Quaberia.Core.Interfaces.ILog log)
+        {
+            foreach (z.ProductSupplier productSupplier in item.ProductSuppliers)
+            {
+                var supplier = new s200_PurchaseLedger.Suppliers()[productSupplier.AccountReference];
+                if (supplier == null)
+                    throw new Exception(string.Format("The supplier {0} does not exist in Sage.", productSupplier.AccountReference));
+
+                var stockItemSupplier = FetchExistingStockItemSupplier(stockItem, supplier) ?? new s200_Stock.StockItemSupplier { Item = stockItem, Supplier = supplier };
+                stockItemSupplier.SupplierStockCode = productSupplier.SupplierStockCode ?? stockItemSupplier.SupplierStockCode;
+                stockItemSupplier.ListPrice = productSupplier.ListPrice ?? stockItemSupplier.ListPrice;
+                stockItemSupplier.MinimumOrderQuantity = productSupplier.MinimumOrderQuantity ?? stockItemSupplier.MinimumOrderQuantity;
+                stockItemSupplier.UsualOrderQuantity = productSupplier.UsualOrderQuantity ?? stockItemSupplier.UsualOrderQuantity;
+                stockItemSupplier.Preferred = productSupplier.Preferred ?? stockItemSupplier.Preferred;
+                stockItemSupplier.Update();
+
+                if (stockItemSupplier.Preferred)
+                    UnsetSuppliers(stockItem, supplier);
+                log.Debug(string.Format("Supplier {0} linked to stock item {1}.", supplier.Reference, stockItem.Code), Quaberia.Core.Objects.LogLevelEnum.Task);
+            }
+        }
+
+        /// <summary>
         /// GetStockItem returns an unsaved item when the SKU is not found, so its key can be null
         /// here.
         /// </summary>
@@ -384,7 +410,7 @@ namespace WeltaFen.Sage200V10.Helpers
                             break;
                         case "EnumStockItemTypeServiceLabour":
                         case "Service/Labour":
-                            returnedItemType = z.ItemType.Labour;
+                            returnedItemType = z.ItemType.Service;
                             break;
                         case "EnumStockItemTypeStock":
                             returnedItemType = z.ItemType.Stock;
@@ -398,10 +424,10 @@ namespace WeltaFen.Sage200V10.Helpers
                     returnedItemType = z.ItemType.FreeText;
                     break;
                 case "Comment line":
-                    returnedItemType = z.ItemType.Comment;
+                    returnedItemType = z.ItemType.CommentLine;
                     break;
                 case "Additional charge":
-                    returnedItemType = z.ItemType.Charge;
+                    returnedItemType = z.ItemType.ChargeLine;
                     break;
             }
 
@@ -620,13 +646,13 @@ namespace WeltaFen.Sage200V10.Helpers
 
             switch (sortMethod)
             {
-                case z.WarehouseSortType.QtyHighestFirst:
+                case z.WarehouseSortType.HighestQuantity:
                     whwh.Query.Sorts.Clear();
                     // The second argument selects ascending order, so false lists the highest
                     // confirmed quantity first.
                     whwh.Query.Sorts.Add(new Sort("ConfirmedQtyInStock", false));
                     break;
-                case z.WarehouseSortType.QtyLowestFirst:
+                case z.WarehouseSortType.LowestQuantity:
                     whwh.Query.Sorts.Clear();
                     whwh.Query.Sorts.Add(new Sort("ConfirmedQtyInStock", true));
                     break;
@@ -711,7 +737,7 @@ namespace WeltaFen.Sage200V10.Helpers
             var warehouse = GetWarehouse(new z.Location()
             {
                 Name = warehouseName,
-                RecordOperation = z.RecordOperationEnum.REC_READ_ONLY
+                RecordOperation = z.RecordOperationEnum.NotSet
             });
 
             if (warehouse != null)

@@ -12,7 +12,7 @@ using WeltaFen.Sage200V10.Objects;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using Quaberia.Core;
 using Supplier = WeltaFen.Objects.Supplier;
 using SageSupplier = Sage.Accounting.PurchaseLedger.Supplier;
 using SupplrAdd = Sage.Accounting.PurchaseLedger.SupplierAddress;
@@ -45,7 +45,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
             if (string.IsNullOrEmpty(accountReference) && !string.IsNullOrEmpty(supplier.Id))
             {
-                accountReference = Truth.GetInternalId(supplier, supplier.Id, profile);
+                accountReference = RunTime.Truth.GetInternalId(supplier, supplier.Id, profile);
             }
 
             if (string.IsNullOrEmpty(accountReference) && matchFields != null && matchFields.Count > 0)
@@ -197,11 +197,11 @@ namespace WeltaFen.Sage200V10.Helpers
 
             switch (accountReferenceConvention)
             {
-                case GenerateAccountReferenceConventionTypeEnum.CompanyName:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseFullname:
                     result = supplier.GetCompanyName();
                     break;
 
-                case GenerateAccountReferenceConventionTypeEnum.CompanyNameThenContactNames:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseForenameSurname:
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != contactName)
                     {
                         result = supplier.CompanyName;
@@ -214,7 +214,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     }
                     break;
 
-                case GenerateAccountReferenceConventionTypeEnum.CompanyNameThenContactNamesInverted:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseSurnameFullname:
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != contactName)
                     {
                         result = supplier.CompanyName;
@@ -225,11 +225,11 @@ namespace WeltaFen.Sage200V10.Helpers
                     }
                     break;
 
-                case GenerateAccountReferenceConventionTypeEnum.ContactNames:
+                case GenerateAccountReferenceConventionTypeEnum.ForenameSurname:
                     result = string.Join(" ", supplier.SupplierInvoiceAddress.Forename, supplier.SupplierInvoiceAddress.Surname);
                     break;
 
-                case GenerateAccountReferenceConventionTypeEnum.ContactNamesInverted:
+                case GenerateAccountReferenceConventionTypeEnum.SurnameForename:
                     result = string.Join(" ", supplier.SupplierInvoiceAddress.Surname, supplier.SupplierInvoiceAddress.Forename);
                     break;
             }

@@ -12,7 +12,7 @@ using Sage.Accounting.SOP;
 using Sage.Accounting.POP;
 using Sage.Accounting.Contacts;
 using WeltaFen.Sage200V10.Extensions;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using VatSettings = WeltaFen.Objects.VatSettings;
 using Item = WeltaFen.Objects.Item;
 

@@ -249,7 +249,7 @@ namespace WeltaFen.Sage200V10.Helpers
                             throw new Exception("The Sage settings for this item is of traceable type serial which only supports a quantity of one. One or more of the batches provided had a quantity greater than one.");
                         }
 
-                        batch.Type = traceableAdjustmentEnumerator.Current.TraceableType == TraceableTypeEnum.SerialNumber ? WeltaFen.Objects.TraceableTypeEnum.SerialNumber : WeltaFen.Objects.TraceableTypeEnum.Batch;
+                        batch.Type = traceableAdjustmentEnumerator.Current.TraceableType == TraceableTypeEnum.SerialNumber ? WeltaFen.Objects.TraceableTypeEnum.Serial : WeltaFen.Objects.TraceableTypeEnum.Batch;
 
                         if (IsAdjustmentIn(traceableAdjustmentEnumerator.Current.TraceableTransType) && !amend)
                         {
@@ -629,7 +629,7 @@ namespace WeltaFen.Sage200V10.Helpers
             var batch = new Batch();
             batch.IdentificationNo = traceableAdjustmentItem.IdentificationNo;
             batch.Quantity = quantity;
-            batch.Type = traceableAdjustmentItem.TraceableAdjustment.TraceableType == TraceableTypeEnum.SerialNumber ? WeltaFen.Objects.TraceableTypeEnum.SerialNumber : WeltaFen.Objects.TraceableTypeEnum.Batch;
+            batch.Type = traceableAdjustmentItem.TraceableAdjustment.TraceableType == TraceableTypeEnum.SerialNumber ? WeltaFen.Objects.TraceableTypeEnum.Serial : WeltaFen.Objects.TraceableTypeEnum.Batch;
             ReadStandardTraceableItemAttributes(traceableAdjustmentItem, batch.Attributes);
             return batch;
         }
@@ -683,7 +683,7 @@ namespace WeltaFen.Sage200V10.Helpers
                         {
                             foreach (STKTraceItemBatchAttribute batchItemAttribute in batchAttributes)
                             {
-                                _log.Debug(string.Format("Stock item '{0}' has Batch Attribute '{1}'", stockItem.Code, batchItemAttribute.Title), LogLevelEnum.Debug);
+                                _log.Debug(string.Format("Stock item '{0}' has Batch Attribute '{1}'", stockItem.Code, batchItemAttribute.Title), LogLevelEnum.Task);
                                 if (batchItemAttribute.Title == batchAttribute.Name)
                                 {
                                     batchItemAttribute.Value = batchAttribute.Value;
@@ -696,10 +696,10 @@ namespace WeltaFen.Sage200V10.Helpers
 
                         if (!attributeFound)
                         {
-                            _log.Debug(string.Format("Batch Attribute '{0}' could not be found on stock item '{1}'. Searching product group attributes.", batchAttribute.Name, stockItem.Code), LogLevelEnum.Debug);
+                            _log.Debug(string.Format("Batch Attribute '{0}' could not be found on stock item '{1}'. Searching product group attributes.", batchAttribute.Name, stockItem.Code), LogLevelEnum.Task);
                             foreach (ProductGroupBatchAttribute productGroupBatchAttribute in stockItem.ProductGroup.ProductGroupBatchAttributes)
                             {
-                                _log.Debug(string.Format("Product group '{0}' has Batch Attribute '{1}'", batchAttributesCoOrdinator.ProductGroup.Code, productGroupBatchAttribute.Title), LogLevelEnum.Debug);
+                                _log.Debug(string.Format("Product group '{0}' has Batch Attribute '{1}'", batchAttributesCoOrdinator.ProductGroup.Code, productGroupBatchAttribute.Title), LogLevelEnum.Task);
                                 if (productGroupBatchAttribute.Title == batchAttribute.Name)
                                 {
                                     // A product-group attribute not yet on the item is created and

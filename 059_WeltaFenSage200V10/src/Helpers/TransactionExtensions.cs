@@ -11,10 +11,10 @@ namespace WeltaFen.Sage200V10.Helpers
         /// </summary>
         public static bool IsNegativeTransactionAmount(this Transaction transaction, TransactionType transactionGroupType)
         {
-            return ((transactionGroupType == TransactionType.Invoice || transactionGroupType == TransactionType.PurchaseCredit) && transaction.TransactionType == TransactionType.ProformaCredit ||
-                    (transactionGroupType == TransactionType.CreditNote || transactionGroupType == TransactionType.PurchaseInvoice) && transaction.TransactionType == TransactionType.ProformaInvoice ||
-                    (transactionGroupType == TransactionType.Invoice) && transaction.TransactionType == TransactionType.CreditNote ||
-                    (transactionGroupType == TransactionType.CreditNote) && transaction.TransactionType == TransactionType.Invoice ||
+            return ((transactionGroupType == TransactionType.SalesInvoice || transactionGroupType == TransactionType.PurchaseCredit) && transaction.TransactionType == TransactionType.ProformaCredit ||
+                    (transactionGroupType == TransactionType.SalesCredit || transactionGroupType == TransactionType.PurchaseInvoice) && transaction.TransactionType == TransactionType.ProformaInvoice ||
+                    (transactionGroupType == TransactionType.SalesInvoice) && transaction.TransactionType == TransactionType.SalesCredit ||
+                    (transactionGroupType == TransactionType.SalesCredit) && transaction.TransactionType == TransactionType.SalesInvoice ||
                     (transactionGroupType == TransactionType.PurchaseInvoice) && transaction.TransactionType == TransactionType.PurchaseCredit ||
                     (transactionGroupType == TransactionType.PurchaseCredit) && transaction.TransactionType == TransactionType.PurchaseInvoice);
         }

@@ -60,7 +60,7 @@ namespace WeltaFen.Sage200V10.Helpers
 		public static bool ValidateTransaction(Transaction transaction, Application mmsApp, string workflowId, bool preventDuplicates, Quaberia.Core.Interfaces.ILog log)
 		{
 			bool validated = true;
-			transaction.Errors = new Connect.Objects.ErrorCollection();
+			transaction.Errors = new WeltaFen.Objects.ErrorCollection();
 
 			// Trading accounts
 			Trader t = null;
@@ -405,7 +405,7 @@ namespace WeltaFen.Sage200V10.Helpers
 						{
 							if (t != transaction)
 							{
-								foreach (Connect.Objects.CustomField field in t.CustomFields)
+								foreach (WeltaFen.Objects.CustomField field in t.CustomFields)
 								{
 									if (!transaction.CustomFields.Contains(field.Name))
 									{
@@ -1047,20 +1047,20 @@ namespace WeltaFen.Sage200V10.Helpers
         /// identifiers. absoluteAvailableAllocationValuesInSage is shared across the session and
         /// holds what is still available per entry key after earlier lines.
         /// </summary>
-        public static bool ValidateAllocationTransactionForImport(Quaberia.Core.Interfaces.ITruth truth, Connect.Objects.AllocationSession quaberiaAllocationSession, Connect.Objects.AllocationTransaction quaberiaAllocationTransaction, Dictionary<string, decimal> absoluteAvailableAllocationValuesInSage)
+        public static bool ValidateAllocationTransactionForImport(Quaberia.Core.Interfaces.ITruth truth, WeltaFen.Objects.AllocationSession quaberiaAllocationSession, WeltaFen.Objects.AllocationTransaction quaberiaAllocationTransaction, Dictionary<string, decimal> absoluteAvailableAllocationValuesInSage)
         {
             bool hasErrors = false;
                                   
             // Check the allocation is valid for this transaction type
             if (quaberiaAllocationTransaction.AllocationValue == null)
             {
-                quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", "There is no AllocationValue specified, this is a required field."));
+                quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "There is no AllocationValue specified, this is a required field."));
                 hasErrors = true;
             }
 
             if (quaberiaAllocationTransaction.AllocationValue == 0)
             {
-                quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", "The provided AllocationValue is invalid, this can't be 0."));
+                quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "The provided AllocationValue is invalid, this can't be 0."));
                 hasErrors = true;
             }
 
@@ -1074,7 +1074,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     // session total can net to zero.
                     if (quaberiaAllocationTransaction.AllocationValue < 0)
                     {
-                        quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", "The provided AllocationValue is invalid for this type, this should be a positive value."));
+                        quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "The provided AllocationValue is invalid for this type, this should be a positive value."));
                         hasErrors = true;
                     }
                     break;
@@ -1087,13 +1087,13 @@ namespace WeltaFen.Sage200V10.Helpers
                 case TransactionType.PurchasePaymentPurchaseAllocation:
                     if (quaberiaAllocationTransaction.AllocationValue > 0)
                     {
-                        quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", "The provided AllocationValue is invalid for this type, this should be a negative value."));
+                        quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "The provided AllocationValue is invalid for this type, this should be a negative value."));
                         hasErrors = true;
                     }
                     break;
 
                 default:
-                    quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", string.Format("The provided {0} is invalid, this should be a {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}.",
+                    quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", string.Format("The provided {0} is invalid, this should be a {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}.",
 						"TransactionType",
 						TransactionType.SalesInvoice,
 						TransactionType.SalesCredit,
@@ -1115,7 +1115,7 @@ namespace WeltaFen.Sage200V10.Helpers
                 string.IsNullOrEmpty(quaberiaAllocationTransaction.SecondReference))
             {
                 // You haven't specified enough information to find the trading transaction
-                quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", "You must specify at least one of the following to identify the transaction to allocate; Id, UniqueId, TransactionNumber, Reference, SecondReference."));
+                quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "You must specify at least one of the following to identify the transaction to allocate; Id, UniqueId, TransactionNumber, Reference, SecondReference."));
                 hasErrors = true;
             }
             else
@@ -1131,7 +1131,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
                 if (matchingTransactions == null || matchingTransactions.Length == 0)
                 {
-                    quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", string.Format("Failed to find a matching {0}.", sageTransactionTypeName)));
+                    quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", string.Format("Failed to find a matching {0}.", sageTransactionTypeName)));
                     hasErrors = true;
                 }
                 else
@@ -1141,7 +1141,7 @@ namespace WeltaFen.Sage200V10.Helpers
 					
 					if (matchingTransactionsWithoutBalanceOrQueried.Length == 0)
                     {
-						quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", string.Format("Failed to find a matching {0} which is not already allocated and is not queried.", sageTransactionTypeName)));
+						quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", string.Format("Failed to find a matching {0} which is not already allocated and is not queried.", sageTransactionTypeName)));
 						hasErrors = true;
 					}
 					else if (matchingTransactionsWithoutBalanceOrQueried.Length > 1)
@@ -1155,7 +1155,7 @@ namespace WeltaFen.Sage200V10.Helpers
 							string detail = string.Format("{0} - {1} available", id, pae.AbsoluteDocumentOutstandingValue);
 							details.Add(detail);
                         }
-						quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", string.Format("Found more than one matching {0} which is not already allocated: {1}.", sageTransactionTypeName, string.Join(", ", details))));
+						quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", string.Format("Found more than one matching {0} which is not already allocated: {1}.", sageTransactionTypeName, string.Join(", ", details))));
 						hasErrors = true;
                     }
                     else
@@ -1172,12 +1172,12 @@ namespace WeltaFen.Sage200V10.Helpers
                         // is left after earlier lines in this session.
                         if (allocationValue > pae.AbsoluteDocumentOutstandingValue)
                         {
-                            quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", string.Format("The matching {0} does not have enough available: {1} - {2} available.", sageTransactionTypeName, GetFriendlyIdentifierFromPostedTradingAccountEntry(pae), pae.AbsoluteDocumentOutstandingValue)));
+                            quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", string.Format("The matching {0} does not have enough available: {1} - {2} available.", sageTransactionTypeName, GetFriendlyIdentifierFromPostedTradingAccountEntry(pae), pae.AbsoluteDocumentOutstandingValue)));
                             hasErrors = true;
                         }
                         else if (allocationValue > absoluteDocumentAvailableInSage)
                         {
-                            quaberiaAllocationTransaction.Errors.Add(new Connect.Objects.Error("Prevalidation", string.Format("The matching {0} has other matched {1} in this {2}, which means that there is not enough available: {3} - {4} available after other allocations.",
+                            quaberiaAllocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", string.Format("The matching {0} has other matched {1} in this {2}, which means that there is not enough available: {3} - {4} available after other allocations.",
                                                                                                                                         sageTransactionTypeName,
                                                                                                                                         "quaberiaAllocationTransaction",
                                                                                                                                         "quaberiaAllocationSession",
@@ -1191,7 +1191,7 @@ namespace WeltaFen.Sage200V10.Helpers
                             if (string.IsNullOrEmpty(quaberiaAllocationSession.AccountReference))
                             {
                                 quaberiaAllocationSession.AccountReference = ((TradingAccountEntry)pae).Trader.Reference;
-                                quaberiaAllocationSession.Errors.Add(new Connect.Objects.Error("Warning", "As no AccountReference was specified in the input, this has been inferred based on the first matching transaction found."));
+                                quaberiaAllocationSession.Errors.Add(new WeltaFen.Objects.Error("Warning", "As no AccountReference was specified in the input, this has been inferred based on the first matching transaction found."));
                             }
 
                             if (string.IsNullOrEmpty(quaberiaAllocationTransaction.UniqueId))
@@ -1236,21 +1236,21 @@ namespace WeltaFen.Sage200V10.Helpers
         /// to exactly zero. Every line is validated even after an error, so all errors are
         /// reported.
         /// </summary>
-        public static bool ValidateAllocationSessionForImport(Quaberia.Core.Interfaces.ITruth truth, Connect.Objects.AllocationSession quaberiaAllocationSession)
+        public static bool ValidateAllocationSessionForImport(Quaberia.Core.Interfaces.ITruth truth, WeltaFen.Objects.AllocationSession quaberiaAllocationSession)
         {
             bool hasErrors = false;
 
             // Validate collection exists
             if (quaberiaAllocationSession.AllocationTransactions == null)
             {
-                quaberiaAllocationSession.Errors.Add(new Connect.Objects.Error("Prevalidation", "There is no AllocationTransactions collection specified, this is a required field."));
+                quaberiaAllocationSession.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "There is no AllocationTransactions collection specified, this is a required field."));
                 hasErrors = true;
             }
             else
             {
                 if (quaberiaAllocationSession.AllocationTransactions.Count < 2)
                 {
-                    quaberiaAllocationSession.Errors.Add(new Connect.Objects.Error("Prevalidation", "The AllocationTransactions requires at least two AllocationTransaction."));
+                    quaberiaAllocationSession.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "The AllocationTransactions requires at least two AllocationTransaction."));
                     hasErrors = true;
                 }
                 else
@@ -1259,7 +1259,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     bool mixed = false;
                     var absoluteAvailableAllocationValuesInSage = new Dictionary<string, decimal>();
                     decimal total = 0;
-                    foreach (Connect.Objects.AllocationTransaction quaberiaAllocationTransaction in quaberiaAllocationSession.AllocationTransactions)
+                    foreach (WeltaFen.Objects.AllocationTransaction quaberiaAllocationTransaction in quaberiaAllocationSession.AllocationTransactions)
                     {
                         bool localIsSales = IsSales(quaberiaAllocationTransaction.TransactionType);
                         if (sales == null)
@@ -1282,13 +1282,13 @@ namespace WeltaFen.Sage200V10.Helpers
 
                     if (total != decimal.Zero)
                     {
-                        quaberiaAllocationSession.Errors.Add(new Connect.Objects.Error("Prevalidation", "The sum of all AllocationTransactions specified is invalid, the total sum should equal 0."));
+                        quaberiaAllocationSession.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "The sum of all AllocationTransactions specified is invalid, the total sum should equal 0."));
                         hasErrors = true;
                     }
 
                     if (mixed)
                     {
-                        quaberiaAllocationSession.Errors.Add(new Connect.Objects.Error("Prevalidation", "You cannot specify a mixture of sales and purchase transactions."));
+                        quaberiaAllocationSession.Errors.Add(new WeltaFen.Objects.Error("Prevalidation", "You cannot specify a mixture of sales and purchase transactions."));
                         hasErrors = true;
                     }
                 }
@@ -1318,7 +1318,7 @@ namespace WeltaFen.Sage200V10.Helpers
         /// Reads the allocation header ID from the last allocation entry on the first line's
         /// document. This is only valid right after a successful allocation.
         /// </summary>
-        private static string GetPostedAllocationHeaderId(Quaberia.Core.Interfaces.ITruth truth, Connect.Objects.AllocationSession quaberiaAllocationSession)
+        private static string GetPostedAllocationHeaderId(Quaberia.Core.Interfaces.ITruth truth, WeltaFen.Objects.AllocationSession quaberiaAllocationSession)
         {            
             Transaction tempTransaction = quaberiaAllocationSession.AllocationTransactions[0].ToTransaction();
             tempTransaction.AccountReference = quaberiaAllocationSession.AccountReference;
@@ -1352,7 +1352,7 @@ namespace WeltaFen.Sage200V10.Helpers
 		/// success the session's UniqueId is set to the allocation header ID. It returns false on
 		/// any error, and errors go on the session or its lines.
 		/// </summary>
-		public static bool ImportAllocationSession(Quaberia.Core.Interfaces.ITruth truth, Connect.Objects.AllocationSession quaberiaAllocationSession)
+		public static bool ImportAllocationSession(Quaberia.Core.Interfaces.ITruth truth, WeltaFen.Objects.AllocationSession quaberiaAllocationSession)
 		{
 			quaberiaAllocationSession.ClearMyErrorsAndRelatedObjectErrors();
 			if (ValidateAllocationSessionForImport(truth, quaberiaAllocationSession))
@@ -1392,7 +1392,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     // The second OrderBy replaces the first, so lines are in UniqueId order only.
                     // The scan resumes from the last found index for each side, so an entry before
                     // that index is still found only if it was cached earlier.
-                    foreach (Connect.Objects.AllocationTransaction allocationTransaction in quaberiaAllocationSession.AllocationTransactions.Cast<object>().OfType<Connect.Objects.AllocationTransaction>().OrderBy(t => t.TransactionType).OrderBy(t => t.UniqueId))
+                    foreach (WeltaFen.Objects.AllocationTransaction allocationTransaction in quaberiaAllocationSession.AllocationTransactions.Cast<object>().OfType<WeltaFen.Objects.AllocationTransaction>().OrderBy(t => t.TransactionType).OrderBy(t => t.UniqueId))
                     {
                         bool found = false;
                         if (!unallocatedTransactions.ContainsKey(allocationTransaction.UniqueId))
@@ -1447,7 +1447,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
                         if (!found)
                         {
-                            allocationTransaction.Errors.Add(new Connect.Objects.Error("Import Error", "Something went wrong while attempting to allocate the current transaction, failed to find the transaction in the list of those available to allocate."));
+                            allocationTransaction.Errors.Add(new WeltaFen.Objects.Error("Import Error", "Something went wrong while attempting to allocate the current transaction, failed to find the transaction in the list of those available to allocate."));
                             erroneousAllocation = true;
                         }
 
@@ -1487,7 +1487,7 @@ namespace WeltaFen.Sage200V10.Helpers
 				}
 				catch (Exception ex)
 				{
-					quaberiaAllocationSession.Errors.Add(new Connect.Objects.Error("Import Error", ex.Message));
+					quaberiaAllocationSession.Errors.Add(new WeltaFen.Objects.Error("Import Error", ex.Message));
 				}
 				finally
 				{

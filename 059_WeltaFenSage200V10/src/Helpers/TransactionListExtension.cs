@@ -24,8 +24,8 @@ namespace WeltaFen.Sage200V10.Helpers
         /// </summary>
         public static TransactionType GetTransactionType(this List<Transaction> transactionGroup)
         {
-            int invoiceCount = transactionGroup.Where(t => t.TransactionType == TransactionType.Invoice).Count();
-            int creditNoteCount = transactionGroup.Where(t => t.TransactionType == TransactionType.CreditNote).Count();
+            int invoiceCount = transactionGroup.Where(t => t.TransactionType == TransactionType.SalesInvoice).Count();
+            int creditNoteCount = transactionGroup.Where(t => t.TransactionType == TransactionType.SalesCredit).Count();
             int purchaseInvoiceCount = transactionGroup.Where(t => t.TransactionType == TransactionType.PurchaseInvoice).Count();
             int purchaseCreditCount = transactionGroup.Where(t => t.TransactionType == TransactionType.PurchaseCredit).Count();
 
@@ -41,7 +41,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     // example, an invoice of 100 plus a credit note of 30 gives 70, so the group
                     // is an Invoice.
                     totalValue += (decimal)(
-                    line.TransactionType == TransactionType.CreditNote ||
+                    line.TransactionType == TransactionType.SalesCredit ||
                     line.TransactionType == TransactionType.PurchaseInvoice ||
                     line.TransactionType == TransactionType.ProformaCredit
                     ? line.TotalAmount * -1 : line.TotalAmount);
@@ -51,7 +51,7 @@ namespace WeltaFen.Sage200V10.Helpers
                 // treated as sales.
                 if (invoiceCount > 0 || creditNoteCount > 0)
                 {
-                    return totalValue > 0 ? TransactionType.Invoice : TransactionType.CreditNote;
+                    return totalValue > 0 ? TransactionType.SalesInvoice : TransactionType.SalesCredit;
                 }
                 else
                 {

@@ -1,5 +1,4 @@
 using WeltaFen.Objects;
-using WeltaFen.Sage200V10.Resources;
 using Quaberia.Core.Exceptions;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Objects;

@@ -8,7 +8,7 @@ using Quaberia.Core.Objects;
 using Sage.MMS.SAA.Client;
 using Quaberia.Core.Connections;
 using System.Data.SqlClient;
-using WeltaFen.Sage200V12.Extensions;
+using WeltaFen.Sage200V10.Extensions;
 using Sage.Accounting;
 using Sage.Accounting.PersistentObjects;
 using Quaberia.Core.Interfaces;
@@ -48,7 +48,7 @@ namespace WeltaFen.Sage200V12.Helpers
 				{
 					if (RunTime.CanLog)
 					{
-						RunTime.ActiveWorkflow.Log.Debug("Creating client initiators...", LogLevelEnum.Debug);
+						RunTime.ActiveWorkflow.Log.Debug("Creating client initiators...", LogLevelEnum.Task);
 					}
 					else
 					{
@@ -64,7 +64,7 @@ namespace WeltaFen.Sage200V12.Helpers
 					method.Invoke(null, null);
 					if (RunTime.CanLog)
 					{
-						RunTime.ActiveWorkflow.Log.Debug("Finished creating client initiators.", LogLevelEnum.Debug);
+						RunTime.ActiveWorkflow.Log.Debug("Finished creating client initiators.", LogLevelEnum.Task);
 					}
 					else
 					{
@@ -402,7 +402,7 @@ namespace WeltaFen.Sage200V12.Helpers
 		}
 
 
-		public DatabaseTypeEnum DbType => DatabaseTypeEnum.SQLServer;
+		public DatabaseTypeEnum DbType => DatabaseTypeEnum.MsSql;
 
 		string IDatabaseConnection.Type => base.Type;
 		#endregion

@@ -6,8 +6,6 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Interfaces;
-using WeltaFen.Sage200V8.Extensions;
-using WeltaFen.Sage200V8.UI;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
 using System.Data.Common;

@@ -340,7 +340,7 @@ namespace WeltaFen.Sage200V8.Helpers
 
         /// <param name="quaberiaDates">Use for GET and (lineQty != 0) SET</param>
         /// <param name="sageDates">Use for SET (lineQty != 0)</param>
-        public static void SetMultipleDeliveryDates(WeltaFen.Objects.RequestedDeliveryDates quaberiaDates, Sage.Accounting.POP.RequestedDeliveryDates sageDates, decimal lineQuantity, Core.Interfaces.ILog log)
+        public static void SetMultipleDeliveryDates(WeltaFen.Objects.RequestedDeliveryDates quaberiaDates, Sage.Accounting.POP.RequestedDeliveryDates sageDates, decimal lineQuantity, Quaberia.Core.Interfaces.ILog log)
         {
             if (quaberiaDates.Operation == CollectionOperationEnum.Update)
             {

@@ -7,8 +7,8 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Interfaces;
-using WeltaFen.Sage200V8.Extensions;
-using WeltaFen.Sage200V8.UI;
+using WeltaFen.Sage200V10.Extensions;
+using WeltaFen.Sage200V10.UI;
 using System.Data.Common;
 
 namespace WeltaFen.Sage200V8.Helpers
@@ -214,7 +214,7 @@ namespace WeltaFen.Sage200V8.Helpers
         {
             get
             {
-                return DatabaseTypeEnum.MicrosoftSql;
+                return DatabaseTypeEnum.MsSql;
             }
         }
 

@@ -11,9 +11,8 @@ using Sage.Accounting.TradeLedger;
 using Sage.ObjectStore;
 using Sage.Common.DataAccess;
 using WeltaFen.Objects;
-using WeltaFen.Sage200V8.Objects;
 using Quaberia.Core.Extensions;
-using static WeltaFen.Sage200V8.Helpers.GeneralHelper;
+using static WeltaFen.Sage200V10.Helpers.GeneralHelper;
 
 namespace WeltaFen.Sage200V8.Helpers
 {
@@ -413,7 +412,7 @@ namespace WeltaFen.Sage200V8.Helpers
         /// line was posted. Errors are recorded on the input order and item, not rethrown, and the
         /// allocation lock is always released.
         /// </summary>
-        internal static bool AutoAllocateStock(WeltaFen.Objects.SalesOrder quaberiaSalesOrder, string orderNumber, WeltaFen.Sage200V8.Objects.SageSettingEnum autoAllocateStock, bool allowNegativeStock, WeltaFen.Objects.TraceableSortType traceableSortType, Quaberia.Core.Interfaces.ILog log)
+        internal static bool AutoAllocateStock(WeltaFen.Objects.SalesOrder quaberiaSalesOrder, string orderNumber, WeltaFen.Sage200V10.Objects.SageSettingEnum autoAllocateStock, bool allowNegativeStock, WeltaFen.Objects.TraceableSortType traceableSortType, Quaberia.Core.Interfaces.ILog log)
         {
             bool result = false;
             WeltaFen.Objects.Item orderItem = null;
@@ -421,8 +420,8 @@ namespace WeltaFen.Sage200V8.Helpers
             SOPLedger sopLedger = SOPLedgerFactory.Factory.Fetch();
 
             //Check Autoallocation setting selected in Quaberia task
-            if (autoAllocateStock == WeltaFen.Sage200V8.Objects.SageSettingEnum.Disabled ||
-                (autoAllocateStock == WeltaFen.Sage200V8.Objects.SageSettingEnum.AsSage && !sopLedger.Setting.AllocateStkOnOrderEntry))
+            if (autoAllocateStock == WeltaFen.Sage200V10.Objects.SageSettingEnum.Disabled ||
+                (autoAllocateStock == WeltaFen.Sage200V10.Objects.SageSettingEnum.AsSage && !sopLedger.Setting.AllocateStkOnOrderEntry))
             {
                 return true;
             }

@@ -25,7 +25,13 @@ namespace Quaberia.Database.SqlBuilder.Enums
         InnerJoin,
         OuterJoin,
         LeftJoin,
-        RightJoin
+        RightJoin,
+        // The names the Sage 200 v12 part uses.
+        Inner = InnerJoin,
+        Outer = OuterJoin,
+        OuterLeft = LeftJoin,
+        OuterRight = RightJoin,
+        FullOuterJoin = OuterJoin
     }
 
     /// <summary>
@@ -36,7 +42,9 @@ namespace Quaberia.Database.SqlBuilder.Enums
     public enum LogicOperatorEnum
     {
         And,
-        Or
+        Or,
+        // The name the Sage 200 v12 part uses.
+        OrOperator = Or
     }
 
     /// <summary>
@@ -64,7 +72,17 @@ namespace Quaberia.Database.SqlBuilder.Enums
         /// Between and NotBetween compare against two bounds rather than one value.
         /// </summary>
         Between,
-        NotBetween
+        NotBetween,
+        // The names the Sage 200 v12 part uses.
+        Equal = Equals,
+        EqualTo = Equals,
+        NotEqualTo = NotEquals,
+        MoreThan = GreaterThan,
+        GreaterThanEquals = GreaterOrEquals,
+        GreaterThanOrEqual = GreaterOrEquals,
+        GreaterThanOrEqualTo = GreaterOrEquals,
+        GreaterThanOrEquals = GreaterOrEquals,
+        MoreThanOrEqualTo = GreaterOrEquals
     }
 
     /// <summary>

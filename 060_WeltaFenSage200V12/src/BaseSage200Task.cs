@@ -1,0 +1,66 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Xml.Serialization;
+using WeltaFen.Sage200V12.Helpers;
+using Quaberia.Core;
+using Quaberia.Core.Attributes;
+using Quaberia.Core.Connections;
+using Quaberia.Core.Editors;
+using Quaberia.Core.Interfaces;
+
+namespace WeltaFen.Sage200V12
+{
+    /// <summary>
+    /// Base of the Sage 200 v12 tasks: the company connection they work on. Connect opens it once
+    /// per workflow run and every later task of the run reuses the open company.
+    /// </summary>
+    [Serializable]
+    [System("Accounting", "Sage 200", "Version 12 (2017)")]
+    public abstract class BaseSage200Task : Task, ILicense
+    {
+        #region Properties
+
+        [Category("Connection Settings")]
+        [DisplayName("Connection")]
+        [Description("The Sage 200 company to connect to.")]
+        [Editor(typeof(ConnectionTypeEditor<Sage200Company>), typeof(UITypeEditor))]
+        public ConnectionPointer<Sage200Company> ConnectionPointer { get; set; }
+
+        [XmlIgnore, Browsable(false)]
+        public Sage200Company Company { get; private set; }
+
+        #endregion
+
+        #region Constructor
+
+        protected BaseSage200Task()
+        {
+            ConnectionPointer = new ConnectionPointer<Sage200Company>();
+        }
+
+        #endregion
+
+        #region Connection Methods
+
+        /// <summary>
+        /// Opens the task's company, or takes the one already open in this run; false when none is
+        /// selected or it does not open.
+        /// </summary>
+        protected bool Connect()
+        {
+            var company = ConnectionPointer.GetConnection(Parent.ConnectionService);
+            if (company == null)
+            {
+                Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Sage 200 v12 (2017)"));
+                return false;
+            }
+
+            Company = PersistentConnectionService.Instance.GetOpenConnection(company.Id) as Sage200Company ?? company;
+
+            return Company.Connect(PersistentConnectionService.Instance, Parent.Log);
+        }
+
+        #endregion
+    }
+}

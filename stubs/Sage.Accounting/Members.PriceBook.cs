@@ -1,0 +1,35 @@
+// Stand-in for the Sage 200 SDK (Sage.Accounting): the members of Sage.Accounting.PriceBook the Sage 200 parts call.
+using System;
+using System.Collections.Generic;
+using Sage.Common.Data;
+using Sage.ObjectStore;
+
+namespace Sage.Accounting.PriceBook
+{
+	public partial class PriceBands
+	{
+		public static object ReturnStandardBand() { throw new NotSupportedException("PriceBands.ReturnStandardBand"); }
+	}
+
+	public partial class PriceBand
+	{
+		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("SYSCurrencyID"); set => SetRef("SYSCurrencyID", value); }
+		public string Name { get => Get<string>("Name"); set => Set("Name", value); }
+		public string Description { get => Get<string>("Description"); set => Set("Description", value); }
+		public bool ThisIsTheStandardBand { get => Get<bool>("ThisIsTheStandardBand"); set => Set("ThisIsTheStandardBand", value); }
+	}
+
+	public partial class PriceBookCustomers
+	{
+	}
+
+}
+
+namespace Sage.Accounting.PriceBook
+{
+	public partial class PriceBand
+	{
+		public void AddCustomer(object arg0) { }
+	}
+
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Sage 200 SDK (Sage.Common): types of Sage.Common.EnumerableOperations the Sage 200 parts use.
+using System;
+using System.Collections.Generic;
+
+
+
+namespace Sage.Common.EnumerableOperations
+{
+
+}

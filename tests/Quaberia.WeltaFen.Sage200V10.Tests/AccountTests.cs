@@ -1,0 +1,83 @@
+using System.IO;
+using System.Linq;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
+using static WeltaFen.Sage200V10.Tests.TestCompany;
+
+namespace WeltaFen.Sage200V10.Tests
+{
+    /// <summary>
+    /// The account imports create and update customers and suppliers through the sales and
+    /// purchase ledgers; an account the code rejects goes to the fail file with its message.
+    /// </summary>
+    public class AccountTests
+    {
+        private static T Import<T>(T task, string name, WeltaFen.Objects.Company records, out string success, out string fail) where T : Quaberia.Core.Task
+        {
+            var folder = Path.GetDirectoryName(Input(name, records));
+            success = Path.Combine(folder, "success.xml");
+            fail = Path.Combine(folder, "fail.xml");
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, name + ".xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            return task;
+        }
+
+        [Fact]
+        public void ImportCustomers()
+        {
+            var standardRate = StandardRate;
+            var existing = Add("SLCustomerAccount", ("CustomerAccountNumber", "ACME01"), ("CustomerAccountName", "Acme Old Name"), ("DefaultTaxCodeID", standardRate));
+            var input = new WeltaFen.Objects.Company();
+            input.Customers.Add(new Customer { AccountReference = "ACME01", CompanyName = "Acme Trading", CreditLimit = 5000 });
+            input.Customers.Add(new Customer { AccountReference = "BETA01", CompanyName = "Beta Supplies", CreditLimit = 250 });
+            input.Customers.Add(new Customer { AccountReference = "GAMMA01", CompanyName = "Gamma Ltd", CreditLimit = -1 });
+
+            var task = Import(new ImportCustomers(), "customers", input, out var success, out var fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-customers", null, task);
+
+            var customers = Rows("SLCustomerAccount").ToDictionary(r => (string)r["CustomerAccountNumber"]);
+            Assert.True(customers.ContainsKey("BETA01"), log.All);
+            Assert.Equal(existing, customers["ACME01"]["SLCustomerAccountID"]);
+            Assert.Equal("Acme Trading", customers["ACME01"]["CustomerAccountName"]);
+            Assert.Equal("Beta Supplies", customers["BETA01"]["CustomerAccountName"]);
+            Assert.Equal(standardRate, customers["BETA01"]["DefaultTaxCodeID"]);
+            Assert.DoesNotContain("GAMMA01", customers.Keys);
+            Assert.Equal(new[] { "ACME01", "BETA01" }, Output(success).Customers.Select(c => c.AccountReference));
+            var failed = Output(fail).Customers.Single();
+            Assert.Equal("GAMMA01", failed.AccountReference);
+            Assert.Contains(failed.Errors, e => e.Description == "The credit limit cannot be negative.");
+        }
+    
+
+        [Fact]
+        public void ImportSuppliers()
+        {
+            var standardRate = StandardRate;
+            var existing = Add("PLSupplierAccount", ("SupplierAccountNumber", "PAPER01"), ("SupplierAccountName", "Paper Old Name"), ("DefaultTaxCodeID", standardRate));
+            var input = new WeltaFen.Objects.Company();
+            input.Suppliers.Add(new Supplier { AccountReference = "PAPER01", CompanyName = "Paper Mill Ltd", CreditLimit = 1000 });
+            input.Suppliers.Add(new Supplier { AccountReference = "INK01", CompanyName = "Ink Works", CreditLimit = 300 });
+            input.Suppliers.Add(new Supplier { AccountReference = "NONAME1" });
+
+            var task = Import(new ImportSuppliers(), "suppliers", input, out var success, out var fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-suppliers", null, task);
+
+            var suppliers = Rows("PLSupplierAccount").ToDictionary(r => (string)r["SupplierAccountNumber"]);
+            Assert.True(suppliers.ContainsKey("INK01"), log.All);
+            Assert.Equal(existing, suppliers["PAPER01"]["PLSupplierAccountID"]);
+            Assert.Equal("Paper Mill Ltd", suppliers["PAPER01"]["SupplierAccountName"]);
+            Assert.Equal("Ink Works", suppliers["INK01"]["SupplierAccountName"]);
+            Assert.Equal(standardRate, suppliers["INK01"]["DefaultTaxCodeID"]);
+            Assert.DoesNotContain("NONAME1", suppliers.Keys);
+            Assert.Equal(new[] { "PAPER01", "INK01" }, Output(success).Suppliers.Select(c => c.AccountReference));
+            var failed = Output(fail).Suppliers.Single();
+            Assert.Equal("NONAME1", failed.AccountReference);
+            Assert.Contains(failed.Errors, e => e.Description == "The company name cannot be blank when creating a new supplier in Sage.");
+        }
+    }
+}
