@@ -166,7 +166,7 @@ namespace Quaberia.CRM.MagneticHQ
                 {
                     // A missing or failed connection is Fatal, while a failure during the transfer
                     // itself is only Error.
-                    LastResult = ResultCode.Fatal;
+                    LastResult = ResultCode.Fail;
                     log.Error(err);
                 }
             }
@@ -176,7 +176,7 @@ namespace Quaberia.CRM.MagneticHQ
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             finally
@@ -197,7 +197,7 @@ namespace Quaberia.CRM.MagneticHQ
         {
             // Set before the body is read so the result stays Error even if reading the response
             // stream throws.
-            LastResult = ResultCode.Error;
+            LastResult = ResultCode.Fail;
 
             // A WebException has no Response for failures such as DNS or timeouts, so only the
             // message can be logged then.

@@ -78,7 +78,7 @@ namespace Quaberia.CRM.MagneticHQ
         public MagneticHQBaseExport(string type)
         {
             ExportSettings = new ExportSettings();
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"magnetic_hq_export_{type}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"magnetic_hq_export_{type}.xml");
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Quaberia.CRM.MagneticHQ
                 }
 
                 // The token is masked before logging because it is part of the URL.
-                _log.Debug("GET: " + url.Replace(MagneticHQConnection.APIToken, "********"), LogLevelEnum.Debug);
+                _log.Debug("GET: " + url.Replace(MagneticHQConnection.APIToken, "********"), LogLevelEnum.Task);
 
                 string content = MagneticHQConnection.MagneticHQClient.DownloadString(url);
 
@@ -235,7 +235,7 @@ namespace Quaberia.CRM.MagneticHQ
             }
             catch (XmlException ex)
             {
-                _log.Debug($"'{value}' the invalid XML characters will be removed from this string. {ex.Message}", LogLevelEnum.Debug);
+                _log.Debug($"'{value}' the invalid XML characters will be removed from this string. {ex.Message}", LogLevelEnum.Task);
                 return false;
             }
         }

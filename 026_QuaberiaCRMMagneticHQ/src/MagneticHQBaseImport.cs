@@ -8,7 +8,7 @@ using System.Net;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.CRM.MagneticHQ.Objects;
 using Quaberia.CRM.MagneticHQ.Objects.Helpers;
 
@@ -108,7 +108,7 @@ namespace Quaberia.CRM.MagneticHQ
                     // thrown on and fails only this record.
                     if (wex.Message.Contains("500"))
                     {
-                        _log.Debug($"Could not find a record with the Id you have provided, creating record for: {id.ToString()}", LogLevelEnum.Debug);
+                        _log.Debug($"Could not find a record with the Id you have provided, creating record for: {id.ToString()}", LogLevelEnum.Task);
                         return false;
                     }
                     else
@@ -124,7 +124,7 @@ namespace Quaberia.CRM.MagneticHQ
 
                 if (!string.IsNullOrEmpty(record.ExternalId))
                 {
-                    string truthId = Truth.GetInternalId(record, record.ExternalId, ActiveWorkflow.Id);
+                    string truthId = Core.RunTime.Truth.GetInternalId(record, record.ExternalId, ActiveWorkflow.Id);
 
                     if (!string.IsNullOrEmpty(truthId))
                     {
@@ -178,9 +178,9 @@ namespace Quaberia.CRM.MagneticHQ
         {
             // The default file names share the type, so two tasks of the same type write to the
             // same files unless these are changed.
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"magnetic_hq_import_{type}_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"magnetic_hq_import_{type}.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"magnetic_hq_import_{type}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"magnetic_hq_import_{type}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"magnetic_hq_import_{type}.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"magnetic_hq_import_{type}_success.xml");
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace Quaberia.CRM.MagneticHQ
                 foreach (T record in records)
                 {
                     // Logged once for each record, with the token masked.
-                    _log.Debug(url.Replace(MagneticHQConnection.APIToken, "********"), LogLevelEnum.Debug);
+                    _log.Debug(url.Replace(MagneticHQConnection.APIToken, "********"), LogLevelEnum.Task);
 
                     try
                     {
@@ -248,7 +248,7 @@ namespace Quaberia.CRM.MagneticHQ
 
                         // Lodge in the Truth Service if possible.
 
-                        Truth.UpsertWithInternalId($"Quaberia.CRM.MagneticHQ.Objects.{TruthType()}", GetId(returnedObject).ToString(),
+                        Core.RunTime.Truth.UpsertWithInternalId($"Quaberia.CRM.MagneticHQ.Objects.{TruthType()}", GetId(returnedObject).ToString(),
                             full.ExternalId, ActiveWorkflow.Id);
 
                         createdRecords.Add(returnedObject);

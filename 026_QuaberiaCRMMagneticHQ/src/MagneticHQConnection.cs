@@ -53,7 +53,7 @@ namespace Quaberia.CRM.MagneticHQ
 
                 // The client is rebuilt on every test, so each run gets a fresh client with fresh
                 // headers.
-                MagneticHQClient = new QuaberiaWebClient(restUrl);
+                MagneticHQClient = new QuaberiaWebClient(restUrl, 100000);
 
                 User response = JsonConvert.DeserializeObject<User>(MagneticHQClient.DownloadString(restUrl));
 

@@ -4,7 +4,6 @@ using System;
 using System.ComponentModel;
 
 using Quaberia.CRM.MagneticHQ.Enums;
-using Quaberia.CRM.MagneticHQ.Models;
 using Quaberia.Core.Objects;
 
 #endregion

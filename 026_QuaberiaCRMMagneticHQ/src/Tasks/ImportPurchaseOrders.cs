@@ -27,7 +27,7 @@ namespace Quaberia.CRM.MagneticHQ.Tasks {
         /// Appends rather than assigns, so outcomes from several batches build up in the lists.
         /// </summary>
         protected override void AssignData(List<Order> records, bool success) {
-            if (base.Success) {
+            if (success) {
                 this.Successful.PurchaseOrders.AddRange(records);
             } else {
                 this.Failed.PurchaseOrders.AddRange(records);
