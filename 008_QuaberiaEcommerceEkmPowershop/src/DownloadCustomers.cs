@@ -1,4 +1,5 @@
 using Quaberia.Core.Attributes;
+using Categories = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -36,7 +37,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
         public DownloadCustomers()
         {
             this.Name = Consts.Task.ExportCustomers;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileExport, "ekm_export_customers.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "ekm_export_customers.xml");
             // Details are on by default, so a new task makes one extra request per customer.
             Details = true;
         }
@@ -63,6 +64,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                     // The whole customer list is read into memory because it is parsed more than
                     // once afterwards.
                     string rawResponse = reader.ReadToEnd();
+                    resp.Close();
 
                     //If Details is true, request details for each customer
                     if (this.Details)
@@ -92,7 +94,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                         else
                         {
                             log.Error(message);
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                             return new QuaberiaObject();
                         }
                     }  
@@ -105,7 +107,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 }
                 else
                 {
-                    LastResult = ResultCode.TaskCancelled;
+                    LastResult = ResultCode.Cancelled;
                     return new QuaberiaObject();
                 }
             }
@@ -114,7 +116,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 Console.WriteLine(e.StackTrace);
                 log.Error(e);
                 progress.Complete();
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return new QuaberiaObject();
             }
         }

@@ -1,4 +1,5 @@
 using Quaberia.Core.Attributes;
+using Categories = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -51,13 +52,13 @@ namespace Quaberia.Ecommerce.EkmPowershop
         public DownloadOrders()
         {
             this.Name = Consts.Task.ExportOrders;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileExport, "ekm_export_orders.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "ekm_export_orders.xml");
             Details = true;
             DownloadAll = false;
             // A new task starts at the current time, so its first run exports nothing older than
             // when it was created unless Export All is set.
             DownloadFrom = DateTime.Now;
-            OrderStatus = new QuaberiaObject(QuaberiaObjectType.Text);
+            OrderStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -97,6 +98,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                     //Check response is valid and write to the output
                     StreamReader reader = new StreamReader(resp.GetResponseStream());
                     string rawResponse = reader.ReadToEnd();
+                    resp.Close();
                     // The date is read before any details are fetched, so the next starting point
                     // is the server's time for this listing rather than the time the run finished.
                     DateTime? newDownloadFrom = ReadDateFromRawResponse(rawResponse, EntityType.Orders);
@@ -125,7 +127,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                         else
                         {
                             log.Error(message);
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                             return new QuaberiaObject();
                         }
                     }
@@ -133,7 +135,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                     progress.Complete();
 
                     //If request and download both successful, save the date returned by EKM as the next export date.
-                    if ((LastResult.Success()) && (LastResult != ResultCode.NoRecordsFound) && newDownloadFrom != null)
+                    if ((LastResult.Success()) && (LastResult != ResultCode.SuccessNoData) && newDownloadFrom != null)
                     {
                         // ReadDateFromRawResponse marks an unzoned date as Local, so only a UTC
                         // date needs converting back to local time before it is stored.
@@ -151,7 +153,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 }
                 else
                 {
-                    LastResult = ResultCode.TaskCancelled;
+                    LastResult = ResultCode.Cancelled;
                     return new QuaberiaObject();
                 }
             }
@@ -160,7 +162,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 Console.WriteLine(e.StackTrace);
                 log.Error(e);
                 progress.Complete();
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return new QuaberiaObject();
             }
         }

@@ -1,4 +1,5 @@
 using Quaberia.Core.Attributes;
+using Categories = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -33,7 +34,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
             this.Name = Consts.Task.ExportStockLevels;
             // The default code is the value 0 rather than an empty value.
             ProductCode = (QuaberiaObject)0;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileExport, "ekm_export_stock_level.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "ekm_export_stock_level.xml");
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -48,7 +49,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 if (String.IsNullOrEmpty((string)ProductCode))
                 {
                     log.Error("No product code was specified");
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                     return new QuaberiaObject();
                 }
                 if (this.GetCredentials() == true)
@@ -63,6 +64,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                     //Check response is valid and write to the output
                     StreamReader reader = new StreamReader(resp.GetResponseStream());
                     string rawResponse = reader.ReadToEnd();
+                    resp.Close();
                     string message;
                     // A "Product Not Found" reply counts as success here: a warning is logged and
                     // the raw response is still written to the file.
@@ -80,13 +82,13 @@ namespace Quaberia.Ecommerce.EkmPowershop
                     else
                     {
                         log.Error(message);
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                         return new QuaberiaObject();
                     }
                 }
                 else
                 {
-                    LastResult = ResultCode.TaskCancelled;
+                    LastResult = ResultCode.Cancelled;
                     return new QuaberiaObject();
                 }
             }
@@ -94,7 +96,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
             {
                 Console.WriteLine(e.StackTrace);
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
                 return new QuaberiaObject();
             }
         }

@@ -170,13 +170,13 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 {
                     //Not necessarily an error.
                     message = "";
-                    this.LastResult = ResultCode.NoRecordsFound;
+                    this.LastResult = ResultCode.SuccessNoData;
                     return true;
                 }
                 else if (nError.Value == "Product Not Found")
                 {
                     message = "";
-                    this.LastResult = ResultCode.NoRecordsFound;
+                    this.LastResult = ResultCode.SuccessNoData;
                     _log.Warning(String.Format("No product with code '{0}' exists on EKM Powershop.", request.Id));
                     return true;
                 }
@@ -275,12 +275,12 @@ namespace Quaberia.Ecommerce.EkmPowershop
                 if (!RequestSuccessful(requestParams, responseStr, out message))
                 {
                     log.Error(message);
-                    return ResultCode.Failed;
+                    return ResultCode.Fail;
                 }
-                else if (LastResult == ResultCode.NoRecordsFound)
+                else if (LastResult == ResultCode.SuccessNoData)
                 {
                     this.WriteToStream(responseStr, outputStream);
-                    return ResultCode.NoRecordsFound;
+                    return ResultCode.SuccessNoData;
                 }
                 else
                 {
@@ -302,7 +302,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                         if (progress.Cancelled)
                         {
                             log.Debug("Task cancelled.");
-                            return ResultCode.TaskCancelled;
+                            return ResultCode.Cancelled;
                         }
 
                         SoapRequestBuilder resultParams = new SoapRequestBuilder();
@@ -330,6 +330,7 @@ namespace Quaberia.Ecommerce.EkmPowershop
                         {
                             resultDoc.Root.Add(XDocument.Parse(r.ReadToEnd()).Root.Elements());
                         }
+                        resp.Close();
                         OutCount += 1;
 
                         // Progress is the position out of the total as a percentage. For example,

@@ -80,7 +80,7 @@ namespace Quaberia.SAAS.Yooz.Api
                 if (RunTime.CanLog)
                 {
                     string message = $"A request to the {Consts.SystemName} API was throttled, waiting 30 seconds before retrying.";
-                    RunTime.ActiveWorkflow.Log.Debug(message, LogLevelEnum.Normal);
+                    RunTime.ActiveWorkflow.Log.Debug(message, LogLevelEnum.Task);
                 }
                 Thread.Sleep(30000);
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.SAAS.Yooz.Api;
-using Quaberia.SAAS.Yooz.Api.ApiClients;
 using Quaberia.SAAS.Yooz.Model;
 using Quaberia.SAAS.Yooz.UI;
 

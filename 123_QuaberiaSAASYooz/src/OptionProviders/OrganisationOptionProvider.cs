@@ -1,7 +1,6 @@
 using Quaberia.Core.Interfaces;
 using System.Data;
 using Quaberia.SAAS.Yooz.Api;
-using Quaberia.SAAS.Yooz.Api.ApiClients;
 using Quaberia.SAAS.Yooz.Objects;
 
 namespace Quaberia.SAAS.Yooz.OptionProviders;

@@ -42,9 +42,9 @@ namespace Quaberia.SAAS.Yooz.Tasks
 
         public BaseYoozFileImportTask()
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ImportConfigurationCode = new QuaberiaObject(QuaberiaObjectType.String, "[Default]");
-            OrganisationCode = new QuaberiaObject(QuaberiaObjectType.String, "[Global]");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ImportConfigurationCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "[Default]");
+            OrganisationCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "[Global]");
         }
 
         protected override QuaberiaObject RunYoozInternal(IProgress progress, ILog log, QuaberiaObject input)

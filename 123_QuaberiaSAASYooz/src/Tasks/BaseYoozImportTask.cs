@@ -46,15 +46,15 @@ namespace Quaberia.SAAS.Yooz.Tasks
 
         public BaseYoozImportTask(string fileType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FilePath, $"yooz_{fileType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FilePath, $"yooz_{fileType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"yooz_{fileType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"yooz_{fileType}_fail.xml");
         }
 
         protected override QuaberiaObject RunYoozInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject toReturn = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject toReturn = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             // CloseOutput lets disposing each XmlWriter close its underlying stream.
             // CheckCharacters is off so record text with characters that are invalid in XML does
@@ -177,9 +177,9 @@ namespace Quaberia.SAAS.Yooz.Tasks
                 successXmlWriter.WriteEndDocument();
                 failXmlWriter.WriteEndDocument();
 
-                // Success versus SuccessNoOutput depends only on OutCount, so a run where every
-                // record failed reports SuccessNoOutput rather than Fail.
-                LastResult = progress.Cancelled ? ResultCode.Cancelled : (OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoOutput);
+                // Success versus SuccessNoData depends only on OutCount, so a run where every
+                // record failed reports SuccessNoData rather than Fail.
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : (OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData);
 
                 toReturn = SuccessFile.ToTaskReturnFile();
             }

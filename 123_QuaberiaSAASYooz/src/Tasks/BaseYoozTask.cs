@@ -59,7 +59,7 @@ namespace Quaberia.SAAS.Yooz.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.ConnectionFail;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
                 }
                 else

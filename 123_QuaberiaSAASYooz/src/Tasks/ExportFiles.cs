@@ -53,12 +53,12 @@ public class ExportFiles : BaseYoozTask
 	public ExportFiles()
 	{
 		Name = "Export Files";
-		OutputFolder = new QuaberiaObject(QuaberiaObjectType.Folder, "Yooz Exports");
+		OutputFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, "Yooz Exports");
 		OverwriteFiles = false;
 		DownloadAllFiles = false;
-		ExportConfigurationCode = new QuaberiaObject(QuaberiaObjectType.String, "[Any]");
+		ExportConfigurationCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "[Any]");
 		MarkFilesAsDownloaded = false;
-		OrganisationCode = new QuaberiaObject(QuaberiaObjectType.String, "[Global]");
+		OrganisationCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "[Global]");
 	}
 
 	/// <summary>
@@ -67,7 +67,7 @@ public class ExportFiles : BaseYoozTask
 	/// </summary>
 	protected override QuaberiaObject RunYoozInternal(IProgress progress, ILog log, QuaberiaObject input)
 	{
-		var output = new QuaberiaObject(QuaberiaObjectType.Folder);
+		var output = new QuaberiaObject(QuaberiaObjectType.UriValue);
 
 		//Get the output folder
 		var outputFolder = (string)OutputFolder;
@@ -79,7 +79,7 @@ public class ExportFiles : BaseYoozTask
 		if (!Directory.Exists(outputFolder))
 		{
 			log.Error($"The value for the Output Folder setting '{outputFolder}' is not a valid folder.");
-			LastResult = ResultCode.Failed;
+			LastResult = ResultCode.Fail;
 			return output;
 		}
 
@@ -96,7 +96,7 @@ public class ExportFiles : BaseYoozTask
 		if (hasExportCode && !hasOrg)
 		{
 			log.Error("A specific Organisation Code must be selected in order to filter by Export Configuration Code.");
-			LastResult = ResultCode.Failed;
+			LastResult = ResultCode.Fail;
 			return output;
 		}
 
@@ -144,10 +144,10 @@ public class ExportFiles : BaseYoozTask
 			}
 		}
 
-		// No saved files is reported as Partial rather than Success, even when nothing was
+		// No saved files is reported as NoRecordsProcessed rather than Success, even when nothing was
 		// eligible to download.
 		LastResult = progress.Cancelled ? ResultCode.Cancelled :
-					 OutCount > 0 ? ResultCode.Success : ResultCode.Partial;
+					 OutCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
 		return output;
 	}
 

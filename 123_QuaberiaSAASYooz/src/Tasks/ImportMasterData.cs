@@ -1,6 +1,5 @@
 using System.IO;
 using Quaberia.Core.Attributes;
-using Quaberia.SAAS.Yooz.Api.ApiClients;
 using Quaberia.SAAS.Yooz.Model;
 
 namespace Quaberia.SAAS.Yooz.Tasks;

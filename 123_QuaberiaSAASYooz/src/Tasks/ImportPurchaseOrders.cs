@@ -1,5 +1,4 @@
 using Quaberia.Core.Attributes;
-using Quaberia.SAAS.Yooz.Api.ApiClients;
 using Quaberia.SAAS.Yooz.Model;
 using System.IO;
 using System;

@@ -24,7 +24,7 @@ public class MarkFilesAsDownloaded : BaseYoozImportTask<ExportFile>
 	public MarkFilesAsDownloaded() : base("mark_files_as_downloaded")
 	{
 		Name = "Mark Files As Downloaded";
-		OrganisationCode = new QuaberiaObject(QuaberiaObjectType.String, "[Global]");
+		OrganisationCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "[Global]");
 		PreventReprocessing = true;
 	}
 
