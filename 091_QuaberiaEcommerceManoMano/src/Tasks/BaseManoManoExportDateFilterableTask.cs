@@ -9,7 +9,6 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.ManoMano.API;
 using Quaberia.Ecommerce.ManoMano.API.Model;
-using Quaberia.Ecommerce.ManoMano.Connections;
 using Quaberia.Ecommerce.ManoMano.Interfaces;
 using Quaberia.Ecommerce.ManoMano.Objects;
 

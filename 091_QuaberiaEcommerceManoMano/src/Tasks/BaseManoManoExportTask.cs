@@ -38,7 +38,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
         {
             // The output name follows the derived task's filename, e.g. "orders" gives
             // manomano_export_orders.xml.
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "manomano_export_" + filename + ".xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "manomano_export_" + filename + ".xml");
         }
 
         #endregion
@@ -213,10 +213,10 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             }
 
             // Set the task result.
-            this.LastResult = this.Parent.Progress.Cancelled ? ResultCode.Cancel :
+            this.LastResult = this.Parent.Progress.Cancelled ? ResultCode.Cancelled :
                 this.OutCount > 0 ? ResultCode.Success :
                     // There were no records to export.
-                    ResultCode.Warning;
+                    ResultCode.NoRecordsProcessed;
 
             // Return a the file to be processed further in the workflow.
             return this.OutputFile.ToTaskReturnFile();

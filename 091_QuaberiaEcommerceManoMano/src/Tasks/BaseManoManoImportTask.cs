@@ -65,9 +65,9 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
         {
             // Names follow the derived task's filename, e.g. "product_updates" gives
             // manomano_import_product_updates.xml, plus the _success and _fail variants.
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, "manomano_import_" + filename + "_fail.xml");
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.File, "manomano_import_" + filename + ".xml");
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, "manomano_import_" + filename + "_success.xml");
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "manomano_import_" + filename + "_fail.xml");
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "manomano_import_" + filename + ".xml");
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "manomano_import_" + filename + "_success.xml");
         }
         #endregion
 
@@ -143,7 +143,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             // Never rejects a record; it only fills a missing SellerContractID from the
             // connection. Overrides run their own checks first and then call this.
             if (!this._currentRecord.SellerContractID.HasValue)
-                this._currentRecord.SellerContractID = this.Connection.SellerContract;
+                this._currentRecord.SellerContractID = this.Connection.SellerContractID;
 
             return true;
         }
@@ -273,10 +273,10 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             }
 
             // Set the task result.
-            this.LastResult = this.Parent.Progress.Cancelled ? ResultCode.Cancel :
+            this.LastResult = this.Parent.Progress.Cancelled ? ResultCode.Cancelled :
                 this.OutCount > 0 ? ResultCode.Success :
                     // There were no records imported.
-                    ResultCode.Warning;
+                    ResultCode.NoRecordsProcessed;
 
             // Return a the file to be processed further in the workflow.
             return this.SuccessFile.ToTaskReturnFile();

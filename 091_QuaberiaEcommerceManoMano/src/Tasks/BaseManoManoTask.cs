@@ -152,13 +152,13 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
                     else
                     {
                         log.Error(errorMessage);
-                        this.LastResult = ResultCode.Connection;
+                        this.LastResult = ResultCode.ConnectionFailed;
                     }
                 }
                 else
                 {
                     log.Error($"No connection to {"Mano Mano"} has been selected in the task settings.");
-                    this.LastResult = ResultCode.Connection;
+                    this.LastResult = ResultCode.ConnectionFailed;
                 }
             }
             catch (ConnectionException ex)
@@ -170,12 +170,12 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
                 // Send emails only when a connection exception is thrown.
                 EmailReportHelper.SendConnectionFailureReport(ex, this.Parent, log);
 
-                this.LastResult = ResultCode.Connection;
+                this.LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.Error;
+                this.LastResult = ResultCode.Fail;
             }
             finally
             {
@@ -185,7 +185,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
                     // Whatever was set above, the final result depends only on cancellation and
                     // InCount: Cancel first, then Success when any record was read, otherwise
                     // Warning.
-                    this.LastResult = ResultCode.Cancel;
+                    this.LastResult = ResultCode.Cancelled;
                 }
                 else if (this.InCount > 0)
                 {
@@ -193,7 +193,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
                 }
                 else
                 {
-                    this.LastResult = ResultCode.Warning; // Either nothing to sync, or all failed to sync
+                    this.LastResult = ResultCode.NoRecordsProcessed; // Either nothing to sync, or all failed to sync
                 }
             }
 

@@ -46,11 +46,11 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             this.Name = "Export Orders";
 
             // Accepted QuaberiaObjectType is 'ValueOnly'.
-            this.Carrier = new QuaberiaObject(QuaberiaObjectType.ValueOnly);
+            this.Carrier = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             // Carrier and reference must stay ValueOnly. RunManoManoInternal rejects any other
             // type when a value is set.
-            this.OrderReference = new QuaberiaObject(QuaberiaObjectType.ValueOnly);
+            this.OrderReference = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             // By default only PENDING orders are requested. Setting this to null sends no status
             // filter.
@@ -101,12 +101,12 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             List<string> validationMessages = new List<string>();
 
             // Validate the task settings.
-            if (this.Carrier.HasValue && this.Carrier.Type != QuaberiaObjectType.ValueOnly)
+            if (this.Carrier.HasValue && this.Carrier.Type != QuaberiaObjectType.StaticValue)
                 validationMessages.Add("The 'Carrier' task setting must be 'Text or script'.");
 
             // Only one reference can be exported, so a comma-separated list is rejected. The type
             // check comes first, so the comma test only sees text values.
-            if (this.OrderReference.HasValue && this.OrderReference.Type != QuaberiaObjectType.ValueOnly)
+            if (this.OrderReference.HasValue && this.OrderReference.Type != QuaberiaObjectType.StaticValue)
                 validationMessages.Add("The 'Order Reference' task setting must be 'Text or script'.");
             else if (this.OrderReference.HasValue && ((string)this.OrderReference).Contains(","))
                 validationMessages.Add("The 'Order Reference' task setting is only able to export a single record.");

@@ -40,7 +40,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             NameValueCollection nvc = new NameValueCollection();
             // Always starts at page 1 with 50 records per page; later pages come from the next
             // link. This task applies no date filter.
-            nvc.Add("seller_contract_id", base.Connection.SellerContractID);
+            nvc.Add("seller_contract_id", base.Connection.SellerContractID.ToString());
             nvc.Add("limit", "50");
             nvc.Add("page", "1");
 

@@ -44,7 +44,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
                         // Each record is sent alone, wrapped in one offer that carries the
                         // connection's seller contract.
                         ProductUpdates = new List<ProductUpdate>() {_currentRecord },
-                        SellerContractID = Connection.SellerContract
+                        SellerContractID = Connection.SellerContractID
                     }
                 }
             };
