@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Common;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
@@ -116,24 +115,24 @@ namespace Quaberia.SAAS.Eskimo
                     }
                     else
                     {
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                         log.Error("The connection to Eskimo was unsuccessful. Please check the details in your connection.");
                     }
                 }
                 else
                 {
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                     log.Error("No connection to Eskimo has been selected in the task settings.");
                 }
             }
             catch(Api.EskimoApiException ex)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error($"There was was an exception returned by the Eskimo API: {ex}");
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
 

@@ -49,7 +49,7 @@ namespace Quaberia.SAAS.Eskimo
             this.ExportAll = false;
             // First run defaults to changes from the last day.
             this.ExportDate = DateTime.Now.AddDays(-1);
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileUri, $"eskimo_export_{type}.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"eskimo_export_{type}.xml");
 
             RecordLimit = 10000;
             RecordCount = 10000;
@@ -80,11 +80,11 @@ namespace Quaberia.SAAS.Eskimo
 
             if (OutCount > 0)
             {
-                LastResult = ResultCode.SuccessWithResults;
+                LastResult = ResultCode.SuccessData;
             }
             else
             {
-                LastResult = ResultCode.NoResults;
+                LastResult = ResultCode.SuccessNoData;
             }
             
             // NoResults counts as success too, so the next run starts from now even when nothing

@@ -75,7 +75,7 @@ namespace Quaberia.SAAS.Eskimo
             this.DateFrom = DateTime.Now;
             this.DateTo = null;
             this.MaxHoursBetweenApiRequest = null;
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileUri,
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 $"eskimo_export_{type}.xml");
         }
 
@@ -99,7 +99,7 @@ namespace Quaberia.SAAS.Eskimo
 
             OutCount = entities.Count;
 
-            returnValue.Type = QuaberiaObjectType.FileUri;
+            returnValue.Type = QuaberiaObjectType.FileValue;
             returnValue.Value = filename;
             return returnValue;
 

@@ -110,7 +110,7 @@ namespace Quaberia.SAAS.Eskimo
             // Default store filter; the API expects a three digit store number.
             StoreNumber = "001";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileUri,
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue,
                 $"eskimo_export_{type}.xml");
         }
 

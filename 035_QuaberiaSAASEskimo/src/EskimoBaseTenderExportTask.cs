@@ -39,7 +39,7 @@ namespace Quaberia.SAAS.Eskimo
         /// <inheritdoc />
         public EskimoBaseTenderExportTask(string type) : base()
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileUri, $"eskimo_export_{type}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"eskimo_export_{type}.xml");
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace Quaberia.SAAS.Eskimo
 
             OutCount = apiResult.Data.Count;
 
-            returnValue.Type = QuaberiaObjectType.FileUri;
+            returnValue.Type = QuaberiaObjectType.FileValue;
             returnValue.Value = filename;
 
             return returnValue;

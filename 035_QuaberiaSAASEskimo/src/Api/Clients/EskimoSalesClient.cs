@@ -64,13 +64,13 @@ namespace Quaberia.SAAS.Eskimo.Api.Clients
             set { _eskimoExceptionFactory = value; }
         }
 
-        public List<Sale> GetSales(DateTime? fromDate, DateTime? toDate, bool? includeProductDetails, string storeNumber, int? receiptNumber, int? tillNumber, string externalIdentifier)
+        public List<Sale> GetSales(DateTime? fromDate, DateTime? toDate, bool? includeProductDetails, string storeNumber, int? receiptNumber, int? tillNumber, string externalIdentifier = null)
         {
             EskimoApiResponse<List<Sale>> localVarResponse = GetSalesWithHttpInfo(fromDate, toDate, includeProductDetails, storeNumber, receiptNumber, tillNumber, externalIdentifier);
             return localVarResponse.Data;
         }
 
-        public EskimoApiResponse<List<Sale>> GetSalesWithHttpInfo(DateTime? fromDate, DateTime? toDate, bool? includeProductDetails, string storeNumber, int? receiptNumber, int? tillNumber, string externalIdentifier)
+        public EskimoApiResponse<List<Sale>> GetSalesWithHttpInfo(DateTime? fromDate, DateTime? toDate, bool? includeProductDetails, string storeNumber, int? receiptNumber, int? tillNumber, string externalIdentifier = null)
         {
              var localVarPath = "api/Sales/Search";
              var localVarPathParams = new Dictionary<String, String>();
@@ -112,7 +112,7 @@ namespace Quaberia.SAAS.Eskimo.Api.Clients
 
             // make the HTTP request
             var localVarResponse = (RestResponse) EskimoConfiguration.EskimoApiClient.CallApi(localVarPath,
-                Method.POST, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
+                Method.Post, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
                 localVarPathParams, localVarHttpContentType, _accessToken);
 
             var localVarStatusCode = (int) localVarResponse.StatusCode;

@@ -104,7 +104,7 @@ namespace Quaberia.SAAS.Eskimo.Api.Clients
 
 			// make the HTTP request
 			var localVarResponse = (RestResponse) EskimoConfiguration.EskimoApiClient.CallApi(localVarPath,
-				Method.POST, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
+				Method.Post, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
 				localVarPathParams, localVarHttpContentType, _accessToken);
 
 			int localVarStatusCode = (int) localVarResponse.StatusCode;
