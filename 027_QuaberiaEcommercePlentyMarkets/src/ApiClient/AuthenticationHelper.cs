@@ -29,7 +29,7 @@ namespace Quaberia.Ecommerce.PlentyMarkets.ApiClient
             var client = new PlentyMarketsRestClient(connection);
             var request = new RestRequest
             {
-                Method = Method.POST,
+                Method = Method.Post,
                 Resource = "login"
             };
             // The credentials are sent as query parameters.
@@ -50,7 +50,7 @@ namespace Quaberia.Ecommerce.PlentyMarkets.ApiClient
             var client = new PlentyMarketsRestClient(connection);
             var request = new RestRequest
             {
-                Method = Method.POST,
+                Method = Method.Post,
                 Resource = "login/refresh"
             };
             request.AddQueryParameter("refresh_token", connection.RefreshToken);

@@ -7,7 +7,6 @@ using System.Text;
 using System.Xml.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Tasks;
 using Quaberia.Ecommerce.Visualsoft.Objects;
 using Quaberia.Ecommerce.Visualsoft.Tasks;
 using System.Xml;
@@ -380,7 +379,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Client
 								{
 									if (RunTime.CanLog)
 									{
-										RunTime.ActiveWorkflow.Log.Debug("A request to the Visualsoft API was throttled. Retrying in 10 seconds.", LogLevelEnum.Debug);
+										RunTime.ActiveWorkflow.Log.Debug("A request to the Visualsoft API was throttled. Retrying in 10 seconds.", LogLevelEnum.Task);
 									}
 									// A fixed 10 second wait with no backoff; the whole envelope
 									// is rebuilt and resent afterwards.

@@ -44,7 +44,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
         {
             // The default file name carries the data type, so "customers" gives
             // visualsoft_export_customers.xml.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("visualsoft_export_{0}.xml", dataType));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("visualsoft_export_{0}.xml", dataType));
             PageSize = 50;
         }
 
@@ -67,7 +67,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
                 InCount = OutCount = Records.Count;
             }
 
-            LastResult = ResultCode.Completed;
+            LastResult = ResultCode.Success;
             return OutputFile.ToTaskReturnFile();
         }
 
@@ -87,7 +87,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
 
             do
             {
-                Parent.Log.Debug($"Fetching next page of results, starting from record {Start + 1}.", LogLevelEnum.Trace);
+                Parent.Log.Debug($"Fetching next page of results, starting from record {Start + 1}.", LogLevelEnum.Task);
                 Page = getPage(PageSize, Start);
                 if (Page.Result != null)
                 {
@@ -140,7 +140,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
             {
                 var Batch = parameters.Skip(Start).Take(PageSize);
 
-                Parent.Log.Debug("Fetching next page of results", LogLevelEnum.Trace);
+                Parent.Log.Debug("Fetching next page of results", LogLevelEnum.Task);
                 Page = getPage(Batch);
                 if (Page.Result != null)
                 {

@@ -51,9 +51,9 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
 
         public BaseVisualsoftImportTask(string dataType)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Input);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"visualsoft_import_{dataType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"visualsoft_import_{dataType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"visualsoft_import_{dataType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"visualsoft_import_{dataType}_fail.xml");
         }
 
         #endregion
@@ -100,7 +100,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
             // ProcessRecords runs.
             SuccessRecords = FailRecords = null;
 
-            LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Completed;
+            LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
             return SuccessFile.ToTaskReturnFile();
         }
 

@@ -74,7 +74,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
 
                     // A missing connection is logged without throwing, and an empty result object
                     // is returned.
-                    LastResult = ResultCode.RecoverableError;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ex)
@@ -91,7 +91,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
             {
                 log.Error(ex);
 
-                LastResult = ResultCode.RecoverableError;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

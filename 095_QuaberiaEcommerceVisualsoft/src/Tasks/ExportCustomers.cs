@@ -116,7 +116,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
                 if (Response.Result.CUSTOMER.DATES != null && Response.Result.CUSTOMER.DATES.DATE_LAST_MODIFIED != null
                     && Response.Result.CUSTOMER.DATES.DATE_LAST_MODIFIED > Latest)
                 {
-                    Latest = Response.Result.CUSTOMER.DATES.DATE_LAST_MODIFIED.Value;
+                    Latest = Response.Result.CUSTOMER.DATES.DATE_LAST_MODIFIED.Value.Value;
                 }
 
                 // Progress is measured before the current item is counted, so it reads 0 for the
@@ -139,7 +139,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
         {
             List<string> idStrings;
             List<int> ids = new List<int>();
-            if (LookupValue.Type == QuaberiaObjectType.List)
+            if (LookupValue.Type == QuaberiaObjectType.ListValue)
             {
                 idStrings = (List<string>)LookupValue;
             }

@@ -125,7 +125,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
         {
             List<string> idStrings;
             List<int> ids = new List<int>();
-            if (OrderIds.Type == QuaberiaObjectType.List)
+            if (OrderIds.Type == QuaberiaObjectType.ListValue)
             {
                 idStrings = (List<string>)OrderIds;
             }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Constants;
+using TaskType = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Visualsoft.Client;
 using Quaberia.Ecommerce.Visualsoft.Objects;
@@ -56,9 +56,9 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
             Name = "Export Products";
             ProductExportType = ProductExportTypeEnum.Modified;
             DateModified = DateTime.Now;
-            // An Unknown-typed object with no value, so GetProductReferences returns null and all
+            // A StaticValue object with no value, so GetProductReferences returns null and all
             // products are fetched.
-            ProductReferences = new QuaberiaObject(QuaberiaObjectType.Unknown);
+            ProductReferences = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
             List<string> result = null;
             if (ProductReferences.HasValue)
             {
-                if (ProductReferences.Type == QuaberiaObjectType.StringList)
+                if (ProductReferences.Type == QuaberiaObjectType.ListValue)
                 {
                     // A string list is used as it is, without splitting.
                     result = (List<string>)ProductReferences;

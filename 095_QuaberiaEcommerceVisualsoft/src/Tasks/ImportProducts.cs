@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Constants;
+using TaskType = Quaberia.Core.Consts.TaskType;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Visualsoft.Interfaces;
 using Quaberia.Ecommerce.Visualsoft.Objects;
@@ -60,7 +60,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
             // Every record failed validation, so nothing is sent and the task result is FAIL.
             if (records.Count == 0)
             {
-                LastResult = ResultCode.FAIL;
+                LastResult = ResultCode.Fail;
             }
             else if (!Parent.Progress.Cancelled)
             {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Constants;
+using TaskType = Quaberia.Core.Consts.TaskType;
 using Quaberia.Ecommerce.Visualsoft.Interfaces;
 using Quaberia.Ecommerce.Visualsoft.Objects;
 using Error = Quaberia.Ecommerce.Visualsoft.Client.Error;
