@@ -103,12 +103,12 @@ namespace Quaberia.Payments.PayPal
         {
             Name = "Export Transactions";
             MaximumRetries = 5;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, @"paypal_transactions_export.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"paypal_transactions_export.xml");
             TransactionClass = PaymentTransactionClassCodeType.All;
             PayPalConnectionPointer = new ConnectionPointer<PayPalConnection>();
-            APIUsername = new QuaberiaObject(QuaberiaObjectType.None);
-            APIPassword = new QuaberiaObject(QuaberiaObjectType.None);
-            APISignature = new QuaberiaObject(QuaberiaObjectType.None);
+            APIUsername = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            APIPassword = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            APISignature = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             APIEnvironment = EnvironmentEnum.live;
         }
 
@@ -141,7 +141,7 @@ namespace Quaberia.Payments.PayPal
 
                         if (results.Errors != null && results.Errors.Length > 0)
                         {
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                             ErrorCount = results.Errors.Length;
 
                             log.Warning("PayPal Transport Errors: ");
@@ -193,7 +193,7 @@ namespace Quaberia.Payments.PayPal
                         StartDate = DateTime.Now;
                         EndDate = StartDate.AddDays(1);
 
-                        output.Type = QuaberiaObjectType.File;
+                        output.Type = QuaberiaObjectType.FileValue;
                         output.Value = OutputFile;
 
                         // The input count is taken as successful exports plus reported API errors.
@@ -205,14 +205,14 @@ namespace Quaberia.Payments.PayPal
                         // Nothing is written to the opened output file when no connection is
                         // resolved.
                         log.Error("No connection to PayPal.");
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return output;

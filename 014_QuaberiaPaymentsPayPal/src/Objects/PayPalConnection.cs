@@ -57,9 +57,9 @@ namespace Quaberia.Payments.PayPal.Objects
         public PayPalConnection()
             : base()
         {
-            ApiUsername = new QuaberiaObject(QuaberiaObjectType.None);
-            ApiPassword = new QuaberiaObject(QuaberiaObjectType.None);
-            ApiSignature = new QuaberiaObject(QuaberiaObjectType.None);
+            ApiUsername = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ApiPassword = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ApiSignature = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // New connections default to the live environment, matching the task's own default.
             ApiEnvironment = EnvironmentEnum.live;
         }
