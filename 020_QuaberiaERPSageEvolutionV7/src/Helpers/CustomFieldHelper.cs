@@ -1,7 +1,6 @@
 using System;
 using Pastel.Evolution;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.SageEvolutionV7.Interface;
 using Quaberia.ERP.SageEvolutionV7.Model;
 

@@ -80,11 +80,11 @@ namespace Quaberia.ERP.SageEvolutionV7.Helpers
                 customer.Code = Core.RunTime.Truth.GetInternalId(customer, customer.ExternalId, Core.RunTime.ActiveWorkflow.Id);
                 if (!string.IsNullOrEmpty(customer.Code))
                 {
-                    log.Debug($"Found matching customer {customer.Code} based on ExternalId {customer.ExternalId}", Core.Objects.LogLevelEnum.Debug);
+                    log.Debug($"Found matching customer {customer.Code} based on ExternalId {customer.ExternalId}", Core.Objects.LogLevelEnum.Task);
                 }
                 else
                 {
-                    log.Debug($"No matching customer found based on ExternalId {customer.ExternalId}", Core.Objects.LogLevelEnum.Debug);
+                    log.Debug($"No matching customer found based on ExternalId {customer.ExternalId}", Core.Objects.LogLevelEnum.Task);
                 }
             }
 
@@ -101,7 +101,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Helpers
                 if (matchedCustomers.Rows.Count == 1)
                 {
                     customer.Code = matchedCustomers.Rows[0]["Account"].ToString();
-                    log.Debug($"Found matching customer {customer.Code} where {criteria}", Core.Objects.LogLevelEnum.Debug);
+                    log.Debug($"Found matching customer {customer.Code} where {criteria}", Core.Objects.LogLevelEnum.Task);
                 }
                 else if (matchedCustomers.Rows.Count > 1)
                 {
@@ -109,7 +109,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Helpers
                 }
                 else
                 {
-                    log.Debug($"No matching customer found based on the match fields: {string.Join(", ", matchFields)}", Core.Objects.LogLevelEnum.Debug);
+                    log.Debug($"No matching customer found based on the match fields: {string.Join(", ", matchFields)}", Core.Objects.LogLevelEnum.Task);
                 }
             }
 

@@ -53,7 +53,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
                     log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Sage 200 Evolution"));
                     // A missing connection setting is reported as an I/O error rather than a
                     // connection error, and no failure email is sent for it.
-                    LastResult = ResultCode.IoError;
+                    LastResult = ResultCode.Fail;
                 }
                 else
                 {
@@ -69,12 +69,12 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
                 // Only connection failures trigger the emailed report; other exceptions are only
                 // logged.
                 EmailReportHelper.SendConnectionFailureReport(ex, Parent, log);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.IoError;
+                LastResult = ResultCode.Fail;
             }
             // Runs on every path, including after a caught failure, so progress is always marked
             // finished.

@@ -104,7 +104,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
             SetLookupField(input.Project, l => Project.FindByCode(l), v => customerTran.ProjectID = v, nameof(Cust.Project));
             SetLookupField(input.SalesRep, l => SalesRepresentative.FindByCode(l), v => customerTran.SalesRepID = v, nameof(Cust.SalesRep));
             SetLookupField(input.SettlementTerms, l => SettlementTerms.FindByCode(l), v => customerTran.SettlementTermsID = v, nameof(Cust.SettlementTerms));
-            SetLookupField(input.TaxRate, l => TaxRate.FindByCode(l), v => customerTran.TaxRateID = v, nameof(Cust.MainAccount));
+            SetLookupField(input.TaxRate, l => TaxRate.FindByCode(l), v => customerTran.TaxRateID = v, nameof(Cust.TaxRate));
  
             // Posting happens after every field and lookup has been applied, so the posted record
             // carries all of them.
@@ -175,7 +175,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
                     // Each candidate is reloaded by its Autoidx so it can be added as an
                     // allocation.
                     var outstanding = new SageCust((long)row["Autoidx"]);
-                    Parent.Log.Debug($"Allocating transaction with reference '{transaction.Reference}' to transaction with reference '{outstanding.Reference}' (ID: {outstanding.ID})", LogLevelEnum.Verbose);
+                    Parent.Log.Debug($"Allocating transaction with reference '{transaction.Reference}' to transaction with reference '{outstanding.Reference}' (ID: {outstanding.ID})", LogLevelEnum.Task);
                     transaction.Allocations.Add(outstanding);
                 }
 

@@ -7,6 +7,7 @@ using Quaberia.ERP.SageEvolutionV7.TypeConverters;
 using Quaberia.ERP.SageEvolutionV7.Objects;
 using System.Collections.Generic;
 using System;
+using SalesOrder = Quaberia.ERP.SageEvolutionV7.Model.SalesOrder;
 
 namespace Quaberia.ERP.SageEvolutionV7.Tasks
 {
@@ -103,7 +104,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
             _linesToProcess = false;
 
             // Customer
-            salesOrder.Customer = new Customer(input.Customer.Code);
+            salesOrder.Customer = new Pastel.Evolution.Customer(input.Customer.Code);
 
             // TaxMode
             SetField(input.TaxMode,
