@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using Lorletor;
 using Lorletor.Extensions;
 
 namespace VelriRen.Apis.FindConditions

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Lorletor;
 using Lorletor.Extensions;
 
 namespace VelriRen.Apis.FindConditions

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorletor;
 
 namespace VelriRen.Apis.FindConditions
 {

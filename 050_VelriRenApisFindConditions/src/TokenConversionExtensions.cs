@@ -1,5 +1,4 @@
 using System;
-using Lorletor;
 using Lorletor.Extensions;
 
 namespace VelriRen.Apis.FindConditions

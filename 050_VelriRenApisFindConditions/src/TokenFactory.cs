@@ -96,7 +96,7 @@ namespace VelriRen.Apis.FindConditions
 		{
 			if (type == null)
 				return NullValueAndRemaining(broken);
-			else if (type == FindConditionsType.String)
+			else if (type == FindConditionsType.Text)
 				return StringValueAndRemaining(broken);
 			else if (type == FindConditionsType.Numeric)
 				return NumericValueAndRemaining(broken);

@@ -121,7 +121,7 @@ namespace Lorletor.Time
             return false;
         }
 
-        public static DateTimeRange Empty = new DateTimeRange(null, null);
+        public static DateTimeRange Empty = new DateTimeRange((DateTime?)null, (DateTime?)null);
 
         /// <summary>
         /// Returns the string representation of the range, "From - To"
@@ -241,7 +241,7 @@ namespace Lorletor.Time
             return base.Includes(RemoveYear(dateTime));
         }
 
-        public new static YearlyDateTimeRange Empty = new YearlyDateTimeRange(null, null);
+        public new static YearlyDateTimeRange Empty = new YearlyDateTimeRange((DateTime?)null, (DateTime?)null);
         /// <summary>
         /// This spans Jan 1 00:00 to Dec 31 23:59:59.999. Because RemoveYear drops sub-millisecond
         /// ticks, every instant falls inside.
@@ -275,7 +275,7 @@ namespace Lorletor.Time
             return base.Includes(RemoveTime(dateTime));
         }
 
-        public new static YearlyDateRange Empty = new YearlyDateRange(null, null);
+        public new static YearlyDateRange Empty = new YearlyDateRange((DateTime?)null, (DateTime?)null);
         /// <summary>
         /// Year 1 is moved to 1900 by RemoveYear in the base constructor.
         /// </summary>
