@@ -75,13 +75,13 @@ namespace Quaberia.SAAS.MyMobileWorkers
                 }
                 else
                 {
-                    LastResult = ResultCode.ConnectionError;
+                    LastResult = ResultCode.ConnectionFailed;
                     log.Error(msg);
                 }
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             finally
@@ -202,7 +202,7 @@ namespace Quaberia.SAAS.MyMobileWorkers
         /// </summary>
         public MyMobileWorkersDownloadBase(string type)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"my_mobile_workers_export_{type}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"my_mobile_workers_export_{type}.xml");
         }
 
         #endregion Constructors
@@ -259,9 +259,9 @@ namespace Quaberia.SAAS.MyMobileWorkers
         /// </summary>
         public MyMobileWorkersUploadBase(string resource)
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"my_mobile_workers_{"upload"}_{resource}_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, $"my_mobile_workers_{"upload"}_{resource}.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"my_mobile_workers_{"upload"}_{resource}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"my_mobile_workers_{"upload"}_{resource}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"my_mobile_workers_{"upload"}_{resource}.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"my_mobile_workers_{"upload"}_{resource}_success.xml");
         }
 
         #endregion Constructors

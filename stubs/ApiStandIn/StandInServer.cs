@@ -38,6 +38,9 @@ namespace ApiStandIn
 
         public int Port { get; }
 
+        /// <summary>The port the https host names are served on (443 unless the API's code fixes another).</summary>
+        protected int HttpsPort { get; set; } = 443;
+
         /// <summary>The plain base URL, http://127.0.0.1:port/.</summary>
         public string Url { get; }
 
@@ -86,7 +89,7 @@ namespace ApiStandIn
                 _httpsHosts.Add(host);
                 // Names on the same address share its port 443 (one certificate names them all).
                 if (_tlsListeners.Any(l => ((IPEndPoint)l.LocalEndpoint).Address.Equals(address))) continue;
-                var tls = new TcpListener(address, 443);
+                var tls = new TcpListener(address, HttpsPort);
                 tls.Start();
                 _tlsListeners.Add(tls);
                 new Thread(() => AcceptTls(tls, address)) { IsBackground = true }.Start();

@@ -28,7 +28,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tasks
             DateModified = DateTime.Now;
             DownloadAll = false;
             GetJobDetailsWithInvoice = true;
-            JobStatus = new QuaberiaObject(QuaberiaObjectType.String, "");
+            JobStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue, "");
         }
 
         #endregion Constructors

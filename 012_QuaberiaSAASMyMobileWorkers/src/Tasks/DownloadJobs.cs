@@ -25,7 +25,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tasks
             DateModified = DateTime.Now.AddDays(-1);
             DownloadAll = false;
             GetJobsByActivityHistoryStatus = false;
-            JobStatus = new QuaberiaObject(QuaberiaObjectType.String, "JOB_VERIFIED");
+            JobStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue, "JOB_VERIFIED");
         }
 
         #endregion Constructors

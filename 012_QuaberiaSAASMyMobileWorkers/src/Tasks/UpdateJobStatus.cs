@@ -27,7 +27,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tasks
         {
             Name = "Update Job Status";
             // Status sent when the user leaves the setting as it is.
-            UpdateStatus = new QuaberiaObject(QuaberiaObjectType.String, "JOB_COMPLETED");
+            UpdateStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue, "JOB_COMPLETED");
         }
 
         protected override void AddFailedRecords(List<Job> failed)
