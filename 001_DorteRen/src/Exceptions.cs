@@ -35,4 +35,22 @@ namespace DorteRen
                   StreamingContext context)
             : base(info, context) { }
     }
+
+    [Serializable]
+    public class RecordNotFoundException : Exception
+    {
+        public RecordNotFoundException() { }
+        public RecordNotFoundException(string message) : base(message) { }
+        public RecordNotFoundException(string message, Exception inner) : base(message, inner) { }
+        public RecordNotFoundException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    [Serializable]
+    public class RecordNotOwnedException : Exception
+    {
+        public RecordNotOwnedException() { }
+        public RecordNotOwnedException(string message) : base(message) { }
+        public RecordNotOwnedException(string message, Exception inner) : base(message, inner) { }
+        public RecordNotOwnedException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
 }

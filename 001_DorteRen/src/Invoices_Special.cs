@@ -1,4 +1,3 @@
-using DorteRen.CompanyRECServices;
 using System;
 using System.Collections.Generic;
 

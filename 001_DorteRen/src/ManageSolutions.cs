@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using DorteRen.VelriRenConfigurationsServicesHolder;
-using DorteRen.DeviceServiceHolder;
-using DorteRen.ManagedDeviceRECServices;
-using DorteRen.ManagementSolutionRECServiceHolder;
 
 namespace DorteRen
 {

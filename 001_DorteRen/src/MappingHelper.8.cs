@@ -8,7 +8,7 @@ namespace DorteRen
     /// that is null or has no items stays unset (null) on the result rather than becoming an empty
     /// list.
     /// </summary>
-    internal class MappingHelper
+    internal partial class MappingHelper
     {
         #region OpportunityApiService Type Helpers
 

@@ -1,7 +1,6 @@
 using DorteRen.ActivityApiService;
 using DorteRen.CompanyApiService;
 using DorteRen.ConfigurationApiService;
-using DorteRen.TimeAndExpenseApiService;
 using System;
 using System.Collections.Generic;
 using System.Linq;

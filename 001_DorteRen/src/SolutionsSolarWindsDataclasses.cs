@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using DorteRen.Solution_ServiceReference;
 
 namespace DorteRen
 {
