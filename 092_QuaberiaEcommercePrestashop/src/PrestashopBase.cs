@@ -11,7 +11,7 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
 using Quaberia.Core.Objects;
-using Quaberia.Ecommerce.Prestashop.Consts;
+using static Quaberia.Ecommerce.Prestashop.Consts;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
@@ -99,18 +99,18 @@ namespace Quaberia.Ecommerce.Prestashop
                 }
                 else
                 {
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                     log.Error(connectionMessage);
                 }
             }
             catch (PrestashopException pEx)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(pEx.Message);
             }
             catch (Exception ex)
             {
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 log.Error(ex.Message);
             }
 

@@ -35,7 +35,7 @@ namespace Quaberia.Ecommerce.Prestashop
         public PrestashopBaseDownload(string file)
         {
             FilterSettings = new FilterSettings();
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"prestashop_export_{file}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"prestashop_export_{file}.xml");
         }
 
         protected virtual bool Detailed() => false;
@@ -62,7 +62,7 @@ namespace Quaberia.Ecommerce.Prestashop
             List<T> records;
             // The output file is opened before fetching, so a file error stops the run before any
             // API call.
-            using (var outStream = OutputFile.OpenWrite("Output File", preservePath: true))
+            using (var outStream = OutputFile.OpenWrite("Output File"))
             {
                 GenerateFilter();
                 

@@ -19,12 +19,12 @@ namespace Quaberia.Ecommerce.Prestashop
 
         public PrestashopBaseDownloadAll(string file)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"prestashop_export_{file}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"prestashop_export_{file}.xml");
         }
 
         protected override void RunPrestashopInternal()
         {
-            using (var outStream = OutputFile.OpenWrite("Output File", preservePath: true))
+            using (var outStream = OutputFile.OpenWrite("Output File"))
             {
                 var records = RecordFactory.GetAll();
 

@@ -38,9 +38,9 @@ namespace Quaberia.Ecommerce.Prestashop
         
         public PrestashopBaseUpload(string file)
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"prestashop_import_{file}_fail.xml");
-            InputFile = new QuaberiaObject(QuaberiaObjectType.Input);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"prestashop_import_{file}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"prestashop_import_{file}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"prestashop_import_{file}_success.xml");
         }
 
         /// <summary>
@@ -57,9 +57,9 @@ namespace Quaberia.Ecommerce.Prestashop
 
             using (var inStream = InputFile.OpenRead("Input File"))
             {
-                using (var passOutStream = SuccessFile.OpenWrite("Success File", preservePath: true))
+                using (var passOutStream = SuccessFile.OpenWrite("Success File"))
                 {
-                    using (var failOutStream = FailFile.OpenWrite("Fail File", preservePath: true))
+                    using (var failOutStream = FailFile.OpenWrite("Fail File"))
                     {
                         // All three files are opened before the input is read, so a bad output
                         // path stops the run before any upload.

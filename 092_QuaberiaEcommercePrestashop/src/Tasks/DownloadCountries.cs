@@ -1,6 +1,6 @@
 using System;
 using Quaberia.Core.Attributes;
-using Quaberia.Ecommerce.Prestashop.Consts;
+using static Quaberia.Ecommerce.Prestashop.Consts;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
 

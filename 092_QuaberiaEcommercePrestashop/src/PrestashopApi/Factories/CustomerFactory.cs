@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Clients;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Enums;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Helpers;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects.Associations;

@@ -1,5 +1,4 @@
 using System;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Clients;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
 
 namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories

@@ -1,6 +1,4 @@
 using System;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Clients;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Enums;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Helpers;
 

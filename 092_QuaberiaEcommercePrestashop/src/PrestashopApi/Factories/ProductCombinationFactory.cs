@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Clients;
-using Quaberia.Ecommerce.Prestashop.PrestashopApi.Enums;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects.Associations;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Helpers;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Helpers;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
 using Quaberia.Core.Interfaces;

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using RestSharp;
 using RestSharp.Serializers;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Core.Interfaces;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Helpers;
 using Quaberia.Ecommerce.Prestashop.PrestashopApi.Objects;
