@@ -33,8 +33,8 @@ namespace Quaberia.SAAS.Brightpearl
         }
 
         /// <summary>
-        /// Connection failures end as Retry and send a failure report, while any other exception
-        /// ends as Error; in both cases the returned object is whatever was assigned before the
+        /// Connection failures end as ConnectionFailed and send a failure report, while any other exception
+        /// ends as Fail; in both cases the returned object is whatever was assigned before the
         /// throw.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -52,7 +52,7 @@ namespace Quaberia.SAAS.Brightpearl
                     if (!returnFile)
                     {
                         log.Error("The connection to Brightpearl is invalid. Please check that all the required information has been provided.");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                     else
                     {
@@ -67,7 +67,7 @@ namespace Quaberia.SAAS.Brightpearl
                 else
                 {
                     log.Error("No connection to Brightpearl has been selected in the task settings.");
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException cex)
@@ -75,12 +75,12 @@ namespace Quaberia.SAAS.Brightpearl
                 log.Error(cex);
                 EmailReportHelper.SendConnectionFailureReport(cex, Parent, log);
 
-                LastResult = ResultCode.Retry;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

@@ -1,3 +1,4 @@
+using ExportTypeEnum = Quaberia.SAAS.Brightpearl.Objects.ExportTypeEnum;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +14,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.Brightpearl.Client;
-using Quaberia.SAAS.Brightpearl.Extensions;
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.Interfaces;
 using Quaberia.SAAS.Brightpearl.Objects;
@@ -73,12 +73,12 @@ namespace Quaberia.SAAS.Brightpearl
 
         public BaseDownloadTask(string defaultOutputFile)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileOut, defaultOutputFile);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFile);
             
             DownloadDetails = false;
             DownloadSettings = new ExportSettings();
-            Filter = new QuaberiaObject(QuaberiaObjectType.Text);
-            IdSet = new QuaberiaObject(QuaberiaObjectType.Text);
+            Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            IdSet = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected abstract string GetIdFieldName();
@@ -103,7 +103,7 @@ namespace Quaberia.SAAS.Brightpearl
                 CheckCharacters = false
             };
 
-            using (var outputStream = OutputFile.OpenWrite("Output File", recordCount: true))
+            using (var outputStream = OutputFile.OpenWrite("Output File"))
             using (var xmlWriter = XmlWriter.Create(outputStream, settings))
             {
                 // Write XML root
@@ -165,7 +165,7 @@ namespace Quaberia.SAAS.Brightpearl
             if (Parent.Progress.Cancelled)
             {
                 // If the task was cancelled we want the next run to use the same timestamps so we don't miss any records
-                LastResult = ResultCode.Cancel;
+                LastResult = ResultCode.Cancelled;
             }
             else
             {
@@ -184,7 +184,7 @@ namespace Quaberia.SAAS.Brightpearl
                 {
                     // No new/modified records found during the export, which is not strictly an error (especially if the task is to be run
                     // on a schedule) so we want the aux file to reset
-                    LastResult = ResultCode.Reset;
+                    LastResult = ResultCode.NoRecordsProcessed;
                 }
             }
 
@@ -354,7 +354,7 @@ namespace Quaberia.SAAS.Brightpearl
 
             if (Filter.HasValue)
             {
-                if (Filter.Type == QuaberiaObjectType.List)
+                if (Filter.Type == QuaberiaObjectType.ListValue)
                 {
                     // Each list entry becomes one key=value term joined by '&'.
                     result.AddRange((List<string>)Filter);

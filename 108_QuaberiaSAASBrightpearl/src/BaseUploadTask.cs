@@ -42,9 +42,9 @@ namespace Quaberia.SAAS.Brightpearl
 
         public BaseUploadTask(string defaultSuccessFile, string defaultFailFile)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileIn);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileOut, defaultSuccessFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FileOut, defaultFailFile);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultSuccessFile);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultFailFile);
             PreventReprocessing = true;
         }
 
@@ -61,8 +61,8 @@ namespace Quaberia.SAAS.Brightpearl
             try
             {
                 using (var inputStream = InputFile.OpenRead("Input File"))
-                using (var successStream = SuccessFile.OpenWrite("Success File", recordCount: true))
-                using (var failStream = FailFile.OpenWrite("Fail File", recordCount: true))
+                using (var successStream = SuccessFile.OpenWrite("Success File"))
+                using (var failStream = FailFile.OpenWrite("Fail File"))
                 {
                     try
                     {
@@ -145,7 +145,7 @@ namespace Quaberia.SAAS.Brightpearl
 
                             if (Parent.Progress.Cancelled)
                             {
-                                LastResult = ResultCode.Cancel;
+                                LastResult = ResultCode.Cancelled;
                             }
                             else
                             {
@@ -158,7 +158,7 @@ namespace Quaberia.SAAS.Brightpearl
                     catch (Exception ex)
                     {
                         Parent.Log.Error(ex);
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // Write out successful/failed results
@@ -172,7 +172,7 @@ namespace Quaberia.SAAS.Brightpearl
             catch (Exception ex)
             {
                 Parent.Log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
 
             return returnFile;

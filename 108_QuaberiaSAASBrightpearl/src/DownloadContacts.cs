@@ -1,12 +1,10 @@
+using ExportTypeEnum = Quaberia.SAAS.Brightpearl.Objects.ExportTypeEnum;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Quaberia.Common;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Tasks.Export;
-using Quaberia.Core.FileFormat;
-using Quaberia.Core.Tasks.Attributes;
 using Quaberia.SAAS.Brightpearl.Client;
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.Objects;

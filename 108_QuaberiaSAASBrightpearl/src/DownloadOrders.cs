@@ -1,26 +1,20 @@
+using ExportTypeEnum = Quaberia.SAAS.Brightpearl.Objects.ExportTypeEnum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Common;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.FileFormat;
-using Quaberia.Core.Tasks.Export;
-using Quaberia.Core.Tasks.Attributes;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.Drawing.Design;
-using Quaberia.Common.Utilities;
 using Quaberia.Core.Editors;
 using System.Threading.Tasks;
-using Quaberia.Core.Workflows;
-using Quaberia.Core.Configuration;
-using Quaberia.Core.Tasks;
 using Quaberia.SAAS.Brightpearl.Objects;
 using Quaberia.SAAS.Brightpearl.Client;
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.OptionProviders;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 
 namespace Quaberia.SAAS.Brightpearl
 {
@@ -71,8 +65,8 @@ namespace Quaberia.SAAS.Brightpearl
             Name = "Export Orders";
             // Empty text values give no parsable id, so no type or status filter is added by
             // default.
-            OrderTypeId = new QuaberiaObject(QuaberiaObjectType.Text);
-            OrderStatusId = new QuaberiaObject(QuaberiaObjectType.Text);
+            OrderTypeId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            OrderStatusId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             DownloadCustomFields = false;
             ExportPayments = false;
         }
@@ -209,7 +203,7 @@ namespace Quaberia.SAAS.Brightpearl
             {
                 // Each row gets an external id built from the row, its key within the order and
                 // the parent workflow's Id.
-                row.Value.externalId = Truth.GetExternalId(row.Value, row.Key.ToString(), this.Parent.Id);
+                row.Value.externalId = Core.RunTime.Truth.GetExternalId(row.Value, row.Key.ToString(), this.Parent.Id);
             }
         }
         #endregion

@@ -1,7 +1,7 @@
-using Quaberia.Common.Brightpearl;
+using ExportTypeEnum = Quaberia.SAAS.Brightpearl.Objects.ExportTypeEnum;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.Objects;
 using System.Collections.Generic;
@@ -37,7 +37,7 @@ namespace Quaberia.SAAS.Brightpearl
             : base("brightpearl_export_products.xml")
         {
             Name = "Export Products";
-            ProductStatus = new QuaberiaObject(QuaberiaObjectType.None);
+            ProductStatus = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             DownloadCustomFields = false;
         }
 

@@ -1,4 +1,3 @@
-using Quaberia.Common.Brightpearl;
 using Quaberia.Core.Attributes;
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.Objects;

@@ -1,7 +1,6 @@
-using Quaberia.Common.Brightpearl;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.Objects;
 using System;
@@ -36,7 +35,7 @@ namespace Quaberia.SAAS.Brightpearl
             : base("brightpearl_import_orders_success.xml", "brightpearl_import_orders_fail.xml")
         {
             Name = "Import Orders";
-            DefaultSku = new QuaberiaObject(QuaberiaObjectType.None);
+            DefaultSku = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override void Initialize()
@@ -206,7 +205,7 @@ namespace Quaberia.SAAS.Brightpearl
                     {
                         // Links the external id to the created row id so later runs can map it
                         // back.
-                        Truth.InsertRecord(item.Value, response.ToString(), item.Value.externalId, Parent.Id);
+                        Core.RunTime.Truth.InsertRecord(item.Value, response.ToString(), item.Value.externalId, Parent.Id);
                     }
                 }
                 catch (ConnectionException)

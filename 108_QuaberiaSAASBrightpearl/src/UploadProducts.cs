@@ -1,9 +1,8 @@
 using Quaberia.SAAS.Brightpearl.Helpers;
 using Quaberia.SAAS.Brightpearl.Objects;
-using Quaberia.Common.Brightpearl;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 
 namespace Quaberia.SAAS.Brightpearl
 {

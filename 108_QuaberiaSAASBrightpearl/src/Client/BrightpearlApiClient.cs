@@ -319,7 +319,7 @@ namespace Quaberia.SAAS.Brightpearl.Client
 						string.Format(
 						Consts.Error.RequestThottled,
 						delay.Seconds),
-					Core.Objects.LogLevelEnum.Info);
+					Core.Objects.LogLevelEnum.Task);
 					Thread.Sleep(delay);
 				}
 				try
