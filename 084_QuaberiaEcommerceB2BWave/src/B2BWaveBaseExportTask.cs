@@ -16,7 +16,7 @@ namespace Quaberia.Ecommerce.B2BWave
 		public QuaberiaObject OutputFile { get; set; }
 		public B2BWaveBaseExportTask(string endpoint)
 		{
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"b2b_wave_export_{endpoint}.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"b2b_wave_export_{endpoint}.xml");
 		}
 
 		protected abstract string Resource();

@@ -41,9 +41,9 @@ namespace Quaberia.Ecommerce.B2BWave
 
 	public B2BWaveBaseImportTask(string endpoint)
 	{
-		FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("b2b_wave_import_{0}_fail.xml", endpoint));
-		InputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("b2b_wave_import_{0}.xml", endpoint));
-		SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("b2b_wave_import_{0}_success.xml", endpoint));
+		FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("b2b_wave_import_{0}_fail.xml", endpoint));
+		InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("b2b_wave_import_{0}.xml", endpoint));
+		SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("b2b_wave_import_{0}_success.xml", endpoint));
 		PreventReprocessing = false;
 	}
 
@@ -147,7 +147,7 @@ namespace Quaberia.Ecommerce.B2BWave
 							T processed = Process(record, exists);
 							OutCount++;
 							completed.Add(processed);
-							_log.Debug($"Successfully processed record '{friendlyIdentifier}'", LogLevelEnum.Supplementary);
+							_log.Debug($"Successfully processed record '{friendlyIdentifier}'", LogLevelEnum.Task);
 							// The record is stored after success so later runs with
 							// PreventReprocessing set can detect it by its external id.
 							RunTime.Truth.InsertRecord(record, Identifier(processed), record.external_id, string.Empty, Parent.Id);

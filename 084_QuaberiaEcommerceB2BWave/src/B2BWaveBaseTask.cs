@@ -36,7 +36,7 @@ namespace Quaberia.Ecommerce.B2BWave
 
 		/// <summary>
 		/// Any failure is logged and the task returns an empty QuaberiaObject instead of throwing,
-		/// with LastResult set to Error.
+		/// with LastResult set to Fail.
 		/// </summary>
 		protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
 		{
@@ -61,22 +61,21 @@ namespace Quaberia.Ecommerce.B2BWave
 					}
 					else
 					{
-						LastResult = ResultCode.TaskFailed;
+						LastResult = ResultCode.Fail;
 						throw new Exception(errorMessage);
 					}
 				}
 				else
 				{
-					LastResult = ResultCode.Error;
+					LastResult = ResultCode.Fail;
 					throw new Exception(string.Format("No connection to {0} has been selected in the task settings.", "B2B Wave"));
 				}
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
-				// This overwrites the TaskFailed set on a failed connection test, so every caught
-				// failure ends as Error.
-				LastResult = ResultCode.Error;
+				// Every caught failure ends as Fail.
+				LastResult = ResultCode.Fail;
 			}
 
 			return output;

@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using System.Xml.Serialization;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.B2BWave.Extensions;
-using Quaberia.Ecommerce.Models;
 using Quaberia.Core.Extensions;
 
 namespace Quaberia.Ecommerce.B2BWave.Objects

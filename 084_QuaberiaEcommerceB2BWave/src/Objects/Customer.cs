@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.B2BWave.Interfaces;
-using Quaberia.Common.Interfaces;
 
 namespace Quaberia.Ecommerce.B2BWave.Objects
 {

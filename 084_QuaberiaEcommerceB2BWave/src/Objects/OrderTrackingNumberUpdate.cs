@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using Quaberia.Common.Interfaces;
 using Quaberia.Ecommerce.B2BWave.Interfaces;
 
 namespace Quaberia.Ecommerce.B2BWave.Objects

@@ -23,7 +23,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
 		public ExportCategories() : base("categories")
 		{
 			Name = "Export Categories";
-			CategoryName = new QuaberiaObject(QuaberiaObjectType.String);
+			CategoryName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		protected override string Resource()

@@ -54,13 +54,13 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
 		public ExportCustomers() : base("customers")
 		{
 			Name = "Export Customers";
-			CustomerCompany = new QuaberiaObject(QuaberiaObjectType.String);
+			CustomerCompany = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			CustomerCompanyOperator = OperatorEnum.eq;
-			CustomerEmail = new QuaberiaObject(QuaberiaObjectType.String);
+			CustomerEmail = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			CustomerEmailOperator = OperatorEnum.eq;
-			CustomerName = new QuaberiaObject(QuaberiaObjectType.String);
+			CustomerName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 			CustomerNameOperator = OperatorEnum.eq;
-			CustomerPriceListID = new QuaberiaObject(QuaberiaObjectType.String);
+			CustomerPriceListID = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		protected override string Resource()

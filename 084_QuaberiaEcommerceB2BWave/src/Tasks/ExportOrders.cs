@@ -1,7 +1,6 @@
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Exceptions;
 using Quaberia.Ecommerce.B2BWave.Objects;
-using Quaberia.Common.Extensions;
 using Quaberia.Core.Objects;
 using System;
 using System.Collections.Generic;
@@ -59,7 +58,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
             this.ExportCustomerAddressBook = false;
             this.ExportCustomers = false;
             this.ExportAll = false;
-            this.OrderStatusList = new QuaberiaObject(QuaberiaObjectType.List);
+            this.OrderStatusList = new QuaberiaObject(QuaberiaObjectType.ListValue);
             // Starts one day back from when the task is built; Process moves it forward to the
             // newest submitted_at seen, so later runs continue from there.
             this.SubmittedFrom = DateTime.Now.AddDays(-1);
@@ -104,7 +103,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
 
             // A single selected status arrives as a string, not a list, so it is wrapped into a
             // one-item list.
-            if (this.OrderStatusList.Type == QuaberiaObjectType.List)
+            if (this.OrderStatusList.Type == QuaberiaObjectType.ListValue)
             {
                 orderStatusIDs = (List<string>)this.OrderStatusList;
             }

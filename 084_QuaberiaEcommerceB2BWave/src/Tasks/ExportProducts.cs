@@ -1,6 +1,5 @@
 using Quaberia.Core.Attributes;
 using Quaberia.Ecommerce.B2BWave.Objects;
-using Quaberia.Common.Extensions;
 using Quaberia.Core.Objects;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -61,13 +60,13 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
         public ExportProducts() : base("products")
         {
             this.Name = "Export Products";
-            this.ProductCategoryID = new QuaberiaObject(QuaberiaObjectType.String);
-            this.ProductCode = new QuaberiaObject(QuaberiaObjectType.String);
+            this.ProductCategoryID = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.ProductCode = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.ProductCodeOperator = OperatorEnum.eq;
-            this.ProductDescription = new QuaberiaObject(QuaberiaObjectType.String);
-            this.ProductName = new QuaberiaObject(QuaberiaObjectType.String);
+            this.ProductDescription = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            this.ProductName = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.ProductNameOperator = OperatorEnum.eq;
-            this.ProductStatusID = new QuaberiaObject(QuaberiaObjectType.String);
+            this.ProductStatusID = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override string Resource()

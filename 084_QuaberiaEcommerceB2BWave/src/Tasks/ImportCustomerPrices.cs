@@ -1,5 +1,5 @@
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using System.Collections.Generic;
 using Quaberia.Ecommerce.B2BWave.Objects;
 using System.Linq;

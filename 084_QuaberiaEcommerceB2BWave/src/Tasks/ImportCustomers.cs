@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Ecommerce.B2BWave.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using System.ComponentModel;
 
 namespace Quaberia.Ecommerce.B2BWave.Tasks

@@ -3,11 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.IO;
 using Quaberia.Ecommerce.B2BWave.Extensions;
 using Quaberia.Ecommerce.B2BWave.Objects;
-using Quaberia.Ecommerce.Models;
-using static Quaberia.Core.RunTime.Truth;
+using static Quaberia.Core.RunTime;
 
 namespace Quaberia.Ecommerce.B2BWave.Tasks
 {
@@ -146,9 +144,9 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
             {
                 // If the record has the id provided we don't need to check anything else as we have reference
             }
-            else if (!String.IsNullOrEmpty(externalId) && RecordExistsWithExternalId(record, externalId, Parent.Id))
+            else if (!String.IsNullOrEmpty(externalId) && Truth.RecordExistsWithExternalId(record, externalId, Parent.Id))
             {
-                record.id = GetInternalId(record, externalId, Parent.Id);
+                record.id = Truth.GetInternalId(record, externalId, Parent.Id);
             }
             // Product prices are only resolved when at least one of them passed pre-validation;
             // otherwise nothing would be sent for them.
@@ -164,9 +162,9 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
                         // If the record has the id provided we don't need to check anything else as we have reference
                         continue;
                     }
-                    else if (RecordExistsWithExternalId(productPrice, externalId, Parent.Id))
+                    else if (Truth.RecordExistsWithExternalId(productPrice, externalId, Parent.Id))
                     {
-                        productPrice.id = GetInternalId(productPrice, externalId, Parent.Id);
+                        productPrice.id = Truth.GetInternalId(productPrice, externalId, Parent.Id);
                         continue;
                     }
                     string productPriceFriendlyIdentifier = GetProductPriceFriendlyIdentifier(productPrice);
@@ -396,7 +394,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
                     productPrice.id = processedProductPrice.id;
                     // Records the new id against the external reference so a later run can match
                     // it without a search.
-                    InsertRecord(processedProductPrice, productPrice.id, productPrice.external_id, Parent.Id);
+                    Truth.InsertRecord(processedProductPrice, productPrice.id, productPrice.external_id, Parent.Id);
                 }
                 // The original input prices are returned, including those carrying errors, so the
                 // errors stay visible in the output.

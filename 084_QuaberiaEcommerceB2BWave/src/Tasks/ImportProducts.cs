@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.IO;
 using Quaberia.Ecommerce.B2BWave.Extensions;
 using Quaberia.Ecommerce.B2BWave.Objects;
 using System.ComponentModel;
