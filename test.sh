@@ -8,14 +8,16 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Quaberia.slnx -nologo -v:q -clp:ErrorsOnly || exit 1
 (cd bin && mono Quaberia.Initialiser.exe) || exit 1
-status=0 passed=0 failed=0
+status=0 passed=0 failed=0 failures=""
 for t in $(grep -o 'tests/[^"]*\.csproj' Quaberia.slnx); do
   out=$(dotnet test "$t" -nologo --no-build -v:q --logger "console;verbosity=normal" 2>&1) || status=1
   echo "$out" | grep -vE '^\s+at |^\s*$'
   p=$(echo "$out" | sed -nE 's/^ +Passed: *([0-9]+)$/\1/p' | tail -1)
   f=$(echo "$out" | sed -nE 's/^ +Failed: *([0-9]+)$/\1/p' | tail -1)
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
+  failures+=$(echo "$out" | grep -A2 -E '^\s+Failed [^:]+ \[' | sed -E 's/^/\n/')
   echo "$out" | grep -q '^Total tests:' || { echo "no test results from $t"; status=1; }
 done
+[ -n "$failures" ] && echo "Failed tests:$failures"
 echo "$passed passed, $failed failed"
 exit $status
