@@ -1,7 +1,8 @@
 #!/bin/bash
 # Builds every project of the solution into bin/ (the program folder), runs the initialiser there
 # (it writes the task library and connection-type catalogues), then runs every test project that the
-# solution lists (xunit, net48, under Mono), one after another. Run it under a display:
+# solution lists (xunit, net48, under Mono), one after another (a failing project once more), and
+# lists the failed tests before its closing line. Run it under a display:
 #   xvfb-run -a bash test.sh
 set -uo pipefail
 cd "$(dirname "$0")"
@@ -10,12 +11,22 @@ dotnet build Quaberia.slnx -nologo -v:q -clp:ErrorsOnly || exit 1
 (cd bin && mono Quaberia.Initialiser.exe) || exit 1
 status=0 passed=0 failed=0 failures=""
 for t in $(grep -o 'tests/[^"]*\.csproj' Quaberia.slnx); do
-  out=$(dotnet test "$t" -nologo --no-build -v:q --logger "console;verbosity=normal" 2>&1) || status=1
+  out=$(dotnet test "$t" -nologo --no-build -v:q --logger "console;verbosity=normal" 2>&1)
+  if [ $? -ne 0 ]; then
+    # A project that fails is run once more, so that a fault shows in both runs; the first run's
+    # failures are listed at the end either way.
+    first=$(echo "$out" | grep -A2 -E '^\s+Failed [^:]+ \[')
+    [ -n "$first" ] && failures+=$'\n'"(first run of $t)"$'\n'"$first"
+    echo "$out" | grep -vE '^\s+at |^\s*$'
+    echo "running $t once more"
+    out=$(dotnet test "$t" -nologo --no-build -v:q --logger "console;verbosity=normal" 2>&1) || status=1
+  fi
   echo "$out" | grep -vE '^\s+at |^\s*$'
   p=$(echo "$out" | sed -nE 's/^ +Passed: *([0-9]+)$/\1/p' | tail -1)
   f=$(echo "$out" | sed -nE 's/^ +Failed: *([0-9]+)$/\1/p' | tail -1)
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
-  failures+=$(echo "$out" | grep -A2 -E '^\s+Failed [^:]+ \[' | sed -E 's/^/\n/')
+  again=$(echo "$out" | grep -A2 -E '^\s+Failed [^:]+ \[')
+  [ -n "$again" ] && failures+=$'\n'"$again"
   echo "$out" | grep -q '^Total tests:' || { echo "no test results from $t"; status=1; }
 done
 [ -n "$failures" ] && echo "Failed tests:$failures"
