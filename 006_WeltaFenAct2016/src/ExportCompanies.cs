@@ -55,10 +55,10 @@ namespace WeltaFen.Act2016
         {
             Name = Consts.Task.ExportCompanies;
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.Filename, Consts.File.ExportCompaniesFile);
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.Filename);
-            CompanyCustomFields = new QuaberiaObject(QuaberiaObjectType.List);
-            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.List);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Consts.File.ExportCompaniesFile);
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            CompanyCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
+            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace WeltaFen.Act2016
             progress.Update(0);
             _log = log;
 
-            QuaberiaObject Result = new QuaberiaObject(QuaberiaObjectType.Filename);
+            QuaberiaObject Result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             // Collects every exported company; it is serialized whatever the outcome, so a failed
             // run still writes the part gathered so far.
@@ -146,7 +146,7 @@ namespace WeltaFen.Act2016
                         {
                             log.Error(e);
 
-                            LastResult = ResultCode.FailAndStop;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
@@ -154,7 +154,7 @@ namespace WeltaFen.Act2016
                     {
                         log.Error("No connection to Sage ACT!");
 
-                        LastResult = ResultCode.FailAndStop;
+                        LastResult = ResultCode.Fail;
                     }
 
                     log.Info(string.Format("{0} Companies exported to '{1}'", CustomerOrders.Customers.Count, OutputFile));
@@ -170,7 +170,7 @@ namespace WeltaFen.Act2016
             {
                 log.Error(e);
 
-                LastResult = ResultCode.FailAndStop;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
 

@@ -10,7 +10,6 @@ using Act.Framework.MutableEntities;
 using WeltaFen.Act2016.Extensions;
 using WeltaFen.Act2016.Helpers;
 using WeltaFen.Objects;
-using WeltaFen.Taskpane;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -63,9 +62,9 @@ namespace WeltaFen.Act2016
         {
             Name = "Export Contacts";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FilePath, @"act_export_contacts.xml");
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
-            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.StringCollection);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"act_export_contacts.xml");
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
 
         #endregion
@@ -79,7 +78,7 @@ namespace WeltaFen.Act2016
             _log = log;
 
             // Create the task return file
-            QuaberiaObject taskReturnFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject taskReturnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             // Create a new component object to hold the company
             Company company = new Company();
@@ -152,20 +151,20 @@ namespace WeltaFen.Act2016
                                 progress.Update(Convert.ToInt32(index++ / count * 100.0));
                             }
 
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
                         }
                         catch (Exception ex)
                         {
                             log.Error(ex);
 
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // This runs even after a lookup error or a failed connection, so the output
@@ -181,7 +180,7 @@ namespace WeltaFen.Act2016
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
 

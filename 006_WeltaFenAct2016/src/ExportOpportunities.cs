@@ -5,7 +5,6 @@ using System.IO;
 using Act.Framework.ComponentModel;
 using Act.Framework.Entities;
 using WeltaFen.Objects;
-using WeltaFen.Taskpane;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -58,9 +57,9 @@ namespace WeltaFen.Act2016
         {
             Name = "Export Opportunities";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FilePath, @"act_export_opportunities.xml");
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
-            OpportunityCustomFields = new QuaberiaObject(QuaberiaObjectType.StringCollection);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"act_export_opportunities.xml");
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OpportunityCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
 
         #endregion
@@ -74,7 +73,7 @@ namespace WeltaFen.Act2016
             _log = log;
 
             // Create the task return file
-            QuaberiaObject taskReturnFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject taskReturnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             // Create a new component object to hold the company
             Company company = new Company();
@@ -134,19 +133,19 @@ namespace WeltaFen.Act2016
                                 progress.Update(Convert.ToInt32(index++ / count * 100.0));
                             }
 
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
                         }
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
 
                     log.Info(string.Format("{0} Opportunities exported to '{1}'", company.SalesOrders.Count, OutputFile));
@@ -160,7 +159,7 @@ namespace WeltaFen.Act2016
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
 

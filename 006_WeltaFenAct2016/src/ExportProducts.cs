@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using Act.Framework.ComponentModel;
 using WeltaFen.Objects;
-using WeltaFen.Taskpane;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -44,7 +43,7 @@ namespace WeltaFen.Act2016
         {
             Name = "Export Products";
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FilePath, @"act_export_products.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"act_export_products.xml");
         }
 
         #endregion
@@ -58,7 +57,7 @@ namespace WeltaFen.Act2016
             _log = log;
 
             // Create the task return file
-            QuaberiaObject taskReturnFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject taskReturnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             // Create a new component object to hold the company
             Company company = new Company();
@@ -97,19 +96,19 @@ namespace WeltaFen.Act2016
                                 progress.Update(Convert.ToInt32(index++ / count * 100.0));
                             }
 
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
                         }
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // This runs even when the connection or the lookup failed, so an output file
@@ -125,7 +124,7 @@ namespace WeltaFen.Act2016
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
 

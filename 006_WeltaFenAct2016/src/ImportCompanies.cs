@@ -21,7 +21,7 @@ namespace WeltaFen.Act2016
 {
     [Serializable()]
     [Task("Import Companies", "Workflow")]
-    [Core.Attributes.HelpLink("act/import-companies.html")]
+    [Quaberia.Core.Attributes.HelpLink("act/import-companies.html")]
     public class ImportCompanies : BaseSageActTask
     {
         #region Private properties
@@ -84,9 +84,9 @@ namespace WeltaFen.Act2016
         public ImportCompanies()
         {
             Name = "Import Companies";
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileFrom);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileTo, "act_import_companies_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FileTo, "act_import_companies_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_import_companies_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_import_companies_fail.xml");
         }
 
         #endregion
@@ -96,7 +96,7 @@ namespace WeltaFen.Act2016
             progress.Update(0);
             _log = log;
             _progress = progress;
-            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject output = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Company company = new Company();
             _successCustomers = new CustomerCollection();
             _failCustomers = new CustomerCollection();
@@ -135,13 +135,13 @@ namespace WeltaFen.Act2016
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                     // The output files are always written, even with no connection or after a
                     // deserialize error, and in those cases they hold whatever was collected,
@@ -160,7 +160,7 @@ namespace WeltaFen.Act2016
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return output;

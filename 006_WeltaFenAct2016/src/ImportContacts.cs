@@ -89,9 +89,9 @@ namespace WeltaFen.Act2016
         {
             Name = "Import Contacts";
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileSave, "act_import_contacts_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FileSave, "act_import_contacts_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_import_contacts_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_import_contacts_fail.xml");
         }
 
         #endregion Constructors
@@ -102,7 +102,7 @@ namespace WeltaFen.Act2016
         {
             progress.Update(0);
             _log = log;
-            var rtnObject = new QuaberiaObject(QuaberiaObjectType.FileSave);
+            var rtnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             var company = new Company();
             _successCustomers = new CustomerCollection();
@@ -113,8 +113,8 @@ namespace WeltaFen.Act2016
                 // Both output files are opened before connecting, so they are written even when
                 // the connection or deserialisation fails.
                 using (var stream = InputFile.OpenRead("Input File"))
-                using (var successStream = SuccessFile.OpenWrite("Success File", saveParent: true))
-                using (var failStream = FailFile.OpenWrite("Fail File", saveParent: true))
+                using (var successStream = SuccessFile.OpenWrite("Success File"))
+                using (var failStream = FailFile.OpenWrite("Fail File"))
                 {
                     if (Connect())
                     {
@@ -147,13 +147,13 @@ namespace WeltaFen.Act2016
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Failure;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Failure;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // This runs after a failed deserialise as well, so the output files always
@@ -173,7 +173,7 @@ namespace WeltaFen.Act2016
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

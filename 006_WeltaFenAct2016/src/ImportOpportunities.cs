@@ -90,9 +90,9 @@ namespace WeltaFen.Act2016
         {
             Name = "Import Opportunities";
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileSave, "act_import_opportunities_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FileSave, "act_import_opportunities_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_import_opportunities_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_import_opportunities_fail.xml");
             PricesIncludeTax = false;
             // Defaults to on, so an order whose Id was imported before is rejected.
             PreventDuplicates = true;
@@ -107,7 +107,7 @@ namespace WeltaFen.Act2016
         {
             progress.Update(0);
             _log = log;
-            var rtnObject = new QuaberiaObject(QuaberiaObjectType.FileSave);
+            var rtnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             var company = new Company();
             _successSalesOrders = new SalesOrderCollection();
@@ -116,8 +116,8 @@ namespace WeltaFen.Act2016
             try
             {
                 using (var stream = InputFile.OpenRead("Input File"))
-                using (var successStream = SuccessFile.OpenWrite("Success File", saveParent: true))
-                using (var failStream = FailFile.OpenWrite("Fail File", saveParent: true))
+                using (var successStream = SuccessFile.OpenWrite("Success File"))
+                using (var failStream = FailFile.OpenWrite("Fail File"))
                 {
                     if (Connect())
                     {
@@ -148,13 +148,13 @@ namespace WeltaFen.Act2016
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Failure;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     else
                     {
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Failure;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // Written even after a failure, so both output files always exist and can be
@@ -174,7 +174,7 @@ namespace WeltaFen.Act2016
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -14,7 +14,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace WeltaFen.Act2015
 {

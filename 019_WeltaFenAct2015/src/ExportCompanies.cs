@@ -1,6 +1,6 @@
 using Act.Framework;
+using Act.Framework.Companies;
 using Act.Framework.Lookups;
-using Act.Framework.Persistence;
 using Act.Shared.Collections;
 using System;
 using System.Collections.Generic;
@@ -10,6 +10,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using Quaberia.Common.Serialization;
 using WeltaFen.Act2015.Extensions;
+using WeltaFen.Act2016.Helpers;
 using WeltaFen.Objects;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
@@ -17,7 +18,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 namespace WeltaFen.Act2015
 {
@@ -54,10 +54,10 @@ namespace WeltaFen.Act2015
         public ExportCompanies()
         {
             Name = Consts.Task.ExportCompanies;
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, Consts.File.ExportCompaniesFile);
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.File);
-            CompanyCustomFields = new QuaberiaObject(QuaberiaObjectType.Data);
-            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.Data);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Consts.File.ExportCompaniesFile);
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            CompanyCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
+            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace WeltaFen.Act2015
             progress.Update(0);
             _log = log;
 
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             WeltaFen.Objects.Company c = new WeltaFen.Objects.Company();
 
             try
@@ -181,7 +181,7 @@ namespace WeltaFen.Act2015
             // The ACT! company ID becomes the unique id, and Truth maps it to the external id
             // recorded for this workflow's parent.
             result.UniqueId = company.ID.ToString();
-            result.Id = Truth.GetExternalId(result, result.UniqueId, Parent.Id);
+            result.Id = RunTime.Truth.GetExternalId(result, result.UniqueId, Parent.Id);
 
             result.CompanyName = company.GetString(ActCompany.Framework, Consts.Company.NAME);
 

@@ -13,12 +13,11 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Helpers;
 using Quaberia.Common.Serialization;
-using Quaberia.Core.Wrappers;
 using Quaberia.Core.Extensions;
 using WeltaFen.Objects;
-using WeltaFen.Helpers;
 using WeltaFen.Act2015;
 using WeltaFen.Act2015.Helpers;
+using WeltaFen.Act2016.Helpers;
 using WeltaFen.Act2015.Extensions;
 
 namespace WeltaFen.Act2015
@@ -60,9 +59,9 @@ namespace WeltaFen.Act2015
 		public ExportContacts()
 		{
 			Name = "Export Contacts";
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "act_export_contacts.xml");
-			FilterFile = new QuaberiaObject(QuaberiaObjectType.File);
-			ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.List);
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_export_contacts.xml");
+			FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
 		}
 
 		// Methods
@@ -75,7 +74,7 @@ namespace WeltaFen.Act2015
 
 			// Return Result
 
-			var returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+			var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			// Create Company
 
@@ -178,7 +177,7 @@ namespace WeltaFen.Act2015
 							log.Error(ex);
 
 							// Update Last Result
-							LastResult = ResultCode.Error;
+							LastResult = ResultCode.Fail;
 							ErrorCount++;
 						}
 					}
@@ -187,7 +186,7 @@ namespace WeltaFen.Act2015
 						log.Error("No connection to Sage ACT!");
 
 						// Update Last Result
-						LastResult = ResultCode.Error;
+						LastResult = ResultCode.Fail;
 					}
 
 					// Logged and serialized on both the success and failure paths, so the count
@@ -208,7 +207,7 @@ namespace WeltaFen.Act2015
 				log.Error(ex);
 
 				// Update Last Result
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 				ErrorCount++;
 			}
 

@@ -12,10 +12,8 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Helpers;
 using Quaberia.Common.Serialization;
-using Quaberia.Core.Wrappers;
 using Quaberia.Core.Extensions;
 using WeltaFen.Objects;
-using WeltaFen.Helpers;
 using WeltaFen.Act2015;
 using WeltaFen.Act2015.Helpers;
 using WeltaFen.Act2015.Extensions;
@@ -60,9 +58,9 @@ namespace WeltaFen.Act2015
 		public ExportOpportunities()
 		{
 			Name = "Export Opportunities";
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "act_export_opportunities.xml");
-			FilterFile = new QuaberiaObject(QuaberiaObjectType.File);
-			OpportunityCustomFields = new QuaberiaObject(QuaberiaObjectType.List);
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_export_opportunities.xml");
+			FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+			OpportunityCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
 		}
 
 		// Methods
@@ -75,7 +73,7 @@ namespace WeltaFen.Act2015
 
 			// Return Result
 
-			var returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+			var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			// Create Company
 
@@ -170,7 +168,7 @@ namespace WeltaFen.Act2015
 							log.Error(ex);
 
 							// Update Last Result
-							LastResult = ResultCode.Error;
+							LastResult = ResultCode.Fail;
 							ErrorCount++;
 						}
 					}
@@ -179,7 +177,7 @@ namespace WeltaFen.Act2015
 						log.Error("No connection to Sage ACT!");
 
 						// Update Last Result
-						LastResult = ResultCode.Error;
+						LastResult = ResultCode.Fail;
 					}
 
 					log.Info(String.Format("{0} Opportunities exported to '{1}'", myCompany.SalesOrders.Count, OutputFile));
@@ -198,7 +196,7 @@ namespace WeltaFen.Act2015
 				log.Error(ex);
 
 				// Update Last Result
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 				ErrorCount++;
 			}
 

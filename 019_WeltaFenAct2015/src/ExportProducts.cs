@@ -9,10 +9,8 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Helpers;
 using Quaberia.Common.Serialization;
-using Quaberia.Core.Wrappers;
 using Quaberia.Core.Extensions;
 using WeltaFen.Objects;
-using WeltaFen.Helpers;
 using WeltaFen.Act2015;
 
 namespace WeltaFen.Act2015
@@ -48,7 +46,7 @@ namespace WeltaFen.Act2015
 		public ExportProducts()
 		{
 			Name = "Export Products";
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "act_export_products.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_export_products.xml");
 		}
 
 		// Methods
@@ -61,7 +59,7 @@ namespace WeltaFen.Act2015
 
 			// Return Result
 
-			var returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+			var returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
 			// Create Company
 
@@ -108,7 +106,7 @@ namespace WeltaFen.Act2015
 							log.Error(ex);
 
 							// Update Last Result
-							LastResult = ResultCode.Error;
+							LastResult = ResultCode.Fail;
 							ErrorCount++;
 						}
 					}
@@ -117,7 +115,7 @@ namespace WeltaFen.Act2015
 						log.Error("No connection to Sage ACT!");
 
 						// Update Last Result
-						LastResult = ResultCode.Error;
+						LastResult = ResultCode.Fail;
 					}
 
 					log.Info(String.Format("{0} Products exported to '{1}'", myCompany.Products.Count, OutputFile));
@@ -136,7 +134,7 @@ namespace WeltaFen.Act2015
 				log.Error(ex);
 
 				// Update Last Result
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 				ErrorCount++;
 			}
 

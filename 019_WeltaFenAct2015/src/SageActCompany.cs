@@ -3,8 +3,8 @@ using Quaberia.Core.Connections;
 using System.Xml.Serialization;
 using Act.Framework;
 using Quaberia.Core.Attributes;
-using WeltaFen.Act2015.UI;
-using WeltaFen.Act2015.Singletons;
+using WeltaFen.Act2016.UI;
+using WeltaFen.Act2016.Singletons;
 
 namespace WeltaFen.Act2015
 {

@@ -7,7 +7,6 @@ using Sage.Accounting.Stock.Views;
 using STKCommon = Sage.Accounting.Stock;
 using Sage.ObjectStore;
 using PersistentStockItem = Sage.Accounting.PersistentStockItem;
-using TraceableItemLevelRecord = Sage.Accounting.Stock.TraceableItemLevelRecord;
 using Supplier = Sage.Accounting.PurchaseLedger.Supplier;
 using SuppliersFactory = Sage.Accounting.PurchaseLedger.SuppliersFactory;
 using WeltaFen.Sage200V5.Helpers;
@@ -15,16 +14,18 @@ using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
-using Sage.Accounting.Application;
+using Quaberia.Core;
 using Sage.Accounting.Exceptions;
+using Sage.Accounting.Exceptions.Financials;
 using Sage.Accounting.POP.Views;
 using Exception = System.Exception;
-using SageObject = Sage.ObjectStore.BaseObject;
 using Attribute = WeltaFen.Objects.Attribute;
 using AttributeCollection = WeltaFen.Objects.AttributeCollection;
 using Batch = WeltaFen.Objects.Batch;
 using Item = WeltaFen.Objects.Item;
+using WeltaFen.Sage200V10;
+using StockHelper = WeltaFen.Sage200V10.Helpers.StockHelper;
+using TraceableTypeEnum = Sage.Accounting.Stock.TraceableTypeEnum;
 
 namespace WeltaFen.Sage200V5
 {
@@ -104,7 +105,7 @@ namespace WeltaFen.Sage200V5
       catch (Exception ex)
       {
         log.Error(ex);
-        LastResult = ResultCode.Error;
+        LastResult = ResultCode.Fail;
       }
     }
     #region Secondary Methods
@@ -136,7 +137,7 @@ namespace WeltaFen.Sage200V5
           GoodsNoteDate = goodsNote.Date,
           GoodsNoteNarrative = goodsNote.Details,
           GoodsNoteReference = goodsNote.Reference,
-          PurchaseOrderType = PurchaseOrderType.PurchaseOrder
+          PurchaseOrderType = PurchaseOrderType.PopInvoice
         };
 
         var qtyToReceive = (decimal)goodsNote.Quantity;
@@ -537,7 +538,7 @@ namespace WeltaFen.Sage200V5
       popReceiptReturnAdjustment.ShowDirectDeliveryLines = false;
       popReceiptReturnAdjustment.SupplierGRNNo = goodsNote.Reference;
       popReceiptReturnAdjustment.AdjustmentNarrative = goodsNote.Details;
-      var orderReturn = WeltaFen.Sage200V5.Helpers.PurchaseOrderHelper.FetchPurchaseOrder(goodsNote.OrderNumber, true) as POPOrder;
+      var orderReturn = WeltaFen.Sage200V10.Helpers.PurchaseOrderHelper.FetchPurchaseOrder(goodsNote.OrderNumber, true) as POPOrder;
       if (orderReturn == null)
       {
         LogError(goodsNote, string.Format("Unable to import goods note, purchase order '{0}' could not be found.", goodsNote.OrderNumber), "Import Error");

@@ -155,7 +155,10 @@ namespace Quaberia.Act.Objects
             Open = 0,
             Won = 1,
             Lost = 2,
-            Inactive = 3
+            Inactive = 3,
+            Closed = 4,
+            Pending = 5,
+            None = 6
         }
 
         #endregion

@@ -7,6 +7,7 @@ using Quaberia.Act.Act2010.QuaberiaApi;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Editors;
+using Quaberia.Core;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 
@@ -116,7 +117,7 @@ namespace Quaberia.Act.Act2010
                     }
                     catch (Exception ex)
                     {
-                        LastResult = Core.Objects.ResultCode.Failure;
+                        LastResult = Core.Objects.ResultCode.Fail;
 
                         if (RunTime.CanLog)
                         {
@@ -143,7 +144,7 @@ namespace Quaberia.Act.Act2010
             }
             catch (Exception ex)
             {
-                LastResult = Core.Objects.ResultCode.Failure;
+                LastResult = Core.Objects.ResultCode.Fail;
 
                 if (RunTime.CanLog)
                 {

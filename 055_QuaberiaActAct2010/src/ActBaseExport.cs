@@ -11,8 +11,10 @@ using Quaberia.Act.Act2010.QuaberiaApi;
 using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using Quaberia.Act.Objects;
 using Quaberia.Core.Extensions;
+using Quaberia.Core;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
+using ExportTypeEnum = Quaberia.Act.Act2010.QuaberiaApi.Settings.ExportTypeEnum;
 
 namespace Quaberia.Act.Act2010
 {
@@ -51,7 +53,7 @@ namespace Quaberia.Act.Act2010
             // "Companies" to "Company" and "Contacts" to "Contact".
             string displayName = rootElementName.EndsWith("ies") ? $"{rootElementName.Substring(0, rootElementName.Length - 3)}y" : rootElementName.Substring(0, rootElementName.Length - 1);
 
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.FilePath, $"act_{ displayName.ToLower() }_export.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"act_{ displayName.ToLower() }_export.xml");
             Name = $"Export {rootElementName}";
             _rootElementName = rootElementName;
 
@@ -64,7 +66,7 @@ namespace Quaberia.Act.Act2010
         {
             progress.Update(0); // initialize it at 0
 
-            QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             QuaberiaActApiExportableBase<QuaberiaActType, ActType, ActListType> quaberiaActApi = null;
 
@@ -152,7 +154,7 @@ namespace Quaberia.Act.Act2010
             }
             catch
             {
-                LastResult = Core.Objects.ResultCode.Failure;
+                LastResult = Core.Objects.ResultCode.Fail;
                 ErrorCount++;
                 throw;
             }

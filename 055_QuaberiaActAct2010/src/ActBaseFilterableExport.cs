@@ -27,7 +27,7 @@ namespace Quaberia.Act.Act2010
         /// </summary>
         public ActBaseFilterableExport(string rootElementName) : base(rootElementName)
         {
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
         }
         #endregion
 

@@ -9,6 +9,7 @@ using Quaberia.Act.Act2010.QuaberiaApi;
 using Quaberia.Act.Objects;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Extensions;
+using Quaberia.Core;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 
@@ -57,9 +58,9 @@ namespace Quaberia.Act.Act2010
             // becomes "Group".
             string displayName = rootElementName.EndsWith("ies") ? $"{ rootElementName.Substring(0, rootElementName.Length - 3) }y" : rootElementName.Substring(0, rootElementName.Length - 1);
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.FileEntry);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FilePath, $"act_{ displayName.ToLower() }_fail.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FilePath, $"act_{ displayName.ToLower() }_success.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"act_{ displayName.ToLower() }_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"act_{ displayName.ToLower() }_success.xml");
             Name = $"Import {rootElementName}";
             _rootElementName = rootElementName;
         }
@@ -70,7 +71,7 @@ namespace Quaberia.Act.Act2010
         {
             progress.Update(0); // initialize it at 0
 
-            QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.FilePath);
+            QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // The counters are reset because the same task instance may run more than once.
             InCount = OutCount = ErrorCount = 0;
 
@@ -150,7 +151,7 @@ namespace Quaberia.Act.Act2010
             }
             catch
             {
-                LastResult = Core.Objects.ResultCode.Failure;
+                LastResult = Core.Objects.ResultCode.Fail;
                 throw;
             }
             finally

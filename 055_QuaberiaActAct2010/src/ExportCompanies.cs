@@ -72,7 +72,7 @@ namespace Quaberia.Act.Act2010
             ExportHistory = new QuaberiaApi.Settings.LinkedExportSetting();
             ExportNotes = new QuaberiaApi.Settings.LinkedExportSetting();
             ExportOpportunities = new QuaberiaApi.Settings.LinkedExportSetting();
-            CompanyCustomFields = new QuaberiaObject(QuaberiaObjectType.QuaberiaObjectList);
+            CompanyCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
         #endregion
 
@@ -92,32 +92,32 @@ namespace Quaberia.Act.Act2010
         {
             // A type set to NoneExported keeps its old date, and a MinValue result, meaning
             // nothing was seen, never replaces a stored date.
-            if (ExportContacts.LinkExportType != QuaberiaApi.Settings.LinkExportTypeEnum.NoneExported && _quaberiaActApiManager.GetContactRecordModifyDateTime() != System.DateTime.MinValue)
+            if (ExportContacts.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetContactRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportContacts.DateTimeModified = _quaberiaActApiManager.GetContactRecordModifyDateTime();
             }
 
-            if (ExportCompanyDivisions.LinkExportType != QuaberiaApi.Settings.LinkExportTypeEnum.NoneExported && _quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime() != System.DateTime.MinValue)
+            if (ExportCompanyDivisions.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportCompanyDivisions.DateTimeModified = _quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime();
             }
 
-            if (ExportGroups.LinkExportType != QuaberiaApi.Settings.LinkExportTypeEnum.NoneExported && _quaberiaActApiManager.GetGroupRecordModifyDateTime() != System.DateTime.MinValue)
+            if (ExportGroups.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetGroupRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportGroups.DateTimeModified = _quaberiaActApiManager.GetGroupRecordModifyDateTime();
             }
 
-            if (ExportHistory.LinkExportType != QuaberiaApi.Settings.LinkExportTypeEnum.NoneExported && _quaberiaActApiManager.GetHistoryRecordModifyDateTime() != System.DateTime.MinValue)
+            if (ExportHistory.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetHistoryRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportHistory.DateTimeModified = _quaberiaActApiManager.GetHistoryRecordModifyDateTime();
             }
 
-            if (ExportNotes.LinkExportType != QuaberiaApi.Settings.LinkExportTypeEnum.NoneExported && _quaberiaActApiManager.GetNoteRecordModifyDateTime() != System.DateTime.MinValue)
+            if (ExportNotes.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetNoteRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportNotes.DateTimeModified = _quaberiaActApiManager.GetNoteRecordModifyDateTime();
             }
 
-            if (ExportOpportunities.LinkExportType != QuaberiaApi.Settings.LinkExportTypeEnum.NoneExported && _quaberiaActApiManager.GetOpportunityRecordModifyDateTime() != System.DateTime.MinValue)
+            if (ExportOpportunities.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetOpportunityRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportOpportunities.DateTimeModified = _quaberiaActApiManager.GetOpportunityRecordModifyDateTime();
             }

@@ -69,7 +69,7 @@ namespace Quaberia.Act.Act2010
             this.ExportOpportunities = new LinkedExportSetting();
             // An empty array means no contact custom fields are requested; GetCustomFields reads
             // display names from it.
-            this.ContactCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.Array);
+            this.ContactCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.ListValue);
         }
 
         protected override Quaberia.Act.Act2010.QuaberiaApi.QuaberiaActApiExportableBase<Quaberia.Act.Objects.Contact, global::Act.Framework.Contacts.Contact,
@@ -91,36 +91,36 @@ namespace Quaberia.Act.Act2010
         {
             // A link set to None is skipped, and DateTime.MinValue from the manager means no date
             // was recorded, so the stored value is kept rather than reset.
-            if (this.ExportCompanies.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetCompanyRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportCompanies.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetCompanyRecordModifyDateTime() != DateTime.MinValue)
             {
                 // The getter is called a second time here; the value assigned is whatever it
                 // returns on this call, not the one tested above.
                 this.ExportCompanies.DateTimeModified = this._quaberiaActApiManager.GetCompanyRecordModifyDateTime();
             }
 
-            if (this.ExportGroups.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetGroupRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportGroups.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetGroupRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportGroups.DateTimeModified = this._quaberiaActApiManager.GetGroupRecordModifyDateTime();
             }
 
-            if (this.ExportHistory.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportHistory.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetHistoryRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportHistory.DateTimeModified = this._quaberiaActApiManager.GetHistoryRecordModifyDateTime();
             }
 
-            if (this.ExportNotes.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportNotes.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetNoteRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportNotes.DateTimeModified = this._quaberiaActApiManager.GetNoteRecordModifyDateTime();
             }
 
-            if (this.ExportOpportunities.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetOpportunityRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportOpportunities.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetOpportunityRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportOpportunities.DateTimeModified = this._quaberiaActApiManager.GetOpportunityRecordModifyDateTime();
             }
 
-            if (this.ExportActivities.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportActivities.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetActivityRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportActivities.DateTimeModified = this._quaberiaActApiManager.GetActivityRecordModifyDateTime();

@@ -70,7 +70,7 @@ namespace Quaberia.Act.Act2010
             this.ExportHistory = new LinkedExportSetting();
             this.ExportNotes = new LinkedExportSetting();
             this.ExportOpportunities = new LinkedExportSetting();
-            this.GroupCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.Array);
+            this.GroupCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.ListValue);
         }
 
         protected override Quaberia.Act.Act2010.QuaberiaApi.QuaberiaActApiExportableBase<Quaberia.Act.Objects.Group, global::Act.Framework.Groups.Group, GroupList>
@@ -91,43 +91,43 @@ namespace Quaberia.Act.Act2010
         /// </summary>
         protected override void UpdateModifiedDates()
         {
-            if (this.ExportContacts.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetContactRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportContacts.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetContactRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportContacts.DateTimeModified = this._quaberiaActApiManager.GetContactRecordModifyDateTime();
             }
 
             // The company link of a group is tracked by the company division modify time, not the
             // plain company one used by the contact export.
-            if (this.ExportCompanies.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportCompanies.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportCompanies.DateTimeModified = this._quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime();
             }
 
             // Sub groups have their own modify time, separate from the group time used elsewhere.
-            if (this.ExportSubGroups.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetSubGroupRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportSubGroups.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetSubGroupRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportSubGroups.DateTimeModified = this._quaberiaActApiManager.GetSubGroupRecordModifyDateTime();
             }
 
-            if (this.ExportNotes.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportNotes.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetNoteRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportNotes.DateTimeModified = this._quaberiaActApiManager.GetNoteRecordModifyDateTime();
             }
 
-            if (this.ExportActivities.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportActivities.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetActivityRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportActivities.DateTimeModified = this._quaberiaActApiManager.GetActivityRecordModifyDateTime();
             }
 
-            if (this.ExportHistory.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportHistory.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetHistoryRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportHistory.DateTimeModified = this._quaberiaActApiManager.GetHistoryRecordModifyDateTime();
             }
 
-            if (this.ExportOpportunities.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetOpportunityRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportOpportunities.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetOpportunityRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportOpportunities.DateTimeModified = this._quaberiaActApiManager.GetOpportunityRecordModifyDateTime();
             }

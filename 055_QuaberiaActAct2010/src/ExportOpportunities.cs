@@ -71,8 +71,8 @@ namespace Quaberia.Act.Act2010
             this.ExportGroups = new LinkedExportSetting();
             this.ExportHistory = new LinkedExportSetting();
             this.ExportNotes = new LinkedExportSetting();
-            this.OpportunityCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.Array);
-            this.OpportunityProductCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.Array);
+            this.OpportunityCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.ListValue);
+            this.OpportunityProductCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.ListValue);
         }
 
         protected override Quaberia.Act.Act2010.QuaberiaApi.QuaberiaActApiExportableBase<Quaberia.Act.Objects.Opportunity, global::Act.Framework.Opportunities.Opportunity,
@@ -93,35 +93,35 @@ namespace Quaberia.Act.Act2010
         /// </summary>
         protected override void UpdateModifiedDates()
         {
-            if (this.ExportContacts.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetContactRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportContacts.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetContactRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportContacts.DateTimeModified = this._quaberiaActApiManager.GetContactRecordModifyDateTime();
             }
 
             // Companies linked to opportunities are tracked by the company division modify time.
-            if (this.ExportCompanies.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportCompanies.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportCompanies.DateTimeModified = this._quaberiaActApiManager.GetCompanyDivisionRecordModifyDateTime();
             }
 
-            if (this.ExportGroups.LinkExportType != LinkedExportSetting.LinkedExportType.None && this._quaberiaActApiManager.GetGroupRecordModifyDateTime() != DateTime.MinValue)
+            if (this.ExportGroups.LinkExportType != LinkedExportTypeEnum.None && this._quaberiaActApiManager.GetGroupRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportGroups.DateTimeModified = this._quaberiaActApiManager.GetGroupRecordModifyDateTime();
             }
 
-            if (this.ExportNotes.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportNotes.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetNoteRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportNotes.DateTimeModified = this._quaberiaActApiManager.GetNoteRecordModifyDateTime();
             }
 
-            if (this.ExportActivities.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportActivities.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetActivityRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportActivities.DateTimeModified = this._quaberiaActApiManager.GetActivityRecordModifyDateTime();
             }
 
-            if (this.ExportHistory.LinkExportType != LinkedExportSetting.LinkedExportType.None &&
+            if (this.ExportHistory.LinkExportType != LinkedExportTypeEnum.None &&
                 this._quaberiaActApiManager.GetHistoryRecordModifyDateTime() != DateTime.MinValue)
             {
                 this.ExportHistory.DateTimeModified = this._quaberiaActApiManager.GetHistoryRecordModifyDateTime();

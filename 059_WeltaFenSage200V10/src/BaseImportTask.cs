@@ -94,6 +94,22 @@ namespace WeltaFen.Sage200V10
         protected abstract void RunSageImportInternal(IProgress progress, ILog log, QuaberiaObject input);
 
         /// <summary>
+        /// With duplicate prevention on, a record whose Id this workflow has already imported is
+        /// refused: its error is logged and the internal id of the earlier import is handed back.
+        /// </summary>
+        protected bool IsDuplicateRecord(bool preventDuplicates, T record, out string internalId)
+        {
+            internalId = string.Empty;
+            if (!preventDuplicates || string.IsNullOrEmpty(record.Id) || !Quaberia.Core.RunTime.Truth.RecordExistsWithExternalId(record, record.Id, Parent.Id))
+            {
+                return false;
+            }
+            internalId = Quaberia.Core.RunTime.Truth.GetInternalId(record, record.Id, Parent.Id);
+            LogError(record, string.Format("Prevent duplicates is enabled and the Id {0} has already been imported by this workflow as {1}.", record.Id, internalId), "Prevent Reprocessing");
+            return true;
+        }
+
+        /// <summary>
         /// Adds an error of the given name to the record and logs it.
         /// </summary>
         protected void LogError(T record, string errorMessage, string errorName)

@@ -4,12 +4,15 @@ using System.IO;
 using System.Xml.Serialization;
 
 using Act.Framework;
+using Act.Framework.Contacts;
+using Act.Framework.Lookups;
 using Act.Shared.Collections;
 
 using Quaberia.Common.Serialization;
 using WeltaFen.Objects;
 using WeltaFen.SageAct2009.Extensions;
 using WeltaFen.SageAct2009.Helpers;
+using WeltaFen.Act2016.Helpers;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
@@ -56,9 +59,9 @@ namespace WeltaFen.SageAct2009
         public ExportContacts()
         {
             Name = "Export Contacts";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "act_export_contacts.xml");
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.File);
-            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.FormFieldList);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_export_contacts.xml");
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            ContactCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
 
         #endregion
@@ -71,7 +74,7 @@ namespace WeltaFen.SageAct2009
 
             _log = log;
 
-            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             Company company = new Company();
 
@@ -156,7 +159,7 @@ namespace WeltaFen.SageAct2009
                             // still written below with whatever contacts were converted before the
                             // failure.
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
@@ -165,7 +168,7 @@ namespace WeltaFen.SageAct2009
                         // Even with no connection, an empty Company is still written, so the next
                         // task always finds a file.
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                     
                     // output summary information
@@ -183,7 +186,7 @@ namespace WeltaFen.SageAct2009
                 // Reached when the output file cannot be opened or serializing fails. In that case
                 // returnFile stays an empty file object.
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
             

@@ -4,6 +4,8 @@ using System.IO;
 using System.Xml.Serialization;
 
 using Act.Framework;
+using Act.Framework.Contacts;
+using Act.Framework.Lookups;
 using Act.Shared.Collections;
 
 using Quaberia.Common.Serialization;
@@ -54,9 +56,9 @@ namespace WeltaFen.SageAct2009
         public ExportOpportunities()
         {
             Name = "Export Opportunities";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "act_export_opportunities.xml");
-            FilterFile = new QuaberiaObject(QuaberiaObjectType.File);
-            OpportunityCustomFields = new QuaberiaObject(QuaberiaObjectType.FormFieldList);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_export_opportunities.xml");
+            FilterFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            OpportunityCustomFields = new QuaberiaObject(QuaberiaObjectType.ListValue);
         }
         #endregion
 
@@ -66,7 +68,7 @@ namespace WeltaFen.SageAct2009
         {
             progress.Update(0);
             _log = log;
-            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             Company company = new Company();
 
             try
@@ -141,7 +143,7 @@ namespace WeltaFen.SageAct2009
                             // A failure while reading from ACT! is logged, and the partial
                             // SalesOrders list is still written below.
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
@@ -150,7 +152,7 @@ namespace WeltaFen.SageAct2009
                         // Even with no connection, an empty Company is written so the file always
                         // exists for the next task.
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
                     // output summary information
                     log.Info($"{company.SalesOrders.Count} Opportunities exported to '{OutputFile}'");
@@ -165,7 +167,7 @@ namespace WeltaFen.SageAct2009
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
             
@@ -213,7 +215,7 @@ namespace WeltaFen.SageAct2009
                 customer.Town = Convert.ToString(contact.ContactFields["TBL_CONTACT.BUSINESS_CITY", true]);
                 customer.County = Convert.ToString(contact.ContactFields["TBL_CONTACT.BUSINESS_STATE", true]);
                 string countryName = Convert.ToString(contact.ContactFields["TBL_CONTACT.BUSINESS_COUNTRYNAME", true]);
-                customer.Country = Core.Helpers.CountryHelper.NameToCode(countryName);
+                customer.Country = Quaberia.Core.Helpers.CountryHelper.NameToCode(countryName);
                 customer.Postcode = Convert.ToString(contact.ContactFields["TBL_CONTACT.BUSINESS_POSTALCODE", true]);
                 customer.Telephone = Convert.ToString(contact.ContactFields["TBL_CONTACT.BUSINESS_PHONE", true]);
                 customer.Email = Convert.ToString(contact.ContactFields["TBL_CONTACT.BUSINESS_EMAIL", true]);

@@ -43,7 +43,7 @@ namespace WeltaFen.SageAct2009
         public ExportProducts()
         {
             Name = "Export Products";
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, "act_export_products.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "act_export_products.xml");
         }
         #endregion
 
@@ -55,7 +55,7 @@ namespace WeltaFen.SageAct2009
 
             _log = log;
 
-            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject returnFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             Company company = new Company();
 
@@ -98,7 +98,7 @@ namespace WeltaFen.SageAct2009
                         catch (Exception ex)
                         {
                             log.Error(ex);
-                            LastResult = ResultCode.Error;
+                            LastResult = ResultCode.Fail;
                             ErrorCount++;
                         }
                     }
@@ -106,7 +106,7 @@ namespace WeltaFen.SageAct2009
                     {
                         // An empty Company is still written when there is no connection.
                         log.Error("No connection to Sage ACT!");
-                        LastResult = ResultCode.Error;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // output summary information
@@ -122,7 +122,7 @@ namespace WeltaFen.SageAct2009
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Error;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
             }
 

@@ -2,12 +2,11 @@ using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using System;
-using WeltaFen.SageAct2009.UI;
+using WeltaFen.Act2016.UI;
 using System.Xml.Serialization;
 using WeltaFen.SageAct2009.Helpers;
 using Act.Framework;
-using Quaberia.Core.Logging;
-using WeltaFen.SageAct2009.Singletons;
+using WeltaFen.Act2016.Singletons;
 
 namespace WeltaFen.SageAct2009
 {

@@ -40,7 +40,7 @@ namespace Quaberia.VelriRen
 
             this._dataType = dataType;
 
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FILE, $"export_velriren_{this._dataType}.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"export_velriren_{this._dataType}.xml");
         }
 
         #region Developer Methods
@@ -61,7 +61,7 @@ namespace Quaberia.VelriRen
 
         protected override QuaberiaObject RunInternalDorteRenBase(IProgress progress, ILog log, QuaberiaObject input)
         {
-            var outputObject = new QuaberiaObject(QuaberiaObjectType.FILE);
+            var outputObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
             progress.Update(0);
 
             var filterDateTime = TimeZoneInfo.ConvertTime(this.ExportSetting.DateTimeModified, TimeZoneInfo.Local, this.ExportSetting.SelectedTimeZone);
@@ -151,7 +151,7 @@ namespace Quaberia.VelriRen
                         {
                             if (progress.Cancelled)
                             {
-                                this.LastResult = ResultCode.OPERATION_CANCELLED;
+                                this.LastResult = ResultCode.Cancelled;
                                 break;
                             }
 
@@ -195,19 +195,19 @@ namespace Quaberia.VelriRen
                             progress.Update(Convert.ToInt32((index++ / total) * 100));
                         }
 
-                        if (this.LastResult != ResultCode.OPERATION_CANCELLED)
+                        if (this.LastResult != ResultCode.Cancelled)
                         {
                             //We add 1 second to the last date/time updated in order to prevent duplicate data coming in
                             //as some items may have the same timestamp to the second.
                             //This is otherwise a limitation from VelriRen
-                            this.LastResult = ResultCode.SUCCESS;
+                            this.LastResult = ResultCode.Success;
 
                             this.ExportSetting.DateTimeModified = TimeZoneInfo.ConvertTime(filterDateTime.AddSeconds(1), this.ExportSetting.SelectedTimeZone, TimeZoneInfo.Local);
                         }
                     }
                     else
                     {
-                        this.LastResult = ResultCode.NORECORDS;
+                        this.LastResult = ResultCode.SuccessNoData;
                     }
 
                     outputObject = QuaberiaObjectExtensions.ToTaskReturnFile(this.OutputFile);
@@ -216,7 +216,7 @@ namespace Quaberia.VelriRen
             }
             catch (Exception ex)
             {
-                this.LastResult = ResultCode.CONFIGURATION_ERROR;
+                this.LastResult = ResultCode.Fail;
                 log.Error(ex);
             }
             finally

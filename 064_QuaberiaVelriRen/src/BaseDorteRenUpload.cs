@@ -91,12 +91,12 @@ namespace Quaberia.VelriRen
         public BaseDorteRenUpload(string dataType)
         {
             _dataType = dataType;
-            Input = new QuaberiaObject(QuaberiaObjectType.OpenFile);
+            Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // The data type name is pluralized with the current culture to build default file
             // names, so a data type of "Company" gives "import_velriren_Companies_success.xml".
             string dataTypePlural = PluralizationService.CreateService(System.Globalization.CultureInfo.CurrentCulture).Pluralize(_dataType);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.SaveFile, string.Format("import_velriren_{0}_success.xml", dataTypePlural));
-            FailFile = new QuaberiaObject(QuaberiaObjectType.SaveFile, string.Format("import_velriren_{0}_fail.xml", dataTypePlural));
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("import_velriren_{0}_success.xml", dataTypePlural));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("import_velriren_{0}_fail.xml", dataTypePlural));
         }
 		#endregion
 
@@ -250,7 +250,7 @@ namespace Quaberia.VelriRen
                 // failure.
                 if (LastResult != ResultCode.CancelSignaled)
                 {
-                    LastResult = ResultCode.Failed;
+                    LastResult = ResultCode.Fail;
                 }
                 log.Error(ex);
             }

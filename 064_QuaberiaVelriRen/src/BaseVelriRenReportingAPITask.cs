@@ -42,7 +42,7 @@ namespace Quaberia.VelriRen
 			Name = "Reporting API Query";
 			// The type name only shapes the default file name, for example "run_report" gives
 			// velriren_report_api_run_report.xml.
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"velriren_report_api_{typeName}.xml");
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"velriren_report_api_{typeName}.xml");
 		}
 
 		#endregion
@@ -54,7 +54,7 @@ namespace Quaberia.VelriRen
 		/// </summary>
 		protected override QuaberiaObject RunInternalDorteRenBase(IProgress progress, ILog log, QuaberiaObject input)
 		{
-			var @return = new QuaberiaObject(QuaberiaObjectType.File);
+			var @return = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			// The output file is opened before the API call, so it is created or truncated even
 			// when the call fails.
 			using(var outputStream = OutputFile.OpenWrite("Output File"))
@@ -78,7 +78,7 @@ namespace Quaberia.VelriRen
 					// The exception is logged and not rethrown, so callers see failure only
 					// through LastResult.
 					log.Error(new Exception("An error occurred while calling the VelriRen Reporting API", ex));
-					LastResult = ResultCode.Failure;
+					LastResult = ResultCode.Fail;
 				}
 				finally
 				{

@@ -117,7 +117,7 @@ namespace Quaberia.VelriRen
             else
             {
                 log.Error("No Connection found");
-                LastResult = ResultCode.CONFIGURATION_ERROR;
+                LastResult = ResultCode.Fail;
             }
 
             return result;

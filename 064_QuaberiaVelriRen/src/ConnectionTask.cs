@@ -47,11 +47,11 @@ namespace Quaberia.VelriRen
         public ConnectionTask()
         {
             this.Name = "Login";
-            this.Username = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
-            this.Password = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
-            this.Company = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
-            this.PSA_Site = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
-            this.PSA_Dir = new QuaberiaObject(Core.Objects.QuaberiaObjectType.TEXT);
+            this.Username = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            this.Password = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            this.Company = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            this.PSA_Site = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
+            this.PSA_Dir = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue);
             this.SSL = true;
         }
 
@@ -108,26 +108,26 @@ namespace Quaberia.VelriRen
                     this.Connection = AccountingHelper.GetConnectionDetails(this.PSA_Site, this.PSA_Dir, this.Company, this.Username, this.Password, this.SSL);
                     if (!String.IsNullOrEmpty(this.Connection.ToString()))
                     {
-                        toReturn.Type = QuaberiaObjectType.TEXT;
+                        toReturn.Type = QuaberiaObjectType.StaticValue;
                         toReturn.Value = this.Connection;
-                        this.LastResult = ResultCode.OPERATION_COMPLETED_SUCCESSFULLY;
+                        this.LastResult = ResultCode.Success;
                     }
                     else
                     {
                         log.Error("Could not create connection");
-                        this.LastResult = ResultCode.CONFIGURATION_ERROR;
+                        this.LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     log.Error("Could not validate connection details");
-                    this.LastResult = ResultCode.CONFIGURATION_ERROR;
+                    this.LastResult = ResultCode.Fail;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                this.LastResult = ResultCode.CONFIGURATION_ERROR;
+                this.LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

@@ -68,9 +68,9 @@ namespace Quaberia.VelriRen
             Name = "Export Accounting Batch";
 
             #region Init input values
-            OwnerLevel = new QuaberiaObject(QuaberiaObjectType.Text, "0");
+            OwnerLevel = new QuaberiaObject(QuaberiaObjectType.StaticValue, "0");
             ThruDate = DateTime.Now;
-            ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.Text);
+            ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportInvoices = true;
             ExportExpenses = false;
             ExportInventory = false;
@@ -89,7 +89,7 @@ namespace Quaberia.VelriRen
                 if (this.ThruDate != DateTime.MinValue
                     && this.ThruDate != DateTime.MaxValue)
                 {
-                    this.ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.Text, this.ThruDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                    this.ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.StaticValue, this.ThruDate.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
             }
         }

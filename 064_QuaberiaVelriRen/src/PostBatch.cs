@@ -33,7 +33,7 @@ namespace Quaberia.VelriRen
 		{
 			this.Name = "Post Batch";
 			this.Method = "UpdateBatch";
-			this.InputFile = new QuaberiaObject(QuaberiaObjectType.File);
+			this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 		} 
 		#endregion
 

@@ -28,7 +28,7 @@ namespace Quaberia.VelriRen
 		public PostBatchTask() : base("post_batch")
 		{
 			Name = Consts.Tasks.CreateAccountingBatch;
-			GlEntryIds = new QuaberiaObject(QuaberiaObjectType.Text);
+			GlEntryIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
 		#endregion

@@ -87,17 +87,17 @@ namespace Quaberia.VelriRen
 
             #region Init input values
 
-            GLBatchId = new QuaberiaObject(QuaberiaObjectType.Text);
-            IncludedExpenseRecId = new QuaberiaObject(QuaberiaObjectType.Text);
-            ExcludedExpenseRecId = new QuaberiaObject(QuaberiaObjectType.Text);
-            IncludedInvoiceRecId = new QuaberiaObject(QuaberiaObjectType.Text);
-            ExcludedInvoiceRecId = new QuaberiaObject(QuaberiaObjectType.Text);
-            IncludedInventoryRecId = new QuaberiaObject(QuaberiaObjectType.Text);
-            ExcludedInventoryRecId = new QuaberiaObject(QuaberiaObjectType.Text);
+            GLBatchId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            IncludedExpenseRecId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ExcludedExpenseRecId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            IncludedInvoiceRecId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ExcludedInvoiceRecId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            IncludedInventoryRecId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            ExcludedInventoryRecId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // The owner level defaults to "0", which is sent to VelriRen whenever it is left
             // unchanged.
-            OwnerLevel = new QuaberiaObject(QuaberiaObjectType.Text, "0");
-            ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.Text);
+            OwnerLevel = new QuaberiaObject(QuaberiaObjectType.StaticValue, "0");
+            ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportInvoices = true;
             ExportExpenses = false;
             ExportInventory = false;

@@ -22,7 +22,7 @@ namespace Quaberia.VelriRen
 		[Category("Velriren Settings")]
 		[DisplayName("Report Name")]
 		[Description("Specify the name of the report you want to run.")]
-		public QuaberiaObject ReportName { get; set; } = new QuaberiaObject(QuaberiaObjectType.String);
+		public QuaberiaObject ReportName { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 		/// <summary>
 		/// The filter to limit the results returned by the report.
@@ -30,7 +30,7 @@ namespace Quaberia.VelriRen
 		[Category("Velriren Settings")]
 		[DisplayName("Report Filter")]
 		[Description("Optionally specify a filter to limit the results returned by the report.")]
-		public QuaberiaObject Conditions { get; set; } = new QuaberiaObject(QuaberiaObjectType.String);
+		public QuaberiaObject Conditions { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 		/// <summary>
 		/// The order by to control the order of the output.
@@ -38,7 +38,7 @@ namespace Quaberia.VelriRen
 		[Category("Velriren Settings")]
 		[DisplayName("Report Order")]
 		[Description("Optionally specify the fields to control the order of the output of the report.")]
-		public QuaberiaObject OrderBy { get; set; } = new QuaberiaObject(QuaberiaObjectType.String);
+		public QuaberiaObject OrderBy { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
 		/// <summary>
 		/// The Limit of records to return.

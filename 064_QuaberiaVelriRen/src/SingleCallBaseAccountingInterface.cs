@@ -22,7 +22,7 @@ namespace Quaberia.VelriRen
         {
             this.Name = "Download Base";
 
-            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FILE, $"velriren_accounting_interface_{typeName}.xml");
+            this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"velriren_accounting_interface_{typeName}.xml");
         }
 
         protected abstract string Method();
@@ -37,12 +37,12 @@ namespace Quaberia.VelriRen
 
                 if (result)
                 {
-                    this.LastResult = ResultCode.OPERATION_COMPLETED_SUCCESSFULLY;
+                    this.LastResult = ResultCode.Success;
                 }
                 else
                 {
                     log.Error($"An error occurred while attempting to call the VelriRen Accounting Interface API : {errorMessage}");
-                    this.LastResult = ResultCode.CONFIGURATION_ERROR;
+                    this.LastResult = ResultCode.Fail;
                 }
 
 

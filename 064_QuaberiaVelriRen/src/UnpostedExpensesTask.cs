@@ -38,7 +38,7 @@ namespace Quaberia.VelriRen
 		{
 			Name = "Unposted Expenses Task";
 			// The owner level defaults to the string "0".
-			OwnerLevel = new Quaberia.Core.Objects.QuaberiaObject(QuaberiaObjectType.String, "0");
+			OwnerLevel = new Quaberia.Core.Objects.QuaberiaObject(QuaberiaObjectType.StaticValue, "0");
 			// The thru date defaults to the moment the task object is created, not when it runs.
 			ThruDate = DateTime.Now;
 		}

@@ -4,8 +4,6 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.Exceptions;
 using System.Web;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RestAPI;
-using Quaberia.Core.PropertyConverters;
 using Quaberia.Core;
 using System.Xml.Serialization;
 using System.Xml.XPath;
@@ -40,7 +38,7 @@ namespace Quaberia.VelriRen
             : base("unposted_invoices")
         {
             this.Name = "Unposted Invoices Task";
-            this.OwnerLevel = new QuaberiaObject(QuaberiaObjectType.String, "0");
+            this.OwnerLevel = new QuaberiaObject(QuaberiaObjectType.StaticValue, "0");
             this.ThruDate = DateTime.Now;
         }
 

@@ -47,9 +47,9 @@ namespace Quaberia.VelriRen
             Name = "Update Invoice Payments";
 
             #region Init input values
-            Input = new QuaberiaObject(QuaberiaObjectType.OpenFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.SaveFile, "velriren_accounting_interface_update_invoice_payments_fail.xml");
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.SaveFile, "velriren_accounting_interface_update_invoice_payments_success.xml");
+            Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "velriren_accounting_interface_update_invoice_payments_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "velriren_accounting_interface_update_invoice_payments_success.xml");
             #endregion
         }
         #endregion
@@ -63,7 +63,7 @@ namespace Quaberia.VelriRen
         /// <returns>Returns a QuaberiaObject representing the output files of this task</returns>
         protected override QuaberiaObject RunInternalVelriRenBase(IProgress progress, ILog log, QuaberiaObject input)
         {
-            QuaberiaObject ret = new QuaberiaObject(QuaberiaObjectType.SaveFile);
+            QuaberiaObject ret = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             using (System.IO.Stream inputReadStream = Input.OpenRead("Input"))
             {
@@ -100,7 +100,7 @@ namespace Quaberia.VelriRen
 
                                     // A false result is turned into an exception, so the error
                                     // text ends up in the record's ErrorMessage in the fail file.
-                                    if (AccountingHelper.ExecuteMethod(Connection, UpdateInvoicePayment_Method, GenerateUpdateInvoicePaymentParamList(updateInvoicePayment), out errorString, logging: true))
+                                    if (AccountingHelper.ExecuteMethod(Connection, UpdateInvoicePayment_Method, GenerateUpdateInvoicePaymentParamList(updateInvoicePayment), out errorString, invoicePaymentMethod: true))
                                     {
                                         successfulUpdateInvoicePayments.Add(updateInvoicePayment);
                                     }
@@ -132,13 +132,13 @@ namespace Quaberia.VelriRen
                             OutCount = successfulUpdateInvoicePayments.Count;
                             ErrorCount = failedUpdateInvoicePayments.Count;
 
-                            LastResult = ResultCode.Complete;
+                            LastResult = ResultCode.Success;
                         }
                         catch (Exception ex)
                         {
                             log.Error(ex);
 
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                         }
                         finally
                         {

@@ -33,7 +33,7 @@ namespace Quaberia.VelriRen
 		public VelriRenQuery()
 		{
 			this.Name = "Query"; 
-			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.File);
+			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
 		}
 		#endregion
 
@@ -86,14 +86,14 @@ namespace Quaberia.VelriRen
 					throw new Exception(xmlDoc.SelectSingleNode("PsaError").InnerText);
 				}
 
-				quaberiaObject.Type = QuaberiaObjectType.File;
+				quaberiaObject.Type = QuaberiaObjectType.FileValue;
 				quaberiaObject.Value = OutputFile;
 				this.LastResult = ResultCode.Success;
 			}
 			else
 			{
 				_log.Error("No Connection found");
-				LastResult = ResultCode.Error;
+				LastResult = ResultCode.Fail;
 			}
 			return quaberiaObject;
 		}

@@ -12,7 +12,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Common.Serialization;
 using System.ServiceModel;
 
@@ -97,31 +96,29 @@ namespace Quaberia.Ecommerce.CloudCommercePro
                     else
                     {
                         Log.Error(errorMsg);
-                        // Missing or rejected credentials will not fix themselves on a retry, so
-                        // this fails without retry.
-                        LastResult = ResultCode.Fail_No_Retry;
+                        // Missing or rejected credentials fail the task.
+                        LastResult = ResultCode.Fail;
                     }
                 }
                 else
                 {
                     // Logged on the parent because no connection exists yet to tie the message to.
                     Parent.Log.Error(string.Format("No connection to {0} has been selected in the task settings.", "Cloud Commerce Pro"));
-                    LastResult = ResultCode.Fail_No_Retry;
+                    LastResult = ResultCode.Fail;
                 }
             }
             catch (ConnectionException ce)
             {
                 log.Error(ce);
-                // Connection failures also send an email report, unlike other errors, and are
-                // marked for retry.
+                // Connection failures also send an email report, unlike other errors.
                 EmailReportHelper.SendConnectionFailureReport(ce, Parent, log);
-                LastResult = ResultCode.Fail_Retry;
+                LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 Log.Error(ex);
-                // Other errors are treated as transient and marked for retry.
-                LastResult = ResultCode.Fail_Retry;
+                // Other errors fail the task too.
+                LastResult = ResultCode.Fail;
             }
             // Runs on every outcome, after LastResult is set, so overrides can check whether the
             // run succeeded.

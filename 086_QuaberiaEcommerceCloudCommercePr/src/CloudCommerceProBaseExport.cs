@@ -8,7 +8,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
 using System.Drawing.Design;
 using Quaberia.Core;
-using Quaberia.Core.RunTime;
 using Quaberia.Common.Serialization;
 using System.IO;
 
@@ -41,7 +40,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro
         {
             // Example: the type "orders" gives the default file
             // cloud_commerce_pro_export_orders.xml.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("cloud_commerce_pro_export_{0}.xml", type));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("cloud_commerce_pro_export_{0}.xml", type));
         }
 
         protected abstract TListOfObject CloudCommerceProExport();
@@ -78,10 +77,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro
 
                     // Reuses any external id Truth already holds for this internal id, so repeated
                     // exports keep the same id.
-                    record.ExternalId = Truth.GetExternalId(record, internalId, this.Parent.Id);
+                    record.ExternalId = Quaberia.Core.RunTime.Truth.GetExternalId(record, internalId, this.Parent.Id);
 
                     // Insert record to Truth
-                    Truth.InsertRecord(record, internalId, record.ExternalId, this.Parent.Id);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(record, internalId, record.ExternalId, this.Parent.Id);
 
                     CloudCommerceProFilterableExport(record);
 

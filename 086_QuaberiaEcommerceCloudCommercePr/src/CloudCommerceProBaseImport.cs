@@ -13,7 +13,6 @@ using System.Drawing.Design;
 using WorkflowHelper = Quaberia.Core.Task;
 using Quaberia.Core;
 using System.IO;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.CloudCommercePro.Interfaces;
 
 namespace Quaberia.Ecommerce.CloudCommercePro
@@ -76,10 +75,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro
         /// </summary>
         public CloudCommerceProBaseImport(string type)
         {
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("cloud_commerce_pro_import_{0}_fail.xml", type));
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("cloud_commerce_pro_import_{0}.xml", type));
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("cloud_commerce_pro_import_{0}_fail.xml", type));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("cloud_commerce_pro_import_{0}.xml", type));
             PreventReprocessing = false;
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("cloud_commerce_pro_import_{0}_success.xml", type));
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("cloud_commerce_pro_import_{0}_success.xml", type));
         }
 
         protected abstract bool CloudCommerceProImport(TObject record);
@@ -124,7 +123,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro
                                 }
                                 // Runs even when ExternalId is empty, after only a warning; the
                                 // lookup then uses the empty value.
-                                if (Truth.RecordExistsWithExternalId(record, record.ExternalId, this.Parent.Id))
+                                if (Quaberia.Core.RunTime.Truth.RecordExistsWithExternalId(record, record.ExternalId, this.Parent.Id))
                                 {
                                     // Thrown here so the catch below counts the duplicate as an
                                     // error and writes it to the fail file.
@@ -136,7 +135,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro
                             if (CloudCommerceProImport(record))
                             {
                                 // Write to Truth        
-                                Truth.InsertRecord(record, InternalId(record), record.ExternalId, this.Parent.Id);
+                                Quaberia.Core.RunTime.Truth.InsertRecord(record, InternalId(record), record.ExternalId, this.Parent.Id);
 
                                 // Write successful import to success file
                                 passed.Add(record);

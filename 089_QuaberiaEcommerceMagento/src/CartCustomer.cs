@@ -36,7 +36,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static bool Set(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static bool Set(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             // Returns whatever boolean the remote call gives back; a remote fault reaches the
             // caller as an exception, not as false.
@@ -49,7 +49,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static bool Addresses(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static bool Addresses(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             return CreateProxy<ICartCustomer>(apiUrl, keepAlive, authUser, authPassword)
                 .Addresses(sessionId, _cart_customer_addresses, args);

@@ -31,7 +31,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static CartPayment[] List(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static CartPayment[] List(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             // Lists the payment methods for the session's cart. The args are passed through
             // unchanged.
@@ -44,7 +44,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static bool Method(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static bool Method(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             // Sets the payment method. The card data travels inside args exactly as the caller
             // built it.

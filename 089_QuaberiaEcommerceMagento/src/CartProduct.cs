@@ -21,7 +21,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static bool Add(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static bool Add(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             // A new proxy is made on every call, so nothing is shared between adds.
             return CreateProxy<ICartProduct>(apiUrl, keepAlive, authUser, authPassword)

@@ -29,7 +29,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static CartShipping[] List(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static CartShipping[] List(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             // Returns the array the proxy gives back, which may hold no rates for a cart with no
             // address.
@@ -42,7 +42,7 @@ namespace Quaberia.Ecommerce.Magento
         /// 
         /// <param name="args"></param>
         /// <returns></returns>
-        public static bool Method(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, object[] args)
+        public static bool Method(string apiUrl, bool? keepAlive, string authUser, string authPassword, string sessionId, params object[] args)
         {
             // The method is chosen by the args passed through, which are sent unchanged.
             return CreateProxy<ICartShipping>(apiUrl, keepAlive, authUser, authPassword)

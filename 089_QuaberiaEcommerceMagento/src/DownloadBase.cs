@@ -9,7 +9,6 @@ using Quaberia.Common.Serialization;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Core.Interfaces;
 using System.ComponentModel;
-using Quaberia.Core.RunTime;
 using Quaberia.Core.Extensions;
 
 namespace Quaberia.Ecommerce.Magento
@@ -40,7 +39,7 @@ namespace Quaberia.Ecommerce.Magento
 			Name = "Download Base";
 			// The default file name is built from the type, for example "customers" gives
 			// "magento_export_customers.xml".
-			OutputFile = new QuaberiaObject(QuaberiaObjectType.File, String.Format("magento_export_{0}.xml", fileType));
+			OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, String.Format("magento_export_{0}.xml", fileType));
 		}
 		#endregion [ Constructors ]
 	}

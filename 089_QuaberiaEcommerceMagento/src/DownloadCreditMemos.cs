@@ -11,7 +11,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Common.Serialization;
 using Quaberia.Ecommerce.Magento.XmlRpc;
 using Quaberia.Ecommerce.Magento.Objects;
-using Quaberia.Core.RunTime;
 
 namespace Quaberia.Ecommerce.Magento
 {
@@ -40,7 +39,7 @@ namespace Quaberia.Ecommerce.Magento
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             List<CreditMemoInfo> infoList = new List<CreditMemoInfo>();
             try
             {
@@ -120,7 +119,7 @@ namespace Quaberia.Ecommerce.Magento
                                     log.Debug(string.Format("Skipping credit memo with increment ID {0}, it does not have the status {1}", memo.increment_id, status));
                                 }
 
-                                memo.external_id = Truth.GetExternalId(memo, memo.internal_id, Parent.Id, null);
+                                memo.external_id = Core.RunTime.Truth.GetExternalId(memo, memo.internal_id, Parent.Id, null);
                                 // OutCount is not reset here, so it carries whatever value it had
                                 // before this run; with 4 memos, the third gives (2 / 4) * 100 =
                                 // 50.
@@ -136,27 +135,27 @@ namespace Quaberia.Ecommerce.Magento
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     catch (System.Exception e)
                     {
                         log.Error(e);
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
                     finally
                     {
                         // Runs even after a failure, so the file always holds a valid list,
                         // possibly empty or partial.
                         infoList.Serialize<List<CreditMemoInfo>>(stream);
-                        log.Debug(string.Format("{0} credit memos saved to {1}", infoList.Count, OutputFile), LogLevelEnum.Debug);
+                        log.Debug(string.Format("{0} credit memos saved to {1}", infoList.Count, OutputFile), LogLevelEnum.Task);
                     }
                 }
             }
             catch (System.Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return result;

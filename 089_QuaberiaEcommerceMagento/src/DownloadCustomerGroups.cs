@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Common;
@@ -35,7 +34,7 @@ namespace Quaberia.Ecommerce.Magento
         {
             progress.Update(0);
 
-            QuaberiaObject returnObj = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject returnObj = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             List<CustomerGroup> objs = new List<CustomerGroup>();
 
             try
@@ -51,7 +50,7 @@ namespace Quaberia.Ecommerce.Magento
                             // id.
                             objs = new List<CustomerGroup>(CustomerGroup.List(this.Site.Url, this.Site.KeepAlive, this.Site.User, this.Site.Password, this.Site.SessionId));
                             InCount = objs.Count;
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
 
                             // The caller only gets a reference to the output file on success. On
                             // other paths it gets the empty string object created above.
@@ -60,20 +59,20 @@ namespace Quaberia.Ecommerce.Magento
                         else
                         {
                             log.Error(Consts.CONNECTION_ERROR);
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
-                        LastResult = ResultCode.Exception;
+                        LastResult = ResultCode.Fail;
                     }									
 
                     // The file is serialized outside the inner try, so a failure above still
                     // produces a complete document instead of an empty or partial file.
                     SerializeStreamHelper.Serialize(outStream, objs);
 
-                    log.Debug(string.Format("{0} customer groups saved to {1}", objs.Count, OutputFile), LogLevelEnum.Low);
+                    log.Debug(string.Format("{0} customer groups saved to {1}", objs.Count, OutputFile), LogLevelEnum.Task);
                     // Nothing is filtered, so the out count equals the in count.
                     OutCount = InCount;
                 }
@@ -81,7 +80,7 @@ namespace Quaberia.Ecommerce.Magento
             catch (Exception ex)
             {
                 log.Error(ex.Message);
-                LastResult = ResultCode.Exception;
+                LastResult = ResultCode.Fail;
             }
 
             progress.Complete();

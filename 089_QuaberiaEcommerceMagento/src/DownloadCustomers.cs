@@ -8,7 +8,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Ecommerce.Magento.XmlRpc;
 
@@ -58,7 +57,7 @@ namespace Quaberia.Ecommerce.Magento
 		protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
 		{
 			progress.Update(0);
-			QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.File);
+			QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			List<Customer> customers = new List<Customer>();
 
 			//Open the out stream
@@ -95,7 +94,7 @@ namespace Quaberia.Ecommerce.Magento
 									progress.Update(Convert.ToInt32((i++ / total) * 100));
 									DownloadBillingAddress(item);
 									DownloadShippingAddress(item);
-									item.external_id = Truth.GetExternalId(item, item.internal_id, Parent.Id);
+									item.external_id = Core.RunTime.Truth.GetExternalId(item, item.internal_id, Parent.Id);
 								}
 							}
 							else
@@ -140,14 +139,14 @@ namespace Quaberia.Ecommerce.Magento
 						else
 						{
 							log.Error("Unable to connect to Magento.");
-							LastResult = ResultCode.Failed;
+							LastResult = ResultCode.Fail;
 						}
 					} catch (Exception e) {
 						log.Error(e);
-						LastResult = ResultCode.Failed;
+						LastResult = ResultCode.Fail;
 					}
 					SerializeStreamHelper.Serialize<List<Customer>>(outStream, customers);
-					log.Debug(string.Format("{0} customers saved to {1}", customers.Count, OutputFile), LogLevelEnum.Info);
+					log.Debug(string.Format("{0} customers saved to {1}", customers.Count, OutputFile), LogLevelEnum.Task);
 					// Cancelled runs still report every listed customer as output.
 					OutCount = InCount;
 				}
@@ -155,7 +154,7 @@ namespace Quaberia.Ecommerce.Magento
 			catch (Exception e)
 			{
 				log.Error(e);
-				LastResult = ResultCode.Failed;
+				LastResult = ResultCode.Fail;
 			}
 			progress.Complete();
 			return returnValue;

@@ -8,7 +8,6 @@ using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Ecommerce.Magento.XmlRpc;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Extensions;
@@ -40,7 +39,7 @@ namespace Quaberia.Ecommerce.Magento
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             List<InvoiceInfo> infoList = new List<InvoiceInfo>();
             try
             {
@@ -120,7 +119,7 @@ namespace Quaberia.Ecommerce.Magento
                                     log.Debug(string.Format("Skipping invoice with increment ID {0}, it does not have the status {1}", invoice.increment_id, status));
                                 }
 
-                                invoice.external_id = Truth.GetExternalId(invoice, invoice.internal_id, Parent.Id, null);
+                                invoice.external_id = Core.RunTime.Truth.GetExternalId(invoice, invoice.internal_id, Parent.Id, null);
                                 progress.Update(Convert.ToInt32((OutCount++ / incount) * 100));
                             }
                             earlyInvoiceList.Clear();
@@ -134,27 +133,27 @@ namespace Quaberia.Ecommerce.Magento
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     catch (System.Exception e)
                     {
                         log.Error(e);
-                        LastResult = ResultCode.Failed;
+                        LastResult = ResultCode.Fail;
                     }
                     finally
                     {
                         // Runs even after a failure, so the file always holds a valid list,
                         // possibly empty or partial.
                         infoList.Serialize<List<InvoiceInfo>>(stream);
-                        log.Debug(string.Format("{0} invoices saved to {1}", infoList.Count, OutputFile), LogLevelEnum.Debug);
+                        log.Debug(string.Format("{0} invoices saved to {1}", infoList.Count, OutputFile), LogLevelEnum.Task);
                     }
                 }
             }
             catch (System.Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
             progress.Complete();
             return result;

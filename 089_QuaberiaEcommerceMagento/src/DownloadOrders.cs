@@ -7,7 +7,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Ecommerce.Magento.XmlRpc;
 
@@ -38,7 +37,7 @@ namespace Quaberia.Ecommerce.Magento
 		public DownloadOrders() : base("orders")
 		{
 			Name = "Export Orders";
-			DownloadStage = new QuaberiaObject(QuaberiaObjectType.String);
+			DownloadStage = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 		#endregion [ Constructors ]
 
@@ -50,7 +49,7 @@ namespace Quaberia.Ecommerce.Magento
 		protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
 		{
 			progress.Update(0);
-			QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.File);
+			QuaberiaObject returnValue = new QuaberiaObject(QuaberiaObjectType.FileValue);
 			List<OrderInfo> orders = new List<OrderInfo>();
 
 			//Open the out stream
@@ -124,15 +123,15 @@ namespace Quaberia.Ecommerce.Magento
 								{
 									log.Debug(String.Format("Skipping order with increment ID {0}, it's status '{1}' " +
 										"does not match the download stage '{2}'", order.increment_id, order.status, stageList[0]),
-										LogLevelEnum.Info);
+										LogLevelEnum.Task);
 								}
 								else
 								{
 									log.Debug(String.Format("Skipping order with increment ID {0}, it's status '{1}' " +
 										"is not in the list of download stages", order.increment_id, order.status),
-										LogLevelEnum.Info);
+										LogLevelEnum.Task);
 								}
-								order.external_id = Truth.GetExternalId(order, order.internal_id, Parent.Id);
+								order.external_id = Core.RunTime.Truth.GetExternalId(order, order.internal_id, Parent.Id);
 								// OutCount counts every order looked at, including skipped ones,
 								// and also drives the progress percentage.
 								progress.Update(Convert.ToInt32((OutCount++ / total) * 100));
@@ -144,20 +143,20 @@ namespace Quaberia.Ecommerce.Magento
 						else
 						{
 							log.Error("Unable to connect to Magento.");
-							LastResult = ResultCode.Failed;
+							LastResult = ResultCode.Fail;
 						}
 					} catch (Exception e) {
 						log.Error(e);
-						LastResult = ResultCode.Failed;
+						LastResult = ResultCode.Fail;
 					}
 					SerializeStreamHelper.Serialize<List<OrderInfo>>(outStream, orders);
-					log.Debug(string.Format("{0} orders saved to {1}", orders.Count, OutputFile), LogLevelEnum.Info);
+					log.Debug(string.Format("{0} orders saved to {1}", orders.Count, OutputFile), LogLevelEnum.Task);
 				}
 			}
 			catch (Exception e)
 			{
 				log.Error(e);
-				LastResult = ResultCode.Failed;
+				LastResult = ResultCode.Fail;
 			}
 			progress.Complete();
 			return returnValue;

@@ -37,7 +37,7 @@ namespace Quaberia.Ecommerce.Magento
         {
             Name = "Export Product Attribute Options";
 
-            Attribute = new QuaberiaObject(QuaberiaObjectType.String);
+            Attribute = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion
@@ -52,7 +52,7 @@ namespace Quaberia.Ecommerce.Magento
         {
             progress.Update(0);
 
-            QuaberiaObject taskReturnObject = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject taskReturnObject = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             var exported = new System.Collections.Generic.List<ProductAttributeOption>();
 
@@ -64,7 +64,7 @@ namespace Quaberia.Ecommerce.Magento
                     {
                         if (Connect())
                         {
-                            if (Attribute.Type == QuaberiaObjectType.MultipleString)
+                            if (Attribute.Type == QuaberiaObjectType.ListValue)
                             {
                                 var attributes = (System.Collections.Generic.List<string>)Attribute;
                                 int i = 0;
@@ -77,7 +77,7 @@ namespace Quaberia.Ecommerce.Magento
                                     progress.Update((int)((i++ / (float)x) * 100));
                                 }
                             }
-                            else if (Attribute.Type == QuaberiaObjectType.String)
+                            else if (Attribute.Type == QuaberiaObjectType.StaticValue)
                             {
                                 string attribute = (string)Attribute;
                                 exported = GetAttributeOptions(attribute);
@@ -90,19 +90,19 @@ namespace Quaberia.Ecommerce.Magento
                             }
 
                             InCount = exported.Count;
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
                             taskReturnObject = OutputFile.ToTaskReturnFile();
                         }
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.ConnectionError;
+                            LastResult = ResultCode.ConnectionFailed;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.ConnectionError;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
 
                     Quaberia.Common.Serialization.SerializeStreamHelper.Serialize(
@@ -118,7 +118,7 @@ namespace Quaberia.Ecommerce.Magento
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
 
             progress.Complete();

@@ -4,18 +4,15 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.IO;
 using Quaberia.Common.Serialization;
-using Quaberia.Common.FileIO;
 
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 
 using Quaberia.Ecommerce.Magento.OptionProviders;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Core.Interfaces;
-using Quaberia.Common.Security;
 
 namespace Quaberia.Ecommerce.Magento
 {
@@ -47,13 +44,13 @@ namespace Quaberia.Ecommerce.Magento
         {
            
             Name = "Export Product Attributes";
-            AttributeSetId = new QuaberiaObject(QuaberiaObjectType.String, (string)"4");
+            AttributeSetId = new QuaberiaObject(QuaberiaObjectType.StaticValue, (string)"4");
         }
 
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject Result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject Result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             List<ProductAttribute> downloadList = new List<ProductAttribute>();
             try
             {
@@ -108,7 +105,7 @@ namespace Quaberia.Ecommerce.Magento
                                 }
                                 // The external id is set on the list entry, not on the info object
                                 // that gets written.
-                                attribute.external_id = Truth.GetExternalId(attribute, attribute.internal_id, Parent.Id);
+                                attribute.external_id = Core.RunTime.Truth.GetExternalId(attribute, attribute.internal_id, Parent.Id);
                             }
                             // After a cancel, only the details fetched so far are written.
                             downloadList = validList;
@@ -121,23 +118,23 @@ namespace Quaberia.Ecommerce.Magento
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.ConnectionError;
+                            LastResult = ResultCode.ConnectionFailed;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.ConnectionError;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
                     SerializeStreamHelper.Serialize<List<ProductAttribute>>(outputFileStream, downloadList);
-                    log.Debug(string.Format("{0} product attributes saved to {1}", downloadList.Count, OutputFile), LogLevelEnum.Normal);
+                    log.Debug(string.Format("{0} product attributes saved to {1}", downloadList.Count, OutputFile), LogLevelEnum.Task);
                     OutCount = InCount;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
             progress.Complete();
 

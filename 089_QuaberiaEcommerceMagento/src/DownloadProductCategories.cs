@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using Quaberia.Common.FileIO;
 using Quaberia.Common.Serialization;
-using Quaberia.Common.Compression;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 
 namespace Quaberia.Ecommerce.Magento
@@ -57,7 +54,7 @@ namespace Quaberia.Ecommerce.Magento
             base("product category","product_categories")
         {
             Name = "Export Product Categories";
-            ParentCategoryId = new QuaberiaObject(QuaberiaObjectType.String);
+            ParentCategoryId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected override List<Category> GenerateDownloadList()
@@ -121,7 +118,7 @@ namespace Quaberia.Ecommerce.Magento
                 // the list entry.
                 throw new Exception("Could not download the category info as the category id could not be determined");
             }
-            infoType.external_id = Truth.GetExternalId(infoType, infoType.internal_id, Parent.Id);
+            infoType.external_id = Core.RunTime.Truth.GetExternalId(infoType, infoType.internal_id, Parent.Id);
             return infoType;
         }
 

@@ -9,7 +9,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Helpers;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Ecommerce.Magento.XmlRpc;
@@ -55,7 +54,7 @@ namespace Quaberia.Ecommerce.Magento
 			progress.Update( 0 );
 
 			// Pre-assign so there is always something to return
-			var returnObject = new QuaberiaObject( QuaberiaObjectType.File );
+			var returnObject = new QuaberiaObject( QuaberiaObjectType.FileValue );
 			// Starts empty so an early connection failure still serialises an empty list rather
 			// than null.
 			var products = new List<Product>();
@@ -74,7 +73,7 @@ namespace Quaberia.Ecommerce.Magento
 						if ( !Connect() )
 						{
 							log.Error( "Unable to connect to Magento." );
-							LastResult = ResultCode.Failure;
+							LastResult = ResultCode.Fail;
 						}
 						else
 						{
@@ -123,7 +122,7 @@ namespace Quaberia.Ecommerce.Magento
 										// Set after UpdateWorkingDownloadFrom, so a failure here
 										// still moves the download window even though the basic
 										// record is kept.
-										detailedProduct.external_id = Truth.GetExternalId( detailedProduct, detailedProduct.internal_id, Parent.Id );
+										detailedProduct.external_id = Core.RunTime.Truth.GetExternalId( detailedProduct, detailedProduct.internal_id, Parent.Id );
 									}
 									catch ( Exception ex )
 									{
@@ -164,18 +163,18 @@ namespace Quaberia.Ecommerce.Magento
 					{
 						// log all other errors and return with a failure
 						log.Error( ex );
-						LastResult = ResultCode.Failure;
+						LastResult = ResultCode.Fail;
 					}
 
 					// always write the (maybe partial) results to the output file
 					outputStream.Serialize( products );
-					log.Debug( string.Format( "{0} products saved to {1}", products.Count, OutputFile ), LogLevelEnum.Finest );
+					log.Debug( string.Format( "{0} products saved to {1}", products.Count, OutputFile ), LogLevelEnum.Task );
 				}
 			}
 			catch ( Exception ex )
 			{
 				log.Error( ex );
-				LastResult = ResultCode.Failure;
+				LastResult = ResultCode.Fail;
 			}
 
 			// Runs on every path, including failures, so the progress indicator is always closed.

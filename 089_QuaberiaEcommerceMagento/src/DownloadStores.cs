@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Common;
@@ -33,7 +32,7 @@ namespace Quaberia.Ecommerce.Magento
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             progress.Update(0);
-            QuaberiaObject returnObj = new QuaberiaObject(QuaberiaObjectType.String);
+            QuaberiaObject returnObj = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             List<Store> objs = new List<Store>();
 
             try
@@ -49,32 +48,32 @@ namespace Quaberia.Ecommerce.Magento
                             // with the session id.
                             objs = new List<Store>(Store.List(this.Site.Url, this.Site.KeepAlive, this.Site.HttpAuthUser, this.Site.HttpAuthPassword, this.Site.SessionId));
                             InCount = objs.Count;
-                            LastResult = ResultCode.Successful;
+                            LastResult = ResultCode.Success;
                         }
                         else
                         {
                             log.Error(Consts.CONNECTION_ERROR);
-                            LastResult = ResultCode.Failed;
+                            LastResult = ResultCode.Fail;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.Exception;
+                        LastResult = ResultCode.Fail;
                     }
 
                     // The file is serialized after the inner try, so it always holds a document
                     // even when the list call failed.
                     SerializeStreamHelper.Serialize(outStream, objs);
 
-                    log.Debug(string.Format("{0} stores saved to {1}", InCount, OutputFile), LogLevelEnum.Low);
+                    log.Debug(string.Format("{0} stores saved to {1}", InCount, OutputFile), LogLevelEnum.Task);
                     OutCount = InCount;
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Exception;
+                LastResult = ResultCode.Fail;
             }
 
             return returnObj;

@@ -81,8 +81,8 @@ namespace Quaberia.Ecommerce.Magento
             Name = "Filterable Download Base";
 
             FilterType = FilterType.eq;
-            FilterProperty = new QuaberiaObject(QuaberiaObjectType.String);
-            FilterValue = new QuaberiaObject(QuaberiaObjectType.String);
+            FilterProperty = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            FilterValue = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
             DownloadAll = false;
             DownloadFrom = DateTime.MinValue;
@@ -106,7 +106,7 @@ namespace Quaberia.Ecommerce.Magento
 
                 string[] filters = null;
 
-                if (filterValue.Type == QuaberiaObjectType.MultipleString)
+                if (filterValue.Type == QuaberiaObjectType.ListValue)
                     filters = ((List<string>)filterValue).ToArray();
                 else
                     filters = Array.ConvertAll(((string)filterValue).Split(','), p => p.Trim());

@@ -4,15 +4,12 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.IO;
 
-using Quaberia.Common.FileIO;
 using Quaberia.Common.Serialization;
-using Quaberia.Common.Compression;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 
 namespace Quaberia.Ecommerce.Magento
@@ -69,7 +66,7 @@ namespace Quaberia.Ecommerce.Magento
             _progress = progress;
             _log = log;
             _progress.Update(0);
-            QuaberiaObject Result = new QuaberiaObject(QuaberiaObjectType.File);
+            QuaberiaObject Result = new QuaberiaObject(QuaberiaObjectType.FileValue);
             List<InfoType> downloadList = new List<InfoType>();
             try
             {
@@ -144,7 +141,7 @@ namespace Quaberia.Ecommerce.Magento
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.ConnectionError;
+                            LastResult = ResultCode.ConnectionFailed;
                         }
                     }
                     catch (Exception ex)
@@ -152,10 +149,10 @@ namespace Quaberia.Ecommerce.Magento
                         log.Error(ex);
                         // Every exception inside is reported as a connection error, validation
                         // failures included.
-                        LastResult = ResultCode.ConnectionError;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
                     SerializeStreamHelper.Serialize<List<InfoType>>(outputFileStream, downloadList);
-                    log.Debug(string.Format("{0} {1}s saved to {2}", downloadList.Count, _objectTypeName, OutputFile), LogLevelEnum.Normal);
+                    log.Debug(string.Format("{0} {1}s saved to {2}", downloadList.Count, _objectTypeName, OutputFile), LogLevelEnum.Task);
                     // OutCount copies InCount and does not count what was actually written.
                     OutCount = InCount;
                 }
@@ -163,7 +160,7 @@ namespace Quaberia.Ecommerce.Magento
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
             progress.Complete();
 

@@ -5,7 +5,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 
 namespace Quaberia.Ecommerce.Magento
@@ -45,8 +44,8 @@ namespace Quaberia.Ecommerce.Magento
 			Name = "Update Orders";
 
 			// Set the defaults
-			Comment = new QuaberiaObject( QuaberiaObjectType.String, "Order updated by Quaberia." );
-			NotifyStage = new QuaberiaObject( QuaberiaObjectType.String );
+			Comment = new QuaberiaObject( QuaberiaObjectType.StaticValue, "Order updated by Quaberia." );
+			NotifyStage = new QuaberiaObject( QuaberiaObjectType.StaticValue );
 			NotifyCustomer = false;
 
 			// Don't reprocess, there's no need for this in magento

@@ -9,7 +9,6 @@ using Quaberia.Core.Exceptions;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Objects;
 
 namespace Quaberia.Ecommerce.Magento
@@ -56,9 +55,9 @@ namespace Quaberia.Ecommerce.Magento
         {
             Name = "Upload Base";
 
-            InputFile = new QuaberiaObject(QuaberiaObjectType.OpenFileDialog);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("magento_import_{0}_fail.xml", fileType));
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("magento_import_{0}_success.xml", fileType));
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("magento_import_{0}_fail.xml", fileType));
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("magento_import_{0}_success.xml", fileType));
         }
 
         #endregion
@@ -155,7 +154,7 @@ namespace Quaberia.Ecommerce.Magento
                                             // without being uploaded.
                                             if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id))
                                             {
-                                                if (Truth.RecordExistsWithExternalId(record, record.external_id, Parent.Id))
+                                                if (RunTime.Truth.RecordExistsWithExternalId(record, record.external_id, Parent.Id))
                                                 {
                                                     log.Error(string.Format("The record with external_id {0} has already been processed.", record.external_id));
                                                     record.Errors.Add(new Objects.Error("Prevent Reprocessing", "The record has already been processed"));
@@ -195,7 +194,7 @@ namespace Quaberia.Ecommerce.Magento
                                             // run cannot detect a repeat.
                                             if (!string.IsNullOrEmpty(record.internal_id))
                                             {
-                                                Truth.InsertRecord(record, record.internal_id, record.external_id, Parent.Id);
+                                                RunTime.Truth.InsertRecord(record, record.internal_id, record.external_id, Parent.Id);
                                             }
                                         }
                                     }
@@ -205,19 +204,19 @@ namespace Quaberia.Ecommerce.Magento
                                 DeInitialise();
                             }
 
-                            LastResult = (!progress.Cancelled) ? ResultCode.Successful : ResultCode.Cancelled;
+                            LastResult = (!progress.Cancelled) ? ResultCode.Success : ResultCode.Cancelled;
                             taskReturnObject = SuccessFile.ToTaskReturnFile();
                         }
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.ConnectionError;
+                            LastResult = ResultCode.ConnectionFailed;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.ConnectionError;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
 
                     // Output files are written even after an inner failure, so records processed
@@ -232,7 +231,7 @@ namespace Quaberia.Ecommerce.Magento
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
 
             progress.Complete();

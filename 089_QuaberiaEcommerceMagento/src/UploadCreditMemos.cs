@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Common;

@@ -8,7 +8,6 @@ using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Helpers;
 using Quaberia.Ecommerce.Magento.OptionProviders;
 using Quaberia.Ecommerce.Magento.Objects;
@@ -54,7 +53,7 @@ namespace Quaberia.Ecommerce.Magento
 
 			// Set the defaults
 			OnlyUpdateOldRecords = true;
-			StandardPriceList = new QuaberiaObject( QuaberiaObjectType.String );
+			StandardPriceList = new QuaberiaObject( QuaberiaObjectType.StaticValue );
 			UploadAddressBook = false;
 		}
 
@@ -200,14 +199,14 @@ namespace Quaberia.Ecommerce.Magento
 							// Update returns no id, so the existing default id is copied onto the
 							// address object.
 							customer.default_billing_address.customer_address_id = customer.default_billing;
-							Parent.Log.Debug( string.Format( "Updated billing address for customer {0}", customer.email ), LogLevelEnum.Finest );
+							Parent.Log.Debug( string.Format( "Updated billing address for customer {0}", customer.email ), LogLevelEnum.Task );
 						}
 						else if ( !string.IsNullOrEmpty( customer.customer_id ) ) // only add an address if we have a linked customer
 						{
 							customer.default_billing_address.is_default_billing = true;
 							customer.default_billing_address.customer_id = customer.customer_id;
 							customer.default_billing_address.customer_address_id = CustomerAddress.Create( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, customer.default_billing_address );
-							Parent.Log.Debug( string.Format( "Inserted default billing address for customer {0}", customer.email ), LogLevelEnum.Finest );
+							Parent.Log.Debug( string.Format( "Inserted default billing address for customer {0}", customer.email ), LogLevelEnum.Task );
 						}
 					}
 				}
@@ -229,14 +228,14 @@ namespace Quaberia.Ecommerce.Magento
 						{
 							CustomerAddress.Update( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, customerId, customer.default_shipping_address );
 							customer.default_shipping_address.customer_address_id = customer.default_shipping;
-							Parent.Log.Debug( string.Format( "Updated shipping address for customer {0}", customer.email ), LogLevelEnum.Finest );
+							Parent.Log.Debug( string.Format( "Updated shipping address for customer {0}", customer.email ), LogLevelEnum.Task );
 						}
 						else if ( !string.IsNullOrEmpty( customer.customer_id ) )  // only add an address if we have a linked customer
 						{
 							customer.default_shipping_address.is_default_shipping = true;
 							customer.default_shipping_address.customer_id = customer.customer_id;
 							customer.default_shipping_address.customer_address_id = CustomerAddress.Create( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, customer.default_shipping_address );
-							Parent.Log.Debug( string.Format( "Inserted default shipping address for customer {0}", customer.email ), LogLevelEnum.Finest );
+							Parent.Log.Debug( string.Format( "Inserted default shipping address for customer {0}", customer.email ), LogLevelEnum.Task );
 						}
 					}
 				}
@@ -268,13 +267,13 @@ namespace Quaberia.Ecommerce.Magento
 							if ( exists && addressId != 0 )
 							{
 								CustomerAddress.Update( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, addressId, address );
-								Parent.Log.Debug( string.Format( "Updated address id {0} for customer {1}", addressId, customer.email ), LogLevelEnum.Finest );
+								Parent.Log.Debug( string.Format( "Updated address id {0} for customer {1}", addressId, customer.email ), LogLevelEnum.Task );
 							}
 							else
 							{
 								address.customer_id = customer.customer_id;
 								address.customer_address_id = CustomerAddress.Create( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, address );
-								Parent.Log.Debug( string.Format( "Inserted address id {0} for customer {1}", address.customer_address_id, customer.email ), LogLevelEnum.Finest );
+								Parent.Log.Debug( string.Format( "Inserted address id {0} for customer {1}", address.customer_address_id, customer.email ), LogLevelEnum.Task );
 							}
 						}
 						catch ( XmlRpcFaultException ex )
@@ -284,7 +283,7 @@ namespace Quaberia.Ecommerce.Magento
 					}
 				}
 
-				Parent.Log.Debug( string.Format( "{0} customer: {1}", customerExists ? "Updated" : "Inserted", customer.email ), LogLevelEnum.Finest );
+				Parent.Log.Debug( string.Format( "{0} customer: {1}", customerExists ? "Updated" : "Inserted", customer.email ), LogLevelEnum.Task );
 			}
 			catch ( XmlRpcFaultException ex )
 			{

@@ -5,12 +5,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Collections;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.Magento.Helpers;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Ecommerce.Magento.XmlRpc;
@@ -51,7 +49,7 @@ namespace Quaberia.Ecommerce.Magento
 
             PreventReprocessing = false;
 
-            StandardPriceList = new QuaberiaObject(QuaberiaObjectType.String);
+            StandardPriceList = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         #endregion

@@ -41,7 +41,7 @@ namespace Quaberia.Ecommerce.Magento
                 {
                     Inventory.Update( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, inventory.sku, inventory );
                     success = true;
-                    Parent.Log.Debug( string.Format( "Updated inventory for SKU {0} to {1}", inventory.sku, inventory.qty ), LogLevelEnum.Finest );
+                    Parent.Log.Debug( string.Format( "Updated inventory for SKU {0} to {1}", inventory.sku, inventory.qty ), LogLevelEnum.Task );
                 }
                 // failing that, fall over nicely
                 else

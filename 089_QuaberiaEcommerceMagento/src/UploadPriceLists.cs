@@ -49,10 +49,10 @@ namespace Quaberia.Ecommerce.Magento
         {
             Name = "Import Tier Prices";
 
-            this.InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("magento_import_{0}_success.xml", "tier_prices"));
-            this.FailFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("magento_import_{0}_fail.xml", "tier_prices"));
-            this.StandardPriceList = new QuaberiaObject(QuaberiaObjectType.String);
+            this.InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            this.SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("magento_import_{0}_success.xml", "tier_prices"));
+            this.FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("magento_import_{0}_fail.xml", "tier_prices"));
+            this.StandardPriceList = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
 
@@ -76,7 +76,7 @@ namespace Quaberia.Ecommerce.Magento
                     {
                         if (Connect())
                         {
-                            log.Debug(string.Format("Uploading tier prices from {0}", InputFile), LogLevelEnum.Low);
+                            log.Debug(string.Format("Uploading tier prices from {0}", InputFile), LogLevelEnum.Task);
 
                             List<ProductPrice> prices = inStream.Deserialize<List<ProductPrice>>();
 
@@ -85,7 +85,7 @@ namespace Quaberia.Ecommerce.Magento
                             customerGroups.Add("ALL GROUPS", "32000");
 
 
-                            log.Debug("Listing customer groups", LogLevelEnum.Low);
+                            log.Debug("Listing customer groups", LogLevelEnum.Task);
 
                             var groups = CustomerGroup.List(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId);
 
@@ -138,7 +138,7 @@ namespace Quaberia.Ecommerce.Magento
                                                 if (updated)
                                                 {
                                                     successPrice.prices.Add(tierPrice);
-                                                    log.Debug(string.Format("Updated the standard price for product with SKU {0}", itemPrice.sku), LogLevelEnum.Low);
+                                                    log.Debug(string.Format("Updated the standard price for product with SKU {0}", itemPrice.sku), LogLevelEnum.Task);
                                                 }
                                                 else
                                                 {
@@ -171,7 +171,7 @@ namespace Quaberia.Ecommerce.Magento
                                             if (updated)
                                             {
                                                 successPrice.prices.AddRange(tierPrices);
-                                                log.Debug(string.Format("Updated {0} tier prices for product with SKU {1}", tierPrices.Count, itemPrice.sku), LogLevelEnum.Low);
+                                                log.Debug(string.Format("Updated {0} tier prices for product with SKU {1}", tierPrices.Count, itemPrice.sku), LogLevelEnum.Task);
                                             }
                                             else
                                             {
@@ -213,7 +213,7 @@ namespace Quaberia.Ecommerce.Magento
                             }
 
                             if (progress.Cancelled)
-                                LastResult = ResultCode.Aborted;
+                                LastResult = ResultCode.Cancelled;
                             else
                                 LastResult = ResultCode.Success;
 
@@ -222,13 +222,13 @@ namespace Quaberia.Ecommerce.Magento
                         else
                         {
                             log.Error("Unable to connect to Magento.");
-                            LastResult = ResultCode.ConnectionError;
+                            LastResult = ResultCode.ConnectionFailed;
                         }
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex);
-                        LastResult = ResultCode.ConnectionError;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
 
                     successStream.Serialize(successList);
@@ -241,7 +241,7 @@ namespace Quaberia.Ecommerce.Magento
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.ConnectionError;
+                LastResult = ResultCode.ConnectionFailed;
             }
 
             progress.Complete();

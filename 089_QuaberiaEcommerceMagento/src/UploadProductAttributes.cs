@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Linq;
 using System.Xml.XPath;
-using WeltaFen.Objects;
 using Quaberia.Core.Attributes;
 using Quaberia.Ecommerce.Magento.XmlRpc;
 using Quaberia.Core.Extensions;
@@ -36,7 +35,7 @@ namespace Quaberia.Ecommerce.Magento
         {
             this.Name = "Import Product Attributes";
             // The same value is used as set ID and as name when the set is validated.
-            this.AttributeSet = new QuaberiaObject(QuaberiaObjectType.String, "4");
+            this.AttributeSet = new QuaberiaObject(QuaberiaObjectType.StaticValue, "4");
             // Records may be sent again on later runs.
             this.PreventReprocessing = false;
         }

@@ -6,14 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 
-using Quaberia.Common.Compression;
 using Quaberia.Common.Serialization;
-using Quaberia.Common.FileIO;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Editors;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Core.Extensions;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Ecommerce.Magento.OptionProviders;

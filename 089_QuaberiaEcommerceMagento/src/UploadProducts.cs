@@ -11,6 +11,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Magento.Helpers;
 using Quaberia.Ecommerce.Magento.Objects;
 using Quaberia.Ecommerce.Magento.XmlRpc;
+using CategoryLookupSetting = Quaberia.Ecommerce.MagentoV2.Objects.CategoryLookupSetting;
 
 namespace Quaberia.Ecommerce.Magento
 {
@@ -162,7 +163,7 @@ namespace Quaberia.Ecommerce.Magento
 						});
 						// If the returned ID is not an integer, productId ends up as 0.
 						int.TryParse(product.product_id, out productId);
-						Parent.Log.Debug(String.Format("Created product with SKU '{0}'.", product.sku), LogLevelEnum.Info);
+						Parent.Log.Debug(String.Format("Created product with SKU '{0}'.", product.sku), LogLevelEnum.Task);
 						// Stock is only written after a successful create, because the inventory
 						// call addresses the product by SKU.
 						ProcessInventory(product);
@@ -183,7 +184,7 @@ namespace Quaberia.Ecommerce.Magento
 						});
 						if (updated)
 						{
-							Parent.Log.Debug(String.Format("Updated product with SKU '{0}'.", product.sku), LogLevelEnum.Info);
+							Parent.Log.Debug(String.Format("Updated product with SKU '{0}'.", product.sku), LogLevelEnum.Task);
 							// Stock is skipped when the update reports failure, but the method
 							// still returns true below.
 							ProcessInventory(product);
@@ -452,7 +453,7 @@ namespace Quaberia.Ecommerce.Magento
 			string message = String.Format("create category with name '{0}' under category " +
 				"with id {1} and name '{2}'", categoryName, categoryTree.category_id,
 				categoryTree.name);
-			Parent.Log.Debug(String.Format("Attempting to automatically {0}", message), LogLevelEnum.Info);
+			Parent.Log.Debug(String.Format("Attempting to automatically {0}", message), LogLevelEnum.Task);
 			try
 			{
 				string newCategoryId = Category.Create(Site.Url, Site.KeepAlive, Site.HttpAuthUser,

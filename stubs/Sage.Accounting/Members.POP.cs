@@ -111,19 +111,17 @@ namespace Sage.Accounting.POP
 	public partial class POPReceiptReturnAdjustment
 	{
 		public DbKey OrderReturnDbKey { get; set; }
-		public void PopulateReceiptReturns() { }
 		public DateTime AdjustmentDate { get; set; }
 		public string SupplierGRNNo { get; set; }
 		public string AdjustmentNarrative { get; set; }
-		public Sage.Accounting.Common.LockingCoordinator LockingCoordinator { get; set; }
+		public Sage.Accounting.Common.LockingCoordinator LockingCoordinator { get; set; } = new Sage.Accounting.Common.LockingCoordinator();
 		public Sage.Accounting.POP.POPReceiptReturnItems ReceiptReturnItems { get; set; }
-		public void Post() { }
 		public void Dispose() { }
 		public Sage.Accounting.Details.GRN GRN { get; set; }
 		public bool DoGoodsReceived { get; set; }
 		public bool DoConfirmOnReceipt { get; set; }
-		public static bool ShowDirectDeliveryLines { get; set; }
-		public static Sage.Accounting.PurchaseLedger.Supplier Supplier { get; set; }
+		public bool ShowDirectDeliveryLines { get; set; }
+		public Sage.Accounting.PurchaseLedger.Supplier Supplier { get; set; }
 		public object PostAsync() { throw new NotSupportedException("POPReceiptReturnAdjustment.PostAsync"); }
 	}
 

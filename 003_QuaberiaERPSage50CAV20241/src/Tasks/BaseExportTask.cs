@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Quaberia.Core.Generics;
 using Quaberia.Core.Objects;
 using Quaberia.Database.SqlBuilder.Converters;
 using Quaberia.Database.SqlBuilder.Objects;
@@ -43,7 +42,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
         /// </summary>
         public BaseExportTask(string fileDataType)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_50_ca_export_{fileDataType}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_50_ca_export_{fileDataType}.xml");
             ExportSettings = new ExportSettings();
             Filters = new List<Where>();
             // Must stay above zero: a page of zero ids never advances the export loop.

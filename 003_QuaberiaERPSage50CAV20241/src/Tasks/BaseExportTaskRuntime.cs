@@ -9,7 +9,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using Quaberia.Core;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.Generics;
 using Quaberia.Core.Objects;
 using static Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
@@ -130,7 +129,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             {
                 // The saved modified date moves forward only on an uncancelled run. A cancelled
                 // run repeats its window next time.
-                LastResult = InCount > 0 ? ResultCode.Successful : ResultCode.NoRecords;
+                LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
                 // Set the modified date for next time
                 ExportSettings.DateTimeModified = _workingModifiedDate;
             }

@@ -45,9 +45,9 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
         public BaseImportTask(string fileDataType)
         {
             // By default the input is the file returned by the previous task.
-            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousOutput);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_50_ca_import_{fileDataType}_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, $"sage_50_ca_import_{fileDataType}_fail.xml");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_50_ca_import_{fileDataType}_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"sage_50_ca_import_{fileDataType}_fail.xml");
             // No rules by default, so any alert handling has to be configured.
             AlertManagementRules = new List<AlertManagementRule>() { };
         }

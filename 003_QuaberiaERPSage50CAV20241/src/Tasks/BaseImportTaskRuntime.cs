@@ -52,7 +52,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                 {
                     // The settings check runs after InCount is set but before any record is
                     // touched.
-                    LastResult = ResultCode.Error;
+                    LastResult = ResultCode.Fail;
                     return new QuaberiaObject();
                 }
 
@@ -129,7 +129,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 
             // Complete the progress
             if (!progress.Cancelled)
-                LastResult = InCount > 0 ? ResultCode.Successful : ResultCode.NoRecords;
+                LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
             else
                 LastResult = ResultCode.Cancelled;
 

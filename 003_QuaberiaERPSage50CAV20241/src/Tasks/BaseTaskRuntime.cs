@@ -44,6 +44,11 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
         public int ErrorCount { get; set; }
 
         /// <summary>
+        /// The program's Truth store, which records the ids of imported and exported records.
+        /// </summary>
+        protected ITruth Truth => RunTime.Truth;
+
+        /// <summary>
         /// This method never throws. A missing connector, a failed connection or an exception each
         /// return an empty QuaberiaObject, with LastResult recording the outcome.
         /// </summary>
@@ -55,7 +60,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             {
                 log.Error("The connector, 'Sage 50 CA 2024.1', needs to be installed separately. " +
                                 "Please navigate to Manage -> Connectors to review the options for installing this connector.");
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
                 ErrorCount++;
                 return new QuaberiaObject();
             }
@@ -82,7 +87,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                     }
                     else
                     {
-                        LastResult = ResultCode.ConnectionError;
+                        LastResult = ResultCode.ConnectionFailed;
                     }
                 }
                 else
@@ -100,7 +105,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Exception;
+                LastResult = ResultCode.Fail;
                 output = new QuaberiaObject();
             }
             finally

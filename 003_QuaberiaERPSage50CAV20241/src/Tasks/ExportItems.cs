@@ -88,7 +88,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 
             if (ExportQuantities)
             {
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvByLn", ToColumn = "lInventId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvByLn", ToColumn = "lInventId" });
                 // With quantities enabled, the location rows' dates also go through the date
                 // filter, so a change to stock alone can count.
                 query.WhereClause.AddRange(BuildDateFilterWhereClause("tInvByLn"));
@@ -96,13 +96,13 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 
             if (ExportPrices)
             {
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvPrc", ToColumn = "lInventId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvPrc", ToColumn = "lInventId" });
                 query.WhereClause.AddRange(BuildDateFilterWhereClause("tInvPrc"));
             }
 
             if (ExportTaxes)
             {
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvTxDt", ToColumn = "lInvId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvTxDt", ToColumn = "lInvId" });
                 query.WhereClause.AddRange(BuildDateFilterWhereClause("tInvTxDt"));
             }
 
@@ -181,25 +181,25 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 
             query.Tables.Add("tInvent");
 
-            query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lInvCatId", ToTable = "tInvCate", ToColumn = "lId" });
+            query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lInvCatId", ToTable = "tInvCate", ToColumn = "lId" });
 
             if (ExportQuantities)
             {
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvByLn", ToColumn = "lInventId" });
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvByLn", FromColumn = "lInvLocId", ToTable = "tInvLoc", ToColumn = "lId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvByLn", ToColumn = "lInventId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvByLn", FromColumn = "lInvLocId", ToTable = "tInvLoc", ToColumn = "lId" });
             }
 
             if (ExportPrices)
             {
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvPrc", ToColumn = "lInventId" });
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvPrc", FromColumn = "lPrcListId", ToTable = "tPrcList", ToColumn = "lId" });
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvPrc", FromColumn = "lCurrncyId", ToTable = "tCurrncy", ToColumn = "lId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvPrc", ToColumn = "lInventId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvPrc", FromColumn = "lPrcListId", ToTable = "tPrcList", ToColumn = "lId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvPrc", FromColumn = "lCurrncyId", ToTable = "tCurrncy", ToColumn = "lId" });
             }
 
             if (ExportTaxes)
             {
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvTxDt", ToColumn = "lInvId" });
-                query.Joins.Add(new Join { JoinType = JoinTypeEnum.Left, FromTable = "tInvTxDt", FromColumn = "lTaxAuth", ToTable = "tTaxAuth", ToColumn = "lId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvent", FromColumn = "lId", ToTable = "tInvTxDt", ToColumn = "lInvId" });
+                query.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, FromTable = "tInvTxDt", FromColumn = "lTaxAuth", ToTable = "tTaxAuth", ToColumn = "lId" });
             }
 
             // The ordering by part code matters because ProcessRow starts a new item whenever
@@ -230,7 +230,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                 CurrentRecord.Category = row["sCatName"].ToString();
                 // bService and bInactive must come back as bytes, otherwise the cast throws. Zero
                 // means a stock item and an active item respectively.
-                CurrentRecord.Type = ((byte)row["bService"] == 0 ? ItemTypeEnum.Stock : ItemTypeEnum.Service);
+                CurrentRecord.Type = ((byte)row["bService"] == 0 ? ItemTypeEnum.Inventory : ItemTypeEnum.Service);
                 CurrentRecord.IsActive = ((byte)row["bInactive"] == 0);
                 CurrentRecord.Units = new ItemUnits
                 {

@@ -120,7 +120,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 					{
 						// Left joins keep a receipt header even when it has no payment, discount
 						// or invoice detail rows, which is the case for journal 9 headers.
-						JoinType = JoinTypeEnum.Left,
+						JoinType = JoinTypeEnum.LeftJoin,
 						FromTable = "tRcptHdr",
 						FromColumn = "lChqId",
 						ToTable = "tCusTrDt",
@@ -129,7 +129,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 					},
 					new Join
 					{
-						JoinType = JoinTypeEnum.Left,
+						JoinType = JoinTypeEnum.LeftJoin,
 						FromTable = "tRcptHdr",
 						FromColumn = "lChqId",
 						ToTable = "tCusTrDt",
@@ -138,7 +138,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
 					},
 					new Join
 					{
-						JoinType = JoinTypeEnum.Left,
+						JoinType = JoinTypeEnum.LeftJoin,
 						FromTable = "payment",
 						FromColumn = "lCusTrId",
 						ToTable = "tCusTrDt",

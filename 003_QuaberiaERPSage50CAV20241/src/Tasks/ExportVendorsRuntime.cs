@@ -1,6 +1,5 @@
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Database.SqlBuilder;
 using Quaberia.Database.SqlBuilder.Objects;
 using Quaberia.ERP.Sage50CAV2024_1.Model;

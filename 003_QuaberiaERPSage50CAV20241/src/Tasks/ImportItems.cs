@@ -1,7 +1,6 @@
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50CAV2024_1.Helpers;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using System;

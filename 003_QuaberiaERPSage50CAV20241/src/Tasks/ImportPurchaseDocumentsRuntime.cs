@@ -4,7 +4,6 @@ using System.Linq;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
 
 using Quaberia.ERP.Sage50CAV2024_1.Objects;
 using Quaberia.ERP.Sage50CAV2024_1.Helpers;
@@ -155,7 +154,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                         bool exists = vendorLedger.LoadByName(record.Vendor.Name);
                         if (!exists)
                         {
-                            Parent.Log.Debug($"Auto creating vendor '{record.Vendor.Name}'", LogLevelEnum.Verbose);
+                            Parent.Log.Debug($"Auto creating vendor '{record.Vendor.Name}'", LogLevelEnum.Task);
 
                             vendorLedger.InitializeNew();
 
@@ -185,14 +184,14 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                 // no number is supplied, the one Sage assigned is copied back onto the record.
                 if (!string.IsNullOrEmpty(record.InternalId))
                 {
-                    if (transactionType == DocumentTypeEnum.PurchaseQuote || transactionType == DocumentTypeEnum.PurchaseOrder)
+                    if (transactionType == DocumentTypeEnum.Quote || transactionType == DocumentTypeEnum.Order)
                         purchasesJournal.OrderQuoteNum = record.InternalId;
                     else
                         purchasesJournal.InvoiceNumber = record.InternalId;
                 }
                 else
                 {
-                    if (transactionType == DocumentTypeEnum.PurchaseQuote || transactionType == DocumentTypeEnum.PurchaseOrder)
+                    if (transactionType == DocumentTypeEnum.Quote || transactionType == DocumentTypeEnum.Order)
                         record.InternalId = purchasesJournal.OrderQuoteNum;
                     else
                         record.InternalId = purchasesJournal.InvoiceNumber;
@@ -317,7 +316,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                         bool exists = inventoryLedger.LoadByPartCode(lineItem.ItemNumber);
                         if (!exists)
                         {
-                            Parent.Log.Debug($"Auto creating item '{lineItem.ItemNumber}'", LogLevelEnum.Verbose);
+                            Parent.Log.Debug($"Auto creating item '{lineItem.ItemNumber}'", LogLevelEnum.Task);
 
                             bool rc = inventoryLedger.InitializeNew();
 
@@ -327,7 +326,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                                 // settings.
                                 Item item = InventoryHelper.LineItemToItem(lineItem, (string)AutoCreateItems.AssetAccount, (string)AutoCreateItems.CogsAccount, true);
 
-                                rc = InventoryHelper.PopulateAndSaveItem(item, inventoryLedger, false);
+                                rc = InventoryHelper.PopulateAndSaveItem(item, inventoryLedger, true);
 
                                 if (rc)
                                 {

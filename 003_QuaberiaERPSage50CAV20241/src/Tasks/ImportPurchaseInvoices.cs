@@ -6,8 +6,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;
 using SimplySDK.PayableModule;
-using Quaberia.Core.RunTime;
-using Quaberia.Common.Services.FileService;
 using Quaberia.Core.Helpers;
 using System;
 using System.IO;
@@ -103,7 +101,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             {
                 // The path is converted through QuaberiaObject before the existence check, so the
                 // converted value is what gets checked and stored.
-                record.AttachmentFile = (string)new QuaberiaObject(QuaberiaObjectType.Text, record.AttachmentFile);
+                record.AttachmentFile = (string)new QuaberiaObject(QuaberiaObjectType.StaticValue, record.AttachmentFile);
 
                 if (!File.Exists(record.AttachmentFile))
                 {
@@ -163,7 +161,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                 // The additional-info dialog is opened only when there is something to write.
                 if(record.AdditionalInfo.AdditionalDate != null || !string.IsNullOrEmpty(record.AdditionalInfo.AdditionalField))
                 {
-                    AdditionalInfo additionalInfo = purchasesJournal.DoAdditionalInfo();
+                    var additionalInfo = purchasesJournal.DoAdditionalInfo();
 
                     if (record.AdditionalInfo.AdditionalDate != null)
                     {

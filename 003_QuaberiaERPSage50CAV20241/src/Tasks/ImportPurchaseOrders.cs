@@ -4,8 +4,6 @@ using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;
 using SimplySDK.PayableModule;
-using Quaberia.Core.RunTime;
-using Quaberia.Common.Services.FileService;
 using Quaberia.Core.Helpers;
 using System;
 

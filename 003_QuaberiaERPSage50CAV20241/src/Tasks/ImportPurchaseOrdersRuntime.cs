@@ -1,7 +1,6 @@
 using SimplySDK.PayableModule;
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.Common.Extensions;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;

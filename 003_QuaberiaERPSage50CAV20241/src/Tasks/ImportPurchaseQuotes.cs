@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Quaberia.Common.Extensions;
 using Quaberia.Core.Attributes;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Quaberia.Common.Extensions;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Validators;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.Core.TypeConverters;

@@ -7,7 +7,6 @@ using SimplySDK.Support;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50CAV2024_1.Helpers;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;
@@ -143,7 +142,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                         // record.
                         if (!customerLedger.LoadByName(record.Customer.Name))
                         {
-                            Parent.Log.Debug("Auto creating customer '" + record.Customer.Name + "'", LogLevelEnum.Diagnostic);
+                            Parent.Log.Debug("Auto creating customer '" + record.Customer.Name + "'", LogLevelEnum.Task);
                             customerLedger.InitializeNew();
                             if (TraderHelper.PopulateAndSaveCustomer(record.Customer, customerLedger))
                                 Truth.InsertRecord(record.Customer, record.Customer.InternalId, record.Customer.ExternalId, Parent.Id);
@@ -327,7 +326,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                         // ledger is closed again before the number goes onto the journal line.
                         if (!inventoryLedger.LoadByPartCode(lineItem.ItemNumber))
                         {
-                            Parent.Log.Debug("Auto creating item '" + lineItem.ItemNumber + "'", LogLevelEnum.Diagnostic);
+                            Parent.Log.Debug("Auto creating item '" + lineItem.ItemNumber + "'", LogLevelEnum.Task);
                             if (inventoryLedger.InitializeNew())
                             {
                                 var item = InventoryHelper.LineItemToItem(lineItem, AutoCreateItems.AssetAccount, AutoCreateItems.CogsAccount, true);

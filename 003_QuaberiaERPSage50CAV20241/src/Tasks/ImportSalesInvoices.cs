@@ -3,7 +3,6 @@ using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.ERP.Sage50CAV2024_1.Helpers;
 using Quaberia.ERP.Sage50CAV2024_1.Model;
 using Quaberia.ERP.Sage50CAV2024_1.Objects;
@@ -84,7 +83,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             else if (!string.IsNullOrEmpty(record.AttachmentFile))
             {
                 // Unc the filename here, otherwise Sage can't find the file
-                record.AttachmentFile = new QuaberiaObject(QuaberiaObjectType.PathUri, record.AttachmentFile);
+                record.AttachmentFile = new QuaberiaObject(QuaberiaObjectType.FileValue, record.AttachmentFile);
                 if (!System.IO.File.Exists(record.AttachmentFile))
                 {
                     LogError(record, "The AttachmentFile '" + record.AttachmentFile + "' is invalid, the file doesn't exist", "Pre-validation");

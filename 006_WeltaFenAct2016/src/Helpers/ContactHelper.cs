@@ -228,7 +228,10 @@ namespace WeltaFen.Act2016.Helpers
                 {
                     quaberiaContact.Activities = new Objects.ActivityCollection();
                 }
-                quaberiaContact.Activities.Insert(0, followUpActivity);
+                var activities = new Objects.ActivityCollection();
+                activities.Add(followUpActivity);
+                activities.AddRange(quaberiaContact.Activities);
+                quaberiaContact.Activities = activities;
             }
 
             #endregion
@@ -563,13 +566,13 @@ namespace WeltaFen.Act2016.Helpers
             // Create activity
             switch (activity.Type)
             {
-                case Objects.ActivityType.Note:
+                case Objects.ActivityType.ToDo:
                     actActivity = framework.Activities.CreateActivity(StandardActivityType.Note);
                     break;
-                case Objects.ActivityType.Phone_Call:
+                case Objects.ActivityType.Call:
                     actActivity = framework.Activities.CreateActivity(StandardActivityType.PhoneCall);
                     break;
-                case Objects.ActivityType.Appointment:
+                case Objects.ActivityType.Meeting:
                     actActivity = framework.Activities.CreateActivity(StandardActivityType.Appointment);
                     break;
             }

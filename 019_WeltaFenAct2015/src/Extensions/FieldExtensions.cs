@@ -6,7 +6,7 @@ using Act.Framework.Groups;
 using Act.Framework.MutableEntities;
 using Act.Framework.Opportunities;
 using System;
-using WeltaFen.Act2015.Singletons;
+using WeltaFen.Act2016.Singletons;
 using Quaberia.Core.Extensions;
 
 namespace WeltaFen.Act2015.Extensions

@@ -1,5 +1,4 @@
 using System;
-using Act.Framework.CompanyFilters;
 using Act.Framework.Companies;
 using Act.Framework.Lookups;
 using Act.Shared.Collections;

@@ -2,7 +2,6 @@ using Act.Framework;
 using Act.Framework.Groups;
 using Act.Framework.Lookups;
 using Act.Shared.Collections;
-using Quaberia.Core.Collections;
 
 namespace WeltaFen.Act2015.Helpers
 {

@@ -3,6 +3,7 @@ using Act.Framework.Companies;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
 using Act.Framework.Opportunities;
+using Product = Act.Framework.Opportunities.Product;
 using Act.Framework.Users;
 using System;
 using System.Linq;

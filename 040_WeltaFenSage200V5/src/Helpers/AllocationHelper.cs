@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Sage.Accounting.SOP;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
+using Sage.Accounting.Common;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -38,12 +40,12 @@ namespace WeltaFen.Sage200V5.Helpers
             return "allocate";
         }
 
-        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(Objects.Item quaberiaItemToProcess)
+        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             return quaberiaItemToProcess.QtyToAllocate.GetValueOrDefault();
         }
 
-        protected override void SetAdjustmentQuantityOnQuaberiaItem(Objects.Item quaberiaItemToProcess, decimal qty)
+        protected override void SetAdjustmentQuantityOnQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess, decimal qty)
         {
             quaberiaItemToProcess.QtyToAllocate = qty;
         }
@@ -57,7 +59,7 @@ namespace WeltaFen.Sage200V5.Helpers
             return sageDocumentAdjustmentItem.OutstandingQuantity;
         }
 
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, SOPAllocationAdjustmentLine sageDocumentAdjustmentItem,
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, SOPAllocationAdjustmentLine sageDocumentAdjustmentItem,
             ref decimal thisAdjustment)
         {
             // The change adds to the existing allocation. For example, 3 allocated plus 2 gives 5.

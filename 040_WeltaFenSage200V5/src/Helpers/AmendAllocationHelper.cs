@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Sage.Accounting.SOP;
 using Quaberia.Core.Interfaces;
 using WeltaFen.Objects;
+using WeltaFen.Sage200V10.Helpers;
+using Sage.Accounting.Common;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -29,12 +31,12 @@ namespace WeltaFen.Sage200V5.Helpers
             return "unallocate";
         }
 
-        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(Objects.Item quaberiaItemToProcess)
+        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             return quaberiaItemToProcess.QtyToAmendAllocate.GetValueOrDefault();
         }
 
-        protected override void SetAdjustmentQuantityOnQuaberiaItem(Objects.Item quaberiaItemToProcess, decimal qty)
+        protected override void SetAdjustmentQuantityOnQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess, decimal qty)
         {
             quaberiaItemToProcess.QtyToAmendAllocate = qty;
         }
@@ -52,7 +54,7 @@ namespace WeltaFen.Sage200V5.Helpers
         /// The change subtracts from the existing allocation. For example, 5 allocated minus 2
         /// gives 3.
         /// </summary>
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, SOPAllocationAdjustmentLine sageDocumentAdjustmentItem,
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, SOPAllocationAdjustmentLine sageDocumentAdjustmentItem,
             ref decimal thisAdjustment)
         {
             sageDocumentAdjustmentItem.NewAllocatedQuantity = sageDocumentAdjustmentItem.AllocatedQuantity - thisAdjustment;

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
-using Sage.Accounting.Application;
 using Sage.Accounting.Common;
 using Sage.Accounting.Exceptions;
+using Sage.Accounting.Exceptions.Financials;
 using Sage.Accounting.SOP;
 using Sage.Accounting.Stock;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -113,12 +114,12 @@ namespace WeltaFen.Sage200V5.Helpers
             sageDocumentAdjustmentItem.DiscardChanges();
         }
 
-        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(Objects.Item quaberiaItemToProcess)
+        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             return quaberiaItemToProcess.QtyToAmendDespatch.GetValueOrDefault();
         }
 
-        protected override void SetAdjustmentQuantityOnQuaberiaItem(Objects.Item quaberiaItemToProcess, decimal qty)
+        protected override void SetAdjustmentQuantityOnQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess, decimal qty)
         {
             quaberiaItemToProcess.QtyToAmendDespatch = qty;
         }
@@ -142,10 +143,10 @@ namespace WeltaFen.Sage200V5.Helpers
         /// The warning Sage raises when a despatch is reduced is accepted for this item.
         /// DoAdjustAllocations also puts the reversed quantity back on allocation.
         /// </summary>
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, SOPAmendDespatchItem sageDocumentAdjustmentItem,
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, SOPAmendDespatchItem sageDocumentAdjustmentItem,
             ref decimal thisAdjustment)
         {
-            AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20285Exception));
+            Sage.Accounting.Application.AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20285Exception));
             sageDocumentAdjustmentItem.DoAdjustAllocations = true;
             // For example, 8 despatched with 3 reversed leaves 5.
             sageDocumentAdjustmentItem.NewDespatchQuantity = sageDocumentAdjustmentItem.DespatchQuantity - thisAdjustment;

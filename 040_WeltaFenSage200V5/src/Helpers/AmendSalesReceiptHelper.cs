@@ -1,11 +1,12 @@
 using System.Collections.Generic;
-using Sage.Accounting.Application;
 using Sage.Accounting.Common;
 using Sage.Accounting.Exceptions;
+using Sage.Accounting.Exceptions.Financials;
 using Sage.Accounting.SOP;
 using Sage.Accounting.Stock;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -121,21 +122,21 @@ namespace WeltaFen.Sage200V5.Helpers
         /// The warning Sage raises when a receipt is reduced is accepted for this item. Allocations
         /// are adjusted along with the receipt.
         /// </summary>
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, SOPAmendReceiptItem sageDocumentAdjustmentItem,
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, SOPAmendReceiptItem sageDocumentAdjustmentItem,
             ref decimal thisAdjustment)
         {
-            AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20285Exception));
+            Sage.Accounting.Application.AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20285Exception));
             sageDocumentAdjustmentItem.DoAdjustAllocations = true;
             // For example, 6 received with 2 reversed leaves 4.
             sageDocumentAdjustmentItem.NewReceiptQuantity = sageDocumentAdjustmentItem.ReceiptQuantity - thisAdjustment;
         }
 
-        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(Objects.Item quaberiaItemToProcess)
+        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             return quaberiaItemToProcess.QtyToAmendReceive.GetValueOrDefault();
         }
 
-        protected override void SetAdjustmentQuantityOnQuaberiaItem(Objects.Item quaberiaItemToProcess, decimal qty)
+        protected override void SetAdjustmentQuantityOnQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess, decimal qty)
         {
             quaberiaItemToProcess.QtyToAmendReceive = qty;
         }

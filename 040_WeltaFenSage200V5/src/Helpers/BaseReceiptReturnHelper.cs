@@ -5,10 +5,11 @@ using Quaberia.Core.Extensions;
 using Sage.Accounting.POP;
 using Sage.Accounting.OrderProcessing;
 using Sage.Accounting.Stock;
+using Sage.Accounting.Stock.Views;
 using Sage.Common.Data;
 using Sage.ObjectStore;
-using Sage.Accounting.Application;
 using Sage.Accounting.Exceptions;
+using Sage.Accounting.Exceptions.Financials;
 using Sage.Accounting.Common;
 
 namespace WeltaFen.Sage200V5.Helpers
@@ -92,7 +93,7 @@ namespace WeltaFen.Sage200V5.Helpers
                 {
                     // Ex20416Exception is allowed as a warning on this line before the bin is
                     // assigned, so setting the bin does not fail on it.
-                    AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20416Exception));
+                    Sage.Accounting.Application.AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20416Exception));
                     sageDocumentAdjustmentItem.BinItem = warehouseBin.BinItem;
                 }
                 else

@@ -4,6 +4,7 @@ using Sage.Accounting.SOP.Views;
 using System.Collections.Generic;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {

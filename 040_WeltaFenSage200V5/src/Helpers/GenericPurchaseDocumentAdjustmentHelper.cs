@@ -1,6 +1,7 @@
 using Sage.Accounting.POP;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {

@@ -2,10 +2,10 @@ using Quaberia.Core.Interfaces;
 using Sage.Accounting.Stock;
 using Sage.ObjectStore;
 using Sage.Accounting.Stock.Views;
-using Sage.Accounting.Application;
 using Sage.Accounting.Exceptions;
 using Sage.Accounting.Common;
 using Quaberia.Core.Extensions;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {

@@ -9,7 +9,7 @@ using Sage.Common.Data;
 using Sage.Utils.Data;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
-using Quaberia.Database.SqlBuilder.Dialects;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -17,7 +17,7 @@ namespace WeltaFen.Sage200V5.Helpers
     /// Binds the generic document helper to purchase orders and returns: field names used to look
     /// up the Sage document, number mapping, type mapping and locking.
     /// </summary>
-    public class PurchaseDocumentHelper : GenericDocumentHelper<Objects.PurchaseOrder, PurchaseOrderType, POPOrderReturn,
+    public class PurchaseDocumentHelper : GenericDocumentHelper<WeltaFen.Objects.PurchaseOrder, PurchaseOrderType, POPOrderReturn,
         POPDocumentTypeEnum, POPOrderReturns>
     {
         public PurchaseDocumentHelper(ILog log, ITruth truth, string workflowId)
@@ -45,17 +45,17 @@ namespace WeltaFen.Sage200V5.Helpers
             return "DocumentType";
         }
 
-        protected override string GetDocumentNumberFromQuaberiaDocument(Objects.PurchaseOrder quaberiaDocumentType)
+        protected override string GetDocumentNumberFromQuaberiaDocument(WeltaFen.Objects.PurchaseOrder quaberiaDocumentType)
         {
             return quaberiaDocumentType.PurchaseOrderNumber;
         }
 
-        protected override string GetExternalDocumentNumberFromQuaberiaDocument(Objects.PurchaseOrder quaberiaDocumentType)
+        protected override string GetExternalDocumentNumberFromQuaberiaDocument(WeltaFen.Objects.PurchaseOrder quaberiaDocumentType)
         {
             return quaberiaDocumentType.SupplierOrderNumber;
         }
 
-        public override PurchaseOrderType GetQuaberiaDocumentTypeEnumFromQuaberiaDocument(Objects.PurchaseOrder quaberiaDocument)
+        public override PurchaseOrderType GetQuaberiaDocumentTypeEnumFromQuaberiaDocument(WeltaFen.Objects.PurchaseOrder quaberiaDocument)
         {
             return quaberiaDocument.PurchaseOrderType;
         }
@@ -67,7 +67,7 @@ namespace WeltaFen.Sage200V5.Helpers
         protected override POPDocumentTypeEnum GetSageDocumentTypeEnumFromQuaberiaDocumentTypeEnum(
             PurchaseOrderType quaberiaDocumentType)
         {
-            if (quaberiaDocumentType == PurchaseOrderType.PurchaseOrder || quaberiaDocumentType == PurchaseOrderType.Quote)
+            if (quaberiaDocumentType == PurchaseOrderType.PopInvoice || quaberiaDocumentType == PurchaseOrderType.PopQuote)
             {
                 return POPDocumentTypeEnum.EnumPOPDocumentTypeOrder;
             }
@@ -90,17 +90,17 @@ namespace WeltaFen.Sage200V5.Helpers
             return "SupplierOrderNumber";
         }
 
-        public override ItemCollection GetQuaberiaItemsFromQuaberiaDocument(Objects.PurchaseOrder quaberiaDocument)
+        public override ItemCollection GetQuaberiaItemsFromQuaberiaDocument(WeltaFen.Objects.PurchaseOrder quaberiaDocument)
         {
             return quaberiaDocument.PurchaseOrderItems;
         }
 
-        public override void SetQuaberiaItemsOnQuaberiaDocument(Objects.PurchaseOrder quaberiaDocument, ItemCollection items)
+        public override void SetQuaberiaItemsOnQuaberiaDocument(WeltaFen.Objects.PurchaseOrder quaberiaDocument, ItemCollection items)
         {
             quaberiaDocument.PurchaseOrderItems = items;
         }
         
-        public override void SetQuaberiaDocumentTypeOnQuaberiaDocument(Objects.PurchaseOrder quaberiaDocument, PurchaseOrderType quaberiaDocumentType)
+        public override void SetQuaberiaDocumentTypeOnQuaberiaDocument(WeltaFen.Objects.PurchaseOrder quaberiaDocument, PurchaseOrderType quaberiaDocumentType)
         {
             quaberiaDocument.PurchaseOrderType = quaberiaDocumentType;
         }

@@ -1,11 +1,11 @@
 using Sage.Accounting.AccountingOptions;
-using Sage.Accounting.Application;
 using Sage.Accounting.Exceptions;
 using Sage.Accounting.POP;
 using Quaberia.Common;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -47,12 +47,12 @@ namespace WeltaFen.Sage200V5.Helpers
         /// <summary>
         /// A missing quantity counts as zero.
         /// </summary>
-        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(Objects.Item quaberiaItemToProcess)
+        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             return quaberiaItemToProcess.QtyToReceive.GetValueOrDefault();
         }
 
-        protected override void SetAdjustmentQuantityOnQuaberiaItem(Objects.Item quaberiaItemToProcess, decimal qty)
+        protected override void SetAdjustmentQuantityOnQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess, decimal qty)
         {
             quaberiaItemToProcess.QtyToReceive = qty;
         }
@@ -60,7 +60,7 @@ namespace WeltaFen.Sage200V5.Helpers
         /// <summary>
         /// Quantity is only checked against what is outstanding when over-receipt is not allowed.
         /// </summary>
-        protected override bool ValidateQuantity(Objects.Item quaberiaItemToProcess)
+        protected override bool ValidateQuantity(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             return !quaberiaItemToProcess.AllowOverReceipt;
         }
@@ -70,13 +70,13 @@ namespace WeltaFen.Sage200V5.Helpers
         /// asked with 10 available, the full 12 is used. The over-receipt warning Sage raises for
         /// this line is accepted rather than failing the run.
         /// </summary>
-        protected override void UpdateSageAdjustmentItemQuantity(Objects.Item quaberiaItemToProcess, POPReceiptReturnItem sageDocumentAdjustmentItem,
+        protected override void UpdateSageAdjustmentItemQuantity(WeltaFen.Objects.Item quaberiaItemToProcess, POPReceiptReturnItem sageDocumentAdjustmentItem,
             ref decimal thisAdjustment)
         {
             if (quaberiaItemToProcess.AllowOverReceipt && this.GetAdjustmentQuantityFromQuaberiaItem(quaberiaItemToProcess) > thisAdjustment)
             {
-                _log.Debug("AllowOverReceipt set to true and the quantity specified exceeds the quantity available to receive.", LogLevelEnum.High);
-                AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20655Exception));
+                _log.Debug("AllowOverReceipt set to true and the quantity specified exceeds the quantity available to receive.", LogLevelEnum.Task);
+                Sage.Accounting.Application.AllowableWarnings.Add(sageDocumentAdjustmentItem, typeof(Ex20655Exception));
                 thisAdjustment = this.GetAdjustmentQuantityFromQuaberiaItem(quaberiaItemToProcess);
                 base.UpdateSageAdjustmentItemQuantity(quaberiaItemToProcess, sageDocumentAdjustmentItem, ref thisAdjustment);
                 return;

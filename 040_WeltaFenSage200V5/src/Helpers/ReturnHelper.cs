@@ -1,6 +1,7 @@
 using Sage.Accounting.POP;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -36,13 +37,13 @@ namespace WeltaFen.Sage200V5.Helpers
             base.PreprocessAdjustment(quaberiaDocument, sageDocument, sageDocumentAdjustment); //this must be called last
         }
 
-        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(Objects.Item quaberiaItemToProcess)
+        protected override decimal GetAdjustmentQuantityFromQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess)
         {
             // A missing quantity counts as zero.
             return quaberiaItemToProcess.QtyToReturn.GetValueOrDefault();
         }
 
-        protected override void SetAdjustmentQuantityOnQuaberiaItem(Objects.Item quaberiaItemToProcess, decimal qty)
+        protected override void SetAdjustmentQuantityOnQuaberiaItem(WeltaFen.Objects.Item quaberiaItemToProcess, decimal qty)
         {
             quaberiaItemToProcess.QtyToReturn = qty;
         }

@@ -4,6 +4,7 @@ using Sage.Accounting.SOP;
 using Sage.Common.Data;
 using WeltaFen.Objects;
 using Quaberia.Core.Interfaces;
+using WeltaFen.Sage200V10.Helpers;
 
 namespace WeltaFen.Sage200V5.Helpers
 {
@@ -42,7 +43,7 @@ namespace WeltaFen.Sage200V5.Helpers
         {
             // A proforma is matched by its proforma number when one is given. Otherwise, and for
             // every other type, the sales order number is used.
-            if (quaberiaDocumentType.SalesOrderType == SalesOrderType.Proforma && !string.IsNullOrEmpty(quaberiaDocumentType.ProformaNumber))
+            if (quaberiaDocumentType.SalesOrderType == SalesOrderType.SopProforma && !string.IsNullOrEmpty(quaberiaDocumentType.ProformaNumber))
                 return quaberiaDocumentType.ProformaNumber;
             return quaberiaDocumentType.SalesOrderNumber;
         }
@@ -67,11 +68,11 @@ namespace WeltaFen.Sage200V5.Helpers
             // Any type not listed here, including ordinary orders, maps to OrderConf.
             switch (quaberiaDocumentType)
             {
-                case SalesOrderType.CreditNote:
+                case SalesOrderType.SopReturn:
                     return SOPDocumentTypeEnum.CreditNote;
-                case SalesOrderType.Invoice:
+                case SalesOrderType.ProductInvoice:
                     return SOPDocumentTypeEnum.Invoice;
-                case SalesOrderType.Proforma:
+                case SalesOrderType.SopProforma:
                     return SOPDocumentTypeEnum.Proforma;
                 default:
                     return SOPDocumentTypeEnum.OrderConf;

@@ -8,7 +8,7 @@ using Act.Framework.Lookups;
 using Act.Shared.Collections;
 using Quaberia.Act.Objects;
 using Quaberia.Core.Interfaces;
-using Quaberia.Act.Act2009.QuaberiaApi.Settings;
+using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using CompanyEntity = Act.Framework.Companies.Company;
 using ContactEntity = Act.Framework.Contacts.Contact;
 using ContactLinkObject = Quaberia.Act.Objects.ContactLink;
@@ -42,8 +42,12 @@ using ActivityObject = Quaberia.Act.Objects.Activity;
 using ActivityEntity = Act.Framework.Activities.Activity;
 using ActivityEntityList = Act.Framework.Activities.ActivityList;
 
+using Quaberia.Act.Act2010.QuaberiaApi;
+
 namespace Quaberia.Act.Act2009.QuaberiaApi
 {
+    using Settings = Quaberia.Act.Act2010.QuaberiaApi.Settings;
+
     public class QuaberiaActOpportunityApi : QuaberiaActApiSearchableBase<OpportunityObject, OpportunityLinkObject, OpportunityEntity, global::Act.Framework.Opportunities.OpportunityList>
     {
         private const string OpportunityName = "TBL_OPPORTUNITY.NAME";

@@ -5,12 +5,15 @@ using Act.Framework.ComponentModel;
 using Act.Framework.Opportunities;
 using Quaberia.Act.Objects;
 using Quaberia.Core.Interfaces;
-using Quaberia.Act.Objects.Utility;
 using Opportunities = Act.Framework.Opportunities;
 using OpportunityProduct = Quaberia.Act.Objects.OpportunityProduct;
 
+using Quaberia.Act.Act2010.QuaberiaApi;
+
 namespace Quaberia.Act.Act2009.QuaberiaApi
 {
+    using Settings = Quaberia.Act.Act2010.QuaberiaApi.Settings;
+
     /// <summary>
     /// Maps line items on an Act! opportunity to Quaberia OpportunityProduct objects. The product
     /// API, opportunity API and CurrentOpportunity are set through write-only setters and must be

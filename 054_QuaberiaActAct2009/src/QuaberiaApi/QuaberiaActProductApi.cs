@@ -6,12 +6,15 @@ using Act.Framework.Opportunities;
 using Act.Shared.Collections;
 using Quaberia.Act.Objects;
 using Quaberia.Core.Interfaces;
-using Quaberia.Act.Objects.Utility;
 using Opportunities = Act.Framework.Opportunities;
 using Product = Quaberia.Act.Objects.Product;
 
+using Quaberia.Act.Act2010.QuaberiaApi;
+
 namespace Quaberia.Act.Act2009.QuaberiaApi
 {
+    using Settings = Quaberia.Act.Act2010.QuaberiaApi.Settings;
+
 	/// <summary>
 	/// Keeps the Act! product catalogue in step with Quaberia Product objects. Deriving from the
 	/// exportable base lets GetActRecords() return the whole catalogue.

@@ -6,7 +6,6 @@ using Act.Framework.Lookups;
 using Act.Shared.Collections;
 using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using Quaberia.Act.Objects;
-using Quaberia.Act.Objects.Group;
 using Quaberia.Common;
 using Quaberia.Core.Interfaces;
 

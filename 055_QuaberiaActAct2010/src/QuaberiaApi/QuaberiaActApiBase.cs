@@ -3,12 +3,14 @@ using Act.Framework.ComponentModel;
 using Act.Shared.Collections;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using Quaberia;
 using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using Quaberia.Act.Objects;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
+using ExportTypeEnum = Quaberia.Act.Act2010.QuaberiaApi.Settings.ExportTypeEnum;
 
 namespace Quaberia.Act.Act2010.QuaberiaApi
 {
@@ -169,7 +171,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         /// <param name="truth">Optional truth</param>
         /// <param name="activeWorkflowId">The active workflow Id/Name to pass to truth</param>
         /// <param name="dbFields">Gets the extended mapping metadata</param>
-        internal QuaberiaActApiBase(ActFramework actFramework, ILog log, ITruth truth, string activeWorkflowId, DBFieldDescriptor[] dbFields, ExportSetting exportSetting)
+        protected QuaberiaActApiBase(ActFramework actFramework, ILog log, ITruth truth, string activeWorkflowId, DBFieldDescriptor[] dbFields, ExportSetting exportSetting)
         {
             this._actFramework = actFramework;
             this._truth = truth;
@@ -564,7 +566,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         /// <param name="stringId">The string id to attempt parsing</param>
         /// <param name="guidId">The resulting Guid from the string</param>
         /// <returns>True if the Id was a valid Guid</returns>
-        protected bool IsValidActId(string stringId, out Guid guidId)
+        protected static bool IsValidActId(string stringId, out Guid guidId)
         {
             // Clear the guid
             guidId = Guid.Empty;
@@ -658,6 +660,15 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 _realFieldsMap.Add($"{result.TableName}.{result.ColumnName}", result);
             
             return result;
+        }
+
+        /// <summary>
+        /// The descriptor mapping without a direction (see readActValue false below).
+        /// </summary>
+        protected void MapQuaberiaValueToActValue<QuaberiaValueType>(object actObjectInstance, string actFieldName, bool isReal,
+            Func<QuaberiaValueType> getQuaberiaValue, Action<QuaberiaValueType> setQuaberiaValue, BaseActObject quaberiaObject)
+        {
+            MapQuaberiaValueToActValue(actObjectInstance, actFieldName, isReal, getQuaberiaValue, setQuaberiaValue, quaberiaObject, false);
         }
 
         /// <summary>
@@ -763,6 +774,87 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             {
                 // Write from Quaberia to Act!
                 setActValue.Invoke(this.ChangeType<ActValueType, QuaberiaValueType>(quaberiaValue, targetName, quaberiaObject));
+            }
+        }
+
+        /// <summary>
+        /// The delegate mapping without a direction: a value missing on the Quaberia side is read from
+        /// Act!, a value present is written to Act!. With treatDefaultAsIgnoreable an Act! value equal
+        /// to its type's default is not read.
+        /// </summary>
+        protected void MapQuaberiaValueToActValue<ActValueType, QuaberiaValueType>(Func<ActValueType> getActValue, Action<ActValueType> setActValue,
+            Func<QuaberiaValueType> getQuaberiaValue, Action<QuaberiaValueType> setQuaberiaValue, string fieldName, BaseActObject quaberiaObject, bool validzRequired = false, bool treatDefaultAsIgnoreable = false)
+        {
+            if (treatDefaultAsIgnoreable && getQuaberiaValue.Invoke() == null && EqualityComparer<ActValueType>.Default.Equals(getActValue.Invoke(), default(ActValueType)))
+                return;
+
+            MapQuaberiaValueToActValue(getActValue, setActValue, getQuaberiaValue, setQuaberiaValue, fieldName, quaberiaObject, false);
+        }
+
+        /// <summary>
+        /// Links through the API's own link type (the lookup type of a searchable API, otherwise Link).
+        /// </summary>
+        protected List<Guid> UpdateAndRetrieveNewLinks<InnerQuaberiaType, InnerActType, InnerActListType, ActReturnListType>(string linkName, List<BaseActObject> quaberiaObjects,
+            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaApi, Func<ActReturnListType> currentLinksDelegate)
+            where InnerQuaberiaType : BaseActObject, new()
+            where InnerActListType : System.Collections.IList
+            where ActReturnListType : System.Collections.IList
+        {
+            return (List<Guid>)InvokeWithLinkType("UpdateAndRetrieveNewLinks", quaberiaApi, new[] { typeof(InnerQuaberiaType), typeof(InnerActType), typeof(InnerActListType), typeof(ActReturnListType) },
+                linkName, quaberiaObjects, quaberiaApi, currentLinksDelegate);
+        }
+
+        /// <summary>
+        /// Links through the API's own link type, where the current links are translated to the inner type.
+        /// </summary>
+        protected List<Guid> UpdateAndRetrieveNewLinks<InnerQuaberiaType, InnerActType, InnerActListType, ActReturnType>(string linkName, List<BaseActObject> quaberiaObjects,
+            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaApi, Func<IEnumerable<ActReturnType>> currentLinksDelegate, Func<ActReturnType, InnerActType> getInnerActType)
+            where InnerQuaberiaType : BaseActObject, new()
+            where InnerActListType : System.Collections.IList
+        {
+            Func<List<ActReturnType>> currentLinks = () => new List<ActReturnType>(currentLinksDelegate.Invoke() ?? new ActReturnType[0]);
+            return (List<Guid>)InvokeWithLinkType("UpdateAndRetrieveNewLinks", quaberiaApi, new[] { typeof(InnerQuaberiaType), typeof(InnerActType), typeof(InnerActListType), typeof(ActReturnType), typeof(List<ActReturnType>) },
+                linkName, quaberiaObjects, quaberiaApi, currentLinks, getInnerActType);
+        }
+
+        /// <summary>
+        /// Retrieves the links through the API's own link type.
+        /// </summary>
+        protected void RetrieveQuaberiaLinksFromActLinks<InnerQuaberiaType, InnerActType, InnerActListType, ActReturnListType>(List<BaseActObject> quaberiaListToPopulate,
+            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaApi, Func<ActReturnListType> currentLinksDelegate, LinkedExportTypeEnum linkExportSetting)
+            where InnerQuaberiaType : BaseActObject, new()
+            where InnerActListType : System.Collections.IList
+            where ActReturnListType : System.Collections.IList
+        {
+            InvokeWithLinkType("RetrieveQuaberiaLinksFromActLinks", quaberiaApi, new[] { typeof(InnerQuaberiaType), typeof(InnerActType), typeof(InnerActListType), typeof(ActReturnListType) },
+                quaberiaListToPopulate, quaberiaApi, currentLinksDelegate, linkExportSetting);
+        }
+
+        /// <summary>
+        /// Calls the overload of a method that takes the link type as its second type argument.
+        /// </summary>
+        private object InvokeWithLinkType(string methodName, object quaberiaApi, Type[] typeArguments, params object[] arguments)
+        {
+            Type linkType = typeof(Link);
+            for (Type type = quaberiaApi.GetType(); type != null; type = type.BaseType)
+            {
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(QuaberiaActApiSearchableBase<,,,>))
+                    linkType = type.GetGenericArguments()[1];
+            }
+
+            List<Type> types = new List<Type>(typeArguments);
+            types.Insert(1, linkType);
+
+            System.Reflection.MethodInfo method = typeof(QuaberiaActApiBase<QuaberiaType, ActType, ActListType>).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .First(m => m.Name == methodName && m.GetGenericArguments().Length == types.Count && m.GetParameters().Length == arguments.Length);
+            try
+            {
+                return method.MakeGenericMethod(types.ToArray()).Invoke(this, arguments);
+            }
+            catch (System.Reflection.TargetInvocationException ex)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
             }
         }
 
@@ -875,10 +967,10 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         /// <param name="currentLinksDelegate">Delegate function to return results of existing links</param>
         /// <returns>Returns a list of newly instantiated links</returns>
         protected List<Guid> UpdateAndRetrieveNewLinks<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType, ActReturnListType>(
-            string linkName,
-            List<BaseActObject> quaberiaObjects,
-            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaApi,
-            Func<ActReturnListType> currentLinksDelegate)
+            string linkTypeName,
+            List<BaseActObject> quaberiaLinks,
+            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaLinksRepo,
+            Func<ActReturnListType> GetActLinks)
             where InnerQuaberiaType : BaseActObject, new()
             where InnerQuaberiaLookupType : Link, new()
             where InnerActListType : System.Collections.IList
@@ -886,7 +978,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         {
             // Without a translating delegate, each item in the current-links list must itself be
             // an InnerActType.
-            return UpdateAndRetrieveNewLinks<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType, InnerActType, ActReturnListType>(linkName, quaberiaObjects, quaberiaApi, currentLinksDelegate, null);
+            return UpdateAndRetrieveNewLinks<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType, InnerActType, ActReturnListType>(linkTypeName, quaberiaLinks, quaberiaLinksRepo, GetActLinks, null);
         }
         /// <summary>
         /// Updates records and externally returns the list of links as Id's, filtering out the known links
@@ -1128,19 +1220,19 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         /// <param name="getActTypesToAssign">Function to get the Act types for Guids supplied</param>
         public void AssignType<AssignFromQuaberiaType, AssignFromActType, AssignFromActListType>(
             QuaberiaActApiBase<AssignFromQuaberiaType, AssignFromActType, AssignFromActListType> assignFromQuaberiaApi,
-            Guid assignFromGuid,
-            List<Guid> assignToGuids,
-            Func<AssignFromActType, ActListType> getActAssignedTypes,
-            Action<AssignFromActType, ActListType> setActAssignedTypes,
-            Func<Guid[], ActListType> getActTypesToAssign)
+            Guid actEntityGuid,
+            List<Guid> contactsToKeep,
+            Func<AssignFromActType, ActListType> getContactsFromEntity,
+            Action<AssignFromActType, ActListType> setContactOnEntity,
+            Func<Guid[], ActListType> contactLookup)
             where AssignFromActListType : System.Collections.IList
             where AssignFromQuaberiaType : BaseActObject, new()
         {
             // A single source is wrapped in a list for the same one-to-many implementation.
             var assignFromList = new List<Guid>();
-            assignFromList.Add(assignFromGuid);
+            assignFromList.Add(actEntityGuid);
 
-            AssignType<AssignFromQuaberiaType, AssignFromActType, AssignFromActListType>(assignFromQuaberiaApi, assignFromList, assignToGuids, getActAssignedTypes, setActAssignedTypes, getActTypesToAssign);
+            AssignType<AssignFromQuaberiaType, AssignFromActType, AssignFromActListType>(assignFromQuaberiaApi, assignFromList, contactsToKeep, getContactsFromEntity, setContactOnEntity, contactLookup);
         }
 
         /// <summary>
@@ -1180,9 +1272,9 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         /// <typeparam name="InnerQuaberiaType">Link Quaberia type</typeparam>
         /// <param name="quaberiaListToPopulate">List of itnernal links to popoulate</param>
         /// <param name="externalContacts">External records to link from</param>
-        protected void RetrieveQuaberiaLinksFromActLinks<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType, ActReturnListType>(List<BaseActObject> quaberiaListToPopulate, 
-            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaApi, 
-            Func<ActReturnListType> currentLinksDelegate, LinkedExportTypeEnum linkExportSetting)
+        protected void RetrieveQuaberiaLinksFromActLinks<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType, ActReturnListType>(List<BaseActObject> quaberiaLinks, 
+            QuaberiaActApiBase<InnerQuaberiaType, InnerActType, InnerActListType> quaberiaLinksRepo, 
+            Func<ActReturnListType> GetActLinks, LinkedExportTypeEnum LinkExportSetting)
             where InnerQuaberiaType : BaseActObject, new()
             where InnerQuaberiaLookupType : Link, new()
             where InnerActListType : System.Collections.IList
@@ -1192,12 +1284,12 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             // exported, exporting a linked record can lead back into this method through
             // GetQuaberiaTypeFromActType. The guard stops that inner call, so links are followed
             // only one level deep and cycles between records cannot recurse without end.
-            if (!DisableLink && linkExportSetting != LinkedExportTypeEnum.None)
+            if (!DisableLink && LinkExportSetting != LinkedExportTypeEnum.None)
             {
                 // A null list is replaced only locally. The caller does not see the new list,
                 // because the parameter is passed by value.
-                if (quaberiaListToPopulate == null)
-                    quaberiaListToPopulate = new List<BaseActObject>();
+                if (quaberiaLinks == null)
+                    quaberiaLinks = new List<BaseActObject>();
 
                 // The flag is set before the links are read, so that any nested export started
                 // below sees it. It is cleared at the end of this method. An exception thrown
@@ -1205,7 +1297,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 // instance's life.
                 DisableLink = true;
 
-                ActReturnListType linkList = currentLinksDelegate.Invoke();
+                ActReturnListType linkList = GetActLinks.Invoke();
 
                 if(linkList != null)
                 {
@@ -1215,42 +1307,42 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                         InnerActType actType = (InnerActType)listEnumerator.Current;
 
                         // Track the last modified date/time before executing export, this is indirect recursion only
-                        UpdateWorkingLastModifiedDateTime(quaberiaApi.GetLastModifiedDateFromActType(actType));
+                        UpdateWorkingLastModifiedDateTime(quaberiaLinksRepo.GetLastModifiedDateFromActType(actType));
 
 
                         // Export the link only
-                        if (linkExportSetting == LinkedExportTypeEnum.LinksOnly)
+                        if (LinkExportSetting == LinkedExportTypeEnum.LinksOnly)
                         {
                             // LinksOnly sends just a reference, made of the ACT! Guid and the
                             // mapped outside id, without exporting the linked record's fields. The
                             // outside id is empty when no mapping exists.
                             Link link = (Link)Activator.CreateInstance<InnerQuaberiaLookupType>();
-                            link.UniqueId = quaberiaApi.GetIdFromActType(actType).ToString();
-                            link.Id = quaberiaApi.GetExternalId(link.UniqueId);
+                            link.UniqueId = quaberiaLinksRepo.GetIdFromActType(actType).ToString();
+                            link.Id = quaberiaLinksRepo.GetExternalId(link.UniqueId);
 
                             // A name link also carries the record's name, so the outside system
                             // can match by name when no id mapping exists.
-                            if (quaberiaApi is QuaberiaActApiSearchableBase<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType> && link is NameLink)
+                            if (quaberiaLinksRepo is QuaberiaActApiSearchableBase<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType> && link is NameLink)
                             {
                                 // Map the Name From Act
                                 NameLink nameLink = (NameLink)link;
-                                var searchableApi = (QuaberiaActApiSearchableBase<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType>)quaberiaApi;
+                                var searchableApi = (QuaberiaActApiSearchableBase<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType>)quaberiaLinksRepo;
                                 ((NameLink)link).Name = searchableApi.GetNameFromActType(actType);
                                 actType = searchableApi.LookupActType(nameLink);
                             }
 
-                            quaberiaListToPopulate.Add(link);
+                            quaberiaLinks.Add(link);
                         }
                         else
                         {
                             // Full export goes through the normal export path. This means records
                             // skipped as unchanged or already mapped come back null and are left
                             // out of the list.
-                            var quaberiaType = quaberiaApi.GetQuaberiaTypeFromActType(actType);
+                            var quaberiaType = quaberiaLinksRepo.GetQuaberiaTypeFromActType(actType);
 
                             if (quaberiaType != null)
                             {
-                                quaberiaListToPopulate.Add(quaberiaType);
+                                quaberiaLinks.Add(quaberiaType);
                             }
                         }
 

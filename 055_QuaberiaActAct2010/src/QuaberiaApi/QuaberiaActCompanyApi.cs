@@ -7,7 +7,6 @@ using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using Act.Support;
 using Act.Framework.ComponentModel;
 using Act.Framework.Lookups;
 using Act.Framework.Activities;

@@ -5,6 +5,7 @@ using Act.Framework;
 using Act.Framework.Groups;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Act.Framework.Activities;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
@@ -301,7 +302,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 	        //Lets make sure we put the associated contact link back onto the note otherwise we will break the relationship
 	        if (quaberiaType.Notes != null)
 	        {
-		        foreach (var note in quaberiaType.Notes)
+		        foreach (var note in quaberiaType.Notes.OfType<Note>())
 		        {
 			        if (note.Contacts == null) note.Contacts = new List<BaseActObject>();
 			        if (note.Contacts.Count == 0)
@@ -650,6 +651,16 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                     setActUser?.Invoke(actUser1.ID);
                 }
             }
+        }
+
+        /// <summary>
+        /// The same mapping called by link names; required is taken as given and the direction is a write
+        /// unless readActValue is set.
+        /// </summary>
+        public void MapQuaberiaContactLinkToActUser(Func<Guid> getId, Action<Guid> setId, Func<ContactLink> getQuaberiaLink,
+            Action<ContactLink> setQuaberiaLink, BaseActObject quaberiaObject, string quaberiaLinkName, bool required = false, bool readActValue = false)
+        {
+            MapQuaberiaContactLinkToActUser(getId, setId, getQuaberiaLink, setQuaberiaLink, quaberiaObject, quaberiaLinkName, readActValue);
         }
 
         /// <summary>

@@ -2,9 +2,7 @@ using Quaberia.Act.Objects;
 using System;
 using System.Collections.Generic;
 using  Quaberia.Act.Act2010.QuaberiaApi.Settings;
-using Quaberia.Core.Logging.Utilities;
 using Quaberia.Core.Interfaces;
-using Act.Shared.Utilities;
 using Act.Framework;
 using Act.Framework.ComponentModel;
 using Act.Framework.Contacts;
@@ -250,8 +248,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         {
             Quaberia.Act.Objects.Group rtnVal = new Quaberia.Act.Objects.Group();
 
-            MapQuaberiaValueToActValue(() => actType.Name, (value) => actType.Name = value, () => rtnVal.GroupName, (value) => rtnVal.GroupName = value, "Group Name", rtnVal, updateValue: true);
-            MapQuaberiaValueToActValue        (actType, GroupDescription, true, () => rtnVal.Description,    (value) => rtnVal.Description = (string)value,   rtnVal, updateValue: true);           
+            MapQuaberiaValueToActValue(() => actType.Name, (value) => actType.Name = value, () => rtnVal.GroupName, (value) => rtnVal.GroupName = value, "Group Name", rtnVal, readActValue: true);
+            MapQuaberiaValueToActValue        (actType, GroupDescription, true, () => rtnVal.Description,    (value) => rtnVal.Description = (string)value,   rtnVal, readActValue: true);           
 
 
             // Each linked type is exported according to its own setting, so a None setting leaves
@@ -262,12 +260,12 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             RetrieveQuaberiaLinksFromActLinks(rtnVal.History, _quaberiaActHistoryApi, () => _quaberiaActHistoryApi.GetActRecords(actType), _historyExportSetting);
             RetrieveQuaberiaLinksFromActLinks(rtnVal.Notes, _quaberiaActNoteApi, () => _quaberiaActNoteApi.GetActRecords(actType), _noteExportSetting);
 
-            MapQuaberiaValueToActValue(actType, GroupAddress1                   , true, () => rtnVal.Address1,            (value) => rtnVal.Address1 = (string)value , rtnVal, updateValue: true);
-            MapQuaberiaValueToActValue(actType, GroupAddress2                   , true, () => rtnVal.Address2,            (value) => rtnVal.Address2 = (string)value , rtnVal, updateValue: true);
-            MapQuaberiaValueToActValue(actType, GroupAddressCity                , true, () => rtnVal.City,                (value) => rtnVal.City = (string)value     , rtnVal, updateValue: true);
-            MapQuaberiaValueToActValue(actType, GroupAddressCounty              , true, () => rtnVal.County,              (value) => rtnVal.County = (string)value   , rtnVal, updateValue: true);
-            MapQuaberiaValueToActValue(actType, GroupAddressPost                , true, () => rtnVal.Post,                (value) => rtnVal.Post = (string)value     , rtnVal, updateValue: true);
-            MapQuaberiaValueToActValue(actType, GroupAddressCountry             , true, () => rtnVal.Country,             (value) => rtnVal.Country = (string)value  , rtnVal, updateValue: true);
+            MapQuaberiaValueToActValue(actType, GroupAddress1                   , true, () => rtnVal.Address1,            (value) => rtnVal.Address1 = (string)value , rtnVal, readActValue: true);
+            MapQuaberiaValueToActValue(actType, GroupAddress2                   , true, () => rtnVal.Address2,            (value) => rtnVal.Address2 = (string)value , rtnVal, readActValue: true);
+            MapQuaberiaValueToActValue(actType, GroupAddressCity                , true, () => rtnVal.City,                (value) => rtnVal.City = (string)value     , rtnVal, readActValue: true);
+            MapQuaberiaValueToActValue(actType, GroupAddressCounty              , true, () => rtnVal.County,              (value) => rtnVal.County = (string)value   , rtnVal, readActValue: true);
+            MapQuaberiaValueToActValue(actType, GroupAddressPost                , true, () => rtnVal.Post,                (value) => rtnVal.Post = (string)value     , rtnVal, readActValue: true);
+            MapQuaberiaValueToActValue(actType, GroupAddressCountry             , true, () => rtnVal.Country,             (value) => rtnVal.Country = (string)value  , rtnVal, readActValue: true);
 
             // Record manager is exported as a contact link through the contact API, so that API
             // must be set even when contact export is None.
@@ -303,8 +301,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         /// </summary>
         override protected void PopulateActTypeFromQuaberiaType(global::Act.Framework.Groups.Group actType, Quaberia.Act.Objects.Group quaberiaType)
         {
-            MapQuaberiaValueToActValue(() => actType.Name, (value) => actType.Name = value, () => quaberiaType.GroupName, (value) => quaberiaType.GroupName = value, "Group Name", quaberiaType, updateValue: false);
-            MapQuaberiaValueToActValue(actType, GroupDescription               , true, () => quaberiaType.Description,    (value) => quaberiaType.Description = (string)value     , quaberiaType, updateValue: false);
+            MapQuaberiaValueToActValue(() => actType.Name, (value) => actType.Name = value, () => quaberiaType.GroupName, (value) => quaberiaType.GroupName = value, "Group Name", quaberiaType, readActValue: false);
+            MapQuaberiaValueToActValue(actType, GroupDescription               , true, () => quaberiaType.Description,    (value) => quaberiaType.Description = (string)value     , quaberiaType, readActValue: false);
             
 
             // The contact API performs static contact assignment because the membership lives on
@@ -329,12 +327,12 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             AssignType(_quaberiaActNoteApi, newNoteIds, actType.ID, (note) => note.GroupList, (note, groupList) => note.GroupList = groupList, (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
 
 
-            MapQuaberiaValueToActValue(actType, GroupAddress1                   , true, () => quaberiaType.Address1,            (value) => quaberiaType.Address1 = (string)value  , quaberiaType, updateValue: false);
-            MapQuaberiaValueToActValue(actType, GroupAddress2                   , true, () => quaberiaType.Address2,            (value) => quaberiaType.Address2 = (string)value  , quaberiaType, updateValue: false);
-            MapQuaberiaValueToActValue(actType, GroupAddressCity                , true, () => quaberiaType.City,                (value) => quaberiaType.City = (string)value      , quaberiaType, updateValue: false);
-            MapQuaberiaValueToActValue(actType, GroupAddressCounty              , true, () => quaberiaType.County,              (value) => quaberiaType.County = (string)value    , quaberiaType, updateValue: false);
-            MapQuaberiaValueToActValue(actType, GroupAddressPost                , true, () => quaberiaType.Post,                (value) => quaberiaType.Post = (string)value      , quaberiaType, updateValue: false);
-            MapQuaberiaValueToActValue(actType, GroupAddressCountry             , true, () => quaberiaType.Country,             (value) => quaberiaType.Country = (string)value   , quaberiaType, updateValue: false);
+            MapQuaberiaValueToActValue(actType, GroupAddress1                   , true, () => quaberiaType.Address1,            (value) => quaberiaType.Address1 = (string)value  , quaberiaType, readActValue: false);
+            MapQuaberiaValueToActValue(actType, GroupAddress2                   , true, () => quaberiaType.Address2,            (value) => quaberiaType.Address2 = (string)value  , quaberiaType, readActValue: false);
+            MapQuaberiaValueToActValue(actType, GroupAddressCity                , true, () => quaberiaType.City,                (value) => quaberiaType.City = (string)value      , quaberiaType, readActValue: false);
+            MapQuaberiaValueToActValue(actType, GroupAddressCounty              , true, () => quaberiaType.County,              (value) => quaberiaType.County = (string)value    , quaberiaType, readActValue: false);
+            MapQuaberiaValueToActValue(actType, GroupAddressPost                , true, () => quaberiaType.Post,                (value) => quaberiaType.Post = (string)value      , quaberiaType, readActValue: false);
+            MapQuaberiaValueToActValue(actType, GroupAddressCountry             , true, () => quaberiaType.Country,             (value) => quaberiaType.Country = (string)value   , quaberiaType, readActValue: false);
 
             _quaberiaActContactApi.MapQuaberiaContactLinkToActUser(()           => actType.RecordManagerID,
                                                                         null,

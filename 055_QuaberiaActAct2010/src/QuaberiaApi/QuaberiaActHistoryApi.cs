@@ -4,7 +4,6 @@ extern alias ActSharedCollections;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Quaberia.Common.Extensions;
 
 using ActHistory = ActFramework::Act.Framework.Histories.History;
 using ActHistoryList = ActFramework::Act.Framework.Histories.HistoryList;

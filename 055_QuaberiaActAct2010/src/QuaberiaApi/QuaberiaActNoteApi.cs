@@ -11,7 +11,6 @@ using Act.Framework.Notes;
 using Act.Framework.Opportunities;
 using Act.Framework.SupplementalFiles;
 
-using Quaberia.Common.Diagnostics;
 using Quaberia.Core.Interfaces;
 
 using Quaberia.Act.Act2010.QuaberiaApi.Settings;

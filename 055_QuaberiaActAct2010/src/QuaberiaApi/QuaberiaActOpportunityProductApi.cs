@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Quaberia.Act.Objects;
-using Quaberia.Act.Act2010.QuaberiaApi.Exceptions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using OpportunityProduct = Act.Framework.Opportunities.OpportunityProduct;
 using Opportunity = Act.Framework.Opportunities.Opportunity;
 using ActFramework = Act.Framework.ActFramework;
 using Act.Framework.Opportunities;
-using Act.Framework.People;
 using Act.Shared.Collections;
 using System.Runtime.Remoting.Messaging;
-using Act.Framework.Components;
 using Act.Framework.CustomEntities;
 
 namespace Quaberia.Act.Act2010.QuaberiaApi
@@ -101,9 +98,12 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 
     protected override OpportunityProduct CreateNewActType(Quaberia.Act.Objects.OpportunityProduct quaberiaType)
     {
-      // The new line is created empty and is not tied to any opportunity here, so field values and
-      // the parent link have to be set elsewhere.
-      return _actFramework.Products.OpportunityProductManager.CreateCustomEntity();
+      // The new line is created empty on the opportunity being written; its field values are set
+      // afterwards.
+      OpportunityProduct line = _actFramework.Products.OpportunityProductManager.CreateCustomEntity();
+      if (_currentOpportunity != null)
+        line.OpportunityID = _currentOpportunity.ID;
+      return line;
     }
 
     protected override void UpdateActType(OpportunityProduct actType)

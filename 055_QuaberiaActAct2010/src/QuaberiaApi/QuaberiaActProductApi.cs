@@ -5,12 +5,8 @@ using Act.Framework;
 
 using Product = Act.Framework.Opportunities.Product;
 using Quaberia.Act.Objects;
-using Quaberia.Act.Act2010.QuaberiaApi.Exceptions;
-using Act.Framework.CustomFields;
 using Quaberia.Act.Act2010.QuaberiaApi.Settings;
 using Act.Framework.Opportunities;
-using Act.Framework.People;
-using Act.Framework.Components;
 using Act.Framework.ComponentModel;
 using Act.Framework.Entities;
 using Act.Framework.CustomEntities;
@@ -52,9 +48,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
     {
       List<Product> rtnVal = new List<Product>();
       ProductList prodList = _actFramework.Products.GetProducts(null);
-      // The list returned is always empty whatever ids are passed, and the product list fetched
-      // above is not used.
-      rtnVal.GetEnumerator();
+      foreach (Product product in prodList)
+        if (Array.IndexOf(ids, product.ID) >= 0) rtnVal.Add(product);
 
       return rtnVal;
     }

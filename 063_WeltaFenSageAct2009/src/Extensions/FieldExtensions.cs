@@ -5,7 +5,7 @@ using Act.Framework.Companies;
 using Act.Framework.ComponentModel;
 using Act.Framework.Entities;
 using Act.Framework.Opportunities;
-using WeltaFen.SageAct2009.Singletons;
+using WeltaFen.Act2016.Singletons;
 using Group = Act.Framework.Groups.Group;
 using Quaberia.Core.Extensions;
 

@@ -1,5 +1,4 @@
 using Act.Framework;
-using Quaberia.Core.Logging;
 
 namespace WeltaFen.SageAct2009.Helpers
 {

@@ -1,6 +1,7 @@
 using System;
 using Act.Framework;
 using Act.Framework.Opportunities;
+using Product = Act.Framework.Opportunities.Product;
 using Act.Shared.Collections;
 using WeltaFen.Objects;
 using WeltaFen.SageAct2009.Extensions;

@@ -46,13 +46,13 @@ namespace Quaberia.VelriRen.Helpers
 
                 if (outputStream != null)
                 {
-                    if (checkXML(outputStream, "PsaError"))
+                    if (checkXML(response, "PsaError"))
                     {
                         message = response.SelectSingleNode("PsaError").InnerText;
                         throw new Exception(message);
                     }
 
-                    if (invoicePaymentMethod && checkXML(outputStream, "PsaData"))
+                    if (invoicePaymentMethod && checkXML(response, "PsaData"))
                     {
                         message = response.SelectSingleNode("PsaData").InnerText;
 

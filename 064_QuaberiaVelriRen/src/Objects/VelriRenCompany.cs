@@ -90,7 +90,7 @@ namespace Quaberia.VelriRen.Objects
 
                     // Every failure shows the same invalid-details message, whatever the cause;
                     // the specific text reaches only the log.
-                    errorMsg = Consts.INVALID_DETAILS;
+                    errorMsg = Quaberia.VelriRen.Consts.INVALID_DETAILS;
                 }
             }
             else

@@ -16,7 +16,7 @@ namespace Quaberia.VelriRen.RestApiClient
     /// Serialises to JSON and deserialises responses, keeping fields the target types do not
     /// declare in the additional-data collections so they can be written back out.
     /// </summary>
-    public class NewtonsoftJsonSerializer : IRestSerializer
+    public class NewtonsoftJsonSerializer : IRestSerializer, ISerializer, IDeserializer
     {
         public string[] AcceptedContentTypes { get; } = new[] {
                 "application/json",

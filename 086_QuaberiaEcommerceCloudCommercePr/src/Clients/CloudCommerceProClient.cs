@@ -3,7 +3,7 @@ using System.ServiceModel;
 using System.Reflection;
 using System.IO;
 using Quaberia.Core.Helpers;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.RunTime;
 using Quaberia.Core.Objects;
 
 namespace Quaberia.Ecommerce.CloudCommercePro.Clients
@@ -46,10 +46,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Clients
                     {
                         // Request and response are written only after a successful call, so a
                         // failed call leaves just the exception file.
-                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_request.xml"));
+                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_request.xml"));
                         SerializeHelper.Serialize<SandboxRequestObject>((string)filePath, sandboxRequest);
 
-                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_response.xml"));
+                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_response.xml"));
                         SerializeHelper.Serialize<SandboxResponseObject>((string)filePath, sandboxResponse);
                     }
 
@@ -65,10 +65,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Clients
 
                     if (logRequests)
                     {
-                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_request.xml"));
+                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_request.xml"));
                         SerializeHelper.Serialize<LiveRequestObject>((string)filePath, request);
 
-                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.File, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_response.xml"));
+                        filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_response.xml"));
                         SerializeHelper.Serialize<LiveResponseObject>((string)filePath, response);
                     }
 
@@ -80,7 +80,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Clients
                 // The exception file is always written, whether or not request logging is on.
                 Objects.ClientException ce = new Objects.ClientException(ex);
 
-                filePath = (string)new QuaberiaObject(QuaberiaObjectType.File, 
+                filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, 
                     Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_exception.xml"));
                 SerializeHelper.Serialize<Objects.ClientException>((string)filePath, ce);
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZE = Quaberia.Common.Extensions.EnumExtensions;
 using SL = Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiProductRangeService;
 using Interfaces = Quaberia.Ecommerce.CloudCommercePro.Interfaces;
 using System;

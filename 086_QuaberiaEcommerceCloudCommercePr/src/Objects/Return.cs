@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using ZE = Quaberia.Common.Extensions.EnumExtensions;
 using SL = Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiReturnService;
 using Interfaces = Quaberia.Ecommerce.CloudCommercePro.Interfaces;
 using Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiReturnService;

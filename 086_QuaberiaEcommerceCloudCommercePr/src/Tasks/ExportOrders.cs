@@ -1,4 +1,3 @@
-using MPS.Collections;
 using System;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
@@ -53,7 +52,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
             CustomerType = apiCustomerType.TradeAndRetail;
             ExportOrderDetail = false;
             Name = Consts.Tasks.ExportOrders;
-            OrderId = new QuaberiaObject(QuaberiaObjectType.None);
+            OrderId = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             OrderStatus = new List<CustomerOrderStatusType>();
             Take = 500;
         }

@@ -8,6 +8,8 @@ using Quaberia.Ecommerce.CloudCommercePro.Clients;
 using Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiProductService;
 using Quaberia.Ecommerce.CloudCommercePro.Objects;
 using Quaberia.Ecommerce.CloudCommercePro.TypeConverters;
+using Product = Quaberia.Ecommerce.CloudCommercePro.Objects.Product;
+using ProductRange = Quaberia.Ecommerce.CloudCommercePro.Objects.ProductRange;
 
 namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
 {

@@ -30,7 +30,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
         public ExportStockLevels()
             : base("stock_levels")
         {
-            this.InputFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.File, "cloud_commerce_pro_stock_levels.xml");
+            this.InputFile = new QuaberiaObject(Core.Objects.QuaberiaObjectType.FileValue, "cloud_commerce_pro_stock_levels.xml");
             this.Name = "Export Stock Levels";
         }
 
@@ -58,7 +58,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
                 {
                     if (this.Progress.Cancelled)
                     {
-                        this.LastResult = Core.Objects.ResultCode.Stopped;
+                        this.LastResult = Core.Objects.ResultCode.Cancelled;
                         break;
                     }
 
@@ -104,7 +104,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
                 {
                     if (this.Progress.Cancelled)
                     {
-                        this.LastResult = Core.Objects.ResultCode.Stopped;
+                        this.LastResult = Core.Objects.ResultCode.Cancelled;
                         break;
                     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.ComponentModel;
 using Quaberia.Core;
-using Quaberia.Core.Tasks;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
@@ -17,7 +16,7 @@ using ResponseObjectOfAPIProductRange = Quaberia.Ecommerce.CloudCommercePro.Clou
 using ApiFault = Quaberia.Ecommerce.CloudCommercePro.Objects.ApiFault;
 using Quaberia.Ecommerce.CloudCommercePro.Clients;
 using Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiProductService;
-using Quaberia.Ecommerce.CloudCommercePro.Objects.ProductRanges;
+using Product = Quaberia.Ecommerce.CloudCommercePro.Objects.Product;
 
 namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
 {
@@ -54,7 +53,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
         public ImportProducts() : base("products")
         {
             this.AutoCreateProductRanges = false;
-            this.ProductRangeMask = new QuaberiaObject(QuaberiaObjectType.None);
+            this.ProductRangeMask = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             this.Name = "Import Products";
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Quaberia.Core;
-using Quaberia.Core.Tasks;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
 

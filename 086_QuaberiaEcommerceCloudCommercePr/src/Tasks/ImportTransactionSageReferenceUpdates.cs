@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Quaberia.Core.Task;
 using Quaberia.Ecommerce.CloudCommercePro.Objects;
-using Quaberia.Common.Extensions;
 using Quaberia.Ecommerce.CloudCommercePro.Clients;
-using Quaberia.Ecommerce.CloudCommercePro.Exceptions;
 using Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiTransactionService;
 
 namespace Quaberia.Ecommerce.CloudCommercePro.Tasks

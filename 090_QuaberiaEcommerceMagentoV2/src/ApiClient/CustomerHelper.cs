@@ -38,7 +38,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 }
                 else
                 {
-                    log.Debug(string.Format("Looking up customer '{0}'", id), LogLevelEnum.Trace);
+                    log.Debug(string.Format("Looking up customer '{0}'", id), LogLevelEnum.Task);
                     try
                     {
                         MagentoRestRequest request = new MagentoRestRequest();

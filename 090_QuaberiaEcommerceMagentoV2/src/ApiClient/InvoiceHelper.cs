@@ -79,12 +79,12 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 int invoiceId = 0;
                 if (!string.IsNullOrEmpty(invoiceIdRaw) && int.TryParse(invoiceIdRaw, out invoiceId))
                 {
-                    log.Debug(string.Format("Found matching invoice where external_id = {0}", invoice.external_id), LogLevelEnum.Trace);
+                    log.Debug(string.Format("Found matching invoice where external_id = {0}", invoice.external_id), LogLevelEnum.Task);
                     id = invoiceId;
                 }
                 if (id == null)
                 {
-                    log.Debug(string.Format("No matching invoice found where external_id = {0}", invoice.external_id), LogLevelEnum.Trace);
+                    log.Debug(string.Format("No matching invoice found where external_id = {0}", invoice.external_id), LogLevelEnum.Task);
                 }
             }
 
@@ -92,8 +92,8 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
             {
                 Filter filter = new Filter()
                 {
-                    Field = new QuaberiaObject(QuaberiaObjectType.String, "increment_id"),
-                    Value = new QuaberiaObject(QuaberiaObjectType.String, invoice.increment_id),
+                    Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "increment_id"),
+                    Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, invoice.increment_id),
                     condition_type_enum = ConditionTypeEnum.Equal
                 };
 
@@ -112,7 +112,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 {
                     if (response.Data.items.Count > 0)
                     {
-                        log.Debug(string.Format("Found matching invoice in Magento where increment_id = {0}", invoice.increment_id), LogLevelEnum.Trace);
+                        log.Debug(string.Format("Found matching invoice in Magento where increment_id = {0}", invoice.increment_id), LogLevelEnum.Task);
                         // Also adds the found invoice to the cache, so GetInvoice can reuse it. If
                         // the API returns no entity_id, the cast throws.
                         _invoiceCache[(int)response.Data.items[0].entity_id] = response.Data.items[0];
@@ -129,7 +129,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
 
                 if (id == null)
                 {
-                    log.Debug(string.Format("No matching invoice found in Magento where increment_id = {0}", invoice.increment_id), LogLevelEnum.Trace);
+                    log.Debug(string.Format("No matching invoice found in Magento where increment_id = {0}", invoice.increment_id), LogLevelEnum.Task);
                 }
             }
 

@@ -8,8 +8,6 @@ using RestSharp;
 using RestSharp.Serializers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
-using Quaberia.Core.Utility;
 using Quaberia.Ecommerce.MagentoV2.Interfaces;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -54,7 +52,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 }
                 else
                 {
-                    log.Debug($"Looking up product '{id.Value}'", LogLevelEnum.Debug);
+                    log.Debug($"Looking up product '{id.Value}'", LogLevelEnum.Task);
 
                     try
                     {
@@ -294,18 +292,18 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 // No order ID provided on the order, so we check for the external ID against the unique ID that we may have already
                 // stored in the Truth store
 
-                string idString = Truth.GetInternalId(order, order.unique_id, null);
+                string idString = Core.RunTime.Truth.GetInternalId(order, order.unique_id, null);
                 int parsed;
 
                 if (!string.IsNullOrEmpty(idString) && int.TryParse(idString, out parsed))
                 {
-                    log.Debug($"Found matching sales order where external_id = {order.external_id}", LogLevelEnum.Debug);
+                    log.Debug($"Found matching sales order where external_id = {order.external_id}", LogLevelEnum.Task);
                     orderId = parsed;
                 }
 
                 if (orderId == null)
                 {
-                    log.Debug($"No matching sales order found where external_id = {order.external_id}", LogLevelEnum.Debug);
+                    log.Debug($"No matching sales order found where external_id = {order.external_id}", LogLevelEnum.Task);
                 }
             }
 
@@ -314,8 +312,8 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 // Check for a sales order with matching increment ID
                 Filter incrementIdFilter = new Filter()
                 {
-                    Field = new QuaberiaObject(QuaberiaObjectType.String, "increment_id"),
-                    Value = new QuaberiaObject(QuaberiaObjectType.String, order.increment_id),
+                    Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "increment_id"),
+                    Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, order.increment_id),
                     condition_type_enum = ConditionTypeEnum.Equal
                 };
 
@@ -341,7 +339,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
                 {
                     if (existingOrders.Data.items.Count > 0)
                     {
-                        log.Debug($"Found matching sales order in Magento where increment_id = {order.increment_id}", LogLevelEnum.Debug);
+                        log.Debug($"Found matching sales order in Magento where increment_id = {order.increment_id}", LogLevelEnum.Task);
                         // The matched order is cached, so that a later GetOrder for the same id
                         // needs no further request. If the API left entity_id null, .Value would
                         // throw here.
@@ -357,7 +355,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
 
                 if (orderId == null)
                 {
-                    log.Debug($"No matching sales order found in Magento where increment_id = {order.increment_id}", LogLevelEnum.Debug);
+                    log.Debug($"No matching sales order found in Magento where increment_id = {order.increment_id}", LogLevelEnum.Task);
                 }
             }
 

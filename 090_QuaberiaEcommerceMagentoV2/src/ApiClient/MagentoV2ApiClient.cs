@@ -9,7 +9,6 @@ using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.MagentoV2.Objects;
-using Quaberia.Core.Tasks;
 using Quaberia.Common;
 using System.Net.Http;
 

@@ -172,8 +172,8 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
 
         public Filter()
         {
-            Field = new QuaberiaObject(QuaberiaObjectType.String);
-            Value = new QuaberiaObject(QuaberiaObjectType.String);
+            Field = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
     }
 

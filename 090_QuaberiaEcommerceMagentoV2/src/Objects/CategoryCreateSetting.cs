@@ -38,6 +38,10 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
             set { _newCategoryAvailableSortBy = value.Distinct().ToList(); }
         }
 
+        [DisplayName("New Category Default Sort By Value")]
+        [Description("Specifies the default field to sort by for newly created categories.")]
+        public string NewCategoryDefaultSortBy { get; set; }
+
         /// <summary>
         /// Defaults for newly created categories; they apply until the property is assigned.
         /// </summary>

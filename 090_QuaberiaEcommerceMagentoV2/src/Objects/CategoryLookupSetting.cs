@@ -44,8 +44,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
         public CategoryLookupSetting()
         {
             Enabled = false;
-            CategoryFieldName = new QuaberiaObject(QuaberiaObjectType.StringValue, "category_structure");
-            CategoryFieldSeparator = new QuaberiaObject(QuaberiaObjectType.StringValue, ";");
+            CategoryFieldName = new QuaberiaObject(QuaberiaObjectType.StaticValue, "category_structure");
+            CategoryFieldSeparator = new QuaberiaObject(QuaberiaObjectType.StaticValue, ";");
             CategoryCreateSetting = new CategoryCreateSetting();
             CaseSensitive = true;
         }

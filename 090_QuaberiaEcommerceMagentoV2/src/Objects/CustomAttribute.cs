@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Quaberia.Common.Attributes;
-using Quaberia.Common.ExtensionMethods;
 using Quaberia.Ecommerce.MagentoV2.Interfaces;
 using Newtonsoft.Json;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;

@@ -1,10 +1,8 @@
 using System;
 using Quaberia.Ecommerce.MagentoV2.Interfaces;
-using Quaberia.Common.ExtensionMethods;
 using Newtonsoft.Json;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using System.Xml.Serialization;
-using Quaberia.Common.Attributes;
 using Quaberia.Ecommerce.MagentoV2.Extensions;
 
 namespace Quaberia.Ecommerce.MagentoV2.Objects

@@ -7,6 +7,7 @@ using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Core.Connections;
 using Quaberia.Ecommerce.MagentoV2.UI;
 using Newtonsoft.Json.Linq;
+using RestSharp;
 
 namespace Quaberia.Ecommerce.MagentoV2.Objects
 {

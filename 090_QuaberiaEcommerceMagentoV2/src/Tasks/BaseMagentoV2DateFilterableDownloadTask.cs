@@ -70,7 +70,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         /// </summary>
         protected internal void AddDownloadSettingsToSearchCriteria(ref SearchCriteria searchCriteria, DownloadSettings downloadSettings)
         {          
-            if (DownloadSettings.ExportType == ExportTypeEnum.Updated)
+            if (DownloadSettings.ExportType == ExportTypeEnum.Modified)
             {
                 searchCriteria.filter_groups.Add(new FilterGroup
                 {
@@ -80,15 +80,15 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                         {
                             // Strictly greater than, so the record that set the saved date is not
                             // fetched again next run.
-                            Field = new QuaberiaObject(QuaberiaObjectType.String, "updated_at"),
-                            Value = new QuaberiaObject(QuaberiaObjectType.String, DownloadSettings.DateModified.ToString("yyyy-MM-dd HH:mm:ss")),
+                            Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "updated_at"),
+                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, DownloadSettings.DateModified.ToString("yyyy-MM-dd HH:mm:ss")),
                             condition_type_enum = ConditionTypeEnum.GreaterThan
                         }
                     }
                 });
                 return;
             }
-            if (DownloadSettings.ExportType == ExportTypeEnum.Add)
+            if (DownloadSettings.ExportType == ExportTypeEnum.New)
             {
                 searchCriteria.filter_groups.Add(new FilterGroup
                 {
@@ -96,8 +96,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     {
                         new Filter
                         {
-                            Field = new QuaberiaObject(QuaberiaObjectType.String, "created_at"),
-                            Value = new QuaberiaObject(QuaberiaObjectType.String, DownloadSettings.DateCreated.ToString("yyyy-MM-dd HH:mm:ss")),
+                            Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "created_at"),
+                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, DownloadSettings.DateCreated.ToString("yyyy-MM-dd HH:mm:ss")),
                             condition_type_enum = ConditionTypeEnum.GreaterThan
                         }
                     }

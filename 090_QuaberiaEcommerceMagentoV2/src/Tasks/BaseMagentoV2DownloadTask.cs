@@ -48,10 +48,10 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
             // PageSize also sets the page count, so zero would cause a division by zero in
             // ListRecords.
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, defaultOutputFileName);
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFileName);
             PageSize = 50;
             FilterGroups = new List<FilterGroup>();
-            StoreCode = new QuaberiaObject(QuaberiaObjectType.String, "default");
+            StoreCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "default");
         }
 
         protected abstract string GetResource();
@@ -103,7 +103,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             }
             else
             {
-                LastResult = ResultCode.NoData;
+                LastResult = ResultCode.SuccessNoData;
             }
 
             return OutputFile.ToTaskReturnFile();
@@ -237,8 +237,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                         {
                             foreach (var filter in group.filters)
                             {
-                                filter.Field = new QuaberiaObject(QuaberiaObjectType.String, filter.field);
-                                filter.Value = new QuaberiaObject(QuaberiaObjectType.String, filter.value);
+                                filter.Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, filter.field);
+                                filter.Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, filter.value);
                             }
                         }
                     }

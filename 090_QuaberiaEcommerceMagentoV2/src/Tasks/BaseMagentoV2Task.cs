@@ -44,7 +44,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         public BaseMagentoV2Task()
         {
             ConnectionPointer = new ConnectionPointer<MagentoV2Connection>();
-            StoreCode = new QuaberiaObject(QuaberiaObjectType.String);
+            StoreCode = new QuaberiaObject(QuaberiaObjectType.StaticValue);
         }
 
         protected virtual void Initialise()
@@ -80,7 +80,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                 else
                 {
                     Parent.Log.Error("No connection to Magento has been selected in the task settings.");
-                    LastResult = ResultCode.ConnectionFailure;
+                    LastResult = ResultCode.ConnectionFailed;
                 }
             }
             catch (ConnectionException connectionException)
@@ -90,12 +90,12 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                 // Connection failures also send an email report; other failures are only logged.
                 EmailReportHelper.SendConnectionFailureReport(connectionException, Parent, log);
 
-                LastResult = ResultCode.ConnectionFailure;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception exception)
             {
                 log.Error(exception);
-                LastResult = ResultCode.Failed;
+                LastResult = ResultCode.Fail;
             }
 
             // Always runs, whatever the outcome, so no client outlives a run.

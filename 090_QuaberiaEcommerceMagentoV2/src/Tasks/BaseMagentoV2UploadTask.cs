@@ -15,6 +15,7 @@ using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Interfaces;
 using Quaberia.Ecommerce.MagentoV2.Objects;
+using Error = Quaberia.Ecommerce.MagentoV2.Objects.Error;
 
 namespace Quaberia.Ecommerce.MagentoV2.Tasks
 {
@@ -42,10 +43,10 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
         public BaseMagentoV2UploadTask(string defaultSuccessFile, string defaultFailFile)
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.InputFile);
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.File, defaultSuccessFile);
-            FailFile = new QuaberiaObject(QuaberiaObjectType.File, defaultFailFile);
-            StoreCode = new QuaberiaObject(QuaberiaObjectType.String, "all");
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultSuccessFile);
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultFailFile);
+            StoreCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "all");
         }
 
         #region Overridable methods
@@ -105,7 +106,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     if (uniqueRecord != null && uniqueMatchedRecord != null && response?.Data != null && !string.IsNullOrEmpty(uniqueMatchedRecord.unique_id))
                     {
                         uniqueRecord.unique_id = uniqueMatchedRecord.unique_id;
-                        Parent.Log.Debug($"Found matching {RecordTypeName} in Magento where id = {uniqueMatchedRecord?.unique_id}", LogLevelEnum.Low);
+                        Parent.Log.Debug($"Found matching {RecordTypeName} in Magento where id = {uniqueMatchedRecord?.unique_id}", LogLevelEnum.Task);
                         return true;
                     }
                 }
@@ -167,7 +168,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     {
                         matchedRecord = listResponse.Data.items[0];
                         UpdateRecordUniqueId(ref record, listResponse.Data.items[0]);
-                        Parent.Log.Debug($"Found matching {RecordTypeName} in Magento where {searchCriteria.ToString()}", LogLevelEnum.Low);
+                        Parent.Log.Debug($"Found matching {RecordTypeName} in Magento where {searchCriteria.ToString()}", LogLevelEnum.Task);
                         return true;
                     }
                     else if (listResponse.Data.items.Count.Equals(2))
@@ -347,7 +348,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
                     if (record is IUniqueIdObject uniqueRecord)
                     {
-                        Parent.Log.Debug($"Updating {RecordTypeName} with id {uniqueRecord.unique_id}", LogLevelEnum.Low);
+                        Parent.Log.Debug($"Updating {RecordTypeName} with id {uniqueRecord.unique_id}", LogLevelEnum.Task);
                     }
                 }
                 else
@@ -569,8 +570,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     {
                         var newFilter = new Filter
                         {
-                            Field = new QuaberiaObject(QuaberiaObjectType.String, match.field),
-                            Value = new QuaberiaObject(QuaberiaObjectType.String, match.value),
+                            Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, match.field),
+                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, match.value),
                             condition_type_enum = match.condition
                         };
                         criteria.filter_groups.Add(new FilterGroup { filters = new List<Filter> { newFilter } });
@@ -646,9 +647,9 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             };
 
             using (Stream inputStream = InputFile.OpenRead("Input File"))
-            using (Stream successStream = SuccessFile.OpenWrite("Success File", overwrite: true))
+            using (Stream successStream = SuccessFile.OpenWrite("Success File", overwriteFile: true))
             using (XmlWriter successWriter = XmlWriter.Create(successStream, settings))
-            using (Stream failStream = FailFile.OpenWrite("Fail File", overwrite: true))
+            using (Stream failStream = FailFile.OpenWrite("Fail File", overwriteFile: true))
             using (XmlWriter failWriter = XmlWriter.Create(failStream, settings))
             {
                 WriteStartList(successWriter, typeof(T));
@@ -723,10 +724,16 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     progress.Update((int)(((float)processed / InCount) * 100));
                 }
 
+                // A batch still held when the last record failed its pre-validation.
+                if (currentBatch.Count > 0 && !progress.Cancelled)
+                {
+                    UploadBatch(currentBatch, currentStoreCode, xmlSerializer, successWriter, failWriter);
+                }
+
                 successWriter.WriteEndDocument();
                 failWriter.WriteEndDocument();
 
-                LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.NothingToDo;
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
             }
 
             return SuccessFile.ToTaskReturnFile();

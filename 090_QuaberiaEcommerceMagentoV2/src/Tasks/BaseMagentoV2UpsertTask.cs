@@ -36,11 +36,11 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             }
 
             request.Resource = GetCreateResource(record);
-            request.Method = RestSharp.Method.POST;
+            request.Method = RestSharp.Method.Post;
 
             this.Parent.Log.Debug(
                 $"Creating new {RecordTypeName}",
-                LogLevelEnum.Medium);
+                LogLevelEnum.Task);
 
             return true;
         }

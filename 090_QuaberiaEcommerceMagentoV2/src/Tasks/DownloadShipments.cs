@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 using Quaberia.Core.Extensions;

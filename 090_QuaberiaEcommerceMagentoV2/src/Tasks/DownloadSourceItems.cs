@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Web;
 using RestSharp;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;

@@ -4,7 +4,6 @@ using RestSharp;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -127,7 +126,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 			// errors before validation returns false.
 			bool isValid = true;
 
-			if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id) && Truth.RecordExistsWithExternalId(record, record.external_id, Parent.Id))
+			if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id) && Core.RunTime.Truth.RecordExistsWithExternalId(record, record.external_id, Parent.Id))
 			{
 				LogError(record, string.Format("The tracking update with external_id {0} has already been processed.", record.external_id), "Prevent Reprocessing");
 				isValid = false;

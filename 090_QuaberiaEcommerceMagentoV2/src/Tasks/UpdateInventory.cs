@@ -4,13 +4,10 @@ using System.Linq;
 using System.Web;
 using RestSharp;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Objects;
 using static Quaberia.Core.RunTime;
-using Quaberia.Core.Utilities;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
-using Quaberia.Ecommerce.MagentoV2.WinForms;
 
 namespace Quaberia.Ecommerce.MagentoV2.Tasks
 {
@@ -38,7 +35,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
       {
         // The first custom value named "sku" is used; null-conditionals give null when there are
         // no custom values.
-        sku = record?.CustomValues?.Where(t => t.Name == "sku")?.FirstOrDefault()?.Value;
+        sku = record?.CustomValues?.OfType<CustomValue>().Where(t => t.Name == "sku")?.FirstOrDefault()?.Value;
         if (string.IsNullOrEmpty(sku))
         {
           //  We don't have a SKU to send this too. Fall through to the Search to try and find it
@@ -65,8 +62,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
     {
       Filter skuCriteria = new Filter()
       {
-        Field = new QuaberiaObject(QuaberiaObjectType.String, "sku"),
-        Value = new QuaberiaObject(QuaberiaObjectType.String, record.QuaberiaSku),
+        Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "sku"),
+        Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, record.QuaberiaSku),
         condition_type_enum = ConditionTypeEnum.Equal
       };
 
@@ -104,7 +101,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         // The returned value is stored as the record's id and as its key in the success log.
         record.unique_id = valString;
 
-        Truth.InsertRecord(typeof(StockItem).FullName, valString, record.external_id, Parent.Id);
+        Core.RunTime.Truth.InsertRecord(typeof(StockItem).FullName, valString, record.external_id, Parent.Id);
 
         rtnVal = true;
       }

@@ -4,13 +4,10 @@ using System.ComponentModel;
 using RestSharp;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Objects;
 using static Quaberia.Core.RunTime;
-using Quaberia.Core.Utilities;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
-using Quaberia.Ecommerce.MagentoV2.WinForms;
 
 namespace Quaberia.Ecommerce.MagentoV2.Tasks
 {
@@ -52,7 +49,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
       {
         // Reprocessing is only checked for records with an external_id; those without one are
         // always allowed through.
-        if (!string.IsNullOrEmpty(record.external_id) && Truth.RecordExistsWithExternalId(record, record.external_id, Parent.Id))
+        if (!string.IsNullOrEmpty(record.external_id) && RunTime.Truth.RecordExistsWithExternalId(record, record.external_id, Parent.Id))
         {
           LogError(record, $"The record with external_id {record.external_id} has already been processed.", "Prevent Reprocessing");
           valid = false;
@@ -69,7 +66,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
       {
         rtnVal = true;
 
-        Truth.InsertRecord(record, record.parent_id.ToString(), record.external_id, Parent.Id);
+        RunTime.Truth.InsertRecord(record, record.parent_id.ToString(), record.external_id, Parent.Id);
       }
       else
       {
@@ -95,7 +92,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
     protected override string GetUpdateResource(OrderStatusHistory record)
     {
-      return $"orders/{record.parent_increment_id}/comments";
+      // Called with the order that was found, whose own entity_id is the id the endpoint expects.
+      return $"orders/{record.parent_increment_id ?? record.entity_id?.ToString()}/comments";
     }
 
     protected override Method GetUpdateMethod()
@@ -107,8 +105,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
     {
       Filter incrementIdFilter = new Filter()
       {
-        Field = new QuaberiaObject(QuaberiaObjectType.String, "increment_id"),
-        Value = new QuaberiaObject(QuaberiaObjectType.String, record.parent_increment_id),
+        Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "increment_id"),
+        Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, record.parent_increment_id),
         condition_type_enum = ConditionTypeEnum.Equal
       };
 

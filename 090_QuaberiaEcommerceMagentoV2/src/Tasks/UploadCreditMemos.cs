@@ -6,9 +6,7 @@ using System.Data;
 using RestSharp;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.ObjectModel;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 using Newtonsoft.Json;
@@ -65,13 +63,13 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             if (record.credit_memo_type == null) 
             {
                 // If the credit memo type is not provided then the rest api should be used to create the credit memo.
-                _log.Debug(string.Format("No credit_memo_type specified on {0}, this will be defaulted to {1}", GetFriendlyRecordIdentifier(record), CreditMemo.CreditMemoTypeEnum.CreateCreditMemo), LogLevelEnum.Debug);
+                _log.Debug(string.Format("No credit_memo_type specified on {0}, this will be defaulted to {1}", GetFriendlyRecordIdentifier(record), CreditMemo.CreditMemoTypeEnum.CreateCreditMemo), LogLevelEnum.Task);
                 record.credit_memo_type = CreditMemo.CreditMemoTypeEnum.CreateCreditMemo;
             }
 
             // A record is rejected as a duplicate only when it has an external_id and one was
             // already recorded for the parent. Records without an external_id are never checked.
-            if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id) && Truth.RecordExistsWithExternalId(record, record.external_id, this.Parent.Id))
+            if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id) && Core.RunTime.Truth.RecordExistsWithExternalId(record, record.external_id, this.Parent.Id))
             {
                 LogError(record, string.Format("The credit memo with external_id {0} has already been processed.", record.external_id), "Prevent Reprocessing");
                 ok = false;
@@ -362,7 +360,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                 }
                 // The id is recorded against external_id so that PreventReprocessing can reject
                 // this record on a later run.
-                Truth.InsertRecord(typeof(Quaberia.Ecommerce.MagentoV2.Objects.CreditMemo).FullName, newId, record.external_id, this.Parent.Id);
+                Core.RunTime.Truth.InsertRecord(typeof(Quaberia.Ecommerce.MagentoV2.Objects.CreditMemo).FullName, newId, record.external_id, this.Parent.Id);
                 rtnVal = true;
             }
             else
@@ -408,7 +406,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         /// </summary>
         protected override RestSharp.Method GetUpdateMethod()
         {
-            return RestSharp.Method.POST;
+            return RestSharp.Method.Post;
         }
 
         protected override string RecordTypeName { get; }

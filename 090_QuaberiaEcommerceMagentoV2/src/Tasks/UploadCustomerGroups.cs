@@ -6,9 +6,7 @@ using System.Web;
 using RestSharp;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
-using Quaberia.Core.ObjectModel;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -105,8 +103,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
             Filter filter = new Filter
             {
-                Field = new QuaberiaObject(QuaberiaObjectType.Value, "code"),
-                Value = new QuaberiaObject(QuaberiaObjectType.Value, record.code),
+                Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "code"),
+                Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, record.code),
                 condition_type_enum = ConditionTypeEnum.Equal
             };
 
@@ -121,8 +119,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
             var filter = new Filter
             {
-                Field = new QuaberiaObject(QuaberiaObjectType.Value, "class_name"),
-                Value = new QuaberiaObject(QuaberiaObjectType.Value, (object)this.DefaultTaxClassName),
+                Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "class_name"),
+                Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, (object)this.DefaultTaxClassName),
                 condition_type_enum = ConditionTypeEnum.Equal
             };
 
@@ -135,7 +133,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             var request = new MagentoRestRequest();
             request.Resource = "taxClasses/search";
             request.AddSearchCriteria(criteria);
-            request.Method = Method.GET;
+            request.Method = Method.Get;
             var response = this.ApiClient.Execute<ListResponse<TaxClass>>(request);
             if (response != null && response.Data != null)
             {
@@ -159,7 +157,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
         protected override Method GetUpdateMethod()
         {
-            return Method.PUT;
+            return Method.Put;
         }
 
         #endregion

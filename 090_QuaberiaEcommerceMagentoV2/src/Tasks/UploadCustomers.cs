@@ -6,10 +6,10 @@ using System.Linq;
 using System.Web;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enumeration;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
+using static Quaberia.Core.Consts;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -365,8 +365,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
             var filter = new Filter()
             {
-                Field = new QuaberiaObject(QuaberiaObjectType.Value, "email"),
-                Value = new QuaberiaObject(QuaberiaObjectType.Value, record.email),
+                Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "email"),
+                Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, record.email),
                 condition_type_enum = ConditionTypeEnum.Equal
             };
 

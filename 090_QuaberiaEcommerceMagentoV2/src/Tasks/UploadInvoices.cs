@@ -4,11 +4,10 @@ using System;
 using System.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enumeration;
 using Quaberia.Core.Exceptions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
+using static Quaberia.Core.Consts;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 
@@ -76,7 +75,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             // reprocessing prevention is on.
             if (this.PreventReprocessing &&
                 !String.IsNullOrEmpty(record.external_id) &&
-                Truth.RecordExistsWithExternalId(typeof(Invoice).FullName, record.external_id, this.Parent.Id))
+                RunTime.Truth.RecordExistsWithExternalId(typeof(Invoice).FullName, record.external_id, this.Parent.Id))
             {
                 this.LogError(record, $"The invoice with external_id {record.external_id} has already been processed.", "Prevent Reprocessing");
                 valid = false;
@@ -147,7 +146,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                         valid = true;
                         var intUniqueId = response.Content.Substring(1, response.Content.Length - 2);
                         record.unique_id = intUniqueId;
-                        Truth.InsertRecord(typeof(Invoice).FullName, intUniqueId, record.external_id, this.Parent.Id);
+                        RunTime.Truth.InsertRecord(typeof(Invoice).FullName, intUniqueId, record.external_id, this.Parent.Id);
                     }
                 }
                 else
@@ -236,7 +235,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             {
                 var intUniqueId = response.Content.Substring(1, response.Content.Length - 2);
                 record.unique_id = intUniqueId;
-                Truth.InsertRecord(typeof(Invoice).FullName, intUniqueId, record.external_id, this.Parent.Id);
+                RunTime.Truth.InsertRecord(typeof(Invoice).FullName, intUniqueId, record.external_id, this.Parent.Id);
                 rtnVal = true;
             }
             else

@@ -8,10 +8,10 @@ using System.Windows.Forms;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
-using Quaberia.Core.Helpers.Merging;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
+using Error = Quaberia.Ecommerce.MagentoV2.Objects.Error;
 using RestSharp;
 
 namespace Quaberia.Ecommerce.MagentoV2.Tasks
@@ -879,8 +879,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
             Filter filter = new Filter
             {
-                Field = new QuaberiaObject(QuaberiaObjectType.String, "sku"),
-                Value = new QuaberiaObject(QuaberiaObjectType.String, record.sku),
+                Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "sku"),
+                Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, record.sku),
 
                 //we're expecting just one result
                 condition_type_enum = ConditionTypeEnum.Equal,

@@ -5,7 +5,6 @@ using RestSharp;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -71,7 +70,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 			// Skipped when external_id is empty, so records without one are never guarded against
 			// reprocessing.
-			if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id) && Truth.RecordExistsWithExternalId(record, record.external_id, this.Parent.Id))
+			if (PreventReprocessing && !string.IsNullOrEmpty(record.external_id) && Core.RunTime.Truth.RecordExistsWithExternalId(record, record.external_id, this.Parent.Id))
 			{
 				LogError(record, string.Format("The shipment with external_id {0} has already been processed.", record.external_id), "Prevent Reprocessing");
 
@@ -135,7 +134,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 						MagentoRestRequest request = new MagentoRestRequest();
 
 						request.Resource = string.Format("order/{0}/ship", record.order.entity_id);
-						request.Method = RestSharp.Method.POST;
+						request.Method = RestSharp.Method.Post;
 
 						request.AddJsonBody(record);
 
@@ -154,7 +153,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 							// Tracked right after the shipment succeeds, so a failed invoice
 							// afterwards does not cause the shipment to be resent.
-							Truth.InsertRecord(record, uniqueId, record.external_id, this.Parent.Id);
+							Core.RunTime.Truth.InsertRecord(record, uniqueId, record.external_id, this.Parent.Id);
 						}
 
 						if (rtnVal)
@@ -194,7 +193,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 									var invoiceRequest = new MagentoRestRequest();
 									invoiceRequest.Resource = string.Format("order/{0}/invoice", invoice.order.entity_id);
-									invoiceRequest.Method = RestSharp.Method.POST;
+									invoiceRequest.Method = RestSharp.Method.Post;
 
 									invoiceRequest.AddJsonBody(invoice);
 
@@ -215,7 +214,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 										// replaces the stub with the full invoice when it can be
 										// read, and keeps the stub otherwise.
 										invoiceRequest2.Resource = string.Format("invoices/{0}", record.invoice.unique_id);
-										invoiceRequest2.Method = RestSharp.Method.GET;
+										invoiceRequest2.Method = RestSharp.Method.Get;
 
 										RestSharp.RestResponse<Invoice> invoiceResponse2 = ApiClient.Execute<Invoice>(invoiceRequest2);
 
@@ -224,7 +223,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 											record.invoice = invoiceResponse2.Data;
 										}
 
-										_log.Debug(String.Format("The invoice '{0}' was successfully created from shipment '{1}'", record.invoice.unique_id, GetFriendlyRecordIdentifier(record)), LogLevelEnum.Debug);
+										_log.Debug(String.Format("The invoice '{0}' was successfully created from shipment '{1}'", record.invoice.unique_id, GetFriendlyRecordIdentifier(record)), LogLevelEnum.Task);
 									}
 									else
 									{
@@ -343,7 +342,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 				// Each track is also recorded under its own ID and external_id after the shipment
 				// is recorded.
-				Truth.InsertRecord(record, uniqueId, record.external_id, this.Parent.Id);
+				Core.RunTime.Truth.InsertRecord(record, uniqueId, record.external_id, this.Parent.Id);
 
 				//do the same for all tracks
 				if (record.tracks != null && record.tracks.Any())
@@ -352,7 +351,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 					{
 						var tracking = (Tracking)sdstc;
 
-						Truth.InsertRecord(tracking, tracking.unique_id, tracking.external_id, this.Parent.Id);
+						Core.RunTime.Truth.InsertRecord(tracking, tracking.unique_id, tracking.external_id, this.Parent.Id);
 					}
 				}
 			}
@@ -405,7 +404,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 		protected override RestSharp.Method GetUpdateMethod()
 		{
-			return RestSharp.Method.POST;
+			return RestSharp.Method.Post;
 
 		}
 	}

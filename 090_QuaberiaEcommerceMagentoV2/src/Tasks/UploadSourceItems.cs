@@ -5,13 +5,10 @@ using System.Linq;
 using System.Net;
 using RestSharp;
 using Quaberia.Core.Attributes;
-using Quaberia.Core.Enums;
 using Quaberia.Core.Objects;
 using static Quaberia.Core.RunTime;
-using Quaberia.Core.Utilities;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
-using Quaberia.Ecommerce.MagentoV2.WinForms;
 
 namespace Quaberia.Ecommerce.MagentoV2.Tasks
 {
@@ -90,8 +87,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
           filters = new List<Filter>() { 
             new Filter() { 
-              Field = new QuaberiaObject(QuaberiaObjectType.String, "source_code"), 
-              Value = new QuaberiaObject(QuaberiaObjectType.String, string.Join(",", sourceCodes)), 
+              Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "source_code"), 
+              Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Join(",", sourceCodes)), 
               condition_type_enum = ConditionTypeEnum.In
             } 
           }
@@ -141,8 +138,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
           {
             filters = new List<Filter>() { 
               new Filter() { 
-                Field = new QuaberiaObject(QuaberiaObjectType.String, "sku"), 
-                Value = new QuaberiaObject(QuaberiaObjectType.String, string.Join(",", skusInBatch)), 
+                Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "sku"), 
+                Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Join(",", skusInBatch)), 
                 condition_type_enum = ConditionTypeEnum.In
               } 
             }
@@ -321,7 +318,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
           {
             // Success is keyed on sku and source_code together, since a source item is unique by
             // that pair.
-            Truth.InsertRecord(record, record.sku + "-" + record.source_code, record.external_id, Parent.Id);
+            Core.RunTime.Truth.InsertRecord(record, record.sku + "-" + record.source_code, record.external_id, Parent.Id);
           }
         }
         else

@@ -3,7 +3,6 @@ using RestSharp;
 using System;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -30,7 +29,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 		protected override RestSharp.Method GetUpdateMethod()
 		{
-			return RestSharp.Method.POST;
+			return RestSharp.Method.Post;
 		}
 
 		protected override string GetUpdateResource(SpecialPrice record)
@@ -62,7 +61,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 						response.Data.id,
 						record.sku,
 						record.price), 
-						LogLevelEnum.Debug);
+						LogLevelEnum.Task);
 				}
 				else
 				{
@@ -132,7 +131,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 				//success
 				rtnVal = true;
 
-				Truth.InsertRecord(record, record.unique_id.ToString(), record.external_id, this.Parent.Id);
+				Core.RunTime.Truth.InsertRecord(record, record.unique_id.ToString(), record.external_id, this.Parent.Id);
 			}
 			else
 			{

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Web;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
 using Quaberia.Ecommerce.MagentoV2.Objects;
 
@@ -34,7 +33,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 		protected override RestSharp.Method GetUpdateMethod()
 		{
-			return RestSharp.Method.POST;
+			return RestSharp.Method.Post;
 		}
 
 		protected override string GetUpdateResource(TierPrice record)
@@ -147,8 +146,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 			{
 				Filter groupNameParam = new Filter
 				{
-					Field = new QuaberiaObject(QuaberiaObjectType.String, "code"),
-					Value = new QuaberiaObject(QuaberiaObjectType.String, record.customer_group_name),
+					Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "code"),
+					Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, record.customer_group_name),
 					condition_type_enum = ConditionTypeEnum.Equal
 				};
 
@@ -212,7 +211,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 				//success
 				rtnVal = true;
 
-				Truth.InsertRecord(record, record.unique_id.ToString(), record.external_id, this.Parent.Id);
+				Core.RunTime.Truth.InsertRecord(record, record.unique_id.ToString(), record.external_id, this.Parent.Id);
 			}
 			else
 			{

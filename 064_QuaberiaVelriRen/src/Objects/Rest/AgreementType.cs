@@ -1,3 +1,5 @@
+using Quaberia.VelriRen.Objects.Rest.References;
+
 namespace Quaberia.VelriRen.Objects.Rest
 {
 	/// <summary>

@@ -21,7 +21,7 @@ namespace Quaberia.VelriRen.Objects.Rest {
         /// </summary>
         [XmlArray("capabilities")]
         [XmlArrayItem("capability")]
-        public List<Capability> capabilities { get; set; }
+        public List<GLInterfaceCapabilityEnum> capabilities { get; set; }
 
         /// <summary>
         /// Represents whether or not to use Location level sync.

@@ -9,6 +9,7 @@ namespace Quaberia.VelriRen.Objects.Rest
         /// </summary>
         add,
         replace,
-        remove
+        remove,
+        update
     }
 }

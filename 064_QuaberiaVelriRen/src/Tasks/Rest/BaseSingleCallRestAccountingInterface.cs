@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml.Serialization;
 using Quaberia.Common.Serialization;
 using Quaberia.VelriRen.Helpers.REST;
+using Quaberia.VelriRen.Objects.Rest;
 using Quaberia.VelriRen.Objects.Rest.References;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Extensions;
@@ -62,14 +63,14 @@ namespace Quaberia.VelriRen.Tasks.Rest
 
         public BaseSingleCallRestAccountingInterface(string typeName)
         {
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, $"velriren_accounting_interface_{typeName}.xml");
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"velriren_accounting_interface_{typeName}.xml");
             ReferencesToFetch = new List<string>();
             ReferencesToFetchPageSize = 100;
         }
 
         protected override QuaberiaObject RunVelriRenInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
-            var result = new QuaberiaObject(QuaberiaObjectType.File);
+            var result = new QuaberiaObject(QuaberiaObjectType.FileValue);
 
             // The output file is opened before the request, so on failure it is still opened for
             // writing and still returned as the result.
@@ -94,7 +95,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 {
                     // Any failure is logged and marks the task failed instead of being thrown.
                     log.Error(ex);
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                 }
                 finally
                 {

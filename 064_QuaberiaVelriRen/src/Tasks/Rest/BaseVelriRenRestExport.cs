@@ -3,6 +3,7 @@ using Quaberia.VelriRen.Objects.Rest;
 using Quaberia.VelriRen.Objects.Rest.References;
 using Quaberia.VelriRen.RestApiClient;
 using Quaberia.VelriRen.Settings;
+using ExportTypeEnum = Quaberia.VelriRen.Settings.ExportTypeEnum;
 using Quaberia.VelriRen.Tasks.Rest.Settings;
 using Quaberia.Core;
 using Quaberia.Core.Exceptions;
@@ -89,7 +90,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
         {
             // Default file name comes from the plural record type, for example
             // "velriren_export_catalog_items.xml".
-            OutputFile = new QuaberiaObject(QuaberiaObjectType.File, string.Format("velriren_export_{0}.xml", PascalCaseToUnderscore(GetRecordTypePlural(typeof(T)))));
+            OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("velriren_export_{0}.xml", PascalCaseToUnderscore(GetRecordTypePlural(typeof(T)))));
 
             ExportSettings = new ExportSettings();
             Conditions = new List<Condition>();

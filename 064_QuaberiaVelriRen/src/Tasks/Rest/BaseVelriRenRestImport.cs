@@ -81,12 +81,12 @@ namespace Quaberia.VelriRen.Tasks.Rest
 
         public BaseVelriRenRestImport()
         {
-            InputFile = new QuaberiaObject(QuaberiaObjectType.File);
+            InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             // Default output names come from the plural record name in underscore form, so the
             // success and fail files for one record type are named alike.
             string recordName = BaseVelriRenRestTask.PascalCaseToUnderscore(this.GetRecordTypePlural(typeof(T)));
-            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FilePath, "velriren_import_" + recordName + "_success.xml");
-            FailFile = new QuaberiaObject(QuaberiaObjectType.FilePath, "velriren_import_" + recordName + "_fail.xml");
+            SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "velriren_import_" + recordName + "_success.xml");
+            FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, "velriren_import_" + recordName + "_fail.xml");
             _dataType = typeof(T).Name;
         }
 
@@ -194,7 +194,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
 
                 // NoRecords means nothing reached the success file, even if some records went to
                 // the fail file.
-                this.LastResult = progress.Cancelled ? ResultCode.Cancelled : (this.OutCount > 0 ? ResultCode.Success : ResultCode.NoRecords);
+                this.LastResult = progress.Cancelled ? ResultCode.Cancelled : (this.OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData);
             }
 
             return this.SuccessFile.ToTaskReturnFile();

@@ -68,7 +68,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 if (_connection == null)
                 {
                     log.Error("No connection to VelriRen has been selected in the task settings.");
-                    LastResult = ResultCode.Failure;
+                    LastResult = ResultCode.Fail;
                     return result;
                 }
 
@@ -93,12 +93,12 @@ namespace Quaberia.VelriRen.Tasks.Rest
             {
                 log.Error(connExp);
                 EmailReportHelper.SendConnectionFailureReport(connExp, this.Parent, log);
-                LastResult = ResultCode.ConnectionFailure;
+                LastResult = ResultCode.ConnectionFailed;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                LastResult = ResultCode.Failure;
+                LastResult = ResultCode.Fail;
             }
             finally
             {

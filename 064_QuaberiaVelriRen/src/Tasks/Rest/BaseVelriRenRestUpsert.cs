@@ -6,7 +6,6 @@ using Quaberia.Core;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
-using Quaberia.Core.RunTime;
 using Quaberia.VelriRen.Objects.Rest;
 using Quaberia.VelriRen.Objects.Rest.Interfaces;
 using Quaberia.VelriRen.RestApiClient;
@@ -92,7 +91,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 // match or skip this record by external id.
                 if (result.id.HasValue && !string.IsNullOrEmpty(result.externalId) )
                 {
-                    Truth.InsertRecord(result, result.id.Value.ToString(), result.externalId, Parent.Id);
+                    RunTime.Truth.InsertRecord(result, result.id.Value.ToString(), result.externalId, Parent.Id);
                 }
 
                 try
@@ -125,7 +124,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
         {
             if (!string.IsNullOrEmpty(record.externalId))
             {
-                if (Truth.RecordExistsWithExternalId(record, record.externalId, Parent.Id))
+                if (RunTime.Truth.RecordExistsWithExternalId(record, record.externalId, Parent.Id))
                 {
                     LogError(record, $"The {record.GetType().GetFriendlyName()} with externalId '{record.externalId}' has already been processed.", "Prevent Reprocessing");
                     return true;
@@ -168,7 +167,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
             }
             else if (!string.IsNullOrEmpty(record.externalId))
             {
-                var internalId = Truth.GetInternalId(record, record.externalId, Parent.Id);
+                var internalId = RunTime.Truth.GetInternalId(record, record.externalId, Parent.Id);
                 if (!string.IsNullOrEmpty(internalId) && int.TryParse(internalId, out int result))
                 {
                     // Writes the resolved id onto the record so the update targets it.

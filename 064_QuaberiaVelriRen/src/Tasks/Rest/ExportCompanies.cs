@@ -8,7 +8,6 @@ using Quaberia.VelriRen.Objects.Rest.References;
 using Quaberia.VelriRen.RestApiClient;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Core.Objects.Collections;
 using Quaberia.Core.TypeConverters;
 using TaskAttribute = Quaberia.Core.Attributes.TaskAttribute;
 

@@ -66,9 +66,9 @@ namespace Quaberia.VelriRen.Tasks.Rest
         {
             Name = "Export Accounting Batch";
             // Owner level id and name start as empty text, which means no location filter.
-            OwnerLevel = new QuaberiaObject(Core.Objects.QuaberiaObjectType.Text, "");
-            OwnerLevelName = new QuaberiaObject(Core.Objects.QuaberiaObjectType.Text, "");
-            ThruDate = new QuaberiaObject(QuaberiaObjectType.Text);
+            OwnerLevel = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue, "");
+            OwnerLevelName = new QuaberiaObject(Core.Objects.QuaberiaObjectType.StaticValue, "");
+            ThruDate = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             ExportInvoices = true;
             ExportExpenses = false;
             ExportInventory = false;
@@ -118,7 +118,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
             // in, the id wins and the name is ignored.
             if (String.IsNullOrEmpty(ownerLevelId) == true && String.IsNullOrEmpty(workingOwnerLevelName) == false)
             {
-                _log.Debug($"'Owner Level (Location) Name' of {workingOwnerLevelName} specified, attempting to find matching Location name on VelriRen.", Core.Objects.LogLevelEnum.Normal);
+                _log.Debug($"'Owner Level (Location) Name' of {workingOwnerLevelName} specified, attempting to find matching Location name on VelriRen.", Core.Objects.LogLevelEnum.Task);
 
                 // Find location id by name
                 var locationCondition = new Condition() { Comparison = ComparisonEnum.Equals, Field = "name", Value = $"'{workingOwnerLevelName}'" };

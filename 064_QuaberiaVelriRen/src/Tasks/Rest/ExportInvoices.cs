@@ -7,7 +7,6 @@ using Quaberia.VelriRen.RestApiClient;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using Quaberia.Core.TypeConverters;
-using Quaberia.Core.Value;
 using BillingStatus = Quaberia.VelriRen.Objects.Rest.BillingStatus;
 using BillingStatusReference = Quaberia.VelriRen.Objects.Rest.References.BillingStatusReference;
 using CatalogItem = Quaberia.VelriRen.Objects.Rest.CatalogItem;
@@ -38,7 +37,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
     /// Exports invoices and, depending on ReferencesToFetch, fills in their linked records: line
     /// items, companies, sites, billing data, projects and agreements.
     /// </summary>
-    [Task("Export Invoices", TaskGroup.Workflow)]
+    [Task("Export Invoices", "Workflow")]
     [HelpLink("velriren/export-invoices.html")]
     public class ExportInvoices : BaseVelriRenRestExport<Invoice>
     {

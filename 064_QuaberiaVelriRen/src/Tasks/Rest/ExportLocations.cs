@@ -9,7 +9,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
     /// Exports system locations and resolves each one's manager, parent location and time zone
     /// setup.
     /// </summary>
-    [Task("Export Locations", TaskGroup.Workflow)]
+    [Task("Export Locations", "Workflow")]
     [HelpLink("velriren/export-locations.html")]
     public class ExportLocations : BaseVelriRenRestExport<Objects.Rest.SystemLocation>
     {

@@ -14,7 +14,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
     /// Exports staff members together with the members they report to and their time and expense
     /// approvers.
     /// </summary>
-    [Task("Export Members", TaskGroup.Workflow)]
+    [Task("Export Members", "Workflow")]
     [HelpLink("velriren/export-members.html")]
     public class ExportMembers : BaseVelriRenRestExport<Member>
     {

@@ -2,7 +2,6 @@
 
 using System.Collections.Generic;
 using System.Linq;
-using Quaberia.VelriRen.Objects;
 using Quaberia.VelriRen.Objects.Rest;
 using Quaberia.VelriRen.RestApiClient;
 using Quaberia.Core;
@@ -41,7 +40,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 {
                     // Without its own id, a payment is searched among the payments of its invoice;
                     // an invoice given only by identifier is not used for matching here.
-                    return SearchRecords(record, record.invoice.id.Value);
+                    return SearchRecords(record, record.invoice.id.Value, new RequestParameters());
                 }
             }
             return false;

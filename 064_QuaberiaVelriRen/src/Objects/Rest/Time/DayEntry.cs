@@ -119,7 +119,7 @@ namespace Quaberia.VelriRen.Objects.Rest.Time {
         /// </summary>
         /// <remarks>The purchase order tied to the timesheet.</remarks>
         [XmlElement("po")]
-        public ProcurementPurchaseOrderReference purchaseOrder { get; set; }
+        public PurchaseOrderReference purchaseOrder { get; set; }
 
         /// <summary>
         /// overrideTicket

@@ -1,0 +1,9 @@
+namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiOrderService {
+    // The customer type of the order service, which the order export's settings name and no file held.
+    [System.Runtime.Serialization.DataContractAttribute(Name="apiCustomerType", Namespace="http://tempuri.org/")]
+    public enum apiCustomerType : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TradeAndRetail = 0,
+    }
+}

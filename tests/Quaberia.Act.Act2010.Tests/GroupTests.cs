@@ -1,0 +1,71 @@
+using System.IO;
+using System.Linq;
+using Quaberia.Act.Act2010.QuaberiaApi.Settings;
+using Quaberia.Act.Objects;
+using Xunit;
+using static Quaberia.Act.Act2010.Tests.TestAct;
+using static Quaberia.Tests.Shared.TestFiles;
+
+namespace Quaberia.Act.Act2010.Tests
+{
+    public class GroupTests
+    {
+        [Fact]
+        public void ImportGroupsCreatesAndUpdatesWithContactsAndFailsAnUnnamedGroup()
+        {
+            var database = NewDatabase("import-groups");
+            var ann = Seed(database, "contact", ("FULLNAME", "Ann Lee"));
+            var existing = Seed(database, "group", ("NAME", "Customers"), ("DESCRIPTION", "old"));
+            var folder = Input("import-groups", "Groups",
+                new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull" },
+                new Group { UniqueId = existing.Id.ToString(), Description = "Who buys from us", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
+                new Group { Id = "g-3", Description = "No name" });
+            var task = new ImportGroups { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
+
+            Run("import-groups", task);
+
+            var groups = Stored(database, "group");
+            Assert.Equal(2, groups.Count);
+            var suppliers = groups.Single(g => (string)g["TBL_GROUP.NAME"] == "Suppliers");
+            Assert.Equal("Who we buy from", suppliers["TBL_GROUP.DESCRIPTION"]);
+            Assert.Equal("Hull", suppliers["TBL_GROUP.BUSINESS_CITY"]);
+            var customers = groups.Single(g => g.Id == existing.Id);
+            Assert.Equal("Who buys from us", customers["TBL_GROUP.DESCRIPTION"]);
+            Assert.Equal(new[] { ann.Id }, customers.GetLinks("contacts"));
+            Assert.Equal(new[] { suppliers.Id.ToString(), existing.Id.ToString() }, Output<Group>(Path.Combine(folder, "ok.xml"), "Groups").Select(g => g.UniqueId));
+            var failed = Output<Group>(Path.Combine(folder, "fail.xml"), "Groups").Single();
+            Assert.Equal("g-3", failed.Id);
+            Assert.Contains(failed.Messages, m => m.Description.Contains("must have a name"));
+        }
+
+        [Fact]
+        public void ExportGroupsWritesEveryGroupWithItsContactsAndRefusesAWrongPassword()
+        {
+            var database = NewDatabase("export-groups");
+            var ann = Seed(database, "contact", ("FULLNAME", "Ann Lee"));
+            var customers = Seed(database, "group", ("NAME", "Customers"), ("DESCRIPTION", "Who buys from us"));
+            customers.GetLinks("contacts").Add(ann.Id);
+            database.Put(customers);
+            var suppliers = Seed(database, "group", ("NAME", "Suppliers"), ("BUSINESS_CITY", "Hull"));
+            var folder = Quaberia.Tests.Shared.WorkflowHost.NewFolder("export-groups");
+            var task = new ExportGroups { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(folder, "groups.xml")) };
+            task.ExportSetting.ExportType = ExportTypeEnum.All;
+            task.ExportContacts.LinkExportType = LinkedExportTypeEnum.LinksOnly;
+
+            Run("export-groups", task);
+
+            var groups = Output<Group>(Path.Combine(folder, "groups.xml"), "Groups");
+            Assert.Equal(2, groups.Count);
+            var exported = groups.Single(g => g.UniqueId == customers.Id.ToString());
+            Assert.Equal("Customers", exported.GroupName);
+            Assert.Equal("Who buys from us", exported.Description);
+            Assert.Equal(ann.Id.ToString(), exported.Contacts.Cast<ContactLink>().Single().UniqueId);
+            Assert.Equal("Hull", groups.Single(g => g.UniqueId == suppliers.Id.ToString()).City);
+
+            var refused = new ExportGroups { ConnectionPointer = Connection(database, "wrong"), OutputFile = FileValue(Path.Combine(folder, "refused.xml")) };
+            var log = Run("export-groups-refused", refused);
+            Assert.Contains(log.Errors, e => e.Contains("connect to ACT!"));
+            Assert.False(File.Exists(Path.Combine(folder, "refused.xml")));
+        }
+    }
+}
