@@ -1,9 +1,13 @@
 // Stands in for the Brightpearl REST API of one account, https://ws-eu1.brightpearl.com/2.0.0/<account>,
-// for the calls the Brightpearl connector makes: the order status list, the order and contact
-// searches (results as rows of columns, filtered by the query's columns), the orders by id set and
-// order status updates, tax codes, brands, product types, and contacts and products created, read by id set and given custom fields. It keeps what it is sent and seeded with, answers an unknown order or status
-// with Brightpearl's error list, and answers 401 to a request for another account or with an app
-// reference or account token it did not issue (or one that was revoked).
+// for the calls the Brightpearl connector makes: the order status list, the order, contact and
+// customer payment searches (results as rows of columns, filtered by the query's columns: id
+// columns by id set, date columns by range), orders created with their rows, read by id set (and
+// paged by OPTIONS), given custom fields and status updates, tax codes, brands, product types, price
+// lists, warehouses and shipping methods, and contacts and products created, read by id set and
+// given custom fields. It keeps what it is sent and seeded with, answers an unknown order or status,
+// or an order without a type, an existing contact or a row without a product, with Brightpearl's
+// error list, and answers 401 to a request for another account or with an app reference or account
+// token it did not issue (or one that was revoked).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,11 +33,15 @@ namespace BrightpearlApi
 
         private static readonly Dictionary<string, string[]> Columns = new Dictionary<string, string[]>
         {
-            ["orders"] = new[] { "orderId", "customerRef", "orderStatusId" },
+            ["orders"] = new[] { "orderId", "orderTypeId", "customerRef", "orderStatusId", "createdOn", "updatedOn" },
             ["brands"] = new[] { "brandId", "brandName" },
             ["products"] = new[] { "productId", "SKU", "productName", "createdOn", "updatedOn" },
-            ["contacts"] = new[] { "contactId", "primaryEmail", "firstName", "lastName", "createdOn", "updatedOn" }
+            ["contacts"] = new[] { "contactId", "primaryEmail", "firstName", "lastName", "isCustomer", "isSupplier", "isStaff", "createdOn", "updatedOn" },
+            ["customer_payments"] = new[] { "paymentId", "transactionRef", "paymentMethodCode", "paymentType", "orderId", "currencyCode", "amountPaid", "paymentDate", "createdOn" }
         };
+
+        /// <summary>The order types by their search id: 1 sales order, 2 purchase order, 3 sales credit, 4 purchase credit.</summary>
+        private static readonly string[] OrderTypes = { "SO", "PO", "SC", "PC" };
 
         private readonly HashSet<string> _revoked = new HashSet<string>();
 
@@ -53,6 +61,18 @@ namespace BrightpearlApi
             Route("GET", root + "/contact-service/contact-search", r => Search(r, "contacts"));
             Route("GET", root + "/order-service/order/{ids}", r => Reply(new JArray(Store["orders"].Where(o => InIdSet((long)o["id"], r.Values["ids"])))));
             Route("PUT", root + "/order-service/order/{id}/status", UpdateStatus);
+            Route("POST", root + "/order-service/order", AddOrder);
+            Route("POST", root + "/order-service/order/{id}/row", AddOrderRow);
+            Route("OPTIONS", root + "/order-service/order/{ids}", r => Pages("order", "orders", r.Values["ids"]));
+            Route("PATCH", root + "/order-service/order/{id}/custom-field", r => PatchCustomFields(r, "orders"));
+            Route("GET", root + "/order-service/order/{id}/custom-field", r => Reply(Store.Find("orders", long.Parse(r.Values["id"]))?["customFields"] ?? new JObject()));
+            Route("GET", root + "/accounting-service/customer-payment-search", r => Search(r, "customer_payments"));
+            Route("GET", root + "/product-service/price-list", r => Reply(new JArray(Store["price_lists"])));
+            Route("GET", root + "/product-service/price-list/{ids}", r => ByIdSet("price_lists", r.Values["ids"]));
+            Route("GET", root + "/warehouse-service/warehouse", r => Reply(new JArray(Store["warehouses"])));
+            Route("GET", root + "/warehouse-service/warehouse/{ids}", r => ByIdSet("warehouses", r.Values["ids"]));
+            Route("GET", root + "/warehouse-service/shipping-method", r => Reply(new JArray(Store["shipping_methods"])));
+            Route("GET", root + "/warehouse-service/shipping-method/{ids}", r => ByIdSet("shipping_methods", r.Values["ids"]));
             Route("GET", root + "/accounting-service/tax-code", r => Reply(new JArray(Store["tax_codes"])));
             Route("GET", root + "/accounting-service/tax-code/{ids}", r => Reply(new JArray(Store["tax_codes"].Where(t => InIdSet((long)t["id"], r.Values["ids"])))));
             Route("POST", root + "/contact-service/contact", AddContact);
@@ -87,6 +107,29 @@ namespace BrightpearlApi
         public JObject AddOrderStatus(string name) => Store.Add("order_statuses", new JObject { ["statusId"] = Store.NextId(), ["name"] = name });
 
         public JObject AddOrder(string reference, JObject status) => Store.Add("orders", new JObject { ["reference"] = reference, ["orderStatus"] = new JObject { ["orderStatusId"] = status["statusId"] }, ["notes"] = new JArray() });
+
+        public JObject AddPriceList(string code, string name) => Store.Add("price_lists", new JObject
+        {
+            ["code"] = code, ["name"] = new JObject { ["languageCode"] = "EN", ["text"] = name, ["format"] = "PLAINTEXT" }, ["currencyCode"] = "GBP", ["priceListTypeCode"] = "SELL", ["gross"] = false
+        });
+
+        public JObject AddWarehouse(string name) => Store.Add("warehouses", new JObject { ["name"] = name });
+
+        public JObject AddShippingMethod(string code, string name) => Store.Add("shipping_methods", new JObject { ["code"] = code, ["name"] = name, ["methodType"] = 1 });
+
+        public JObject AddProduct(string sku, string name, JObject taxCode) => Store.Add("products", new JObject
+        {
+            ["identity"] = new JObject { ["sku"] = sku }, ["salesChannels"] = new JArray(new JObject { ["productName"] = name }),
+            ["financialDetails"] = new JObject { ["taxable"] = true, ["taxCode"] = new JObject { ["id"] = taxCode["id"], ["code"] = taxCode["code"] } },
+            ["createdOn"] = Now(), ["updatedOn"] = Now(), ["customFields"] = new JObject()
+        });
+
+        /// <summary>A payment the customer made against a sales order.</summary>
+        public JObject AddPayment(JObject order, string method, decimal amount) => Store.Add("customer_payments", new JObject
+        {
+            ["orderId"] = order["id"], ["paymentMethodCode"] = method, ["paymentType"] = "RECEIPT", ["currencyCode"] = "GBP",
+            ["amountPaid"] = amount.ToString("0.00", CultureInfo.InvariantCulture), ["paymentDate"] = Now(), ["createdOn"] = Now()
+        });
 
         public JObject AddContact(string firstName, string lastName, string email, DateTime createdOn, JObject taxCode = null) => Store.Add("contacts", new JObject
         {
@@ -125,6 +168,9 @@ namespace BrightpearlApi
             response.Headers["brightpearl-next-throttle-period"] = "60000";
         }
 
+        /// <summary>The time as the account writes it, e.g. 2024-03-01T10:15:30.</summary>
+        private static string Now() => DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+
         private static StandInResponse Reply(JToken response) => StandInResponse.Json(new JObject { ["response"] = response });
 
         private static StandInResponse Errors(int status, string code, string message) =>
@@ -144,8 +190,13 @@ namespace BrightpearlApi
         {
             switch (column)
             {
-                case "orderId":
+                case "orderId": return (string)(record["orderId"] ?? record["id"]); // a payment names its order
+                case "paymentId":
                 case "contactId": return (string)record["id"];
+                case "orderTypeId": return Array.IndexOf(OrderTypes, (string)record["orderTypeCode"]) is int type && type >= 0 ? (type + 1).ToString() : null;
+                case "isSupplier":
+                case "isStaff": return ((bool?)record["relationshipToAccount"]?[column] ?? false) ? "true" : "false";
+                case "isCustomer": return ((bool?)record["relationshipToAccount"]?["isCustomer"] ?? !((bool?)record["relationshipToAccount"]?["isSupplier"] ?? false) && !((bool?)record["relationshipToAccount"]?["isStaff"] ?? false)) ? "true" : "false";
                 case "customerRef": return (string)record["reference"];
                 case "orderStatusId": return (string)record["orderStatus"]?["orderStatusId"];
                 case "brandId":
@@ -167,11 +218,35 @@ namespace BrightpearlApi
                 && (ends.Length < 2 || ends[1] == "" || date <= DateTime.Parse(ends[1], CultureInfo.InvariantCulture));
         }
 
+        /// <summary>Whether a cell passes a column filter: dates by range, ids by id set, the rest by value.</summary>
+        private static bool Matches(string cell, string column, string filter)
+        {
+            if (cell == null) return false;
+            if (column.EndsWith("On")) return InRange(cell, filter);
+            if (column.EndsWith("Id")) return InIdSet(long.Parse(cell), filter);
+            return string.Equals(cell, filter, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private StandInResponse ByIdSet(string list, string idSet) => Reply(new JArray(Store[list].Where(r => InIdSet((long)r["id"], idSet))));
+
+        /// <summary>The GET URIs that together cover the records of an id set, at most 200 records each.</summary>
+        private StandInResponse Pages(string resource, string list, string idSet)
+        {
+            var ids = Store[list].Select(r => (long)r["id"]).Where(id => InIdSet(id, idSet)).OrderBy(id => id).ToList();
+            var uris = new JArray();
+            for (var i = 0; i < ids.Count; i += 200)
+            {
+                var page = ids.Skip(i).Take(200).ToList();
+                uris.Add($"/{resource}/{page.First()}" + (page.Count > 1 ? $"-{page.Last()}" : ""));
+            }
+            return Reply(new JObject { ["getUris"] = uris });
+        }
+
         private StandInResponse Search(StandInRequest request, string list)
         {
             var columns = Columns[list];
             var rows = Store[list].Where(record => request.Query.AllKeys.Where(k => columns.Contains(k))
-                    .All(k => k.EndsWith("On") ? InRange(Cell(record, k), request.Query[k]) : string.Equals(Cell(record, k), request.Query[k], StringComparison.OrdinalIgnoreCase)))
+                    .All(k => Matches(Cell(record, k), k, request.Query[k])))
                 .Select(record => new JArray(columns.Select(c => Cell(record, c)))).ToList();
             return Reply(new JObject
             {
@@ -239,6 +314,54 @@ namespace BrightpearlApi
                 else fields[code] = operation["value"];
             }
             return Reply(fields);
+        }
+
+        /// <summary>Creates an order from its header; rows are added one by one afterwards.</summary>
+        private StandInResponse AddOrder(StandInRequest request)
+        {
+            var order = (JObject)request.Json();
+            var type = (string)order["orderTypeCode"];
+            if (Array.IndexOf(OrderTypes, type) < 0)
+            {
+                return Errors(400, "ORDB-002", "An order needs an order type code: SO, PO, SC or PC");
+            }
+            var party = type.StartsWith("S") ? "customer" : "supplier";
+            var contactId = (long?)order["parties"]?[party]?["contactId"];
+            if (!contactId.HasValue || Store.Find("contacts", contactId.Value) == null)
+            {
+                return Errors(400, "ORDB-005", $"The {party} contact {contactId} does not exist");
+            }
+            var statusId = (long?)order["orderStatus"]?["orderStatusId"];
+            if (statusId.HasValue && !Store["order_statuses"].Any(s => (long)s["statusId"] == statusId))
+            {
+                return Errors(400, "ORDB-003", $"Order status {statusId} does not exist");
+            }
+            order["delivery"] = order["delivery"] ?? new JObject { ["shippingMethodId"] = 0 };
+            order["orderRows"] = new JObject();
+            order["notes"] = new JArray();
+            order["customFields"] = new JObject();
+            order["createdOn"] = order["updatedOn"] = Now();
+            Store.Add("orders", order);
+            return Reply(order["id"]);
+        }
+
+        private StandInResponse AddOrderRow(StandInRequest request)
+        {
+            var order = Store.Find("orders", long.Parse(request.Values["id"]));
+            if (order == null)
+            {
+                return Errors(404, "ORDB-404", $"Order {request.Values["id"]} not found");
+            }
+            var row = (JObject)request.Json();
+            var productId = (long?)row["productId"];
+            if (productId.HasValue ? Store.Find("products", productId.Value) == null : string.IsNullOrEmpty((string)row["productName"]))
+            {
+                return Errors(400, "ORDB-011", productId.HasValue ? $"Product {productId} does not exist" : "An order row needs a product or a product name");
+            }
+            var rowId = Store.NextId();
+            order["orderRows"][rowId.ToString()] = row;
+            order["updatedOn"] = Now();
+            return Reply(rowId);
         }
 
         private StandInResponse UpdateStatus(StandInRequest request)

@@ -202,5 +202,96 @@ namespace Quaberia.SAAS.Brightpearl.Tests
             Assert.Equal(new[] { "MUG-1", "MUG-2" }, Records(export.OutputFile).Select(p => (string)p.Element("identity").Element("sku")));
             Assert.Equal(products.Select(p => (string)p["id"]), Records(export.OutputFile).Select(p => (string)p.Element("id")));
         }
+
+        [Fact]
+        public void ImportOrdersCreatesThemWithRowsTaxedAndReferencesMatchedAndFailsTheRestAndExportOrdersWritesThemWithTheirDetails()
+        {
+            var account = Start();
+            var draft = account.AddOrderStatus("Draft");
+            var standard = account.AddTaxCode("T20", 20);
+            var zero = account.AddTaxCode("T0", 0);
+            var retail = account.AddPriceList("RETAIL", "Retail");
+            var main = account.AddWarehouse("Main");
+            var nextDay = account.AddShippingMethod("NEXT", "Next day");
+            var ann = account.AddContact("Ann", "Reid", "ann@example.com", DateTime.Now, standard);
+            var supplier = account.AddContact("Sam", "Cole", "buy@supplier.com", DateTime.Now);
+            supplier["relationshipToAccount"] = new Newtonsoft.Json.Linq.JObject { ["isSupplier"] = true };
+            var mug = account.AddProduct("MUG-1", "Mug", standard);
+            var misc = account.AddProduct("MISC", "Sundries", standard);
+            var jug = account.AddProduct("JUG-1", "Jug", zero);
+            var since = DateTime.Now.AddMinutes(-1);
+            string Row(int key, string sku, double net) => $"<item><key><int>{key}</int></key><value><orderRow>" + (sku == null ? "" : $"<product><identity><sku>{sku}</sku></identity></product>") +
+                $"<quantity><magnitude>2</magnitude></quantity><rowValue><rowNet><value>{net}</value></rowNet></rowValue></orderRow></value></item>";
+            var import = new UploadOrders
+            {
+                ConnectionPointer = new ConnectionPointer<BrightPearlConnection>(SignedIn),
+                DefaultSku = new QuaberiaObject(QuaberiaObjectType.StaticValue, "MISC"),
+                InputFile = NewFile("UploadOrders", "orders.xml", "<ArrayOfOrder>" +
+                    "<Order><orderTypeCode>SO</orderTypeCode><reference>SO-1</reference><orderStatus><name>Draft</name></orderStatus><priceList><code>RETAIL</code></priceList>" +
+                    "<delivery><shippingMethod><code>NEXT</code></shippingMethod></delivery><parties><customer><contact><communication><emails><PRI><email>ann@example.com</email></PRI></emails></communication></contact></customer></parties>" +
+                    "<orderRows>" + Row(1, "MUG-1", 10) + Row(2, "NOPE", 5) + Row(3, null, 1) + "</orderRows><warehouse><name>Main</name></warehouse>" +
+                    "<customFields><customField><op>add</op><path>/PCF_CHANNEL</path><value>web</value></customField></customFields></Order>" +
+                    "<Order><orderTypeCode>PO</orderTypeCode><reference>PO-1</reference><parties><supplier><contact><communication><emails><PRI><email>buy@supplier.com</email></PRI></emails></communication></contact></supplier></parties>" +
+                    "<orderRows>" + Row(1, "JUG-1", 7) + "</orderRows></Order>" +
+                    "<Order><orderTypeCode>SO</orderTypeCode><reference>SO-2</reference><parties><customer><contact><communication><emails><PRI><email>buy@supplier.com</email></PRI></emails></communication></contact></customer></parties><orderRows /></Order>" +
+                    "<Order><reference>SO-3</reference><parties><customer><contact><communication><emails><PRI><email>ann@example.com</email></PRI></emails></communication></contact></customer></parties><orderRows /></Order>" +
+                    "</ArrayOfOrder>"),
+                SuccessFile = NewFile("UploadOrders", "success.xml"),
+                FailFile = NewFile("UploadOrders", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("brightpearl-import-orders", null, import);
+
+            Assert.True(ResultCode.Success == run.Workflow.Tasks[0].LastResult, run.Log.All);
+            var orders = account.Store["orders"];
+            Assert.Equal(new[] { "SO-1", "PO-1" }, orders.Select(o => (string)o["reference"]));
+            Assert.Equal(new long?[] { (long)draft["statusId"], null }, orders.Select(o => (long?)o["orderStatus"]?["orderStatusId"]));
+            Assert.Equal(new[] { (long)ann["id"], (long)supplier["id"] }, orders.Select(o => (long)(o["parties"]["customer"] ?? o["parties"]["supplier"])["contactId"]));
+            Assert.Equal(new[] { (long)retail["id"], (long)main["id"], (long)nextDay["id"] }, new[] { (long)orders[0]["priceListId"], (long)orders[0]["warehouseId"], (long)orders[0]["delivery"]["shippingMethodId"] });
+            // The unknown SKU took the default one; tax came from the customer's code, else the product's.
+            var rows = orders.SelectMany(o => ((Newtonsoft.Json.Linq.JObject)o["orderRows"]).Properties().Select(p => p.Value)).ToList();
+            Assert.Equal(new[] { (long)mug["id"], (long)misc["id"], (long)jug["id"] }, rows.Select(r => (long)r["productId"]));
+            Assert.Equal(new[] { "T20 2", "T20 1", "T0 0" }, rows.Select(r => $"{r["rowValue"]["taxCode"]} {r["rowValue"]["rowTax"]["value"]}"));
+            Assert.Equal("web", (string)orders[0]["customFields"]["PCF_CHANNEL"]);
+            var imported = Records(import.SuccessFile);
+            Assert.Equal(orders.Select(o => (string)o["id"]), imported.Select(o => (string)o.Element("id")));
+            // The row the service refused stays on the order with its reason, under key -1.
+            var refusedRow = imported[0].Element("orderRows").Elements("item").Single(i => (string)i.Element("key").Element("int") == "-1");
+            Assert.Equal("An order row needs a product or a product name", (string)refusedRow.Descendants("message").Single());
+            var failed = Records(import.FailFile);
+            Assert.Equal(new[] { "No contact found where primaryEmail=buy@supplier.com and isCustomer=true", "An order needs an order type code: SO, PO, SC or PC" },
+                failed.Select(f => (string)f.Element("errors").Descendants("message").Single()));
+
+            var payment = account.AddPayment(orders[0], "CARD", 24.00m);
+            var export = new DownloadOrders
+            {
+                ConnectionPointer = new ConnectionPointer<BrightPearlConnection>(SignedIn),
+                DownloadDetails = true,
+                DownloadCustomFields = true,
+                ExportPayments = true,
+                DownloadSettings = new ExportSettings { ExportType = Objects.ExportTypeEnum.New, DateTimeCreated = since },
+                OutputFile = NewFile("DownloadOrders", "orders.xml")
+            };
+            run = WorkflowHost.SaveAndRun("brightpearl-export-orders", null, export);
+
+            Assert.True(ResultCode.Success == run.Workflow.Tasks[0].LastResult, run.Log.All);
+            var exported = Records(export.OutputFile);
+            Assert.Equal(new[] { "SO-1", "PO-1" }, exported.Select(o => (string)o.Element("reference")));
+            Assert.Equal(new[] { "RETAIL", "Main", "NEXT" }, new[] { (string)exported[0].Element("priceList").Element("code"), (string)exported[0].Element("warehouse").Element("name"), (string)exported[0].Element("delivery").Element("shippingMethod").Element("code") });
+            Assert.Equal(new[] { "Reid", "Cole" }, exported.Select(o => (string)o.Element("parties").Elements().Single().Element("contact").Element("lastName")));
+            Assert.Equal(new[] { "MUG-1", "MISC", "JUG-1" }, exported.SelectMany(o => o.Element("orderRows").Descendants("sku")).Select(e => (string)e));
+            Assert.Equal("/PCF_CHANNEL web", string.Join(" ", exported[0].Descendants("customField").Elements().Skip(1).Select(e => (string)e)));
+            Assert.Equal(new[] { (string)payment["id"] + " 24.00", "" }, exported.Select(o => string.Join(" ", o.Descendants("payment").Select(p => (string)p.Element("id") + " " + (string)p.Element("amountPaid")))));
+
+            // Orders asked for by id set are paged by the service; a token the account does not know stops the export.
+            export.IdSet = new QuaberiaObject(QuaberiaObjectType.StaticValue, (string)orders[1]["id"]);
+            export.DownloadDetails = export.DownloadCustomFields = export.ExportPayments = false;
+            run = WorkflowHost.SaveAndRun("brightpearl-export-orders-by-id", null, export);
+            Assert.Equal(new[] { "PO-1" }, Records(export.OutputFile).Select(o => (string)o.Element("reference")));
+            export.ConnectionPointer = new ConnectionPointer<BrightPearlConnection>(WrongToken);
+            run = WorkflowHost.SaveAndRun("brightpearl-export-orders-refused", null, export);
+            Assert.Equal(ResultCode.ConnectionFailed, run.Workflow.Tasks[0].LastResult);
+            Assert.Contains("Not authenticated (Error Code: CMNC-401)", run.Log.All);
+        }
     }
 }

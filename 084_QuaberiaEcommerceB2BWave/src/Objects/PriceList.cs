@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Text.Json.Serialization;
+using Newtonsoft.Json;
 using System.Xml.Serialization;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.B2BWave.Interfaces;
@@ -16,9 +16,6 @@ namespace Quaberia.Ecommerce.B2BWave.Objects
     [B2BWaveJSONRoot("pricelist")]
     public class PriceList : B2BWaveBaseObject, IB2BWaveImportObject
     {
-        /// <summary>
-        /// The JsonIgnore attributes in this class come from System.Text.Json, not Newtonsoft.Json.
-        /// </summary>
         [JsonIgnore()]
         public string external_id { get; set; }
 
