@@ -861,7 +861,10 @@ namespace WeltaFen.Objects
         [EnumMember]
         PopProforma = 11,
         [EnumMember]
-        PopReturn = 12
+        PopReturn = 12,
+        // The name the Sage 200 v10 connector uses for an order.
+        [EnumMember]
+        PurchaseOrder = PopInvoice
     }
     #endregion
 
@@ -1005,6 +1008,13 @@ namespace WeltaFen.Objects
         Disassembly = MovementOut,
         [EnumMember]
         Write_Off = WriteOff,
+        // Names the Sage 200 v10 connector uses for these values.
+        [EnumMember]
+        StockAdjustmentIncrease = AdjustmentIn,
+        [EnumMember]
+        StockAdjustmentDecrease = AdjustmentOut,
+        [EnumMember]
+        StockTransfer = Transfer,
         [EnumMember]
         Opening = 12,
         [EnumMember]
@@ -1050,6 +1060,7 @@ namespace WeltaFen.Objects
         [EnumMember]
         FirstExpiryOut = 6,
         NoSort = Default,
+        FIFODueDate = FIFO,
         None = Default,
         UseByAscending = ShortestUseByDate,
         UseByDescending = LongestUseByDate,

@@ -97,14 +97,14 @@ namespace WeltaFen.Sage200V10
         /// With duplicate prevention on, a record whose Id this workflow has already imported is
         /// refused: its error is logged and the internal id of the earlier import is handed back.
         /// </summary>
-        protected bool IsDuplicateRecord(bool preventDuplicates, T record, out string internalId)
+        protected bool IsDuplicateRecord(bool preventDuplicates, T record, out string internalId, string collection = null)
         {
             internalId = string.Empty;
-            if (!preventDuplicates || string.IsNullOrEmpty(record.Id) || !Quaberia.Core.RunTime.Truth.RecordExistsWithExternalId(record, record.Id, Parent.Id))
+            if (!preventDuplicates || string.IsNullOrEmpty(record.Id) || !Quaberia.Core.RunTime.Truth.RecordExistsWithExternalId(record, record.Id, collection ?? string.Empty, Parent.Id))
             {
                 return false;
             }
-            internalId = Quaberia.Core.RunTime.Truth.GetInternalId(record, record.Id, Parent.Id);
+            internalId = Quaberia.Core.RunTime.Truth.GetInternalId(record, record.Id, collection ?? string.Empty, Parent.Id);
             LogError(record, string.Format("Prevent duplicates is enabled and the Id {0} has already been imported by this workflow as {1}.", record.Id, internalId), "Prevent Reprocessing");
             return true;
         }
@@ -124,6 +124,15 @@ namespace WeltaFen.Sage200V10
         protected void LogError(T record, Exception ex)
         {
             Parent.Log.Error(string.Format("Error importing {0}", GetFriendlyRecordIdentifier(record)), ex);
+            record.Errors.Add(new Error(ex.GetType().Name, ex.Message));
+        }
+
+        /// <summary>
+        /// Adds the exception to the record as an error and logs it with the message.
+        /// </summary>
+        protected void LogError(T record, Exception ex, string errorMessage)
+        {
+            Parent.Log.Error(string.Format("Error importing {0}: {1}", GetFriendlyRecordIdentifier(record), errorMessage), ex);
             record.Errors.Add(new Error(ex.GetType().Name, ex.Message));
         }
 

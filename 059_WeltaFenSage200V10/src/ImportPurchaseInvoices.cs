@@ -68,7 +68,7 @@ namespace WeltaFen.Sage200V10
 				InCount = InputCompany.PurchaseInvoices.Count;
 
 				int count = 0;
-				foreach (Objects.PurchaseInvoice purchaseInvoice in InputCompany.PurchaseInvoices)
+				foreach (WeltaFen.Objects.PurchaseInvoice purchaseInvoice in InputCompany.PurchaseInvoices)
 				{
 					if (ImportPurchaseInvoice(purchaseInvoice))
 					{
@@ -163,7 +163,7 @@ namespace WeltaFen.Sage200V10
 			{
 				// Only the SKU is checked here; quantities are left to AutoInvoiceOrder. The first
 				// missing SKU ends the import.
-				foreach (Objects.Item item in purchaseInvoice.PurchaseInvoiceItems)
+				foreach (WeltaFen.Objects.Item item in purchaseInvoice.PurchaseInvoiceItems)
 				{
 					bool itemFoundOnParentPO = false;
 					foreach (Sage.Accounting.POP.POPOrderReturnLine line in sageGetPO.Lines)

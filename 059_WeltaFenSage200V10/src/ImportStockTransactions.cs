@@ -114,7 +114,7 @@ namespace WeltaFen.Sage200V10
 							this.SuccessCompany.StockTransactions.Add(stockTransaction);
 							// Only posted transactions are recorded here. For transfers, UniqueId
 							// has already been set to the goods-out history entry ID.
-							Truth.InsertRecord(stockTransaction, stockTransaction.UniqueId, stockTransaction.Id, this.Parent.Id);
+							RunTime.Truth.InsertRecord(stockTransaction, stockTransaction.UniqueId, stockTransaction.Id, this.Parent.Id);
 						}
 						else
 						{
@@ -358,13 +358,90 @@ namespace WeltaFen.Sage200V10
 			{
 				// The allowed warnings are keyed on this transfer object. They are removed before
 				// it is disposed so they do not build up across records.
-				AllowableWarnings.DeleteAll(transferMovementTransfer);
+				Sage.Accounting.Application.AllowableWarnings.DeleteAll(transferMovementTransfer);
 				transferMovementTransfer.Dispose();
 			}
 
 			return stockTransactionAdded;
 		}
 
+
+		/// <summary>
+		/// Post a stock adjustment in or out, a write off or a goods out movement
+		/// </summary>
+		/// <param name="oStockItem">A Sage 200 stock item object</param>
+		/// <param name="stockTransaction">A StockTransaction object</param>
+		/// <param name="stockMovementSourceRecipient">The write off category or customer that the stock goes to</param>
+		private bool PostActivity(StockItem oStockItem, StockTransaction stockTransaction, IStockMovementSource stockMovementSourceRecipient)
+		{
+			WarehouseItem warehouseItem = this.GetActivityWarehouseItem(oStockItem, stockTransaction.Location);
+			if (warehouseItem == null)
+			{
+				LogError(stockTransaction, string.Format("the stock record with product code {0} is not held in {1}.", stockTransaction.StockCode, string.IsNullOrEmpty(stockTransaction.Location) ? "any warehouse" : "warehouse " + stockTransaction.Location), "Import Error");
+				return false;
+			}
+
+			StockMovementActivity stockActivity = new StockMovementActivity();
+			stockActivity.StockItem = oStockItem;
+			stockActivity.WarehouseItem = warehouseItem;
+			switch (stockTransaction.StockTransactionType)
+			{
+				case StockTransactionType.StockAdjustmentIncrease:
+					stockActivity.ActivityType = StockMovementActivityTypeEnum.AdjustmentIn;
+					break;
+				case StockTransactionType.StockAdjustmentDecrease:
+					stockActivity.ActivityType = StockMovementActivityTypeEnum.AdjustmentOut;
+					break;
+				case StockTransactionType.WriteOff:
+					stockActivity.ActivityType = StockMovementActivityTypeEnum.WriteOff;
+					break;
+				default:
+					stockActivity.ActivityType = StockMovementActivityTypeEnum.GoodsOut;
+					break;
+			}
+			stockActivity.Quantity = ValueHelper.ToDecimal(stockTransaction.Qty);
+			stockActivity.CostPrice = stockTransaction.CostPrice.HasValue ? (decimal)stockTransaction.CostPrice.Value : oStockItem.AverageBuyingPrice;
+			stockActivity.SalesPrice = stockTransaction.SalesPrice.HasValue ? (decimal)stockTransaction.SalesPrice.Value : 0;
+			if (stockTransaction.StockTransactionDate != null)
+				stockActivity.ActivityDate = stockTransaction.StockTransactionDate.Value.Date;
+			stockActivity.Reference = stockTransaction.Reference;
+			stockActivity.SecondReference = stockTransaction.SecondReference;
+			stockActivity.Memo = stockTransaction.Details;
+			stockActivity.Source = stockMovementSourceRecipient;
+			stockActivity.GenerateHistoryPostings = this.GenerateHistoryPostings;
+			stockActivity.GenerateNominalPostings = this.GenerateNominalPostings;
+
+			this.UpdateStockActivityNominalCodes(stockTransaction, stockActivity);
+			stockActivity.Post();
+
+			// record the history entry of the movement against the transaction
+			stockTransaction.UniqueId = stockActivity.HistoryEntryID.ToString();
+			return true;
+		}
+
+		/// <summary>
+		/// The warehouse of the stock item that a movement uses: the named one, else the first in the order of the Warehouse Sort Type
+		/// </summary>
+		private WarehouseItem GetActivityWarehouseItem(StockItem oStockItem, string warehouseName)
+		{
+			var warehouseItems = oStockItem.Warehouses.Cast<WarehouseItem>().ToList();
+			if (!string.IsNullOrEmpty(warehouseName))
+				return warehouseItems.FirstOrDefault(w => string.Equals(w.Warehouse?.Name, warehouseName, StringComparison.OrdinalIgnoreCase));
+
+			switch (this.WarehouseSortType)
+			{
+				case WarehouseSortType.HighestQuantity:
+					return warehouseItems.OrderByDescending(w => w.Holding.QuantityInStock).FirstOrDefault();
+				case WarehouseSortType.LowestQuantity:
+					return warehouseItems.OrderBy(w => w.Holding.QuantityInStock).FirstOrDefault();
+				case WarehouseSortType.HighestFreeStockQuantity:
+					return warehouseItems.OrderByDescending(w => w.Holding.FreeStockAvailable).FirstOrDefault();
+				case WarehouseSortType.LowestFreeStockQuantity:
+					return warehouseItems.OrderBy(w => w.Holding.FreeStockAvailable).FirstOrDefault();
+				default:
+					return warehouseItems.FirstOrDefault();
+			}
+		}
 
 		/// <summary>
 		/// Perform pre-validation on the Stock Transaction
@@ -467,7 +544,7 @@ namespace WeltaFen.Sage200V10
                 {
                     try
                     {
-                        Customer customer = CustomerFactory.Factory.Fetch(stockTransaction.SourceAreaReference);
+                        Sage.Accounting.SalesLedger.Customer customer = CustomerFactory.Factory.Fetch(stockTransaction.SourceAreaReference);
                         if (customer == null)
                             throw new Exception();
                         // For goods out, the recipient is the customer. A failed fetch or a null

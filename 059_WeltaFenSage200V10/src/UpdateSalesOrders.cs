@@ -4,6 +4,7 @@ using Sage.Accounting.OrderProcessing;
 using Sage.Accounting.SOP;
 using WeltaFen.Objects;
 using WeltaFen.Sage200V10.Helpers;
+using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;

@@ -18,6 +18,7 @@ namespace WeltaFen.Sage200V12
 {
     using Sage.Accounting.Exceptions;
     using Sage.Accounting.Exceptions.Financials;
+    using Ex20934Exception = Sage.Accounting.Exceptions.Commercials.Ex20934Exception;
     using Sage.Accounting.NominalLedger;
     using Sage.Accounting.PriceBook;
     using Sage.Accounting.Stock;

@@ -166,14 +166,14 @@ namespace WeltaFen.Sage200V8
                         case TransactionType.NominalPayment:
                             success = TransactionHelper.PostNominalPayment(Company.MMSApp, transactionGroup, log, out transactionNo);
                             break;
-                        case TransactionType.NominalNonTaxableReceipt:
+                        case TransactionType.NominalReceiptNoVat:
                             success = TransactionHelper.PostNominalNonTaxableReceipt(Company.MMSApp, transactionGroup, log, out transactionNo);
                             break;
-                        case TransactionType.NominalNonTaxablePayment:
+                        case TransactionType.NominalPaymentNoVat:
                             success = TransactionHelper.PostNominalNonTaxablePayment(Company.MMSApp, transactionGroup, log, out transactionNo);
                             break;
-                        case TransactionType.NominalTaxableJournal:
-                        case TransactionType.NominalSimpleJournal:
+                        case TransactionType.NominalCreditor:
+                        case TransactionType.NominalDebtor:
                             success = TransactionHelper.PostNominalJournal(Company.MMSApp, transactionGroup, log, out transactionNo);
                             break;
                         case TransactionType.ProjectCostOpeningBalance:

@@ -230,8 +230,8 @@ namespace WeltaFen.Sage200V8
                         // failure.
                         if (sagePoOReturn.DocumentType == POPDocumentTypeEnum.Order)
                         {
-                            var receiptHelper = new PurchaseReceiptHelper(log, Truth, ActiveWorkflow.Id, removeMissing: true);
-                            var amendHelper = new AmendPurchaseReceiptHelper(log, Truth, ActiveWorkflow.Id, removeMissing: true);
+                            var receiptHelper = new PurchaseReceiptHelper(log, Truth, ActiveWorkflow.Id, trackUndos: true);
+                            var amendHelper = new AmendPurchaseReceiptHelper(log, Truth, ActiveWorkflow.Id, trackUndos: true);
                             success = true;
 
                             try
@@ -263,8 +263,8 @@ namespace WeltaFen.Sage200V8
                         {
                             // Returns follow the same order as purchase orders: amend first, then
                             // the return adjustment.
-                            var returnHelper = new ReturnHelper(log, Truth, ActiveWorkflow.Id, removeMissing: true);
-                            var amendHelper = new AmendReturnHelper(log, Truth, ActiveWorkflow.Id, removeMissing: true);
+                            var returnHelper = new ReturnHelper(log, Truth, ActiveWorkflow.Id, trackUndos: true);
+                            var amendHelper = new AmendReturnHelper(log, Truth, ActiveWorkflow.Id, trackUndos: true);
                             success = true;
 
                             try

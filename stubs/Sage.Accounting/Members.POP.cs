@@ -1,6 +1,7 @@
 // Stand-in for the Sage 200 SDK (Sage.Accounting): the members of Sage.Accounting.POP the Sage 200 parts call.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Sage.Common.Data;
 using Sage.ObjectStore;
 
@@ -42,8 +43,8 @@ namespace Sage.Accounting.POP
 	{
 		public Sage.Accounting.POP.RequestedDeliveryDates RequestedDeliveryDates => Children<Sage.Accounting.POP.RequestedDeliveryDates>();
 		public decimal LineQuantity { get => Get<decimal>("LineQuantity"); set => Set("LineQuantity", value); }
-		public DateTime RequestedDeliveryDate { get; set; }
-		public void Post() { }
+		public DateTime RequestedDeliveryDate { get => Get<DateTime>("RequestedDeliveryDate"); set => Set("RequestedDeliveryDate", value); }
+		public void Post() => Update();
 		public Sage.Accounting.Stock.StockItem Item { get => GetRef<Sage.Accounting.Stock.StockItem>("ItemID"); set => SetRef("ItemID", value); }
 		public Sage.Accounting.Stock.WarehouseItem WarehouseItem { get => GetRef<Sage.Accounting.Stock.WarehouseItem>(TableOf(typeof(Sage.Accounting.Stock.WarehouseItem)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.WarehouseItem)) + "ID", value); }
 		public string SpareText1 { get => Get<string>("SpareText1"); set => Set("SpareText1", value); }
@@ -68,8 +69,8 @@ namespace Sage.Accounting.POP
 	{
 		public Sage.Accounting.POP.RequestedDeliveryDates RequestedDeliveryDates => Children<Sage.Accounting.POP.RequestedDeliveryDates>();
 		public decimal LineQuantity { get => Get<decimal>("LineQuantity"); set => Set("LineQuantity", value); }
-		public DateTime RequestedDeliveryDate { get; set; }
-		public void Post() { }
+		public DateTime RequestedDeliveryDate { get => Get<DateTime>("RequestedDeliveryDate"); set => Set("RequestedDeliveryDate", value); }
+		public void Post() => Update();
 		public static Sage.Accounting.POP.POPOrderReturn POPOrderReturn { get; set; }
 		public string ItemDescription { get => Get<string>("ItemDescription"); set => Set("ItemDescription", value); }
 		public string SpareText1 { get => Get<string>("SpareText1"); set => Set("SpareText1", value); }
@@ -154,11 +155,8 @@ namespace Sage.Accounting.POP
 		public Sage.Accounting.PurchaseLedger.Supplier Supplier { get; set; }
 		public DateTime InvoiceCreditDate { get; set; }
 		public string InvoiceCreditNo { get; set; }
-		public void PopulateInvCredItems() { }
 		public Sage.Accounting.POP.POPInvCredItems InvCredItems { get; set; }
 		public Sage.Accounting.POP.POPLedger POPLedger { get; set; }
-		
-		public void Dispose() { }
 	}
 
 	public partial class POPInvCredItem
@@ -166,12 +164,11 @@ namespace Sage.Accounting.POP
 		public Sage.Accounting.POP.POPOrderReturnLine POPOrderReturnLine { get => GetRef<Sage.Accounting.POP.POPOrderReturnLine>(TableOf(typeof(Sage.Accounting.POP.POPOrderReturnLine)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.POP.POPOrderReturnLine)) + "ID", value); }
 		public bool IsSelected { get => Get<bool>("IsSelected"); set => Set("IsSelected", value); }
 		public decimal LineUnitQuantity { get => Get<decimal>("LineUnitQuantity"); set => Set("LineUnitQuantity", value); }
-		public List<POPMatchInvCredGRNLine> GRNLines { get; } = new List<POPMatchInvCredGRNLine>();
 	}
 
 	public partial class POPMatchInvCredGRNLine
 	{
-		public long POPReceiptReturnLineID { get => Get<long>("POPReceiptReturnLineID"); set => Set("POPReceiptReturnLineID", value); }
+		public DbKey POPReceiptReturnLineID { get => Get<DbKey>("POPReceiptReturnLineID"); set => Set("POPReceiptReturnLineID", value); }
 		public bool IsSelected { get => Get<bool>("IsSelected"); set => Set("IsSelected", value); }
 		public decimal LineUnitQuantity { get => Get<decimal>("LineUnitQuantity"); set => Set("LineUnitQuantity", value); }
 	}
@@ -183,7 +180,15 @@ namespace Sage.Accounting.POP
 
 	public partial class RequestedDeliveryDates
 	{
-		public void Clear() { }
+		/// <summary>Removes the line's delivery dates.</summary>
+		public void Clear()
+		{
+			foreach (RequestedDeliveryDate date in this.ToList())
+			{
+				date.Delete();
+				RemoveItem(date);
+			}
+		}
 	}
 
 	public partial class RequestedDeliveryDate

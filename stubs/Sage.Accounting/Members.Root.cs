@@ -13,7 +13,7 @@ namespace Sage.Accounting
 		public Sage.Accounting.Details.Lines Lines => Children<Sage.Accounting.Details.Lines>();
 		public string Priority { get => Get<string>("Priority"); set => Set("Priority", value); }
 		public Sage.Accounting.Details.DocumentType DocumentType { get => Owned<Sage.Accounting.Details.DocumentType>("DocumentType"); set => SetOwned("DocumentType", value); }
-		public Sage.Accounting.Details.LinesReadyToPrint LinesReadyToPrint { get => Owned<Sage.Accounting.Details.LinesReadyToPrint>("LinesReadyToPrint"); set => SetOwned("LinesReadyToPrint", value); }
+		public Sage.Accounting.Details.LinesReadyToPrint LinesReadyToPrint => new Sage.Accounting.Details.LinesReadyToPrint { Document = this };
 		public string CreateAdditionalChargeInvoiceCredit { get => Get<string>("CreateAdditionalChargeInvoiceCredit"); set => Set("CreateAdditionalChargeInvoiceCredit", value); }
 		public void Post() { }
 		public string DocumentNo { get => Get<string>("DocumentNo"); set => Set("DocumentNo", value); }
@@ -458,11 +458,11 @@ namespace Sage.Accounting
 
 	public partial class PersistentPOPReceiptReturnLine
 	{
-		public Sage.Common.Data.DbKey POPReceiptReturn { get; set; }
-		public DbKey POPReceiptReturnDbKey { get => Get<DbKey>("POPReceiptReturnDbKey"); set => Set("POPReceiptReturnDbKey", value); }
+		public Sage.Accounting.POP.POPReceiptReturn POPReceiptReturn { get => GetRef<Sage.Accounting.POP.POPReceiptReturn>("POPReceiptReturnID"); set => SetRef("POPReceiptReturnID", value); }
+		public DbKey POPReceiptReturnDbKey { get => Get<DbKey>("POPReceiptReturnID"); set => Set("POPReceiptReturnID", value); }
 		public decimal ReceiptReturnQuantity { get => Get<decimal>("ReceiptReturnQuantity"); set => Set("ReceiptReturnQuantity", value); }
 		public decimal InvoiceCreditQuantity { get => Get<decimal>("InvoiceCreditQuantity"); set => Set("InvoiceCreditQuantity", value); }
-		public Sage.Accounting.POP.POPReceiptReturnLine POPReceiptReturnLine { get => GetRef<Sage.Accounting.POP.POPReceiptReturnLine>(TableOf(typeof(Sage.Accounting.POP.POPReceiptReturnLine)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.POP.POPReceiptReturnLine)) + "ID", value); }
+		public DbKey POPReceiptReturnLine => PrimaryKey;
 	}
 
 	public partial class PersistentSYSTraderTranType

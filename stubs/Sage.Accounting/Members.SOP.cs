@@ -194,10 +194,7 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPPrintOrderAckCoordinator
 	{
-		public void ClearCriteria() { }
 		public object SingleOrderNumber { get; set; }
-		public void PopulateOrderAcks() { }
-		public void UpdatePrintStatus() { }
 		public void Dispose() { }
 	}
 

@@ -9,7 +9,7 @@ namespace Sage.Accounting.Stock.Views
 	public partial class BinItemWarehouseView
 	{
 		public Sage.Accounting.Stock.BinItem BinItem { get => GetRef<Sage.Accounting.Stock.BinItem>(TableOf(typeof(Sage.Accounting.Stock.BinItem)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.BinItem)) + "ID", value); }
-		public object Dispose() { throw new NotSupportedException("BinItemWarehouseView.Dispose"); }
+		public void Dispose() { }
 	}
 
 	public partial class BinItemWarehouseViews

@@ -10,9 +10,8 @@ namespace Sage.Accounting.Stock
 	{
 		public string Barcode { get => Get<string>("Barcode"); set => Set("Barcode", value); }
 		public string Name { get => Get<string>("Name"); set => Set("Name", value); }
-		public string ItemType { get => Get<string>("ItemType"); set => Set("ItemType", value); }
 		public Sage.Accounting.Stock.TraceableTypeEnum TraceableType { get => Get<Sage.Accounting.Stock.TraceableTypeEnum>("TraceableType"); set => Set("TraceableType", value); }
-		public Sage.Accounting.Stock.StockItem Item { get => GetRef<Sage.Accounting.Stock.StockItem>("ItemID"); set => SetRef("ItemID", value); }
+		public DbKey Item => PrimaryKey;
 		public bool AllowSalesOrder { get => Get<bool>("AllowSalesOrder"); set => Set("AllowSalesOrder", value); }
 		public decimal AverageBuyingPrice { get => Get<decimal>("AverageBuyingPrice"); set => Set("AverageBuyingPrice", value); }
 		public decimal StandardCost { get => Get<decimal>("StandardCost"); set => Set("StandardCost", value); }
@@ -201,7 +200,6 @@ namespace Sage.Accounting.Stock
 		public string AnalysisCode2 { get => Get<string>("AnalysisCode2"); set => Set("AnalysisCode2", value); }
 		public string AnalysisCode3 { get => Get<string>("AnalysisCode3"); set => Set("AnalysisCode3", value); }
 		public Sage.Accounting.Stock.TraceableAdjustment TraceableAdjustment { get; set; }
-		public void Post() { }
 		public void DiscardChanges() { }
 		public void Dispose() { }
 	}
@@ -214,7 +212,6 @@ namespace Sage.Accounting.Stock
 	public partial class StockMovementActivity
 	{
 		public bool GenerateNominalPostings { get => Get<bool>("GenerateNominalPostings"); set => Set("GenerateNominalPostings", value); }
-		public System.Collections.Generic.List<Sage.Accounting.NominalLedger.NominalAnalysisItem> NominalAnalysisItems { get; set; }
 	}
 
 	public partial class StockNominalAnalysisItem

@@ -18,7 +18,7 @@ namespace Sage.Accounting.POP
 
 	public enum POPDocumentTypeEnum { EnumPOPDocumentTypeOrder, EnumPOPDocumentTypeReturn, Order, Orders, POPDocType_PurchaseOrder, POPDocType_Return, PurchaseOrder, PurchaseOrderReturn, Return, Returns }
 
-	public partial class POPFreeTextLine : PersistentObject { }
+	public partial class POPFreeTextLine : POPOrderReturnLine { }
 
 	public partial class POPInvCredItem : PersistentObject { }
 
@@ -38,7 +38,7 @@ namespace Sage.Accounting.POP
 
 	public partial class POPReceiptReturnItems : PersistentObjectCollection<POPReceiptReturnItem> { }
 
-	public partial class POPStandardItemLine : PersistentObject { }
+	public partial class POPStandardItemLine : POPOrderReturnLine { }
 
 	public partial class POPTradeLine : PersistentObject { }
 

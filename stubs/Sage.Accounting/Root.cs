@@ -51,7 +51,7 @@ namespace Sage.Accounting
 
 	public partial class PersistentSOPOrderReturn : PersistentObject { }
 
-	public partial class PersistentSOPOrderReturnLine : PersistentObject { }
+	public partial class PersistentSOPOrderReturnLine : Sage.Accounting.Details.Line { }
 
 	public partial class PersistentSYSCurrencyISOCode : PersistentObject { }
 
@@ -80,7 +80,7 @@ namespace Sage.Accounting
 
 	public partial class PersistentOrderValueDiscounts : PersistentObjectCollection<PersistentOrderValueDiscount> { }
 
-	public partial class PersistentPOPOrderReturnLine : PersistentObject { }
+	public partial class PersistentPOPOrderReturnLine : Sage.Accounting.Details.Line { }
 
 	public partial class PersistentSLCustomerContactValues : PersistentObjectCollection<PersistentSLCustomerContactValue> { }
 

@@ -31,7 +31,7 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPDespatchReceiptItems : PersistentObjectCollection<SOPDespatchReceiptItem> { }
 
-	public enum SOPDocumentTypeEnum { CreditNote, DocTypeReturn, DocTypeSalesOrder, EnumSOPDocumentTypeReturn, EnumSOPDocumentTypeSalesOrder, EnumSOPDocumentTypeSalesProForma, EnumSOPDocumentTypeSalesQuotation, EnumSOPDocumentTypeSalesReturn, GoodsDespatchNote, Invoice, Order, OrderConf, Proforma, Quote, Return, SOP_TYPE_INVOICE, SOP_TYPE_ORDER, SalesOrder }
+	public enum SOPDocumentTypeEnum { CreditNote, DocTypeReturn, DocTypeSalesOrder, EnumSOPDocumentTypeReturn, EnumSOPDocumentTypeSalesOrder, EnumSOPDocumentTypeSalesProForma, EnumSOPDocumentTypeSalesQuotation, EnumSOPDocumentTypeSalesReturn, GoodsDespatchNote, Invoice, Order, OrderConf, Proforma, Quote, Return, SOP_TYPE_INVOICE = Invoice, SOP_TYPE_ORDER = EnumSOPDocumentTypeSalesOrder, SalesOrder = 17 }
 
 	public partial class SOPLedger : PersistentObject { }
 
@@ -85,7 +85,7 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPOrderReturnLineCoordinator { }
 
-	public partial class SOPOrders : PersistentObjectCollection<SOPOrder> { }
+	public partial class SOPOrders : SOPOrderReturns { }
 
 	public partial class SOPPaymentMethod : PersistentObject { }
 

@@ -537,6 +537,7 @@ namespace Sage.Accounting.POP
 						net += item.LineUnitQuantity * Convert.ToDecimal(item.POPOrderReturnLine?.GetValue("UnitBuyingPrice") ?? 0m);
 			instrument.NetValue = net;
 			instrument.Update();
+			PostInvoicedQuantities();
 			Sage.Accounting.PurchaseLedger.PendingPurchaseBatchEntry batch = new Sage.Accounting.PurchaseLedger.PendingPurchaseBatchEntry();
 			batch.BatchItems.Add(new Sage.Accounting.PurchaseLedger.PendingPurchaseBatchItem { TradeInstrument = instrument });
 			return batch;
@@ -590,12 +591,20 @@ namespace Sage.Accounting.TradeLedger
 			base.OnSaved();
 			string type = ((Sage.Accounting.Common.CreateInstrumentTypeEnum)Get<long>("InstrumentType")).ToString();
 			string table = type.StartsWith("Purchase") ? "PostedPurchaseAccountEntry" : "PostedSalesAccountEntry";
+			// Saved again after posting (a new number or second reference): the posted entry takes them.
+			StoreRow posted = PostingReference == null ? null : Store.Table(table).FirstOrDefault(r => Convert.ToInt64(r["URN"]) == PostingReference.URN);
+			if (posted != null)
+			{
+				posted["InstrumentNo"] = InstrumentNo;
+				posted["SecondReferenceNo"] = SecondReferenceNo;
+				return;
+			}
 			StoreRow entry = new StoreRow();
 			entry["URN"] = Store.NextKey(table);
 			entry["EntryType"] = type;
 			entry["InstrumentNo"] = InstrumentNo;
 			entry["SecondReferenceNo"] = SecondReferenceNo;
-			entry[PersistentObject.TableOf(typeof(Trader)) + "ID"] = Trader?.KeyValue;
+			entry[PersistentObject.TableOf(typeof(Trader)) + "ID"] = GetValue(PersistentObject.TableOf(typeof(Trader)) + "ID");
 			entry["DocumentGoodsValue"] = NetValue;
 			entry["DocumentTaxValue"] = TaxValue;
 			entry["InstrumentDate"] = InstrumentDate;

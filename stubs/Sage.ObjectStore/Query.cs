@@ -342,12 +342,15 @@ namespace Sage.ObjectStore
 			_items.Clear();
 			foreach (StoreRow row in rows)
 			{
-				PersistentObject o = (PersistentObject)Activator.CreateInstance(ItemType);
+				PersistentObject o = (PersistentObject)Activator.CreateInstance(ItemTypeOf(row));
 				o.Attach(Store, row);
 				_items.Add(o);
 			}
 			_loaded = true;
 		}
+
+		/// <summary>The class of the record a row holds (the collection's class unless the row says which of its kinds it is).</summary>
+		protected virtual Type ItemTypeOf(StoreRow row) => ItemType;
 
 		protected List<PersistentObject> Items
 		{

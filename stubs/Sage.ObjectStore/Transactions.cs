@@ -60,7 +60,7 @@ namespace Sage.ObjectStore
 
 	/// <summary>How an object is written.</summary>
 	[Flags]
-	public enum UpdateFlags { None = 0, Recursive = 1, KeepLocked = 2, NoWarnings = 4, IgnoreWarnings = 8 }
+	public enum UpdateFlags { None = 0, Recursive = 1, KeepLocked = 2, NoWarnings = 4, IgnoreWarnings = 8, AllowEmptyStrings = 16, NoUpdateDates = 32, UpdatePrice = 64, AllowWriteToIdField = 128, QuoteToInvoice = 256 }
 
 	public enum AllowPagingType { Disallow, Allow, CreateCount }
 

@@ -56,5 +56,72 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Equal("No code", failed.Name);
             Assert.Contains(failed.Errors, e => e.Description == "No SKU specified");
         }
+
+        /// <summary>
+        /// The stock transaction import posts adjustments in and out, a write-off and goods out to
+        /// a customer against the item's warehouse, and a transfer between bins of two warehouses;
+        /// too little stock, an unknown product and an unknown write-off reason go to the fail file.
+        /// </summary>
+        [Fact]
+        public void ImportStockTransactions()
+        {
+            var group = Add("ProductGroup", ("Code", "TRN"), ("Description", "Moved stock"));
+            var itemHolding = Add("Holding", ("QuantityInStock", 10m), ("FreeStockAvailable", 10m));
+            var item = Add("StockItem", ("Code", "WIDGET-1"), ("Name", "Widget"), ("ProductGroupID", group), ("HoldingID", itemHolding),
+                ("ItemType", (long)Sage.Accounting.Stock.StockItemTypeEnum.Inventory), ("AverageBuyingPrice", 4m));
+            var homeHolding = Add("Holding", ("QuantityInStock", 10m), ("FreeStockAvailable", 10m));
+            Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("HoldingID", homeHolding));
+            var north = Add("Warehouse", ("Name", "NORTH"), ("Description", "North store"));
+            var northHolding = Add("Holding", ("QuantityInStock", 0m), ("FreeStockAvailable", 0m));
+            Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", north), ("HoldingID", northHolding));
+            var homeBin = Add("BinItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("BinName", "A1"), ("HoldingID", Add("Holding", ("QuantityInStock", 10m), ("FreeStockAvailable", 10m))));
+            var northBin = Add("BinItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", north), ("BinName", "N1"), ("HoldingID", Add("Holding", ("QuantityInStock", 0m), ("FreeStockAvailable", 0m))));
+            var damaged = Add("WriteOffCategory", ("Name", "DAMAGED"));
+            Add("SLCustomerAccount", ("CustomerAccountNumber", "STK01"), ("CustomerAccountName", "Stock Customer"), ("DefaultTaxCodeID", StandardRate));
+            var input = new WeltaFen.Objects.Company();
+            input.StockTransactions.Add(new StockTransaction { Id = "S1", StockTransactionType = StockTransactionType.StockAdjustmentIncrease, StockCode = "WIDGET-1", Qty = 5, Location = "HOME", Reference = "ADJ-IN" });
+            input.StockTransactions.Add(new StockTransaction { Id = "S2", StockTransactionType = StockTransactionType.StockAdjustmentDecrease, StockCode = "WIDGET-1", Qty = 3, Reference = "ADJ-OUT" });
+            input.StockTransactions.Add(new StockTransaction { Id = "S3", StockTransactionType = StockTransactionType.WriteOff, StockCode = "WIDGET-1", Qty = 2, ReasonCode = "DAMAGED" });
+            input.StockTransactions.Add(new StockTransaction { Id = "S4", StockTransactionType = StockTransactionType.GoodsOut, StockCode = "WIDGET-1", Qty = 4, SalesPrice = 9.5, SourceAreaReference = "STK01" });
+            input.StockTransactions.Add(new StockTransaction { Id = "S5", StockTransactionType = StockTransactionType.StockAdjustmentDecrease, StockCode = "WIDGET-1", Qty = 50 });
+            input.StockTransactions.Add(new StockTransaction { Id = "S6", StockTransactionType = StockTransactionType.StockAdjustmentIncrease, StockCode = "NOPE-1", Qty = 1 });
+            input.StockTransactions.Add(new StockTransaction { Id = "S7", StockTransactionType = StockTransactionType.WriteOff, StockCode = "WIDGET-1", Qty = 1, ReasonCode = "LOST" });
+            StockItemLocation At(string warehouse, string bin) => new StockItemLocation { Warehouse = warehouse, Bin = bin };
+            input.StockTransactions.Add(new StockTransaction { Id = "S8", StockTransactionType = StockTransactionType.StockTransfer, StockCode = "WIDGET-1", Qty = 3, Reference = "MOVE-1", TransferFrom = At("HOME", "A1"), TransferTo = At("NORTH", "N1") });
+            input.StockTransactions.Add(new StockTransaction { Id = "S9", StockTransactionType = StockTransactionType.StockTransfer, StockCode = "WIDGET-1", Qty = 50, TransferFrom = At("HOME", "A1"), TransferTo = At("NORTH", "N1") });
+
+            var folder = Path.GetDirectoryName(Input("stocktrans", input));
+            var success = Path.Combine(folder, "success.xml");
+            var fail = Path.Combine(folder, "fail.xml");
+            var task = new ImportStockTransactions();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "stocktrans.xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-stocktrans", null, task);
+
+            var moved = Rows("StockMovementActivity");
+            Assert.True(moved.Length == 4, log.All);
+            Assert.Equal(new[] { 5m, 3m, 2m, 4m }, moved.Select(r => (decimal)r["Quantity"]));
+            Assert.Equal("WriteOffCategory", moved[2]["SourceTable"]);
+            Assert.Equal(damaged, moved[2]["SourceID"]);
+            Assert.Equal("SLCustomerAccount", moved[3]["SourceTable"]);
+            decimal InStock(long holding) => (decimal)Rows("Holding").Single(r => r["HoldingID"].Equals(holding))["QuantityInStock"];
+            decimal InBin(long bin) => InStock((long)Rows("BinItem").Single(r => r["BinItemID"].Equals(bin))["HoldingID"]);
+            Assert.Equal(new[] { 3m, 3m, 6m }, new[] { InStock(homeHolding), InStock(northHolding), InStock(itemHolding) });
+            Assert.Equal(new[] { 7m, 3m }, new[] { InBin(homeBin), InBin(northBin) });
+            var transfer = Rows("StockTransferOutMovementActivity").Single();
+            Assert.Equal(new object[] { homeBin, northBin, 3m, "MOVE-1" }, new[] { transfer["LocationFromID"], transfer["LocationToID"], transfer["Quantity"], transfer["Reference"] });
+            var posted = Output(success).StockTransactions;
+            Assert.Equal(new[] { "S1", "S2", "S3", "S4", "S8" }, posted.Select(s => s.Id));
+            Assert.Equal(moved.Select(r => r["StockMovementActivityID"].ToString()).Concat(new[] { transfer["HistoryEntryID"].ToString() }), posted.Select(s => s.UniqueId));
+            var failed = Output(fail).StockTransactions.ToDictionary(s => s.Id);
+            Assert.Equal(new[] { "S5", "S6", "S7", "S9" }, failed.Keys);
+            Assert.Contains(failed["S9"].Errors, e => e.Description == "Not enough stock in the transfer from warehouse / bin.");
+            Assert.Contains(failed["S5"].Errors, e => e.Name == "StockLevelBelowZeroException");
+            Assert.Contains(failed["S6"].Errors, e => e.Description == "a stock record with product code NOPE-1 does not exist.");
+            Assert.Contains(failed["S7"].Errors, e => e.Description == "a write off reason with code 'LOST' could not be found in Sage 200");
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Quaberia.Common.Serialization;
 using Quaberia.Core.Connections;
 using Quaberia.Tests.Shared;
 using Sage.ObjectStore;
@@ -31,10 +32,24 @@ namespace WeltaFen.Sage200V8.Tests
                     File.WriteAllText(Path.Combine(_root, "users"), "manager=secret\n");
                     Directory.CreateDirectory(Path.Combine(_root, Name));
                     Environment.SetEnvironmentVariable("SAGE200_COMPANIES", _root);
+                    // The company's settings, as the accounts program's set-up leaves them.
+                    Add("SystemSetting", ("UseSegmentedAddress", true));
+                    Add("StockSetting", ("UseMultipleLocations", true));
+                    var gbp = AddKey("SYSCurrencyISOCode", ("Code", "GBP"), ("Name", "Pound Sterling"));
+                    var baseCurrency = AddKey("SYSCurrency", ("Symbol", "GBP"), ("Name", "Pound Sterling"), ("SYSCurrencyISOCodeID", gbp), ("ThisIsBaseCurrency", true));
+                    Add("Warehouse", ("Name", "HOME"), ("Description", "Home"), ("UseForSalesTrading", true));
+                    StandardBand = AddKey("PriceBand", ("Name", "Standard"), ("ThisIsTheStandardBand", true), ("SYSCurrencyID", baseCurrency));
+                    StandardRate = AddKey("TaxCode", ("Code", 1), ("Name", "Standard"), ("TaxRate", 20m));
+                    Add("SLSetting", ("DefaultTaxCodeID", StandardRate), ("GenerateAccountReference", false));
+                    Add("PLSetting", ("DefaultTaxCodeID", StandardRate), ("GenerateAccountReference", false));
                 }
                 return _root;
             }
         }
+
+        /// <summary>The standard price band and tax code that the company is set up with.</summary>
+        public static long StandardBand { get; private set; }
+        public static long StandardRate { get; private set; }
 
         /// <summary>A saved connection to the company, logging on with the given password.</summary>
         public static ConnectionPointer<Sage200Company> Connection(string password = "secret")
@@ -59,6 +74,32 @@ namespace WeltaFen.Sage200V8.Tests
             var row = store.Insert(table, new StoreRow(values.ToDictionary(v => v.Name, v => v.Value)));
             store.Save();
             return row;
+        }
+
+        /// <summary>Adds a row to a table of the company's store; gives its key.</summary>
+        public static long AddKey(string table, params (string Name, object Value)[] values) => Convert.ToInt64(Add(table, values)[table + "ID"]);
+
+        /// <summary>The rows of a table of the company's store, as it now holds them.</summary>
+        public static StoreRow[] Rows(string table) => Store.Table(table).ToArray();
+
+        /// <summary>Writes the records of an import's input file.</summary>
+        public static string Input(string name, WeltaFen.Objects.Company records)
+        {
+            var path = Path.Combine(WorkflowHost.NewFolder(name), name + ".xml");
+            using (var stream = File.Create(path))
+            {
+                records.Serialize(stream);
+            }
+            return path;
+        }
+
+        /// <summary>The records an import wrote to its success or fail file.</summary>
+        public static WeltaFen.Objects.Company Output(string path)
+        {
+            using (var stream = File.OpenRead(path))
+            {
+                return stream.Deserialize<WeltaFen.Objects.Company>();
+            }
         }
     }
 }

@@ -1,0 +1,149 @@
+using System.IO;
+using System.Linq;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
+using static WeltaFen.Sage200V10.Tests.TestCompany;
+
+namespace WeltaFen.Sage200V10.Tests
+{
+    /// <summary>
+    /// The purchase invoice import invoices the goods received on a purchase order (in part, then
+    /// the rest), posting the supplier's invoices and the invoiced quantities; an unknown order, an
+    /// order with nothing received and an item that is not on the order go to the fail file.
+    /// </summary>
+    public class PurchaseTests
+    {
+        [Fact]
+        public void ImportPurchaseInvoices()
+        {
+            var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "PINV01"), ("SupplierAccountName", "Invoicing Supplier"), ("DefaultTaxCodeID", StandardRate));
+            var order = Add("POPOrderReturn", ("DocumentNo", "PO0101"), ("DocumentType", (long)Sage.Accounting.POP.POPDocumentTypeEnum.Order), ("PLSupplierAccountID", supplier));
+            var boltLine = Add("POPOrderReturnLine", ("POPOrderReturnID", order), ("ItemCode", "BOLT-10"), ("LineQuantity", 10m), ("ReceiptReturnQuantity", 10m), ("UnitBuyingPrice", 2m), ("PrintSequenceNumber", 1L));
+            var nutLine = Add("POPOrderReturnLine", ("POPOrderReturnID", order), ("ItemCode", "NUT-10"), ("LineQuantity", 5m), ("ReceiptReturnQuantity", 5m), ("UnitBuyingPrice", 1m), ("PrintSequenceNumber", 2L));
+            var grn = Add("POPReceiptReturn", ("DocumentNo", "GRN0101"), ("POPOrderReturnID", order));
+            var boltReceipt = Add("POPReceiptReturnLine", ("POPReceiptReturnID", grn), ("POPOrderReturnLineID", boltLine), ("ItemCode", "BOLT-10"), ("ReceiptReturnQuantity", 10m));
+            Add("POPReceiptReturnLine", ("POPReceiptReturnID", grn), ("POPOrderReturnLineID", nutLine), ("ItemCode", "NUT-10"), ("ReceiptReturnQuantity", 5m));
+            var waiting = Add("POPOrderReturn", ("DocumentNo", "PO0102"), ("DocumentType", (long)Sage.Accounting.POP.POPDocumentTypeEnum.Order), ("PLSupplierAccountID", supplier));
+            Add("POPOrderReturnLine", ("POPOrderReturnID", waiting), ("ItemCode", "BOLT-10"), ("LineQuantity", 3m), ("UnitBuyingPrice", 2m), ("PrintSequenceNumber", 1L));
+
+            PurchaseInvoice Invoice(string id, string order, string number, params (string Sku, double Qty)[] items)
+            {
+                var invoice = new PurchaseInvoice { Id = id, PurchaseOrderNumber = order, InvoiceNumber = number, PurchaseInvoiceItems = new ItemCollection() };
+                foreach (var i in items)
+                    invoice.PurchaseInvoiceItems.Add(new Item { Sku = i.Sku, QtyInvoiced = i.Qty });
+                return invoice;
+            }
+            var input = new WeltaFen.Objects.Company();
+            input.PurchaseInvoices.Add(Invoice("P1", "PO0101", "PINV-1", ("BOLT-10", 4)));
+            input.PurchaseInvoices.Add(Invoice("P2", "PO0101", "PINV-2", ("BOLT-10", 6), ("NUT-10", 5)));
+            input.PurchaseInvoices.Add(Invoice("P3", "PO0102", "PINV-3"));
+            input.PurchaseInvoices.Add(Invoice("P4", "PO9999", "PINV-4"));
+            input.PurchaseInvoices.Add(Invoice("P5", "PO0101", "PINV-5", ("WASHER", 1)));
+
+            var folder = Path.GetDirectoryName(Input("pinvoices", input));
+            var success = Path.Combine(folder, "success.xml");
+            var fail = Path.Combine(folder, "fail.xml");
+            var task = new ImportPurchaseInvoices();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "pinvoices.xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-pinvoices", null, task);
+
+            var posted = Rows("PostedPurchaseAccountEntry").Where(r => ((string)r["InstrumentNo"]).StartsWith("PINV")).ToArray();
+            Assert.True(posted.Length == 2, log.All);
+            Assert.All(posted, r => Assert.Equal(supplier, r["TraderID"]));
+            Assert.Equal(new[] { "PINV-1", "PINV-2" }, posted.Select(r => (string)r["InstrumentNo"]));
+            Assert.Equal(new[] { 8m, 17m }, posted.Select(r => (decimal)r["DocumentGoodsValue"]));
+            var lines = Rows("POPOrderReturnLine").ToDictionary(r => r["POPOrderReturnLineID"]);
+            Assert.Equal(10m, (decimal)lines[boltLine]["InvoiceCreditQuantity"]);
+            Assert.Equal(5m, (decimal)lines[nutLine]["InvoiceCreditQuantity"]);
+            Assert.Equal(10m, (decimal)Rows("POPReceiptReturnLine").Single(r => r["POPReceiptReturnLineID"].Equals(boltReceipt))["InvoiceCreditQuantity"]);
+            Assert.Empty(Rows("POPInvCredItem"));
+            var invoiced = Output(success).PurchaseInvoices;
+            Assert.Equal(new[] { "P1", "P2" }, invoiced.Select(i => i.Id));
+            Assert.Equal(posted.Select(r => r["URN"].ToString()), invoiced.Select(i => i.UniqueId));
+            var failed = Output(fail).PurchaseInvoices.ToDictionary(i => i.Id);
+            Assert.Equal(new[] { "P3", "P4", "P5" }, failed.Keys);
+            Assert.Contains(failed["P3"].Errors, e => e.Description.StartsWith("There are no goods received on"));
+            Assert.Contains(failed["P4"].Errors, e => e.Description.StartsWith("Failed to find"));
+            Assert.Contains(failed["P5"].Errors, e => e.Description.StartsWith("The item with SKU WASHER doesn't appear on"));
+        }
+
+        /// <summary>
+        /// The purchase order update writes the header and line analysis codes and the requested
+        /// delivery dates of a standard and a free text line; an unmatched item only gets an error,
+        /// and a complete order and an unknown order go to the fail file.
+        /// </summary>
+        [Fact]
+        public void UpdatePurchaseOrders()
+        {
+            var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "UPD01"), ("SupplierAccountName", "Update Supplier"), ("DefaultTaxCodeID", StandardRate));
+            long Order(string number, bool complete)
+            {
+                var type = Add("DocumentType", ("DocumentTypeEnum", (long)Sage.Accounting.POP.POPDocumentTypeEnum.Order));
+                return Add("POPOrderReturn", ("DocumentNo", number), ("DocumentType", (long)Sage.Accounting.POP.POPDocumentTypeEnum.Order), ("DocumentTypeID", type),
+                    ("DocumentStatus", (long)Sage.Accounting.OrderProcessing.DocumentStatusEnum.Live), ("IsComplete", complete), ("PLSupplierAccountID", supplier));
+            }
+            var standard = Add("LineType", ("Name", "StandardItem"));
+            var freeText = Add("LineType", ("Name", "FreeText"));
+            var region = Add("AnalysisCode", ("Name", "Region"), ("AllowOvertype", true));
+            var project = Add("AnalysisCode", ("Name", "Project"), ("AllowOvertype", true));
+            Add("AnalysisCodeMapping", ("EntityTable", "POPOrderReturn"), ("FriendlyPropertyName", "Region"), ("PropertyName", "AnalysisCode1"), ("AnalysisCodeID", region));
+            Add("AnalysisCodeMapping", ("EntityTable", "POPOrderReturnLine"), ("FriendlyPropertyName", "Project"), ("PropertyName", "AnalysisCode2"), ("AnalysisCodeID", project));
+            var first = Order("PO0201", false);
+            var second = Order("PO0203", false);
+            Order("PO0202", true);
+            var boltLine = Add("POPOrderReturnLine", ("POPOrderReturnID", first), ("LineTypeID", standard), ("ItemCode", "BOLT-10"), ("LineQuantity", 10m), ("PrintSequenceNumber", 1L));
+            var textLine = Add("POPOrderReturnLine", ("POPOrderReturnID", first), ("LineTypeID", freeText), ("ItemDescription", "Fitting"), ("LineQuantity", 1m), ("PrintSequenceNumber", 2L));
+
+            PurchaseOrder Update(string number, string region)
+            {
+                var order = new PurchaseOrder { Id = number, PurchaseOrderNumber = number, PurchaseOrderType = PurchaseOrderType.PurchaseOrder, PurchaseOrderItems = new ItemCollection() };
+                order.AnalysisCodes.Add(new AnalysisCode { Name = "Region", Value = region });
+                return order;
+            }
+            var input = new WeltaFen.Objects.Company();
+            var updated = Update("PO0201", "North");
+            var bolt = new Item { Sku = "BOLT-10", RequestedDeliveryDate = new System.DateTime(2026, 1, 15, 10, 30, 0) };
+            bolt.AnalysisCodes.Add(new AnalysisCode { Name = "Project", Value = "P-7" });
+            updated.PurchaseOrderItems.Add(bolt);
+            updated.PurchaseOrderItems.Add(new Item { UniqueId = textLine.ToString(), RequestedDeliveryDate = new System.DateTime(2026, 2, 1) });
+            updated.PurchaseOrderItems.Add(new Item { Sku = "WASHER", RequestedDeliveryDate = new System.DateTime(2026, 3, 1) });
+            input.PurchaseOrders.Add(updated);
+            input.PurchaseOrders.Add(Update("PO0203", "South"));
+            input.PurchaseOrders.Add(Update("PO0202", "East"));
+            input.PurchaseOrders.Add(Update("PO9999", "West"));
+
+            var folder = Path.GetDirectoryName(Input("poupdates", input));
+            var success = Path.Combine(folder, "success.xml");
+            var fail = Path.Combine(folder, "fail.xml");
+            var task = new UpdatePurchaseOrders();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "poupdates.xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-poupdates", null, task);
+
+            var orders = Rows("POPOrderReturn").ToDictionary(r => (string)r["DocumentNo"]);
+            Assert.True(orders["PO0201"].TryGetValue("AnalysisCode1", out var north) && "North".Equals(north), log.All);
+            Assert.Equal("South", orders["PO0203"]["AnalysisCode1"]);
+            Assert.False(orders["PO0202"].ContainsKey("AnalysisCode1"));
+            var lines = Rows("POPOrderReturnLine").ToDictionary(r => r["POPOrderReturnLineID"]);
+            Assert.Equal("P-7", lines[boltLine]["AnalysisCode2"]);
+            Assert.Equal(new System.DateTime(2026, 1, 15), lines[boltLine]["RequestedDeliveryDate"]);
+            Assert.Equal(new System.DateTime(2026, 2, 1), lines[textLine]["RequestedDeliveryDate"]);
+            var done = Output(success).PurchaseOrders;
+            Assert.Equal(new[] { "PO0201", "PO0203" }, done.Select(o => o.Id));
+            Assert.Contains(done[0].PurchaseOrderItems[2].Errors, e => e.Description.StartsWith("Unable to find a matching item line with Sku WASHER"));
+            var failed = Output(fail).PurchaseOrders.ToDictionary(o => o.Id);
+            Assert.Equal(new[] { "PO0202", "PO9999" }, failed.Keys);
+            Assert.Contains(failed["PO0202"].Errors, e => e.Description.EndsWith("is complete in Sage therefore cannot be updated."));
+            Assert.Contains(failed["PO9999"].Errors, e => e.Description.StartsWith("Could not find"));
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System.IO;
+using System.Linq;
+using Quaberia.Tests.Shared;
+using WeltaFen.Objects;
+using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
+using static WeltaFen.Sage200V10.Tests.TestCompany;
+using SOPDocumentTypeEnum = Sage.Accounting.SOP.SOPDocumentTypeEnum;
+using DocumentStatusEnum = Sage.Accounting.OrderProcessing.DocumentStatusEnum;
+
+namespace WeltaFen.Sage200V10.Tests
+{
+    /// <summary>
+    /// The sales order update writes the priority and the header and line analysis codes of open
+    /// orders and puts back their status; an order on hold, a priority that is too long and an
+    /// unknown order go to the fail file, and an unmatched item only gets an error.
+    /// </summary>
+    public class SalesTests
+    {
+        [Fact]
+        public void UpdateSalesOrders()
+        {
+            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "UPDS01"), ("CustomerAccountName", "Update Customer"), ("DefaultTaxCodeID", StandardRate));
+            long Order(string number, DocumentStatusEnum status)
+            {
+                var type = Add("DocumentType", ("DocumentTypeEnum", (long)SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesOrder));
+                return Add("SOPOrderReturn", ("DocumentNo", number), ("DocumentType", (long)SOPDocumentTypeEnum.EnumSOPDocumentTypeSalesOrder), ("DocumentTypeID", type),
+                    ("DocumentStatus", (long)status), ("SLCustomerAccountID", customer));
+            }
+            var region = Add("AnalysisCode", ("Name", "Region"), ("AllowOvertype", true));
+            var project = Add("AnalysisCode", ("Name", "Project"), ("AllowOvertype", true));
+            Add("AnalysisCodeMapping", ("EntityTable", "SOPOrderReturn"), ("FriendlyPropertyName", "Region"), ("PropertyName", "AnalysisCode1"), ("AnalysisCodeID", region));
+            Add("AnalysisCodeMapping", ("EntityTable", "SOPOrderReturnLine"), ("FriendlyPropertyName", "Project"), ("PropertyName", "AnalysisCode2"), ("AnalysisCodeID", project));
+            var first = Order("SO0301", DocumentStatusEnum.Live);
+            Order("SO0302", DocumentStatusEnum.Live);
+            Order("SO0303", DocumentStatusEnum.DocumentOnHold);
+            Order("SO0304", DocumentStatusEnum.Live);
+            var boltLine = Add("SOPOrderReturnLine", ("SOPOrderReturnID", first), ("ItemCode", "BOLT-10"), ("LineQuantity", 4m), ("PrintSequenceNumber", 1L));
+            var nutLine = Add("SOPOrderReturnLine", ("SOPOrderReturnID", first), ("ItemCode", "NUT-10"), ("LineQuantity", 2m), ("PrintSequenceNumber", 2L));
+
+            SalesOrder Update(string number, string priority, string region)
+            {
+                var order = new SalesOrder { Id = number, SalesOrderNumber = number, Priority = priority };
+                order.AnalysisCodes.Add(new AnalysisCode { Name = "Region", Value = region });
+                return order;
+            }
+            var input = new WeltaFen.Objects.Company();
+            var updated = Update("SO0301", "b", "North");
+            var nut = new Item { Sku = "nut-10" };
+            nut.AnalysisCodes.Add(new AnalysisCode { Name = "Project", Value = "P-9" });
+            updated.SalesOrderItems.Add(nut);
+            var washer = new Item { Sku = "WASHER" };
+            washer.AnalysisCodes.Add(new AnalysisCode { Name = "Project", Value = "P-1" });
+            updated.SalesOrderItems.Add(washer);
+            input.SalesOrders.Add(updated);
+            input.SalesOrders.Add(Update("SO0302", null, "South"));
+            input.SalesOrders.Add(Update("SO0303", null, "East"));
+            input.SalesOrders.Add(Update("SO0304", "AB", "West"));
+            input.SalesOrders.Add(Update("SO9999", null, "West"));
+
+            var folder = Path.GetDirectoryName(Input("soupdates", input));
+            var success = Path.Combine(folder, "success.xml");
+            var fail = Path.Combine(folder, "fail.xml");
+            var task = new UpdateSalesOrders();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "soupdates.xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-soupdates", null, task);
+
+            var orders = Rows("SOPOrderReturn").ToDictionary(r => (string)r["DocumentNo"]);
+            Assert.True(orders["SO0301"].TryGetValue("AnalysisCode1", out var north) && "North".Equals(north), log.All);
+            Assert.Equal("B", orders["SO0301"]["Priority"]);
+            Assert.Equal((long)DocumentStatusEnum.Live, orders["SO0301"]["DocumentStatus"]);
+            Assert.Equal("South", orders["SO0302"]["AnalysisCode1"]);
+            Assert.False(orders["SO0303"].ContainsKey("AnalysisCode1"));
+            var lines = Rows("SOPOrderReturnLine").ToDictionary(r => r["SOPOrderReturnLineID"]);
+            Assert.Equal("P-9", lines[nutLine]["AnalysisCode2"]);
+            Assert.False(lines[boltLine].ContainsKey("AnalysisCode2"));
+            var done = Output(success).SalesOrders;
+            Assert.Equal(new[] { "SO0301", "SO0302" }, done.Select(o => o.Id));
+            Assert.Contains(done[0].SalesOrderItems[1].Errors, e => e.Description.StartsWith("Unable to find a matching item line with Sku WASHER"));
+            var failed = Output(fail).SalesOrders.ToDictionary(o => o.Id);
+            Assert.Equal(new[] { "SO0303", "SO0304", "SO9999" }, failed.Keys);
+            Assert.Contains(failed["SO0303"].Errors, e => e.Description.EndsWith("is on hold in Sage therefore cannot be updated."));
+            Assert.Contains(failed["SO0304"].Errors, e => e.Description.StartsWith("Value provided for Priority 'AB' is too long"));
+            Assert.Contains(failed["SO9999"].Errors, e => e.Description.StartsWith("Could not find"));
+        }
+    }
+}
