@@ -22,7 +22,7 @@ namespace Quaberia.VelriRen
 
         #region Properties
 
-        public VelriRenQuery VelriRenQuerySettings { get; set; }
+        public Objects.VelriRenQuery VelriRenQuerySettings { get; set; }
 
         public ExportSetting ExportSetting { get; set; }
 
@@ -35,7 +35,7 @@ namespace Quaberia.VelriRen
 
         public BaseDorteRenDownload(string dataType)
         {
-            this.VelriRenQuerySettings = new VelriRenQuery();
+            this.VelriRenQuerySettings = new Objects.VelriRenQuery();
             this.ExportSetting = new ExportSetting();
 
             this._dataType = dataType;
@@ -47,7 +47,7 @@ namespace Quaberia.VelriRen
 
         protected abstract VelriRenAPI InstantiateAndConnectToAPI();
 
-        protected abstract List<VelriRenObjectFindResult> GetFindResults(VelriRenAPI velriRenAPI, VelriRenQuery query);
+        protected abstract List<VelriRenObjectFindResult> GetFindResults(VelriRenAPI velriRenAPI, Objects.VelriRenQuery query);
 
         protected abstract int GetIdFromFindResult(VelriRenObjectFindResult findResult);
 
@@ -103,12 +103,12 @@ namespace Quaberia.VelriRen
 
                     var searchQuery = this.VelriRenQuerySettings.Clone();
 
-                    if (this.ExportSetting.ExportType != ExportTypeEnum.All)
+                    if (this.ExportSetting.ExportType != Settings.ExportTypeEnum.All)
                     {
                         var dateWhere = new Where
                         {
                             FieldName = this.GetLastUpdatedField(),
-                            Comparison = ComparisonEnum.GREATER_THAN,
+                            Comparison = Database.SqlBuilder.Enums.ComparisonEnum.GreaterThan,
                             Value = filterDateTime
                         };
 
@@ -119,12 +119,12 @@ namespace Quaberia.VelriRen
                         searchQuery.Conditions.Add(clause);
                     }
 
-                    log.Debug($"Conditions={searchQuery.GenerateQuery()}, OrderBy={searchQuery.GenerateOrderBy()}, Limit={(!searchQuery.Limit.HasValue ? "n/a" : searchQuery.Limit.Value.ToString())}, Skip={(!searchQuery.Skip.HasValue ? "n/a" : searchQuery.Skip.Value.ToString())}", LogLevelEnum.DEBUG);
+                    log.Debug($"Conditions={searchQuery.GenerateQuery()}, OrderBy={searchQuery.GenerateOrderBy()}, Limit={(!searchQuery.Limit.HasValue ? "n/a" : searchQuery.Limit.Value.ToString())}, Skip={(!searchQuery.Skip.HasValue ? "n/a" : searchQuery.Skip.Value.ToString())}", LogLevelEnum.Task);
 
                     try
                     {
                         findResults = this.GetFindResults(this._velriRenAPI, searchQuery);
-                        log.Debug($"{findResults.Count} records returned from VelriRen query", LogLevelEnum.DEBUG);
+                        log.Debug($"{findResults.Count} records returned from VelriRen query", LogLevelEnum.Task);
                     }
                     catch (Exception ex)
                     {
@@ -168,15 +168,15 @@ namespace Quaberia.VelriRen
                                     filterDateTime = lastUpdated.Value;
                                 }
 
-                                if (this.ExportSetting.ExportType == ExportTypeEnum.New && RunTime.Truth.RecordExistsWithInternalId(new VelriRenObject(), id.ToString(), this.Parent.Id))
+                                if (this.ExportSetting.ExportType == Settings.ExportTypeEnum.New && RunTime.Truth.RecordExistsWithInternalId(new VelriRenObject(), id.ToString(), this.Parent.Id))
                                 {
-                                    log.Debug($"Record with id {id} was not exported as it has previously been processed by Quaberia", LogLevelEnum.DEBUG);
+                                    log.Debug($"Record with id {id} was not exported as it has previously been processed by Quaberia", LogLevelEnum.Task);
                                 }
                                 else
                                 {
                                     var obj = this.GetObjectFromId(this._velriRenAPI, id);
 
-                                    log.Debug($"Writing record with id {id} to the output file", LogLevelEnum.DEBUG);
+                                    log.Debug($"Writing record with id {id} to the output file", LogLevelEnum.Task);
 
                                     serializer.Serialize(xmlWriter, obj, ns);
 

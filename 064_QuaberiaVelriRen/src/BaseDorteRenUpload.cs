@@ -234,8 +234,8 @@ namespace Quaberia.VelriRen
                                             //Write Results
                                             InCount = ErrorCount + OutCount;
                                             // An input with no matching records is reported as
-                                            // Skip, not Success.
-                                            LastResult = InCount > 0 ? ResultCode.Success : ResultCode.Skip;
+                                            // no data, not Success.
+                                            LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
                                         }
                                     }
                                 }
@@ -248,7 +248,7 @@ namespace Quaberia.VelriRen
             {
                 // A cancel result set elsewhere is kept, so a cancelled run is not reported as a
                 // failure.
-                if (LastResult != ResultCode.CancelSignaled)
+                if (LastResult != ResultCode.Cancelled)
                 {
                     LastResult = ResultCode.Fail;
                 }

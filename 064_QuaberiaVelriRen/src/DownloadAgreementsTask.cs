@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using DorteRen;
 using Quaberia.VelriRen.Objects;
+using AgreementDetail = Quaberia.VelriRen.Objects.AgreementDetail;
 using Quaberia.Core.Attributes;
 
 namespace Quaberia.VelriRen
@@ -49,7 +50,7 @@ namespace Quaberia.VelriRen
 		/// <param name="velriRenAPI">The VelriRen API.</param>
 		/// <param name="query">The query to filter the results by.</param>
 		/// <returns>Returns all the results for the find.</returns>
-		protected override List<AgreementFindResult> GetFindResults(AgreementApi velriRenAPI, VelriRenQuery query)
+		protected override List<AgreementFindResult> GetFindResults(AgreementApi velriRenAPI, Objects.VelriRenQuery query)
 		{
 			// Rows are grouped by Id and the first of each kept, so an agreement returned more
 			// than once is exported only once.

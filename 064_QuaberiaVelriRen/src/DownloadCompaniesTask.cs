@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DorteRen;
 using Quaberia.VelriRen.Objects;
+using Contact = Quaberia.VelriRen.Objects.Contact;
 using Quaberia.Core.Attributes;
 
 namespace Quaberia.VelriRen
@@ -47,7 +48,7 @@ namespace Quaberia.VelriRen
 		/// <param name="velriRenAPI">The VelriRen API.</param>
 		/// <param name="query">The query to filter the results by.</param>
 		/// <returns>Returns all the results for the find.</returns>
-		protected override List<CompanyFindResult> GetFindResults(CompanyApi velriRenAPI, VelriRenQuery query)
+		protected override List<CompanyFindResult> GetFindResults(CompanyApi velriRenAPI, Objects.VelriRenQuery query)
 		{
 			return velriRenAPI.FindCompanies(query.GenerateQuery(), query.GenerateOrderBy(), query.Limit, query.Skip, GetReturnFields());
 		}

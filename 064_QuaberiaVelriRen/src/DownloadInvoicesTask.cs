@@ -46,7 +46,7 @@ namespace Quaberia.VelriRen
 		/// <param name="velriRenAPI">The VelriRen API.</param>
 		/// <param name="query">The query to filter the results by.</param>
 		/// <returns>Returns all the results for the find.</returns>
-		protected override List<InvoiceFindResult> GetFindResults(InvoiceApi velriRenAPI, VelriRenQuery query)
+		protected override List<InvoiceFindResult> GetFindResults(InvoiceApi velriRenAPI, Objects.VelriRenQuery query)
 		{
 			// A null IsOpen leaves open status out of the filter.
 			return velriRenAPI.FindInvoices(query.GenerateQuery(), query.GenerateOrderBy(), query.Limit, query.Skip, IsOpen, GetReturnFields());

@@ -74,7 +74,7 @@ namespace Quaberia.VelriRen
 		/// <param name="velriRenAPI">The VelriRen API.</param>
 		/// <param name="query">The query to filter the results by.</param>
 		/// <returns>Returns all the results for the find.</returns>
-		protected override List<OpportunityFindResult> GetFindResults(OpportunityApi velriRenAPI, VelriRenQuery query)
+		protected override List<OpportunityFindResult> GetFindResults(OpportunityApi velriRenAPI, Objects.VelriRenQuery query)
 		{
 			return velriRenAPI.FindOpportunities(query.GenerateQuery(), query.GenerateOrderBy(), query.Limit, query.Skip, IsOpen, GetReturnFields());
 		}

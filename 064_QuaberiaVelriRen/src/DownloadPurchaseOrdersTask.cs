@@ -36,7 +36,7 @@ namespace Quaberia.VelriRen
 		/// <param name="velriRenAPI">The VelriRen API.</param>
 		/// <param name="query">The query to filter the results by.</param>
 		/// <returns>Returns all the results for the find.</returns>
-		protected override List<PurchaseOrderFindResult> GetFindResults(PurchasingApi velriRenAPI, VelriRenQuery query)
+		protected override List<PurchaseOrderFindResult> GetFindResults(PurchasingApi velriRenAPI, Objects.VelriRenQuery query)
 		{
 			return velriRenAPI.FindPurchaseOrders(query.GenerateQuery(), query.GenerateOrderBy(), query.Limit, query.Skip, GetReturnFields());
 		}

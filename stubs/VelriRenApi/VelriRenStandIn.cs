@@ -3,7 +3,10 @@
 // (services/system_io/GLEntry/GeneralLedger.aspx, plain http on the stand-in's port). The REST API keeps
 // the records it is sent under their resource path, answers reads, counts and pages from them, filters
 // them by the find conditions (parsed by VelriRen.Apis.FindConditions), applies patches, refuses
-// records that lack a required field and refuses a wrong company or member key (401). The accounting
+// records that lack a required field and refuses a wrong company or member key (401). Its SOAP APIs
+// (v4_6_release/apis/2.0/<Service>.asmx, over the same https site) answer the operations the SDK client
+// calls from the same store (reports and their rows, invoices), filtered by the find conditions, and
+// refuse an unknown company or a wrong integrator login with the service's SOAP faults. The accounting
 // interface hands out client tokens, checks the login hashed with them, and keeps the GL entries:
 // batches them, recreates a batch and records invoice payments.
 using System;
@@ -27,6 +30,9 @@ namespace VelriRenApi
         public const string RestBase = "/v4_6_release/apis/3.0";
         public const string GlPath = "/v4_6_release/services/system_io/GLEntry/GeneralLedger.aspx";
         public const string GlEntries = "gl/entries";
+        public const string SoapBase = "/v4_6_release/apis/2.0";
+        /// <summary>The reports the Reporting API lists: name, id and fields (name, type, nullable).</summary>
+        public const string Reports = "reports";
 
         private readonly string _company, _publicKey, _privateKey, _user, _password;
         private readonly HashSet<string> _tokens = new HashSet<string>();
@@ -52,6 +58,8 @@ namespace VelriRenApi
             }
             Route("GET", GlPath, Accounting);
             Route("POST", GlPath, Accounting);
+            Route("GET", "/login/companyinfo/{company}", CompanyInfo);
+            Route("POST", SoapBase + "/{service}", Soap);
             Start("127.0.0.1");
         }
 
@@ -263,10 +271,15 @@ namespace VelriRenApi
         /// <summary>The records of the collection that meet the request's conditions.</summary>
         private List<JObject> Filter(string collection, StandInRequest request)
         {
-            var conditions = request.Query["conditions"];
+            return Where(Store[collection], request.Query["conditions"]);
+        }
+
+        /// <summary>The records that meet the find conditions (all of them when there are none).</summary>
+        private static List<JObject> Where(IEnumerable<JObject> records, string conditions)
+        {
             if (string.IsNullOrWhiteSpace(conditions))
             {
-                return Store[collection].ToList();
+                return records.ToList();
             }
             // The API names nested fields with '/', the find conditions with '.'.
             var text = Regex.Replace(conditions, "(\"[^\"]*\")|(?<=\\w)/(?=\\w)", m => m.Groups[1].Success ? m.Value : ".");
@@ -274,7 +287,7 @@ namespace VelriRenApi
             text = Regex.Replace(text, @"([\w.@]+)\s+(not\s+)?in\s*\(([^)]*)\)", m => "(" + string.Join(m.Groups[2].Success ? " and " : " or ",
                 m.Groups[3].Value.Split(',').Select(v => m.Groups[1].Value + (m.Groups[2].Success ? " != " : " = ") + v.Trim())) + ")", RegexOptions.IgnoreCase);
             var expression = QueryExpressionBuilder.CreateQueryExpressionFor(text);
-            return Store[collection].Where(r => Meets(expression, r)).ToList();
+            return records.Where(r => Meets(expression, r)).ToList();
         }
 
         /// <summary>A field of a record by its dotted name; the _info times are found by their own names too.</summary>
@@ -343,6 +356,411 @@ namespace VelriRenApi
             if (token.Type == JTokenType.Integer || token.Type == JTokenType.Float) return (decimal)token;
             return (string)token;
         }
+
+        #endregion
+
+        #region SOAP APIs (apis/2.0)
+
+        private static readonly XNamespace Soap11 = "http://schemas.xmlsoap.org/soap/envelope/";
+        private static readonly XNamespace Api = "http://velriren.com";
+        private static readonly XNamespace Instance = "http://www.w3.org/2001/XMLSchema-instance";
+
+        /// <summary>
+        /// The members of the service's data contracts that state their order, in that order; "!" marks
+        /// a required member, with the value sent when a record has none (none: nil). The other
+        /// contracts list their members by name.
+        /// </summary>
+        private static readonly Dictionary<string, string[]> Contracts = new Dictionary<string, string[]>
+        {
+            ["PurchaseOrderLineItem"] = new[] { "Id!0", "ItemIdentifier", "LineNumber!", "Description", "Quantity!", "UnitOfMeasure", "UnitCost!", "ShipmentMethod", "TrackingNumber", "ShipDate!", "VendorOrderNumber", "IsBackordered!", "ExpectedShipDate!", "ReceivedQuantity!", "GenericSerialNumber", "SerialNumbers", "ShipToWarehouse", "ShipToWarehouseBin", "PackingSlip", "IsCancelled!", "CancelReason", "IsClosed!" },
+            ["Invoice"] = new[] { "Id!0", "IsClientLocation!false", "Taxable!false", "Email!false", "Closed!false", "Sent!false", "GlPosted!false", "DueDate!0001-01-01T00:00:00", "InvoiceDate!0001-01-01T00:00:00", "InvoiceType", "DownpaymentAmount!0", "InvoiceAmount!0", "ProjectBillingAmount!0", "ProjectBillingRate!0", "SalesTaxAmount!0", "TaxableAmount!0", "TaxRate!0", "TicketBillingAmount!0", "DueDays!0", "AgreementName", "AgreementType", "BillingDelivery", "BillingMethod", "BillingTerms", "BillingTermsXref", "BusinessUnit", "CurrencyName", "CurrencySymbol", "GlBatchId", "TopComment", "BottomComment", "InvoiceNumber", "Location", "PoNumber", "ProjectName", "ProjectNumber!0", "PhaseName", "RoutedMemberIdentifier", "RoutedMemberName", "RemitName", "RemitPhone", "SalesRepIdentifier", "Status", "TaxCodeDescription", "TaxCode", "Territory", "TicketNumber!0", "TicketResolution", "TicketSummary", "Company", "BillToCompany", "Contact", "BillingAddress", "RemitAddress", "ExpenseDetails", "ProductDetails", "TimeDetails", "SalesTaxDetails", "AgreementDetails", "PaidDate!0001-01-01T00:00:00", "PaidAmount!0", "LastUpdated!0001-01-01T00:00:00", "UpdatedBy", "ProcessingFlag!false", "ProcessingDate!0001-01-01T00:00:00", "SalesRepFullName" },
+            ["ExpenseDetail"] = new[] { "Billable!false", "Reimbursable!false", "Date!0001-01-01T00:00:00", "ActualAmount!", "AgreementAmount!", "InvoicedAmount!", "OdometerStart!", "OdometerEnd!", "AgreementName", "AgreementType", "BusinessUnit", "ChargeTo", "ExpenseClass", "ExpenseType", "Location", "MemberIdentifier", "MemberName", "Notes", "PaymentMethod", "ProjectName", "ProjectNumber!", "PhaseName", "TicketNumber!", "TicketSummary" },
+            ["ProductDetail"] = new[] { "SerialNumbers", "Billable!false", "IsSerialized!false", "Taxable!false", "Date!0001-01-01T00:00:00", "AgreementAmount!", "InvoicedAmount!", "Quantity!", "UnitPrice!", "UnitCost!", "Bin", "BusinessUnit", "Category", "ChargeTo", "Description", "ItemClass", "ItemIdentifier", "ItemType", "Location", "ManufacturerName", "ManufacturerIdentifier", "SubCategory", "ProjectName", "ProjectNumber!", "PhaseName", "TicketNumber!", "TicketSummary", "VendorName", "VendorIdentifier", "VendorNumber", "Warehouse" },
+            ["Agreement"] = new[] { "Id!0", "AgreementTypeId!", "AgreementName", "ParentAgreementId!", "CompanyId!", "ContactId!", "CustomerPO", "LocationId!", "DepartmentId!", "RestrictLocationFlag!", "RestrictDepartmentFlag!", "StartDate!", "EndDate!", "NoEndingDateFlag!", "OpportunityId!", "CancelledFlag!", "DateCancelled!", "ReasonCancelled", "SlaId!", "SubContractCompanyId!", "SubContractContactId!", "WorkOrder", "InternalNotes", "ApplicationUnits!", "ApplicationLimit!", "ApplicationCycle!", "PeriodType!", "ApplicationUnlimitedFlag!", "OneTimeFlag!", "CoverAgreementTime!", "CoverAgreementProduct!", "CoverAgreementExpense!", "CoverSalesTax!", "CarryOverUnused!", "AllowOverrruns!", "ExpiredDays!", "Limit!", "ExpireWhenZero!", "ChargeToFirm!", "EmployeeCompRate!", "EmployeeCompNotExceed!", "CompHourlyRate!", "CompLimitAmount!", "BillCycleId!", "BillOneTimeFlag!", "BillTermsId!", "InvoicingCycle!", "BillToCompanyId!", "BillToAddressId!", "BillAmount!", "Taxable!", "ProrateFirstBill!", "BillStartDate!", "TaxCodeId!", "RestrictDownPayment!", "InvoiceDescription", "TopComment!", "BottomComment!", "WorkRoleId!", "WorkTypeId!", "ProjectTypeId!", "InvoiceTemplateId!", "BillTime!", "BillExpenses!", "BillProducts!", "BillableTimeInvoice!", "BillableExpenseInvoice!", "BillableProductInvoice!", "UpdatedBy", "LastUpdate!" },
+            ["AgreementFindResult"] = new[] { "Id!0", "AgreementTypeId!", "AgreementName", "ParentAgreementId!", "CompanyId!", "ContactId!", "CustomerPO", "LocationId!", "DepartmentId!", "RestrictLocationFlag!", "RestrictDepartmentFlag!", "StartDate!", "EndDate!", "NoEndingDateFlag!", "OpportunityId!", "CancelledFlag!", "DateCancelled!", "ReasonCancelled", "SlaId!", "SubContractCompanyId!", "SubContractContactId!", "WorkOrder", "InternalNotes", "ApplicationLimit!", "ApplicationUnlimitedFlag!", "OneTimeFlag!", "CoverAgreementTime!", "CoverAgreementProduct!", "CoverAgreementExpense!", "CoverSalesTax!", "CarryOverUnused!", "AllowOverrruns!", "ExpiredDays!", "Limit!", "ChargeToFirm!", "CompHourlyRate!", "CompLimitAmount!", "BillCycleId!", "BillOneTimeFlag!", "BillTermsId!", "BillToCompanyId!", "BillToAddressId!", "BillAmount!", "Taxable!", "ProrateFirstBill!", "BillStartDate!", "TaxCodeId!", "RestrictDownPayment!", "InvoiceDescription", "TopComment!", "BottomComment!", "WorkRoleId!", "WorkTypeId!", "ProjectTypeId!", "InvoiceTemplateId!", "BillableTimeInvoice!", "BillableExpenseInvoice!", "BillableProductInvoice!", "BoardId!", "BoardDefaultFlag!", "ServiceTypeId!", "UpdatedBy", "LastUpdate!" },
+            ["AgreementSite"] = new[] { "Id!0", "AgreementId!", "CompanyId!", "AddressId!", "LastUpdate!0001-01-01T00:00:00", "UpdatedBy" },
+            ["AgreementSiteFindResult"] = new[] { "Id!0", "AgreementId!", "CompanyId!", "AddressId!", "LastUpdate!0001-01-01T00:00:00", "UpdatedBy" },
+        };
+
+        /// <summary>The item contract of the list members.</summary>
+        private static readonly Dictionary<string, string> ListItems = new Dictionary<string, string>
+        {
+            ["LineItems"] = "PurchaseOrderLineItem", ["ExpenseDetails"] = "ExpenseDetail", ["ProductDetails"] = "ProductDetail",
+            ["TimeDetails"] = "TimeDetail", ["SalesTaxDetails"] = "SalesTaxDetail", ["AgreementDetails"] = "AgreementDetail",
+            ["OpportunityItems"] = "OpportunityItem", ["Notes"] = "Note", ["ForecastDetails"] = "ForecastDetail", ["OpportunityCustomFields"] = "OpportunityCustomField",
+            ["BundleComponents"] = "Component", ["Addresses"] = "CompanyAddress", ["Emails"] = "ContactCommunicationItem", ["Phones"] = "ContactCommunicationItem", ["Faxes"] = "ContactCommunicationItem",
+        };
+
+        /// <summary>The purchase orders and invoices the SOAP APIs keep, in their data contract's form.</summary>
+        public const string PurchaseOrders = "soap/purchaseorders", Invoices = "soap/invoices", Companies = "soap/companies", Contacts = "soap/contacts",
+            Opportunities = "soap/opportunities", Products = "soap/products", Agreements = "soap/agreements";
+
+        /// <summary>The records an agreement holds, kept by the contract name (with its AgreementId): the API's finds and reads of each.</summary>
+        public static readonly string[] AgreementParts = { "AgreementAddition", "AgreementAdjustment", "AgreementWorkRole", "AgreementWorkType", "AgreementSite" };
+
+        public static string AgreementPart(string contract) => "soap/" + contract.ToLowerInvariant();
+
+        /// <summary>The rows of a report, as the Reporting API's queries read them.</summary>
+        public static string ReportRows(string report) => "reports/" + report.ToLowerInvariant();
+
+        /// <summary>Adds a report with its fields ("name:Type", Type one of Text, Numeric, Boolean, DateTime; a trailing ? makes it nullable).</summary>
+        public JObject AddReport(string name, params string[] fields) => Add(Reports, new
+        {
+            name,
+            fields = fields.Select(f => new { name = f.Split(':')[0], type = f.Split(':')[1].TrimEnd('?'), nullable = f.EndsWith("?") })
+        });
+
+        /// <summary>Adds a record of a SOAP API with its Id and LastUpdated time.</summary>
+        public JObject AddRecord(string collection, object record, string lastUpdated = null)
+        {
+            var json = JObject.FromObject(record);
+            json["Id"] = json["Id"] ?? Store.NextId();
+            json["LastUpdated"] = lastUpdated ?? JsonStore.Now();
+            Store[collection].Add(json);
+            return json;
+        }
+
+        /// <summary>A find result of a purchase order or invoice: its own fields and those of its vendor, ship-to or company, flattened.</summary>
+        private static JObject FindResult(JObject record)
+        {
+            var result = new JObject(record.Properties().Where(p => !(p.Value is JObject) && !(p.Value is JArray)));
+            if (record["DefaultAddress"] is JObject address)
+            {
+                result["City"] = address["City"];
+                result["Zip"] = address["Zip"];
+            }
+            foreach (var link in new[] { "VendorCompany", "ShipToCompany", "Company" })
+            {
+                if (record[link] is JObject linked)
+                {
+                    result[link + "Id"] = linked["Id"];
+                    result[link + "Name"] = linked["Name"] ?? linked["CompanyName"];
+                }
+            }
+            return result;
+        }
+
+        /// <summary>A record sent in a call, as the store keeps it: members by name, records and lists as JSON.</summary>
+        private static JObject Parse(XElement element)
+        {
+            var record = new JObject();
+            foreach (var member in element?.Elements() ?? Enumerable.Empty<XElement>())
+            {
+                if ((bool?)member.Attribute(Instance + "nil") == true) continue;
+                var name = member.Name.LocalName;
+                if (ListItems.ContainsKey(name) || name == "StreetLines")
+                {
+                    record[name] = new JArray(member.Elements().Select(i => i.HasElements ? (JToken)Parse(i) : (string)i));
+                }
+                else if (member.HasElements)
+                {
+                    record[name] = Parse(member);
+                }
+                else
+                {
+                    record[name] = int.TryParse(member.Value, out var number) && (name == "Id" || name.EndsWith("Id")) ? (JToken)number : member.Value;
+                }
+            }
+            return record;
+        }
+
+        /// <summary>Adds a company, or updates the one with the record's Id; identifiers are unique, and new addresses get ids.</summary>
+        private JObject SaveCompany(JObject company)
+        {
+            var id = (int?)company["Id"] ?? 0;
+            if (string.IsNullOrWhiteSpace((string)company["CompanyName"]))
+            {
+                throw new ArgumentException("Company name is required.");
+            }
+            if (Store[Companies].Any(c => (int?)c["Id"] != id && string.Equals((string)c["CompanyIdentifier"], (string)company["CompanyIdentifier"], StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new ArgumentException($"Company id is not unique: {company["CompanyIdentifier"]}");
+            }
+            foreach (var address in (company["Addresses"] as JArray ?? new JArray()).OfType<JObject>().Concat(new[] { company["DefaultAddress"] as JObject }).Where(a => a != null))
+            {
+                if (((int?)address["Id"] ?? 0) == 0) address["Id"] = Store.NextId();
+            }
+            return Save(Companies, id, company, "company");
+        }
+
+        /// <summary>Adds a contact, or updates the one with the record's Id; its company must exist.</summary>
+        private JObject SaveContact(JObject contact)
+        {
+            var identifier = (string)contact["CompanyIdentifier"];
+            if (!string.IsNullOrEmpty(identifier) && !Store[Companies].Any(c => string.Equals((string)c["CompanyIdentifier"], identifier, StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new ArgumentException($"Cannot find company: {identifier}");
+            }
+            contact["CompanyId"] = Store[Companies].FirstOrDefault(c => string.Equals((string)c["CompanyIdentifier"], identifier, StringComparison.OrdinalIgnoreCase))?["Id"];
+            return Save(Contacts, (int?)contact["Id"] ?? 0, contact, "contact");
+        }
+
+        /// <summary>Adds an opportunity, or updates the one with the record's Id; its company and contact must exist, its items are kept.</summary>
+        private JObject SaveOpportunity(JObject opportunity)
+        {
+            var company = Store[Companies].FirstOrDefault(c => string.Equals((string)c["CompanyIdentifier"], (string)opportunity["CompanyIdentifier"], StringComparison.OrdinalIgnoreCase))
+                ?? throw new ArgumentException("companyid is invalid: " + opportunity["CompanyIdentifier"]);
+            if (((int?)opportunity["ContactId"] ?? 0) != 0 && !Store[Contacts].Any(c => (int?)c["Id"] == (int?)opportunity["ContactId"]))
+            {
+                throw new ArgumentException("Contact is invalid: " + opportunity["ContactId"]);
+            }
+            opportunity["CompanyId"] = company["Id"];
+            opportunity["CompanyName"] = company["CompanyName"];
+            var id = (int?)opportunity["Id"] ?? 0;
+            var items = id == 0 ? null : Store[Opportunities].FirstOrDefault(o => (int?)o["Id"] == id)?["OpportunityItems"];
+            opportunity.Remove("OpportunityItems");
+            var saved = Save(Opportunities, id, opportunity, "opportunity");
+            saved["OpportunityItems"] = items ?? new JArray();
+            return saved;
+        }
+
+        /// <summary>Adds an item to its opportunity, or updates the item with the record's Id; a product named by ItemId must exist.</summary>
+        private JObject SaveOpportunityItem(JObject item)
+        {
+            var opportunity = Store[Opportunities].FirstOrDefault(o => (int?)o["Id"] == (int?)item["OpportunityId"]) ?? throw new KeyNotFoundException("Record not found: there is no opportunity with id " + item["OpportunityId"]);
+            if (item["ItemId"] != null && !Store[Products].Any(p => (int?)p["Id"] == (int?)item["ItemId"]))
+            {
+                throw new ArgumentException("Could not find product for item " + item["ItemId"]);
+            }
+            var items = opportunity["OpportunityItems"] as JArray ?? (JArray)(opportunity["OpportunityItems"] = new JArray());
+            var existing = items.OfType<JObject>().FirstOrDefault(i => (int?)i["Id"] == ((int?)item["Id"] ?? 0));
+            if (existing != null) items.Remove(existing);
+            item["Id"] = existing?["Id"] ?? Store.NextId();
+            items.Add(item);
+            return item;
+        }
+
+        private JObject SaveCommunicationItem(int? contactId, JObject item)
+        {
+            var contact = Store[Contacts].FirstOrDefault(c => (int?)c["Id"] == contactId) ?? throw new KeyNotFoundException("There is no contact with rec id " + contactId);
+            var items = contact["CommunicationItems"] as JArray ?? (JArray)(contact["CommunicationItems"] = new JArray());
+            var existing = items.OfType<JObject>().FirstOrDefault(i => (int?)i["Id"] == ((int?)item["Id"] ?? 0));
+            if (existing != null) items.Remove(existing);
+            item["Id"] = existing?["Id"] ?? Store.NextId();
+            items.Add(item);
+            return item;
+        }
+
+        private JObject Save(string collection, int id, JObject record, string what)
+        {
+            var existing = id == 0 ? null : Store[collection].FirstOrDefault(r => (int?)r["Id"] == id) ?? throw new KeyNotFoundException($"Record not found: there is no {what} with id {id}.");
+            record["Id"] = id == 0 ? Store.NextId() : id;
+            record["LastUpdated"] = JsonStore.Now();
+            if (existing != null)
+            {
+                record["CommunicationItems"] = existing["CommunicationItems"];
+                Store[collection][Store[collection].IndexOf(existing)] = record;
+            }
+            else
+            {
+                Store[collection].Add(record);
+            }
+            return record;
+        }
+
+        private JObject Get(string collection, XElement call, string what)
+        {
+            var id = Number(call, "id");
+            return Store[collection].FirstOrDefault(r => (int?)r["Id"] == id) ?? throw new KeyNotFoundException($"Record not found: there is no {what} with id {id}.");
+        }
+
+        private StandInResponse CompanyInfo(StandInRequest request) => string.Equals(request.Values["company"], _company, StringComparison.OrdinalIgnoreCase)
+            ? StandInResponse.Json(new JObject { ["CompanyName"] = _company, ["Codebase"] = "v4_6_release/" })
+            : new StandInResponse { Content = Encoding.UTF8.GetBytes("null") };
+
+        private StandInResponse Soap(StandInRequest request)
+        {
+            XElement call;
+            try
+            {
+                call = XDocument.Parse(request.Text).Root.Element(Soap11 + "Body").Elements().First();
+            }
+            catch (Exception ex)
+            {
+                return Fault("Client", "The request is not a SOAP message: " + ex.Message);
+            }
+            var credentials = call.Element(Api + "credentials");
+            if ((string)credentials?.Element(Api + "CompanyId") != _company)
+            {
+                return Fault("Server", "System.Web.Services.Protocols.SoapException: Cannot find company in velriren config.xml");
+            }
+            if ((string)credentials.Element(Api + "IntegratorLoginId") != _user || (string)credentials.Element(Api + "IntegratorPassword") != _password)
+            {
+                return Fault("Server", "System.Web.Services.Protocols.SoapException: Username or password is incorrect.");
+            }
+            var service = request.Values["service"];
+            var operation = call.Name.LocalName;
+            try
+            {
+                switch (service + "/" + operation)
+                {
+                    case "ReportingApi.asmx/GetReports":
+                        var withFields = Flag(call, "includeFields") ?? false;
+                        return Reply(operation, new XElement(Api + "GetReportsResult", Store[Reports].Select(r => Report(r, withFields))));
+                    case "ReportingApi.asmx/RunReportQuery":
+                        return Reply(operation, new XElement(Api + "RunReportQueryResult", Query(call).Select((row, i) => ResultRow(Arg(call, "reportName"), row, i + 1))));
+                    case "InvoiceApi.asmx/FindInvoices":
+                        var open = Flag(call, "isOpen");
+                        var invoices = Page(Where(Store[Invoices].Select(FindResult).Where(i => open == null || (bool?)i["Closed"] != open), Arg(call, "conditions")), call);
+                        return Reply(operation, new XElement(Api + "FindInvoicesResult", invoices.Select(r => Record("InvoiceFindResult", "InvoiceFindResult", r))));
+                    case "InvoiceApi.asmx/GetInvoice":
+                        return Reply(operation, Record("GetInvoiceResult", "Invoice", Get(Invoices, call, "invoice")));
+                    case "CompanyApi.asmx/FindCompanies":
+                        return Reply(operation, new XElement(Api + "FindCompaniesResult", Page(Where(Store[Companies].Select(FindResult), Arg(call, "conditions")), call).Select(c => Record("CompanyFindResult", "CompanyFindResult", c))));
+                    case "CompanyApi.asmx/GetCompany":
+                        return Reply(operation, Record("GetCompanyResult", "Company", Get(Companies, call, "company")));
+                    case "CompanyApi.asmx/AddOrUpdateCompany":
+                        return Reply(operation, Record("AddOrUpdateCompanyResult", "Company", SaveCompany(Parse(call.Element(Api + "company")))));
+                    case "ContactApi.asmx/FindContacts":
+                        return Reply(operation, new XElement(Api + "FindContactsResult", Page(Where(Store[Contacts].Select(FindResult), Arg(call, "conditions")), call).Select(c => Record("ContactFindResult", "ContactFindResult", c))));
+                    case "ContactApi.asmx/GetContact":
+                        return Reply(operation, Record("GetContactResult", "Contact", Get(Contacts, call, "contact")));
+                    case "ContactApi.asmx/AddOrUpdateContact":
+                        return Reply(operation, Record("AddOrUpdateContactResult", "Contact", SaveContact(Parse(call.Element(Api + "contact")))));
+                    case "ContactApi.asmx/GetAllContactCommunicationItems":
+                        var owner = Store[Contacts].FirstOrDefault(c => (int?)c["Id"] == Number(call, "contactId")) ?? throw new KeyNotFoundException("There is no contact with rec id " + Arg(call, "contactId"));
+                        return Reply(operation, new XElement(Api + "GetAllContactCommunicationItemsResult", (owner["CommunicationItems"] as JArray ?? new JArray()).Select(i => Record("ContactCommunicationItem", "ContactCommunicationItem", (JObject)i))));
+                    case "ContactApi.asmx/AddOrUpdateContactCommunicationItem":
+                        return Reply(operation, Record("AddOrUpdateContactCommunicationItemResult", "ContactCommunicationItem", SaveCommunicationItem(Number(call, "contactId"), Parse(call.Element(Api + "communicationItem")))));
+                    case "OpportunityApi.asmx/FindOpportunities":
+                        var isOpen = Flag(call, "isOpen");
+                        var opportunities = Page(Where(Store[Opportunities].Select(FindResult).Where(o => isOpen == null || ((bool?)o["Closed"] ?? false) != isOpen), Arg(call, "conditions")), call);
+                        return Reply(operation, new XElement(Api + "FindOpportunitiesResult", opportunities.Select(o => Record("OpportunityFindResult", "OpportunityFindResult", o))));
+                    case "OpportunityApi.asmx/GetOpportunity":
+                        return Reply(operation, Record("GetOpportunityResult", "Opportunity", Get(Opportunities, call, "opportunity")));
+                    case "OpportunityApi.asmx/AddOrUpdateOpportunity":
+                        return Reply(operation, Record("AddOrUpdateOpportunityResult", "Opportunity", SaveOpportunity(Parse(call.Element(Api + "opportunity")))));
+                    case "OpportunityApi.asmx/AddOrUpdateOpportunityItem":
+                        return Reply(operation, Record("AddOrUpdateOpportunityItemResult", "OpportunityItem", SaveOpportunityItem(Parse(call.Element(Api + "item")))));
+                    case "ProductApi.asmx/GetProduct":
+                        return Reply(operation, Record("GetProductResult", "Product", Get(Products, call, "product")));
+                    case "AgreementApi.asmx/FindAgreements":
+                        var openOnly = Flag(call, "isOpen");
+                        var agreements = Page(Where(Store[Agreements].Select(FindResult).Where(a => openOnly == null || ((bool?)a["CancelledFlag"] ?? false) != openOnly), Arg(call, "conditions")), call);
+                        return Reply(operation, new XElement(Api + "FindAgreementsResult", agreements.Select(a => Record("AgreementFindResult", "AgreementFindResult", a))));
+                    case "AgreementApi.asmx/GetAgreement":
+                        return Reply(operation, Record("GetAgreementResult", "Agreement", Get(Agreements, call, "agreement")));
+                    case var part when service == "AgreementApi.asmx" && AgreementParts.Any(p => operation == "Find" + p + "s" || operation == "Get" + p):
+                        var contract = AgreementParts.First(p => operation == "Find" + p + "s" || operation == "Get" + p);
+                        return operation.StartsWith("Get")
+                            ? Reply(operation, Record(operation + "Result", contract, Get(AgreementPart(contract), call, contract)))
+                            : Reply(operation, new XElement(Api + (operation + "Result"), Page(Where(Store[AgreementPart(contract)], Arg(call, "conditions")), call).Select(r => Record(contract + "FindResult", contract + "FindResult", r))));
+                    case "PurchasingApi.asmx/FindPurchaseOrders":
+                        var orders = Page(Where(Store[PurchaseOrders].Select(FindResult), Arg(call, "conditions")), call);
+                        return Reply(operation, new XElement(Api + "FindPurchaseOrdersResult", orders.Select(r => Record("PurchaseOrderFindResult", "PurchaseOrderFindResult", r))));
+                    case "PurchasingApi.asmx/GetPurchaseOrder":
+                        return Reply(operation, Record("GetPurchaseOrderResult", "PurchaseOrder", Get(PurchaseOrders, call, "purchase order")));
+                }
+            }
+            catch (Exception ex)
+            {
+                return Fault("Server", "System.Web.Services.Protocols.SoapException: " + ex.GetType().FullName + ": " + ex.Message);
+            }
+            return Fault("Client", $"{service} has no operation {operation}.");
+        }
+
+        private static string Arg(XElement call, string name) => (string)call.Element(Api + name);
+
+        private static bool? Flag(XElement call, string name) => string.IsNullOrEmpty(Arg(call, name)) ? (bool?)null : bool.Parse(Arg(call, name));
+
+        private static int? Number(XElement call, string name) => string.IsNullOrEmpty(Arg(call, name)) ? (int?)null : int.Parse(Arg(call, name));
+
+        /// <summary>The records in the call's order, skipped and limited.</summary>
+        private List<JObject> Page(List<JObject> records, XElement call)
+        {
+            var orderBy = Arg(call, "orderBy");
+            if (!string.IsNullOrWhiteSpace(orderBy))
+            {
+                var parts = orderBy.Trim().Split(' ');
+                Func<JObject, IComparable> key = r => Comparable(Resolve(r, parts[0]));
+                records = (parts.Length > 1 && parts[1].Equals("desc", StringComparison.OrdinalIgnoreCase) ? records.OrderByDescending(key) : records.OrderBy(key)).ToList();
+            }
+            IEnumerable<JObject> page = records.Skip(Number(call, "skip") ?? 0);
+            return (Number(call, "limit") is int limit && limit > 0 ? page.Take(limit) : page).ToList();
+        }
+
+        private List<JObject> Query(XElement call)
+        {
+            var name = Arg(call, "reportName");
+            if (!Store[Reports].Any(r => string.Equals((string)r["name"], name, StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new ArgumentException($"The report {name} was not found.");
+            }
+            return Page(Where(Store[ReportRows(name)], Arg(call, "conditions")), call);
+        }
+
+        private static XElement Report(JObject report, bool withFields) => new XElement(Api + "Report",
+            new XElement(Api + "Name", (string)report["name"]), new XElement(Api + "Id", (long)report["id"]),
+            new XElement(Api + "Url", "reports/" + (string)report["name"]), new XElement(Api + "IsCustom", false),
+            new XElement(Api + "VisibleFlag", true), new XElement(Api + "OpenNewWindowFlag", false),
+            withFields ? report["fields"].Select(f => new XElement(Api + "Field", new XElement(Api + "Name", (string)f["name"]),
+                new XElement(Api + "Type", (string)f["type"]), new XElement(Api + "IsNullable", (bool)f["nullable"]))) : null);
+
+        private XElement ResultRow(string reportName, JObject row, int number)
+        {
+            var report = Store[Reports].First(r => string.Equals((string)r["name"], reportName, StringComparison.OrdinalIgnoreCase));
+            return new XElement(Api + "ResultRow", new XElement(Api + "Number", number),
+                report["fields"].Select(f => new XElement(Api + "Value", new XElement(Api + "Name", (string)f["name"]),
+                    new XElement(Api + "Type", (string)f["type"]), new XElement(Api + "IsNullable", (bool)f["nullable"]),
+                    new XElement(Api + "Value", Text(Resolve(row, (string)f["name"]))))));
+        }
+
+        private static string Text(JToken token) => token == null || token.Type == JTokenType.Null ? null
+            : token.Type == JTokenType.Date ? ((DateTime)token).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)
+            : token.Type == JTokenType.Boolean ? ((bool)token ? "true" : "false")
+            : Convert.ToString(((JValue)token).Value, CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// A kept record as a data contract: its members in the contract's order (by name where the contract
+        /// states none), records and lists as their own contracts, missing required members with their
+        /// default or nil.
+        /// </summary>
+        private static XElement Record(string element, string contract, JObject record)
+        {
+            var result = new XElement(Api + element);
+            if (Contracts.TryGetValue(contract, out var members))
+            {
+                foreach (var member in members)
+                {
+                    var name = member.Split('!')[0];
+                    var value = record[name];
+                    if (value != null && value.Type != JTokenType.Null)
+                    {
+                        result.Add(Member(name, value));
+                    }
+                    else if (member.Contains("!"))
+                    {
+                        var fallback = member.Substring(name.Length + 1);
+                        result.Add(fallback.Length > 0 ? new XElement(Api + name, fallback) : new XElement(Api + name, new XAttribute(Instance + "nil", true)));
+                    }
+                }
+            }
+            else
+            {
+                result.Add(record.Properties().Where(p => p.Value.Type != JTokenType.Null && p.Name != "CommunicationItems").OrderBy(p => p.Name, StringComparer.Ordinal).Select(p => Member(p.Name, p.Value)));
+            }
+            return result;
+        }
+
+        private static XElement Member(string name, JToken value)
+        {
+            if (value is JObject child) return Record(name, name, child);
+            if (value is JArray items) return new XElement(Api + name, items.Select(i => i is JObject item ? Record(ListItems.TryGetValue(name, out var contract) ? contract : name, contract ?? name, item) : new XElement(Api + "string", Text(i))));
+            return new XElement(Api + name, Text(value));
+        }
+
+        private static StandInResponse Reply(string operation, XElement result) =>
+            SoapXml(200, new XElement(Api + (operation + "Response"), result));
+
+        private static StandInResponse Fault(string code, string message) => SoapXml(500, new XElement(Soap11 + "Fault",
+            new XElement("faultcode", "soap:" + code), new XElement("faultstring", message)));
+
+        private static StandInResponse SoapXml(int status, XElement body) => new StandInResponse
+        {
+            Status = status,
+            ContentType = "text/xml; charset=utf-8",
+            Content = Encoding.UTF8.GetBytes(new XElement(Soap11 + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap11), new XElement(Soap11 + "Body", body)).ToString(SaveOptions.DisableFormatting))
+        };
 
         #endregion
 

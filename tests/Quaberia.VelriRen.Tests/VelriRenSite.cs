@@ -16,7 +16,8 @@ namespace Quaberia.VelriRen.Tests
     /// The VelriRen stand-in of one company (site 127.0.0.1), the working directory with its
     /// databases and truth store, and the connections a user would have saved: the REST connection
     /// with the company's member keys, the accounting-interface connection with its login, and each
-    /// with a wrong key or password.
+    /// with a wrong key or password, and the SDK (SOAP) connection with the integrator login and a wrong
+    /// password.
     /// </summary>
     public static class VelriRenSite
     {
@@ -24,17 +25,28 @@ namespace Quaberia.VelriRen.Tests
 
         public static VelriRenRestConnection Rest, WrongKey;
         public static VelriRenCompany Accounting, WrongPassword;
+        public static VelriRenIntegratorSDKConnection Sdk, WrongLogin;
 
         public static VelriRenStandIn Start()
         {
             if (_site == null)
             {
+                // The SDK exports' settings look the local time zone up among the system's zones by its
+                // display name; Mono names Etc/UTC (the machine's zone here) "UTC", which no listed zone
+                // has, so the tests run in GMT under a listed zone's name.
+                if (!TimeZoneInfo.GetSystemTimeZones().Any(z => z.DisplayName == TimeZoneInfo.Local.DisplayName))
+                {
+                    Environment.SetEnvironmentVariable("TZ", "Africa/Abidjan");
+                    TimeZoneInfo.ClearCachedData();
+                }
                 WorkflowHost.InitDatabases(truth: true);
                 _site = new VelriRenStandIn("quaberia", "pub-key", "priv-key", "accounts", "s3cret");
                 Rest = Save(new VelriRenRestConnection { Site = "127.0.0.1", Company = "quaberia", PublicKey = "pub-key", PrivateKey = "priv-key" });
                 WrongKey = Save(new VelriRenRestConnection { Site = "127.0.0.1", Company = "quaberia", PublicKey = "pub-key", PrivateKey = "wrong" });
                 Accounting = Save(new VelriRenCompany { Site = "127.0.0.1:" + _site.Port, Company = "quaberia", Username = "accounts", Password = "s3cret" });
                 WrongPassword = Save(new VelriRenCompany { Site = "127.0.0.1:" + _site.Port, Company = "quaberia", Username = "accounts", Password = "wrong" });
+                Sdk = Save(new VelriRenIntegratorSDKConnection { Site = "127.0.0.1", Company = "quaberia", Username = "accounts", Password = "s3cret" });
+                WrongLogin = Save(new VelriRenIntegratorSDKConnection { Site = "127.0.0.1", Company = "quaberia", Username = "accounts", Password = "wrong" });
             }
             _site.Reset();
             return _site;

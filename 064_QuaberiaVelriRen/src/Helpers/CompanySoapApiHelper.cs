@@ -2,6 +2,7 @@ using DorteRen;
 using System.Collections.Generic;
 using System.Linq;
 using Quaberia.VelriRen.Objects;
+using Contact = Quaberia.VelriRen.Objects.Contact;
 using Quaberia.Core.Interfaces;
 
 namespace Quaberia.VelriRen.Helpers

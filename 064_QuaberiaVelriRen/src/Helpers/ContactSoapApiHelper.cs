@@ -5,6 +5,7 @@ using System.Linq;
 using DorteRen;
 
 using Quaberia.VelriRen.Objects;
+using Contact = Quaberia.VelriRen.Objects.Contact;
 using Quaberia.Core.Interfaces;
 
 namespace Quaberia.VelriRen.Helpers {

@@ -67,7 +67,7 @@ namespace Quaberia.VelriRen.Helpers
 
 			if (velriRenObject.Id == 0 && !string.IsNullOrEmpty(velriRenObject.ExternalId))
 			{
-				_log.Debug($"{GetFriendlyRecordIdentifier(velriRenObject, recordIndexInInputDocument)} with ExternalId {velriRenObject.ExternalId} was provided, checking the Truth database to see if this record has previously been processed by this Workflow", LogLevelEnum.Trace);
+				_log.Debug($"{GetFriendlyRecordIdentifier(velriRenObject, recordIndexInInputDocument)} with ExternalId {velriRenObject.ExternalId} was provided, checking the Truth database to see if this record has previously been processed by this Workflow", LogLevelEnum.Task);
 
 				var existingId = _truth.GetInternalId(velriRenObject, velriRenObject.ExternalId, truthProfileId);
 				if (!string.IsNullOrEmpty(existingId) && int.TryParse(existingId, out int cwId))

@@ -47,13 +47,13 @@ namespace Quaberia.VelriRen.Helpers
 			{
 				var matchFilter = GenerateCWQueryFromMatchConditions(velriRenObject.MatchConditions);
 
-				_log.Debug($"Attempting to find matching {_dataType} on VelriRen according to the filter [{matchFilter}]", LogLevelEnum.Trace);
+				_log.Debug($"Attempting to find matching {_dataType} on VelriRen according to the filter [{matchFilter}]", LogLevelEnum.Task);
 
 				var matchObjects = this.GetMatches(_velriRenApi, matchFilter);
 
 				if (matchObjects == null || matchObjects.Count == 0)
 				{
-					_log.Debug($"No matching record found on VelriRen", LogLevelEnum.Trace);
+					_log.Debug($"No matching record found on VelriRen", LogLevelEnum.Task);
 				}
 				else
 				{

@@ -1,0 +1,14 @@
+// The client's own invoice enumerations that the special invoice classes and the mapping helper name and no
+// file held.
+namespace DorteRen
+{
+    public enum ApplyToType
+    {
+        All,
+        Agreement,
+        Project,
+        ProjectPhase,
+        SalesOrder,
+        Ticket,
+    }
+}
