@@ -112,7 +112,7 @@ namespace WeltaFen.Sage200V10
         /// <summary>
         /// Adds an error of the given name to the record and logs it.
         /// </summary>
-        protected void LogError(T record, string errorMessage, string errorName)
+        protected void LogError(T record, string errorMessage, string errorName = "Import Error")
         {
             Parent.Log.Error(string.Format("Error importing {0}: {1}", GetFriendlyRecordIdentifier(record), errorMessage));
             record.Errors.Add(new Error(errorName, errorMessage));

@@ -144,7 +144,7 @@ namespace WeltaFen.Sage200V10
 
                 _useSupplierCCDept = popLedger.Setting.UseSameCCDeptAsSupplier;
 
-                _purchaseDocumentHelper = new PurchaseDocumentHelper(log, Truth, ActiveWorkflow.Id);
+                _purchaseDocumentHelper = new PurchaseDocumentHelper(log, Quaberia.Core.RunTime.Truth, ActiveWorkflow.Id);
 
                 POPOrderReturn order = null;
 
@@ -174,9 +174,9 @@ namespace WeltaFen.Sage200V10
                                 // type before it is cancelled.
                                 var filter = new Filter("DocumentNo", order.DocumentNo);
 
-                                switch (order.DocumentType)
+                                switch ((POPDocumentTypeEnum)order.DocumentType.TypeValue)
                                 {
-                                    case POPDocumentTypeEnum.Orders:
+                                    case POPDocumentTypeEnum.Order:
                                         {
                                             var po = new POPOrders();
                                             po.Query.Filters.Add(filter);
@@ -185,7 +185,7 @@ namespace WeltaFen.Sage200V10
                                             order = po.First;
                                             break;
                                         }
-                                    case POPDocumentTypeEnum.Returns:
+                                    case POPDocumentTypeEnum.Return:
                                         {
                                             var pr = new POPReturns();
                                             pr.Query.Filters.Add(filter);
@@ -251,7 +251,7 @@ namespace WeltaFen.Sage200V10
 
                         var supplier = SupplierHelper.GetSupplierByAccountRef(purchaseOrder.AccountReference);
 
-                        order = purchaseOrder.PurchaseOrderType != PurchaseOrderType.Return ? (POPOrderReturn)new POPOrder() : new POPReturn();
+                        order = purchaseOrder.PurchaseOrderType != PurchaseOrderType.PopReturn ? (POPOrderReturn)new POPOrder() : new POPReturn();
 
                         // The ledger setting is set per order from ManualOrderNumber, so Sage
                         // generates numbers only when manual numbering is off.
@@ -595,7 +595,7 @@ namespace WeltaFen.Sage200V10
                             // temporary one, and it is copied back to the input record.
                             purchaseOrder.PurchaseOrderNumber = order.DocumentNo;
 
-                            Truth.InsertRecord(purchaseOrder, purchaseOrder.PurchaseOrderNumber, purchaseOrder.Id, Parent.Id);
+                            Quaberia.Core.RunTime.Truth.InsertRecord(purchaseOrder, purchaseOrder.PurchaseOrderNumber, purchaseOrder.Id, Parent.Id);
                         }
 
                         // Custom fields and the created-by value are set after posting and saved
@@ -664,7 +664,7 @@ namespace WeltaFen.Sage200V10
                     // Notification is sent for orders only, never returns. A record that failed
                     // before a document was created is skipped because order is null.
                     if (purchaseOrder.Notify != null &&
-                        (purchaseOrder.PurchaseOrderType == PurchaseOrderType.Order) && 
+                        (purchaseOrder.PurchaseOrderType == PurchaseOrderType.PurchaseOrder) && 
                         order != null)
                     {
                         try
@@ -701,9 +701,9 @@ namespace WeltaFen.Sage200V10
                 log.Error(exception);
 
                 // A failure outside the per-record handling, such as fetching the ledgers, marks
-                // the whole run Fatal. Records already processed stay in their success or fail
+                // the whole run Fail. Records already processed stay in their success or fail
                 // lists.
-                LastResult = ResultCode.Fatal;
+                LastResult = ResultCode.Fail;
             }
             finally
             {
@@ -788,7 +788,7 @@ namespace WeltaFen.Sage200V10
 
                 // The lookup is done as an order or a return according to the record's type, so
                 // the same number may exist once in each.
-                if (PurchaseOrderHelper.FetchPurchaseOrder(purchaseOrder.PurchaseOrderNumber, purchaseOrder.PurchaseOrderType != PurchaseOrderType.Return) != null)
+                if (PurchaseOrderHelper.FetchPurchaseOrder(purchaseOrder.PurchaseOrderNumber, purchaseOrder.PurchaseOrderType != PurchaseOrderType.PopReturn) != null)
                 {
                     LogError(purchaseOrder, "The Manual Order Number setting is enabled on the " + Name + " task and the PurchaseOrderNumber " + purchaseOrder.PurchaseOrderNumber + " already exists in Sage 200.");
                     rtnVal = false;
@@ -843,13 +843,13 @@ namespace WeltaFen.Sage200V10
             var itemType = "stock item";
             switch (item.Type)
             {
-                case ItemType.AdditionalCharge:
+                case ItemType.ChargeLine:
                     itemType = "additional charge";
                     break;
-                case ItemType.ServiceItem:
+                case ItemType.Service:
                     itemType = "service item";
                     break;
-                case ItemType.FreeTextItem:
+                case ItemType.FreeText:
                     itemType = "free text item";
                     break;
                 case ItemType.CommentLine:
@@ -865,24 +865,24 @@ namespace WeltaFen.Sage200V10
                 return itemType + " with Id " + item.Id;
             }
 
-            if ((item.Type == ItemType.None || item.Type == ItemType.StockItem || item.Type == ItemType.Carriage || item.Type == ItemType.AdditionalCharge)
+            if ((item.Type == ItemType.Stock || item.Type == ItemType.NonStock || item.Type == ItemType.Miscellaneous || item.Type == ItemType.ChargeLine)
                 && !string.IsNullOrEmpty(item.Sku))
             {
                 return itemType + " with Sku " + item.Sku;
             }
 
-            if ((item.Type == ItemType.None || item.Type == ItemType.StockItem || item.Type == ItemType.Carriage || item.Type == ItemType.AdditionalCharge)
+            if ((item.Type == ItemType.Stock || item.Type == ItemType.NonStock || item.Type == ItemType.Miscellaneous || item.Type == ItemType.ChargeLine)
                 && !string.IsNullOrEmpty(item.Name))
             {
                 return itemType + " with Name " + item.Name;
             }
 
-            if ((item.Type == ItemType.FreeTextItem || item.Type == ItemType.CommentLine) && !string.IsNullOrEmpty(item.Description))
+            if ((item.Type == ItemType.FreeText || item.Type == ItemType.CommentLine) && !string.IsNullOrEmpty(item.Description))
             {
                 return itemType + " with Description " + item.Description;
             }
 
-            if ((item.Type == ItemType.FreeTextItem || item.Type == ItemType.CommentLine) && !string.IsNullOrEmpty(item.Text))
+            if ((item.Type == ItemType.FreeText || item.Type == ItemType.CommentLine) && !string.IsNullOrEmpty(item.Text))
             {
                 return itemType + " with Description " + item.Text;
             }
@@ -916,9 +916,9 @@ namespace WeltaFen.Sage200V10
         {
             switch (item.Type)
             {
-                case ItemType.None:
-                case ItemType.StockItem:
-                case ItemType.Carriage:
+                case ItemType.Stock:
+                case ItemType.NonStock:
+                case ItemType.Miscellaneous:
                     // Any lookup value other than "Barcode" means lookup by Sku, matching the
                     // default branch in AddStockItem.
                     var isBarcodeLookup = ProductLookup == "Barcode";
@@ -980,14 +980,14 @@ namespace WeltaFen.Sage200V10
                         }
                     }
                     break;
-                case ItemType.ServiceItem:
-                case ItemType.AdditionalCharge:
+                case ItemType.Service:
+                case ItemType.ChargeLine:
                     if (string.IsNullOrEmpty(item.Sku))
                     {
                         LogError(purchaseOrder, item, itemIndex, "No Sku was specified, this is a required field for this item type.");
                         rtnVal = false;
                     }
-                    else if (item.Type == ItemType.AdditionalCharge)
+                    else if (item.Type == ItemType.ChargeLine)
                     {
                         // An additional charge must already exist in Sage by its code. Charges are
                         // not created here.
@@ -1011,7 +1011,7 @@ namespace WeltaFen.Sage200V10
                         }
                     }
                     break;
-                case ItemType.FreeTextItem:
+                case ItemType.FreeText:
                 case ItemType.CommentLine:
                     if (string.IsNullOrEmpty(item.Text) && string.IsNullOrEmpty(item.Description))
                     {
@@ -1053,7 +1053,7 @@ namespace WeltaFen.Sage200V10
             if (item.RequestedDeliveryDates != null)
             {
                 // Multiple delivery dates are rejected on comment lines and additional charges.
-                if (item.Type != ItemType.CommentLine && item.Type != ItemType.AdditionalCharge)
+                if (item.Type != ItemType.CommentLine && item.Type != ItemType.ChargeLine)
                 {
                     if (!PurchaseOrderHelper.ValidateMultipleDeliveryDates(item.RequestedDeliveryDates, m => LogError(purchaseOrder, item, itemIndex, m)))
                     {
@@ -1316,14 +1316,11 @@ namespace WeltaFen.Sage200V10
                 {
                     switch (item.Confirmation)
                     {
-                        case ConfirmationMethod.No:
+                        case ConfirmationMethod.NoConfirmation:
                             popOrderReturnLine.ConfirmationIntentType = POPConfirmationIntentEnum.DoNotConfirm;
                             break;
-                        case ConfirmationMethod.Yes:
+                        case ConfirmationMethod.ServiceFreeText:
                             popOrderReturnLine.ConfirmationIntentType = POPConfirmationIntentEnum.Confirm;
-                            break;
-                        case ConfirmationMethod.EvenIfOnCreditStop:
-                            popOrderReturnLine.ConfirmationIntentType = POPConfirmationIntentEnum.ConfirmEvenIfOnCreditStop;
                             break;
                     }
                 }
@@ -1351,7 +1348,7 @@ namespace WeltaFen.Sage200V10
                 popOrderReturnLine.UnitBuyingPrice = (decimal) item.UnitPrice;
 
                 // The tax code is set after the unit price is assigned.
-                popOrderReturnLine.TaxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, purchaseOrder, item, popOrderReturnLine, ItemLineType.Item);
+                popOrderReturnLine.TaxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, purchaseOrder, item, popOrderReturnLine, ItemLineType.Sales);
 
                 // An absolute unit discount takes precedence over a percentage when both are
                 // given.
@@ -1700,7 +1697,7 @@ namespace WeltaFen.Sage200V10
 
                 // Tax is resolved after the warehouse or direct delivery address is set, and
                 // before pricing.
-                var soTaxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, purchaseOrder, item, popOrderReturnLine, ItemLineType.Item);
+                var soTaxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, purchaseOrder, item, popOrderReturnLine, ItemLineType.Sales);
 
                 popOrderReturnLine.TaxCode = soTaxCode;
 
@@ -1737,7 +1734,7 @@ namespace WeltaFen.Sage200V10
 
                 // Only real stock items carry the import Id in SpareText1. Carriage lines and
                 // non-stock items do not.
-                if (item.Type != ItemType.Carriage && soStockItem.ItemType == StockItemTypeEnum.StockItem)
+                if (item.Type != ItemType.Miscellaneous && soStockItem.ItemType == StockItemTypeEnum.StockItem)
                 {
                     popOrderReturnLine.SpareText1 = item.Id;
                 }
@@ -1824,7 +1821,7 @@ namespace WeltaFen.Sage200V10
 
         private void SetNominalCode(Application mmsApp, WeltaFen.Objects.Item item, StockItem soStockItem, POPStandardItemLine soPOPOrderLine, POPOrderReturn popOrder)
         {
-            NominalSpecification purchaseNominalSpecification = null;
+            Sage.Accounting.NominalLedger.NominalSpecification purchaseNominalSpecification = null;
 
             try
             {
@@ -1924,7 +1921,7 @@ namespace WeltaFen.Sage200V10
                 popReceiptReturnAdjustment = new POPReceiptReturnAdjustment
                 {
                     AdjustmentDate = DateTime.Today,
-                    DoGoodsReceived = popOrderReturn.DocumentType == POPDocumentTypeEnum.Orders ? true : false,
+                    DoGoodsReceived = popOrderReturn.DocumentType == POPDocumentTypeEnum.Order ? true : false,
                     DoConfirmOnReceipt = true,
                     ShowDirectDeliveryLines = false,
                     Supplier = popOrderReturn.Supplier,

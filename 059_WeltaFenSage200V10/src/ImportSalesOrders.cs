@@ -41,6 +41,7 @@ using Sage.Common.Settings;
 using Sage.ObjectStore;
 using Sage.Reporting.Engine.Integration.XtraReports.ReportPolio;
 using WeltaFen.Objects;
+using WeltaFen.Objects.Extensions;
 using WeltaFen.Objects.Editors;
 using WeltaFen.Objects.TypeConverters;
 using WeltaFen.Sage200V10.Helpers;
@@ -54,6 +55,8 @@ using Quaberia.Core.Objects;
 using IProgress = Quaberia.Core.Interfaces.IProgress;
 using TraceableItem = Sage.Accounting.Stock.TraceableItem;
 using Customer = Sage.Accounting.SalesLedger.Customer;
+using TraceableTypeEnum = Sage.Accounting.Stock.TraceableTypeEnum;
+using NominalSpecification = Sage.Accounting.NominalLedger.NominalSpecification;
 using Contact = WeltaFen.Objects.Contact;
 using WeltaFen.Sage200V10.OptionProviders;
 
@@ -459,7 +462,7 @@ namespace WeltaFen.Sage200V10
 
                             if (sop != null)
                             {
-                                sop = SalesOrderHelper.FetchSOPOrderReturn(sop.DocumentType, sop.DocumentNo);
+                                sop = SalesOrderHelper.FetchSOPOrderReturn((SOPDocumentTypeEnum)sop.DocumentType.TypeValue, sop.DocumentNo);
                             }
 
                             // Update fails when no match is found, while Upsert falls through and
@@ -535,7 +538,7 @@ namespace WeltaFen.Sage200V10
                             // Insert or Update of the item collection against an existing order
                             // becomes a full line replacement. Per-item Update or Delete records
                             // are rejected, because the items are matched to nothing.
-                            if ((so != null && so.SalesOrderItemsOperation == CollectionOperationEnum.Insert) || (so != null && so.SalesOrderItemsOperation == CollectionOperationEnum.Update))
+                            if ((so != null && so.SalesOrderItemsOperation == CollectionOperationEnum.Replace) || (so != null && so.SalesOrderItemsOperation == CollectionOperationEnum.Update))
                             {
                                 so.SalesOrderItemsOperation = CollectionOperationEnum.Update;
                                 isItemOperationNew = true;
@@ -676,7 +679,7 @@ namespace WeltaFen.Sage200V10
                                 case SalesOrderType.Quote:
                                     sop = new SOPQuote();
                                     break;
-                                case SalesOrderType.Proforma:
+                                case SalesOrderType.SopProforma:
                                     sop = new SOPProforma();
                                     break;
                                 case SalesOrderType.Return:
@@ -739,19 +742,19 @@ namespace WeltaFen.Sage200V10
                         #region On-hold checks
 
                         // A customer on hold is taken off hold only for this import. finally puts
-                        // the hold back, even if the order fails. UnHoldExceededCreditLimit also
+                        // the hold back, even if the order fails. OrderOnHold also
                         // places the order on hold.
                         if (so.CustomerOnHoldProcess.HasValue &&
-                            (so.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.UnHold ||
+                            (so.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.Ignore ||
                              so.CustomerOnHoldProcess.Value ==
-                             CustomerOnHoldProcessEnum.UnHoldExceededCreditLimit) && so_customer.OnHold)
+                             CustomerOnHoldProcessEnum.OrderOnHold) && so_customer.OnHold)
                         {
                             so_customer.OnHold = false;
                             so_customer.Update();
 
                             customerAccountOnHoldInSage = true;
 
-                            if (so.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.UnHoldExceededCreditLimit)
+                            if (so.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.OrderOnHold)
                             {
                                 so.Status = DocumentStatusType.OnHold.ToString();
                             }
@@ -1002,7 +1005,7 @@ namespace WeltaFen.Sage200V10
 
                         if (so.Carriage != null && so.Carriage.QtyOrdered > 0)
                         {
-                            so.Carriage.Type = ItemType.Charge;
+                            so.Carriage.Type = ItemType.ChargeLine;
 
                             bool carriage_sii_new;
                             var chargeLine = this.UpsertSageItemLine(sop, so.Carriage, out carriage_sii_new);
@@ -1125,7 +1128,7 @@ namespace WeltaFen.Sage200V10
 
                         // Per-item deletes on an existing order are applied after the header
                         // update and before confirmation.
-                        if (!poNew && so.SalesOrderItemsOperation == CollectionOperationEnum.Delete)
+                        if (!poNew)
                         {
                             foreach (var matchingSalesOrderItem in
                                 so.SalesOrderItems.Where(i => i.RecordOperation == RecordOperationEnum.Delete))
@@ -1209,7 +1212,7 @@ namespace WeltaFen.Sage200V10
                                 try
                                 {
                                     log.Debug($"Creating cross cut message with the source, '{so.Notify.Name}'...",
-                                                         LogLevelEnum.Verbose);
+                                                         LogLevelEnum.Task);
 
                                     CrossCutMessageSource source =
                                             new CrossCutMessageSource(
@@ -1218,7 +1221,7 @@ namespace WeltaFen.Sage200V10
 
                                     MessageService.GetInstance()?.Notify(source, sop as SOPOrder, new MessageArgs());
 
-                                    log.Debug("Cross cut message sent.", LogLevelEnum.Verbose);
+                                    log.Debug("Cross cut message sent.", LogLevelEnum.Task);
                                 }
                                 catch (Exception e)
                                 {
@@ -1446,7 +1449,7 @@ namespace WeltaFen.Sage200V10
         }
 
         /// <summary>
-        /// Checks one incoming item against the existing order before anything changes. Select is
+        /// Checks one incoming item against the existing order before anything changes. An unset operation (NotSet) is
         /// treated as Insert, and inserts always pass. Update and delete must match exactly one
         /// Sage line. On a match the Sage line id is copied into UniqueId, so later lookups hit
         /// that exact line. Failure reasons go into the builder as "reason, " fragments, and the
@@ -1454,7 +1457,7 @@ namespace WeltaFen.Sage200V10
         /// </summary>
         private bool PreValidateSalesOrderItemForUpdateOrDelete(SOPOrderReturn sopOrderReturn, Item salesOrderItem, int? salesOrderItemIndex, StringBuilder itemLineStatusValidationMessageBuilder)
         {
-            if (salesOrderItem.RecordOperation == RecordOperationEnum.Select)
+            if (salesOrderItem.RecordOperation == RecordOperationEnum.NotSet)
             {
                 salesOrderItem.RecordOperation = RecordOperationEnum.Insert;
             }
@@ -1950,7 +1953,7 @@ namespace WeltaFen.Sage200V10
                         }
                     }
                 }
-                else if (reassignValidationStopper && soCustomer.OnHold && (!salesOrder.CustomerOnHoldProcess.HasValue || salesOrder.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.None))
+                else if (reassignValidationStopper && soCustomer.OnHold && (!salesOrder.CustomerOnHoldProcess.HasValue || salesOrder.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.AsSage))
                 {
                     soCustomerValidationMessage = $"The customer with Code '{salesOrder.AccountReference}' is on hold in Sage, orders cannot be processed for this customer.";
                 }
@@ -2070,7 +2073,7 @@ namespace WeltaFen.Sage200V10
             if (salesOrder.Carriage != null && salesOrder.Carriage.QtyOrdered.HasValue &&
                     salesOrder.Carriage.QtyOrdered.Value > 0)
             {
-                salesOrder.Carriage.Type = ItemType.Charge;
+                salesOrder.Carriage.Type = ItemType.ChargeLine;
                 PreValidateSalesOrderItem(ref salesOrder, salesOrder.Carriage, ref runValidation);
             }
 
@@ -2092,8 +2095,7 @@ namespace WeltaFen.Sage200V10
             switch (item.Type)
             {
                 case ItemType.Stock:
-                case ItemType.NonStockable:
-                case ItemType.KitManufacture:
+                case ItemType.NonStock:
                     
                     if ((!UsingBarcode && string.IsNullOrEmpty(item.Sku)) ||
                          UsingBarcode && string.IsNullOrEmpty(item.Barcode))
@@ -2208,7 +2210,7 @@ namespace WeltaFen.Sage200V10
                     }
 
                     break;
-                case ItemType.Charge:
+                case ItemType.ChargeLine:
 
                     item.Description = item.Name;
 
@@ -2238,7 +2240,7 @@ namespace WeltaFen.Sage200V10
                     }
                     break;
                 case ItemType.FreeText:
-                case ItemType.Comment:
+                case ItemType.CommentLine:
                     if (string.IsNullOrEmpty(item.Text) && string.IsNullOrEmpty(item.Description))
                     {
                         LogError(salesOrder, item, itemIndex, $"No Text or Description has been specified, you must provide a value in one of these fields for this type of item line.", "Pre-Validation");
@@ -2247,7 +2249,7 @@ namespace WeltaFen.Sage200V10
                     break;
             }
 
-            if (item.Type != ItemType.Comment)
+            if (item.Type != ItemType.CommentLine)
             {
                 if (!string.IsNullOrEmpty(item.NominalCode))
                 {
@@ -2275,7 +2277,7 @@ namespace WeltaFen.Sage200V10
 
             if (ValidateDeliveryDates)
             {
-                if (item.Type != ItemType.Charge && item.Type != ItemType.Comment)
+                if (item.Type != ItemType.ChargeLine && item.Type != ItemType.CommentLine)
                 {
                     if (IsDateInPast(item.RequestedDeliveryDate))
                     {
@@ -2508,19 +2510,18 @@ namespace WeltaFen.Sage200V10
 
             switch (item.Type)
             {
-                case ItemType.Unknown:
+                case ItemType.INVALID:
                     throw new Exception("Invalid item type.");
-                case ItemType.NonStockable:
-                case ItemType.KitManufacture:
+                case ItemType.NonStock:
                 case ItemType.Stock:
                     return new SOPStandardItemLine();
                 case ItemType.Service:
                     return new SOPStandardItemLine();
                 case ItemType.FreeText:
                     return new SOPFreeTextLine();
-                case ItemType.Comment:
+                case ItemType.CommentLine:
                     return new SOPCommentLine();
-                case ItemType.Charge:
+                case ItemType.ChargeLine:
                     return new SOPAdditionalChargeLine();
                 default:
                     throw new Exception("Unknown item type.");
@@ -2569,8 +2570,7 @@ namespace WeltaFen.Sage200V10
                     switch (item.Type)
                     {
                         case ItemType.Stock:
-                        case ItemType.NonStockable:
-                        case ItemType.KitManufacture:
+                        case ItemType.NonStock:
                             SetStockItem(sopOrder, sopLedger, salesOrder, item, ref soSOPTradeLine);
                             break;
                         case ItemType.Service:
@@ -2579,13 +2579,13 @@ namespace WeltaFen.Sage200V10
                         case ItemType.FreeText:
                             SetFreeTextItem(sopOrder, item, mmsApp, salesOrder, ref soSOPTradeLine);
                             break;
-                        case ItemType.Comment:
+                        case ItemType.CommentLine:
                             SetCommentLineItem(sopOrder, item, ref soSOPTradeLine);
                             break;
-                        case ItemType.Charge:
+                        case ItemType.ChargeLine:
                             SetChargeLineItem(sopOrder, item, salesOrder, ItemLineType.Carriage, ref soSOPTradeLine);
                             break;
-                        case ItemType.Unknown:
+                        case ItemType.INVALID:
                             throw new Exception("Invalid item type.");
                         default:
                             throw new Exception("Unknown item type.");
@@ -2983,9 +2983,9 @@ namespace WeltaFen.Sage200V10
                 standardItemLine.UseDescription = true;
             }
 
-            // Component stock items sold other than as kit manufacture carry the feed item Id in
+            // Component stock items carry the feed item Id in
             // SpareText1.
-            if (item.Type != ItemType.KitManufacture && stockItem.ItemType == StockItemTypeEnum.Component)
+            if (stockItem.ItemType == StockItemTypeEnum.Component)
             {
                 standardItemLine.SpareText1 = item.Id;
             }
@@ -3030,11 +3030,11 @@ namespace WeltaFen.Sage200V10
 
             switch (WarehouseSortType)
             {
-                case WarehouseSortType.MostConfirmedFreeStock:
+                case WarehouseSortType.HighestQuantity:
                     warehouseViews.Query.Sorts.Clear();
                     warehouseViews.Query.Sorts.Add(new Sort("ConfirmedQtyInStock", false));
                     break;
-                case WarehouseSortType.LeastConfirmedFreeStock:
+                case WarehouseSortType.LowestQuantity:
                     warehouseViews.Query.Sorts.Clear();
                     warehouseViews.Query.Sorts.Add(new Sort("ConfirmedQtyInStock", true));
                     break;
@@ -3044,11 +3044,11 @@ namespace WeltaFen.Sage200V10
 
             List<WarehouseStockItemView> output = warehouseViews.Cast<WarehouseStockItemView>().ToList();
 
-            if (WarehouseSortType == WarehouseSortType.MostFreeStock)
+            if (WarehouseSortType == WarehouseSortType.HighestFreeStockQuantity)
             {
                 output = output.OrderByDescending(a => a.FreeStockAvailable).ToList();
             }
-            else if (WarehouseSortType == WarehouseSortType.LeastFreeStock)
+            else if (WarehouseSortType == WarehouseSortType.LowestFreeStockQuantity)
             {
                 output = output.OrderBy(a => a.FreeStockAvailable).ToList();
             }
@@ -3368,7 +3368,7 @@ namespace WeltaFen.Sage200V10
             if (item.ShouldSetTaxCode.HasValueAndValueIsTrue())
             {
                 TaxCode taxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, salesOrder,
-                        item, soSOPTradeLine, ItemLineType.ItemLine);
+                        item, soSOPTradeLine, ItemLineType.Sales);
 
                 soSOPTradeLine.TaxCode = taxCode;
             }
@@ -3618,13 +3618,13 @@ namespace WeltaFen.Sage200V10
         {
             switch (itemType)
             {
-                case ItemType.Charge:
+                case ItemType.ChargeLine:
                     return "additional charge";
                 case ItemType.Service:
                     return "service item";
                 case ItemType.FreeText:
                     return "free text item";
-                case ItemType.Comment:
+                case ItemType.CommentLine:
                     return "comment line";
                 default:
                     return "stock item";
@@ -3655,7 +3655,7 @@ namespace WeltaFen.Sage200V10
             switch (item.Type)
             {
                 case ItemType.FreeText:
-                case ItemType.Comment:
+                case ItemType.CommentLine:
                     if (!string.IsNullOrWhiteSpace(item.Description))
                     {
                         identifierSegements.Add($"Description '{item.Description}'");
@@ -3666,7 +3666,7 @@ namespace WeltaFen.Sage200V10
                     }
                     break;
                 default:
-                    if (UsingBarcode && item.Type != ItemType.Charge && item.Type != ItemType.Service && !string.IsNullOrWhiteSpace(item.Barcode))
+                    if (UsingBarcode && item.Type != ItemType.ChargeLine && item.Type != ItemType.Service && !string.IsNullOrWhiteSpace(item.Barcode))
                     {
                         identifierSegements.Add($"Barcode '{item.Barcode}'");
                     }

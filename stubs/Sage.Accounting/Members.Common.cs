@@ -8,8 +8,6 @@ namespace Sage.Accounting.Common
 {
 	public partial class TemporaryDocumentNumberManager
 	{
-		public static object IsTemporaryDocumentNumber(object arg0) { throw new NotSupportedException("TemporaryDocumentNumberManager.IsTemporaryDocumentNumber"); }
-		public static object GetNextTemporaryDocumentNumber() { throw new NotSupportedException("TemporaryDocumentNumberManager.GetNextTemporaryDocumentNumber"); }
 	}
 
 	public partial class LockingCoordinator

@@ -303,7 +303,7 @@ namespace Sage.Accounting.Details
 
 	public partial class StockLedger
 	{
-		public Sage.Accounting.SOP.SOPSetting Setting { get => GetRef<Sage.Accounting.SOP.SOPSetting>("SettingID"); set => SetRef("SettingID", value); }
+		public Sage.Accounting.SOP.SOPSetting Setting { get => GetRef<Sage.Accounting.SOP.SOPSetting>("SettingID") ?? PersistentObject.Single<Sage.Accounting.SOP.SOPSetting>(); set => SetRef("SettingID", value); }
 	}
 
 	public partial class TraceableItemObject

@@ -18,7 +18,6 @@ namespace Sage.Accounting.POP
 		public Sage.Accounting.PurchaseLedger.Supplier Supplier { get => GetRef<Sage.Accounting.PurchaseLedger.Supplier>(TableOf(typeof(Sage.Accounting.PurchaseLedger.Supplier)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.PurchaseLedger.Supplier)) + "ID", value); }
 		public decimal TotalGrossValue { get => Get<decimal>("TotalGrossValue"); set => Set("TotalGrossValue", value); }
 		public Sage.Accounting.OrderProcessing.DocumentStatusEnum DocumentStatus { get => Get<Sage.Accounting.OrderProcessing.DocumentStatusEnum>("DocumentStatus"); set => Set("DocumentStatus", value); }
-		public void Cancel(object arg0) { }
 		public Sage.Accounting.POP.POPLedger POPLedger { get => GetRef<Sage.Accounting.POP.POPLedger>(TableOf(typeof(Sage.Accounting.POP.POPLedger)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.POP.POPLedger)) + "ID", value); }
 		public Sage.Accounting.Stock.Warehouse Warehouse { get => GetRef<Sage.Accounting.Stock.Warehouse>(TableOf(typeof(Sage.Accounting.Stock.Warehouse)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.Warehouse)) + "ID", value); }
 		public decimal ExchangeRate { get => Get<decimal>("ExchangeRate"); set => Set("ExchangeRate", value); }
@@ -31,8 +30,6 @@ namespace Sage.Accounting.POP
 		public Sage.Accounting.PriceBook.DiscountOrSurchargeTypeEnum DiscountOrSurchargeType { get => Get<Sage.Accounting.PriceBook.DiscountOrSurchargeTypeEnum>("DiscountOrSurchargeType"); set => Set("DiscountOrSurchargeType", value); }
 		public decimal DocumentDiscountPercentValue { get => Get<decimal>("DocumentDiscountPercentValue"); set => Set("DocumentDiscountPercentValue", value); }
 		public decimal SubtotalGoodsValue { get => Get<decimal>("SubtotalGoodsValue"); set => Set("SubtotalGoodsValue", value); }
-		public void Confirm() { }
-		public void Post() { }
 		public string DocumentCreatedBy { get => Get<string>("DocumentCreatedBy"); set => Set("DocumentCreatedBy", value); }
 		public bool IsNewOrder { get => Get<bool>("IsNewOrder"); set => Set("IsNewOrder", value); }
 		public void UnlockChildren() { }
@@ -58,7 +55,7 @@ namespace Sage.Accounting.POP
 		public bool DeliveryDirectFromSupplier { get => Get<bool>("DeliveryDirectFromSupplier"); set => Set("DeliveryDirectFromSupplier", value); }
 		public Sage.Accounting.Details.DirectDeliveryAddress DirectDeliveryAddress { get => Owned<Sage.Accounting.Details.DirectDeliveryAddress>("DirectDeliveryAddress"); set => SetOwned("DirectDeliveryAddress", value); }
 		public Sage.Accounting.TaxModule.TaxCode TaxCode { get => GetRef<Sage.Accounting.TaxModule.TaxCode>(TableOf(typeof(Sage.Accounting.TaxModule.TaxCode)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.TaxModule.TaxCode)) + "ID", value); }
-		public string BuyingUnit { get => Get<string>("BuyingUnit"); set => Set("BuyingUnit", value); }
+		public Sage.Accounting.Stock.StockItemUnit BuyingUnit { get => GetRef<Sage.Accounting.Stock.StockItemUnit>("BuyingUnitID"); set => SetRef("BuyingUnitID", value); }
 		public Sage.Accounting.Stock.StockItemUnit PricingUnit { get => GetRef<Sage.Accounting.Stock.StockItemUnit>("PricingUnitID"); set => SetRef("PricingUnitID", value); }
 		public string NominalAccountRef { get => Get<string>("NominalAccountRef"); set => Set("NominalAccountRef", value); }
 		public string NominalCostCentre { get => Get<string>("NominalCostCentre"); set => Set("NominalCostCentre", value); }
@@ -71,7 +68,6 @@ namespace Sage.Accounting.POP
 		public decimal LineQuantity { get => Get<decimal>("LineQuantity"); set => Set("LineQuantity", value); }
 		public DateTime RequestedDeliveryDate { get => Get<DateTime>("RequestedDeliveryDate"); set => Set("RequestedDeliveryDate", value); }
 		public void Post() => Update();
-		public static Sage.Accounting.POP.POPOrderReturn POPOrderReturn { get; set; }
 		public string ItemDescription { get => Get<string>("ItemDescription"); set => Set("ItemDescription", value); }
 		public string SpareText1 { get => Get<string>("SpareText1"); set => Set("SpareText1", value); }
 		public Sage.Accounting.POP.POPConfirmationIntentEnum ConfirmationIntentType { get => Get<Sage.Accounting.POP.POPConfirmationIntentEnum>("ConfirmationIntentType"); set => Set("ConfirmationIntentType", value); }
@@ -123,7 +119,7 @@ namespace Sage.Accounting.POP
 		public bool DoConfirmOnReceipt { get; set; }
 		public bool ShowDirectDeliveryLines { get; set; }
 		public Sage.Accounting.PurchaseLedger.Supplier Supplier { get; set; }
-		public object PostAsync() { throw new NotSupportedException("POPReceiptReturnAdjustment.PostAsync"); }
+		public Sage.ObjectStore.IProgressManager PostAsync() { throw new NotSupportedException("POPReceiptReturnAdjustment.PostAsync"); }
 	}
 
 	public partial class POPReceiptReturnItem
@@ -175,7 +171,7 @@ namespace Sage.Accounting.POP
 
 	public partial class POPLedger
 	{
-		public Sage.Accounting.SOP.SOPSetting Setting { get => GetRef<Sage.Accounting.SOP.SOPSetting>("SettingID"); set => SetRef("SettingID", value); }
+		public Sage.Accounting.SOP.SOPSetting Setting { get => GetRef<Sage.Accounting.SOP.SOPSetting>("SettingID") ?? PersistentObject.Single<Sage.Accounting.SOP.SOPSetting>(); set => SetRef("SettingID", value); }
 	}
 
 	public partial class RequestedDeliveryDates
@@ -211,7 +207,6 @@ namespace Sage.Accounting.POP
 		public Sage.Accounting.TaxModule.TaxCode TaxCode { get => GetRef<Sage.Accounting.TaxModule.TaxCode>(TableOf(typeof(Sage.Accounting.TaxModule.TaxCode)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.TaxModule.TaxCode)) + "ID", value); }
 		public decimal LineQuantity { get => Get<decimal>("LineQuantity"); set => Set("LineQuantity", value); }
 		public decimal LineTaxValue { get => Get<decimal>("LineTaxValue"); set => Set("LineTaxValue", value); }
-		public void Post() { }
 	}
 
 	public partial class POPAdditionalCharge
@@ -224,7 +219,6 @@ namespace Sage.Accounting.POP
 		public Sage.Accounting.POP.POPOrderReturn POPOrderReturn { get => GetRef<Sage.Accounting.POP.POPOrderReturn>(TableOf(typeof(Sage.Accounting.POP.POPOrderReturn)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.POP.POPOrderReturn)) + "ID", value); }
 		public string ItemDescription { get => Get<string>("ItemDescription"); set => Set("ItemDescription", value); }
 		public bool ShowOnSupplierDocs { get => Get<bool>("ShowOnSupplierDocs"); set => Set("ShowOnSupplierDocs", value); }
-		public void Post() { }
 	}
 
 	public partial class POPTradeLine
@@ -276,7 +270,7 @@ namespace Sage.Accounting.POP
 
 	public partial class POPOrderLineCoordinatorFactory
 	{
-		public object CreateNew(object arg0) { throw new NotSupportedException("POPOrderLineCoordinatorFactory.CreateNew"); }
+		public POPOrderLineCoordinator CreateNew(System.Collections.IList lines) => new POPOrderLineCoordinator(lines);
 	}
 
 }

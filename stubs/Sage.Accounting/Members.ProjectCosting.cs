@@ -67,7 +67,7 @@ namespace Sage.Accounting.ProjectCosting
 
 	public partial class PCProject
 	{
-		public string ArchiveStatus { get => Get<string>("ArchiveStatus"); set => Set("ArchiveStatus", value); }
+		public Sage.Accounting.Common.ArchiveStatusEnum ArchiveStatus { get => Get<Sage.Accounting.Common.ArchiveStatusEnum>("ArchiveStatus"); set => Set("ArchiveStatus", value); }
 	}
 
 	public partial class PCProjectCostAndGroupItemView
@@ -120,7 +120,7 @@ namespace Sage.Accounting.ProjectCosting
 
 	public partial class PCProjectCostItemsFactory
 	{
-		public object CreateNew() { throw new NotSupportedException("PCProjectCostItemsFactory.CreateNew"); }
+		public PCProjectCostItems CreateNew() => new PCProjectCostItems();
 	}
 
 	public partial class PCProjectPurchaseCreditNoteAnalysisCoordinatorFactory

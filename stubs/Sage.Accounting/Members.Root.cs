@@ -19,7 +19,7 @@ namespace Sage.Accounting
 		public string DocumentNo { get => Get<string>("DocumentNo"); set => Set("DocumentNo", value); }
 		public string CustomerDocumentNo { get => Get<string>("CustomerDocumentNo"); set => Set("CustomerDocumentNo", value); }
 		public DateTime DocumentDate { get => Get<DateTime>("DocumentDate"); set => Set("DocumentDate", value); }
-		public Sage.Accounting.SalesLedger.Customer Customer { get; set; }
+		public Sage.Accounting.SalesLedger.Customer Customer { get => GetRef<Sage.Accounting.SalesLedger.Customer>("SLCustomerAccountID"); set => SetRef("SLCustomerAccountID", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public Sage.Accounting.Stock.Warehouse Warehouse { get => GetRef<Sage.Accounting.Stock.Warehouse>(TableOf(typeof(Sage.Accounting.Stock.Warehouse)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.Warehouse)) + "ID", value); }
 		public decimal ExchangeRate { get => Get<decimal>("ExchangeRate"); set => Set("ExchangeRate", value); }
@@ -102,7 +102,6 @@ namespace Sage.Accounting
 		public bool ShowOnCustomerDocs { get => Get<bool>("ShowOnCustomerDocs"); set => Set("ShowOnCustomerDocs", value); }
 		public Sage.Accounting.SOP.SOPShowOnPickingListEnum ShowOnPickingListType { get; set; }
 		public Sage.Accounting.POP.POPOrderReturnLine POPOrderReturnLine { get => GetRef<Sage.Accounting.POP.POPOrderReturnLine>(TableOf(typeof(Sage.Accounting.POP.POPOrderReturnLine)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.POP.POPOrderReturnLine)) + "ID", value); }
-		public System.Collections.Generic.List<Sage.Accounting.SOP.SOPAllocationLine> SOPAllocationLines { get; set; }
 		public string SOPDespatchReceiptLines { get => Get<string>("SOPDespatchReceiptLines"); set => Set("SOPDespatchReceiptLines", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public Sage.Accounting.Details.SOPStandardItemLink SOPStandardItemLink { get => Owned<Sage.Accounting.Details.SOPStandardItemLink>("SOPStandardItemLink"); set => SetOwned("SOPStandardItemLink", value); }
@@ -128,13 +127,10 @@ namespace Sage.Accounting
 		public string AnalysisCode20 { get => Get<string>("AnalysisCode20"); set => Set("AnalysisCode20", value); }
 		public bool HasPOPOrder { get => Get<bool>("HasPOPOrder"); set => Set("HasPOPOrder", value); }
 		public Sage.Accounting.SOP.SOPOrderReturn SOPOrderReturn { get => GetRef<Sage.Accounting.SOP.SOPOrderReturn>(TableOf(typeof(Sage.Accounting.SOP.SOPOrderReturn)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.SOP.SOPOrderReturn)) + "ID", value); }
-		public void RemoveLine(object arg0) { }
 		public string LineDescription { get => Get<string>("LineDescription"); set => Set("LineDescription", value); }
 		public bool IsComplete { get => Get<bool>("IsComplete"); set => Set("IsComplete", value); }
 		public decimal InvoiceCreditQuantity { get => Get<decimal>("InvoiceCreditQuantity"); set => Set("InvoiceCreditQuantity", value); }
-		public object DetermineTradeLineTaxCode() { throw new NotSupportedException("SOPOrderReturnLine.DetermineTradeLineTaxCode"); }
 		public Sage.Accounting.NominalLedger.NominalSpecification NominalSpecification { get => GetRef<Sage.Accounting.NominalLedger.NominalSpecification>(TableOf(typeof(Sage.Accounting.NominalLedger.NominalSpecification)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.NominalLedger.NominalSpecification)) + "ID", value); }
-		public void CancelNewLine() { }
 	}
 
 	public partial class PersistentPOPOrderReturnLine
@@ -142,7 +138,6 @@ namespace Sage.Accounting
 		public string ItemCode { get => Get<string>("ItemCode"); set => Set("ItemCode", value); }
 		public int PrintSequenceNumber { get => Get<int>("PrintSequenceNumber"); set => Set("PrintSequenceNumber", value); }
 		public static DbKey POPOrderReturnLineDbKey { get; set; }
-		public object DetermineTradeLineTaxCode() { throw new NotSupportedException("POPOrderReturnLine.DetermineTradeLineTaxCode"); }
 		public Sage.Accounting.TaxModule.TaxCode TaxCode { get => GetRef<Sage.Accounting.TaxModule.TaxCode>(TableOf(typeof(Sage.Accounting.TaxModule.TaxCode)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.TaxModule.TaxCode)) + "ID", value); }
 	}
 

@@ -20,11 +20,8 @@ namespace Sage.Accounting.SOP
 		public Sage.Accounting.Common.DocumentPrintStatusEnum DocumentPrintStatus { get => Get<Sage.Accounting.Common.DocumentPrintStatusEnum>("DocumentPrintStatus"); set => Set("DocumentPrintStatus", value); }
 		public DateTime PromisedDeliveryDate { get => Get<DateTime>("PromisedDeliveryDate"); set => Set("PromisedDeliveryDate", value); }
 		public DateTime RequestedDeliveryDate { get; set; }
-		public void Confirm(object arg0, object arg1, object arg2) { }
-		public void Post(object arg0, object arg1) { }
-		public void Cancel() { }
-		public Sage.Accounting.SalesLedger.Customer Customer { get; set; }
-		public string PaymentMethod { get => Get<string>("PaymentMethod"); set => Set("PaymentMethod", value); }
+		public Sage.Accounting.SalesLedger.Customer Customer { get => GetRef<Sage.Accounting.SalesLedger.Customer>("SLCustomerAccountID"); set => SetRef("SLCustomerAccountID", value); }
+		public Sage.Accounting.SOP.SOPPaymentMethod PaymentMethod { get => GetRef<Sage.Accounting.SOP.SOPPaymentMethod>(TableOf(typeof(Sage.Accounting.SOP.SOPPaymentMethod)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.SOP.SOPPaymentMethod)) + "ID", value); }
 		public string PaymentReference { get => Get<string>("PaymentReference"); set => Set("PaymentReference", value); }
 		public Sage.Accounting.SOP.SOPOrderPaymentTypeEnum PaymentType { get => Get<Sage.Accounting.SOP.SOPOrderPaymentTypeEnum>("PaymentType"); set => Set("PaymentType", value); }
 		public decimal TotalGrossValue { get => Get<decimal>("TotalGrossValue"); set => Set("TotalGrossValue", value); }
@@ -145,12 +142,12 @@ namespace Sage.Accounting.SOP
 		public bool AutoGenOrderReturnNos { get => Get<bool>("AutoGenOrderReturnNos"); set => Set("AutoGenOrderReturnNos", value); }
 		public bool AllowCashOrders { get => Get<bool>("AllowCashOrders"); set => Set("AllowCashOrders", value); }
 		public Sage.Accounting.Details.CashOrderAccount CashOrderAccount { get => Owned<Sage.Accounting.Details.CashOrderAccount>("CashOrderAccount"); set => SetOwned("CashOrderAccount", value); }
-		public string AmendHeaderAnalysisCodes { get => Get<string>("AmendHeaderAnalysisCodes"); set => Set("AmendHeaderAnalysisCodes", value); }
+		public bool AmendHeaderAnalysisCodes { get => Get<bool>("AmendHeaderAnalysisCodes"); set => Set("AmendHeaderAnalysisCodes", value); }
 		public bool PrintOrderAcknowledges { get => Get<bool>("PrintOrderAcknowledges"); set => Set("PrintOrderAcknowledges", value); }
-		public string RecordCancelledOrdLines { get => Get<string>("RecordCancelledOrdLines"); set => Set("RecordCancelledOrdLines", value); }
-		public string AmendAnalysisCodes { get => Get<string>("AmendAnalysisCodes"); set => Set("AmendAnalysisCodes", value); }
-		public string DefaultServLabConfirmIntent { get => Get<string>("DefaultServLabConfirmIntent"); set => Set("DefaultServLabConfirmIntent", value); }
-		public string DefaultFreeTextConfirmIntent { get => Get<string>("DefaultFreeTextConfirmIntent"); set => Set("DefaultFreeTextConfirmIntent", value); }
+		public bool RecordCancelledOrdLines { get => Get<bool>("RecordCancelledOrdLines"); set => Set("RecordCancelledOrdLines", value); }
+		public bool AmendAnalysisCodes { get => Get<bool>("AmendAnalysisCodes"); set => Set("AmendAnalysisCodes", value); }
+		public Sage.Accounting.POP.POPConfirmationIntentEnum DefaultServLabConfirmIntent { get => Get<Sage.Accounting.POP.POPConfirmationIntentEnum>("DefaultServLabConfirmIntent"); set => Set("DefaultServLabConfirmIntent", value); }
+		public Sage.Accounting.POP.POPConfirmationIntentEnum DefaultFreeTextConfirmIntent { get => Get<Sage.Accounting.POP.POPConfirmationIntentEnum>("DefaultFreeTextConfirmIntent"); set => Set("DefaultFreeTextConfirmIntent", value); }
 	}
 
 	public partial class SOPStandardItemLine
@@ -204,7 +201,7 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPProforma
 	{
-		public Sage.Accounting.SalesLedger.Customer Customer { get; set; }
+		public Sage.Accounting.SalesLedger.Customer Customer { get => GetRef<Sage.Accounting.SalesLedger.Customer>("SLCustomerAccountID"); set => SetRef("SLCustomerAccountID", value); }
 		
 		public string DocumentNo { get => Get<string>("DocumentNo"); set => Set("DocumentNo", value); }
 		public Sage.Accounting.OrderProcessing.DocumentStatusEnum DocumentStatus { get => Get<Sage.Accounting.OrderProcessing.DocumentStatusEnum>("DocumentStatus"); set => Set("DocumentStatus", value); }
@@ -300,7 +297,7 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPAdditionalChargeLine
 	{
-		public Sage.Accounting.POP.POPAdditionalCharge StoredCharge { get => GetRef<Sage.Accounting.POP.POPAdditionalCharge>("StoredChargeID"); set => SetRef("StoredChargeID", value); }
+		public Sage.Accounting.SOP.SOPAdditionalCharge StoredCharge { get => GetRef<Sage.Accounting.SOP.SOPAdditionalCharge>("StoredChargeID"); set => SetRef("StoredChargeID", value); }
 		public string ItemCode { get => Get<string>("ItemCode"); set => Set("ItemCode", value); }
 		public string ItemDescription { get => Get<string>("ItemDescription"); set => Set("ItemDescription", value); }
 		public decimal ChargeValue { get => Get<decimal>("ChargeValue"); set => Set("ChargeValue", value); }

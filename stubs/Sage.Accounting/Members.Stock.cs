@@ -360,8 +360,8 @@ namespace Sage.Accounting.Stock
 	{
 		public bool DoItemsUseUnits { get => Get<bool>("DoItemsUseUnits"); set => Set("DoItemsUseUnits", value); }
 		public Sage.Accounting.Stock.CandidateProductGroupSearchCategories CandidateSearchCategories => Children<Sage.Accounting.Stock.CandidateProductGroupSearchCategories>();
-		public string SellQuantsUseMultUnits { get; set; }
-		public string SellPricesUseMultUnits { get; set; }
+		public bool SellQuantsUseMultUnits { get => Get<bool>("SellQuantsUseMultUnits"); set => Set("SellQuantsUseMultUnits", value); }
+		public bool SellPricesUseMultUnits { get => Get<bool>("SellPricesUseMultUnits"); set => Set("SellPricesUseMultUnits", value); }
 		public System.Collections.Generic.List<Sage.Accounting.Stock.ProductGroupBatchAttribute> ProductGroupBatchAttributes { get; set; }
 	}
 

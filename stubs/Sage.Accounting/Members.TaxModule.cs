@@ -24,8 +24,8 @@ namespace Sage.Accounting.TaxModule
 {
 	public partial class TaxModuleFactory
 	{
-		public object CreateNew() { throw new NotSupportedException("TaxModuleFactory.CreateNew"); }
-		public object Fetch() { throw new NotSupportedException("TaxModuleFactory.Fetch"); }
+		public TaxModuleEntries CreateNew() => new TaxModuleEntries();
+		public TaxModuleEntries Fetch() => new TaxModuleEntries();
 	}
 
 	public partial class TaxCodeFactory

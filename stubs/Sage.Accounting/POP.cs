@@ -6,7 +6,7 @@ using Sage.ObjectStore;
 
 namespace Sage.Accounting.POP
 {
-	public partial class POPAdditionalChargeLine : PersistentObject { }
+	public partial class POPAdditionalChargeLine : POPOrderReturnLine { }
 
 	public partial class POPAmendReceiptReturnAdjustment { }
 
@@ -14,11 +14,11 @@ namespace Sage.Accounting.POP
 
 	public partial class POPAmendReceiptReturnItems : PersistentObjectCollection<POPAmendReceiptReturnItem> { }
 
-	public partial class POPCommentLine : PersistentObject { }
+	public partial class POPCommentLine : POPOrderReturnLine { }
 
 	public enum POPDocumentTypeEnum { EnumPOPDocumentTypeOrder, EnumPOPDocumentTypeReturn, Order, Orders, POPDocType_PurchaseOrder, POPDocType_Return, PurchaseOrder, PurchaseOrderReturn, Return, Returns }
 
-	public partial class POPFreeTextLine : POPOrderReturnLine { }
+	public partial class POPFreeTextLine : POPTradeLine { }
 
 	public partial class POPInvCredItem : PersistentObject { }
 
@@ -38,9 +38,9 @@ namespace Sage.Accounting.POP
 
 	public partial class POPReceiptReturnItems : PersistentObjectCollection<POPReceiptReturnItem> { }
 
-	public partial class POPStandardItemLine : POPOrderReturnLine { }
+	public partial class POPStandardItemLine : POPTradeLine { }
 
-	public partial class POPTradeLine : PersistentObject { }
+	public partial class POPTradeLine : POPOrderReturnLine { }
 
 	public partial class RequestedDeliveryDates : PersistentObjectCollection<RequestedDeliveryDate> { }
 
@@ -62,13 +62,13 @@ namespace Sage.Accounting.POP
 
 	public partial class POPOrders : PersistentObjectCollection<POPOrder> { }
 
-	public partial class POPReceiptReturn : PersistentObject { }
+	public partial class POPReceiptReturn : Sage.Accounting.Details.GRN { }
 
 	public partial class POPReceiptReturnLine : Sage.Accounting.PersistentPOPReceiptReturnLine { }
 
 	public partial class POPReceiptReturnLines : PersistentObjectCollection<POPReceiptReturnLine> { }
 
-	public partial class POPReturn : PersistentObject { }
+	public partial class POPReturn : POPOrderReturn { }
 
 	public partial class POPReturns : PersistentObjectCollection<POPReturn> { }
 

@@ -6,7 +6,7 @@ using Sage.ObjectStore;
 
 namespace Sage.Accounting.ProjectCosting
 {
-	public partial class PCProject : PersistentObject { }
+	public partial class PCProject : PCProjectItem { }
 
 	public partial class PCProjectAnalysisCoordinator { }
 

@@ -53,7 +53,7 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPSetting : PersistentObject { }
 
-	public partial class SOPStandardItemLine : Sage.Accounting.Details.StandardItemLine { }
+	public partial class SOPStandardItemLine : SOPTradeLine { }
 
 	public partial class SOPTradeLine : SOPOrderReturnLine { }
 
@@ -61,7 +61,7 @@ namespace Sage.Accounting.SOP
 
 namespace Sage.Accounting.SOP
 {
-	public partial class SOPAdditionalChargeLine : PersistentObject { }
+	public partial class SOPAdditionalChargeLine : SOPOrderReturnLine { }
 
 	public partial class SOPAdditionalCharge : PersistentObject { }
 
@@ -75,9 +75,9 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPBackToBackCoordinator { }
 
-	public partial class SOPCommentLine : PersistentObject { }
+	public partial class SOPCommentLine : SOPOrderReturnLine { }
 
-	public partial class SOPFreeTextLine : PersistentObject { }
+	public partial class SOPFreeTextLine : SOPTradeLine { }
 
 	public partial class SOPInvCredPreparedItem : PersistentObject { }
 

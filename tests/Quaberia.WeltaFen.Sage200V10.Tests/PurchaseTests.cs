@@ -145,5 +145,64 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Contains(failed["PO0202"].Errors, e => e.Description.EndsWith("is complete in Sage therefore cannot be updated."));
             Assert.Contains(failed["PO9999"].Errors, e => e.Description.StartsWith("Could not find"));
         }
+
+        /// <summary>
+        /// The purchase order import creates and posts two orders with their stock lines (numbered
+        /// by the purchase ledger, priced and quantified as given); an unknown supplier and an
+        /// unknown product go to the fail file and leave no order.
+        /// </summary>
+        [Fact]
+        public void ImportPurchaseOrders()
+        {
+            Add("POPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true))));
+            var account = Add("SupplierAccount", ("CurrencyID", BaseCurrency));
+            var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "POIMP01"), ("SupplierAccountName", "Order Supplier"), ("DefaultTaxCodeID", StandardRate), ("SupplierAccountID", account));
+            foreach (var code in new[] { "BOLT-20", "NUT-20" })
+            {
+                var item = Add("StockItem", ("Code", code), ("Name", code), ("ItemType", (long)Sage.Accounting.Stock.StockItemTypeEnum.StockItem));
+                Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse));
+                Add("BinItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("BinName", "Unspecified"));
+            }
+
+            PurchaseOrder Order(string id, string account, params (string Sku, double Qty, double Price)[] items)
+            {
+                var order = new PurchaseOrder { Id = id, AccountReference = account, PurchaseOrderType = PurchaseOrderType.PurchaseOrder, SupplierOrderNumber = "S-" + id, PurchaseOrderItems = new ItemCollection() };
+                foreach (var i in items)
+                    order.PurchaseOrderItems.Add(new Item { Sku = i.Sku, QtyOrdered = i.Qty, UnitPrice = i.Price });
+                return order;
+            }
+            var input = new WeltaFen.Objects.Company();
+            input.PurchaseOrders.Add(Order("O1", "POIMP01", ("BOLT-20", 10, 2.5), ("NUT-20", 4, 1)));
+            input.PurchaseOrders.Add(Order("O2", "POIMP01", ("NUT-20", 6, 1.25)));
+            input.PurchaseOrders.Add(Order("O3", "NOSUCH", ("BOLT-20", 1, 2.5)));
+            input.PurchaseOrders.Add(Order("O4", "POIMP01", ("WASHER-20", 1, 1)));
+
+            var folder = Path.GetDirectoryName(Input("porders", input));
+            var success = Path.Combine(folder, "success.xml");
+            var fail = Path.Combine(folder, "fail.xml");
+            var task = new ImportPurchaseOrders();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "porders.xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-porders", null, task);
+
+            var orders = Rows("POPOrderReturn").Where(r => supplier.Equals(r["PLSupplierAccountID"]) && r.ContainsKey("SupplierDocumentNo")).ToArray();
+            Assert.True(orders.Length == 2, log.All);
+            Assert.Equal(new[] { "S-O1", "S-O2" }, orders.Select(o => (string)o["SupplierDocumentNo"]));
+            Assert.All(orders, o => Assert.Equal(true, o["Posted"]));
+            var lines = Rows("POPOrderReturnLine").Where(l => orders.Any(o => o["POPOrderReturnID"].Equals(l["POPOrderReturnID"]))).ToArray();
+            Assert.Equal(new[] { 10m, 4m, 6m }, lines.Select(l => (decimal)l["LineQuantity"]));
+            Assert.Equal(new[] { 2.5m, 1m, 1.25m }, lines.Select(l => (decimal)l["UnitBuyingPrice"]));
+            var posted = Output(success).PurchaseOrders;
+            Assert.Equal(new[] { "O1", "O2" }, posted.Select(o => o.Id));
+            Assert.Equal(orders.Select(o => (string)o["DocumentNo"]), posted.Select(o => o.PurchaseOrderNumber));
+            Assert.DoesNotContain(posted, o => o.PurchaseOrderNumber.StartsWith("TMP"));
+            var failed = Output(fail).PurchaseOrders.ToDictionary(o => o.Id);
+            Assert.Equal(new[] { "O3", "O4" }, failed.Keys);
+            Assert.Contains(failed["O3"].Errors, e => e.Description.StartsWith("A supplier with account reference 'NOSUCH' could not be found"));
+            Assert.Contains(failed["O4"].Errors, e => e.Description.StartsWith("Error processing stock item"));
+        }
     }
 }

@@ -76,7 +76,9 @@ namespace WeltaFen.Sage200V10.Tests
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-locations", null, task);
 
             var warehouses = Rows("Warehouse").ToDictionary(r => (string)r["Name"]);
-            Assert.Equal(new[] { "HOME", "OVERFLOW" }, warehouses.Keys.OrderBy(k => k));
+            // Other tests add warehouses of their own to the shared company.
+            Assert.Contains("OVERFLOW", warehouses.Keys);
+            Assert.DoesNotContain(warehouses.Values, r => (string)r["Description"] == "No name");
             Assert.Equal(home, warehouses["HOME"]["WarehouseID"]);
             Assert.Equal("Main warehouse", warehouses["HOME"]["Description"]);
             Assert.Equal("Leeds", warehouses["HOME"]["City"]);

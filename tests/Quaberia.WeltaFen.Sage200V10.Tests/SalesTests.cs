@@ -87,5 +87,69 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Contains(failed["SO0304"].Errors, e => e.Description.StartsWith("Value provided for Priority 'AB' is too long"));
             Assert.Contains(failed["SO9999"].Errors, e => e.Description.StartsWith("Could not find"));
         }
+
+        /// <summary>
+        /// The sales order import creates and posts two orders for a known customer with their stock
+        /// lines (numbered by the ledger, priced as given, their stock allocated); an unknown customer
+        /// and an order for more than the free stock go to the fail file and leave no order.
+        /// </summary>
+        [Fact]
+        public void ImportSalesOrders()
+        {
+            Add("SOPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true), ("AllocateStkOnOrderEntry", true))));
+            var account = Add("CustomerAccount", ("CurrencyID", BaseCurrency));
+            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SOIMP01"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("CustomerAccountID", account));
+            var holdings = new System.Collections.Generic.Dictionary<string, long>();
+            foreach (var code in new[] { "BOLT-30", "NUT-30" })
+            {
+                var item = Add("StockItem", ("Code", code), ("Name", code), ("ItemType", (long)Sage.Accounting.Stock.StockItemTypeEnum.StockItem));
+                var holding = Add("Holding", ("QuantityInStock", 20m), ("FreeStockAvailable", 20m));
+                holdings[code] = holding;
+                Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("HoldingID", holding));
+                Add("BinItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("BinName", "Unspecified"));
+            }
+
+            SalesOrder Order(string id, string account, params (string Sku, double Qty, double Price)[] items)
+            {
+                var order = new SalesOrder { Id = id, AccountReference = account, CustomerOrderNumber = "C-" + id };
+                foreach (var i in items)
+                    order.SalesOrderItems.Add(new Item { Sku = i.Sku, Type = ItemType.Stock, QtyOrdered = i.Qty, UnitPrice = i.Price });
+                return order;
+            }
+            var input = new WeltaFen.Objects.Company();
+            input.SalesOrders.Add(Order("S1", "SOIMP01", ("BOLT-30", 10, 2.5), ("NUT-30", 4, 1)));
+            input.SalesOrders.Add(Order("S2", "SOIMP01", ("NUT-30", 6, 1.25)));
+            input.SalesOrders.Add(Order("S3", "NOSUCH", ("BOLT-30", 1, 2.5)));
+            input.SalesOrders.Add(Order("S4", "SOIMP01", ("BOLT-30", 50, 2.5)));
+
+            var folder = Path.GetDirectoryName(Input("sorders", input));
+            var success = Path.Combine(folder, "success.xml");
+            var fail = Path.Combine(folder, "fail.xml");
+            var task = new ImportSalesOrders();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "sorders.xml"));
+            t.SuccessFile = FileValue(success);
+            t.FailFile = FileValue(fail);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-sorders", null, task);
+
+            var orders = Rows("SOPOrderReturn").Where(r => customer.Equals(r["SLCustomerAccountID"]) && r.ContainsKey("CustomerDocumentNo")).ToArray();
+            Assert.True(orders.Length == 2, log.All);
+            Assert.Equal(new[] { "C-S1", "C-S2" }, orders.Select(o => (string)o["CustomerDocumentNo"]));
+            Assert.All(orders, o => Assert.Equal(true, o["Posted"]));
+            var lines = Rows("SOPOrderReturnLine").Where(l => orders.Any(o => o["SOPOrderReturnID"].Equals(l["SOPOrderReturnID"]))).ToArray();
+            Assert.Equal(new[] { 10m, 4m, 6m }, lines.Select(l => (decimal)l["LineQuantity"]));
+            Assert.Equal(new[] { 2.5m, 1m, 1.25m }, lines.Select(l => (decimal)l["UnitSellingPrice"]));
+            var stock = Rows("Holding").ToDictionary(r => (long)r["HoldingID"]);
+            Assert.Equal(10m, stock[holdings["BOLT-30"]]["FreeStockAvailable"]);
+            Assert.Equal(10m, stock[holdings["NUT-30"]]["FreeStockAvailable"]);
+            var posted = Output(success).SalesOrders;
+            Assert.Equal(new[] { "S1", "S2" }, posted.Select(o => o.Id));
+            Assert.Equal(orders.Select(o => (string)o["DocumentNo"]), posted.Select(o => o.SalesOrderNumber));
+            var failed = Output(fail).SalesOrders.ToDictionary(o => o.Id);
+            Assert.Equal(new[] { "S3", "S4" }, failed.Keys);
+            Assert.Contains(failed["S3"].Errors, e => e.Description.Contains("NOSUCH"));
+            Assert.Contains(failed["S4"].Errors, e => e.Description.Contains("not enough free stock"));
+        }
     }
 }
