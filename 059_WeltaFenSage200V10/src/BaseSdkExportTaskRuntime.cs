@@ -797,7 +797,7 @@ namespace WeltaFen.Sage200V10
           case JoinTypeEnum.InnerJoin:
             join.Type = JoinType.Inner;
             break;
-          case JoinTypeEnum.LeftOuter:
+          case JoinTypeEnum.OuterJoin:
             join.Type = JoinType.Left;
             break;
           case JoinTypeEnum.LeftJoin:
@@ -1288,7 +1288,7 @@ namespace WeltaFen.Sage200V10
         {
           foreach( Type type in types )
           {
-            Attribute attribute = type.GetCustomAttribute( typeof( PersistentObjectAttribute ) );
+            System.Attribute attribute = type.GetCustomAttribute( typeof( PersistentObjectAttribute ) );
             if( attribute != null && ( (PersistentObjectAttribute)attribute ).TableName.Equals( table, StringComparison.CurrentCultureIgnoreCase ) )
             {
               if( persistentObjectTypes.ContainsKey( table ) )

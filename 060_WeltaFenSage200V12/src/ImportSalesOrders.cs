@@ -37,6 +37,10 @@ using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
 using Quaberia.Core.Attributes;
+using WeltaFen.Objects.Extensions;
+using TraceableTypeEnum = Sage.Accounting.Stock.TraceableTypeEnum;
+using SOPUserPermission = Sage.Accounting.Details.SOPUserPermission;
+using PCProjectArchiveStatusEnum = Sage.Accounting.Common.ArchiveStatusEnum;
 
 namespace WeltaFen.Sage200V12
 {
@@ -205,8 +209,8 @@ namespace WeltaFen.Sage200V12
             DefaultCategory = new QuaberiaObject(QuaberiaObjectType.StaticValue, "No Group");
             DefaultWarehouse = new QuaberiaObject(QuaberiaObjectType.StaticValue, "HOME");
             DefaultCarriageSku = new QuaberiaObject(QuaberiaObjectType.StaticValue, "CAR001");
-            WarehouseSortType = WarehouseSortType.ImportOrder;
-            TraceableSortType = TraceableSortType.ImportOrder;
+            WarehouseSortType = WarehouseSortType.Default;
+            TraceableSortType = TraceableSortType.Default;
             UseWarehousesMarkedForTradingSales = true;
             VatSettings = new VatSettings();
             PricesIncludeTax = false;
@@ -336,7 +340,7 @@ namespace WeltaFen.Sage200V12
                             {
                                 // Fetches the document again by its number so that a live,
                                 // complete object is edited rather than the stored reference.
-                                masterOrder = SalesOrderHelper.FetchSOPOrderReturn(masterOrder.DocumentType, masterOrder.DocumentNo, "DocumentNo");
+                                masterOrder = SalesOrderHelper.FetchSOPOrderReturn((SOPDocumentTypeEnum)masterOrder.DocumentType.TypeValue, masterOrder.DocumentNo, "DocumentNo");
                             }
 
                             if (masterOrder == null && order.RecordOperation == RecordOperationEnum.Update)
@@ -417,12 +421,12 @@ namespace WeltaFen.Sage200V12
                             // If the order items are being replaced then the original lines need removed.
                             switch (order?.SalesOrderItemsOperation)
                             {
-                                // None is treated as ReplaceAll. Every item is forced to Insert
+                                // NotSet is treated as Replace. Every item is forced to Insert
                                 // because the existing lines are all removed first.
-                                case CollectionOperationEnum.None:
-                                case CollectionOperationEnum.ReplaceAll:
-                                    // Default to ReplaceAll if not set
-                                    order.SalesOrderItemsOperation = CollectionOperationEnum.ReplaceAll;
+                                case CollectionOperationEnum.NotSet:
+                                case CollectionOperationEnum.Replace:
+                                    // Default to Replace if not set
+                                    order.SalesOrderItemsOperation = CollectionOperationEnum.Replace;
 
                                     // Line level operations are only processed when using Update
                                     salesOrderItemRemoved = true;
@@ -469,7 +473,7 @@ namespace WeltaFen.Sage200V12
                                 foreach (SOPOrderReturnLine line in masterOrder.Lines)
                                 {
                                     // Lines that are linked to a purchase order, despatched or
-                                    // allocated cannot be removed. ReplaceAll is refused outright
+                                    // allocated cannot be removed. Replace is refused outright
                                     // rather than partly applied.
                                     if (line is SOPStandardItemLine && (line as SOPStandardItemLine).HasPOPOrder && line.POPOrderReturnLine != null)
                                     {
@@ -638,8 +642,8 @@ namespace WeltaFen.Sage200V12
 
                         if (order.CustomerOnHoldProcess.HasValue)
                         {
-                            if (order.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.RemoveHold ||
-                                order.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.RemoveAndReplaceHold)
+                            if (order.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.Ignore ||
+                                order.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.OrderOnHold)
                             {
                                 // The hold is lifted only when the customer is actually on hold.
                                 // masterUpdated is what makes the finally block put it back.
@@ -651,7 +655,7 @@ namespace WeltaFen.Sage200V12
                                     masterUpdated = true;
 
                                     // Re-apply hold afterwards
-                                    if (order.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.RemoveAndReplaceHold)
+                                    if (order.CustomerOnHoldProcess.Value == CustomerOnHoldProcessEnum.OrderOnHold)
                                     {
                                         order.Status = DocumentStatusType.OnHold.ToString();
                                     }
@@ -909,14 +913,14 @@ namespace WeltaFen.Sage200V12
                             // Carriage with no quantity, or a quantity of zero, is ignored.
                             if (carriage.QtyOrdered != null && carriage.QtyOrdered > 0)
                             {
-                                carriage.Type = ItemType.AdditionalCharge;
+                                carriage.Type = ItemType.ChargeLine;
 
                                 var sopOrderReturnLine = UpsertSageItemLine(masterOrder, carriage, out var isNewSageItem);
                                 LinkSopOrderReturnAndSopOrderReturnLine(masterOrder, sopOrderReturnLine);
 
                                 try
                                 {
-                                    SetChargeLineItem(masterOrder, carriage, order, ItemLineType.AdditionalCharge, ref sopOrderReturnLine);
+                                    SetChargeLineItem(masterOrder, carriage, order, ItemLineType.Carriage, ref sopOrderReturnLine);
                                 }
                                 catch (Exception ex)
                                 {
@@ -1154,7 +1158,7 @@ namespace WeltaFen.Sage200V12
                                     CrossCutMessageSource source = new CrossCutMessageSource(
                                         order.Notify.Name,
                                         order.Notify.Element,
-                                        ProcessPoint.AfterCommit);
+                                        ProcessPoint.Post);
 
                                     MessageService.GetInstance()?.Notify(
                                         source,
@@ -1208,7 +1212,7 @@ namespace WeltaFen.Sage200V12
                         // would block the next order or a user editing the same document.
                         if (masterOrder != null)
                         {
-                            ((PersistentObject) masterOrder).UnlockChildren();
+                            masterOrder.UnlockChildren();
                         }
 
                         if (null != soLock)
@@ -1442,7 +1446,7 @@ namespace WeltaFen.Sage200V12
         /// </summary>
         private bool PreValidateSalesOrderItemForUpdateOrDelete(SOPOrderReturn sopOrderReturn, Item salesOrderItem, int? salesOrderItemIndex, StringBuilder itemLineStatusValidationMessageBuilder)
         {
-            if (salesOrderItem.RecordOperation == RecordOperationEnum.None)
+            if (salesOrderItem.RecordOperation == RecordOperationEnum.NotSet)
             {
                 salesOrderItem.RecordOperation = RecordOperationEnum.Insert;
             }
@@ -1837,8 +1841,8 @@ namespace WeltaFen.Sage200V12
                 else if (checkCustomerOnHold == true && customer.OnHold == true)
                 {
                     // A hold blocks the order unless the record gives an on-hold process other
-                    // than IgnoreHold.
-                    if (!(salesOrder.CustomerOnHoldProcess.HasValue && salesOrder.CustomerOnHoldProcess.Value != CustomerOnHoldProcessEnum.IgnoreHold))
+                    // than AsSage.
+                    if (!(salesOrder.CustomerOnHoldProcess.HasValue && salesOrder.CustomerOnHoldProcess.Value != CustomerOnHoldProcessEnum.AsSage))
                     {
                         errorHolder = $"The customer with Code '{salesOrder.AccountReference}' is on hold in Sage, orders cannot be processed for this customer.";
                     }
@@ -1967,7 +1971,7 @@ namespace WeltaFen.Sage200V12
                 {
                     if (carriage.QtyOrdered > 0)
                     {
-                        carriage.Type = ItemType.AdditionalCharge;
+                        carriage.Type = ItemType.ChargeLine;
                         PreValidateSalesOrderItem(ref salesOrder, carriage, ref rtnVal);
                     }
                 }
@@ -1986,9 +1990,7 @@ namespace WeltaFen.Sage200V12
 
             switch (item.Type)
             {
-                case ItemType.Default:
                 case ItemType.StockItem:
-                case ItemType.TradeIn:
                     if ((!UsingBarcode && string.IsNullOrEmpty(item.Sku)) || (UsingBarcode && string.IsNullOrEmpty(item.Barcode)))
                     {
                         var term = UsingBarcode ? "Barcode" : "Sku";
@@ -2087,7 +2089,7 @@ namespace WeltaFen.Sage200V12
                         }
                     }
                     break;
-                case ItemType.AdditionalCharge:
+                case ItemType.ChargeLine:
                     item.Description = item.Name;
 
                     if (string.IsNullOrEmpty(item.Sku))
@@ -2109,7 +2111,7 @@ namespace WeltaFen.Sage200V12
                     }
 
                     break;
-                case ItemType.ServiceItem:
+                case ItemType.Service:
                     if (string.IsNullOrEmpty(item.Sku))
                     {
                         LogError(salesOrder, item, itemIndex, "No Sku has been specified, this is required to identify the item.", "Pre-Validation");
@@ -2117,8 +2119,8 @@ namespace WeltaFen.Sage200V12
                     }
 
                     break;
-                case ItemType.FreeTextItem:
-                case ItemType.Comment:
+                case ItemType.FreeText:
+                case ItemType.CommentLine:
                     if (string.IsNullOrEmpty(item.Text) && string.IsNullOrEmpty(item.Description))
                     {
                         LogError(salesOrder, item, itemIndex, "No Text or Description has been specified, you must provide a value in one of these fields for this type of item line.", "Pre-Validation");
@@ -2127,7 +2129,7 @@ namespace WeltaFen.Sage200V12
                     break;
             }
 
-            if (item.Type != ItemType.Comment)
+            if (item.Type != ItemType.CommentLine)
             {
                 if (!string.IsNullOrEmpty(item.NominalCode))
                 {
@@ -2149,7 +2151,7 @@ namespace WeltaFen.Sage200V12
                 }
 
                 // Free text lines may have negative quantities
-                if (item.Type != ItemType.FreeTextItem)
+                if (item.Type != ItemType.FreeText)
                 {
                     if (item.QtyOrdered != null)
                     {
@@ -2164,7 +2166,7 @@ namespace WeltaFen.Sage200V12
                 }
             }
 
-            if (ValidateDeliveryDates && item.Type != ItemType.AdditionalCharge && item.Type != ItemType.Comment)
+            if (ValidateDeliveryDates && item.Type != ItemType.ChargeLine && item.Type != ItemType.CommentLine)
             {
                 if (IsDateInPast(item.RequestedDeliveryDate))
                 {
@@ -2404,20 +2406,18 @@ namespace WeltaFen.Sage200V12
             // The item is new.
             switch (item.Type)
             {
-                case ItemType.Unknown:
+                case ItemType.INVALID:
                     throw new Exception("Invalid item type.");
-                case ItemType.Default:
                 case ItemType.StockItem:
-                case ItemType.TradeIn:
                     //The default order line is now a normal order line with no values set for the default values.
                     return new SOPStandardItemLine();
-                case ItemType.ServiceItem:
+                case ItemType.Service:
                     return new SOPStandardItemLine();
-                case ItemType.FreeTextItem:
+                case ItemType.FreeText:
                     return new SOPFreeTextLine();
-                case ItemType.Comment:
+                case ItemType.CommentLine:
                     return new SOPCommentLine();
-                case ItemType.AdditionalCharge:
+                case ItemType.ChargeLine:
                     return new SOPAdditionalChargeLine();
                 default:
                     throw new Exception("Unknown item type.");
@@ -2426,8 +2426,8 @@ namespace WeltaFen.Sage200V12
 
         private void UpsertItems(SalesOrder salesOrder, SOPOrderReturn sopOrder, SOPLedger sopLedger, Sage.Accounting.Application mmsApp)
         {
-            // If the SalesOrderItems operation is set to ReplaceAll then we must remove all lines.
-            if (salesOrder.SalesOrderItemsOperation == CollectionOperationEnum.ReplaceAll)
+            // If the SalesOrderItems operation is set to Replace then we must remove all lines.
+            if (salesOrder.SalesOrderItemsOperation == CollectionOperationEnum.Replace)
             {
                 var index = 0;
                 // The index never advances. The loop ends only because RemoveLine takes each line
@@ -2470,38 +2470,36 @@ namespace WeltaFen.Sage200V12
                     // Set the line type.
                     switch (item.Type)
                     {
-                        case ItemType.Default: // N.B. The default order line is now a normal order line with no values set for the default values.
                         case ItemType.StockItem:
-                        case ItemType.TradeIn:
                             // Set the stock item.
                             SetStockItem(sopOrder, sopLedger, salesOrder, item, ref sopOrderReturnLine);
                             break;
-                        case ItemType.ServiceItem:
+                        case ItemType.Service:
                             //
                             // Set the service item.
                             //
                             SetServiceItem(sopOrder, sopLedger, salesOrder, item, ref sopOrderReturnLine);
                             break;
-                        case ItemType.FreeTextItem:
+                        case ItemType.FreeText:
                             //
                             // Set the free text item.
                             //
                             SetFreeTextItem(sopOrder, item, mmsApp, salesOrder, ref sopOrderReturnLine);
                             break;
-                        case ItemType.Comment:
+                        case ItemType.CommentLine:
                             //
                             // Set the comment line.
                             //
                             SetCommentLineItem(sopOrder, item, ref sopOrderReturnLine);
                             break;
-                        case ItemType.AdditionalCharge:
+                        case ItemType.ChargeLine:
                             //
                             // Set the additional charge item.
                             //
-                            SetChargeLineItem(sopOrder, item, salesOrder, ItemLineType.AdditionalCharge,
+                            SetChargeLineItem(sopOrder, item, salesOrder, ItemLineType.Carriage,
                                 ref sopOrderReturnLine);
                             break;
-                        case ItemType.Unknown:
+                        case ItemType.INVALID:
                             throw new Exception("Invalid item type.");
                         default:
                             throw new Exception("Unknown item type.");
@@ -2626,7 +2624,7 @@ namespace WeltaFen.Sage200V12
                 {
                     // The fulfilment method from the input is applied only to Default items, and
                     // only when the user may override it.
-                    if (!String.IsNullOrEmpty(item.FulfilmentMethod) && item.Type == ItemType.Default)
+                    if (!String.IsNullOrEmpty(item.FulfilmentMethod) && item.Type == ItemType.Stock)
                     {
                         if (((SOPUserPermission) sopOrder.SOPUserPermission).OverrideFulfilmentMethod)
                         {
@@ -2718,7 +2716,7 @@ namespace WeltaFen.Sage200V12
                             }
                             else if (locationIndex == warehouseCount) // we are out of warehouses to look at so just set, the process will manage the over allocation.
                             {
-                                warehouse = StockHelper.GetWarehouseUsedForSalesTrading(stockItem, WarehouseSortType.ImportOrder, UseWarehousesMarkedForTradingSales).Cast<WarehouseStockItemView>().ToList().First() ?? targetWarehouse;
+                                warehouse = StockHelper.GetWarehouseUsedForSalesTrading(stockItem, WarehouseSortType.Default, UseWarehousesMarkedForTradingSales).Cast<WarehouseStockItemView>().ToList().First() ?? targetWarehouse;
                                 warehouseItem = warehouse.WarehouseItem;
                                 qtyOrdered = 0;
                             }
@@ -2804,7 +2802,7 @@ namespace WeltaFen.Sage200V12
                 standardItemLine.WarehouseItem = selectedWarehouse;
             }
             
-            if (item.ShouldSetUnitOfSale.HasValueAndValueIsTrue() && item.Type == ItemType.Default && !string.IsNullOrEmpty(item.UnitOfSale))
+            if (item.ShouldSetUnitOfSale.HasValueAndValueIsTrue() && item.Type == ItemType.Stock && !string.IsNullOrEmpty(item.UnitOfSale))
             {
                 if (stockItem.ProductGroup.SellQuantsUseMultUnits)
                 {
@@ -2816,7 +2814,7 @@ namespace WeltaFen.Sage200V12
                 }
             }
 
-            if (item.ShouldSetPricingUnit.HasValueAndValueIsTrue() && item.Type == ItemType.Default)
+            if (item.ShouldSetPricingUnit.HasValueAndValueIsTrue() && item.Type == ItemType.Stock)
             {
                 if (!string.IsNullOrEmpty(item.PricingUnit))
                 {
@@ -2883,7 +2881,6 @@ namespace WeltaFen.Sage200V12
                 standardItemLine.UseDescription = true;
             }
 
-            if (item.Type != ItemType.TradeIn)
             {
                 if (stockItem.ItemType == StockItemTypeEnum.StockItem)
                 {
@@ -2938,11 +2935,11 @@ namespace WeltaFen.Sage200V12
 
             switch (WarehouseSortType)
             {
-                case WarehouseSortType.SmallestToLargest:
+                case WarehouseSortType.LowestQuantity:
                     wv.Query.Sorts.Clear();
                     wv.Query.Sorts.Add(new Sort("ConfirmedQtyInStock", false));
                     break;
-                case WarehouseSortType.LargestToSmallest:
+                case WarehouseSortType.HighestQuantity:
                     wv.Query.Sorts.Clear();
                     wv.Query.Sorts.Add(new Sort("ConfirmedQtyInStock", true));
                     break;
@@ -2955,11 +2952,11 @@ namespace WeltaFen.Sage200V12
             var warehouses = wv.Cast<WarehouseStockItemView>().ToList();
 
             // Descending and Ascending sort by free stock in memory, after the query has run.
-            if (WarehouseSortType == WarehouseSortType.Descending)
+            if (WarehouseSortType == WarehouseSortType.HighestFreeStockQuantity)
             {
                 warehouses = warehouses.OrderByDescending(a => a.FreeStockAvailable).ToList();
             }
-            else if (WarehouseSortType == WarehouseSortType.Ascending)
+            else if (WarehouseSortType == WarehouseSortType.LowestFreeStockQuantity)
             {
                 warehouses = warehouses.OrderBy(a => a.FreeStockAvailable).ToList();
             }
@@ -3309,7 +3306,7 @@ namespace WeltaFen.Sage200V12
             //
             if (item.ShouldSetTaxCode.HasValueAndValueIsTrue())
             {
-                var taxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, salesOrder, item, soSOPTradeLine, ItemLineType.Default);
+                var taxCode = TaxCodeHelper.GetTaxCode(Company.MMSApp, VatSettings, salesOrder, item, soSOPTradeLine, ItemLineType.Sales);
                 soSOPTradeLine.TaxCode = taxCode;
             }
 
@@ -3553,13 +3550,13 @@ namespace WeltaFen.Sage200V12
         {
             switch (itemType)
             {
-                case ItemType.AdditionalCharge:
+                case ItemType.ChargeLine:
                     return "additional charge";
-                case ItemType.ServiceItem:
+                case ItemType.Service:
                     return "service item";
-                case ItemType.FreeTextItem:
+                case ItemType.FreeText:
                     return "free text item";
-                case ItemType.Comment:
+                case ItemType.CommentLine:
                     return "comment line";
                 default:
                     return "stock item";
@@ -3586,8 +3583,8 @@ namespace WeltaFen.Sage200V12
 
             switch (item.Type)
             {
-                case ItemType.Comment:
-                case ItemType.FreeTextItem:
+                case ItemType.CommentLine:
+                case ItemType.FreeText:
                     if (!string.IsNullOrWhiteSpace(item.Description))
                     {
                         friendlyIdentifiers.Add("Description '" + item.Description + "'");
@@ -3598,8 +3595,8 @@ namespace WeltaFen.Sage200V12
                     }
                     break;
                 default:
-                    if ((string) ProductLookup == "Barcode" && item.Type != ItemType.AdditionalCharge &&
-                        item.Type != ItemType.ServiceItem && !string.IsNullOrWhiteSpace(item.Barcode))
+                    if ((string) ProductLookup == "Barcode" && item.Type != ItemType.ChargeLine &&
+                        item.Type != ItemType.Service && !string.IsNullOrWhiteSpace(item.Barcode))
                     {
                         friendlyIdentifiers.Add("Barcode '" + item.Barcode + "'");
                     }

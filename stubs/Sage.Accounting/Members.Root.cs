@@ -143,7 +143,7 @@ namespace Sage.Accounting
 
 	public partial class PersistentCustomer
 	{
-		public int CustomerAccountNumber { get => Get<int>("CustomerAccountNumber"); set => Set("CustomerAccountNumber", value); }
+		public string CustomerAccountNumber { get => Get<string>("CustomerAccountNumber"); set => Set("CustomerAccountNumber", value); }
 		public decimal AccountBalance { get => Get<decimal>("AccountBalance"); set => Set("AccountBalance", value); }
 		public string CustomerAccountName { get => Get<string>("CustomerAccountName"); set => Set("CustomerAccountName", value); }
 		public decimal CreditLimit { get => Get<decimal>("CreditLimit"); set => Set("CreditLimit", value); }
@@ -372,8 +372,8 @@ namespace Sage.Accounting
 
 	public partial class PersistentSLPostedCustomerTran
 	{
-		public Sage.Common.Data.DbKey SLCustomerAccount { get; set; }
-		public Sage.Accounting.Details.CBAccount CBAccount { get => Owned<Sage.Accounting.Details.CBAccount>("CBAccount"); set => SetOwned("CBAccount", value); }
+		public PersistentCustomer SLCustomerAccount => GetRef<PersistentCustomer>("SLCustomerAccountID");
+		public Sage.Accounting.Details.CBAccount CBAccount => GetRef<Sage.Accounting.Details.CBAccount>("CBAccountID");
 		public decimal GoodsValueInAccountCurrency { get => Get<decimal>("GoodsValueInAccountCurrency"); set => Set("GoodsValueInAccountCurrency", value); }
 		public decimal TaxValue { get => Get<decimal>("TaxValue"); set => Set("TaxValue", value); }
 		public decimal AllocatedValue { get => Get<decimal>("AllocatedValue"); set => Set("AllocatedValue", value); }
@@ -381,7 +381,7 @@ namespace Sage.Accounting
 		public string SecondReference { get => Get<string>("SecondReference"); set => Set("SecondReference", value); }
 		public DateTime TransactionDate { get => Get<DateTime>("TransactionDate"); set => Set("TransactionDate", value); }
 		public int UniqueReferenceNumber { get => Get<int>("UniqueReferenceNumber"); set => Set("UniqueReferenceNumber", value); }
-		public Sage.Accounting.Details.SYSTraderTranType SYSTraderTranType { get => Owned<Sage.Accounting.Details.SYSTraderTranType>("SYSTraderTranType"); set => SetOwned("SYSTraderTranType", value); }
+		public Sage.Accounting.Details.SYSTraderTranType SYSTraderTranType => GetRef<Sage.Accounting.Details.SYSTraderTranType>("SYSTraderTranTypeID");
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public DateTime DateTimeCreated { get => Get<DateTime>("DateTimeCreated"); set => Set("DateTimeCreated", value); }
 	}

@@ -196,12 +196,19 @@ namespace Sage.ObjectStore
 
 		internal static string Unbracket(string name) => name == null ? null : name.Replace("[", "").Replace("]", "").Trim();
 
+		/// <summary>Tables that the accounts program names otherwise than the store keeps them (tax codes are its SYSTaxRate table).</summary>
+		private static readonly Dictionary<string, string> StoredTables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "SYSTaxRate", "TaxCode" } };
+
 		private static object Lookup(Dictionary<string, StoreRow> tuple, string mainTable, string column)
 		{
 			string c = Unbracket(column);
 			int dot = c.LastIndexOf('.');
 			string table = dot < 0 ? mainTable : c.Substring(0, dot);
 			string col = dot < 0 ? c : c.Substring(dot + 1);
+			string stored;
+			// The accounts program's name of a table reads the stored table; that name as a column is the table's key.
+			if (StoredTables.TryGetValue(table, out stored) && !tuple.ContainsKey(table)) table = stored;
+			if (dot < 0 && StoredTables.TryGetValue(col, out stored) && string.Equals(stored, table, StringComparison.OrdinalIgnoreCase)) col = stored + "ID";
 			StoreRow row;
 			return tuple.TryGetValue(table, out row) && row != null ? Value(row, col) : null;
 		}

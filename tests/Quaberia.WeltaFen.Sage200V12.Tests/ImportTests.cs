@@ -84,5 +84,70 @@ namespace WeltaFen.Sage200V12.Tests
             Assert.Equal("Sales order #0000000104 has already been acknowledged", failed["0000000104"]);
             Assert.StartsWith("Could not find", failed["0000000999"]);
         }
+
+        /// <summary>
+        /// The v12 sales order import creates and posts two orders for a known customer with their
+        /// stock lines (priced as given, their stock allocated); an unknown customer and an order for
+        /// more than the free stock go to the fail file and leave no order.
+        /// </summary>
+        [Fact]
+        public void ImportSalesOrders()
+        {
+            // The import takes the company's first sales ledger, which another test may have added.
+            var store = Sage.ObjectStore.CompanyStore.Open(Folder);
+            var ledger = store.Table("SOPLedger").FirstOrDefault();
+            if (ledger == null)
+                Add("SOPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true), ("AllocateStkOnOrderEntry", true))));
+            else
+            {
+                var setting = store.Table("SOPSetting").First(r => r["SOPSettingID"].Equals(ledger["SettingID"]));
+                setting["AutoGenOrderReturnNos"] = true;
+                setting["AllocateStkOnOrderEntry"] = true;
+                store.Save();
+            }
+            var account = Add("CustomerAccount", ("CurrencyID", Rows("SYSCurrency").First()["SYSCurrencyID"]));
+            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SO12IMP"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("CustomerAccountID", account));
+            var holdings = new System.Collections.Generic.Dictionary<string, long>();
+            foreach (var code in new[] { "BOLT-40", "NUT-40" })
+            {
+                var item = Add("StockItem", ("Code", code), ("Name", code), ("ItemType", (long)Sage.Accounting.Stock.StockItemTypeEnum.StockItem));
+                holdings[code] = Add("Holding", ("QuantityInStock", 20m), ("FreeStockAvailable", 20m));
+                Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("HoldingID", holdings[code]));
+                Add("BinItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse), ("BinName", "Unspecified"));
+            }
+            SalesOrder Order(string id, string customerRef, params (string Sku, double Qty, double Price)[] items)
+            {
+                var order = new SalesOrder { Id = id, AccountReference = customerRef, CustomerOrderNumber = "C-" + id };
+                foreach (var i in items)
+                    order.SalesOrderItems.Add(new Item { Sku = i.Sku, Type = ItemType.Stock, QtyOrdered = i.Qty, UnitPrice = i.Price });
+                return order;
+            }
+            var input = new WeltaFen.Objects.Company();
+            input.SalesOrders.Add(Order("S1", "SO12IMP", ("BOLT-40", 10, 2.5), ("NUT-40", 4, 1)));
+            input.SalesOrders.Add(Order("S2", "SO12IMP", ("NUT-40", 6, 1.25)));
+            input.SalesOrders.Add(Order("S3", "NOSUCH", ("BOLT-40", 1, 2.5)));
+            input.SalesOrders.Add(Order("S4", "SO12IMP", ("BOLT-40", 50, 2.5)));
+            var files = Files("v12-sorders", input);
+            var task = new ImportSalesOrders { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Success), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v12-sorders", null, task);
+
+            var orders = Rows("SOPOrderReturn").Where(r => r.TryGetValue("SLCustomerAccountID", out var c) && customer.Equals(c) && r.ContainsKey("CustomerDocumentNo")).ToArray();
+            Assert.True(orders.Length == 2, log.All);
+            Assert.Equal(new[] { "C-S1", "C-S2" }, orders.Select(o => (string)o["CustomerDocumentNo"]));
+            var lines = Rows("SOPOrderReturnLine").Where(l => orders.Any(o => o["SOPOrderReturnID"].Equals(l["SOPOrderReturnID"]))).ToArray();
+            Assert.Equal(new[] { 10m, 4m, 6m }, lines.Select(l => (decimal)l["LineQuantity"]));
+            Assert.Equal(new[] { 2.5m, 1m, 1.25m }, lines.Select(l => (decimal)l["UnitSellingPrice"]));
+            var stock = Rows("Holding").ToDictionary(r => (long)r["HoldingID"]);
+            Assert.Equal(10m, stock[holdings["BOLT-40"]]["FreeStockAvailable"]);
+            Assert.Equal(10m, stock[holdings["NUT-40"]]["FreeStockAvailable"]);
+            var posted = Output(files.Success).SalesOrders;
+            Assert.Equal(new[] { "S1", "S2" }, posted.Select(o => o.Id));
+            Assert.Equal(orders.Select(o => (string)o["DocumentNo"]), posted.Select(o => o.SalesOrderNumber));
+            var failed = Output(files.Fail).SalesOrders.ToDictionary(o => o.Id);
+            Assert.Equal(new[] { "S3", "S4" }, failed.Keys);
+            Assert.Contains(failed["S3"].Errors, e => e.Description.Contains("NOSUCH"));
+            Assert.Contains(failed["S4"].Errors, e => e.Description.Contains("not enough free stock"));
+        }
     }
 }

@@ -11,6 +11,7 @@ using Sage.ObjectStore;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Consts = WeltaFen.Sage200V10.Consts;
 using WeltaFen.Sage200V10.Helpers;
 using WeltaFen.Sage200V10.Objects;
 using Quaberia.Core.Exceptions;
@@ -213,25 +214,25 @@ namespace WeltaFen.Sage200V12.Helpers
             var billingAddressFullname = customer.CustomerInvoiceAddress.FullName;
             switch (accountReferenceConvention)
             {
-                case GenerateAccountReferenceConventionTypeEnum.UseCompanyName:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseFullname:
                     result = customer.GetCompanyName();                    
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.UseCompanyOrFirstLastName:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseForenameSurname:
                     if (!string.IsNullOrEmpty(customer.CompanyName) && customer.CompanyName != billingAddressFullname)
                         result = customer.CompanyName;
                     else
                         result = string.Join(" ", customer.CustomerInvoiceAddress.Forename, customer.CustomerInvoiceAddress.Surname);
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.UseCompanyOrLastFirstName:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseSurnameFullname:
                     if (!string.IsNullOrEmpty(customer.CompanyName) && customer.CompanyName != billingAddressFullname)
                         result = customer.CompanyName;
                     else
                         result = string.Join(" ", customer.CustomerInvoiceAddress.Surname, customer.CustomerInvoiceAddress.Forename);
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.UsePersonFirstLastName:
+                case GenerateAccountReferenceConventionTypeEnum.ForenameSurname:
                     result = string.Join(" ", customer.CustomerInvoiceAddress.Forename, customer.CustomerInvoiceAddress.Surname);
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.UsePersonLastFirstName:
+                case GenerateAccountReferenceConventionTypeEnum.SurnameForename:
                     result = string.Join(" ", customer.CustomerInvoiceAddress.Surname, customer.CustomerInvoiceAddress.Forename);
                     break;
             }

@@ -16,6 +16,7 @@ using Sage.Accounting.TradeLedger;
 using System.Data;
 using Supplier = WeltaFen.Objects.Supplier;
 using Contact = WeltaFen.Objects.Contact;
+using Consts = WeltaFen.Sage200V10.Consts;
 
 namespace WeltaFen.Sage200V12.Helpers
 {
@@ -54,7 +55,7 @@ namespace WeltaFen.Sage200V12.Helpers
                 // Each step below runs only while the reference is still empty, so a supplied
                 // reference beats the stored cloud mapping, which beats field matching, which
                 // beats generation.
-                accountReference = Core.RunTime.Truth.GetInternalId(supplier, supplier.Id, profile);
+                accountReference = Quaberia.Core.RunTime.Truth.GetInternalId(supplier, supplier.Id, profile);
             }
 
             // Match the supplier
@@ -186,10 +187,10 @@ namespace WeltaFen.Sage200V12.Helpers
 
             switch (accountReferenceConvention)
             {
-                case GenerateAccountReferenceConventionTypeEnum.CompanyOrContact:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseFullname:
                     generateName = supplier.GetCompanyName();
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.OrgContactForename:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseForenameSurname:
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != deliveryName)
                     {
                         generateName = supplier.CompanyName;
@@ -201,7 +202,7 @@ namespace WeltaFen.Sage200V12.Helpers
                         generateName = String.Join(" ", supplier.SupplierInvoiceAddress.Forename, supplier.SupplierInvoiceAddress.Surname);
                     }
                     break;
-                case GenerateAccountReferenceConventionTypeEnum.OrgContactSurname:
+                case GenerateAccountReferenceConventionTypeEnum.CompanyOtherwiseSurnameFullname:
                     if (!string.IsNullOrEmpty(supplier.CompanyName) && supplier.CompanyName != deliveryName)
                     {
                         generateName = supplier.CompanyName;
@@ -212,11 +213,11 @@ namespace WeltaFen.Sage200V12.Helpers
                     }
                     break;
 
-                case GenerateAccountReferenceConventionTypeEnum.ContactForename:
+                case GenerateAccountReferenceConventionTypeEnum.ForenameSurname:
                     generateName = String.Join(" ", supplier.SupplierInvoiceAddress.Forename, supplier.SupplierInvoiceAddress.Surname);
                     break;
 
-                case GenerateAccountReferenceConventionTypeEnum.ContactSurname:
+                case GenerateAccountReferenceConventionTypeEnum.SurnameForename:
                     generateName = String.Join(" ", supplier.SupplierInvoiceAddress.Surname, supplier.SupplierInvoiceAddress.Forename);
                     break;
             }

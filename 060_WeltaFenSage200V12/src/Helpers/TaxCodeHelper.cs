@@ -181,7 +181,7 @@ namespace WeltaFen.Sage200V12.Helpers
                 if (vatSettings.Base.Enabled)
                 {
                     // Any line type other than Product takes the carriage code.
-                    taxCodeString = itemLineType == ItemLineType.Product ? vatSettings.Base.Sales.ToString() : vatSettings.Base.Carriage.ToString();
+                    taxCodeString = itemLineType == ItemLineType.Sales ? vatSettings.Base.Sales.ToString() : vatSettings.Base.Carriage.ToString();
                 }
             }
             else
@@ -195,14 +195,14 @@ namespace WeltaFen.Sage200V12.Helpers
                         {
                             if (vatSettings.Eu.Enabled)
                             {
-                                taxCodeString = itemLineType == ItemLineType.Product ? vatSettings.Eu.Sales.ToString() : vatSettings.Eu.Carriage.ToString();
+                                taxCodeString = itemLineType == ItemLineType.Sales ? vatSettings.Eu.Sales.ToString() : vatSettings.Eu.Carriage.ToString();
                             }
                         }
                         else
                         {
                             if (vatSettings.EuVatReg.Enabled)
                             {
-                                taxCodeString = itemLineType == ItemLineType.Product ? vatSettings.EuVatReg.Sales.ToString() : vatSettings.EuVatReg.Carriage.ToString();
+                                taxCodeString = itemLineType == ItemLineType.Sales ? vatSettings.EuVatReg.Sales.ToString() : vatSettings.EuVatReg.Carriage.ToString();
                             }
                         }
                     }
@@ -210,7 +210,7 @@ namespace WeltaFen.Sage200V12.Helpers
                     {
                         if (vatSettings.Row.Enabled)
                         {
-                            taxCodeString = itemLineType == ItemLineType.Product ? vatSettings.Row.Sales.ToString() : vatSettings.Row.Carriage.ToString();
+                            taxCodeString = itemLineType == ItemLineType.Sales ? vatSettings.Row.Sales.ToString() : vatSettings.Row.Carriage.ToString();
                         }
                     }
                 }

@@ -11,5 +11,10 @@ namespace WeltaFen.Sage200V12.Helpers
 		{
 			return ValueHelper.ToDecimal(value);
 		}
+
+		public static string InsertValue(this string value, string existingValue)
+		{
+			return ValueHelper.InsertValue(value, existingValue);
+		}
 	}
 }
