@@ -137,7 +137,7 @@ namespace WeltaFen.Sage200V10
             AutoDespatch = false;
             AutoPost = false;
             AutoPrint = false;
-            Sort = AllocationSortEnum.OldestFirst;
+            Sort = AllocationSortEnum.SalesOrderDateAscending;
             TraceableSortType = TraceableSortType.FIFO;
         }
 
@@ -160,16 +160,16 @@ namespace WeltaFen.Sage200V10
                     {
                         switch (Sort)
                         {
-                            case AllocationSortEnum.OldestFirst:
+                            case AllocationSortEnum.SalesOrderDateAscending:
                                 salesOrders = salesOrders.OrderBy(so => so.SalesOrderDate).ToList();
                                 break;
-                            case AllocationSortEnum.NewestFirst:
+                            case AllocationSortEnum.SalesOrderDateDescending:
                                 salesOrders = salesOrders.OrderByDescending(so => so.SalesOrderDate).ToList();
                                 break;
-                            case AllocationSortEnum.SalesOrderLowToHigh:
+                            case AllocationSortEnum.SalesOrderNumberAscending:
                                 salesOrders = salesOrders.OrderBy(so => so.SalesOrderNumber).ToList();
                                 break;
-                            case AllocationSortEnum.SalesOrderHighToLow:
+                            case AllocationSortEnum.SalesOrderNumberDescending:
                                 salesOrders = salesOrders.OrderByDescending(so => so.SalesOrderNumber).ToList();
                                 break;
                         }
@@ -256,17 +256,17 @@ namespace WeltaFen.Sage200V10
 
                         // This is set whenever at least one order was processed, even if none of
                         // them failed.
-                        LastResult = ResultCode.SuccessWithWarning;
+                        LastResult = ResultCode.Success;
                     }
                     else
                     {
                         log.Debug("There were no live sales orders matching the criteria.");
-                        LastResult = ResultCode.SuccessNoRecords;
+                        LastResult = ResultCode.SuccessNoData;
                     }
                 }
                 else
                 {
-                    LastResult = ResultCode.ConnectionError;
+                    LastResult = ResultCode.ConnectionFailed;
                 }
 
                 //Serialize results
@@ -276,7 +276,7 @@ namespace WeltaFen.Sage200V10
             catch (Exception e)
             {
                 log.Error(e);
-                LastResult = ResultCode.GeneralError;
+                LastResult = ResultCode.Fail;
             }
 
             return output;
@@ -374,7 +374,7 @@ namespace WeltaFen.Sage200V10
             switch (AllocateSalesOrderType)
             {
                 // DocumentTypeID 0 selects orders and 1 selects returns. Both adds no type filter.
-                case AllocateSalesOrderTypeEnum.SalesOrder:
+                case AllocateSalesOrderTypeEnum.SalesOrders:
                     var where1 = new Where
                     {
                         Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,
@@ -386,7 +386,7 @@ namespace WeltaFen.Sage200V10
                     qso.Where.Add(where1);
 
                     break;
-                case AllocateSalesOrderTypeEnum.SalesReturn:
+                case AllocateSalesOrderTypeEnum.SalesReturns:
                     var where1SalesReturn = new Where
                     {
                         Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals,

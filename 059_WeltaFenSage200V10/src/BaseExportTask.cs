@@ -288,7 +288,7 @@ namespace WeltaFen.Sage200V10
                         // are added keeps them out of it.
                         this._countQuery = this._selectQuery.Clone();
                         this._countQuery.Columns.Clear();
-                        this._countQuery.Columns.Add(this._selectQuery.Columns[0].Clone());
+                        this._countQuery.Columns.Add(this._selectQuery.Columns[0]);
                         this._countQuery.OrderBy.Clear();
 
                         var exportSettingWhere = this.GetExportSettingWhereClause().ToArray();
@@ -389,8 +389,8 @@ namespace WeltaFen.Sage200V10
                             string innerSelectQuery = idQueryForInner.GenerateQuery();
                             string innerCountQueryString = $"SELECT count(*) FROM ({innerSelectQuery}) t";
 
-                            float rowCount = DatabaseHelper.GetInt(innerCountQueryString, this.QueryTimeout);
-                            dr = DatabaseHelper.ExecuteReader(innerQueryString, this.QueryTimeout) as SqlDataReader;
+                            float rowCount = DatabaseHelper.GetInt(innerCountQueryString);
+                            dr = DatabaseHelper.ExecuteReader(innerQueryString, this.QueryTimeout, null) as SqlDataReader;
                             int rowIndex = 0;
                             string beginRange = null;
                             int? endRange = null;
@@ -447,7 +447,9 @@ namespace WeltaFen.Sage200V10
                             innerQuery.WhereClause.Clear();
                             WhereClause innerWhereClause = new WhereClause();
                             Where innerWhere = new Where();
-                            innerWhere.Comparison = ComparisonEnum.Any;
+                            innerWhere.Comparison = ComparisonEnum.In;
+                            // The IDs are quoted already (AddIdsToFilter), so the list goes in as it is.
+                            innerWhere.LiteralValue = true;
                             innerWhere.FieldName = this._identifierColumn;
                             // With no single IDs, "0" is used so the Any comparison still has a
                             // value when only ranges were found or nothing matched.
@@ -510,7 +512,7 @@ namespace WeltaFen.Sage200V10
 
                         // InCount is overwritten at the end with OutCount + ErrorCount, so this
                         // count only drives progress.
-                        this.InCount = DatabaseHelper.GetInt(countQueryString, this.QueryTimeout);
+                        this.InCount = DatabaseHelper.GetInt(countQueryString);
 
                         float rows = this.InCount;
                         if (rows > 0)
@@ -519,7 +521,7 @@ namespace WeltaFen.Sage200V10
                             // Dirty reads are allowed for the export read so it is not blocked by
                             // locks held by other sessions.
                             DatabaseHelper.ExecuteNonQuery("SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;");
-                            dr = DatabaseHelper.ExecuteReader(selectQueryString, this.QueryTimeout) as SqlDataReader;
+                            dr = DatabaseHelper.ExecuteReader(selectQueryString, this.QueryTimeout, null) as SqlDataReader;
                             this._schemaTable = dr.GetSchemaTable();
 
                             // Custom columns sit at the end of the select list, so their first
@@ -878,7 +880,7 @@ namespace WeltaFen.Sage200V10
 
                             // RemoveDuplicates is given a comparer that returns 0 for
                             // case-insensitive matches.
-                            _ = tables.RemoveDuplicates((x, y) => x.Equals(y, StringComparison.CurrentCultureIgnoreCase) ? 0 : 1);
+                            tables.RemoveDuplicates((x, y) => x.Equals(y, StringComparison.CurrentCultureIgnoreCase) ? 0 : 1);
                             foreach (string table in tables)
                             {
                                 if (table.Equals(tableName, StringComparison.CurrentCultureIgnoreCase))
@@ -902,7 +904,7 @@ namespace WeltaFen.Sage200V10
                                 Type objectType = pair.Key;
                                 List<string> tables = pair.Value;
 
-                                _ = tables.RemoveDuplicates((x, y) => x.Equals(y, StringComparison.CurrentCultureIgnoreCase) ? 0 : 1);
+                                tables.RemoveDuplicates((x, y) => x.Equals(y, StringComparison.CurrentCultureIgnoreCase) ? 0 : 1);
                                 foreach (string table in tables)
                                 {
                                     foreach (Join join in this._selectQuery.Joins)
@@ -952,7 +954,7 @@ namespace WeltaFen.Sage200V10
 
             foreach (var pair in this._customFieldIndexObjectAssignment)
             {
-                _ = pair.Value.RemoveDuplicates((x, y) => x.CompareTo(y));
+                pair.Value.RemoveDuplicates((x, y) => x.CompareTo(y));
             }
         }
 

@@ -10,6 +10,7 @@ namespace WeltaFen.Sage200V10
 	using WeltaFen.Sage200V10.Helpers;
 	using Quaberia.Database.SqlBuilder.Enums;
 	using Quaberia.Database.SqlBuilder.Objects;
+	using Join = Sage.ObjectStore.Join;
 	#endregion
 
 		#region Runtime Class
@@ -87,7 +88,7 @@ namespace WeltaFen.Sage200V10
 				whereClause1.Where.Add(new Where
 				{
 					FieldName = "SLCustomerAccount.DateTimeCreated",
-					Comparison = ComparisonEnum.LargerThanEqualTo,
+					Comparison = ComparisonEnum.GreaterOrEquals,
 					LiteralValue = false,
 					Value = ExportSettings.DateTimeCreated
 				});
@@ -462,22 +463,22 @@ namespace WeltaFen.Sage200V10
 					{
 						if (version == "Standard")
 						{
-							result = WeltaFen.Objects.StatementProductionEnum.p;
+							result = WeltaFen.Objects.StatementProductionEnum.PaperStandard;
 						}
 						else if (version == "Alternative")
 						{
-							result = WeltaFen.Objects.StatementProductionEnum.pa;
+							result = WeltaFen.Objects.StatementProductionEnum.PaperAlternative;
 						}
 					}
 					else if (method == "E-mail")
 					{
 						if (version == "Standard")
 						{
-							result = WeltaFen.Objects.StatementProductionEnum.e;
+							result = WeltaFen.Objects.StatementProductionEnum.EmailStandard;
 						}
 						else if (version == "Alternative")
 						{
-							result = WeltaFen.Objects.StatementProductionEnum.ea;
+							result = WeltaFen.Objects.StatementProductionEnum.EmailAlternative;
 						}
 					}
 					document = null;

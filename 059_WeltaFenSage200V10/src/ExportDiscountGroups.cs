@@ -164,7 +164,7 @@ namespace WeltaFen.Sage200V10
                                     // still match the enum member names.
                                     discount.AdjustmentType = (AdjustmentTypeEnum)Enum.Parse(typeof(AdjustmentTypeEnum), reader.GetString("DiscountModifier").Replace(" ", String.Empty));
 
-                                    if (discount.DiscountType == DiscountTypeEnum.Value)
+                                    if (discount.DiscountType == DiscountTypeEnum.FlatRate)
                                     {
                                         discount.Value = reader.GetDouble("Value");
                                     }
@@ -178,14 +178,14 @@ namespace WeltaFen.Sage200V10
 
                                 // Only percent discounts collect quantity breaks, one per row.
                                 // Value discounts carry a single value.
-                                if (discount != null && discount.DiscountType == DiscountTypeEnum.Percent)
+                                if (discount != null && discount.DiscountType == DiscountTypeEnum.QtyBreak)
                                 {
                                     productQtyBreak = new ProductQtyBreak();
                                     productQtyBreak.Quantity = reader.GetDouble("QuantityMoreThan");
                                     productQtyBreak.Value = Math.Abs(reader.GetDouble("Value"));
-                                    productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.Fixed
+                                    productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.Fixedprice
                                         ? ModifierTypeEnum.Fixed
-                                        : (productQtyBreak.Value < 0 ? ModifierTypeEnum.Decrease : ModifierTypeEnum.Increase);
+                                        : (productQtyBreak.Value < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Surcharge);
 
                                     discount.ProductQtyBreaks.Add(productQtyBreak);
                                 }

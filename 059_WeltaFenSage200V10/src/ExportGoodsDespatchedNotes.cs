@@ -129,14 +129,14 @@ namespace WeltaFen.Sage200V10
                 {
                     Where = new List<Where>()
                     {
-                        new Where() { FieldName = "[SOPDespatchReceipt].[OpLock]", Comparison = ComparisonEnum.NotEqual, LiteralValue = true, Value = ExportSettings.OpLockQueryValue }
+                        new Where() { FieldName = "[SOPDespatchReceipt].[OpLock]", Comparison = ComparisonEnum.NotEquals, LiteralValue = true, Value = ExportSettings.OpLockQueryValue }
                     }
                 },
                 new WhereClause()
                 {
                     Where = new List<Where>()
                     {
-                        new Where() { FieldName = "[SOPDespatchReceiptLine].[OpLock]", Comparison = ComparisonEnum.NotEqual, LiteralValue = true, Value = ExportSettings.OpLockQueryValue }
+                        new Where() { FieldName = "[SOPDespatchReceiptLine].[OpLock]", Comparison = ComparisonEnum.NotEquals, LiteralValue = true, Value = ExportSettings.OpLockQueryValue }
                     }
                 }
             };
@@ -232,7 +232,7 @@ namespace WeltaFen.Sage200V10
                 {
                     UniqueId = uniqueId,
                     Date = row.GetDateTime("DespatchDate"),
-                    Type = GoodsNoteType.Despatch,
+                    Type = GoodsNoteType.GoodsDespatchedNote,
                     Sku = row.GetString("Sku"),
                     Quantity = row.GetDouble("Quantity")
                 };
@@ -263,7 +263,7 @@ namespace WeltaFen.Sage200V10
                         UniqueId = uniqueId,
                         IdentificationNo = row.GetString("IdentificationNo"),
                         Quantity = row.GetDecimal("TraceableQuantity"),
-                        Type = row.GetInt("TraceableTypeID") == 1 ? TraceableTypeEnum.Batch : TraceableTypeEnum.SerialNumber
+                        Type = row.GetInt("TraceableTypeID") == 1 ? TraceableTypeEnum.Batch : TraceableTypeEnum.Serial
                     };
 
                     if (!row.IsDBNull(row.GetOrdinal("AdditionalReference")))

@@ -58,7 +58,7 @@ namespace WeltaFen.Sage200V10
                 {
                     Where = new List<Where>()
                     {
-                        new Where() { FieldName = "SOPDespatchReceiptLine.OpLock", Comparison = ComparisonEnum.NotEqual, LiteralValue = true, Value = ExportSettings.OpLockQueryValue }
+                        new Where() { FieldName = "SOPDespatchReceiptLine.OpLock", Comparison = ComparisonEnum.NotEquals, LiteralValue = true, Value = ExportSettings.OpLockQueryValue }
                     }
                 }
             };
@@ -109,7 +109,7 @@ namespace WeltaFen.Sage200V10
                 {
                     UniqueId = uniqueId,
                     Date = row.GetDateTime("DespatchDate"),
-                    Type = GoodsNoteType.Receipt,
+                    Type = GoodsNoteType.GoodsReceivedNote,
                     Sku = row.GetString("Sku"),
                     Quantity = row.GetDouble("Quantity"),
                     OrderNumber = row.GetString("OrderNumber"),

@@ -112,14 +112,14 @@ namespace WeltaFen.Sage200V10
                 {
                     Where =
                     {
-                        new Where { FieldName = "[POPReceiptReturn].[DateTimeCreated]", Comparison = ComparisonEnum.LaterThan, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
+                        new Where { FieldName = "[POPReceiptReturn].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThan, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
                     }
                 },
                 new WhereClause
                 {
                     Where =
                     {
-                        new Where { FieldName = "[POPReceiptReturnLine].[DateTimeCreated]", Comparison = ComparisonEnum.LaterThan, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
+                        new Where { FieldName = "[POPReceiptReturnLine].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThan, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
                     }
                 }
             };
@@ -217,7 +217,7 @@ namespace WeltaFen.Sage200V10
                 {
                     UniqueId = noteUniqueId,
                     Date = row.GetDateTime("ReturnDate"),
-                    Type = GoodsNoteType.ExportReturn,
+                    Type = GoodsNoteType.GoodsReturnedNote,
                     Sku = row.GetString("Sku"),
                     Quantity = row.GetDouble("Quantity"),
                 };

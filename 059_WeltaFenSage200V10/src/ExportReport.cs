@@ -137,7 +137,7 @@ namespace WeltaFen.Sage200V10
                     {
                         // List values become string arrays for multi-value criteria; everything
                         // else is cast to a single string.
-                        if (criterion.Value.Type == QuaberiaObjectType.List)
+                        if (criterion.Value.Type == QuaberiaObjectType.ListValue)
                         {
                             exporter.Criteria.Add(criterion.Key, ((List<string>)criterion.Value).ToArray());
                         }

@@ -13,7 +13,7 @@ using LogicOperatorEnum = Quaberia.Database.SqlBuilder.Enums.LogicOperatorEnum;
 using Quaberia.Database.SqlBuilder.Objects;
 using WeltaFen.Sage200V10.Helpers;
 using Where = Quaberia.Database.SqlBuilder.Objects.Where;
-using Quaberia.Core.Objects;
+using ExportTypeEnum = Quaberia.Core.Objects.ExportTypeEnum;
 using Sage.Common.Data;
 
 namespace WeltaFen.Sage200V10
@@ -218,10 +218,10 @@ namespace WeltaFen.Sage200V10
 		            orderType = SalesOrderType.Return;
 		            break;
                 case "Quotation":
-                    orderType = SalesOrderType.Quotation;
+                    orderType = SalesOrderType.SopQuote;
 		            break;
                 case "Pro Forma Invoice":
-                    orderType = SalesOrderType.Proforma;
+                    orderType = SalesOrderType.SopProforma;
 		            break;
 		        default:
 		            orderType = SalesOrderType.Order;
@@ -268,10 +268,10 @@ namespace WeltaFen.Sage200V10
 
                 switch (orderType)
                 {
-                    case SalesOrderType.Quotation:
+                    case SalesOrderType.SopQuote:
                         order_sage = SalesOrderHelper.FetchSalesQuote(uniqueId, "SOPOrderReturn");
                         break;
-                    case SalesOrderType.Proforma:
+                    case SalesOrderType.SopProforma:
                         order_sage = SalesOrderHelper.FetchSalesProforma(uniqueId, "SOPOrderReturn");
                         break;
                     case SalesOrderType.Return:
@@ -316,7 +316,7 @@ namespace WeltaFen.Sage200V10
 				};
 
             // For pro formas the document number is also the pro forma number.
-            if (order.SalesOrderType == SalesOrderType.Proforma)
+            if (order.SalesOrderType == SalesOrderType.SopProforma)
             {
                 order.ProformaNumber = order.SalesOrderNumber;
             }
@@ -367,7 +367,7 @@ namespace WeltaFen.Sage200V10
 				var deliveryAddress = sopOrderReturn.SOPDocDelAddresss.First;
 				order.SalesOrderDeliveryAddress = ProcessAddress(sopOrderReturn, deliveryAddress);
 				order.TaxNumber = deliveryAddress.TaxNo;
-                order.GlobalTaxCode = deliveryAddress.TaxCode.Code;
+                order.GlobalTaxCode = (short?)deliveryAddress.TaxCode.Code;
 			}
 
             order.AnalysisCodes = GetOrderAnalysisCodes(sopOrderReturn);
@@ -549,11 +549,11 @@ namespace WeltaFen.Sage200V10
                 item.TotalNet = item.TotalNet - item.TotalTax;
             }
 
-            if (item.Type == ItemType.Text)
+            if (item.Type == ItemType.CommentLine)
 			{
 				item.Text = item.Description;
 			}
-			else if (item.Type == ItemType.Catalogue)
+			else if (item.Type == ItemType.ChargeLine)
 			{
 				item.ShowOnDocs = itemLine.ShowOnCustomerDocs;
 				// The line is shown on the picking list for every picking list type apart from the

@@ -42,7 +42,7 @@ namespace WeltaFen.Sage200V10
                 {
                     Where =
                     {
-                        new Where() { FieldName = "[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThanEqualTo, LiteralValue = false, Value = ExportSettings.DateTimeCreated }
+                        new Where() { FieldName = "[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = ExportSettings.DateTimeCreated }
                     }
                 }
             };

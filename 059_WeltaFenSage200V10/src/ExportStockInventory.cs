@@ -101,14 +101,14 @@ namespace WeltaFen.Sage200V10
                 {
                     Where =
                     {
-                        new Where() { FieldName = " [StockItem].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThanEqualTo, LiteralValue = false, Value = ExportSettings.DateTimeCreated }
+                        new Where() { FieldName = " [StockItem].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = ExportSettings.DateTimeCreated }
                     }
                 },
                 new WhereClause()
                 {
                     Where =
                     {
-                        new Where() { FieldName = " [WarehouseItem].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThanEqualTo, LiteralValue = false, Value = ExportSettings.DateTimeCreated }
+                        new Where() { FieldName = " [WarehouseItem].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = ExportSettings.DateTimeCreated }
                     }
                 }
             };

@@ -22,6 +22,8 @@ namespace WeltaFen.Sage200V10
     using Sage.Manufacturing.BusinessObjects.BillOfMaterials.Factories;
     using Sage.Accounting.PriceBook;
     using Sage.Accounting.TradeLedger;
+    using Join = Sage.ObjectStore.Join;
+    using SearchCategory = WeltaFen.Objects.SearchCategory;
     
     /// <summary>
     /// The <see cref="ExportStockRecordsV2Runtime" /> class is responsible for exporting <see cref="Product" /> 
@@ -525,7 +527,7 @@ namespace WeltaFen.Sage200V10
                     Description = item.Description,
                     GroupCode = item.ProductGroup.Code,
                     GroupName = item.ProductGroup.Description,
-                    ItemType = Objects.ItemType.Stock,
+                    ItemType = WeltaFen.Objects.ItemType.Stock,
                     BOMItemType = GetDescription(item.BOMItemType),
                     Manufacturer = item.Manufacturer,
                     ManufacturerPartNo = item.PartNumber,
@@ -736,7 +738,7 @@ namespace WeltaFen.Sage200V10
                             batch.QuantityDespatched = traceableItem.GoodsOutQuantity;
                             // Any traceable type other than SerialNo is exported as a batch.
                             batch.Type = traceableItem.TraceableItem.TraceableType == Sage.Accounting.Stock.TraceableTypeEnum.SerialNo ?
-                                Objects.TraceableTypeEnum.Serial : Objects.TraceableTypeEnum.Batch;
+                                WeltaFen.Objects.TraceableTypeEnum.Serial : WeltaFen.Objects.TraceableTypeEnum.Batch;
 
                             // Loop over each traceable bin item attribute
                             foreach (STKTraceItemBatchAttribute attribute in traceableItem.TraceableItem.STKTraceItemBatchAttributes)
@@ -1029,13 +1031,13 @@ namespace WeltaFen.Sage200V10
                         AccountReference = supp.Supplier.Reference,
                         DateListPriceChanged = supp.DateListPriceChanged == DateTime.MinValue ? (Nullable<DateTime>)null : supp.DateListPriceChanged,
                         LeadTime = supp.LeadTime,
-                        LeadTimeUnit = supp.LeadTimeUnit,
+                        LeadTimeUnit = (TimeUnitEnum)supp.LeadTimeUnit,
                         ListPrice = supp.ListPrice,
                         ListPriceExpiryDate = supp.ListPriceExpiryDate == DateTime.MinValue ? (Nullable<DateTime>)null : supp.ListPriceExpiryDate,
                         MinimumOrderQuantity = supp.MinimumOrderQuantity,
                         PostCode = supp.Supplier.MainAddress.PostCode,
                         Preferred = supp.Preferred,
-                        PricingSource = supp.PricingSource,
+                        PricingSource = (PricingSourceEnum)supp.PricingSource,
                         ShortName = supp.Supplier.ShortName,
                         SupplierStockCode = supp.SupplierStockCode,
                         UsualOrderQuantity = supp.UsualOrderQuantity,

@@ -5,6 +5,7 @@ using WeltaFen.Objects;
 using WeltaFen.Sage200V12.Helpers;
 using WeltaFen.Sage200V10.Helpers;
 using Quaberia.Database.SqlBuilder.Enums;
+using Core = Quaberia.Core;
 using Quaberia.Database.SqlBuilder.Objects;
 
 namespace WeltaFen.Sage200V12 {
@@ -506,10 +507,10 @@ namespace WeltaFen.Sage200V12 {
                 if (method == "Post") {
                     if (layout == "Standard") {
                         // Post + standard layout
-                        connectValue = StatementProductionEnum.PostStandard;
+                        connectValue = StatementProductionEnum.PaperStandard;
                     } else if (layout == "Alternative") {
                         // Post + alternative layout
-                        connectValue = StatementProductionEnum.PostAlternative;
+                        connectValue = StatementProductionEnum.PaperAlternative;
                     }
                 } else if (method == "E-mail") {
                     if (layout == "Standard") {

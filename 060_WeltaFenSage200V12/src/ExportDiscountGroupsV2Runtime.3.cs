@@ -42,13 +42,13 @@ namespace WeltaFen.Sage200V12
                 {
                     // For a percentage discount only the first quantity break's percentage is used
                     // as the single value; any later breaks are ignored.
-                    discount.Value = Convert.ToDouble(productGroupDiscountFromCache.ProductGroupDiscount.ProductGroupQtyDiscBreaks[0].DiscountPercentValue);
+                    discount.Value = Convert.ToDouble(productGroupDiscountFromCache.ProductGroupQtyDiscBreaks[0].DiscountPercentValue);
                 }
                 else
                 {
                     // Passed by ref so the helper can fill the quantity-break values onto this
                     // discount.
-                    AddProductGroupQtyBreakDiscountsFromCache(ref discount, productGroupDiscountFromCache.ProductGroupDiscount.ProductGroupQtyDiscBreaks);
+                    AddProductGroupQtyBreakDiscountsFromCache(ref discount, productGroupDiscountFromCache.ProductGroupQtyDiscBreaks);
                 }
                 discount.DateTimeCreated = productGroupDiscountFromCache.DateTimeCreated;
                 return discount;

@@ -36,7 +36,7 @@ namespace WeltaFen.Sage200V12
                 discount.Description = stockItemDiscountCache.StockItem.Name;
                 discount.Name = stockItemDiscountCache.Name;
                 discount.ProductGroup = stockItemDiscountCache.StockItem.ProductGroup.Code;
-                discount.Unit = stockItemDiscountCache.StockItem.StockItemUnit.Name;
+                discount.Unit = stockItemDiscountCache.StockItemUnit.Unit.Name;
 
                 // Every price is scanned; if several bands are flagged standard the last one wins,
                 // and if none is, StandardPrice keeps its default.

@@ -138,7 +138,7 @@ namespace WeltaFen.Sage200V12
             string orderNumber = popOrderReturn.DocumentNo;
             // Any document type whose name is not exactly "Purchase Order" is exported as a
             // return, so a renamed or new type falls through to Return.
-            PurchaseOrderType orderType = (popOrderReturn.DocumentType.Name == "Purchase Order" ? PurchaseOrderType.Order : PurchaseOrderType.Return);
+            PurchaseOrderType orderType = (popOrderReturn.DocumentType.Name == "Purchase Order" ? PurchaseOrderType.PurchaseOrder : PurchaseOrderType.PopReturn);
 
             // Temporary-numbered documents are still being entered. Advancing the working OpLock
             // past them keeps the same version from being picked up again, and a later save gives
@@ -177,10 +177,10 @@ namespace WeltaFen.Sage200V12
             {
                 // The second argument selects order or return, so the fetch looks in the right
                 // document set for this number.
-                var persistentDocument = Helpers.PurchaseOrderHelper.FetchPurchaseOrder(orderNumber, (orderType == PurchaseOrderType.Order) ? true : false);
+                var persistentDocument = PurchaseOrderHelper.FetchPurchaseOrder(orderNumber, (orderType == PurchaseOrderType.PurchaseOrder) ? true : false);
                 if (persistentDocument != null)
                 {
-                    _analysisCodeNames = Helpers.GeneralHelper.GetAnalysisCodeNameMappings(persistentDocument);
+                    _analysisCodeNames = GeneralHelper.GetAnalysisCodeNameMappings(persistentDocument);
                 }
             }
 
@@ -228,7 +228,7 @@ namespace WeltaFen.Sage200V12
 
                 TaxCode taxCode = Helpers.TaxCodeHelper.GetTaxCodeById(popDelAddress.TaxCodeDbKey);
                 // An unknown tax code id gives a null GlobalTaxCode rather than a default code.
-                rtnVal.GlobalTaxCode = (taxCode == null ? default(short?) : taxCode.Code);
+                rtnVal.GlobalTaxCode = (taxCode == null ? default(short?) : (short?)taxCode.Code);
             }
 
             //set the analysis codes...
@@ -247,7 +247,7 @@ namespace WeltaFen.Sage200V12
             else
             {
                 // An order with no lines is reported as complete, whatever its Sage status.
-                rtnVal.Status = Helpers.SalesOrderHelper.GetQuaberiaStatus(Sage.Accounting.OrderProcessing.DocumentStatusEnum.POP_Complete).ToString();
+                rtnVal.Status = SalesOrderHelper.GetQuaberiaStatus(Sage.Accounting.OrderProcessing.DocumentStatusEnum.POP_Complete).ToString();
             }
 
             // Add custom fields
@@ -375,7 +375,7 @@ namespace WeltaFen.Sage200V12
         {
             // Barcode, name and item type are read from the stock item without a null check. A
             // code with no stock record would throw here.
-            var stockItem = Helpers.StockHelper.GetStockItem(itemLine.ItemCode);
+            var stockItem = StockHelper.GetStockItem(itemLine.ItemCode);
 
             var rtnVal = new Item
             {
@@ -403,11 +403,11 @@ namespace WeltaFen.Sage200V12
 
             // Text lines carry their content in Description, so it is copied to Text. Charge lines
             // add the supplier-docs visibility flag.
-            if(rtnVal.Type == ItemType.Text)
+            if(rtnVal.Type == ItemType.CommentLine)
             {
                 rtnVal.Text = rtnVal.Description;
             }
-            else if(rtnVal.Type == ItemType.Charge)
+            else if(rtnVal.Type == ItemType.ChargeLine)
             {
                 rtnVal.ShowOnDocs = itemLine.ShowOnSupplierDocs;
             }
@@ -542,12 +542,12 @@ namespace WeltaFen.Sage200V12
 
             // Any other schedule becomes a list with one-based positions. For example, dates for 4
             // and 6 on a 10-unit line become positions 1 and 2.
-            @record.RequestedDeliveryDates = new RequestedDeliveryDates();
+            @record.RequestedDeliveryDates = new WeltaFen.Objects.RequestedDeliveryDates();
 
             for (int i = 0; i < itemLine.RequestedDeliveryDates.Count; i++)
             {
                 @record.RequestedDeliveryDates.Items.Add(
-                    new RequestedDeliveryDate
+                    new WeltaFen.Objects.RequestedDeliveryDate
                     {
                         Position = i + 1,
                         Date = itemLine.RequestedDeliveryDates[i].DeliveryDate,
@@ -569,7 +569,7 @@ namespace WeltaFen.Sage200V12
 
             string message = string.Format(
                 "Purchase {0} with number {1} could not be exported because it contains an invalid character",
-                (record.PurchaseOrderType == PurchaseOrderType.Order ? "order" : "return"),
+                (record.PurchaseOrderType == PurchaseOrderType.PurchaseOrder ? "order" : "return"),
                 record.PurchaseOrderNumber
             );
 

@@ -351,7 +351,7 @@ namespace WeltaFen.Sage200V12
 
                 retVal.SalesOrderDeliveryAddress = ProcessAddress(sopOrderReturn, deliveryAddress);
                 retVal.TaxNumber = deliveryAddress.TaxNo;
-                retVal.GlobalTaxCode = deliveryAddress.TaxCode.Code;
+                retVal.GlobalTaxCode = (short?)deliveryAddress.TaxCode.Code;
             }
 
             //order analysis codes
@@ -554,11 +554,11 @@ namespace WeltaFen.Sage200V12
                 retVal.TotalNet -= retVal.TotalTax;
             }
 
-            if (Equals(retVal.Type, ItemType.Note))
+            if (Equals(retVal.Type, ItemType.CommentLine))
             {
                 retVal.Text = retVal.Description;
             }
-            else if (Equals(retVal.Type, ItemType.Discount))
+            else if (Equals(retVal.Type, ItemType.ChargeLine))
             {
                 retVal.ShowOnDocs = itemLine.ShowOnCustomerDocs;
                 // Any picking list setting other than "Do Not Show" counts as shown.

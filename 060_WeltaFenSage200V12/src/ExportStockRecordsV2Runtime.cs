@@ -21,6 +21,7 @@ using Bin = WeltaFen.Objects.Bin;
 using Quaberia.Core.Objects;
 using AnalysisCodeCollection = WeltaFen.Objects.AnalysisCodeCollection;
 using Join = Sage.ObjectStore.Join;
+using SearchCategory = WeltaFen.Objects.SearchCategory;
 
 namespace WeltaFen.Sage200V12
 {
@@ -407,7 +408,7 @@ namespace WeltaFen.Sage200V12
                 Description = item.Description,
                 GroupCode = item.ProductGroup.Code,
                 GroupName = item.ProductGroup.Description,
-                ItemType = ItemType.Product,
+                ItemType = ItemType.Stock,
                 BOMItemType = GetDescription(item.BOMItemType),
                 Manufacturer = item.Manufacturer,
                 ManufacturerPartNo = item.PartNumber,
@@ -481,7 +482,7 @@ namespace WeltaFen.Sage200V12
             UpdateWorkingOpLock(item.OpLock);
             // All prices are scanned, not just the two exported bands, because the modified filter
             // also selects on any StockItemPrice OpLock.
-            foreach (Sage.Accounting.PriceBook.StockItemPrice stockPrice in item.StockItemPrices)
+            foreach (Sage.Accounting.Stock.StockItemPrice stockPrice in item.StockItemPrices)
             {
                 UpdateWorkingOpLock(stockPrice.OpLock);
             }
@@ -810,13 +811,13 @@ namespace WeltaFen.Sage200V12
                         AccountReference = parentSupplier.Supplier.Reference,
                         DateListPriceChanged = parentSupplier.DateListPriceChanged == DateTime.MinValue ? null : (DateTime?)parentSupplier.DateListPriceChanged,
                         LeadTime = parentSupplier.LeadTime,
-                        LeadTimeUnit = parentSupplier.LeadTimeUnit,
+                        LeadTimeUnit = (TimeUnitEnum)parentSupplier.LeadTimeUnit,
                         ListPrice = parentSupplier.ListPrice,
                         ListPriceExpiryDate = parentSupplier.ListPriceExpiryDate == DateTime.MinValue ? null : (DateTime?)parentSupplier.ListPriceExpiryDate,
                         MinimumOrderQuantity = parentSupplier.MinimumOrderQuantity,
                         PostCode = parentSupplier.Supplier.MainAddress.PostCode,
                         Preferred = parentSupplier.Preferred,
-                        PricingSource = parentSupplier.PricingSource,
+                        PricingSource = (PricingSourceEnum)parentSupplier.PricingSource,
                         ShortName = parentSupplier.Supplier.ShortName,
                         SupplierStockCode = parentSupplier.SupplierStockCode,
                         UsualOrderQuantity = parentSupplier.UsualOrderQuantity

@@ -126,7 +126,16 @@ namespace Sage.Accounting
 				throw new UnauthorizedAccessException($"The password of company '{Name}' is not valid.");
 		}
 
-		/// <summary>The company database's connection string: the company's store folder.</summary>
-		public string ConnectionString() => "Data Source=" + Folder;
+		/// <summary>
+		/// The company database's connection string: the company's store folder, or, where SAGE200_SQLSERVER names the
+		/// address of a SQL Server (the stand-in, stubs/Sage200SqlServer), that server with the company folder as its database.
+		/// </summary>
+		public string ConnectionString()
+		{
+			string server = Environment.GetEnvironmentVariable("SAGE200_SQLSERVER");
+			if (string.IsNullOrEmpty(server))
+				return "Data Source=" + Folder;
+			return "Data Source=" + server + ";Initial Catalog=" + Path.GetFileName(Folder) + ";Integrated Security=False;User ID=Sage200;Password=;Pooling=false";
+		}
 	}
 }

@@ -18,7 +18,7 @@ namespace Sage.Accounting.Details
 
 	public partial class DefaultSYSTaxRate
 	{
-		public string Code { get => Get<string>("Code"); set => Set("Code", value); }
+		public short Code { get => Get<short>("Code"); set => Set("Code", value); }
 		public decimal TaxRate { get => Get<decimal>("TaxRate"); set => Set("TaxRate", value); }
 	}
 
@@ -150,7 +150,7 @@ namespace Sage.Accounting.Details
 
 	public partial class Allocation
 	{
-		public string TraceableAllocationBals { get => Get<string>("TraceableAllocationBals"); set => Set("TraceableAllocationBals", value); }
+		public Sage.Accounting.PersistentTraceableAllocationBals TraceableAllocationBals => V12Children.Of<Sage.Accounting.PersistentTraceableAllocationBals>(this, "AllocationBalanceID");
 	}
 
 	public partial class SOPStandardItemLink
@@ -414,7 +414,7 @@ namespace Sage.Accounting.Details
 {
 	public partial class TraceableItemObject
 	{
-		public int IdentificationNo { get => Get<int>("IdentificationNo"); set => Set("IdentificationNo", value); }
+		public string IdentificationNo { get => Get<string>("IdentificationNo"); set => Set("IdentificationNo", value); }
 		public Sage.Accounting.Stock.TraceableTypeEnum TraceableType { get => Get<Sage.Accounting.Stock.TraceableTypeEnum>("TraceableType"); set => Set("TraceableType", value); }
 		public Sage.Accounting.Stock.STKTraceItemBatchAttributes STKTraceItemBatchAttributes => Children<Sage.Accounting.Stock.STKTraceItemBatchAttributes>();
 	}

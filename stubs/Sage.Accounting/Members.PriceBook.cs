@@ -8,7 +8,14 @@ namespace Sage.Accounting.PriceBook
 {
 	public partial class PriceBands
 	{
-		public static object ReturnStandardBand() { throw new NotSupportedException("PriceBands.ReturnStandardBand"); }
+		/// <summary>The company's standard price band (null when none is marked standard).</summary>
+		public static PriceBand ReturnStandardBand()
+		{
+			foreach (PriceBand band in new PriceBands())
+				if (band.ThisIsTheStandardBand)
+					return band;
+			return null;
+		}
 	}
 
 	public partial class PriceBand

@@ -8,7 +8,8 @@ namespace Sage.Accounting
 {
 	public partial class PersistentSOPOrderReturn
 	{
-		public Sage.Accounting.OrderProcessing.DocumentStatusEnum DocumentStatus { get => Get<Sage.Accounting.OrderProcessing.DocumentStatusEnum>("DocumentStatus"); set => Set("DocumentStatus", value); }
+		/// <summary>The document's status record (its key is the status); the business object reads it as DocumentStatusEnum.</summary>
+		public Sage.Accounting.Details.DocumentStatus DocumentStatus { get { var status = new Sage.Accounting.Details.DocumentStatus(); status.Row["DocumentStatusID"] = Get<long>("DocumentStatus"); return status; } }
 		public bool IsComplete { get => Get<bool>("IsComplete"); set => Set("IsComplete", value); }
 		public Sage.Accounting.Details.Lines Lines => Children<Sage.Accounting.Details.Lines>();
 		public string Priority { get => Get<string>("Priority"); set => Set("Priority", value); }
@@ -29,15 +30,15 @@ namespace Sage.Accounting
 		public string DocumentCreatedBy { get => Get<string>("DocumentCreatedBy"); set => Set("DocumentCreatedBy", value); }
 		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("CurrencyID"); set => SetRef("CurrencyID", value); }
 		public decimal SettlementDiscPercent { get => Get<decimal>("SettlementDiscPercent"); set => Set("SettlementDiscPercent", value); }
-		public decimal SettlementDiscountDays { get => Get<decimal>("SettlementDiscountDays"); set => Set("SettlementDiscountDays", value); }
+		public short SettlementDiscountDays { get => Get<short>("SettlementDiscountDays"); set => Set("SettlementDiscountDays", value); }
 		public decimal DocumentDiscountPercent { get => Get<decimal>("DocumentDiscountPercent"); set => Set("DocumentDiscountPercent", value); }
-		public string SOPDespatchReceipts { get => Get<string>("SOPDespatchReceipts"); set => Set("SOPDespatchReceipts", value); }
+		public Sage.Accounting.PersistentSOPDespatchReceipts SOPDespatchReceipts => V12Children.Of<Sage.Accounting.PersistentSOPDespatchReceipts>(this, "SOPOrderReturnID");
 		public bool PaymentWithOrder { get => Get<bool>("PaymentWithOrder"); set => Set("PaymentWithOrder", value); }
 		public string PaymentReference { get => Get<string>("PaymentReference"); set => Set("PaymentReference", value); }
 		public decimal PaymentValue { get => Get<decimal>("PaymentValue"); set => Set("PaymentValue", value); }
 		public Sage.Accounting.PersistentCashAcctInvoiceAddress CashAcctInvoiceAddress { get => GetRef<Sage.Accounting.PersistentCashAcctInvoiceAddress>("CashAcctInvoiceAddressID"); set => SetRef("CashAcctInvoiceAddressID", value); }
 		public bool UseInvoiceAddress { get => Get<bool>("UseInvoiceAddress"); set => Set("UseInvoiceAddress", value); }
-		public string SOPDocDelAddresss { get => Get<string>("SOPDocDelAddresss"); set => Set("SOPDocDelAddresss", value); }
+		public Sage.Accounting.PersistentSOPDocDelAddresss SOPDocDelAddresss => V12Children.Of<Sage.Accounting.PersistentSOPDocDelAddresss>(this, "SOPOrderReturnID");
 		public Sage.Accounting.SOP.SOPOrderReturnLines SOPOrderReturnLines => Children<Sage.Accounting.SOP.SOPOrderReturnLines>();
 		public DateTime DateTimeCreated { get => Get<DateTime>("DateTimeCreated"); set => Set("DateTimeCreated", value); }
 		public string AnalysisCode1 { get => Get<string>("AnalysisCode1"); set => Set("AnalysisCode1", value); }
@@ -94,15 +95,15 @@ namespace Sage.Accounting
 		public string NominalCostCentre { get => Get<string>("NominalCostCentre"); set => Set("NominalCostCentre", value); }
 		public string NominalDepartment { get => Get<string>("NominalDepartment"); set => Set("NominalDepartment", value); }
 		public Sage.Accounting.Details.LineType LineType { get => Owned<Sage.Accounting.Details.LineType>("LineType"); set => SetOwned("LineType", value); }
-		public Sage.Accounting.Stock.SOPOrderFulfilmentMethodEnum SOPOrderFulfilmentMethod { get => Get<Sage.Accounting.Stock.SOPOrderFulfilmentMethodEnum>("SOPOrderFulfilmentMethod"); set => Set("SOPOrderFulfilmentMethod", value); }
+		public Sage.Accounting.Details.SOPOrderFulfilmentMethod SOPOrderFulfilmentMethod { get => Owned<Sage.Accounting.Details.SOPOrderFulfilmentMethod>("SOPOrderFulfilmentMethod"); set => SetOwned("SOPOrderFulfilmentMethod", value); }
 		public DateTime PromisedDeliveryDate { get => Get<DateTime>("PromisedDeliveryDate"); set => Set("PromisedDeliveryDate", value); }
 		public DateTime RequestedDeliveryDate { get; set; }
 		public decimal LineTotalValue { get => Get<decimal>("LineTotalValue"); set => Set("LineTotalValue", value); }
 		public decimal LineTaxValue { get => Get<decimal>("LineTaxValue"); set => Set("LineTaxValue", value); }
 		public bool ShowOnCustomerDocs { get => Get<bool>("ShowOnCustomerDocs"); set => Set("ShowOnCustomerDocs", value); }
-		public Sage.Accounting.SOP.SOPShowOnPickingListEnum ShowOnPickingListType { get; set; }
+		public Sage.Accounting.Details.ShowOnPickingListType ShowOnPickingListType { get => Owned<Sage.Accounting.Details.ShowOnPickingListType>("ShowOnPickingListType"); set => SetOwned("ShowOnPickingListType", value); }
 		public Sage.Accounting.POP.POPOrderReturnLine POPOrderReturnLine { get => GetRef<Sage.Accounting.POP.POPOrderReturnLine>(TableOf(typeof(Sage.Accounting.POP.POPOrderReturnLine)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.POP.POPOrderReturnLine)) + "ID", value); }
-		public string SOPDespatchReceiptLines { get => Get<string>("SOPDespatchReceiptLines"); set => Set("SOPDespatchReceiptLines", value); }
+		public Sage.Accounting.PersistentSOPDespatchReceiptLines SOPDespatchReceiptLines => V12Children.Of<Sage.Accounting.PersistentSOPDespatchReceiptLines>(this, "SOPOrderReturnLineID");
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public Sage.Accounting.Details.SOPStandardItemLink SOPStandardItemLink { get => Owned<Sage.Accounting.Details.SOPStandardItemLink>("SOPStandardItemLink"); set => SetOwned("SOPStandardItemLink", value); }
 		public string AnalysisCode1 { get => Get<string>("AnalysisCode1"); set => Set("AnalysisCode1", value); }
@@ -151,9 +152,10 @@ namespace Sage.Accounting
 		public string DefaultNominalAccountNumber { get => Get<string>("DefaultNominalAccountNumber"); set => Set("DefaultNominalAccountNumber", value); }
 		public string DefaultNominalCostCentre { get => Get<string>("DefaultNominalCostCentre"); set => Set("DefaultNominalCostCentre", value); }
 		public string DefaultNominalDepartment { get => Get<string>("DefaultNominalDepartment"); set => Set("DefaultNominalDepartment", value); }
-		public int TaxRegistrationNumber { get => Get<int>("TaxRegistrationNumber"); set => Set("TaxRegistrationNumber", value); }
-		public string MonthsToKeepTransactionsFor { get => Get<string>("MonthsToKeepTransactionsFor"); set => Set("MonthsToKeepTransactionsFor", value); }
-		public Sage.Accounting.Details.DefaultSYSTaxRate DefaultSYSTaxRate { get => Owned<Sage.Accounting.Details.DefaultSYSTaxRate>("DefaultSYSTaxRate"); set => SetOwned("DefaultSYSTaxRate", value); }
+		public string TaxRegistrationNumber { get => Get<string>("TaxRegistrationNumber"); set => Set("TaxRegistrationNumber", value); }
+		public int MonthsToKeepTransactionsFor { get => Get<int>("MonthsToKeepTransactionsFor"); set => Set("MonthsToKeepTransactionsFor", value); }
+		/// <summary>The customer's default tax code (the tax code its DefaultTaxCodeID names).</summary>
+		public Sage.Accounting.Details.DefaultSYSTaxRate DefaultSYSTaxRate => GetRef<Sage.Accounting.Details.DefaultSYSTaxRate>("DefaultTaxCodeID");
 		public bool UseTaxCodeAsDefault { get => Get<bool>("UseTaxCodeAsDefault"); set => Set("UseTaxCodeAsDefault", value); }
 		public Sage.Accounting.Details.SYSCurrency SYSCurrency { get => Owned<Sage.Accounting.Details.SYSCurrency>("SYSCurrency"); set => SetOwned("SYSCurrency", value); }
 		public Sage.Accounting.Details.SYSCountryCode SYSCountryCode { get => Owned<Sage.Accounting.Details.SYSCountryCode>("SYSCountryCode"); set => SetOwned("SYSCountryCode", value); }
@@ -163,27 +165,27 @@ namespace Sage.Accounting
 		public Sage.Accounting.PriceBook.PriceBand PriceBand { get => GetRef<Sage.Accounting.PriceBook.PriceBand>(TableOf(typeof(Sage.Accounting.PriceBook.PriceBand)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.PriceBook.PriceBand)) + "ID", value); }
 		public Sage.Accounting.Details.CustomerDiscountGroup CustomerDiscountGroup { get => Owned<Sage.Accounting.Details.CustomerDiscountGroup>("CustomerDiscountGroup"); set => SetOwned("CustomerDiscountGroup", value); }
 		public Sage.Accounting.Details.OrderValueDiscount OrderValueDiscount { get => Owned<Sage.Accounting.Details.OrderValueDiscount>("OrderValueDiscount"); set => SetOwned("OrderValueDiscount", value); }
-		public string AccountOpened { get => Get<string>("AccountOpened"); set => Set("AccountOpened", value); }
+		public DateTime? AccountOpened { get => Get<DateTime?>("AccountOpened"); set => Set("AccountOpened", value); }
 		public bool AccountIsOnHold { get => Get<bool>("AccountIsOnHold"); set => Set("AccountIsOnHold", value); }
 		public string AnalysisCode1 { get => Get<string>("AnalysisCode1"); set => Set("AnalysisCode1", value); }
 		public string AnalysisCode2 { get => Get<string>("AnalysisCode2"); set => Set("AnalysisCode2", value); }
 		public string AnalysisCode3 { get => Get<string>("AnalysisCode3"); set => Set("AnalysisCode3", value); }
 		public DbKey SYSAccountTypeDbKey { get => Get<DbKey>("SYSAccountTypeDbKey"); set => Set("SYSAccountTypeDbKey", value); }
 		public decimal EarlySettlementDiscountPercent { get => Get<decimal>("EarlySettlementDiscountPercent"); set => Set("EarlySettlementDiscountPercent", value); }
-		public string DaysEarlySettlementDiscApplies { get => Get<string>("DaysEarlySettlementDiscApplies"); set => Set("DaysEarlySettlementDiscApplies", value); }
+		public short DaysEarlySettlementDiscApplies { get => Get<short>("DaysEarlySettlementDiscApplies"); set => Set("DaysEarlySettlementDiscApplies", value); }
 		public decimal InvoiceLineDiscountPercent { get => Get<decimal>("InvoiceLineDiscountPercent"); set => Set("InvoiceLineDiscountPercent", value); }
-		public decimal PaymentTermsInDays { get => Get<decimal>("PaymentTermsInDays"); set => Set("PaymentTermsInDays", value); }
-		public string SLAccountMemos { get => Get<string>("SLAccountMemos"); set => Set("SLAccountMemos", value); }
-		public string LastCreditReview { get => Get<string>("LastCreditReview"); set => Set("LastCreditReview", value); }
-		public string NextCreditReview { get => Get<string>("NextCreditReview"); set => Set("NextCreditReview", value); }
+		public short PaymentTermsInDays { get => Get<short>("PaymentTermsInDays"); set => Set("PaymentTermsInDays", value); }
+		public Sage.Accounting.PersistentSLAccountMemos SLAccountMemos => Children<Sage.Accounting.PersistentSLAccountMemos>();
+		public DateTime? LastCreditReview { get => Get<DateTime?>("LastCreditReview"); set => Set("LastCreditReview", value); }
+		public DateTime? NextCreditReview { get => Get<DateTime?>("NextCreditReview"); set => Set("NextCreditReview", value); }
 		public DateTime ApplicationDate { get => Get<DateTime>("ApplicationDate"); set => Set("ApplicationDate", value); }
 		public DateTime DateReceived { get => Get<DateTime>("DateReceived"); set => Set("DateReceived", value); }
 		public string DefaultOrderPriority { get => Get<string>("DefaultOrderPriority"); set => Set("DefaultOrderPriority", value); }
 		public string DUNSCode { get => Get<string>("DUNSCode"); set => Set("DUNSCode", value); }
-		public Sage.Accounting.Details.SLCustomerContacts SLCustomerContacts => Children<Sage.Accounting.Details.SLCustomerContacts>();
-		public System.Collections.Generic.List<Sage.Accounting.SalesLedger.CustDeliveryAddress> CustDeliveryAddresss { get; set; }
-		public string SLCustomerPeriodValues { get => Get<string>("SLCustomerPeriodValues"); set => Set("SLCustomerPeriodValues", value); }
-		public string SLCustomerYearValues { get => Get<string>("SLCustomerYearValues"); set => Set("SLCustomerYearValues", value); }
+		public Sage.Accounting.Details.SLCustomerContacts SLCustomerContacts => _slCustomerContacts ?? (_slCustomerContacts = Children<Sage.Accounting.Details.SLCustomerContacts>());
+		public Sage.Accounting.PersistentCustDeliveryAddresss CustDeliveryAddresss => _custDeliveryAddresss ?? (_custDeliveryAddresss = Children<Sage.Accounting.PersistentCustDeliveryAddresss>());
+		public Sage.Accounting.PersistentSLCustomerPeriodValues SLCustomerPeriodValues => Children<Sage.Accounting.PersistentSLCustomerPeriodValues>();
+		public Sage.Accounting.PersistentSLCustomerYearValues SLCustomerYearValues => Children<Sage.Accounting.PersistentSLCustomerYearValues>();
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public DateTime DateTimeCreated { get => Get<DateTime>("DateTimeCreated"); set => Set("DateTimeCreated", value); }
 		public string AnalysisCode4 { get => Get<string>("AnalysisCode4"); set => Set("AnalysisCode4", value); }
@@ -203,7 +205,7 @@ namespace Sage.Accounting
 		public string AnalysisCode18 { get => Get<string>("AnalysisCode18"); set => Set("AnalysisCode18", value); }
 		public string AnalysisCode19 { get => Get<string>("AnalysisCode19"); set => Set("AnalysisCode19", value); }
 		public string AnalysisCode20 { get => Get<string>("AnalysisCode20"); set => Set("AnalysisCode20", value); }
-		public string SLCustomerDocuments { get => Get<string>("SLCustomerDocuments"); set => Set("SLCustomerDocuments", value); }
+		public Sage.Accounting.PersistentSLCustomerDocuments SLCustomerDocuments => Children<Sage.Accounting.PersistentSLCustomerDocuments>();
 		public bool AutoGeneratingAccountReference { get => Get<bool>("AutoGeneratingAccountReference"); set => Set("AutoGeneratingAccountReference", value); }
 		public string ShortName { get => Get<string>("ShortName"); set => Set("ShortName", value); }
 		public Sage.Accounting.Details.CustomerAccount CustomerAccount { get => Owned<Sage.Accounting.Details.CustomerAccount>("CustomerAccount"); set => SetOwned("CustomerAccount", value); }
@@ -241,7 +243,8 @@ namespace Sage.Accounting
 
 	public partial class PersistentSLCustomerContact
 	{
-		public string SLCustomerContact { get => Get<string>("SLCustomerContact"); set => Set("SLCustomerContact", value); }
+		/// <summary>The contact's key.</summary>
+		public Sage.Common.Data.DbKey SLCustomerContact => PrimaryKey;
 		public Sage.Accounting.PersistentSLCustomerContactRoles SLCustomerContactRoles => Children<Sage.Accounting.PersistentSLCustomerContactRoles>();
 		public string ContactName { get => Get<string>("ContactName"); set => Set("ContactName", value); }
 		public Sage.Accounting.Common.Salutation Salutation { get => GetRef<Sage.Accounting.Common.Salutation>(TableOf(typeof(Sage.Accounting.Common.Salutation)) + "ID") ?? new Sage.Accounting.Common.Salutation(); set => SetRef(TableOf(typeof(Sage.Accounting.Common.Salutation)) + "ID", value); }
@@ -255,7 +258,7 @@ namespace Sage.Accounting
 
 	public partial class PersistentCustDeliveryAddress
 	{
-		public string ThisIsDefaultAddress { get => Get<string>("ThisIsDefaultAddress"); set => Set("ThisIsDefaultAddress", value); }
+		public bool ThisIsDefaultAddress { get => Get<bool>("ThisIsDefaultAddress"); set => Set("ThisIsDefaultAddress", value); }
 		public string Description { get => Get<string>("Description"); set => Set("Description", value); }
 		public string PostalName { get => Get<string>("PostalName"); set => Set("PostalName", value); }
 		public string Contact { get => Get<string>("Contact"); set => Set("Contact", value); }
@@ -291,30 +294,30 @@ namespace Sage.Accounting
 	public partial class PersistentSLCustomerPeriodValue
 	{
 		public Sage.Accounting.Details.SLAnalysisPeriod SLAnalysisPeriod { get => Owned<Sage.Accounting.Details.SLAnalysisPeriod>("SLAnalysisPeriod"); set => SetOwned("SLAnalysisPeriod", value); }
-		public DateTime TotalInvoiceValueToDate { get => Get<DateTime>("TotalInvoiceValueToDate"); set => Set("TotalInvoiceValueToDate", value); }
-		public DateTime TotalInvoiceValueToDateInBase { get => Get<DateTime>("TotalInvoiceValueToDateInBase"); set => Set("TotalInvoiceValueToDateInBase", value); }
-		public DateTime TotalCreditNoteValueToDate { get => Get<DateTime>("TotalCreditNoteValueToDate"); set => Set("TotalCreditNoteValueToDate", value); }
-		public DateTime TotalCredNoteValueToDateInBase { get => Get<DateTime>("TotalCredNoteValueToDateInBase"); set => Set("TotalCredNoteValueToDateInBase", value); }
-		public DateTime TotalCashValueToDate { get => Get<DateTime>("TotalCashValueToDate"); set => Set("TotalCashValueToDate", value); }
-		public DateTime TotalCashValueToDateInBase { get => Get<DateTime>("TotalCashValueToDateInBase"); set => Set("TotalCashValueToDateInBase", value); }
-		public DateTime TotalProfitValueToDate { get => Get<DateTime>("TotalProfitValueToDate"); set => Set("TotalProfitValueToDate", value); }
-		public DateTime TotalProfitValueToDateInBase { get => Get<DateTime>("TotalProfitValueToDateInBase"); set => Set("TotalProfitValueToDateInBase", value); }
-		public string ExchangeRateGainOrLoss { get => Get<string>("ExchangeRateGainOrLoss"); set => Set("ExchangeRateGainOrLoss", value); }
+		public decimal TotalInvoiceValueToDate { get => Get<decimal>("TotalInvoiceValueToDate"); set => Set("TotalInvoiceValueToDate", value); }
+		public decimal TotalInvoiceValueToDateInBase { get => Get<decimal>("TotalInvoiceValueToDateInBase"); set => Set("TotalInvoiceValueToDateInBase", value); }
+		public decimal TotalCreditNoteValueToDate { get => Get<decimal>("TotalCreditNoteValueToDate"); set => Set("TotalCreditNoteValueToDate", value); }
+		public decimal TotalCredNoteValueToDateInBase { get => Get<decimal>("TotalCredNoteValueToDateInBase"); set => Set("TotalCredNoteValueToDateInBase", value); }
+		public decimal TotalCashValueToDate { get => Get<decimal>("TotalCashValueToDate"); set => Set("TotalCashValueToDate", value); }
+		public decimal TotalCashValueToDateInBase { get => Get<decimal>("TotalCashValueToDateInBase"); set => Set("TotalCashValueToDateInBase", value); }
+		public decimal TotalProfitValueToDate { get => Get<decimal>("TotalProfitValueToDate"); set => Set("TotalProfitValueToDate", value); }
+		public decimal TotalProfitValueToDateInBase { get => Get<decimal>("TotalProfitValueToDateInBase"); set => Set("TotalProfitValueToDateInBase", value); }
+		public decimal ExchangeRateGainOrLoss { get => Get<decimal>("ExchangeRateGainOrLoss"); set => Set("ExchangeRateGainOrLoss", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 	}
 
 	public partial class PersistentSLCustomerYearValue
 	{
 		public Sage.Accounting.Details.SYSFinancialYear SYSFinancialYear { get => Owned<Sage.Accounting.Details.SYSFinancialYear>("SYSFinancialYear"); set => SetOwned("SYSFinancialYear", value); }
-		public DateTime TotalInvoiceValueToDate { get => Get<DateTime>("TotalInvoiceValueToDate"); set => Set("TotalInvoiceValueToDate", value); }
-		public DateTime TotalInvoiceValueToDateInBase { get => Get<DateTime>("TotalInvoiceValueToDateInBase"); set => Set("TotalInvoiceValueToDateInBase", value); }
-		public DateTime TotalCreditNoteValueToDate { get => Get<DateTime>("TotalCreditNoteValueToDate"); set => Set("TotalCreditNoteValueToDate", value); }
-		public DateTime TotalCredNoteValueToDateInBase { get => Get<DateTime>("TotalCredNoteValueToDateInBase"); set => Set("TotalCredNoteValueToDateInBase", value); }
-		public DateTime TotalCashValueToDate { get => Get<DateTime>("TotalCashValueToDate"); set => Set("TotalCashValueToDate", value); }
-		public DateTime TotalCashValueToDateInBase { get => Get<DateTime>("TotalCashValueToDateInBase"); set => Set("TotalCashValueToDateInBase", value); }
-		public DateTime TotalProfitValueToDate { get => Get<DateTime>("TotalProfitValueToDate"); set => Set("TotalProfitValueToDate", value); }
-		public DateTime TotalProfitValueToDateInBase { get => Get<DateTime>("TotalProfitValueToDateInBase"); set => Set("TotalProfitValueToDateInBase", value); }
-		public string ExchangeRateGainOrLoss { get => Get<string>("ExchangeRateGainOrLoss"); set => Set("ExchangeRateGainOrLoss", value); }
+		public decimal TotalInvoiceValueToDate { get => Get<decimal>("TotalInvoiceValueToDate"); set => Set("TotalInvoiceValueToDate", value); }
+		public decimal TotalInvoiceValueToDateInBase { get => Get<decimal>("TotalInvoiceValueToDateInBase"); set => Set("TotalInvoiceValueToDateInBase", value); }
+		public decimal TotalCreditNoteValueToDate { get => Get<decimal>("TotalCreditNoteValueToDate"); set => Set("TotalCreditNoteValueToDate", value); }
+		public decimal TotalCredNoteValueToDateInBase { get => Get<decimal>("TotalCredNoteValueToDateInBase"); set => Set("TotalCredNoteValueToDateInBase", value); }
+		public decimal TotalCashValueToDate { get => Get<decimal>("TotalCashValueToDate"); set => Set("TotalCashValueToDate", value); }
+		public decimal TotalCashValueToDateInBase { get => Get<decimal>("TotalCashValueToDateInBase"); set => Set("TotalCashValueToDateInBase", value); }
+		public decimal TotalProfitValueToDate { get => Get<decimal>("TotalProfitValueToDate"); set => Set("TotalProfitValueToDate", value); }
+		public decimal TotalProfitValueToDateInBase { get => Get<decimal>("TotalProfitValueToDateInBase"); set => Set("TotalProfitValueToDateInBase", value); }
+		public decimal ExchangeRateGainOrLoss { get => Get<decimal>("ExchangeRateGainOrLoss"); set => Set("ExchangeRateGainOrLoss", value); }
 	}
 
 	public partial class PersistentTaxCode
@@ -435,13 +438,13 @@ namespace Sage.Accounting
 		public byte[] OpLock { get; set; }
 		public Sage.Accounting.Stock.STKTraceItemBatchAttribute STKTraceItemBatchAttribute { get; set; }
 		public string Title { get; set; }
-		public decimal Value { get; set; }
+		public string Value { get; set; }
 	}
 
 	public partial class PersistentSOPDespatchReceiptLine
 	{
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
-		public string TraceSOPDespRcptLines { get => Get<string>("TraceSOPDespRcptLines"); set => Set("TraceSOPDespRcptLines", value); }
+		public Sage.Accounting.PersistentTraceSOPDespRcptLines TraceSOPDespRcptLines => V12Children.Of<Sage.Accounting.PersistentTraceSOPDespRcptLines>(this, "SOPDespatchReceiptLineID");
 	}
 
 	public partial class PersistentTraceSOPDespRcptLine
@@ -490,7 +493,7 @@ namespace Sage.Accounting
 		public Sage.Accounting.SystemManager.SYSTraderContactRole SYSTraderContactRole { get => GetRef<Sage.Accounting.SystemManager.SYSTraderContactRole>(TableOf(typeof(Sage.Accounting.SystemManager.SYSTraderContactRole)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.SystemManager.SYSTraderContactRole)) + "ID", value); }
 		public bool IsPreferredContactForRole { get => Get<bool>("IsPreferredContactForRole"); set => Set("IsPreferredContactForRole", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
-		public DbKey SYSTraderContactRoleDbKey { get => Get<DbKey>("SYSTraderContactRoleDbKey"); set => Set("SYSTraderContactRoleDbKey", value); }
+		public DbKey SYSTraderContactRoleDbKey { get => Get<DbKey>(TableOf(typeof(Sage.Accounting.SystemManager.SYSTraderContactRole)) + "ID"); set => Set(TableOf(typeof(Sage.Accounting.SystemManager.SYSTraderContactRole)) + "ID", value); }
 	}
 
 	public partial class PersistentSLCustomerContactValue
@@ -526,7 +529,8 @@ namespace Sage.Accounting
 {
 	public partial class Company
 	{
-		public string ConnectString { get; set; }
+		/// <summary>The company database's connection string, as ConnectionString() gives it.</summary>
+		public string ConnectString => ConnectionString();
 	}
 
 	public partial class Application
@@ -577,7 +581,8 @@ namespace Sage.Accounting
 {
 	public partial class PersistentCashAcctInvoiceAddress
 	{
-		public Sage.Accounting.Details.CashAcctInvoiceAddress CashAcctInvoiceAddress { get => Owned<Sage.Accounting.Details.CashAcctInvoiceAddress>("CashAcctInvoiceAddress"); set => SetOwned("CashAcctInvoiceAddress", value); }
+		/// <summary>The address's key.</summary>
+		public DbKey CashAcctInvoiceAddress => PrimaryKey;
 	}
 
 }

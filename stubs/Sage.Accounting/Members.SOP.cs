@@ -34,8 +34,6 @@ namespace Sage.Accounting.SOP
 	{
 		public decimal OutstandingQuantity { get => Get<decimal>("OutstandingQuantity"); set => Set("OutstandingQuantity", value); }
 		public decimal Quantity { get => Get<decimal>("Quantity"); set => Set("Quantity", value); }
-		public void Post() { }
-		public void DiscardChanges() { }
 		public void Dispose() { }
 		public Sage.Accounting.Stock.TraceableAdjustment TraceableAdjustment { get; set; }
 		public long StandardItemLineID { get => Get<long>("StandardItemLineID"); set => Set("StandardItemLineID", value); }
@@ -69,11 +67,8 @@ namespace Sage.Accounting.SOP
 	{
 		public object OrderNumberFrom { get; set; }
 		public object OrderNumberTo { get; set; }
-		public void PopulateManualOrders() { }
-		public void PopulateManualAllocations() { }
-		public Sage.Accounting.Common.LockingCoordinator LockingCoordinator { get; set; }
+		public Sage.Accounting.Common.LockingCoordinator LockingCoordinator { get; set; } = new Sage.Accounting.Common.LockingCoordinator();
 		public List<AllocationManualLine> ManualLines { get; } = new List<AllocationManualLine>();
-		public void PostAllocationAdjustmentLines() { }
 		public void Dispose() { }
 		public SOPAllocationViews OrderList { get; } = new SOPAllocationViews();
 	}
@@ -234,17 +229,14 @@ namespace Sage.Accounting.SOP
 
 	public partial class SOPPrintInvCredCoordinator
 	{
-		public void ClearCriteria() { }
 		public bool DoPrintInvoices { get; set; }
 		public object OrderNumberFrom { get; set; }
 		public object OrderNumberTo { get; set; }
 		public Sage.Accounting.Common.DestinationEnum Destination { get; set; }
 		public bool ConsolidateDifferingAddresses { get; set; }
 		public DateTime InvoiceCreditDate { get; set; }
-		public void ApplyFilters() { }
 		public Sage.Accounting.Details.FilteredOrderList FilteredOrderList { get; set; }
 		public Sage.Accounting.Common.LockingCoordinator LockingCoordinator { get; set; }
-		public void PrepareInvoiceCreditsToPrint(object arg0) { }
 		public SOPInvCredPreparedItems PreparedItems { get; } = new SOPInvCredPreparedItems();
 		public void Dispose() { }
 	}
@@ -252,7 +244,7 @@ namespace Sage.Accounting.SOP
 	public partial class SOPOrderItem
 	{
 		public string DocumentNo { get => Get<string>("DocumentNo"); set => Set("DocumentNo", value); }
-		public Sage.Accounting.SOP.SOPOrderReturn SOPOrderReturn { get => GetRef<Sage.Accounting.SOP.SOPOrderReturn>(TableOf(typeof(Sage.Accounting.SOP.SOPOrderReturn)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.SOP.SOPOrderReturn)) + "ID", value); }
+		public DbKey SOPOrderReturn { get => Get<DbKey>(TableOf(typeof(Sage.Accounting.SOP.SOPOrderReturn)) + "ID"); set => Set(TableOf(typeof(Sage.Accounting.SOP.SOPOrderReturn)) + "ID", value); }
 		public DateTime DocumentDate { get => Get<DateTime>("DocumentDate"); set => Set("DocumentDate", value); }
 		public string AccountReference { get => Get<string>("AccountReference"); set => Set("AccountReference", value); }
 		public string AccountName { get => Get<string>("AccountName"); set => Set("AccountName", value); }
@@ -269,10 +261,7 @@ namespace Sage.Accounting.SOP
 	{
 		public SOPPostInvCredSelectorTypeEnum SelectorType { get; set; }
 		public object SingleDocumentNo { get; set; }
-		public void PopulateOrderList() { }
 		public Sage.Accounting.Common.LockingCoordinator LockingCoordinator { get; set; }
-		public void PopulateInvoiceCreditItems() { }
-		public void PostInvoiceCredits() { }
 		public Sage.Accounting.Details.InvoiceCreditItems InvoiceCreditItems { get; set; }
 		public void Dispose() { }
 	}

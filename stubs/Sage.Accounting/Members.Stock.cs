@@ -38,9 +38,9 @@ namespace Sage.Accounting.Stock
 		public Sage.Accounting.Stock.StockItemNominalCodes NominalCodes => Children<Sage.Accounting.Stock.StockItemNominalCodes>();
 		public Sage.Accounting.Stock.WarehouseItems Warehouses => Children<Sage.Accounting.Stock.WarehouseItems>();
 		public Sage.Accounting.Stock.StockItemSearchCatVals StockItemSearchCatVals => Children<Sage.Accounting.Stock.StockItemSearchCatVals>();
-		public Sage.Accounting.Stock.Units Units => Children<Sage.Accounting.Stock.Units>();
+		public Sage.Accounting.Stock.StockItemUnits Units => Children<Sage.Accounting.Stock.StockItemUnits>();
 		public void Dispose() { }
-		public Sage.Accounting.PurchaseLedger.Suppliers Suppliers => Children<Sage.Accounting.PurchaseLedger.Suppliers>();
+		public Sage.Accounting.Stock.StockItemSuppliers Suppliers => Children<Sage.Accounting.Stock.StockItemSuppliers>();
 		public bool IsSOPProduct { get => Get<bool>("IsSOPProduct"); set => Set("IsSOPProduct", value); }
 		public Sage.Accounting.Stock.CostingMethodTypeEnum CostingMethod { get => Get<Sage.Accounting.Stock.CostingMethodTypeEnum>("CostingMethod"); set => Set("CostingMethod", value); }
 		public Sage.Accounting.Details.StockUnitOfMeasure StockUnitOfMeasure { get => Owned<Sage.Accounting.Details.StockUnitOfMeasure>("StockUnitOfMeasure"); set => SetOwned("StockUnitOfMeasure", value); }
@@ -134,7 +134,7 @@ namespace Sage.Accounting.Stock
 	public partial class StockItemSearchCatVal
 	{
 		public Sage.Accounting.Stock.SearchCategory SearchCategory { get => GetRef<Sage.Accounting.Stock.SearchCategory>(TableOf(typeof(Sage.Accounting.Stock.SearchCategory)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.SearchCategory)) + "ID", value); }
-		public decimal ValueName { get => Get<decimal>("ValueName"); set => Set("ValueName", value); }
+		public string ValueName { get => Get<string>("ValueName"); set => Set("ValueName", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public Sage.Accounting.Stock.SearchValue SearchValue { get => GetRef<Sage.Accounting.Stock.SearchValue>(TableOf(typeof(Sage.Accounting.Stock.SearchValue)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.SearchValue)) + "ID", value); }
 	}
@@ -142,7 +142,7 @@ namespace Sage.Accounting.Stock
 	public partial class StockItemUnit
 	{
 		public string UnitName { get => Get<string>("UnitName"); set => Set("UnitName", value); }
-		public string MultipleOfStockUnit { get => Get<string>("MultipleOfStockUnit"); set => Set("MultipleOfStockUnit", value); }
+		public decimal MultipleOfStockUnit { get => Get<decimal>("MultipleOfStockUnit"); set => Set("MultipleOfStockUnit", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 	}
 
@@ -154,13 +154,13 @@ namespace Sage.Accounting.Stock
 	{
 		public Sage.Accounting.PurchaseLedger.Supplier Supplier { get => GetRef<Sage.Accounting.PurchaseLedger.Supplier>("SupplierDbKey"); set => SetRef("SupplierDbKey", value); }
 		public DateTime DateListPriceChanged { get => Get<DateTime>("DateListPriceChanged"); set => Set("DateListPriceChanged", value); }
-		public DateTime LeadTime { get => Get<DateTime>("LeadTime"); set => Set("LeadTime", value); }
-		public string LeadTimeUnit { get => Get<string>("LeadTimeUnit"); set => Set("LeadTimeUnit", value); }
+		public short LeadTime { get => Get<short>("LeadTime"); set => Set("LeadTime", value); }
+		public Sage.Accounting.Stock.LeadTimeUnitEnum LeadTimeUnit { get => Get<Sage.Accounting.Stock.LeadTimeUnitEnum>("LeadTimeUnit"); set => Set("LeadTimeUnit", value); }
 		public decimal ListPrice { get => Get<decimal>("ListPrice"); set => Set("ListPrice", value); }
 		public DateTime ListPriceExpiryDate { get => Get<DateTime>("ListPriceExpiryDate"); set => Set("ListPriceExpiryDate", value); }
 		public decimal MinimumOrderQuantity { get => Get<decimal>("MinimumOrderQuantity"); set => Set("MinimumOrderQuantity", value); }
 		public bool Preferred { get => Get<bool>("Preferred"); set => Set("Preferred", value); }
-		public string PricingSource { get => Get<string>("PricingSource"); set => Set("PricingSource", value); }
+		public Sage.Accounting.Stock.SupplierPricingSourceEnum PricingSource { get => Get<Sage.Accounting.Stock.SupplierPricingSourceEnum>("PricingSource"); set => Set("PricingSource", value); }
 		public string SupplierStockCode { get => Get<string>("SupplierStockCode"); set => Set("SupplierStockCode", value); }
 		public decimal UsualOrderQuantity { get => Get<decimal>("UsualOrderQuantity"); set => Set("UsualOrderQuantity", value); }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }

@@ -76,7 +76,8 @@ namespace Sage.Accounting.SystemManager
 {
 	public partial class CountryCode
 	{
-		public Sage.Accounting.Details.SYSCountryCode SYSCountryCode { get => Owned<Sage.Accounting.Details.SYSCountryCode>("SYSCountryCode"); set => SetOwned("SYSCountryCode", value); }
+		/// <summary>The country code's key.</summary>
+		public DbKey SYSCountryCode => PrimaryKey;
 	}
 
 }

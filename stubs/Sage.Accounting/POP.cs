@@ -16,7 +16,8 @@ namespace Sage.Accounting.POP
 
 	public partial class POPCommentLine : POPOrderReturnLine { }
 
-	public enum POPDocumentTypeEnum { EnumPOPDocumentTypeOrder, EnumPOPDocumentTypeReturn, Order, Orders, POPDocType_PurchaseOrder, POPDocType_Return, PurchaseOrder, PurchaseOrderReturn, Return, Returns }
+	/// <summary>The two purchase document types, under each name the parts use (the names of one type have its value).</summary>
+	public enum POPDocumentTypeEnum { EnumPOPDocumentTypeOrder, EnumPOPDocumentTypeReturn, Order = EnumPOPDocumentTypeOrder, Orders = EnumPOPDocumentTypeOrder, POPDocType_PurchaseOrder = EnumPOPDocumentTypeOrder, POPDocType_Return = EnumPOPDocumentTypeReturn, PurchaseOrder = EnumPOPDocumentTypeOrder, PurchaseOrderReturn = EnumPOPDocumentTypeReturn, Return = EnumPOPDocumentTypeReturn, Returns = EnumPOPDocumentTypeReturn }
 
 	public partial class POPFreeTextLine : POPTradeLine { }
 

@@ -90,8 +90,6 @@ namespace Sage.Accounting
 
 	public partial class PersistentSOPDespatchReceiptLine : PersistentObject { }
 
-	public partial class PersistentSOPOrderReturns : PersistentObjectCollection<PersistentSOPOrderReturn> { }
-
 	public partial class PersistentSTKTraceItemBatchAttribute { }
 
 	public partial class PersistentSYSCurrencyISOCodes : PersistentObjectCollection<PersistentSYSCurrencyISOCode> { }

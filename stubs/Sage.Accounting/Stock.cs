@@ -74,7 +74,7 @@ namespace Sage.Accounting.Stock
 
 	public partial class ProductGroups : PersistentObjectCollection<ProductGroup> { }
 
-	public partial class STKTraceItemBatchAttribute : PersistentObject { }
+	public partial class STKTraceItemBatchAttribute : Sage.Accounting.PersistentSTKTraceItemBatchAttribute { }
 
 	public partial class STKTraceItemBatchAttributeCoordinator { }
 

@@ -112,7 +112,7 @@ namespace Sage.Accounting.Details
 	public partial class DocumentType
 	{
 		public long TypeValue { get => Get<long>("DocumentTypeEnum"); set => Set("DocumentTypeEnum", value); }
-		public static bool operator ==(DocumentType d, Sage.Accounting.SOP.SOPDocumentTypeEnum e) => (object)d != null && d.TypeValue == (long)e;
+		public static bool operator ==(DocumentType d, Sage.Accounting.SOP.SOPDocumentTypeEnum e) => (object)d != null && Sage.Accounting.SOP.SOPDocumentTypes.Same(d.TypeValue, (long)e);
 		public static bool operator !=(DocumentType d, Sage.Accounting.SOP.SOPDocumentTypeEnum e) => !(d == e);
 		public static bool operator ==(DocumentType d, Sage.Accounting.POP.POPDocumentTypeEnum e) => (object)d != null && d.TypeValue == (long)e;
 		public static bool operator !=(DocumentType d, Sage.Accounting.POP.POPDocumentTypeEnum e) => !(d == e);

@@ -258,8 +258,10 @@ namespace Sage.Accounting
 		public string Name { get => Get<string>("Name"); set => Set("Name", value); }
 		public DbKey CurrencyDbKey { get => Get<DbKey>("SYSCurrencyID"); set => Set("SYSCurrencyID", value); }
 		public PersistentFinancialCurrency Currency => GetRef<PersistentFinancialCurrency>("SYSCurrencyID");
-		/// <summary>The band's prices (StockItemPrice rows holding its key).</summary>
-		public PersistentStockItemPrices StockItemPrices => V12Children.Of<PersistentStockItemPrices>(this, "PriceBandID");
+		/// <summary>The band's prices (StockItemPrice rows holding its key); one collection for the record, so a filter set on it stays for its finds.</summary>
+		public PersistentStockItemPrices StockItemPrices => _stockItemPrices ?? (_stockItemPrices = V12Children.Of<PersistentStockItemPrices>(this, "PriceBandID"));
+		[NonSerialized]
+		private PersistentStockItemPrices _stockItemPrices;
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public DateTime DateTimeCreated { get => Get<DateTime>("DateTimeCreated"); set => Set("DateTimeCreated", value); }
 	}

@@ -8,6 +8,6 @@ namespace Sage.Manufacturing.BusinessObjects.BillOfMaterials
 {
 	public partial class BomComponentLine : PersistentObject { }
 
-	public partial class BomComponentLineCollection : PersistentObject { }
+	public partial class BomComponentLineCollection : PersistentObjectCollection<BomComponentLine> { }
 
 }

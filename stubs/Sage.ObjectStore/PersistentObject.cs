@@ -106,6 +106,8 @@ namespace Sage.ObjectStore
 				return default(T);
 			}
 			if (v is T t) return t;
+			// A row version (OpLock) is kept as a number and read as its eight bytes, most significant first.
+			if (typeof(T) == typeof(byte[]) && v is long version) { byte[] bytes = BitConverter.GetBytes(version); if (BitConverter.IsLittleEndian) Array.Reverse(bytes); return (T)(object)bytes; }
 			Type target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
 			if (target == typeof(DbKey)) return (T)(object)new DbKey(Convert.ToInt64(v));
 			if (target.IsEnum) return (T)Enum.ToObject(target, Convert.ToInt64(v));

@@ -176,7 +176,7 @@ namespace Sage.ObjectStore
 				long key = Owner.KeyValue;
 				tuples = tuples.Where(t => Equal(Value(t[table], ownerKey), key)).ToList();
 			}
-			IEnumerable<Dictionary<string, StoreRow>> kept = tuples.Where(t => Filters.Accepts(c => Lookup(t, table, c)));
+			IEnumerable<Dictionary<string, StoreRow>> kept = tuples.Where(t => Filters.Accepts(c => Lookup(t, table, c)) && AcceptsFilterText(t, table));
 			List<StoreRow> rows = new List<StoreRow>();
 			foreach (var t in kept)
 				if (!rows.Contains(t[table])) rows.Add(t[table]);
@@ -209,6 +209,8 @@ namespace Sage.ObjectStore
 			// The accounts program's name of a table reads the stored table; that name as a column is the table's key.
 			if (StoredTables.TryGetValue(table, out stored) && !tuple.ContainsKey(table)) table = stored;
 			if (dot < 0 && StoredTables.TryGetValue(col, out stored) && string.Equals(stored, table, StringComparison.OrdinalIgnoreCase)) col = stored + "ID";
+			// So is its key column ("SYSTaxRateID" is "TaxCodeID").
+			if (dot < 0 && col.EndsWith("ID", StringComparison.OrdinalIgnoreCase) && StoredTables.TryGetValue(col.Substring(0, col.Length - 2), out stored) && string.Equals(stored, table, StringComparison.OrdinalIgnoreCase)) col = stored + "ID";
 			StoreRow row;
 			return tuple.TryGetValue(table, out row) && row != null ? Value(row, col) : null;
 		}
@@ -221,6 +223,8 @@ namespace Sage.ObjectStore
 			if (column.EndsWith("DbKey", StringComparison.OrdinalIgnoreCase) && row.TryGetValue(column.Substring(0, column.Length - 5) + "ID", out v)) return v;
 			// A column named after a referenced record holds that record's key ("PriceBand" is "PriceBandID").
 			if (row.TryGetValue(column + "ID", out v)) return v;
+			// And the key column of a record kept under its own name ("DocumentStatusID" is "DocumentStatus").
+			if (column.EndsWith("ID", StringComparison.OrdinalIgnoreCase) && row.TryGetValue(column.Substring(0, column.Length - 2), out v) && v is long) return v;
 			return null;
 		}
 
@@ -239,6 +243,9 @@ namespace Sage.ObjectStore
 			if (b is DbKey kb) b = kb.Value;
 			if (a is Enum) a = Convert.ToInt64(a);
 			if (b is Enum) b = Convert.ToInt64(b);
+			// A row version (OpLock) given as its eight bytes compares as the number the store keeps.
+			if (a is byte[] va) a = RowVersion(va);
+			if (b is byte[] vb) b = RowVersion(vb);
 			if (IsNumber(a) || IsNumber(b) || a is bool || b is bool)
 			{
 				decimal da, db;
@@ -250,6 +257,14 @@ namespace Sage.ObjectStore
 				return x.CompareTo(y);
 			}
 			return string.Compare(Convert.ToString(a, CultureInfo.InvariantCulture), Convert.ToString(b, CultureInfo.InvariantCulture), StringComparison.OrdinalIgnoreCase);
+		}
+
+		private static long RowVersion(byte[] bytes)
+		{
+			long version = 0;
+			foreach (byte part in bytes)
+				version = (version << 8) | part;
+			return version;
 		}
 
 		private static bool IsNumber(object o) => o is long || o is int || o is decimal || o is double || o is short || o is float;

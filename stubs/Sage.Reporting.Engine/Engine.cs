@@ -6,6 +6,8 @@
 //   </Report>
 // Run reads the rows through the company's ODBC data source (the DSN, UID, PWD and DIR attributes, as
 // the real engine does), keeps those matching the criteria and writes them as PDF, CSV, HTML, TXT or XML.
+// A Sage 200 report names no data source: it reads the company active in the Sage 200 session (the
+// Sage.ObjectStore stand-in's current store) through the SQL Server ODBC driver, as the accounts program does.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,7 +30,18 @@ namespace Sage.Reporting.Engine.Integration
         TXT = 5,
         CSV = 7,
         XLSX = 14,
-        PrintPdf5 = 20
+        PrintPdf5 = 20,
+        File = 21
+    }
+
+    /// <summary>The output types of a Sage 200 report, numbered as the ExportType they are written as.</summary>
+    public enum ReportExportTypeEnum
+    {
+        XML = 0,
+        PDF = 1,
+        HTML = 2,
+        TXT = 5,
+        CSV = 7
     }
 
     [Flags]
@@ -36,7 +49,8 @@ namespace Sage.Reporting.Engine.Integration
     {
         None = 0,
         Header = 1,
-        Print = 2
+        Print = 2,
+        BackgroundMode = 4
     }
 
     public static class ServiceIdentifiers
@@ -99,6 +113,7 @@ namespace Sage.Reporting.Engine.Integration
         void SetAttribute(string name, string value);
         void Load(string file);
         void Run(ExportType type, string file, ExportFlags flags);
+        void Run(ReportExportTypeEnum type, string file, ExportFlags flags);
     }
 
     internal class ExportService : IExportService
@@ -116,6 +131,11 @@ namespace Sage.Reporting.Engine.Integration
         public void Load(string file)
         {
             _report = XElement.Load(file);
+        }
+
+        public void Run(ReportExportTypeEnum type, string file, ExportFlags flags)
+        {
+            Run((ExportType)type, file, flags);
         }
 
         public void Run(ExportType type, string file, ExportFlags flags)
@@ -174,7 +194,9 @@ namespace Sage.Reporting.Engine.Integration
                 }
             }
             string sql = string.Format("SELECT {0} FROM {1}{2}", columns, (string)_report.Attribute("Table"), where.Count > 0 ? " WHERE " + string.Join(" AND ", where) : string.Empty);
-            string connectionString = string.Format("DSN={0};UID={1};PWD={2};DIR={3}", Attribute("DSN"), Attribute("UID"), Attribute("PWD"), Attribute("DIR"));
+            string connectionString = _attributes.ContainsKey("DSN")
+                ? string.Format("DSN={0};UID={1};PWD={2};DIR={3}", Attribute("DSN"), Attribute("UID"), Attribute("PWD"), Attribute("DIR"))
+                : Sage200ConnectionString();
             using (var connection = new OdbcConnection(connectionString))
             using (var command = new OdbcCommand(sql, connection))
             {
@@ -187,6 +209,13 @@ namespace Sage.Reporting.Engine.Integration
                 new OdbcDataAdapter(command).Fill(table);
                 return table;
             }
+        }
+
+        /// <summary>The SQL Server connection to the company active in the Sage 200 session.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static string Sage200ConnectionString()
+        {
+            return "Driver={SQL Server};Data Source=" + global::Sage.ObjectStore.CompanyStore.Active.Folder;
         }
 
         private string Attribute(string name)

@@ -4,19 +4,8 @@ using System.Collections.Generic;
 using Sage.Common.Data;
 using Sage.ObjectStore;
 
-namespace Sage.Reporting.Engine.Integration
-{
-	public partial interface IReportingEngineHost { }
-
-	public partial interface IReportingEngineSite { }
-
-}
-
-namespace Sage.Reporting.Engine.Integration
-{
-	public enum ReportExportTypeEnum { PDF }
-}
-
+// The report engine itself (ReportingEngine, its host and site, the export service and ReportExportTypeEnum) is the
+// stand-in stubs/Sage.Reporting.Engine, shared with the Sage 50 report task.
 namespace Sage.Reporting.Engine.Integration
 {
 	public partial class Criteria { }

@@ -220,6 +220,12 @@ static int build_database(const char *folder, const char *path)
     return 1;
 }
 
+/* The loader for other readers of the company database (the SQL Server stand-in, stubs/Sage200SqlServer). */
+int sage200_build_database(const char *folder, const char *path)
+{
+    return build_database(folder, path);
+}
+
 /* Data Source=<company folder> chooses the company; a folder with no store is pointed at a database that cannot be opened. */
 A SQLDriverConnect(A connection, A window, A in, A inLength, A out, A outMax, A outLength, A completion)
 {

@@ -119,7 +119,8 @@ namespace WeltaFen.Sage200V10.Tests
 
             var bands = Rows("PriceBand").ToDictionary(r => (string)r["Name"]);
             Assert.True(bands.ContainsKey("Trade"), log.All);
-            Assert.Equal(new[] { "Standard", "Trade" }, bands.Keys.OrderBy(k => k));
+            // Other tests keep price bands of their own in the shared company; the dollar band was refused.
+            Assert.DoesNotContain("Export", bands.Keys);
             Assert.Equal(pounds, bands["Trade"]["SYSCurrencyID"]);
             var tradeKey = bands["Trade"]["PriceBandID"];
             var tradePrices = Rows("StockItemPrice").Where(r => r["PriceBandID"].Equals(tradeKey)).ToDictionary(r => (long)r["StockItemID"], r => (decimal)r["Price"]);

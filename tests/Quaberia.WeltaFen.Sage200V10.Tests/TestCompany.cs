@@ -50,7 +50,7 @@ namespace WeltaFen.Sage200V10.Tests
                     Add("SystemSetting", ("UseSegmentedAddress", true));
                     Add("StockSetting", ("UseMultipleLocations", true));
                     var gbp = Add("SYSCurrencyISOCode", ("Code", "GBP"), ("Name", "Pound Sterling"));
-                    _baseCurrency = Add("SYSCurrency", ("Symbol", "GBP"), ("Name", "Pound Sterling"), ("SYSCurrencyISOCodeID", gbp), ("ThisIsBaseCurrency", true));
+                    _baseCurrency = Add("SYSCurrency", ("Symbol", "GBP"), ("Name", "Pound Sterling"), ("SYSCurrencyISOCodeID", gbp), ("ThisIsBaseCurrency", true), ("OneUnitBaseEquals", 1m));
                     _homeWarehouse = Add("Warehouse", ("Name", "HOME"), ("Description", "Old description"), ("UseForSalesTrading", true));
                     _standardBand = Add("PriceBand", ("Name", "Standard"), ("ThisIsTheStandardBand", true), ("SYSCurrencyID", _baseCurrency));
                     _standardRate = Add("TaxCode", ("Code", 1), ("Name", "Standard"), ("TaxRate", 20m));

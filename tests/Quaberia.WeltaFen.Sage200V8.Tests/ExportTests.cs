@@ -8,8 +8,8 @@ using static Quaberia.Tests.Shared.TestFiles;
 namespace WeltaFen.Sage200V8.Tests
 {
     /// <summary>
-    /// Export Discount Groups reads the company's SQL Server database, which does not run here
-    /// (SqlClient waits 15 seconds for it): only the refused logon runs.
+    /// Export Discount Groups with a refused logon (its export from the SQL Server stand-in is in
+    /// DiscountGroupExportTests).
     /// </summary>
     public class ExportTests
     {

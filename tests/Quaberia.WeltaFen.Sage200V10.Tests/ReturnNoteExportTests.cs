@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
+using Quaberia.Database.SqlBuilder.Objects;
+using Quaberia.Tests.Shared;
+using WeltaFen.Sage200V10.Objects;
+using Sage200SqlServer;
+using Xunit;
+using static Quaberia.Tests.Shared.TestFiles;
+using static WeltaFen.Sage200V10.Tests.TestCompany;
+
+namespace WeltaFen.Sage200V10.Tests
+{
+    /// <summary>
+    /// Export Return Notes reads the company's database through SqlClient, here from the SQL Server
+    /// stand-in over the company's store (SAGE200_SQLSERVER points the SDK's connection string at it).
+    /// </summary>
+    public class ReturnNoteExportTests
+    {
+        static readonly Lazy<SqlServerStandIn> Server = new Lazy<SqlServerStandIn>(() =>
+        {
+            Connection.ToString();
+            var server = new SqlServerStandIn(Path.GetDirectoryName(Folder), Path.Combine(WorkflowHost.ProgramFolder, "libsage200sqlodbc.so")).Start();
+            Environment.SetEnvironmentVariable("SAGE200_SQLSERVER", server.Address);
+            return server;
+        });
+
+        static (ExportGoodsReturnedNotes Task, MemoryLog Log, WeltaFen.Objects.Company Output) Export(ExportSettings settings, QuerySettings query = null)
+        {
+            var file = Path.Combine(WorkflowHost.NewFolder("return-notes"), "return-notes.xml");
+            var task = new ExportGoodsReturnedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = settings };
+            if (query != null) task.QuerySettings = query;
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-return-notes", null, task);
+            return ((ExportGoodsReturnedNotes)workflow.Tasks.Single(), log, Output(file));
+        }
+
+        [Fact]
+        public void ExportReturnNotesWritesEachReturnWithItsLinesThenOnlyWhatChanged()
+        {
+            var server = Server.Value;
+            string id = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            const long opLock = 1000;
+            var created = new DateTime(2026, 11, 3, 9, 30, 0);
+            long type = Add("POPOrderReturnType", ("Name", "Purchase Return"));
+            long supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "RTN" + id), ("SupplierAccountName", "Returns Supplier"));
+            long[] orderLines = new long[3];
+            foreach (var (order, supplierNo, lines) in new[] { ("A", "SUP-A", new[] { 0, 1 }), ("B", "SUP-B", new[] { 2 }) })
+            {
+                long orderId = Add("POPOrderReturn", ("DocumentNo", $"POR-{order}{id}"), ("SupplierDocumentNo", supplierNo), ("DocumentTypeID", type), ("PLSupplierAccountID", supplier));
+                foreach (int line in lines)
+                    orderLines[line] = Add("POPOrderReturnLine", ("POPOrderReturnID", orderId), ("ItemCode", $"SKU-{line}{id}"));
+            }
+            long returnA = Add("POPReceiptReturn", ("DocumentNo", "RTN-A" + id), ("DateTimeCreated", created), ("OpLock", opLock));
+            long returnB = Add("POPReceiptReturn", ("DocumentNo", "RTN-B" + id), ("DateTimeCreated", created), ("OpLock", opLock + 1));
+            long ReturnLine(long note, int line, decimal quantity, long version) => Add("POPReceiptReturnLine", ("POPReceiptReturnID", note), ("POPOrderReturnLineID", orderLines[line]),
+                ("DateTimeCreated", created), ("ReceiptReturnDate", created.Date), ("ReceiptReturnQuantity", quantity), ("OpLock", version));
+            ReturnLine(returnA, 0, 2m, opLock + 2);
+            ReturnLine(returnA, 1, 5m, opLock + 3);
+            ReturnLine(returnB, 2, 1m, opLock + 4);
+
+            var (task, log, output) = Export(new ExportSettings { ExportType = ExportTypeEnum.All });
+
+            Assert.True(task.LastResult == ResultCode.Success, log.All);
+            var notes = output.ReturnNotes.Where(n => n.DocumentNumber.EndsWith(id)).ToDictionary(n => n.DocumentNumber);
+            Assert.Equal(2, notes.Count);
+            Assert.Equal(("POR-A" + id, "SUP-A"), (notes["RTN-A" + id].OrderNumber, notes["RTN-A" + id].SupplierOrderNumber));
+            Assert.Equal(new[] { ("SKU-0" + id, 2d), ("SKU-1" + id, 5d) }, notes["RTN-A" + id].GoodsNotes.Select(l => (l.Sku, l.Quantity)).OrderBy(l => l.Sku));
+            Assert.Equal(new[] { ("SKU-2" + id, 1d) }, notes["RTN-B" + id].GoodsNotes.Select(l => (l.Sku, l.Quantity)));
+            Assert.Equal(created.Date, notes["RTN-B" + id].GoodsNotes[0].Date);
+            Assert.Equal(opLock + 4, task.ExportSettings.OpLock);
+
+            // A second line returned on B: the modified export from the stored OpLock writes only B, whole.
+            ReturnLine(returnB, 0, 3m, opLock + 10);
+            var (modified, modifiedLog, changed) = Export(new ExportSettings { ExportType = ExportTypeEnum.Modified, OpLock = task.ExportSettings.OpLock });
+            Assert.True(modified.LastResult == ResultCode.Success, modifiedLog.All);
+            var note = changed.ReturnNotes.Single();
+            Assert.Equal("RTN-B" + id, note.DocumentNumber);
+            Assert.Equal(new[] { ("SKU-0" + id, 3d), ("SKU-2" + id, 1d) }, note.GoodsNotes.Select(l => (l.Sku, l.Quantity)).OrderBy(l => l.Sku));
+            Assert.Equal(opLock + 10, modified.ExportSettings.OpLock);
+
+            // A filter on a column the database lacks: the server's error fails the export.
+            var query = new QuerySettings();
+            query.Where.Add(new Where { FieldName = "[POPReceiptReturn].[NoSuchColumn]", Comparison = ComparisonEnum.Equals, Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, "1") });
+            var (failed, failedLog, _) = Export(new ExportSettings { ExportType = ExportTypeEnum.All }, query);
+            Assert.Equal(ResultCode.Fail, failed.LastResult);
+            Assert.Contains("no such column: POPReceiptReturn.NoSuchColumn", failedLog.All);
+            Assert.Contains(server.Queries, q => q.Contains("NoSuchColumn"));
+        }
+    }
+}
