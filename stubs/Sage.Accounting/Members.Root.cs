@@ -536,7 +536,7 @@ namespace Sage.Accounting
 	public partial class Application
 	{
 		
-		public static Sage.Accounting.Details.ReportingService ReportingService { get; set; }
+		public static Sage.Accounting.Details.ReportingService ReportingService { get; set; } = new Sage.Accounting.Details.ReportingService();
 	}
 
 	public partial class AllowableWarnings
