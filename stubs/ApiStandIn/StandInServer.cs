@@ -215,7 +215,11 @@ namespace ApiStandIn
             var pkcs12 = new PKCS12 { Password = "stand-in" };
             pkcs12.AddCertificate(new Mono.Security.X509.X509Certificate(builder.Sign(key)));
             pkcs12.AddPkcs8ShroudedKeyBag(key);
-            return new X509Certificate2(pkcs12.GetBytes(), "stand-in");
+            var certificate = new X509Certificate2(pkcs12.GetBytes(), "stand-in");
+            // Mono reads a key whose private exponent starts with a zero byte (one key in 256) back
+            // from PKCS#12 without it, and a server without its key fails every handshake: such a
+            // key is made again.
+            return certificate.HasPrivateKey ? certificate : SelfSigned(hosts);
         }
 
         public virtual void Dispose()
