@@ -53,6 +53,7 @@ namespace Quaberia.Act.Act2010.Tests
             var task = new ExportCompanies { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(folder, "companies.xml")) };
             task.ExportSetting.ExportType = ExportTypeEnum.All;
             task.ExportContacts.LinkExportType = LinkedExportTypeEnum.LinksOnly;
+            task.ExportContacts.ExportType = ExportTypeEnum.All;
 
             Run("export-companies", task);
 

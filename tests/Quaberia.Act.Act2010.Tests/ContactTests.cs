@@ -52,6 +52,7 @@ namespace Quaberia.Act.Act2010.Tests
             var task = new ExportContacts { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(folder, "contacts.xml")) };
             task.ExportSetting.ExportType = ExportTypeEnum.All;
             task.ExportCompanies.LinkExportType = LinkedExportTypeEnum.LinksOnly;
+            task.ExportCompanies.ExportType = ExportTypeEnum.All;
             task.ContactCustomFields = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.ListValue, new System.Collections.Generic.List<string> { "Customer Code" });
 
             Run("export-contacts", task);

@@ -51,6 +51,7 @@ namespace Quaberia.Act.Act2010.Tests
             var task = new ExportGroups { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(folder, "groups.xml")) };
             task.ExportSetting.ExportType = ExportTypeEnum.All;
             task.ExportContacts.LinkExportType = LinkedExportTypeEnum.LinksOnly;
+            task.ExportContacts.ExportType = ExportTypeEnum.All;
 
             Run("export-groups", task);
 

@@ -69,6 +69,7 @@ namespace Quaberia.Act.Act2010.Tests
             var task = new ExportOpportunities { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(folder, "opportunities.xml")) };
             task.ExportSetting.ExportType = ExportTypeEnum.All;
             task.ExportContacts.LinkExportType = LinkedExportTypeEnum.LinksOnly;
+            task.ExportContacts.ExportType = ExportTypeEnum.All;
 
             Run("export-opportunities", task);
 
