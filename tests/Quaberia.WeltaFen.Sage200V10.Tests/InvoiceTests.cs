@@ -24,18 +24,7 @@ namespace WeltaFen.Sage200V10.Tests
         private Sage200Company _company;
         private long _customer, _orderType, _rate;
 
-        private long Add(string table, params (string Column, object Value)[] values)
-        {
-            var store = CompanyStore.Open(_folder);
-            var row = new StoreRow();
-            foreach (var v in values)
-            {
-                row[v.Column] = v.Value;
-            }
-            store.Insert(table, row);
-            store.Save();
-            return Convert.ToInt64(row[table + "ID"]);
-        }
+        private long Add(string table, params (string Column, object Value)[] values) => TestCompany.AddTo(_folder, table, values);
 
         private StoreRow[] Rows(string table) => CompanyStore.Open(_folder).Table(table).ToArray();
 

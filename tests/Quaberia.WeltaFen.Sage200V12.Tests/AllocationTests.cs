@@ -24,18 +24,7 @@ namespace WeltaFen.Sage200V12.Tests
     {
         private static string _folder;
 
-        private static long Add(string table, params (string Column, object Value)[] values)
-        {
-            var store = CompanyStore.Open(_folder);
-            var row = new StoreRow();
-            foreach (var v in values)
-            {
-                row[v.Column] = v.Value;
-            }
-            store.Insert(table, row);
-            store.Save();
-            return Convert.ToInt64(row[table + "ID"]);
-        }
+        private static long Add(string table, params (string Column, object Value)[] values) => TestCompany.AddTo(_folder, table, values);
 
         private static StoreRow Row(string table, long key)
         {

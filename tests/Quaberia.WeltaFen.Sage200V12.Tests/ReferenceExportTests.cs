@@ -41,18 +41,7 @@ namespace WeltaFen.Sage200V12.Tests
             }
         }
 
-        private static long Add(string table, params (string Column, object Value)[] values)
-        {
-            var store = CompanyStore.Open(_folder);
-            var row = new StoreRow();
-            foreach (var v in values)
-            {
-                row[v.Column] = v.Value;
-            }
-            store.Insert(table, row);
-            store.Save();
-            return Convert.ToInt64(row[table + "ID"]);
-        }
+        private static long Add(string table, params (string Column, object Value)[] values) => TestCompany.AddTo(_folder, table, values);
 
         private static (T Task, List<XElement> Records, MemoryLog Log) Export<T>(T task, string name, string element, Action<T> settings) where T : BaseSdkExportTask
         {

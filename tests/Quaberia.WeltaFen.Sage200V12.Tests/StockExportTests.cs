@@ -30,18 +30,7 @@ namespace WeltaFen.Sage200V12.Tests
         private long _customer, _orderType, _home, _currency, _rate;
         private readonly Dictionary<string, (long Holding, long WarehouseItem, long Item)> _holdings = new Dictionary<string, (long Holding, long WarehouseItem, long Item)>();
 
-        private long Add(string table, params (string Column, object Value)[] values)
-        {
-            var store = CompanyStore.Open(_folder);
-            var row = new StoreRow();
-            foreach (var v in values)
-            {
-                row[v.Column] = v.Value;
-            }
-            store.Insert(table, row);
-            store.Save();
-            return Convert.ToInt64(row[table + "ID"]);
-        }
+        private long Add(string table, params (string Column, object Value)[] values) => TestCompany.AddTo(_folder, table, values);
 
         private void Set(string table, long key, string column, object value)
         {

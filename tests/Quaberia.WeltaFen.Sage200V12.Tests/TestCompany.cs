@@ -73,7 +73,13 @@ namespace WeltaFen.Sage200V12.Tests
         public static long Add(string table, params (string Column, object Value)[] values)
         {
             Connection.ToString();
-            var store = CompanyStore.Open(Folder);
+            return AddTo(Folder, table, values);
+        }
+
+        /// <summary>Adds a row to a table of the store of the company in a folder; gives its key.</summary>
+        public static long AddTo(string folder, string table, params (string Column, object Value)[] values)
+        {
+            var store = CompanyStore.Open(folder);
             var row = new StoreRow();
             foreach (var v in values)
             {

@@ -58,15 +58,7 @@ namespace WeltaFen.Sage200V12.Tests
         public static long Add(string table, params (string Column, object Value)[] values)
         {
             Connection.ToString();
-            var store = CompanyStore.Open(Folder);
-            var row = new StoreRow();
-            foreach (var v in values)
-            {
-                row[v.Column] = v.Value;
-            }
-            store.Insert(table, row);
-            store.Save();
-            return Convert.ToInt64(row[table + "ID"]);
+            return TestCompany.AddTo(Folder, table, values);
         }
 
         /// <summary>The rows of a table of the company's store, as it now holds them.</summary>
