@@ -3,9 +3,11 @@
 // registered, keeps every request it is sent and answers in JSON from a JsonStore. For an API whose
 // code fixes an https host name, it also serves that name over TLS on port 443 of the loopback
 // address the name points at (an /etc/hosts entry), with a self-signed certificate that only this
-// process trusts.
+// process trusts (a stand-in started by itself keeps its certificate in a file, for other processes
+// to trust with Mono's cert-sync).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Security;
@@ -37,6 +39,13 @@ namespace ApiStandIn
         public List<StandInRequest> Requests { get; } = new List<StandInRequest>();
 
         public int Port { get; }
+
+        /// <summary>
+        /// Where a stand-in started by itself keeps its certificate, with its key (PKCS#12), to serve the
+        /// same one at each start; the certificate alone is written beside it as .crt (PEM) for cert-sync.
+        /// Null: a new certificate at each start.
+        /// </summary>
+        public static string CertificateFile { get; set; }
 
         /// <summary>The port the https host names are served on (443 unless the API's code fixes another).</summary>
         protected int HttpsPort { get; set; } = 443;
@@ -96,9 +105,9 @@ namespace ApiStandIn
             }
             if (httpsHosts.Length > 0)
             {
-                _certificate = SelfSigned(httpsHosts);
+                _certificate = CertificateFile != null && File.Exists(CertificateFile) ? new X509Certificate2(File.ReadAllBytes(CertificateFile), "stand-in") : SelfSigned(httpsHosts);
                 // Mono's TLS (HttpClient, HttpWebRequest, SslStream) of this process trusts this
-                // certificate, and no other process does.
+                // certificate; another process, only once the certificate kept in a file is added with cert-sync.
                 var settings = MonoTlsSettings.DefaultSettings;
                 settings.TrustAnchors = settings.TrustAnchors ?? new System.Security.Cryptography.X509Certificates.X509CertificateCollection();
                 settings.TrustAnchors.Add(_certificate);
@@ -197,7 +206,7 @@ namespace ApiStandIn
             }
         }
 
-        /// <summary>A certificate for the host names, valid for two days around now, with its private key.</summary>
+        /// <summary>A certificate for the host names, valid for two days around now (ten years when kept in a file), with its private key.</summary>
         private static X509Certificate2 SelfSigned(string[] hosts)
         {
             var key = new RSACryptoServiceProvider(2048);
@@ -207,7 +216,7 @@ namespace ApiStandIn
                 IssuerName = "CN=" + hosts[0],
                 SubjectName = "CN=" + hosts[0],
                 NotBefore = DateTime.UtcNow.AddDays(-1),
-                NotAfter = DateTime.UtcNow.AddDays(1),
+                NotAfter = DateTime.UtcNow.AddDays(CertificateFile != null ? 3650 : 1),
                 SubjectPublicKey = key,
                 Hash = "SHA256"
             };
@@ -219,7 +228,13 @@ namespace ApiStandIn
             // Mono reads a key whose private exponent starts with a zero byte (one key in 256) back
             // from PKCS#12 without it, and a server without its key fails every handshake: such a
             // key is made again.
-            return certificate.HasPrivateKey ? certificate : SelfSigned(hosts);
+            if (!certificate.HasPrivateKey) return SelfSigned(hosts);
+            if (CertificateFile != null)
+            {
+                File.WriteAllBytes(CertificateFile, pkcs12.GetBytes());
+                File.WriteAllText(Path.ChangeExtension(CertificateFile, ".crt"), "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(certificate.RawData, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n");
+            }
+            return certificate;
         }
 
         public virtual void Dispose()
