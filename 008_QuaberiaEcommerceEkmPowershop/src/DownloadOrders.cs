@@ -121,6 +121,8 @@ namespace Quaberia.Ecommerce.EkmPowershop
                             {
                                 WriteToStream(rawResponse, stream);
                             }
+                            XPathNavigator nav = new XPathDocument(new StringReader(rawResponse)).CreateNavigator();
+                            OutCount = nav.Select("//ekm:OrderID", GetNamespaceManager(nav)).Count;
                             log.Debug("Order export to '" + (string)OutputFile + "' succeeded");
                             LastResult = ResultCode.Success;
                         }

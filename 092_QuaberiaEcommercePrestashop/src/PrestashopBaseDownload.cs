@@ -71,12 +71,12 @@ namespace Quaberia.Ecommerce.Prestashop
                 outStream.Serialize<List<T>>(records);
             }
 
+            OutCount = records.Count;
+
             // The start date moves only when records came back; an empty result keeps the same
             // window for next time.
             if (!FilterSettings.DownloadAll && records.Count > 0)
             {
-                OutCount = records.Count;
-            
                 // Sorting is by the raw date_upd string, so the last element is the newest only
                 // while that text sorts in date order.
                 var dateTime = records.OrderBy(r => r.date_upd).ToList()[OutCount - 1].date_upd;

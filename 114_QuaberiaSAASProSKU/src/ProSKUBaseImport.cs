@@ -150,12 +150,13 @@ namespace Quaberia.SAAS.ProSKU
                             }
 
                             AppendRecordToFile(failFileWriter, iter.Current, errorMsg, elementType);
+                            this.ErrorCount++;
                             Log.Error($"ProSKU returned the following error: {errorMsg}");
                         }
                         catch (Exception e)
                         {
-                            // Any other failure also sends the record to the fail file, and this
-                            // path adds to ErrorCount.
+                            // Any other failure also sends the record to the fail file and adds
+                            // to ErrorCount.
                             AppendRecordToFile(failFileWriter, iter.Current, e.Message, elementType);
                             Log.Error(e.Message);
                             this.ErrorCount++;

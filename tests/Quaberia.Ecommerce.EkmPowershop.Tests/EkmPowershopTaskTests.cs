@@ -82,6 +82,7 @@ namespace Quaberia.Ecommerce.EkmPowershop.Tests
             run = WorkflowHost.SaveAndRun("ekm-powershop-export-dispatched", null, export);
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(new[] { (string)third["OrderID"] }, Values(Output(export.OutputFile), "Order", "OrderID"));
+            Assert.Equal(1, run.Workflow.Tasks[0].OutCount);
 
             export.ConnectionPointer = Pointer(_wrong);
             run = WorkflowHost.SaveAndRun("ekm-powershop-export-orders-wrong-key", null, export);

@@ -46,6 +46,7 @@ namespace Quaberia.Ecommerce.Prestashop.Tests
 
                 Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
                 Assert.Equal(new[] { "bob@example.com", "ann@example.com" }, Records(export.OutputFile).Select(r => r.Value("email")));
+                Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
 
                 export = new DownloadCustomers { ConnectionPointer = Pointer(WrongKey), OutputFile = File(folder, "export-wrong.xml") };
                 run = WorkflowHost.SaveAndRun("prestashop-export-customers-wrong", null, export);

@@ -66,7 +66,7 @@ namespace Quaberia.SAAS.GitHub.Tests
             {
                 ConnectionPointer = new ConnectionPointer<GitHubConnection>(Save("octo-dev", "ghp_valid")),
                 InputFile = NewFile(folder, "repositories.xml", "<Repositories>" +
-                    $"<Repository><Name>docs</Name><LocalDirectory>{local}</LocalDirectory><Files>" +
+                    $"<Repository><Name>docs</Name><LocalDirectory>{local}/</LocalDirectory><Files>" +
                     "<File><Name>a.txt</Name></File><File><Name>sub/b.txt</Name></File><File><Name>missing.txt</Name></File></Files></Repository>" +
                     "<Repository><Owner>acme</Owner><Name>site</Name><Files>" +
                     $"<File><Operation>Create</Operation><CommitMessage>Add index</CommitMessage><Name>index.html</Name><GitHubName>index.html</GitHubName><Base64Content>{Base64("<h1>Hi</h1>")}</Base64Content></File>" +

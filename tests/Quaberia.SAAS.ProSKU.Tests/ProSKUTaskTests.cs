@@ -116,7 +116,7 @@ namespace Quaberia.SAAS.ProSKU.Tests
             Assert.Equal("No code", (string)failed.Element("description"));
             Assert.Equal("product_code is required", (string)failed.Element("APIResponse").Element("message"));
             Assert.Equal(3, run.Workflow.Tasks[0].InCount);
-            Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
+            Assert.Equal(new[] { 2, 1 }, new[] { run.Workflow.Tasks[0].OutCount, run.Workflow.Tasks[0].ErrorCount });
             Assert.Equal("5", (string)Load(mugStock.OutputFile).Element("on_hand"));
             Assert.Equal("0", (string)Load(cupStock.OutputFile).Element("available"));
 

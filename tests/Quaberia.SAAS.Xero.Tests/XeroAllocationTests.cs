@@ -39,6 +39,14 @@ namespace Quaberia.SAAS.Xero.Tests
             run = WorkflowHost.SaveAndRun("xero-allocate-payments-bad-date", null, allocate);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e == "The 'Date From' value 'not a date' could not be parsed as a date");
+
+            // Date From after Date To, or neither credits nor overpayments to allocate, ends Fail as well.
+            allocate.DateFrom = new QuaberiaObject(QuaberiaObjectType.StaticValue, "2024-03-10");
+            allocate.DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue, "2024-03-01");
+            Assert.Equal(ResultCode.Fail, WorkflowHost.SaveAndRun("xero-allocate-payments-dates-reversed", null, allocate).Workflow.Tasks[0].LastResult);
+            allocate.DateFrom = allocate.DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue, "");
+            allocate.AllocateCredits = allocate.AllocateReceiveMoneyOverpayments = false;
+            Assert.Equal(ResultCode.Fail, WorkflowHost.SaveAndRun("xero-allocate-payments-nothing-to-allocate", null, allocate).Workflow.Tasks[0].LastResult);
             Assert.Equal(4, xero.Store["Allocations"].Count);
         }
     }

@@ -220,9 +220,9 @@ namespace Quaberia.SAAS.GitHub.Tasks
 
             if (!string.IsNullOrEmpty(localDirectory)) // use the substring after the local directory except local repository name
             {
-                // Assumes the file path starts with localDirectory followed by one separator. For
+                // The file path starts with localDirectory, with or without its closing separator. For
                 // example, "C:\src" and "C:\src\a\b.txt" give "a\b.txt", which keeps backslashes.
-                return file.Substring(localDirectory.Length + 1);
+                return file.Substring(localDirectory.TrimEnd('\\', '/').Length + 1);
             }
 
             // use everything after the repository name if the repository has been provided

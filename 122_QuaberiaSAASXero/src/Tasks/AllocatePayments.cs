@@ -220,17 +220,23 @@ namespace Quaberia.SAAS.Xero.Tasks
                 if (workingDateFromDt > workingDateToDt)
                 {
                     log.Error("If specifying the 'Date From' and 'Date To' on the task, the 'Date From' must be before the 'Date To'");
+                    LastResult = ResultCode.Fail;
+                    return result;
                 }
             }
 
             if (AccountType == AccountTypeEnum.AccountsReceivable && !AllocateCredits && !AllocateReceiveMoneyOverpayments)
             {
                 log.Error("You must set at least one of the following options on the task to true when allocating payments for accounts receivable: 'Allocate Credits to Invoices', 'Allocate Receive Money Overpayments'");
+                LastResult = ResultCode.Fail;
+                return result;
             }
 
             if (AccountType == AccountTypeEnum.AccountsPayable && !AllocateCredits && !AllocateSpendMoneyOverpayments)
             {
                 log.Error("You must set at least one of the following options on the task to true when allocating payments for accounts payable: 'Allocate Credits to Invoices', 'Allocate Spend Money Overpayments'");
+                LastResult = ResultCode.Fail;
+                return result;
             }
 
             log.Debug($"Processing {AccountType}");
