@@ -198,7 +198,9 @@ namespace Quaberia.Payments.PayPal
 
                         // The input count is taken as successful exports plus reported API errors.
                         InCount = OutCount + ErrorCount;
-                        LastResult = ResultCode.Success;
+                        // A refused search stays failed; the truncation warning of a search read
+                        // in pages is no error.
+                        if (ErrorCount == 0 || MoreResults(results)) LastResult = ResultCode.Success;
                     }
                     else
                     {

@@ -67,9 +67,9 @@ namespace Quaberia.ERP.Sage200Online
             
             // Tracks the newest update time seen, so the next modified-only export starts after
             // it.
-            if(record.date_time_updated.HasValue && record.date_time_updated > _workingModifiedDate)
+            if(record.date_time_updated.HasValue && record.date_time_updated.Value.ToLocalTime() > _workingModifiedDate)
             {
-                _workingModifiedDate = record.date_time_updated.Value;
+                _workingModifiedDate = record.date_time_updated.Value.ToLocalTime();
             }
         }
     }

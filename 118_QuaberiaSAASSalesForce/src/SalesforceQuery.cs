@@ -140,9 +140,9 @@ namespace Quaberia.SAAS.SalesForce {
                             // overwrite one of its own inputs.
                             File.Copy((string)this.OutputFile, (string)firstResponse, true);
 
-                            // The first page goes last in the input list. Being in the list also
+                            // The first page goes first in the input list. Being in the list also
                             // gets the copy deleted in the finally block.
-                            this._resultPages.Add(firstResponse);
+                            this._resultPages.Insert(0, firstResponse);
 
                             XmlMergeTask task = new XmlMergeTask() {
                                 InputFiles = (QuaberiaObject)this._resultPages,

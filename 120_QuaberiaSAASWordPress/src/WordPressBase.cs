@@ -61,14 +61,15 @@ namespace Quaberia.SAAS.WordPress
 			catch (ConnectionException ex)
 			{
 				log.Error(ex);
-				// Only connection failures send the failure report and set Fail. Other
-				// exceptions are logged and leave LastResult as the subclass last set it.
+				// Only connection failures send the failure report. Other exceptions (an input
+				// file that cannot be read, for example) are logged and fail the run too.
 				EmailReportHelper.SendConnectionFailureReport(ex, this.Parent, log);
 				this.LastResult = ResultCode.Fail;
 			}
 			catch (Exception ex)
 			{
 				log.Error(ex);
+				this.LastResult = ResultCode.Fail;
 			}
 			finally
 			{

@@ -77,7 +77,7 @@ namespace Quaberia.SAAS.WordPress
 					// example "Posts".
 					List<T> records = SerializeStreamHelper.Deserialize<List<T>>(inputStream, this.GetTypeName(typeof(T)) + "s", null);
 
-					// A file that cannot be read as a list ends the run with Error_format. The
+					// A file that cannot be read as a list ends the run as a failure. The
 					// finally block still closes both output documents.
 					if (records == null)
 					{

@@ -11,17 +11,17 @@ namespace Quaberia.ERP.Sage200Online.Tests
 {
     public class ExportTests
     {
-        static readonly DateTime Since = new DateTime(2024, 2, 1, 0, 0, 0, DateTimeKind.Utc);
+        static readonly DateTime Since = new DateTime(2024, 3, 2, 5, 0, 0, DateTimeKind.Utc);
 
         /// <summary>
-        /// Runs the export of records modified since February: of the three records of the resource
-        /// (with what each refers to) the two changed in March are written, and the next run starts
-        /// after the newest. A filter the API cannot read fails the run with its answer.
+        /// Runs the export of records modified since 05:00 UTC on 2 March: of the three records of the
+        /// resource (with what each refers to) the two changed after it are written, and the next run
+        /// starts after the newest. A filter the API cannot read fails the run with its answer.
         /// </summary>
         public static System.Xml.Linq.XElement[] ExportModified(BaseSage200OnlineTask task, string resource, Func<Sage200StandIn, int, object> record)
         {
             var company = Start();
-            var dates = new[] { "2024-01-10T09:00:00.000Z", "2024-03-01T10:00:00.000Z", "2024-03-02T11:30:00.000Z" };
+            var dates = new[] { "2024-01-10T09:00:00.000Z", "2024-03-02T10:00:00.000Z", "2024-03-02T11:30:00.000Z" };
             for (var i = 0; i < 3; i++)
             {
                 var added = company.Add(resource, record(company, i));
@@ -34,7 +34,7 @@ namespace Quaberia.ERP.Sage200Online.Tests
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), Settings(run.Workflow.Tasks[0]).DateTimeModified.ToUniversalTime());
-            Assert.Contains(company.Requests, r => r.Path.EndsWith("/" + resource) && r.Query["$filter"] == "date_time_updated gt 2024-02-01T00:00:00.000Z");
+            Assert.Contains(company.Requests, r => r.Path.EndsWith("/" + resource) && r.Query["$filter"] == "date_time_updated gt 2024-03-02T05:00:00.000Z");
             var records = task.Records("OutputFile");
 
             task.GetType().GetProperty("Filter").SetValue(task, new QuaberiaObject(QuaberiaObjectType.StaticValue, "name like 'A%'"));
@@ -135,16 +135,17 @@ namespace Quaberia.ERP.Sage200Online.Tests
             prices.Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue, "price_band_name eq");
             Assert.Equal(ResultCode.Fail, WorkflowHost.SaveAndRun("sage200-price-bands-refused", null, prices).Workflow.Tasks[0].LastResult);
 
-            var dates = new[] { "2024-01-10T09:00:00.000Z", "2024-03-01T10:00:00.000Z", "2024-03-02T11:30:00.000Z" };
-            for (var i = 0; i < 3; i++)
+            var dates = new[] { "2024-01-10T09:00:00.000Z", "2024-03-02T10:00:00.000Z", "2024-03-02T11:00:00.000Z", "2024-03-02T11:30:00.000Z" };
+            for (var i = 0; i < 4; i++)
             {
                 company.Add("sop_order_despatch_line_views", new { sop_despatch_document_no = "DN" + i, sop_order_document_no = "SO" + i, product_code = "MUG", sop_despatch_line_quantity = i + 1, date_time_updated = dates[i] });
             }
-            var despatches = Task(new DownloadDespatches());
+            var despatches = Task(new DownloadDespatches { PageSize = 2 });
             despatches.ExportSettings.DateTimeModified = Since.ToLocalTime();
             run = WorkflowHost.SaveAndRun("sage200-despatches", null, despatches);
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
-            Assert.Equal(new[] { "DN1", "DN2" }, despatches.Records("OutputFile").Select(r => r.Value("sop_despatch_document_no")));
+            Assert.Equal(new[] { "DN1", "DN2", "DN3" }, despatches.Records("OutputFile").Select(r => r.Value("sop_despatch_document_no")));
+            Assert.Contains(company.Requests, r => r.Path.EndsWith("/sop_order_despatch_line_views") && r.Query["$filter"] == "date_time_updated gt 2024-03-02T05:00:00.000Z");
             Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), ((DownloadDespatches)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
             // The next run finds nothing newer.
             run = WorkflowHost.Run(WorkflowHost.Save("sage200-despatches-again", run.Workflow.Tasks[0]));

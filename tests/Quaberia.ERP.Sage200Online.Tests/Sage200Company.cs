@@ -27,6 +27,9 @@ namespace Quaberia.ERP.Sage200Online.Tests
         {
             if (_company == null)
             {
+                // The tests run east of UTC, so that an API time (UTC) taken for a local one shows.
+                Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+                TimeZoneInfo.ClearCachedData();
                 WorkflowHost.InitDatabases(truth: true);
                 _company = new Sage200StandIn("YOUR_SUBSCRIPTION_KEY", "YOUR_CLIENT_ID", Site, CompanyId, "Quaberia Test Ltd");
             }

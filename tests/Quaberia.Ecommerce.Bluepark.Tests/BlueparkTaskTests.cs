@@ -70,6 +70,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tests
             shop.AddOrder(Json(new { order_number = "B-1", modified = "2024-01-01T09:00:00" }));
             shop.AddOrder(Json(new { order_number = "B-2", modified = "2024-03-01T10:00:00", email_address = "ann@shop.test", status = new { id = "1", name = "Pending" }, products = new[] { new { sku = "MUG", quantity = 2 } } }));
             shop.AddOrder(Json(new { order_number = "B-3", modified = "2024-03-02T11:30:00", email_address = "bob@shop.test", delivery_address = new { town_city = "York" } }));
+            shop.AddOrder(Json(new { order_number = "B-4", modified = "2024-03-03T08:00:00" }));
             var export = new ExportOrders { PageSize = 1, ModifiedSince = new DateTime(2024, 2, 1) };
             Output(export);
 
@@ -77,11 +78,11 @@ namespace Quaberia.Ecommerce.Bluepark.Tests
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             var orders = Records(export.OutputFile);
-            Assert.Equal(new[] { "B-2", "B-3" }, orders.Select(o => o.Element("Number").Value));
+            Assert.Equal(new[] { "B-2", "B-3", "B-4" }, orders.Select(o => o.Element("Number").Value));
             Assert.Equal("Pending", orders[0].Element("Status").Element("Name").Value);
             Assert.Equal("York", orders[1].Element("ShippingAddress").Element("City").Value);
-            Assert.Equal(new[] { "1", "2" }, shop.Requests.Where(r => r.Path == "/api/v1/orders").Select(r => r.Query["page"]));
-            Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 1), ((ExportOrders)run.Workflow.Tasks[0]).ModifiedSince);
+            Assert.Equal(new[] { "1", "2", "3" }, shop.Requests.Where(r => r.Path == "/api/v1/orders").Select(r => r.Query["page"]));
+            Assert.Equal(new DateTime(2024, 3, 3, 8, 0, 1), ((ExportOrders)run.Workflow.Tasks[0]).ModifiedSince);
 
             Output(export, WrongKey);
             run = WorkflowHost.SaveAndRun("bluepark-export-orders-refused", null, export);

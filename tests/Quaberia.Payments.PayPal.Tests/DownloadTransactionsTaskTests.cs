@@ -88,6 +88,7 @@ namespace Quaberia.Payments.PayPal.Tests
             task.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(WorkflowHost.NewFolder("PayPal"), "refused.xml"));
             run = WorkflowHost.SaveAndRun("paypal-export-transactions-refused", null, task);
 
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(0, run.Workflow.Tasks[0].OutCount);
             Assert.Contains(run.Log.Warnings, w => w.Contains("Security header is not valid"));
             Assert.Empty(Elements(task.OutputFile, "PaymentTransactions"));

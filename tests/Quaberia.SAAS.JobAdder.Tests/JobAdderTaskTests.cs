@@ -92,6 +92,11 @@ namespace Quaberia.SAAS.JobAdder.Tests
             Assert.True(saved.Token.ExpiresOn > DateTime.Now.AddMinutes(50));
             Assert.Contains(api.Requests, r => r.Path == "/v2/placements" && r.Headers["Authorization"] == "Bearer " + saved.Token.AccessToken);
 
+            // A period without timesheets processes no records.
+            export.ExportSettings = new ExportSettings { DateFrom = new DateTime(2024, 3, 11), DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue, "2024-03-20") };
+            run = WorkflowHost.SaveAndRun("jobadder-export-timesheets-none", null, export);
+            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
+
             // A token the API did not issue is refused.
             export.ConnectionPointer = new ConnectionPointer<JobAdderConnection>(Connection("not-issued", DateTime.Now.AddHours(1), "rt"));
             export.ExportSettings = new ExportSettings { DateFrom = new DateTime(2024, 3, 1), DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue, "2024-03-10") };

@@ -138,6 +138,8 @@ namespace Quaberia.SAAS.Mintsoft.Tests
             var now = DateTime.Now;
             account.AddOrder(Order("SO-1", acme, main, "MUG"), now.AddDays(-3));
             account.AddOrder(Order("SO-2", bolt, main, "CUP", "JUG"), now.AddHours(-2));
+            // Over two pages of 100, each order one second after the one before up to the newest.
+            for (var i = 1; i < 100; i++) account.AddOrder(Order("SO-2-" + i, bolt, main, "MUG"), now.AddMinutes(-1).AddSeconds(i - 100));
             var newest = account.AddOrder(Order("SO-3", acme, main, "JUG"), now.AddMinutes(-1));
             var export = new ExportOrders { ConnectionPointer = new ConnectionPointer<MintsoftConnection>(SignedIn), OutputFile = NewFile("ExportOrders", "orders.xml"), DateModified = now.AddDays(-1) };
 
@@ -145,9 +147,10 @@ namespace Quaberia.SAAS.Mintsoft.Tests
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             var orders = Records(export.OutputFile);
-            Assert.Equal(new[] { "SO-2", "SO-3" }, orders.Select(o => (string)o.Element("OrderNumber")));
+            Assert.Equal(101, orders.Length);
+            Assert.Equal(new[] { "SO-2", "SO-3" }, new[] { orders[0], orders[100] }.Select(o => (string)o.Element("OrderNumber")));
             Assert.Equal(new[] { "CUP", "JUG" }, orders[0].Element("Items").Elements("Item").Select(i => (string)i.Element("SKU")));
-            Assert.Equal((string)newest["ID"], (string)orders[1].Element("ID"));
+            Assert.Equal((string)newest["ID"], (string)orders[100].Element("ID"));
             // The next run takes what changed after the newest change exported.
             Assert.Equal(DateTime.Parse((string)newest["LastUpdated"]).AddSeconds(1), ((ExportOrders)run.Workflow.Tasks[0]).DateModified);
 
@@ -253,15 +256,18 @@ namespace Quaberia.SAAS.Mintsoft.Tests
             var now = DateTime.Now;
             account.AddInvoice((long)acme["ID"], "INV-1", now.AddDays(-3), 10.5, 4);
             account.AddInvoice((long)bolt["ID"], "INV-2", now.AddHours(-2), 7.25, 3.5);
-            var newest = account.AddInvoice((long)acme["ID"], "INV-3", now.AddMinutes(-10), 1, 2);
+            // Over two pages of 100, the last one second after the one before.
+            for (var i = 1; i < 99; i++) account.AddInvoice((long)bolt["ID"], "INV-2-" + i, now.AddHours(-1), 1, 1);
+            account.AddInvoice((long)acme["ID"], "INV-3", now.AddMinutes(-10), 1, 2);
+            var newest = account.AddInvoice((long)bolt["ID"], "INV-4", now.AddMinutes(-10).AddSeconds(1), 1, 2);
             var export = new ExportInvoices { ConnectionPointer = new ConnectionPointer<MintsoftConnection>(SignedIn), OutputFile = NewFile("ExportInvoices", "invoices.xml"), ExportClient = true, DateCreated = now.AddDays(-1) };
 
             var run = WorkflowHost.SaveAndRun("mintsoft-export-invoices", null, export);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             var invoices = Records(export.OutputFile);
-            Assert.Equal(new[] { "INV-2", "INV-3" }, invoices.Select(i => (string)i.Element("Name")));
-            Assert.Equal(new[] { "Bolt plc", "Acme Ltd" }, invoices.Select(i => (string)i.Element("Client").Element("Name")));
+            Assert.Equal(new[] { "INV-2", "INV-3", "INV-4" }, new[] { invoices[0], invoices[99], invoices[100] }.Select(i => (string)i.Element("Name")));
+            Assert.Equal(new[] { "Bolt plc", "Acme Ltd" }, new[] { invoices[0], invoices[99] }.Select(i => (string)i.Element("Client").Element("Name")));
             Assert.Equal("7.25", (string)invoices[0].Element("PickingCost"));
             Assert.Equal(DateTime.Parse((string)newest["Date"]).AddSeconds(1), ((ExportInvoices)run.Workflow.Tasks[0]).DateCreated);
 

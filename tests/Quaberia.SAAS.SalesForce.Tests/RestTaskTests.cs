@@ -87,10 +87,10 @@ namespace Quaberia.SAAS.SalesForce.Tests
 
             var run = WorkflowHost.SaveAndRun("salesforce-query", null, query);
 
-            // The pages are merged into the output file.
+            // The pages are merged into the output file in order.
             Assert.Equal(ResultCode.SuccessData, run.Workflow.Tasks[0].LastResult);
             var records = Load(query.OutputFile).Descendants("records").ToList();
-            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, records.Select(r => (string)r.Element("Name")).OrderBy(n => n));
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, records.Select(r => (string)r.Element("Name")));
             Assert.Contains(org.Requests, r => r.Path.Contains("/query/01g"));
             var ran = (SalesforceQuery)run.Workflow.Tasks[0];
             Assert.Equal(new DateTime(2024, 4, 1, 12, 30, 0), ran.CreatedSince.ToUniversalTime());

@@ -164,6 +164,10 @@ namespace Quaberia.SAAS.WordPress.Tests
             var failed = Records(import.FailFile).Single();
             Assert.Equal("cat", failed.Value("username"));
             Assert.Equal("Missing parameter(s): password", failed.Value("errors/error/message"));
+
+            // An input file that cannot be read fails the run.
+            run = WorkflowHost.SaveAndRun("wordpress-import-users-unreadable", null, Files<UploadUsers, User>(new UploadUsers(), "<User>"));
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
         }
     }
 }

@@ -36,10 +36,10 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         {
             var parameters = base.GetQueryParameters();
 
-            // Only sent for Modified exports; _workingModifiedDate is set before every run, so
-            // Value is never null here.
+            // Only sent for Modified exports; every page of a run is asked for with the date the run
+            // started from.
             if(ExportType == ExportType.Modified)
-                parameters.Add("modified_since", _workingModifiedDate.Value.ToString("yyyy-MM-ddTHH:mm:ss.fffffff") ?? "");
+                parameters.Add("modified_since", ModifiedSince.ToString("yyyy-MM-ddTHH:mm:ss.fffffff") ?? "");
 
             return parameters;
         }
@@ -48,8 +48,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         {
             base.ProcessRecord();
 
-            // Only moves the working date forward, so the filter sent on later pages never goes
-            // back.
+            // Keeps the newest modified date seen for the next run.
             if(CurrentRecord.Modified != null && _workingModifiedDate != null && CurrentRecord.Modified.Value > _workingModifiedDate.Value)
                 _workingModifiedDate = CurrentRecord.Modified.Value;
         }

@@ -251,7 +251,6 @@ namespace Quaberia.SAAS.JobAdder.Tasks
                     }
                     
                     // Update the settings
-                    LastResult = ResultCode.Success;
                     if (proceed && LastResult.Success())
                     {
                         // The next run starts the day after this run's bound. For example, a bound

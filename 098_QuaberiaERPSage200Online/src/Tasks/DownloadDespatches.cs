@@ -56,16 +56,24 @@ namespace Quaberia.ERP.Sage200Online.Tasks
         /// Lines with no update time are never exported; lines exactly at the stored time are
         /// skipped as already exported.
         /// </summary>
+        protected override ODataParameters GetRequestParameters()
+        {
+            var parameters = base.GetRequestParameters();
+            var modifiedDateFilter = $"date_time_updated gt {ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffK")}";
+            parameters.Filter = !string.IsNullOrEmpty(parameters.Filter) ? $"{modifiedDateFilter} and ({parameters.Filter})" : modifiedDateFilter;
+            return parameters;
+        }
+
         protected override IEnumerable<DespatchLineView> GetRecords(ODataParameters parameters)
         {
-            return Client.Get<DespatchLineView>("sop_order_despatch_line_views", parameters).Where(dlv => dlv.date_time_updated.HasValue && dlv.date_time_updated.Value > ExportSettings.DateTimeModified);
+            return Client.Get<DespatchLineView>("sop_order_despatch_line_views", parameters);
         }
 
         protected override void ProcessRecord(DespatchLineView record)
         {
             base.ProcessRecord(record);
             // Only lines that are actually processed advance the mark.
-            if (record.date_time_updated.HasValue && record.date_time_updated.Value > _workingModifiedDate) _workingModifiedDate = record.date_time_updated.Value;
+            if (record.date_time_updated.HasValue && record.date_time_updated.Value.ToLocalTime() > _workingModifiedDate) _workingModifiedDate = record.date_time_updated.Value.ToLocalTime();
         }
 
         #endregion

@@ -91,7 +91,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             {
                 request.AddQueryParameter(
                     "SinceDate",
-                    _workingDateCreated.ToString("yyyy-MM-ddTHH:mm:ss"));
+                    DateCreated.ToString("yyyy-MM-ddTHH:mm:ss"));
             }
         }
 
@@ -115,7 +115,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
 
                 // The high-water mark moves one second past the newest date seen, so an invoice at
                 // 10:00:00 makes the next run start at 10:00:01 and skip it.
-                if (_workingDateCreated < dateCreated)
+                if (_workingDateCreated < dateCreated.AddSeconds(1))
                 {
                     _workingDateCreated =
                         dateCreated.AddSeconds(1);

@@ -102,13 +102,13 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             {
                 request.AddQueryParameter(
                     "SinceDate",
-                    _workingDateCreated.ToString("yyyy-MM-ddTHH:mm:ss"));
+                    DateCreated.ToString("yyyy-MM-ddTHH:mm:ss"));
             }
             else if (OrderExportType == OrdersExportType.Modified)
             {
                 request.AddQueryParameter(
                     "SinceLastUpdated",
-                    _workingDateModified.ToString("yyyy-MM-ddTHH:mm:ss"));
+                    DateModified.ToString("yyyy-MM-ddTHH:mm:ss"));
             }
 
             request.AddQueryParameter("IncludeOrderItems", "true");
@@ -167,7 +167,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
 
                 // The one-second step stops the newest order being exported again. For example, an
                 // order dated 09:15:30 makes the next SinceDate 09:15:31.
-                if (_workingDateCreated < dateCreated)
+                if (_workingDateCreated < dateCreated.AddSeconds(1))
                 {
                     _workingDateCreated =
                         dateCreated.AddSeconds(1);
@@ -180,7 +180,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             {
                 DateTime dateModified = record.LastUpdated.Value;
 
-                if (_workingDateModified < dateModified)
+                if (_workingDateModified < dateModified.AddSeconds(1))
                 {
                     // Orders updated within the same second after this one are excluded by the
                     // next query, because the date is formatted without fractions.
