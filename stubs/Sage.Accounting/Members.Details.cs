@@ -71,15 +71,15 @@ namespace Sage.Accounting.Details
 	public partial class CustomerAccount
 	{
 		public decimal CreditLimit { get => Get<decimal>("CreditLimit"); set => Set("CreditLimit", value); }
-		public DbKey CustomerDiscountGroupDbKey { get => Get<DbKey>("CustomerDiscountGroupDbKey"); set => Set("CustomerDiscountGroupDbKey", value); }
-		public DbKey OrderValueDiscountDbKey { get => Get<DbKey>("OrderValueDiscountDbKey"); set => Set("OrderValueDiscountDbKey", value); }
-		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("CurrencyID"); set => SetRef("CurrencyID", value); }
+		public DbKey CustomerDiscountGroupDbKey { get => Get<DbKey>("CustomerDiscountGroupID"); set => Set("CustomerDiscountGroupID", value); }
+		public DbKey OrderValueDiscountDbKey { get => Get<DbKey>("OrderValueDiscountID"); set => Set("OrderValueDiscountID", value); }
+		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("SYSCurrencyID"); set => SetRef("SYSCurrencyID", value); }
 	}
 
 	public partial class TradingAccount
 	{
-		public Sage.Accounting.TradeLedger.TradingAccountTypeEnum TradingAccountType { get => Get<Sage.Accounting.TradeLedger.TradingAccountTypeEnum>("TradingAccountType"); set => Set("TradingAccountType", value); }
-		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("CurrencyID"); set => SetRef("CurrencyID", value); }
+		public Sage.Accounting.TradeLedger.TradingAccountTypeEnum TradingAccountType { get => Get<Sage.Accounting.TradeLedger.TradingAccountTypeEnum>("SYSAccountTypeDbKey"); set => Set("SYSAccountTypeDbKey", value); }
+		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("SYSCurrencyID"); set => SetRef("SYSCurrencyID", value); }
 	}
 
 	public partial class CreditInfo
@@ -192,7 +192,7 @@ namespace Sage.Accounting.Details
 	public partial class SupplierAccount
 	{
 		public decimal CreditLimit { get => Get<decimal>("CreditLimit"); set => Set("CreditLimit", value); }
-		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("CurrencyID"); set => SetRef("CurrencyID", value); }
+		public Sage.Accounting.SystemManager.FinancialCurrency Currency { get => GetRef<Sage.Accounting.SystemManager.FinancialCurrency>("SYSCurrencyID"); set => SetRef("SYSCurrencyID", value); }
 	}
 
 	public partial class ProjectAdjustmentItems

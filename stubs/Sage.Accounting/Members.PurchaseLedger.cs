@@ -22,7 +22,7 @@ namespace Sage.Accounting.PurchaseLedger
 		public Sage.Accounting.Details.PrimaryBank PrimaryBank { get => Owned<Sage.Accounting.Details.PrimaryBank>("PrimaryBank"); set => SetOwned("PrimaryBank", value); }
 		public Sage.Accounting.Details.SupplierPaymentGroup SupplierPaymentGroup { get => Owned<Sage.Accounting.Details.SupplierPaymentGroup>("SupplierPaymentGroup"); set => SetOwned("SupplierPaymentGroup", value); }
 		public string ShortName { get => Get<string>("ShortName"); set => Set("ShortName", value); }
-		public Sage.Accounting.Details.SupplierAccount SupplierAccount { get => Owned<Sage.Accounting.Details.SupplierAccount>("SupplierAccount"); set => SetOwned("SupplierAccount", value); }
+		public Sage.Accounting.Details.SupplierAccount SupplierAccount => Part<Sage.Accounting.Details.SupplierAccount>();
 		public Sage.Accounting.Details.CreditInfo CreditInfo { get => Owned<Sage.Accounting.Details.CreditInfo>("CreditInfo"); set => SetOwned("CreditInfo", value); }
 		public short PaymentTermsDays { get => Get<short>("PaymentTermsDays"); set => Set("PaymentTermsDays", value); }
 		public bool OnHold { get => Get<bool>("OnHold"); set => Set("OnHold", value); }
@@ -30,7 +30,7 @@ namespace Sage.Accounting.PurchaseLedger
 		public string DefaultNominalAccountNumber { get => Get<string>("DefaultNominalAccountNumber"); set => Set("DefaultNominalAccountNumber", value); }
 		public string DefaultNominalCostCentre { get => Get<string>("DefaultNominalCostCentre"); set => Set("DefaultNominalCostCentre", value); }
 		public string DefaultNominalDepartment { get => Get<string>("DefaultNominalDepartment"); set => Set("DefaultNominalDepartment", value); }
-		public string TaxRegistrationCode { get => Get<string>("TaxRegistrationCode"); set => Set("TaxRegistrationCode", value); }
+		public string TaxRegistrationCode { get => Get<string>("TaxRegistrationNumber"); set => Set("TaxRegistrationNumber", value); }
 		public Sage.Accounting.TaxModule.TaxCode DefaultTaxCode { get => GetRef<Sage.Accounting.TaxModule.TaxCode>("DefaultTaxCodeID"); set => SetRef("DefaultTaxCodeID", value); }
 		public Sage.Accounting.Details.MainAddress MainAddress { get => Owned<Sage.Accounting.Details.MainAddress>("MainAddress"); set => SetOwned("MainAddress", value); }
 		public Sage.Accounting.SystemManager.CountryCode CountryCode { get => GetRef<Sage.Accounting.SystemManager.CountryCode>(TableOf(typeof(Sage.Accounting.SystemManager.CountryCode)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.SystemManager.CountryCode)) + "ID", value); }

@@ -208,8 +208,8 @@ namespace Sage.Accounting
 		public Sage.Accounting.PersistentSLCustomerDocuments SLCustomerDocuments => Children<Sage.Accounting.PersistentSLCustomerDocuments>();
 		public bool AutoGeneratingAccountReference { get => Get<bool>("AutoGeneratingAccountReference"); set => Set("AutoGeneratingAccountReference", value); }
 		public string ShortName { get => Get<string>("ShortName"); set => Set("ShortName", value); }
-		public Sage.Accounting.Details.CustomerAccount CustomerAccount { get => Owned<Sage.Accounting.Details.CustomerAccount>("CustomerAccount"); set => SetOwned("CustomerAccount", value); }
-		public Sage.Accounting.Details.TradingAccount TradingAccount { get => Owned<Sage.Accounting.Details.TradingAccount>("TradingAccount"); set => SetOwned("TradingAccount", value); }
+		public Sage.Accounting.Details.CustomerAccount CustomerAccount => Part<Sage.Accounting.Details.CustomerAccount>();
+		public Sage.Accounting.Details.TradingAccount TradingAccount => Part<Sage.Accounting.Details.TradingAccount>();
 		public short EarlySettlementDiscountDays { get => Get<short>("EarlySettlementDiscountDays"); set => Set("EarlySettlementDiscountDays", value); }
 		public short PaymentTermsDays { get => Get<short>("PaymentTermsDays"); set => Set("PaymentTermsDays", value); }
 		/// <summary>The payment terms basis (an enumeration value, read back as its number).</summary>
@@ -230,7 +230,7 @@ namespace Sage.Accounting
 		public Sage.Accounting.Details.DefaultContact DefaultContact { get => Owned<Sage.Accounting.Details.DefaultContact>("DefaultContact"); set => SetOwned("DefaultContact", value); }
 		public string OrderPriority { get => Get<string>("OrderPriority"); set => Set("OrderPriority", value); }
 		public Sage.Accounting.Details.CustomerStatementSettings CustomerStatementSettings { get => Owned<Sage.Accounting.Details.CustomerStatementSettings>("CustomerStatementSettings"); set => SetOwned("CustomerStatementSettings", value); }
-		public string TaxRegistrationCode { get => Get<string>("TaxRegistrationCode"); set => Set("TaxRegistrationCode", value); }
+		public string TaxRegistrationCode { get => Get<string>("TaxRegistrationNumber"); set => Set("TaxRegistrationNumber", value); }
 		public void UpdateNoValidation() { }
 		public bool IsDirty { get => Get<bool>("IsDirty"); set => Set("IsDirty", value); }
 		public bool UseAdditionalDeliveryAddresses { get => Get<bool>("UseAdditionalDeliveryAddresses"); set => Set("UseAdditionalDeliveryAddresses", value); }

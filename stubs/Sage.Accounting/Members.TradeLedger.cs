@@ -110,7 +110,7 @@ namespace Sage.Accounting.TradeLedger
 {
 	public partial class Trader
 	{
-		public Sage.Accounting.Details.TradingAccount TradingAccount { get => Owned<Sage.Accounting.Details.TradingAccount>("TradingAccount"); set => SetOwned("TradingAccount", value); }
+		public Sage.Accounting.Details.TradingAccount TradingAccount => Part<Sage.Accounting.Details.TradingAccount>();
 	}
 
 }

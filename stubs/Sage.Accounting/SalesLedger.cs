@@ -24,12 +24,13 @@ namespace Sage.Accounting.SalesLedger
 		protected override Type ItemType => typeof(Customer);
 		public new Customer First => (Customer)FirstItem;
 		public new Customer this[int index] => (Customer)Items[index];
-		/// <summary>A new customer with the ledger's defaults: its default tax code and the base currency.</summary>
+		/// <summary>A new customer with the ledger's defaults: its default tax code, the base currency and the standard price band.</summary>
 		public new Customer AddNew()
 		{
 			Customer customer = (Customer)AddNewItem();
 			customer.Row["DefaultTaxCodeID"] = SalesLedgerFactory.Factory.Fetch().GetValue("DefaultTaxCodeID");
 			customer.CustomerAccount.Currency = Sage.Accounting.SystemManager.FinancialCurrencyFactory.Factory.GetBaseCurrency();
+			customer.PriceBand = Sage.Accounting.PriceBook.PriceBands.ReturnStandardBand();
 			return customer;
 		}
 		public new IEnumerator<Customer> GetEnumerator() => System.Linq.Enumerable.Cast<Customer>(Items).ToList().GetEnumerator();

@@ -145,6 +145,9 @@ namespace Sage.ObjectStore
 			return (T)part;
 		}
 
+		/// <summary>A part of this record that is kept in this record's own row (its account details): reads and writes this row.</summary>
+		protected T Part<T>() where T : PersistentObject, new() { T part = new T(); part.Attach(Store, Row); return part; }
+
 		protected void SetOwned(string name, PersistentObject part)
 		{
 			if (_owned == null) _owned = new Dictionary<string, PersistentObject>();

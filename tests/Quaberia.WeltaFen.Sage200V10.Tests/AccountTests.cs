@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
@@ -34,7 +37,7 @@ namespace WeltaFen.Sage200V10.Tests
             var existing = Add("SLCustomerAccount", ("CustomerAccountNumber", "ACME01"), ("CustomerAccountName", "Acme Old Name"), ("DefaultTaxCodeID", standardRate));
             var input = new WeltaFen.Objects.Company();
             input.Customers.Add(new Customer { AccountReference = "ACME01", CompanyName = "Acme Trading", CreditLimit = 5000 });
-            input.Customers.Add(new Customer { AccountReference = "BETA01", CompanyName = "Beta Supplies", CreditLimit = 250 });
+            input.Customers.Add(new Customer { AccountReference = "BETA01", CompanyName = "Beta Supplies", CreditLimit = 250, VatNumber = "GB987654321" });
             input.Customers.Add(new Customer { AccountReference = "GAMMA01", CompanyName = "Gamma Ltd", CreditLimit = -1 });
 
             var task = Import(new ImportCustomers(), "customers", input, out var success, out var fail);
@@ -51,6 +54,18 @@ namespace WeltaFen.Sage200V10.Tests
             var failed = Output(fail).Customers.Single();
             Assert.Equal("GAMMA01", failed.AccountReference);
             Assert.Contains(failed.Errors, e => e.Description == "The credit limit cannot be negative.");
+
+            // Exported from the same company, the new customer has what the import gave it and the standard price band.
+            var file = Path.Combine(WorkflowHost.NewFolder("customers-export"), "customers.xml");
+            var export = new ExportCustomersV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "SLCustomerAccount.CustomerAccountNumber", Comparison = ComparisonEnum.Equals, Value = "BETA01" });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-customers-export", null, export);
+            var beta = Assert.Single(XDocument.Load(file).Root.Element("Customers").Elements());
+            Assert.Equal(250d, (double)beta.Element("CreditLimit"));
+            Assert.Equal("GBP", (string)beta.Element("Currency"));
+            Assert.Equal("GB987654321", (string)beta.Element("VatNumber"));
+            Assert.Equal("Standard", (string)beta.Element("PriceListReference"));
         }
     
 

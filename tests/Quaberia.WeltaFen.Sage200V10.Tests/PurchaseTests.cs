@@ -155,8 +155,7 @@ namespace WeltaFen.Sage200V10.Tests
         public void ImportPurchaseOrders()
         {
             Add("POPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true))));
-            var account = Add("SupplierAccount", ("CurrencyID", BaseCurrency));
-            var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "POIMP01"), ("SupplierAccountName", "Order Supplier"), ("DefaultTaxCodeID", StandardRate), ("SupplierAccountID", account));
+            var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "POIMP01"), ("SupplierAccountName", "Order Supplier"), ("DefaultTaxCodeID", StandardRate), ("SYSCurrencyID", BaseCurrency));
             foreach (var code in new[] { "BOLT-20", "NUT-20" })
             {
                 var item = Add("StockItem", ("Code", code), ("Name", code), ("ItemType", (long)Sage.Accounting.Stock.StockItemTypeEnum.StockItem));

@@ -97,8 +97,7 @@ namespace WeltaFen.Sage200V10.Tests
         public void ImportSalesOrders()
         {
             Add("SOPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true), ("AllocateStkOnOrderEntry", true))));
-            var account = Add("CustomerAccount", ("CurrencyID", BaseCurrency));
-            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SOIMP01"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("CustomerAccountID", account));
+            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SOIMP01"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("SYSCurrencyID", BaseCurrency));
             var holdings = new System.Collections.Generic.Dictionary<string, long>();
             foreach (var code in new[] { "BOLT-30", "NUT-30" })
             {

@@ -105,8 +105,7 @@ namespace WeltaFen.Sage200V12.Tests
                 setting["AllocateStkOnOrderEntry"] = true;
                 store.Save();
             }
-            var account = Add("CustomerAccount", ("CurrencyID", Rows("SYSCurrency").First()["SYSCurrencyID"]));
-            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SO12IMP"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("CustomerAccountID", account));
+            var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SO12IMP"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("SYSCurrencyID", Rows("SYSCurrency").First()["SYSCurrencyID"]));
             var holdings = new System.Collections.Generic.Dictionary<string, long>();
             foreach (var code in new[] { "BOLT-40", "NUT-40" })
             {
