@@ -160,6 +160,7 @@ namespace WeltaFen.Sage200V5
         {
           // A record is only written for notes that succeeded, so a failed note can be retried and
           // is not treated as a duplicate.
+          goodsNote.UniqueId = _receiptAdjustmentHelper.GetAdjustmentDbKey().Value.ToString();
           RunTime.Truth.InsertRecord(goodsNote, goodsNote.UniqueId, goodsNote.Id, Parent.Id);
         }
 

@@ -62,7 +62,7 @@ namespace WeltaFen.Sage200V5.Tests
             input.GoodsNotes.Add(new GoodsNote { Id = "G3", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = "PO0001", Sku = "BOLT-10", Quantity = 7 });
             input.GoodsNotes.Add(new GoodsNote { Id = "G4", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = "PO9999", Sku = "BOLT-10", Quantity = 1 });
             input.GoodsNotes.Add(new GoodsNote { Id = "G5", Type = GoodsNoteType.GoodsDespatchedNote, OrderNumber = "PO0001", Sku = "BOLT-10", Quantity = 1 });
-            input.GoodsNotes.Add(new GoodsNote { Id = "G2", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = "PO0001", Sku = "BOLT-10", Quantity = 1 });
+            input.GoodsNotes.Add(new GoodsNote { Id = "G1", Type = GoodsNoteType.GoodsReceivedNote, OrderNumber = "PO0001", Sku = "BOLT-10", Quantity = 1 });
 
             var folder = WorkflowHost.NewFolder("sage200v5-grn");
             var inputPath = Path.Combine(folder, "grn.xml");
@@ -95,7 +95,7 @@ namespace WeltaFen.Sage200V5.Tests
             {
                 failed = stream.Deserialize<WeltaFen.Objects.Company>();
             }
-            Assert.Equal(new[] { "G3", "G4", "G5", "G2" }, failed.GoodsNotes.Select(n => n.Id));
+            Assert.Equal(new[] { "G3", "G4", "G5", "G1" }, failed.GoodsNotes.Select(n => n.Id));
             Assert.Contains(failed.GoodsNotes[0].Errors, e => e.Description.Contains("greater than the quantity ready to receipt"));
             Assert.Contains(failed.GoodsNotes[1].Errors, e => e.Description.Contains("Could not find"));
             Assert.Contains(failed.GoodsNotes[2].Errors, e => e.Description == "Unable to import goods note, expected the type 'GoodsReceivedNote'.");
