@@ -33,19 +33,23 @@ namespace Quaberia.ERP.SageEvolutionV7.Tests
         public void ImportCustomerTransactionsPostsAndAllocatesAndFailsAnUnknownCustomer()
         {
             var folder = Input("import-transactions", "CustomerTransactions",
-                Transaction("CUST1", "IN", "INV-T1", 100), Transaction("CUST1", "PM", "PAY-T1", 60, "INV-T1"), Transaction("NOPE", "IN", "INV-T2", 50));
+                Transaction("CUST1", "IN", "INV-T1", 100), Transaction("CUST1", "PM", "PAY-T1", 60, "INV-T1"), Transaction("NOPE", "IN", "INV-T2", 50),
+                Transaction("CUST2", "PM", "PAY-T2", 80), Transaction("CUST2", "IN", "INV-T3", 100, "PAY-T2"));
             var task = new ImportCustomerTransactions { ConnectionPointer = Connection, InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
 
             Run("import-transactions", task);
 
             var posted = Query("select Reference, Debit, Credit, Outstanding from PostAR where Reference like '%-T%'").Rows.Cast<System.Data.DataRow>().ToDictionary(r => (string)r["Reference"]);
-            Assert.Equal(2, posted.Count);
+            Assert.Equal(4, posted.Count);
             Assert.Equal(100.0, posted["INV-T1"]["Debit"]);
             Assert.Equal(40.0, posted["INV-T1"]["Outstanding"]);
             Assert.Equal(60.0, posted["PAY-T1"]["Credit"]);
             Assert.Equal(0.0, posted["PAY-T1"]["Outstanding"]);
+            // An invoice is allocated against the open payment it names.
+            Assert.Equal(20.0, posted["INV-T3"]["Outstanding"]);
+            Assert.Equal(0.0, posted["PAY-T2"]["Outstanding"]);
             var ok = Output<CustomerTransaction>(Path.Combine(folder, "ok.xml"), "CustomerTransactions");
-            Assert.Equal(new[] { "INV-T1", "PAY-T1" }, ok.Select(t => t.Reference));
+            Assert.Equal(new[] { "INV-T1", "PAY-T1", "PAY-T2", "INV-T3" }, ok.Select(t => t.Reference));
             Assert.All(ok, t => Assert.True(t.Id > 0));
             var failed = Output<CustomerTransaction>(Path.Combine(folder, "fail.xml"), "CustomerTransactions").Single();
             Assert.Equal("INV-T2", failed.Reference);

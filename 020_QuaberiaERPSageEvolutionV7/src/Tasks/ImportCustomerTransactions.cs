@@ -152,9 +152,9 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
             }
             else if (transaction.Outstanding > 0)
             {
-                // Only a positive balance limits candidates to rows that are still outstanding; a
+                // Only a positive balance limits candidates to open rows of the other sign; a
                 // negative balance keeps the criteria unfiltered.
-                criteria += " and Outstanding > 0";
+                criteria += " and Outstanding < 0";
             }
 
             DataTable tran = SageCust.List(transaction.Account, criteria);
