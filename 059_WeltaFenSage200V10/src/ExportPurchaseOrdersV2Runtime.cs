@@ -321,7 +321,7 @@ namespace WeltaFen.Sage200V10
             {
                 rtnVal.Town = address.City;
                 rtnVal.County = address.County;
-                rtnVal.Country = address.CountryCode.Code;
+                rtnVal.Country = address.CountryCode != null ? address.CountryCode.Code : string.Empty;
                 rtnVal.CountryName = address.Country;
             }
 

@@ -42,7 +42,8 @@ namespace Sage.Accounting.POP
 		public decimal LineQuantity { get => Get<decimal>("LineQuantity"); set => Set("LineQuantity", value); }
 		public DateTime RequestedDeliveryDate { get => Get<DateTime>("RequestedDeliveryDate"); set => Set("RequestedDeliveryDate", value); }
 		public void Post() => Update();
-		public Sage.Accounting.Stock.StockItem Item { get => GetRef<Sage.Accounting.Stock.StockItem>("ItemID"); set => SetRef("ItemID", value); }
+		/// <summary>The line's stock item; setting it gives the line the item's code and the company's "Standard item" line type.</summary>
+		public Sage.Accounting.Stock.StockItem Item { get => GetRef<Sage.Accounting.Stock.StockItem>("ItemID"); set { SetRef("ItemID", value); Set("ItemCode", value?.Code); SetRef("LineTypeID", FetchBy<Sage.Accounting.Details.LineType>("Standard item")); } }
 		public Sage.Accounting.Stock.WarehouseItem WarehouseItem { get => GetRef<Sage.Accounting.Stock.WarehouseItem>(TableOf(typeof(Sage.Accounting.Stock.WarehouseItem)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.WarehouseItem)) + "ID", value); }
 		public string SpareText1 { get => Get<string>("SpareText1"); set => Set("SpareText1", value); }
 		public string ItemDescription { get => Get<string>("ItemDescription"); set => Set("ItemDescription", value); }

@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
@@ -155,6 +158,7 @@ namespace WeltaFen.Sage200V10.Tests
         public void ImportPurchaseOrders()
         {
             Add("POPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true))));
+            Add("LineType", ("Name", "Standard item"));
             var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "POIMP01"), ("SupplierAccountName", "Order Supplier"), ("DefaultTaxCodeID", StandardRate), ("SYSCurrencyID", BaseCurrency));
             foreach (var code in new[] { "BOLT-20", "NUT-20" })
             {
@@ -202,6 +206,16 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Equal(new[] { "O3", "O4" }, failed.Keys);
             Assert.Contains(failed["O3"].Errors, e => e.Description.StartsWith("A supplier with account reference 'NOSUCH' could not be found"));
             Assert.Contains(failed["O4"].Errors, e => e.Description.StartsWith("Error processing stock item"));
+
+            // Exported from the same company, the imported orders have their lines' items.
+            var file = Path.Combine(WorkflowHost.NewFolder("porders-export"), "porders.xml");
+            var export = new ExportPurchaseOrdersV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "POPOrderReturn.PLSupplierAccountID", Comparison = ComparisonEnum.EqualTo, Value = supplier.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-porders-export", null, export);
+            var exported = XDocument.Load(file).Root.Element("PurchaseOrders").Elements().ToList();
+            Assert.True(exported.Count == 2, log.All);
+            Assert.Equal(new[] { "BOLT-20", "NUT-20", "NUT-20" }, exported.SelectMany(o => o.Element("PurchaseOrderItems").Elements()).Select(i => (string)i.Element("Sku")));
         }
     }
 }
