@@ -55,9 +55,11 @@ namespace Quaberia.CRM.HubSpot.Tests
         [Fact]
         public void ExportDealsTakesThoseModifiedSinceTheLastRunOrAllPageByPageWithTheirContactsAndAWrongTokenIsRefused()
         {
+            using var zone = LocalZone.NewYork();
             var portal = Start();
             var ann = portal.Add("contacts", new { email = "ann@shop.test", firstname = "Ann" });
             portal.Add("deals", new { dealname = "Old", amount = "10" }).Modified("2024-01-01T09:00:00.000Z");
+            portal.Add("deals", new { dealname = "Late", amount = "20" }).Modified("2024-01-31T22:00:00.000Z");
             var mugs = portal.Add("deals", new { dealname = "Mugs", amount = "120" }).Modified("2024-03-01T10:00:00.000Z");
             portal.Add("deals", new { dealname = "Tea", amount = "30" }).Modified("2024-03-02T11:30:00.000Z");
             portal.Associate("deals", (string)mugs["id"], "contacts", (string)ann["id"]);
@@ -79,8 +81,8 @@ namespace Quaberia.CRM.HubSpot.Tests
             export.ExportSettings.ExportType = ExportTypeEnum.All;
             export.PageSize = 2;
             run = WorkflowHost.SaveAndRun("hubspot-export-deals-all", null, export);
-            Assert.Equal(new[] { "Old", "Mugs", "Tea" }, Records(export.OutputFile).Select(d => d.Property("dealname")));
-            Assert.Equal("ann@shop.test", Records(export.OutputFile)[1].Element("Associations").Element("Association").Element("HubSpotObject").Property("email"));
+            Assert.Equal(new[] { "Old", "Late", "Mugs", "Tea" }, Records(export.OutputFile).Select(d => d.Property("dealname")));
+            Assert.Equal("ann@shop.test", Records(export.OutputFile)[2].Element("Associations").Element("Association").Element("HubSpotObject").Property("email"));
             Assert.Contains(portal.Requests, r => r.Path == "/crm/v3/objects/0-3" && r.Query["after"] == "2" && r.Query["associations"] == "0-1");
 
             export.ConnectionPointer = new ConnectionPointer<HubSpotConnection>(WrongToken);
