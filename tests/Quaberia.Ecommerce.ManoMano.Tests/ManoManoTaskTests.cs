@@ -59,7 +59,9 @@ namespace Quaberia.Ecommerce.ManoMano.Tests
         [Fact]
         public void ExportProductsAndOrdersListThemAndAWrongKeyOrAListOfReferencesIsRefused()
         {
+            using var zone = LocalZone.NewYork();
             Start();
+            _api.Store["orders"].Add(JObject.FromObject(new { order_reference = "M4", status = "PENDING", carrier = "DPD", created_at = "2024-02-01T02:00:00Z", status_updated_at = "2024-02-01T02:00:00Z" }));
             var products = new ExportProducts { ConnectionPointer = new ConnectionPointer<ManoManoConnection>(Valid), OutputFile = File(WorkflowHost.NewFolder("products"), "products.xml") };
             var run = WorkflowHost.SaveAndRun("manomano-export-products", null, products);
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);

@@ -64,14 +64,14 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             switch (this.ExportSettings.ExportType)
             {
                 // Only the first request uses these parameters. Later pages take theirs from the
-                // next link, so the working dates here still equal the saved settings. The T and Z
-                // in the format are literal characters.
+                // next link, so the working dates here still equal the saved settings. They are
+                // sent in UTC, as the Z says.
                 case Enums.ExportType.CreatedSince:
-                    nvc.Add("created_at_start", this._workingCreatedSince.ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                    nvc.Add("created_at_start", this._workingCreatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
                     break;
 
                 case Enums.ExportType.ModifiedSince:
-                    nvc.Add("status_updated_at_start", this._workingModifiedSince.ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                    nvc.Add("status_updated_at_start", this._workingModifiedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
                     break;
             }
 
