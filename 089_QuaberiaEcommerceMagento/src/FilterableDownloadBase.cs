@@ -142,15 +142,13 @@ namespace Quaberia.Ecommerce.Magento
 
         /// <summary>
         /// Keeps the latest modified date seen in this run. Dates that fail to parse are ignored. A
-        /// parsed date is treated as UTC and stored as local time, so the value can later be saved
-        /// to DownloadFrom.
+        /// parsed date is UTC, as the working value is; SetDownloadFrom saves it as local time.
         /// </summary>
         protected void UpdateWorkingDownloadFrom(string date)
         {
             DateTime modifiedDate;
             if (DateTime.TryParse(date, out modifiedDate))
             {
-                modifiedDate = TimeZoneInfo.ConvertTimeFromUtc(modifiedDate, TimeZoneInfo.Local);
                 if (modifiedDate > _workingDownloadFrom)
                 {
                     _workingDownloadFrom = modifiedDate;
@@ -165,7 +163,7 @@ namespace Quaberia.Ecommerce.Magento
         protected void SetDownloadFrom()
         {
             if (LastResult.Success())
-                DownloadFrom = _workingDownloadFrom;
+                DownloadFrom = TimeZoneInfo.ConvertTimeFromUtc(_workingDownloadFrom, TimeZoneInfo.Local);
         }
 
         /// <summary>

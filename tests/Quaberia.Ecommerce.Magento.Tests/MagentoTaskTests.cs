@@ -65,10 +65,11 @@ namespace Quaberia.Ecommerce.Magento.Tests
         [Fact]
         public void ExportOrdersReadsTheStageSinceTheLastRunUpdateOrdersSetsTheirStatusWithACommentExportStoresAndAnUnknownOrderFails()
         {
+            using var zone = LocalZone.NewYork();
             using (var api = Start())
             {
                 api.SeedOrder("100000001", "pending", "ann@example.com", "2026-01-02 10:00:00", ("MUG", 2, 5.0), ("TEA", 1, 3.0));
-                api.SeedOrder("100000002", "pending", "bob@example.com", "2026-01-03 10:00:00", ("MUG", 1, 5.0));
+                api.SeedOrder("100000002", "pending", "bob@example.com", "2026-01-02 11:00:00", ("MUG", 1, 5.0));
                 api.SeedOrder("100000003", "processing", "cat@example.com", "2026-01-03 11:00:00", ("TEA", 1, 3.0));
                 api.SeedOrder("100000004", "pending", "dan@example.com", "2024-06-01 10:00:00", ("TEA", 1, 3.0));
                 var folder = WorkflowHost.NewFolder("magento-orders");
@@ -77,7 +78,7 @@ namespace Quaberia.Ecommerce.Magento.Tests
                     ConnectionPointer = Pointer(Valid),
                     OutputFile = File(folder, "orders.xml"),
                     DownloadStage = new QuaberiaObject(QuaberiaObjectType.StaticValue, "pending"),
-                    DownloadFrom = new System.DateTime(2025, 1, 1)
+                    DownloadFrom = new System.DateTime(2026, 1, 2, 9, 0, 0, System.DateTimeKind.Utc).ToLocalTime()
                 };
 
                 var run = WorkflowHost.SaveAndRun("magento-export-orders", null, export);
@@ -87,6 +88,8 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 Assert.Equal(new[] { "100000001", "100000002" }, orders.Select(o => o.Value("increment_id")));
                 Assert.Equal(new[] { "MUG", "TEA" }, orders[0].Element("items").Elements().Select(i => i.Value("sku")));
                 Assert.Equal("Leeds", orders[0].Element("billing_address").Value("city"));
+                // The next run takes the orders updated after the newest exported (the shop's times are UTC).
+                Assert.Equal(new System.DateTime(2026, 1, 2, 11, 0, 0, System.DateTimeKind.Utc).ToLocalTime(), ((DownloadOrders)run.Workflow.Tasks[0]).DownloadFrom);
 
                 var update = new UpdateOrders
                 {
