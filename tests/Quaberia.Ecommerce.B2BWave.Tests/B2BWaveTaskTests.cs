@@ -147,6 +147,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tests
         [Fact]
         public void ExportOrdersGivesNewOrdersOfTheStatusWithCustomerAndProductsAndRefusesAnUnknownStatus()
         {
+            using var zone = LocalZone.NewYork();
             var shop = Start();
             var pending = shop.Store.Add("status_orders", new JObject { ["name"] = "Pending" });
             var shipped = shop.Store.Add("status_orders", new JObject { ["name"] = "Shipped" });
@@ -163,6 +164,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tests
             var second = Order(pending, "2026-12-06T09:00:00Z", "nobody@acme.test", "TEA-1");
             Order(shipped, "2026-12-07T09:00:00Z", "ann@acme.test", "MUG-1");
             Order(pending, "2026-11-20T09:00:00Z", "ann@acme.test", "MUG-1");
+            Order(pending, "2026-12-01T03:00:00Z", "ann@acme.test", "MUG-1");
             var pointer = Pointer(shop.ApiToken);
             var export = new ExportOrders
             {

@@ -294,9 +294,9 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
 
 			// Raises the watermark to the newest order seen; ProcessRecords compares against this
 			// same value.
-			if (record.order.submitted_at > this.SubmittedFrom)
+			if (record.order.submitted_at.ToLocalTime() > this.SubmittedFrom)
 			{
-				this.SubmittedFrom = record.order.submitted_at;
+				this.SubmittedFrom = record.order.submitted_at.ToLocalTime();
 			}
         }
 
@@ -310,7 +310,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
             {
                 // Strictly greater than, so an order exactly at the watermark is not exported
                 // twice on the next run.
-                return records.Where(r => r.order.submitted_at > SubmittedFrom).ToList();
+                return records.Where(r => r.order.submitted_at.ToLocalTime() > SubmittedFrom).ToList();
             }
         }
 
