@@ -37,10 +37,11 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tests
         [Fact]
         public void ExportProductsTakesThoseModifiedSinceTheLastRunPageByPageAndAnotherStoreIsNotFound()
         {
+            using var zone = LocalZone.NewYork();
             var store = Start();
             store.AddProduct(Json(new { name = "Old", type = "physical", weight = 1, price = 2, sku = "OLD", date_modified = "2024-01-01T09:00:00+00:00" }));
-            store.AddProduct(Json(new { name = "Mug", type = "physical", weight = 1, price = 5, sku = "MUG", date_modified = "2024-03-01T10:00:00+00:00" }));
-            store.AddProduct(Json(new { name = "Tea", type = "physical", weight = 1, price = 10, sku = "TEA", date_modified = "2024-03-02T11:30:00+00:00" }));
+            store.AddProduct(Json(new { name = "Mug", type = "physical", weight = 1, price = 5, sku = "MUG", date_modified = "2024-02-01T02:00:00+00:00" }));
+            store.AddProduct(Json(new { name = "Tea", type = "physical", weight = 1, price = 10, sku = "TEA", date_modified = "2024-02-01T03:30:00+00:00" }));
             var export = new ExportProducts { PageSize = 1 };
             export.ExportSettings.DateTimeModified = new DateTime(2024, 2, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
             Output(export);
@@ -52,7 +53,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tests
             Assert.Equal(new[] { "MUG", "TEA" }, products.Select(p => p.Value("sku")));
             Assert.Equal("MUG", products[0].Element("variants").Value("sku"));
             Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
-            Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), ((ExportProducts)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
+            Assert.Equal(new DateTime(2024, 2, 1, 3, 30, 0), ((ExportProducts)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
 
             Output(export, OtherStore);
             run = WorkflowHost.SaveAndRun("bc3-export-products-other-store", null, export);
@@ -206,7 +207,8 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tests
             Files(import, "shipments",
                 $"<shipment><order_id>{first["id"]}</order_id><tracking_number>RM1</tracking_number><shipping_provider>royalmail</shipping_provider><items><item><sku>MUG</sku><quantity>2</quantity></item><item><sku>TEA</sku><quantity>1</quantity></item></items></shipment>" +
                 $"<shipment><order_id>{second["id"]}</order_id><order_address_id>{york["id"]}</order_address_id><tracking_number>RM2</tracking_number><items><item><order_product_id>{cup["id"]}</order_product_id><quantity>1</quantity></item></items></shipment>" +
-                $"<shipment><order_id>{second["id"]}</order_id><tracking_number>RM3</tracking_number><items><item><sku>CUP</sku><quantity>1</quantity></item></items></shipment>");
+                $"<shipment><order_id>{second["id"]}</order_id><tracking_number>RM3</tracking_number><items><item><sku>CUP</sku><quantity>1</quantity></item></items></shipment>" +
+                "<shipment><order_id>777777</order_id><tracking_number>RM4</tracking_number><items><item><sku>CUP</sku><quantity>1</quantity></item></items></shipment>");
 
             var run = WorkflowHost.SaveAndRun("bc3-import-shipments", null, import);
 
@@ -216,7 +218,11 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tests
             Assert.Equal(new[] { 2, 1, 1 }, store.Store["order_products"].Select(p => (int)p["quantity_shipped"]));
             Assert.Equal(new[] { "Shipped", "Shipped" }, new[] { (string)first["status"], (string)second["status"] });
             Assert.Equal(new[] { "RM1", "RM2" }, Records(import.SuccessFile).Select(s => s.Value("tracking_number")));
-            Assert.Equal($"The quantity 1 of order product {cup["id"]} is more than is left to ship.", Records(import.FailFile).Single().Element("error").Value("title"));
+            var failed = Records(import.FailFile);
+            Assert.Equal($"The quantity 1 of order product {cup["id"]} is more than is left to ship.", failed[0].Element("error").Value("title"));
+            // The order goes in the URL only, and stays on a failed shipment so that it can be sent again.
+            Assert.Equal(new[] { second["id"].ToString(), "777777" }, failed.Select(s => s.Value("order_id")));
+            Assert.DoesNotContain(store.Requests, r => r.Path.EndsWith("/shipments") && r.Text.Contains("order_id"));
         }
     }
 }

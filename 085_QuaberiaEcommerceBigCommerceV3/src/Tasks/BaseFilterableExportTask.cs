@@ -54,14 +54,14 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
             foreach (var record in records)
             {
                 // The newest date seen is kept; null dates are ignored.
-                if (record.date_modified != null && record.date_modified > this._workingModifiedDate)
+                if (record.date_modified != null && record.date_modified.Value.ToUniversalTime() > this._workingModifiedDate)
                 {
-                    _workingModifiedDate = record.date_modified.Value;
+                    _workingModifiedDate = record.date_modified.Value.ToUniversalTime();
                 }
 
-                if (record.date_created != null && record.date_created > this._workingCreatedDate)
+                if (record.date_created != null && record.date_created.Value.ToUniversalTime() > this._workingCreatedDate)
                 {
-                    _workingCreatedDate = record.date_created.Value;
+                    _workingCreatedDate = record.date_created.Value.ToUniversalTime();
                 }
 
                 // Subclass hook, called after the working dates have been updated for this record.

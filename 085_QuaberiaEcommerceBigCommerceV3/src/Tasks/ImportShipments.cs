@@ -54,9 +54,6 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
         protected override bool ProcessRecord(ref Shipment record)
         {
             _currentOrderId = record.order_id.Value; // Needed to know the current URL in the overriden GetResource method
-            // order_id has already been used to pick the URL, so it is cleared before the shipment
-            // is sent.
-            record.order_id = null;
 
             // Setting min_id and max_id to the same value narrows the search to that one order.
             var parameters = new List<Parameter>
@@ -125,7 +122,16 @@ namespace Quaberia.Ecommerce.BigCommerceV3.Tasks
                 }
             }
 
-            return base.ProcessRecord(ref record);
+            // order_id has already been used to pick the URL, so it is left out of the shipment
+            // sent, and put back on a shipment that fails.
+            record.order_id = null;
+            var imported = base.ProcessRecord(ref record);
+            if (!imported)
+            {
+                record.order_id = _currentOrderId;
+            }
+
+            return imported;
         }
 
         protected override string GetFriendlyRecordIdentifier(Shipment record)
