@@ -34,14 +34,14 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
 
         /// <summary>
         /// Unless everything is downloaded, only despatches ending after CreatedSince are asked
-        /// for, with that time converted to UTC.
+        /// for, with that time converted to the connection's time zone.
         /// </summary>
         protected override string GetFilterClause()
         {
             if (DownloadAll == false)
             {
                 return new SearchClause("D.EndTimestamp", true, OperatorEnum.AND, ComparisonEnum.GreaterThan,
-                    $"DateTime({CreatedSince.ToUniversalTime().ToString("yyyy,MM,dd,HH,mm,ss")})").Clause;
+                    $"DateTime({TimeZoneInfo.ConvertTime(CreatedSince, TimeZoneInfo.FindSystemTimeZoneById(PeoplevoxConnection.TimeZoneInfoId)).ToString("yyyy,MM,dd,HH,mm,ss")})").Clause;
             }
 
             return base.GetFilterClause();
