@@ -74,9 +74,8 @@ namespace Quaberia.SAAS.Workbook
                     if (response.IsSuccessStatusCode)
                     {
                         TimeZoneInfo serverTZ = TimeZoneInfo.FindSystemTimeZoneById("Central Europe Standard Time");
-                        // The converted value is discarded, so the comparison below uses
-                        // ModifiedDate exactly as stored.
-                        TimeZoneInfo.ConvertTime(ModifiedDate ?? DateTime.MinValue, serverTZ);
+                        // ModifiedDate in the server's time zone, as the records' dates are.
+                        DateTime? serverModifiedDate = ModifiedDate.HasValue ? TimeZoneInfo.ConvertTime(ModifiedDate.Value, serverTZ) : ModifiedDate;
 
                         // Deserialise the content objects
                         fullRecords = JsonConvert.DeserializeObject<List<T>>(content
@@ -89,10 +88,10 @@ namespace Quaberia.SAAS.Workbook
                         // Filter down the results to the correct modified date
                         foreach (T record in fullRecords)
                         {
-                            // This compares the raw server-time value with the stored
-                            // ModifiedDate, before either is converted; a null ModifiedDate makes
+                            // This compares the raw server-time value with ModifiedDate in server
+                            // time, before the record's date is converted; a null ModifiedDate makes
                             // the comparison false and exports nothing.
-                            if ( record.UpdateDate > ModifiedDate)
+                            if ( record.UpdateDate > serverModifiedDate)
                             {
                                 // Convert the update date from the server time zone to UTC
                                 record.UpdateDate = TimeZoneInfo.ConvertTime(record.UpdateDate, serverTZ, TimeZoneInfo.Utc);

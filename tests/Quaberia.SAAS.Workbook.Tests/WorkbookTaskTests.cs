@@ -51,6 +51,7 @@ namespace Quaberia.SAAS.Workbook.Tests
         [Fact]
         public void ExportExpensesExportsTheChangedEntriesOfAStatusWithCreditorsAndCurrencyAndAWrongPasswordIsRefused()
         {
+            using var zone = LocalZone.NewYork();
             var api = Start();
             api.Add("currencies", new { Id = 1, Name = "Euro", IsoCode = "EUR" });
             api.Add("employee_creditors", new { Id = 501, EmployeeId = 7, EmployeeName = "Bo Berg", AccountNumber = "E7" });
@@ -58,6 +59,7 @@ namespace Quaberia.SAAS.Workbook.Tests
             api.Add("expenses", new { Id = 12, ResourceId = 8, Description = "Hotel", CurrencyId = 1, Amount = 120, ApprovalStatus = 40, UpdateDate = "2024-03-02T11:30:00" });
             api.Add("expenses", new { Id = 13, ResourceId = 7, Description = "Taxi", CurrencyId = 1, ApprovalStatus = 40, UpdateDate = "2024-01-05T09:00:00" });
             api.Add("expenses", new { Id = 14, ResourceId = 7, Description = "Lunch", CurrencyId = 1, ApprovalStatus = 10, UpdateDate = "2024-03-03T09:00:00" });
+            api.Add("expenses", new { Id = 15, ResourceId = 7, Description = "Parking", CurrencyId = 1, ApprovalStatus = 40, UpdateDate = "2024-02-01T00:30:00" });
             var export = new ExportExpenses
             {
                 ConnectionPointer = new ConnectionPointer<WorkbookConnection>(Valid),
