@@ -20,7 +20,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 			{
                 // The lower bound is inclusive and the upper bound, the end of the month, is
                 // exclusive.
-                return string.Format("SELECT COUNT(Id) recordCount FROM Lead WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ"), DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                return string.Format("SELECT COUNT(Id) recordCount FROM Lead WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz"), DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 			{
                 // Unlike the account and contact elements, the upper bound here is the end of the
                 // week.
-                return string.Format("SELECT COUNT(Id) recordCount FROM Lead WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ"), DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                return string.Format("SELECT COUNT(Id) recordCount FROM Lead WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"), DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
 			}
 		}
 

@@ -17,8 +17,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // Day bounds are rebuilt on every read of Query rather than stored. The end bound
                 // is excluded.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

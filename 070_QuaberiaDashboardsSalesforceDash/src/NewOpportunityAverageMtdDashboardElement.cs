@@ -17,8 +17,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // Month bounds are computed on each read of Query rather than stored. The end
                 // bound is excluded.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

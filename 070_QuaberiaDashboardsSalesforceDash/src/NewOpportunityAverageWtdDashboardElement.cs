@@ -17,8 +17,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // Datetime literals go unquoted into SOQL. The week end is exclusive, so a record
                 // stamped exactly at it is left out.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

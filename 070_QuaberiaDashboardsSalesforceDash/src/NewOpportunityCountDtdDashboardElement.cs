@@ -20,8 +20,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // The day start is inclusive and the day end exclusive. Both are written as
                 // unquoted SOQL datetime literals.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

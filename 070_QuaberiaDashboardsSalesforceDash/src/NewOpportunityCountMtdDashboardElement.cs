@@ -20,8 +20,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // Month bounds are unquoted SOQL datetime literals. The start is inclusive and the
                 // end exclusive.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

@@ -20,8 +20,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // Datetime bounds are written unquoted, as SOQL requires. The end bound is
                 // exclusive.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

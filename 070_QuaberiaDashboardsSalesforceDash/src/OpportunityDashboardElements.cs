@@ -21,7 +21,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 		/// </summary>
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		/// <summary>
 		/// Both aggregates are requested by every query here, but this tile reads only recordCount;
@@ -49,7 +49,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 
 	/// <summary>
 	/// Total of Amount for every opportunity created today, won, lost or open. CreatedDate is a
-	/// datetime, so bounds carry time and a Z suffix.
+	/// datetime, so bounds carry time and the local offset.
 	/// </summary>
 	[DashboardElementModule("New Opportunity")]
 	[DashboardElementName("Total DTD")]
@@ -61,7 +61,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 		/// </summary>
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) =>
 			Value = GetElementValue(result, "recordTotal", nsMgr);
@@ -76,7 +76,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) =>
 			Value = GetElementValue(result, "recordTotal", nsMgr);
@@ -119,7 +119,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) =>
 			Value = GetElementValue(result, "recordTotal", nsMgr);
@@ -131,7 +131,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) =>
 			Value = GetElementValue(result, "recordTotal", nsMgr);
@@ -162,7 +162,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) =>
 			Value = GetElementValue(result, "recordTotal", nsMgr);
@@ -174,7 +174,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) =>
 			Value = GetElementValue(result, "recordTotal", nsMgr);

@@ -17,8 +17,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // Open deals only: neither won nor closed, created today. The upper bound is the
                 // day end and is excluded.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

@@ -20,8 +20,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // IsWon and IsClosed both false keeps deals still in the pipeline. Month bounds
                 // are unquoted datetime literals with an exclusive end.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

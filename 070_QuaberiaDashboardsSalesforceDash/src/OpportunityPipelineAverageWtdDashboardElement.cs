@@ -20,8 +20,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // IsWon = false and IsClosed = false together keep only open deals. The week end
                 // bound is exclusive.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

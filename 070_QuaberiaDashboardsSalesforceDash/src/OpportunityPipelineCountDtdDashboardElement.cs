@@ -20,8 +20,8 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
                 // A deal stays in the pipeline only while it is neither won nor closed. The day
                 // end bound is excluded.
                 return string.Format("SELECT COUNT(Id) recordCount, SUM(Amount) recordTotal FROM Opportunity WHERE IsWon = false AND IsClosed = false AND CreatedDate >= {0} AND CreatedDate < {1}",
-                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ"),
-                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ"));
+                    DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                    DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz"));
             }
         }
 

@@ -20,7 +20,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 		/// </summary>
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		/// <summary>
 		/// Total goes first and count second; swapping them gives count divided by total. A day
@@ -39,7 +39,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = ValueHelper.CalculateAverage(GetElementValue(result, "recordTotal", nsMgr), GetElementValue(result, "recordCount", nsMgr));
 	}
@@ -54,7 +54,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = ValueHelper.CalculateAverage(GetElementValue(result, "recordTotal", nsMgr), GetElementValue(result, "recordCount", nsMgr));
 	}
@@ -68,7 +68,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = ValueHelper.CalculateAverage(GetElementValue(result, "recordTotal", nsMgr), GetElementValue(result, "recordCount", nsMgr));
 	}
@@ -86,7 +86,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 		/// </summary>
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordCount", nsMgr);
 	}
@@ -100,7 +100,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordCount", nsMgr);
 	}
@@ -114,7 +114,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordCount", nsMgr);
 	}
@@ -128,7 +128,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordCount", nsMgr);
 	}
@@ -146,7 +146,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 		/// </summary>
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetDayStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetDayEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordTotal", nsMgr);
 	}
@@ -160,7 +160,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetMonthStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetMonthEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordTotal", nsMgr);
 	}
@@ -174,7 +174,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetWeekEnd("yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordTotal", nsMgr);
 	}
@@ -188,7 +188,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 	{
 		[XmlIgnore]
 		protected override string Query =>
-			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffZ")}";
+			$"SELECT COUNT(Id) recordCount, SUM(TotalPrice) recordTotal FROM Quote WHERE IsDeleted = false AND CreatedDate >= {DateHelper.GetYearStart(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")} AND CreatedDate < {DateHelper.GetYearEnd(Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz")}";
 
 		protected override void ProcessResult(XmlNode result, XmlNamespaceManager nsMgr) => Value = GetElementValue(result, "recordTotal", nsMgr);
 	}

@@ -23,14 +23,18 @@ namespace Quaberia.Dashboards.Salesforce.Tests
     /// opportunities (open, won, lost) and quotes, created or closed today and 2 to 400 days ago,
     /// some deleted; each element's query runs there through the Salesforce Query task.
     /// </summary>
-    public class SalesforceDashboardTests
+    public class SalesforceDashboardTests : IDisposable
     {
-        static readonly DateTime Now = DateTime.Now.AddMinutes(-1);
+        // In New York, where a local time written as UTC is hours early; set before Now is taken.
+        readonly LocalZone _zone = LocalZone.NewYork();
+        readonly DateTime Now = DateTime.Now.AddMinutes(-1);
         /// <summary>The element module each record counts for, the date it counts on and its amount.</summary>
         readonly List<(string Module, DateTime When, double? Amount)> _facts = new List<(string, DateTime, double?)>();
 
-        static string At(int days) => Now.AddDays(days).ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
-        static string Day(int days) => Now.AddDays(days).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        string At(int days) => Now.AddDays(days).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
+        string Day(int days) => Now.AddDays(days).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+
+        public void Dispose() => _zone.Dispose();
 
         void Seed()
         {
