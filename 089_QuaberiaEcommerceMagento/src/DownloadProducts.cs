@@ -141,8 +141,8 @@ namespace Quaberia.Ecommerce.Magento
 							else
 							{
 								// Without detail there are no per-product dates, so the current
-								// local time in sortable "s" format becomes the next window start.
-								UpdateWorkingDownloadFrom( DateTime.Now.ToString("s") );
+								// UTC time in sortable "s" format becomes the next window start.
+								UpdateWorkingDownloadFrom( DateTime.UtcNow.ToString("s") );
                                 OutCount = InCount;
 							}
 
