@@ -108,7 +108,7 @@ namespace Quaberia.VelriRen
                         var dateWhere = new Where
                         {
                             FieldName = this.GetLastUpdatedField(),
-                            Comparison = Database.SqlBuilder.Enums.ComparisonEnum.GreaterThan,
+                            Comparison = Database.SqlBuilder.Enums.ComparisonEnum.GreaterThanOrEqual,
                             Value = filterDateTime
                         };
 

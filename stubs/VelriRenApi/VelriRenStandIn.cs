@@ -8,7 +8,8 @@
 // calls from the same store (reports and their rows, invoices), filtered by the find conditions, and
 // refuse an unknown company or a wrong integrator login with the service's SOAP faults. The accounting
 // interface hands out client tokens, checks the login hashed with them, and keeps the GL entries:
-// batches them, recreates a batch and records invoice payments.
+// batches them (those named, or the unposted ones chosen by type, thru date and location), recreates a
+// batch and records invoice payments.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -818,11 +819,12 @@ namespace VelriRenApi
                     batched.ForEach(e => e["BatchID"] = batch);
                     return Xml(new XElement("PsaData", new XElement("GLBatch", new XAttribute("GLBatchID", batch), batched.Select(Entry))));
                 }
+                case "CreateBatch":
                 case "ReCreateBatch":
                 {
                     var batch = param("GLBatchID");
-                    var inBatch = entries.Where(e => (string)e["BatchID"] == batch).ToList();
-                    if (inBatch.Count == 0) return Xml(new XElement("PsaError", $"The GL batch {batch} was not found."));
+                    var inBatch = entries.Where(e => method == "CreateBatch" ? e["BatchID"].Type == JTokenType.Null : (string)e["BatchID"] == batch).ToList();
+                    if (inBatch.Count == 0 && method == "ReCreateBatch") return Xml(new XElement("PsaError", $"The GL batch {batch} was not found."));
                     DateTime thru;
                     var hasThru = DateTime.TryParse(param("ThruDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out thru);
                     var owner = param("OwnerLevel");
@@ -836,7 +838,8 @@ namespace VelriRenApi
                         if (ids("Excluded" + type + "RecIDs").Contains(recId)) return false;
                         if (hasThru && DateTime.Parse((string)e["Date"], CultureInfo.InvariantCulture) > thru) return false;
                         return owner == "" || owner == "0" || owner == (string)e["LocationID"];
-                    });
+                    }).ToList();
+                    if (method == "CreateBatch") chosen.ForEach(e => e["BatchID"] = batch);
                     return Xml(new XElement("PsaData", new XElement("GLBatch", new XAttribute("GLBatchID", batch), chosen.Select(Entry))));
                 }
                 case "UpdateInvoicePayment":

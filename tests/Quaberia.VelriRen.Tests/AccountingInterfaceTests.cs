@@ -72,6 +72,24 @@ namespace Quaberia.VelriRen.Tests
         }
 
         [Fact]
+        public void ExportAccountingBatchBatchesTheUnpostedEntriesOfTheChosenTypesUpToTheThruDate()
+        {
+            var site = Start();
+            site.AddGlEntry("Invoice", "INV-1", 120m, "2024-03-01");
+            site.AddGlEntry("Expense", "EXP-1", 12m, "2024-03-02");
+            site.AddGlEntry("Invoice", "INV-2", 30m, "2024-03-02");
+            site.AddGlEntry("Invoice", "INV-3", 55m, "2024-03-09");
+            var export = new GetBatchTask { OutputFile = NewFile("GetBatch", "batch.xml"), ThruDateQuaberiaObject = new QuaberiaObject(QuaberiaObjectType.StaticValue, "2024-03-05") };
+
+            var run = Run(export, Accounting);
+
+            Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+            var batch = run.Workflow.Variables.Search(Consts.BATCH_ID);
+            Assert.Equal(new[] { batch, null, batch, null }, site.Store[VelriRenApi.VelriRenStandIn.GlEntries].Select(e => (string)e["BatchID"]));
+            Assert.Equal(new[] { "INV-1", "INV-2" }, XElement.Load((string)export.OutputFile.Value).Descendants("GLEntry").Select(e => (string)e.Attribute("DocumentNumber")));
+        }
+
+        [Fact]
         public void UpdateInvoicePaymentsRecordsEachPaymentOnItsInvoiceAndFailsThoseForUnknownInvoicesOrNegativeAmounts()
         {
             var site = Start();

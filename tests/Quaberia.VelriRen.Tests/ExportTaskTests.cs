@@ -124,24 +124,25 @@ namespace Quaberia.VelriRen.Tests
             var mug = site.Add("procurement/catalog", new { identifier = "MUG", description = "Mug" });
             var inv1 = site.Add("finance/invoices", new { invoiceNumber = "INV-1", company = new { id = acme["id"], identifier = "ACME" }, total = 120.0 });
             site.Add("finance/invoices", new { invoiceNumber = "INV-2", company = new { id = tea["id"], identifier = "TEA" }, total = 30.0 });
-            site.Add("procurement/products", new { description = "Mugs", quantity = 10, price = 12.0, invoice = new { id = inv1["id"] }, catalogItem = new { id = mug["id"], identifier = "MUG" } });
+            var rollout = site.Add("project/projects", new { name = "Rollout", company = new { id = acme["id"], identifier = "ACME" } });
+            site.Add("procurement/products", new { description = "Mugs", quantity = 10, price = 12.0, invoice = new { id = inv1["id"] }, catalogItem = new { id = mug["id"], identifier = "MUG" }, project = new { id = rollout["id"] } });
             site.Add("procurement/products", new { description = "Other", quantity = 1, price = 5.0, invoice = new { id = 999 } });
             var po = site.Add("procurement/purchaseorders", new { poNumber = "PO-1", vendorCompany = new { id = tea["id"], identifier = "TEA" } });
             site.Add("procurement/purchaseorders", new { poNumber = "PO-2" });
             site.Add("procurement/purchaseorders/" + po["id"] + "/lineitems", new { description = "Tea chests", quantity = 4, product = new { id = mug["id"], identifier = "MUG" } });
             site.Add("finance/agreements", new { name = "Acme support", company = new { id = acme["id"], identifier = "ACME" } });
             site.Add("finance/agreements", new { name = "Tea support", company = new { id = tea["id"], identifier = "TEA" } });
-            site.Add("project/projects", new { name = "Rollout", company = new { id = acme["id"], identifier = "ACME" } });
             site.Add("project/projects", new { name = "Audit", company = new { id = tea["id"], identifier = "TEA" } });
             site.Add("procurement/catalog", new { identifier = "TEAPOT", description = "Teapot", vendor = new { id = tea["id"], identifier = "TEA" } });
             site.Add("sales/activities", new { name = "Call Acme", company = new { id = acme["id"], identifier = "ACME" } });
             site.Add("sales/activities", new { name = "Visit Tea", company = new { id = tea["id"], identifier = "TEA" } });
 
-            var invoices = Export(new ExportInvoices(), "invoiceItems", "invoiceItem/catalogItem", "company");
+            var invoices = Export(new ExportInvoices(), "invoiceItems", "invoiceItem/catalogItem", "invoiceItem/project", "company");
             Assert.Equal(new[] { "INV-1", "INV-2" }, invoices.Select(i => i.Value("invoiceNumber")));
             var line = invoices[0].Element("invoiceItems").Elements().Single();
             Assert.Equal("Mugs", line.Value("description"));
             Assert.Equal("Mug", line.Element("catalogItem").Element("record").Value("description"));
+            Assert.Equal("Rollout", line.Element("project").Element("record").Value("name"));
             Assert.Empty(invoices[1].Element("invoiceItems").Elements());
             Assert.Equal("Tea Co", invoices[1].Element("company").Element("record").Value("name"));
             var orders = Export(new ExportPurchaseOrders(), "purchaseOrderItems", "purchaseOrderItem/product");

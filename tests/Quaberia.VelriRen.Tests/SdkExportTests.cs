@@ -47,6 +47,10 @@ namespace Quaberia.VelriRen.Tests
             Assert.Equal(new[] { "Paper", "Toner" }, orders[0].Element("LineItems").Elements().Select(l => l.Value("Description")));
             Assert.Equal("50.25", orders[0].Element("LineItems").Elements().Last().Value("UnitCost"));
             Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 1), ((DownloadPurchaseOrdersTask)run.Workflow.Tasks[0]).ExportSetting.DateTimeModified);
+            site.AddRecord(VelriRenStandIn.PurchaseOrders, new { PoNumber = "PO-4", VendorCompany = vendor, Total = 45m, IsClosed = false }, "2024-03-02T11:30:01");
+            export.ExportSetting.DateTimeModified = ((DownloadPurchaseOrdersTask)run.Workflow.Tasks[0]).ExportSetting.DateTimeModified;
+            run = WorkflowHost.SaveAndRun("velriren-download-purchase-orders-next", null, export);
+            Assert.Equal(new[] { "PO-4" }, Records(export.OutputFile).Select(o => o.Value("PoNumber")));
 
             export.ExportSetting.ExportType = ExportTypeEnum.All;
             export.VelriRenQuerySettings.Conditions.Add(Condition("Total", ComparisonEnum.GreaterThan, "50", literal: true));

@@ -99,7 +99,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                     ProcessRelatedRecords<Product, CompanyReference, Company>(record.invoiceItems, "invoiceItem/vendor", r => r.vendor);
                     ProcessRelatedRecords<Product, SlaReference, Sla>(record.invoiceItems, "invoiceItem/sla", r => r.sla);
                     ProcessRelatedRecords<Product, EntityTypeReference, EntityType>(record.invoiceItems, "invoiceItem/entityType", r => r.entityType);
-                    ProcessRelatedRecords<Product, ProjectReference, Project>(record.invoiceItems, "invoiceItem/entityType", r => r.project);
+                    ProcessRelatedRecords<Product, ProjectReference, Project>(record.invoiceItems, "invoiceItem/project", r => r.project);
                 }
             }
 
