@@ -65,14 +65,14 @@ namespace Quaberia.Ecommerce.Shopify
         /// </summary>
         protected void ProcessCreatedDate(DateTime? createdAt)
         {
-            if (createdAt.HasValue && createdAt >= _workingCreatedDate)
-                _workingCreatedDate = createdAt.Value.AddSeconds(1);
+            if (createdAt.HasValue && createdAt.Value.ToUniversalTime() >= _workingCreatedDate)
+                _workingCreatedDate = createdAt.Value.ToUniversalTime().AddSeconds(1);
         }
         
         protected void ProcessUpdatedDate(DateTime? updatedAt)
         {
-            if (updatedAt.HasValue && updatedAt >= _workingModifiedDate)
-                _workingModifiedDate = updatedAt.Value.AddSeconds(1);
+            if (updatedAt.HasValue && updatedAt.Value.ToUniversalTime() >= _workingModifiedDate)
+                _workingModifiedDate = updatedAt.Value.ToUniversalTime().AddSeconds(1);
         }
 
         /// <summary>

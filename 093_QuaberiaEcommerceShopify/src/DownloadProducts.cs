@@ -127,7 +127,7 @@ namespace Quaberia.Ecommerce.Shopify
         protected override void ProcessRecords(List<Product> records)
         {
             // The Shopify API doesn't allow us to filter by 'created after', so we must manually check it here.
-            if (ExportSettings.ExportType == ExportTypeEnum.New && RecordIds == null)
+            if (ExportSettings.ExportType == ExportTypeEnum.New && !RecordIds.HasValue)
             {
                 for (int i = 0; i < records.Count(); i++)
                 {

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using ApiStandIn;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace ShopifyApi
@@ -208,7 +209,7 @@ namespace ShopifyApi
             var offset = 0;
             if (request.Query["page_info"] != null)
             {
-                var cursor = JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(request.Query["page_info"].Replace('-', '+').Replace('_', '/') + new string('=', (4 - request.Query["page_info"].Length % 4) % 4))));
+                var cursor = JsonConvert.DeserializeObject<JObject>(Encoding.UTF8.GetString(Convert.FromBase64String(request.Query["page_info"].Replace('-', '+').Replace('_', '/') + new string('=', (4 - request.Query["page_info"].Length % 4) % 4))), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
                 query = new NameValueCollection();
                 foreach (var property in ((JObject)cursor["query"]).Properties()) query[property.Name] = (string)property.Value;
                 offset = (int)cursor["offset"];

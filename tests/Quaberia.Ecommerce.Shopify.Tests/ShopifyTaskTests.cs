@@ -61,6 +61,17 @@ namespace Quaberia.Ecommerce.Shopify.Tests
             Assert.Equal("gold", customers[0].Element("metafields").Value("value"));
             // The next run takes what changed from a second after the newest change exported.
             Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 1), ((DownloadCustomers)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
+            // In New York, over pages of one, from customers whose times carry an offset.
+            using (new LocalZone("America/New_York"))
+            {
+                shop.Store.Add("customers", Json(new { email = "cat@shop.test", created_at = "2024-03-02T07:30:00-05:00", updated_at = "2024-03-02T07:30:00-05:00" }));
+                shop.Store.Add("customers", Json(new { email = "dan@shop.test", created_at = "2024-03-02T08:30:00-05:00", updated_at = "2024-03-02T08:30:00-05:00" }));
+                export.PageSize = 1;
+                export.ExportSettings.DateTimeModified = new DateTime(2024, 3, 2, 11, 30, 1, DateTimeKind.Utc).ToLocalTime();
+                run = WorkflowHost.SaveAndRun("shopify-export-customers-next", null, export);
+                Assert.Equal(new[] { "cat@shop.test", "dan@shop.test" }, Records(export.OutputFile).Select(c => c.Value("email")));
+                Assert.Equal(new DateTime(2024, 3, 2, 13, 30, 1), ((DownloadCustomers)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
+            }
 
             export.FromId = new QuaberiaObject(QuaberiaObjectType.StaticValue, "abc");
             run = WorkflowHost.SaveAndRun("shopify-export-customers-from", null, export);
@@ -73,7 +84,7 @@ namespace Quaberia.Ecommerce.Shopify.Tests
         {
             var shop = Start();
             var warehouse = shop.Location("Warehouse");
-            var mug = shop.AddProduct(Json(new { title = "Mug", variants = new[] { new { sku = "MUG-R", option1 = "Red", price = "5" }, new { sku = "MUG-B", option1 = "Blue", price = "6" } } }));
+            var mug = shop.AddProduct(Json(new { title = "Mug", created_at = "2024-01-01T09:00:00Z", variants = new[] { new { sku = "MUG-R", option1 = "Red", price = "5", created_at = "2024-01-01T09:00:00Z" }, new { sku = "MUG-B", option1 = "Blue", price = "6", created_at = "2024-01-01T09:00:00Z" } } }));
             var tea = shop.AddProduct(Json(new { title = "Tea" }));
             shop.AddProduct(Json(new { title = "Draft", published_at = (string)null }));
             shop.Store["inventory_levels"].Add(Json(new { inventory_item_id = mug["variants"][0]["inventory_item_id"], location_id = warehouse["id"], available = 7 }));
@@ -95,6 +106,12 @@ namespace Quaberia.Ecommerce.Shopify.Tests
             run = WorkflowHost.SaveAndRun("shopify-export-products-ids", null, export);
             Assert.Equal(new[] { "Tea" }, Records(export.OutputFile).Select(p => p.Value("title")));
             Assert.Contains("The ID 'abc' specified in the Record IDs setting is not a valid integer.", run.Log.Errors);
+
+            export.RecordIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
+            export.ExportSettings.ExportType = ExportTypeEnum.New;
+            export.ExportSettings.DateTimeCreated = export.ExportSettings.DateTimeModified = new DateTime(2024, 2, 1);
+            run = WorkflowHost.SaveAndRun("shopify-export-products-new", null, export);
+            Assert.Equal(new[] { "Tea" }, Records(export.OutputFile).Select(p => p.Value("title")));
         }
 
         [Fact]
