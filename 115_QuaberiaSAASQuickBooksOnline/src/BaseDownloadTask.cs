@@ -220,14 +220,14 @@ namespace Quaberia.SAAS.QuickBooksOnline
                 // The newest timestamps seen become the next run's cutoffs. Because the query uses
                 // a strict greater-than, a record carrying exactly the watermark time is not
                 // exported again.
-                if (record.MetaData.LastUpdatedTime > _workingModifiedDate)
+                if (record.MetaData.LastUpdatedTime.ToUniversalTime() > _workingModifiedDate)
                 {
-                    _workingModifiedDate = record.MetaData.LastUpdatedTime;
+                    _workingModifiedDate = record.MetaData.LastUpdatedTime.ToUniversalTime();
                 }
 
-                if (record.MetaData.CreateTime > _workingCreatedDate)
+                if (record.MetaData.CreateTime.ToUniversalTime() > _workingCreatedDate)
                 {
-                    _workingCreatedDate = record.MetaData.CreateTime;
+                    _workingCreatedDate = record.MetaData.CreateTime.ToUniversalTime();
                 }
 
                 // This hook runs before serialization, so a subclass can change the record that

@@ -60,6 +60,23 @@ namespace Intuit.Ipp.Data
         public string Address { get; set; }
     }
 
+    [XmlType(Namespace = Schema.Namespace)]
+    public class TelephoneNumber
+    {
+        public string FreeFormNumber { get; set; }
+    }
+
+    [XmlType(Namespace = Schema.Namespace)]
+    public class PhysicalAddress
+    {
+        public string Line1 { get; set; }
+        public string Line2 { get; set; }
+        public string City { get; set; }
+        public string CountrySubDivisionCode { get; set; }
+        public string PostalCode { get; set; }
+        public string Country { get; set; }
+    }
+
     #region Names
 
     [XmlType(Namespace = Schema.Namespace)]
@@ -85,6 +102,9 @@ namespace Intuit.Ipp.Data
         public ReferenceType DefaultTaxCodeRef { get; set; }
         public ReferenceType ARAccountRef { get; set; }
         public ReferenceType CurrencyRef { get; set; }
+        public TelephoneNumber PrimaryPhone { get; set; }
+        public PhysicalAddress BillAddr { get; set; }
+        public PhysicalAddress ShipAddr { get; set; }
     }
 
     [XmlType(Namespace = Schema.Namespace)]
@@ -100,6 +120,13 @@ namespace Intuit.Ipp.Data
     {
         public string Name { get; set; }
         public string Sku { get; set; }
+        public string Description { get; set; }
+
+        public decimal UnitPrice { get; set; }
+
+        [XmlIgnore, JsonIgnore]
+        public bool UnitPriceSpecified { get; set; }
+
         public ReferenceType IncomeAccountRef { get; set; }
         public ReferenceType ExpenseAccountRef { get; set; }
         public ReferenceType AssetAccountRef { get; set; }
@@ -159,6 +186,23 @@ namespace Intuit.Ipp.Data
     public abstract class Transaction : IntuitEntity
     {
         public string DocNumber { get; set; }
+
+        [XmlElement(DataType = "date")]
+        public DateTime TxnDate { get; set; }
+
+        [XmlIgnore, JsonIgnore]
+        public bool TxnDateSpecified { get; set; }
+
+        [XmlElement(DataType = "date")]
+        public DateTime DueDate { get; set; }
+
+        [XmlIgnore, JsonIgnore]
+        public bool DueDateSpecified { get; set; }
+
+        public decimal TotalAmt { get; set; }
+
+        [XmlIgnore, JsonIgnore]
+        public bool TotalAmtSpecified { get; set; }
 
         [XmlElement("CustomField")]
         public CustomField[] CustomField { get; set; }

@@ -24,7 +24,7 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
                 ConnectionPointer = Pointer(SignedIn()),
                 InputFile = Input("Customer",
                     "<DisplayName>Ann's Cafe</DisplayName><FamilyName>Lee</FamilyName><SalesTermRef name=\"Net 30\" />",
-                    "B-1|<DisplayName>Bob Ltd</DisplayName><PrimaryEmailAddr><Address>bob@bob.test</Address></PrimaryEmailAddr>",
+                    "B-1|<DisplayName>Bob Ltd</DisplayName><PrimaryEmailAddr><Address>bob@bob.test</Address></PrimaryEmailAddr><PrimaryPhone><FreeFormNumber>0113 496 0000</FreeFormNumber></PrimaryPhone><BillAddr><Line1>1 Park Row</Line1><City>Leeds</City></BillAddr><ShipAddr><City>York</City></ShipAddr>",
                     "<DisplayName>Cat</DisplayName><PrimaryEmailAddr><Address>cat-at-home</Address></PrimaryEmailAddr>",
                     "<DisplayName>Dan</DisplayName><SalesTermRef name=\"Net 99\" />"),
                 SuccessFile = NewFile("ImportCustomers", "success.xml"),
@@ -53,8 +53,20 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
             run = WorkflowHost.SaveAndRun("qbo-export-customers", null, export);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
-            Assert.Equal(new[] { "Ann's Cafe", "Bob Ltd" }, Records(export.OutputFile).Select(c => c.Field("DisplayName")));
+            var customers = Records(export.OutputFile);
+            Assert.Equal(new[] { "Ann's Cafe", "Bob Ltd" }, customers.Select(c => c.Field("DisplayName")));
+            Assert.Equal(new[] { "0113 496 0000", "1 Park Row", "Leeds", "York" }, new[] { "PrimaryPhone/FreeFormNumber", "BillAddr/Line1", "BillAddr/City", "ShipAddr/City" }.Select(f => customers[1].Field(f)));
             Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), ((DownloadCustomers)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
+
+            // In New York, from a customer whose times carry an offset, as the service gives them.
+            using (new LocalZone("America/New_York"))
+            {
+                company.Add("Customer", new { DisplayName = "Eve" }).At("2024-03-02T07:30:00-05:00");
+                export.ExportSettings.DateTimeModified = new DateTime(2024, 3, 2, 11, 30, 0, DateTimeKind.Utc).ToLocalTime();
+                run = WorkflowHost.SaveAndRun("qbo-export-customers-next", null, export);
+                Assert.Equal(new[] { "Eve" }, Records(export.OutputFile).Select(c => c.Field("DisplayName")));
+                Assert.Equal(new DateTime(2024, 3, 2, 12, 30, 0), ((DownloadCustomers)run.Workflow.Tasks[0]).ExportSettings.DateTimeModified.ToUniversalTime());
+            }
 
             export.ConnectionPointer = Pointer(WrongToken());
             run = WorkflowHost.SaveAndRun("qbo-export-customers-refused", null, export);
@@ -118,7 +130,7 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
 
             var run = Import(import, SignedIn(),
                 "<Name>Blue Mug</Name><Sku>MUG-1</Sku>",
-                "<Name>Teapot</Name><Sku>POT-1</Sku><IncomeAccountRef name=\"Sales\" /><SalesTaxCodeRef name=\"20.0% S\" />",
+                "<Name>Teapot</Name><Sku>POT-1</Sku><Description>Brown teapot</Description><UnitPrice>20.5</UnitPrice><IncomeAccountRef name=\"Sales\" /><SalesTaxCodeRef name=\"20.0% S\" />",
                 "<Sku>NONAME</Sku>",
                 "<Name>Kettle</Name><IncomeAccountRef name=\"Nope\" />");
 
@@ -139,7 +151,9 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
             run = Export(export, SignedIn(), ExportTypeEnum.New);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
-            Assert.Equal(new[] { "POT-1", "COSY-1" }, Records(export.OutputFile).Select(i => i.Field("Sku")));
+            var items = Records(export.OutputFile);
+            Assert.Equal(new[] { "POT-1", "COSY-1" }, items.Select(i => i.Field("Sku")));
+            Assert.Equal(new[] { "Brown teapot", "20.5" }, new[] { items[0].Field("Description"), items[0].Field("UnitPrice") });
             Assert.Equal(new DateTime(2024, 3, 5, 10, 0, 0), ((DownloadItems)run.Workflow.Tasks[0]).ExportSettings.DateTimeCreated.ToUniversalTime());
 
             run = Export(export, SignedIn(), filter: "Name == 'Mug'");
