@@ -252,11 +252,11 @@ namespace Quaberia.SAAS.Brightpearl
                 OutCount++;
 
                 // Update the download timestamps
-                if (record.createdOn.HasValue && record.createdOn > _workingCreatedOn)
-                    _workingCreatedOn = record.createdOn.Value;
+                if (record.createdOn.HasValue && record.createdOn.Value.ToUniversalTime() > _workingCreatedOn)
+                    _workingCreatedOn = record.createdOn.Value.ToUniversalTime();
 
-                if (record.updatedOn.HasValue && record.updatedOn > _workingUpdatedOn)
-                    _workingUpdatedOn = record.updatedOn.Value;
+                if (record.updatedOn.HasValue && record.updatedOn.Value.ToUniversalTime() > _workingUpdatedOn)
+                    _workingUpdatedOn = record.updatedOn.Value.ToUniversalTime();
             }
         }
 

@@ -158,6 +158,17 @@ namespace Quaberia.SAAS.Brightpearl.Tests
             run = WorkflowHost.SaveAndRun("brightpearl-export-contacts-refused", null, export);
             Assert.Equal(ResultCode.ConnectionFailed, run.Workflow.Tasks[0].LastResult);
             Assert.Contains("Not authenticated (Error Code: CMNC-401)", run.Log.All);
+
+            // In New York the newest contact moves the saved date.
+            using (new LocalZone("America/New_York"))
+            {
+                var cy = account.AddContact("Cy", "Cole", "cy@example.com", DateTime.Now.AddHours(1));
+                export.ConnectionPointer = new ConnectionPointer<BrightPearlConnection>(SignedIn);
+                export.DownloadSettings.DateTimeCreated = DateTime.Now;
+                run = WorkflowHost.SaveAndRun("brightpearl-export-contacts-next", null, export);
+                Assert.Equal(new[] { "Cole" }, Records(export.OutputFile).Select(c => (string)c.Element("lastName")));
+                Assert.Equal((string)cy["createdOn"], ((DownloadContacts)run.Workflow.Tasks[0]).DownloadSettings.DateTimeCreated.ToString("s"));
+            }
         }
 
         [Fact]
