@@ -34,7 +34,7 @@ namespace EskimoApi
             Route("POST", "/token", Token);
             Route("GET", "/api/Customers/Search", Customers);
             Route("GET", "/api/Products/Search", Products);
-            Route("POST", "/api/Sales/Search", r => Search(r, "sales", "DatePlaced", "FromDate", "ToDate"));
+            Route("POST", "/api/Sales/Search", r => Search(r, "sales", "DatePlaced", "FromDate", "ToDate", "StoreNumber=StoreID", "ReceiptNumber", "TillNumber"));
             Route("POST", "/api/Customers/SearchAccountPayments", r => Search(r, "account_payments", "PaymentDate", "DateFrom", "DateTo"));
             Route("POST", "/api/Customers/SearchInvoicePayments", r => Search(r, "invoice_payments", "PaymentDate", "DateFrom", "DateTo", "CustomerID", "InvoiceID"));
             Route("POST", "/api/Tenders/All", Tenders);
@@ -160,10 +160,12 @@ namespace EskimoApi
             records = records.Where(r => (from == null || Date(r[dateField]) >= from) && (to == null || Date(r[dateField]) <= to));
             foreach (var field in matchFields)
             {
-                var value = filter[field];
+                // "StoreNumber=StoreID": the filter's field, then the record's where it is named otherwise.
+                var names = field.Split('=');
+                var value = filter[names[0]];
                 if (value != null && value.Type != JTokenType.Null)
                 {
-                    records = records.Where(r => (string)r[field] == (string)value);
+                    records = records.Where(r => (string)r[names[names.Length - 1]] == (string)value);
                 }
             }
             return StandInResponse.Json(new JArray(records));

@@ -52,9 +52,10 @@ namespace Quaberia.SAAS.Eskimo.Tests
         public void ExportSalesAndPaymentsListThoseInTheDateRangeMoveTheStartOnAndEndAtAReversedRange()
         {
             var api = Start();
-            api.Store["sales"].Add(Json(new { ReceiptNumber = 1, StoreID = "001", DatePlaced = "2024-03-01T10:00:00Z", TotalOrder = 10.0 }));
-            api.Store["sales"].Add(Json(new { ReceiptNumber = 2, StoreID = "001", DatePlaced = "2024-03-01T15:00:00Z", TotalOrder = 12.5 }));
-            api.Store["sales"].Add(Json(new { ReceiptNumber = 3, StoreID = "001", DatePlaced = "2023-01-01T10:00:00Z", TotalOrder = 1.0 }));
+            api.Store["sales"].Add(Json(new { ReceiptNumber = 1, TillNumber = 1, StoreID = "001", DatePlaced = "2024-03-01T10:00:00Z", TotalOrder = 10.0 }));
+            api.Store["sales"].Add(Json(new { ReceiptNumber = 2, TillNumber = 2, StoreID = "001", DatePlaced = "2024-03-01T15:00:00Z", TotalOrder = 12.5 }));
+            api.Store["sales"].Add(Json(new { ReceiptNumber = 3, TillNumber = 1, StoreID = "001", DatePlaced = "2023-01-01T10:00:00Z", TotalOrder = 1.0 }));
+            api.Store["sales"].Add(Json(new { ReceiptNumber = 2, TillNumber = 1, StoreID = "002", DatePlaced = "2024-03-01T12:00:00Z", TotalOrder = 7.0 }));
             api.Store["account_payments"].Add(Json(new { ID = 1, CustomerID = "C1", Amount = 20.0, PaymentDate = "2024-03-01T09:00:00Z" }));
             api.Store["account_payments"].Add(Json(new { ID = 2, CustomerID = "C2", Amount = 30.0, PaymentDate = "2024-03-02T09:00:00Z" }));
             api.Store["invoice_payments"].Add(Json(new { ID = 5, InvoiceID = 50, CustomerID = "C1", Amount = 20.0, PaymentDate = "2024-03-01T09:00:00Z" }));
@@ -62,11 +63,18 @@ namespace Quaberia.SAAS.Eskimo.Tests
             api.Store["invoice_payments"].Add(Json(new { ID = 7, InvoiceID = 52, CustomerID = "C2", Amount = 9.0, PaymentDate = "2024-03-02T10:00:00Z" }));
             var from = new DateTime(2024, 2, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
 
-            var sales = new ExportSales { ConnectionPointer = new ConnectionPointer<EskimoConnection>(Valid), FromDate = from, MaxHoursBetweenApiRequest = 24 * 20, OutputFile = File(WorkflowHost.NewFolder("sales"), "sales.xml") };
+            var sales = new ExportSales { ConnectionPointer = new ConnectionPointer<EskimoConnection>(Valid), FromDate = from, StoreNumber = "001", MaxHoursBetweenApiRequest = 24 * 20, OutputFile = File(WorkflowHost.NewFolder("sales"), "sales.xml") };
             var run = WorkflowHost.SaveAndRun("eskimo-export-sales", null, sales);
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(new[] { "1", "2" }, Records(sales.OutputFile).Select(r => r.Value("ReceiptNumber")));
             Assert.Equal(new DateTime(2024, 3, 1, 15, 0, 1), ((ExportSales)run.Workflow.Tasks[0]).FromDate.ToUniversalTime());
+            sales.TillNumber = 1;
+            run = WorkflowHost.SaveAndRun("eskimo-export-sales-till", null, sales);
+            Assert.Equal(new[] { "1" }, Records(sales.OutputFile).Select(r => r.Value("ReceiptNumber")));
+            sales.TillNumber = null;
+            sales.ReceiptNumber = 2;
+            run = WorkflowHost.SaveAndRun("eskimo-export-sales-receipt", null, sales);
+            Assert.Equal(new[] { "2" }, Records(sales.OutputFile).Select(r => r.Value("ReceiptNumber")));
 
             var account = new ExportAccountPayments { ConnectionPointer = new ConnectionPointer<EskimoConnection>(Valid), DateFrom = from, OutputFile = File(WorkflowHost.NewFolder("account"), "account.xml") };
             run = WorkflowHost.SaveAndRun("eskimo-export-account-payments", null, account);
