@@ -16,7 +16,7 @@ namespace Quaberia.Act.Act2010.Tests
             var database = NewDatabase("import-contacts");
             var existing = Seed(database, "contact", ("FULLNAME", "Ann Lee"), ("FIRSTNAME", "Ann"), ("LASTNAME", "Lee"), ("BUSINESS_EMAIL", "old@example.com"));
             var folder = Input("import-contacts", "Contacts",
-                new Contact { Id = "ext-1", Firstname = "Bob", Surname = "Stone", Email = "bob@example.com", City = "Leeds", Department = "Sales" },
+                new Contact { Id = "ext-1", Firstname = "Bob", Surname = "Stone", Title = "Buyer", Email = "bob@example.com", City = "Leeds", Department = "Sales" },
                 new Contact { UniqueId = existing.Id.ToString(), Email = "ann@example.com" },
                 new Contact { Id = "ext-3", Firstname = "Cy", Surname = "Nobody", RecordManager = new ContactLink { Name = "Nobody" } });
             var task = new ImportContacts { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
@@ -30,6 +30,7 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal("bob@example.com", bob["TBL_CONTACT.BUSINESS_EMAIL"]);
             Assert.Equal("Leeds", bob["TBL_CONTACT.BUSINESS_CITY"]);
             Assert.Equal("Sales", bob["TBL_CONTACT.DEPARTMENT"]);
+            Assert.Equal("Buyer", bob["TBL_CONTACT.JOBTITLE"]);
             Assert.Equal("ann@example.com", contacts.Single(c => c.Id == existing.Id)["TBL_CONTACT.BUSINESS_EMAIL"]);
             var ok = Output<Contact>(Path.Combine(folder, "ok.xml"), "Contacts");
             Assert.Equal(new[] { bob.Id.ToString(), existing.Id.ToString() }, ok.Select(c => c.UniqueId));

@@ -354,9 +354,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 			}
             
 			MapQuaberiaValueToActValue(actType, ContactCompanyName, true, () => quaberiaType.CompanyName, value => quaberiaType.CompanyName = value, quaberiaType, false);
-			// Title is only touched when it is null, and then it is filled from the current Act!
-			// value.
-			if (quaberiaType.Title == null)MapQuaberiaValueToActValue(actType, ContactJobTitle, true, () => quaberiaType.Title, value => quaberiaType.Title = value, quaberiaType, true);
+			MapQuaberiaValueToActValue(actType, ContactJobTitle, true, () => quaberiaType.Title, value => quaberiaType.Title = value, quaberiaType, false);
 			
 			//If we don't have a Full name we need to update it otherwise if we have a FullName we will use the original as nothing could have changed
 			if (string.IsNullOrEmpty(quaberiaType.FullName))
