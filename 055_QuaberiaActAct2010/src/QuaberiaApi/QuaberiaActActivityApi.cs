@@ -191,11 +191,18 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 quaberiaType.StartDate = combinedDateTime;
                 quaberiaType.StartTime = combinedDateTime;
             }
+            //Line up end date and end time
+            if (quaberiaType.EndDate.HasValue && quaberiaType.EndTime.HasValue)
+            {
+                var combinedEndDateTime = new DateTime(quaberiaType.EndDate.Value.Year, quaberiaType.EndDate.Value.Month, quaberiaType.EndDate.Value.Day,
+                    quaberiaType.EndTime.Value.Hour, quaberiaType.EndTime.Value.Minute, quaberiaType.EndTime.Value.Second);
+                quaberiaType.EndDate = combinedEndDateTime;
+                quaberiaType.EndTime = combinedEndDateTime;
+            }
 
             // Start Date and Start Time both write actType.StartTime, and End Date and End Time
             // both write actType.EndTime, so for each pair the later mapping wins whenever both
-            // are set. The combining step above keeps the two start mappings from disagreeing. No
-            // such step is applied to the end values.
+            // are set. The combining steps above keep the two mappings of each pair from disagreeing.
             MapQuaberiaValueToActValue(() => actType.StartTime, value => actType.StartTime = value, () => quaberiaType.StartDate, value => quaberiaType.StartDate = value, "Start Date", quaberiaType);
             MapQuaberiaValueToActValue(() => actType.StartTime, value => actType.StartTime = value, () => quaberiaType.StartTime, value => quaberiaType.StartTime = value, "Start Time", quaberiaType);
             MapQuaberiaValueToActValue(() => actType.EndTime, value => actType.EndTime = value, () => quaberiaType.EndDate, value => quaberiaType.EndDate = value, "End Date", quaberiaType);
