@@ -17,7 +17,7 @@ namespace Quaberia.Act.Act2010.Tests
             var ann = Seed(database, "contact", ("FULLNAME", "Ann Lee"));
             var existing = Seed(database, "group", ("NAME", "Customers"), ("DESCRIPTION", "old"));
             var folder = Input("import-groups", "Groups",
-                new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull" },
+                new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
                 new Group { UniqueId = existing.Id.ToString(), Description = "Who buys from us", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
                 new Group { Id = "g-3", Description = "No name" });
             var task = new ImportGroups { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
@@ -29,6 +29,7 @@ namespace Quaberia.Act.Act2010.Tests
             var suppliers = groups.Single(g => (string)g["TBL_GROUP.NAME"] == "Suppliers");
             Assert.Equal("Who we buy from", suppliers["TBL_GROUP.DESCRIPTION"]);
             Assert.Equal("Hull", suppliers["TBL_GROUP.BUSINESS_CITY"]);
+            Assert.Equal(new[] { ann.Id }, suppliers.GetLinks("contacts"));
             var customers = groups.Single(g => g.Id == existing.Id);
             Assert.Equal("Who buys from us", customers["TBL_GROUP.DESCRIPTION"]);
             Assert.Equal(new[] { ann.Id }, customers.GetLinks("contacts"));

@@ -576,15 +576,6 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 delegate (string value) { quaberiaType.SicCode = value; }, quaberiaType, false);
 
 
-            // Contacts are linked in two steps. First the IDs of contacts that are not yet linked
-            // are worked out against the company's static contacts. Then the contact API adds them
-            // to the company's static contact list through the supplied getter and setter.
-            var newContactIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Contact, Quaberia.Act.Objects.ContactLink, global::Act.Framework.Contacts.Contact, global::Act.Framework.Contacts.ContactList, global::Act.Framework.Contacts.ContactList>("contact", quaberiaType.Contacts, this._quaberiaActContactApi, () => { return actType.GetStaticContacts(null); });
-            this._quaberiaActContactApi.AssignType<Objects.Company, global::Act.Framework.Companies.Company, global::Act.Framework.Companies.CompanyList>(this, actType.ID, newContactIds,
-                            (global::Act.Framework.Companies.Company actCompany) => { return actCompany.GetStaticContacts(null); },
-                            (global::Act.Framework.Companies.Company actCompany, global::Act.Framework.Contacts.ContactList contactList) => { actCompany.SetStaticContacts(contactList); },
-                            (Guid[] contactIds) => { return _actFramework.Contacts.GetContactsByID(null, contactIds); });
-
             // Activities, histories and notes keep their company list on the linked record itself.
             // For these, AssignType adds actType.ID to each new record's company list, rather than
             // changing the company.
@@ -650,6 +641,21 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 delegate (string value) { quaberiaCompanyCustomField.Value = value; }, quaberiaCompanyCustomField, false);
             }
 
+        }
+
+        /// <summary>
+        /// Contacts are linked once the company has been saved, as the assignment looks the company up by its id.
+        /// </summary>
+        protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Companies.Company actType, Objects.Company quaberiaType)
+        {
+            // Contacts are linked in two steps. First the IDs of contacts that are not yet linked
+            // are worked out against the company's static contacts. Then the contact API adds them
+            // to the company's static contact list through the supplied getter and setter.
+            var newContactIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Contact, Quaberia.Act.Objects.ContactLink, global::Act.Framework.Contacts.Contact, global::Act.Framework.Contacts.ContactList, global::Act.Framework.Contacts.ContactList>("contact", quaberiaType.Contacts, this._quaberiaActContactApi, () => { return actType.GetStaticContacts(null); });
+            this._quaberiaActContactApi.AssignType<Objects.Company, global::Act.Framework.Companies.Company, global::Act.Framework.Companies.CompanyList>(this, actType.ID, newContactIds,
+                            (global::Act.Framework.Companies.Company actCompany) => { return actCompany.GetStaticContacts(null); },
+                            (global::Act.Framework.Companies.Company actCompany, global::Act.Framework.Contacts.ContactList contactList) => { actCompany.SetStaticContacts(contactList); },
+                            (Guid[] contactIds) => { return _actFramework.Contacts.GetContactsByID(null, contactIds); });
         }
 
         public override Guid GetIdFromActType(global::Act.Framework.Companies.Company actType)

@@ -305,12 +305,6 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             MapQuaberiaValueToActValue(actType, GroupDescription               , true, () => quaberiaType.Description,    (value) => quaberiaType.Description = (string)value     , quaberiaType, readActValue: false);
             
 
-            // The contact API performs static contact assignment because the membership lives on
-            // the group, whereas activities, history and notes each hold their own group list and
-            // are assigned through the base AssignType.
-            List<Guid> newContactIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Contacts, _quaberiaActContactApi, () => actType.GetStaticContacts(null));
-            _quaberiaActContactApi.AssignType(this, actType.ID, newContactIds, (actGroup) => actGroup.GetStaticContacts(null), (actGroup, contactList) => actGroup.SetStaticContacts(contactList), (contactIds) => _actFramework.Contacts.GetContactsByID(null, contactIds));
-
             List<Guid> newActivityIds = UpdateAndRetrieveNewLinks("activity", quaberiaType.Activities, _quaberiaActActivityApi, () => GetActivities(actType));
 
             AssignType(_quaberiaActActivityApi, newActivityIds, actType.ID, (activity) => activity.GetGroups(), (activity, groupList) => activity.SetGroups(groupList), (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
@@ -358,6 +352,18 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 MapQuaberiaValueToActValue(actType, quaberiaGroupCustomField.Name, false, () => quaberiaGroupCustomField.Value, (value) => quaberiaGroupCustomField.Value = (string)value, quaberiaGroupCustomField, false);                
             }
 
+        }
+
+        /// <summary>
+        /// Contacts are linked once the group has been saved, as the assignment looks the group up by its id.
+        /// </summary>
+        protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Groups.Group actType, Quaberia.Act.Objects.Group quaberiaType)
+        {
+            // The contact API performs static contact assignment because the membership lives on
+            // the group, whereas activities, history and notes each hold their own group list and
+            // are assigned through the base AssignType.
+            List<Guid> newContactIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Contacts, _quaberiaActContactApi, () => actType.GetStaticContacts(null));
+            _quaberiaActContactApi.AssignType(this, actType.ID, newContactIds, (actGroup) => actGroup.GetStaticContacts(null), (actGroup, contactList) => actGroup.SetStaticContacts(contactList), (contactIds) => _actFramework.Contacts.GetContactsByID(null, contactIds));
         }
 
         public override string GetNameFromActType(global::Act.Framework.Groups.Group actType)
