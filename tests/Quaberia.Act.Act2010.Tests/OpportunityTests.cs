@@ -25,6 +25,10 @@ namespace Quaberia.Act.Act2010.Tests
         public void ImportOpportunitiesCreatesWithStageContactsAndProductsAndFailsAnUnknownProcess()
         {
             var (database, ann, proposal) = SalesDatabase("import-opportunities");
+            var bob = Seed(database, "contact", ("FULLNAME", "Bob Stone"));
+            var old = Seed(database, "opportunity", ("NAME", "Old deal"), ("STAGEID", proposal.Id));
+            old.GetLinks("contacts").Add(bob.Id);
+            database.Put(old);
             var folder = Input("import-opportunities", "Opportunities",
                 new Opportunity
                 {
@@ -33,13 +37,15 @@ namespace Quaberia.Act.Act2010.Tests
                     Products = { new OpportunityProduct { Name = "Widget", ItemNumber = "W-1", Quantity = 3m, Price = 10m, AdjustedPrice = 9m } }
                 },
                 new Opportunity { Id = "o-2", Name = "Small deal", Process = "Standard Sales", Stage = "Lead", Probability = 20 },
-                new Opportunity { Id = "o-3", Name = "Lost cause", Process = "No Such Process", Stage = "Lead" });
+                new Opportunity { Id = "o-3", Name = "Lost cause", Process = "No Such Process", Stage = "Lead" },
+                new Opportunity { Id = "o-4", UniqueId = old.Id.ToString(), Name = "Old deal", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } });
             var task = new ImportOpportunities { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
 
             Run("import-opportunities", task);
 
             var opportunities = Stored(database, "opportunity");
-            Assert.Equal(2, opportunities.Count);
+            Assert.Equal(3, opportunities.Count);
+            Assert.Equal(new[] { bob.Id, ann.Id }, opportunities.Single(o => o.Id == old.Id).GetLinks("contacts"));
             var big = opportunities.Single(o => (string)o["TBL_OPPORTUNITY.NAME"] == "Big deal");
             Assert.Equal(proposal.Id, big["TBL_OPPORTUNITY.STAGEID"]);
             Assert.Equal(100, big["TBL_OPPORTUNITY.PROBABILITY"]);
@@ -50,7 +56,7 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal(big.Id, line["TBL_OPPORTUNITY_PRODUCT.OPPORTUNITYID"]);
             Assert.Equal(("Widget", "W-1", 3m, 9m), ((string)line["TBL_OPPORTUNITY_PRODUCT.NAME"], (string)line["TBL_OPPORTUNITY_PRODUCT.ITEMNUMBER"], (decimal)line["TBL_OPPORTUNITY_PRODUCT.QUANTITY"], (decimal)line["TBL_OPPORTUNITY_PRODUCT.DISCOUNTPRICE"]));
             Assert.Equal(27m, big["TBL_OPPORTUNITY.TOTAL"]);
-            Assert.Equal(new[] { "o-1", "o-2" }, Output<Opportunity>(Path.Combine(folder, "ok.xml"), "Opportunities").Select(o => o.Id));
+            Assert.Equal(new[] { "o-1", "o-2", "o-4" }, Output<Opportunity>(Path.Combine(folder, "ok.xml"), "Opportunities").Select(o => o.Id));
             var failed = Output<Opportunity>(Path.Combine(folder, "fail.xml"), "Opportunities").Single();
             Assert.Equal("o-3", failed.Id);
             Assert.Contains(failed.Messages, m => m.Description.Contains("No Such Process"));

@@ -454,19 +454,19 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 				_quaberiaActOpportunityProductApi.SetActTypeFromQuaberiaType(product);
 			}
 
-			// The returned ids are the complete set of linked contacts, and UpdateContacts sets
-			// the links to exactly that set. The same applies to groups and companies below.
+			// The returned ids are only the new links, so the existing ones are added before
+			// UpdateContacts sets the links to exactly that set. The same applies to groups and companies below.
 			List<Guid> actContactIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Contacts, _quaberiaActContactApi,
                 () => actType.GetContacts(null));
-            actType.UpdateContacts(actContactIds.ToArray(), null);
+            actType.UpdateContacts(actType.GetContacts(null).Cast<global::Act.Framework.Contacts.Contact>().Select(contact => contact.ID).Concat(actContactIds).ToArray(), null);
 
             List<Guid> actGroupIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Groups, _quaberiaActGroupApi,
                 () => actType.GetGroups(null));
-            actType.UpdateGroups(actGroupIds.ToArray(), null);
+            actType.UpdateGroups(actType.GetGroups(null).Cast<global::Act.Framework.Groups.Group>().Select(group => group.ID).Concat(actGroupIds).ToArray(), null);
 
             List<Guid> actCompanyIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Companies, _quaberiaActCompanyApi,
                 () => actType.GetCompanies(null));
-            actType.UpdateCompanies(actCompanyIds.ToArray(), null);
+            actType.UpdateCompanies(actType.GetCompanies(null).Cast<global::Act.Framework.Companies.Company>().Select(company => company.ID).Concat(actCompanyIds).ToArray(), null);
 
             List<Guid> actNoteIds = UpdateAndRetrieveNewLinks("note", quaberiaType.Notes, _quaberiaActNoteApi,
                 () => actType.GetNotes());
