@@ -445,6 +445,11 @@ namespace Quaberia.Act.Objects
             Notes = new List<BaseActObject>();
             Documents = new List<string>();
         }
+
+        public override bool HasErrors()
+        {
+            return base.HasErrors() || BaseActObject.CollectionHasErrors(Subgroups) || BaseActObject.CollectionHasErrors(Contacts) || BaseActObject.CollectionHasErrors(Activities) || BaseActObject.CollectionHasErrors(Opportunities) || BaseActObject.CollectionHasErrors(History) || BaseActObject.CollectionHasErrors(Notes);
+        }
         public string GroupName { get; set; }
 
         public override Link AsLink()

@@ -19,7 +19,8 @@ namespace Quaberia.Act.Act2010.Tests
             var folder = Input("import-groups", "Groups",
                 new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
                 new Group { UniqueId = existing.Id.ToString(), Description = "Who buys from us", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
-                new Group { Id = "g-3", Description = "No name" });
+                new Group { Id = "g-3", Description = "No name" },
+                new Group { Id = "g-4", GroupName = "Partners", Notes = { new Note { Details = "A note on no contact" } } });
             var task = new ImportGroups { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
 
             Run("import-groups", task);
@@ -34,9 +35,10 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal("Who buys from us", customers["TBL_GROUP.DESCRIPTION"]);
             Assert.Equal(new[] { ann.Id }, customers.GetLinks("contacts"));
             Assert.Equal(new[] { suppliers.Id.ToString(), existing.Id.ToString() }, Output<Group>(Path.Combine(folder, "ok.xml"), "Groups").Select(g => g.UniqueId));
-            var failed = Output<Group>(Path.Combine(folder, "fail.xml"), "Groups").Single();
-            Assert.Equal("g-3", failed.Id);
-            Assert.Contains(failed.Messages, m => m.Description.Contains("must have a name"));
+            var failed = Output<Group>(Path.Combine(folder, "fail.xml"), "Groups");
+            Assert.Equal(new[] { "g-3", "g-4" }, failed.Select(g => g.Id));
+            Assert.Contains(failed[0].Messages, m => m.Description.Contains("must have a name"));
+            Assert.Contains(failed[1].Notes[0].Messages, m => m.Description.Contains("valid contact"));
         }
 
         [Fact]
