@@ -242,9 +242,9 @@ namespace WeltaFen.Act2016
 					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_LINE3", customer.CustomerDeliveryAddress.Address3, true);
 					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_CITY", customer.CustomerDeliveryAddress.Town, true);
 					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_STATE", customer.CustomerDeliveryAddress.County, true);
-					// The country name is converted to a code before it is stored. A null country
+					// The country code is converted to a name before it is stored. A null country
 					// stays null.
-					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_COUNTRYNAME", customer.CustomerDeliveryAddress.Country != null ? CountryHelper.NameToCode(customer.CustomerDeliveryAddress.Country) : null, true);
+					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_COUNTRYNAME", customer.CustomerDeliveryAddress.Country != null ? CountryHelper.CodeToName(customer.CustomerDeliveryAddress.Country) : null, true);
 					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_POSTALCODE", customer.CustomerDeliveryAddress.Postcode, true);
 					contact.SetField(ActCompany.Framework, "TBL_CONTACT.HOME_PHONE", customer.CustomerDeliveryAddress.Telephone, true);
 					contact.SetField(ActCompany.Framework, "TBL_CONTACT.PERSONAL_EMAIL", customer.CustomerDeliveryAddress.Email, true);

@@ -53,7 +53,7 @@ namespace Quaberia.WeltaFen.Act2016.Tests
                 company = Save(framework.Companies.CreateCompany(), ("TBL_COMPANY.NAME", "Lee Ltd")).ID;
             }
             var ann = Customer("C1", "Ann", "Lee", "Lee Ltd", "Leeds");
-            ann.CustomerDeliveryAddress = new Contact { Town = "York" };
+            ann.CustomerDeliveryAddress = new Contact { Town = "York", Country = "FR" };
             ann.CustomFields.Add(new CustomField("Customer Code", "C-1"));
             ann.Groups.Add(new Group { Name = "VIP" });
             var input = Input("act2016-import-contacts", new Company { Customers = new CustomerCollection { ann, Customer("C2", "Bob", "Ray", null, "Hull"), Customer("", "No", "Id", null, "Nowhere") } });
@@ -69,6 +69,7 @@ namespace Quaberia.WeltaFen.Act2016.Tests
             Assert.Equal(new[] { "Leeds", "Hull" }, stored.Select(r => r["TBL_CONTACT.BUSINESS_CITY"]));
             Assert.Equal("United Kingdom", stored[0]["TBL_CONTACT.BUSINESS_COUNTRYNAME"]);
             Assert.Equal("York", stored[0]["TBL_CONTACT.HOME_CITY"]);
+            Assert.Equal("France", stored[0]["TBL_CONTACT.HOME_COUNTRYNAME"]);
             Assert.Equal("C-1", stored[0]["TBL_CONTACT.CUST_CODE"]);
             Assert.Equal(company, stored[0]["TBL_CONTACT.COMPANYID"]);
             Assert.Equal(new[] { stored[0].Id }, Stored(database, "group", group).GetLinks("contacts"));
