@@ -186,13 +186,14 @@ namespace Quaberia.Documents.Csv
 							// process this row
 							RunInternalCsv(currentLineElements);
 
+							OutCount++;
+
 							// Break requested by subtask. This can occur from validation processes.
 							if (_break)
 							{
 								break;
 							}
 
-							OutCount++;
 							// If InCount is 0 the ratio would be infinite, but that cannot happen
 							// here, because the count pass found every row this loop reaches.
 							progress.Update(Convert.ToInt32(((double)row / InCount) * 100));
@@ -220,9 +221,6 @@ namespace Quaberia.Documents.Csv
                     }
                 }
 
-                // This overwrites the running count. It assumes that every counted row not logged
-                // as an error was output.
-                OutCount = InCount - ErrorCount;
                 if (!_break && LastResult.Success())
                 {
                     if (InCount == 0)
@@ -353,6 +351,8 @@ namespace Quaberia.Documents.Csv
 
 			if (!String.IsNullOrEmpty(line))
 			{
+				// a line that ends with the separator has one more, empty, field
+				bool endsWithSeparator = line.EndsWith(separator);
 				while (!String.IsNullOrEmpty(line))
 				{
 					// instantiate element
@@ -400,6 +400,11 @@ namespace Quaberia.Documents.Csv
 					
 					// add element to collection
 					elements.Add(element);
+				}
+
+				if (endOfRow && endsWithSeparator)
+				{
+					elements.Add(String.Empty);
 				}
 			}
 			else

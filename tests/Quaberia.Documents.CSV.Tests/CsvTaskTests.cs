@@ -16,18 +16,20 @@ namespace Quaberia.Documents.CSV.Tests
         public void CsvToXmlWritesARowPerRecordWithQuotedAndMultilineFields()
         {
             var dir = WorkflowHost.NewFolder("csv2xml");
-            var input = Write(dir, "orders.csv", "Sku,Unit Price,,Note\nS-1,10.50,x,\"big, \"\"red\"\"\"\n\nS-2,4,y,\"two\nlines\"\n");
+            var input = Write(dir, "orders.csv", "Sku,Unit Price,,Note\nS-1,10.50,x,\"big, \"\"red\"\"\"\n\nS-2,4,y,\"two\nlines\"\nS-3,1,z,\nS-4,2,\"w\",\n");
             var output = Path.Combine(dir, "orders.xml");
 
             var run = WorkflowHost.SaveAndRun("csv2xml", null, new CsvToXml { InputFile = FileValue(input), OutputFile = FileValue(output), Root = "Orders", Row = "Order" });
 
             var task = run.Workflow.Tasks[0];
             Assert.Equal(ResultCode.Success, task.LastResult);
-            Assert.Equal(2, task.OutCount);
+            Assert.Equal(4, task.OutCount);
             var rows = XDocument.Load(output).Root.Elements("Order").ToList();
             Assert.Equal(new[] { "Sku", "Unit_x0020_Price", "F3", "Note" }, rows[0].Elements().Select(e => e.Name.LocalName));
             Assert.Equal(new[] { "S-1", "10.50", "x", "big, \"red\"" }, rows[0].Elements().Select(e => e.Value));
             Assert.Equal(new[] { "S-2", "4", "y", "two\nlines" }, rows[1].Elements().Select(e => e.Value));
+            Assert.Equal(new[] { "S-3", "1", "z", "" }, rows[2].Elements().Select(e => e.Value));
+            Assert.Equal(new[] { "S-4", "2", "w", "" }, rows[3].Elements().Select(e => e.Value));
         }
 
         [Fact]
@@ -51,13 +53,17 @@ namespace Quaberia.Documents.CSV.Tests
             var repeater = new CsvRepeaterTask { InputFile = FileValue(input), QuaberiaSeparator = "\\t" };
             repeater.Tasks.Add(new CsvToXml { InputFile = new QuaberiaObject(QuaberiaObjectType.VariableValue, "Data"), Headers = false, OutputFile = new QuaberiaObject(QuaberiaObjectType.VariableValue, "Out") });
 
-            var run = WorkflowHost.SaveAndRun("repeat", null, repeater, new CsvRepeaterTask { InputFile = FileValue(Write(dir, "header.csv", "Data,Out\n")) });
+            var stopped = new CsvRepeaterTask { InputFile = FileValue(Write(dir, "three.csv", "N\n1\n2\n3\n")) };
+            stopped.Tasks.Add(new Tasks.StopRepeaterTask { StopAfter = 2 });
+
+            var run = WorkflowHost.SaveAndRun("repeat", null, repeater, new CsvRepeaterTask { InputFile = FileValue(Write(dir, "header.csv", "Data,Out\n")) }, stopped);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
             Assert.Equal("alpha", XDocument.Load(Path.Combine(dir, "alpha.xml")).Root.Element("Row").Element("F1").Value);
             Assert.Equal("beta", XDocument.Load(Path.Combine(dir, "beta.xml")).Root.Element("Row").Element("F1").Value);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[1].LastResult);
+            Assert.Equal(2, run.Workflow.Tasks[2].OutCount);
         }
     }
 }
