@@ -116,6 +116,13 @@ namespace Quaberia.Core
         [Browsable(false)]
         public QuaberiaObject PreviousOutput { get; set; }
 
+        /// <summary>
+        /// The last output of the task list that ran last, kept when the run clears PreviousOutput.
+        /// </summary>
+        [XmlIgnore]
+        [Browsable(false)]
+        public QuaberiaObject LastOutput { get; set; }
+
         [XmlIgnore]
         [Browsable(false)]
         public bool ElseFlag { get; set; }

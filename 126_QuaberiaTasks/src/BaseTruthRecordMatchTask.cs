@@ -69,6 +69,7 @@ namespace Quaberia.Tasks
             catch (Exception ex)
             {
                 log.Error(new Exception(string.Format("An error occurred while attempting to access the Truth, check that you are passing valid query parameters"), ex));
+                LastResult = ResultCode.Fail;
             }
 
             return new QuaberiaObject();

@@ -40,7 +40,7 @@ namespace Quaberia.Tasks
                 // success.
                 if (this.LastResult == Core.Objects.ResultCode.Unknown) this.LastResult = Core.Objects.ResultCode.Success;
                 // Returns the last child's output from the workflow, not this task's input.
-                output = this.Parent.PreviousOutput;
+                output = this.Parent.LastOutput;
             }
             catch (Exception ex)
             {

@@ -65,7 +65,7 @@ namespace Quaberia.Tasks
 
                 // Read right after the run, while ActiveWorkflow is still the child workflow, so
                 // the child's output and result are taken.
-                result = RunTime.ActiveWorkflow.PreviousOutput;
+                result = RunTime.ActiveWorkflow.LastOutput;
 
                 LastResult = RunTime.ActiveWorkflow.LastResult;
 

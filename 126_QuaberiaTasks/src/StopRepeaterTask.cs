@@ -49,7 +49,7 @@ namespace Quaberia.Tasks
             var output = new QuaberiaObject();
 
             //Check if it's the same job as last run loop
-            if (Parent.Reporting.CurrentJobNumber != currentJobNumber)
+            if ((Parent.Reporting?.CurrentJobNumber ?? currentJobNumber) != currentJobNumber)
             {
                 runCount = 0;
                 currentJobNumber = Parent.Reporting.CurrentJobNumber;

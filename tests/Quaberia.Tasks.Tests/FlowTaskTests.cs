@@ -98,11 +98,12 @@ namespace Quaberia.Tasks.Tests
             container.Tasks.Add(Set("x", "second"));
             container.Tasks.Add(Set("y", "third"));
 
-            var run = WorkflowHost.SaveAndRun("container", null, container);
+            var run = WorkflowHost.SaveAndRun("container", null, container, new SetVariable { VariableKey = "previous", VariableValue = new QuaberiaObject(QuaberiaObjectType.PreviousValue) });
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal("second", Var(run.Workflow, "x"));
             Assert.Equal("third", Var(run.Workflow, "y"));
+            Assert.Equal("third", Var(run.Workflow, "previous"));
         }
 
         [Fact]
@@ -139,13 +140,14 @@ namespace Quaberia.Tasks.Tests
         [Fact]
         public void StartWorkflowRunsTheOtherWorkflowAndTakesItsResult()
         {
-            var child = WorkflowHost.Save("child", Set("child", "ran"), new SetErrorFlag());
+            var child = WorkflowHost.Save("child", Set("child", "ran"), new SetErrorFlag(), Set("out", "child output"));
             var start = new StartWorkflow { WorkflowFile = new QuaberiaObject(QuaberiaObjectType.FileValue, child) };
 
-            var run = WorkflowHost.SaveAndRun("parent", null, start, Set("parent", "after"));
+            var run = WorkflowHost.SaveAndRun("parent", null, start, new SetVariable { VariableKey = "previous", VariableValue = new QuaberiaObject(QuaberiaObjectType.PreviousValue) }, Set("parent", "after"));
 
             Assert.Empty(run.Log.Errors);
             Assert.Equal("after", Var(run.Workflow, "parent"));
+            Assert.Equal("child output", Var(run.Workflow, "previous"));
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             var saved = RunTime.LoadWorkflow(child, run.Log).Workflow;
             Assert.Equal(ResultCode.Success, saved.Tasks[1].LastResult);
@@ -263,6 +265,13 @@ namespace Quaberia.Tasks.Tests
 
             var path = WorkflowHost.Save("stop-repeater", repeater);
             var run = WorkflowHost.Run(path, null, Reporting());
+
+            Assert.Empty(run.Log.Errors);
+            Assert.Equal(new[] { "a.txt.copy", "b.txt.copy" }, Directory.GetFiles(folder, "*.copy").Select(Path.GetFileName).OrderBy(n => n));
+
+            // Start Workflow runs the workflow it starts without job reporting.
+            foreach (var copied in Directory.GetFiles(folder, "*.copy")) File.Delete(copied);
+            run = WorkflowHost.SaveAndRun("start-stop-repeater", null, new StartWorkflow { WorkflowFile = new QuaberiaObject(QuaberiaObjectType.FileValue, path) });
 
             Assert.Empty(run.Log.Errors);
             Assert.Equal(new[] { "a.txt.copy", "b.txt.copy" }, Directory.GetFiles(folder, "*.copy").Select(Path.GetFileName).OrderBy(n => n));

@@ -62,6 +62,7 @@ namespace Quaberia.Tasks.Tests
             var run = WorkflowHost.SaveAndRun("truth-delete-all", null, Insert("KeptCustomer", "K1", "Shop"), Insert("KeptCustomer", "K2", "Shop"), new DeleteTruthRecordTask());
 
             Assert.Contains(run.Log.Errors, e => e.Contains("at least one Match Field"));
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[2].LastResult);
             Assert.Equal(2, RunTime.Truth.GetTruthRecords(new List<TruthNameValueMatch> { Match(TruthFieldsEnum.Type, "KeptCustomer") }).Count);
         }
 

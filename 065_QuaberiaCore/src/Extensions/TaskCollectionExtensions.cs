@@ -163,6 +163,7 @@ namespace Quaberia.Core.Extensions
                     }
                 }
             }
+            workflow.LastOutput = workflow.PreviousOutput;
             // Output is cleared so a later run does not inherit this list's last output.
             workflow.PreviousOutput = new QuaberiaObject();            
             return result;
