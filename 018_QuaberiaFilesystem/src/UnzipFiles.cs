@@ -132,7 +132,7 @@ namespace Quaberia.Filesystem
                             }
 
                             //only unzip files - if item is folder, it will be created above
-                            if (!string.IsNullOrEmpty(destFile.Extension))
+                            if (zipEntry.IsFile)
                             {
                                 //set buffer size to the size of one block
                                 int size = 2048;

@@ -70,7 +70,7 @@ namespace Quaberia.Filesystem.Tests
             var zip = Path.Combine(dir, "evil.zip");
             using (var stream = new ZipOutputStream(File.Create(zip)))
             {
-                foreach (var name in new[] { "../evil.txt", "good.txt" })
+                foreach (var name in new[] { "../evil.txt", "good.txt", "README" })
                 {
                     stream.PutNextEntry(new ZipEntry(name));
                     var bytes = System.Text.Encoding.UTF8.GetBytes(name);
@@ -82,9 +82,10 @@ namespace Quaberia.Filesystem.Tests
             var run = WorkflowHost.SaveAndRun("unzip-slip", null, new UnzipFiles { InputFile = FileValue(zip), Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, target) });
 
             var task = run.Workflow.Tasks[0];
-            Assert.Equal(1, task.OutCount);
+            Assert.Equal(2, task.OutCount);
             Assert.Equal(1, task.ErrorCount);
             Assert.True(File.Exists(Path.Combine(target, "good.txt")));
+            Assert.Equal("README", File.ReadAllText(Path.Combine(target, "README")));
             Assert.False(File.Exists(Path.Combine(dir, "evil.txt")));
         }
 
