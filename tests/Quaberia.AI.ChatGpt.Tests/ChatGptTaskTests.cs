@@ -32,6 +32,7 @@ namespace Quaberia.AI.ChatGpt.Tests
             var folder = WorkflowHost.NewFolder("chatgpt");
             File.WriteAllText(Path.Combine(folder, "chat.xml"),
                 "<ChatCompletions><Options><Model>gpt-4</Model></Options>" +
+                "<ChatCompletion Id='0'><Messages><Message Role='System'>Reply in Latin</Message><Message>Salve</Message></Messages></ChatCompletion>" +
                 "<ChatCompletion Id='1'><Messages><Message>What is EDIFACT?</Message></Messages></ChatCompletion>" +
                 "<ChatCompletion Id='2'><Options><NumberOfResults>2</NumberOfResults></Options><Messages><Message Role='System'>Be brief</Message><Message>Hi</Message><Message Role='Assistant'>Hello</Message><Message>Name a colour</Message></Messages></ChatCompletion></ChatCompletions>");
             File.WriteAllText(Path.Combine(folder, "one.wav"), "Good morning. The order is ready.");
@@ -48,9 +49,9 @@ namespace Quaberia.AI.ChatGpt.Tests
                 Assert.True(run.Log.Errors.Count == 0, run.Log.All);
                 Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
                 var chats = Records(Path.Combine(folder, "chat-out.xml"));
-                Assert.Equal(new[] { "(Be polite) Reply 1 to: What is EDIFACT?" }, chats[0].Element("Responses").Elements().Select(r => r.Value));
-                Assert.Equal(new[] { "(Be brief) Reply 1 to: Name a colour", "(Be brief) Reply 2 to: Name a colour" }, chats[1].Element("Responses").Elements().Select(r => r.Value));
-                var second = server.ChatRequests[1];
+                Assert.Equal(new[] { "(Be polite) Reply 1 to: What is EDIFACT?" }, chats[1].Element("Responses").Elements().Select(r => r.Value));
+                Assert.Equal(new[] { "(Be brief) Reply 1 to: Name a colour", "(Be brief) Reply 2 to: Name a colour" }, chats[2].Element("Responses").Elements().Select(r => r.Value));
+                var second = server.ChatRequests[2];
                 Assert.Equal(new[] { "system", "user", "assistant", "user" }, second["messages"].Select(m => (string)m["role"]));
                 Assert.Equal(new[] { "gpt-4", "quaberia-user", "50" }, new[] { (string)second["model"], (string)second["user"], (string)second["max_tokens"] });
 

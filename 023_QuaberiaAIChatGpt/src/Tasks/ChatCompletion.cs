@@ -125,7 +125,7 @@ namespace Quaberia.AI.ChatGpt.Tasks
             //
             // Handle the prompt option
             //
-            bool shouldUpdatePromptAtContainerLevel = !record.Options.HasPrompt && !container.Options.HasPrompt;
+            bool shouldUpdatePromptAtContainerLevel = !record.HasPrompt && !record.Options.HasPrompt && !container.Options.HasPrompt;
             // A System message in the record takes priority over the Prompt option. HasPrompt on
             // the record throws when Messages is null, because it casts a null bool? to bool.
             string prompt = record.HasPrompt ? record.GetPrompt :
