@@ -249,7 +249,7 @@ namespace WeltaFen.Sage50
                     InCount = nodeList.Count;
                     if (InCount == 0)
                     {
-                        return ResultCode.SuccessNoData;
+                        return ResultCode.NoRecordsProcessed;
                     }
                     else
                     {

@@ -168,7 +168,7 @@ namespace Quaberia.CRM.webCRM
             }
             else
             {
-                this.LastResult = ResultCode.SuccessNoData;
+                this.LastResult = ResultCode.NoRecordsProcessed;
             }
 
             return this.SuccessFile.ToTaskReturnFile();

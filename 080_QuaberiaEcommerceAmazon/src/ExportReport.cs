@@ -193,7 +193,7 @@ namespace Quaberia.Ecommerce.Amazon
                 }
                 else if (state == "_DONE_NO_DATA_")
                 {
-                    LastResult = ResultCode.SuccessNoData;
+                    LastResult = ResultCode.NoRecordsProcessed;
                 }
             }
             else

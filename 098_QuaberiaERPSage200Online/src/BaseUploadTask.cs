@@ -154,7 +154,7 @@ namespace Quaberia.ERP.Sage200Online
                 }
                 else
                 {
-                    LastResult = ResultCode.SuccessNoData;
+                    LastResult = ResultCode.NoRecordsProcessed;
                 }
 
                 returnFile = SuccessFile.ToTaskReturnFile();

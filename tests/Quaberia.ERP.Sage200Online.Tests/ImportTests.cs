@@ -107,6 +107,11 @@ namespace Quaberia.ERP.Sage200Online.Tests
             Assert.Equal(new[] { "CUP", "JUG" }, imported.Select(r => r.Value("code")));
             Assert.StartsWith("You cannot update existing products.", Error(failed[0]));
             Assert.Equal("The product_group_id field is required.", Error(failed[1]));
+
+            // An import in which every record fails has processed none.
+            var again = Task(new UploadStockRecords(), "<Products><Product><code>MUG</code><name>Mug</name><product_group><code>CUPS</code></product_group></Product><Product><code>BOWL</code><name>Bowl</name></Product></Products>");
+            Assert.Equal(ResultCode.NoRecordsProcessed, WorkflowHost.SaveAndRun("sage200-failed", null, again).Workflow.Tasks[0].LastResult);
+            Assert.Equal(2, again.Records("FailFile").Length);
         }
     }
 }

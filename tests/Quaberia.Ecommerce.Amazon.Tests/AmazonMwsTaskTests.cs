@@ -184,7 +184,7 @@ namespace Quaberia.Ecommerce.Amazon.Tests
 
             mws.Listings.ForEach(l => l.Quantity = 0);
             run = WorkflowHost.SaveAndRun("amazon-export-report-no-data", null, export);
-            Assert.Equal(ResultCode.SuccessNoData, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
 
             export.ReportType = ReportType._GET_V1_SELLER_PERFORMANCE_REPORT_;
             run = WorkflowHost.SaveAndRun("amazon-export-report-refused", null, export);

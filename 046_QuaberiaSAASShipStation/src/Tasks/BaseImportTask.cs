@@ -221,7 +221,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
                     ? ResultCode.Cancelled
                     : InCount > 0
                         ? ResultCode.Success
-                        : ResultCode.SuccessNoData;
+                        : ResultCode.NoRecordsProcessed;
             }
 
             return SuccessFile.ToTaskReturnFile();

@@ -50,7 +50,7 @@ namespace Quaberia.CRM.webCRM.Tasks
             }
             else
             {
-                this.LastResult = ResultCode.SuccessNoData;
+                this.LastResult = ResultCode.NoRecordsProcessed;
             }
 
             return this.OutputFile.ToTaskReturnFile();

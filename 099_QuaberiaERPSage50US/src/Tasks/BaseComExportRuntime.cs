@@ -146,7 +146,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 
             if (!progress.Cancelled)
             {
-                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
+                task.LastResult = LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
             }
             else
             {

@@ -194,7 +194,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 {
                     // Success means at least one input record was present, even if every one of
                     // them failed.
-                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
+                    LastResult = InCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
                 }
                 else
                 {

@@ -689,7 +689,7 @@ namespace Quaberia.SAAS.Xero.Tasks
             // whether any allocation succeeded, so errors alone do not fail the task.
             if (LastResult != ResultCode.Cancelled)
             {
-                LastResult = OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData;
+                LastResult = OutCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed;
             }
 
             // The output path is returned as a variable, whether or not anything was written.

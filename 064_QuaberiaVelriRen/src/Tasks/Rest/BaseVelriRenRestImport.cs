@@ -194,7 +194,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
 
                 // NoRecords means nothing reached the success file, even if some records went to
                 // the fail file.
-                this.LastResult = progress.Cancelled ? ResultCode.Cancelled : (this.OutCount > 0 ? ResultCode.Success : ResultCode.SuccessNoData);
+                this.LastResult = progress.Cancelled ? ResultCode.Cancelled : (this.OutCount > 0 ? ResultCode.Success : ResultCode.NoRecordsProcessed);
             }
 
             return this.SuccessFile.ToTaskReturnFile();
