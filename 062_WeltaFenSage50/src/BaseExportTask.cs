@@ -484,6 +484,7 @@ namespace WeltaFen.Sage50
                             WhereClause itr_clause = new WhereClause();
                             Where itr_where = new Where();
                             itr_where.Comparison = ComparisonEnum.In;
+                            itr_where.LiteralValue = true;
                             itr_where.FieldName = _identifierColumn;
                             // With no single ids, "0" keeps the IN list valid. Any ranges are
                             // still added as OR sub-clauses.

@@ -275,7 +275,9 @@ static A call_with_sql(const char *name, A handle, A text, A length)
     if (!*p) *p = (fn)real_function(name);
     const char *sql = (const char *)text;
     char *owned = NULL;
-    if (sql && (int)length >= 0) sql = owned = copy(sql, (size_t)(int)length);
+    if (sql) sql = owned = copy(sql, (int)length >= 0 ? (size_t)(int)length : strlen(sql));
+    /* Dates compare as dates: a literal '2026-12-14T00:00:00' is written as the store keeps dates, '2026-12-14 00:00:00'. */
+    for (char *d = owned; d && (d = strchr(d, '\'')); d++) if (strnlen(d, 12) > 11 && isdigit((unsigned char)d[1]) && d[5] == '-' && d[8] == '-' && d[11] == 'T') d[11] = ' ';
     char *rewritten = sql ? rewrite_outer_joins(sql) : NULL;
     if (sql && strcmp(name, "SQLExecDirect") == 0) count_rows(handle, rewritten ? rewritten : sql);
     A result = (*p)(handle, rewritten ? (A)rewritten : (owned ? (A)owned : text), rewritten || owned ? -3 : length, 0, 0, 0, 0, 0, 0, 0, 0, 0);

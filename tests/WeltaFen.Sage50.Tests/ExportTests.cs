@@ -22,13 +22,13 @@ namespace WeltaFen.Sage50.Tests
             new OrderTests();
         }
 
-        static Company Export<T>(string name, T task) where T : Task
+        static Company Export<T>(string name, T task, ExportTypeEnum type = ExportTypeEnum.All) where T : Task
         {
             var file = Path.Combine(WorkflowHost.NewFolder(name), name + ".xml");
             dynamic export = task;
             export.ConnectionPointer = Connection;
             export.OutputFile = FileValue(file);
-            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.ExportSettings.ExportType = type;
             var (workflow, log) = WorkflowHost.SaveAndRun(name, null, task);
             Assert.True(workflow.Tasks[0].Success, log.All);
             return Output(file);
@@ -42,6 +42,10 @@ namespace WeltaFen.Sage50.Tests
             Assert.NotEmpty(invoices);
             Assert.All(invoices, i => Assert.Equal("SHOP01", i.AccountReference));
             Assert.Equal(new[] { "GADGET", "WIDGET" }, invoices[0].InvoiceItems.Cast<Item>().Select(l => l.Sku).OrderBy(s => s));
+            // Modified since today (the default) and filtered to one invoice: a record modified after midnight, its number alone in the IN list.
+            var one = new ExportInvoices();
+            one.QuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "INVOICE.CUST_ORDER_NUMBER", Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.Equals, Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, invoices[0].CustomerOrderNumber) });
+            Assert.Equal(invoices[0].InvoiceNumber, Export("export-modified-invoices", one, ExportTypeEnum.Modified).Invoices.Cast<Invoice>().Single().InvoiceNumber);
         }
 
         [Fact]
