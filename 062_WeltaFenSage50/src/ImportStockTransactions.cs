@@ -77,7 +77,7 @@ namespace WeltaFen.Sage50
                 else if (ProductHelper.ProcessStockTransaction(this.Company.Workspace, transaction, this.Company.MajorVersion))
                 {
                     _successCompany.StockTransactions.Add(transaction);
-                    Quaberia.Core.RunTime.Truth.InsertRecord(transaction, transaction.UniqueId, transaction.Id, this.Parent.Id);
+                    Quaberia.Core.RunTime.Truth.InsertRecord(transaction, transaction.StockTransactionNumber.ToString(), transaction.Id, this.Parent.Id);
                     this.OutCount++;
                 }
                 else

@@ -60,6 +60,7 @@ namespace WeltaFen.Sage50.Tests
             var company = new Company();
             company.StockTransactions.Add(new StockTransaction { Id = "st-1", StockCode = "WIDGET", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 5, Reference = "COUNT" });
             company.StockTransactions.Add(new StockTransaction { Id = "st-2", StockCode = "GADGET", StockTransactionType = StockTransactionType.AdjustmentOut, Qty = 2, Reference = "COUNT" });
+            company.StockTransactions.Add(new StockTransaction { Id = "st-1", StockCode = "WIDGET", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 5, Reference = "COUNT" });
             company.StockTransactions.Add(new StockTransaction { Id = "st-3", StockCode = "NOSUCH", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 1, Reference = "COUNT" });
             var files = Files("stock", company);
             var task = new ImportStockTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
@@ -69,8 +70,9 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(widgets + 5, Stock("WIDGET"));
             Assert.Equal(gadgets - 2, Stock("GADGET"));
             Assert.Equal(new[] { "st-1", "st-2" }, Output(files.Ok).StockTransactions.Cast<StockTransaction>().Select(t => t.Id));
-            var failed = Output(files.Fail).StockTransactions.Cast<StockTransaction>().Single();
-            Assert.Equal("Stock code not found", failed.Errors.Cast<Error>().First().Description);
+            var failed = Output(files.Fail).StockTransactions.Cast<StockTransaction>().ToList();
+            Assert.Equal(new[] { "st-1", "st-3" }, failed.Select(t => t.Id));
+            Assert.Equal("Stock code not found", failed[1].Errors.Cast<Error>().First().Description);
         }
 
         [Fact]
