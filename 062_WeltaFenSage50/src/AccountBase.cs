@@ -218,13 +218,12 @@ namespace WeltaFen.Sage50
 				}
 
 				// The default sales nominal is used only for a new record with no code. A blank
-				// code on an existing record falls to the else branch and is validated, which
-				// fails unless blank counts as valid.
+				// code on an existing record leaves its code as it is.
 				if (String.IsNullOrWhiteSpace(customer.NominalCode) && !existingRecord)
 				{
 					customer.NominalCode = GeneralHelper.GetSetupValue(Company.Workspace, "SALES_NOMINAL");
 				}
-				else
+				else if (!String.IsNullOrWhiteSpace(customer.NominalCode))
 				{
 					string reason = string.Empty;
 					// isSales is false even though this is the customer path.

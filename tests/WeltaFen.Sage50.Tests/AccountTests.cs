@@ -31,6 +31,9 @@ namespace WeltaFen.Sage50.Tests
             company.Customers.Add(Customer("ACME01", "Acme Ltd", "sales@acme.test"));
             company.Customers.Add(Customer("BETA01", "Beta & Co", "info@beta.test"));
             company.Customers.Add(Customer("NONAME01", "", "x@y.test"));
+            var update = Customer("ACME01", "Acme Trading Ltd", "sales@acme.test");
+            update.Id = "web-ACME01-2";
+            company.Customers.Add(update);
             var folder = Path.GetDirectoryName(Input("customers", company));
             var task = new ImportCustomers { ConnectionPointer = Connection, InputFile = FileValue(Path.Combine(folder, "customers.xml")),
                 SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
@@ -38,11 +41,12 @@ namespace WeltaFen.Sage50.Tests
             var (workflow, log) = WorkflowHost.SaveAndRun("import-customers", null, task);
 
             var accounts = Records("SalesRecord").ToDictionary(r => r.Text("ACCOUNT_REF"));
-            Assert.Equal("Acme Ltd", accounts["ACME01"].Text("NAME"));
+            Assert.Equal("Acme Trading Ltd", accounts["ACME01"].Text("NAME"));
+            Assert.Equal("4000", accounts["ACME01"].Text("DEF_NOM_CODE"));
             Assert.Equal("Beta & Co", accounts["BETA01"].Text("NAME"));
             Assert.Equal("sales@acme.test", accounts["ACME01"].Text("E_MAIL"));
             Assert.False(accounts.ContainsKey("NONAME01"));
-            Assert.Equal(new[] { "ACME01", "BETA01" }, Output(Path.Combine(folder, "ok.xml")).Customers.Cast<Customer>().Select(c => c.AccountReference));
+            Assert.Equal(new[] { "ACME01", "BETA01", "ACME01" }, Output(Path.Combine(folder, "ok.xml")).Customers.Cast<Customer>().Select(c => c.AccountReference));
             Assert.Equal("NONAME01", Output(Path.Combine(folder, "fail.xml")).Customers.Cast<Customer>().Single().AccountReference);
         }
     
