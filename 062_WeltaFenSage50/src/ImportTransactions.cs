@@ -218,11 +218,11 @@ namespace WeltaFen.Sage50
                 }
             }
 
+            InCount = _company.Transactions.Count;
             // From here on only groups that passed validation remain. The lookahead in the posting
             // loop therefore only ever sees lines from surviving groups.
             _company.Transactions = innerFailTransactions;
             PostedTransactions = new Dictionary<int, Transaction>();
-            InCount = _company.Transactions.Count;
 
             // Kept as a float so the progress division below is not integer division. With 4
             // lines, after the first one j / InCount * 100 is 25.

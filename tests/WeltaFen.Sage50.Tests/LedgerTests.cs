@@ -50,6 +50,7 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(before + 180.0, Balance("SalesRecord", "SHOP01"), 2);
             Assert.Equal(new[] { "TX-1", "TX-2" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
             Assert.Equal("TX-3", Output(files.Fail).Transactions.Cast<Transaction>().Single().Reference);
+            Assert.Equal((3, 2, 1), (workflow.Tasks[0].InCount, workflow.Tasks[0].OutCount, workflow.Tasks[0].ErrorCount));
         }
 
         [Fact]
