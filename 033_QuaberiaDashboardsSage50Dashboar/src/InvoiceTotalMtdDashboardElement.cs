@@ -39,7 +39,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // The first query is used as given and the second is taken as an absolute value and
             // subtracted. For example, 5000 and -300 give 4700. The list order must match Queries.
-            this.Value = this.StringToDouble(result[0].Attributes["Total"].Value) - Math.Abs(this.StringToDouble(result[1].Attributes["Total"].Value));
+            this.Value = this.StringToDouble(result[0].Attributes["Total"]?.Value ?? "0") - Math.Abs(this.StringToDouble(result[1].Attributes["Total"]?.Value ?? "0"));
         }
     }
 }

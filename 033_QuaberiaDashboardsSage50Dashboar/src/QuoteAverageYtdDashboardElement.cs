@@ -37,7 +37,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // Combine the two
             double totalCount = this.StringToDouble(result[0].Attributes["Count"].Value) + this.StringToDouble(result[1].Attributes["Count"].Value);
-            double totalValue = this.StringToDouble(result[0].Attributes["Total"].Value) + this.StringToDouble(result[1].Attributes["Total"].Value);
+            double totalValue = this.StringToDouble(result[0].Attributes["Total"]?.Value ?? "0") + this.StringToDouble(result[1].Attributes["Total"]?.Value ?? "0");
 
             // Get the average
             Value = ValueHelper.CalculateAverage(

@@ -34,7 +34,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         protected override void ProcessResult(List<XmlNode> result)
         {
             // Combine the two
-            Value = this.StringToDouble(result[0].Attributes["Total"].Value) + this.StringToDouble(result[1].Attributes["Total"].Value);
+            Value = this.StringToDouble(result[0].Attributes["Total"]?.Value ?? "0") + this.StringToDouble(result[1].Attributes["Total"]?.Value ?? "0");
         }
     }
 }

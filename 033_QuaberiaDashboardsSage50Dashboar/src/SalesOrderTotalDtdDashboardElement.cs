@@ -41,7 +41,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
             // result[1] the 3 and 4 set. Taking Math.Abs of the second total means it always
             // reduces the figure whatever its stored sign. For example, 1500 and -200 give 1300,
             // and 1500 and 200 also give 1300.
-            this.Value = this.StringToDouble(result[0].Attributes["Total"].Value) - Math.Abs(this.StringToDouble(result[1].Attributes["Total"].Value));
+            this.Value = this.StringToDouble(result[0].Attributes["Total"]?.Value ?? "0") - Math.Abs(this.StringToDouble(result[1].Attributes["Total"]?.Value ?? "0"));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
             // The result list must stay in the same order as Queries. Math.Abs makes the second
             // total reduce the figure whether it is stored as positive or negative. For example,
             // 800 and -50 give 750.
-            this.Value = this.StringToDouble(result[0].Attributes["Total"].Value) - Math.Abs(this.StringToDouble(result[1].Attributes["Total"].Value));
+            this.Value = this.StringToDouble(result[0].Attributes["Total"]?.Value ?? "0") - Math.Abs(this.StringToDouble(result[1].Attributes["Total"]?.Value ?? "0"));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
             // Index 0 is the type 0 to 2 total and index 1 is the type 3 and 4 total, as laid out
             // in Queries. The absolute value of the second is subtracted. For example, 10000 and
             // -1200 give 8800.
-            this.Value = this.StringToDouble(result[0].Attributes["Total"].Value) - Math.Abs(this.StringToDouble(result[1].Attributes["Total"].Value));
+            this.Value = this.StringToDouble(result[0].Attributes["Total"]?.Value ?? "0") - Math.Abs(this.StringToDouble(result[1].Attributes["Total"]?.Value ?? "0"));
         }
     }
 }

@@ -22,15 +22,16 @@ namespace Quaberia.Dashboards.Sage50.Tests
     /// A stand-in Sage 50 company (its store filled through the data objects, read by the elements'
     /// queries through the ODBC data source SageLine50v29) with sales orders, quotes, invoices,
     /// purchase orders, audit transactions and customer balances dated today, 10, 100 and 400
-    /// days ago.
+    /// days ago; credits and quotes on invoices only 100 days ago, so that the day's and the month's
+    /// query of them finds no rows.
     /// </summary>
     public class Sage50DashboardTests
     {
         static readonly DateTime T = DateTime.Today;
         static readonly (DateTime Date, int Type, int Status, double Net)[] SalesOrders =
-            { (T, 0, 0, 100), (T, 1, 0, 50), (T, 0, 3, 999), (T, 3, 0, 20), (T.AddDays(-10), 2, 0, 200), (T.AddDays(-10), 4, 0, 30), (T.AddDays(-100), 0, 0, 400), (T.AddDays(-400), 0, 0, 800), (T, 9, 0, 70), (T.AddDays(-10), 9, 0, 30) };
+            { (T, 0, 0, 100), (T, 1, 0, 50), (T, 0, 3, 999), (T.AddDays(-100), 3, 0, 20), (T.AddDays(-10), 2, 0, 200), (T.AddDays(-100), 4, 0, 30), (T.AddDays(-100), 0, 0, 400), (T.AddDays(-400), 0, 0, 800), (T, 9, 0, 70), (T.AddDays(-10), 9, 0, 30) };
         static readonly (DateTime Date, int Type, double Net)[] Invoices =
-            { (T, 0, 500), (T.AddDays(-10), 1, 250), (T, 3, 40), (T.AddDays(-10), 4, 10), (T, 6, 15), (T.AddDays(-100), 8, 45), (T.AddDays(-400), 0, 1000) };
+            { (T, 0, 500), (T.AddDays(-10), 1, 250), (T.AddDays(-100), 3, 40), (T.AddDays(-100), 4, 10), (T.AddDays(-100), 6, 15), (T.AddDays(-100), 8, 45), (T.AddDays(-400), 0, 1000) };
         static readonly (DateTime Date, double Net)[] PurchaseOrders = { (T, 120), (T.AddDays(-10), 80), (T.AddDays(-100), 300), (T.AddDays(-400), 50) };
         static readonly (DateTime Date, string Type, double Net)[] Transactions = { (T, "SI", 100), (T.AddDays(-10), "SI", 60), (T.AddDays(-100), "SI", 20), (T, "SR", 35), (T.AddDays(-400), "SI", 5) };
         static ConnectionPointer<Sage50Company> _connection;
