@@ -110,6 +110,7 @@ namespace Quaberia.ERP.Sage50US.Tests
 
             var exported = Output<Quote>(file).ToDictionary(q => q.ReferenceNumber);
             Assert.Equal("CUST1", exported["Q-1"].CustomerReference);
+            Assert.Equal(new DateTime(2026, 4, 4), exported["Q-1"].GoodThroughDate);
             Assert.Equal(new[] { "WIDGET" }, exported["Q-2"].QuoteLines.Select(l => l.InventoryItemReference));
         }
     }

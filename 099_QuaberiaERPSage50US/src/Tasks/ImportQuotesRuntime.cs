@@ -317,6 +317,11 @@ namespace Quaberia.ERP.Sage50US.Tasks
             }
             peachQuote.Date = record.Date.Value;
 
+            if (record.GoodThroughDate.HasValue)
+            {
+                peachQuote.GoodThroughDate = record.GoodThroughDate;
+            }
+
             if (!String.IsNullOrEmpty(record.ReferenceNumber))
             {
                 // A reference number already used by another quote is rejected here. A record with
