@@ -110,8 +110,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
             Assert.Equal(new DateTime(2026, 4, 11), exported["V23-OR-2"].Date);
 
             var refused = Path.Combine(WorkflowHost.NewFolder("v2023-export-receipts-refused"), "receipts.xml");
-            var log = Run("v2023-export-receipts-refused", new ExportReceiptsV2 { ConnectionPointer = Connection, OutputFile = FileValue(refused), ExportType = ExportTypeEnum.All });
+            var (workflow, log) = WorkflowHost.SaveAndRun("v2023-export-receipts-refused", null, new ExportReceiptsV2 { ConnectionPointer = Connection, OutputFile = FileValue(refused), ExportType = ExportTypeEnum.All });
             Assert.Contains("ODBC password", log.All);
+            Assert.Equal((Core.Objects.ResultCode.Fail, 1), (workflow.Tasks[0].LastResult, workflow.Tasks[0].ErrorCount));
             Assert.False(File.Exists(refused) && Output<Receipt>(refused).Count > 0);
         }
     }

@@ -84,21 +84,18 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 {
                     LastResult = ResultCode.Fail;
                 }
-
-                // Counts are copied back only on this path; after an exception the task keeps its
-                // earlier values.
-                task.LastResult = LastResult;
-                task.InCount = this.InCount;
-                task.OutCount = this.OutCount;
-                task.ErrorCount = this.ErrorCount;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
                 this.ErrorCount++;
-                // This result is set only on the runtime, not on the task.
                 LastResult = ResultCode.Fail;
             }
+
+            task.LastResult = LastResult;
+            task.InCount = this.InCount;
+            task.OutCount = this.OutCount;
+            task.ErrorCount = this.ErrorCount;
 
             return returnObject;
         }

@@ -105,13 +105,6 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 {
                     LastResult = ResultCode.Fail;
                 }
-
-                // Counts are copied back only on the normal path. When an exception is caught, the
-                // task keeps its earlier counts and result.
-                task.LastResult = LastResult;
-                task.InCount = InCount;
-                task.OutCount = OutCount;
-                task.ErrorCount = ErrorCount;
             }
             catch (Exception ex)
             {
@@ -121,6 +114,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 // and reported as a failure, and an empty output is returned.
                 LastResult = ResultCode.Fail;
             }
+            task.LastResult = LastResult;
+            task.InCount = InCount;
+            task.OutCount = OutCount;
+            task.ErrorCount = ErrorCount;
             return output;
         }
 
