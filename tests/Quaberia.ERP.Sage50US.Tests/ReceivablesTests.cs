@@ -92,14 +92,14 @@ namespace Quaberia.ERP.Sage50US.Tests
             Use(company =>
             {
                 var rep = company.Factories.EmployeeFactory.List().Also(l => l.Load()).Single(e => e.ID == "REP01").Key;
-                foreach (var (reference, customer, amount) in new[] { ("ODBC-1", "CUST1", 30m), ("ODBC-2", "CUST2", 45.5m) })
+                foreach (var (reference, customer, amount) in new[] { ("ODBC-1", "CUST1", 30m), ("ODBC-2", "CUST2", 45.5m), ("ODBC-3", "CUST1", 12m) })
                 {
                     var receipt = company.Factories.ReceiptFactory.Create();
                     receipt.ReferenceNumber = reference;
                     receipt.Date = new DateTime(2026, 3, 21);
                     receipt.PaymentMethod = "Cash";
                     receipt.CustomerReference = (EntityReference<Sage.Peachtree.API.Customer>)company.Factories.CustomerFactory.List().Also(l => l.Load()).Single(c => c.ID == customer).Key;
-                    receipt.SalesRepresentativeReference = (EntityReference<Employee>)rep;
+                    if (reference != "ODBC-3") receipt.SalesRepresentativeReference = (EntityReference<Employee>)rep;
                     receipt.MainAddress.Name = customer;
                     var line = receipt.AddSalesLine();
                     line.Description = "Deposit";
@@ -118,11 +118,13 @@ namespace Quaberia.ERP.Sage50US.Tests
             Assert.Equal("10100", exported["ODBC-2"].AccountReference);
             Assert.Equal("REP01", exported["ODBC-1"].SalesRepresentativeReference);
             Assert.Equal(new DateTime(2026, 3, 21), exported["ODBC-1"].Date);
+            Assert.Equal(12m, exported["ODBC-3"].Amount);
 
             // Without the ODBC password the connector does not reach the company's database.
             var refused = Path.Combine(WorkflowHost.NewFolder("export-receipts-refused"), "receipts.xml");
-            var log = Run("export-receipts-refused", new ExportReceiptsV2 { ConnectionPointer = Connection, OutputFile = FileValue(refused), ExportType = Core.Objects.ExportTypeEnum.All });
+            var (workflow, log) = WorkflowHost.SaveAndRun("export-receipts-refused", null, new ExportReceiptsV2 { ConnectionPointer = Connection, OutputFile = FileValue(refused), ExportType = Core.Objects.ExportTypeEnum.All });
             Assert.Contains("ODBC password", log.All);
+            Assert.Equal((Core.Objects.ResultCode.Fail, 1), (workflow.Tasks[0].LastResult, workflow.Tasks[0].ErrorCount));
             Assert.Empty(File.Exists(refused) ? Output<Objects.Receipt>(refused) : new System.Collections.Generic.List<Objects.Receipt>());
         }
 }

@@ -43,8 +43,8 @@ namespace Quaberia.ERP.Sage50US.Tasks
         }
         /// <summary>
         /// Selects receipt headers with their customer, cash account and sales rep. The joins are
-        /// inner joins, so a header that has no matching customer, chart account or employee record
-        /// is not exported.
+        /// left joins, so a header that has no matching customer, chart account or employee record
+        /// is exported without it.
         /// </summary>
         protected override SelectQuery BuildQuery()
         {
@@ -77,7 +77,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             query.Tables.Add("JrnlHdr");
             query.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.InnerJoin,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "JrnlHdr",
                 FromColumn = "CustVendId",
                 ToTable = "Customers",
@@ -85,7 +85,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             });
             query.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.InnerJoin,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "JrnlHdr",
                 FromColumn = "GLAcntNumber",
                 ToTable = "Chart",
@@ -93,7 +93,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             });
             query.Joins.Add(new Join()
             {
-                JoinType = JoinTypeEnum.InnerJoin,
+                JoinType = JoinTypeEnum.LeftJoin,
                 FromTable = "JrnlHdr",
                 FromColumn = "EmpRecordNumber",
                 ToTable = "Employee",
