@@ -427,7 +427,9 @@ namespace Sage.Peachtree.API
 
     public class PurchaseOrderLine : TransactionLine
     {
-        public decimal QuantityReceived { get; set; }
+        /// <summary>What the purchase invoices that use the line have received of it.</summary>
+        [NotStored]
+        public decimal QuantityReceived { get { return Company == null ? 0 : Company.Factories.TransactionLineFactory.All().OfType<PurchaseInvoiceOrderLine>().Where(l => l.Uses(Key.Guid)).Sum(l => l.Quantity); } }
     }
 
     public class PurchaseInvoicePurchasesLine : TransactionLine { }

@@ -67,6 +67,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
             var exportedOrders = Output<PurchaseOrder>(Export("v2023-export-purchase-orders", () => new ExportPurchaseOrders { ConnectionPointer = Connection })).ToDictionary(o => o.ReferenceNumber);
             Assert.Equal("VEND2", exportedOrders["V23-PO-2"].VendorReference);
             Assert.Equal(10m, exportedOrders["V23-PO-1"].PurchaseOrderLines.Single().Quantity);
+            Assert.Equal(4m, exportedOrders["V23-PO-1"].PurchaseOrderLines.Single().QuantityReceived);
 
             var exportedInvoices = Output<PurchaseInvoice>(Export("v2023-export-purchase-invoices", () => new ExportPurchaseInvoices { ConnectionPointer = Connection })).ToDictionary(i => i.ReferenceNumber);
             Assert.Equal("GADGET", exportedInvoices["V23-PI-1"].PurchaseInvoiceLines.Single().InventoryItemReference);
