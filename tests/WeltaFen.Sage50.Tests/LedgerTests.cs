@@ -50,6 +50,7 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(before + 180.0, Balance("SalesRecord", "SHOP01"), 2);
             Assert.Equal(new[] { "TX-1", "TX-2" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
             Assert.Equal("TX-3", Output(files.Fail).Transactions.Cast<Transaction>().Single().Reference);
+            Assert.Equal((3, 2, 1), (workflow.Tasks[0].InCount, workflow.Tasks[0].OutCount, workflow.Tasks[0].ErrorCount));
         }
 
         [Fact]
@@ -60,6 +61,7 @@ namespace WeltaFen.Sage50.Tests
             var company = new Company();
             company.StockTransactions.Add(new StockTransaction { Id = "st-1", StockCode = "WIDGET", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 5, Reference = "COUNT" });
             company.StockTransactions.Add(new StockTransaction { Id = "st-2", StockCode = "GADGET", StockTransactionType = StockTransactionType.AdjustmentOut, Qty = 2, Reference = "COUNT" });
+            company.StockTransactions.Add(new StockTransaction { Id = "st-1", StockCode = "WIDGET", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 5, Reference = "COUNT" });
             company.StockTransactions.Add(new StockTransaction { Id = "st-3", StockCode = "NOSUCH", StockTransactionType = StockTransactionType.AdjustmentIn, Qty = 1, Reference = "COUNT" });
             var files = Files("stock", company);
             var task = new ImportStockTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
@@ -69,8 +71,9 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(widgets + 5, Stock("WIDGET"));
             Assert.Equal(gadgets - 2, Stock("GADGET"));
             Assert.Equal(new[] { "st-1", "st-2" }, Output(files.Ok).StockTransactions.Cast<StockTransaction>().Select(t => t.Id));
-            var failed = Output(files.Fail).StockTransactions.Cast<StockTransaction>().Single();
-            Assert.Equal("Stock code not found", failed.Errors.Cast<Error>().First().Description);
+            var failed = Output(files.Fail).StockTransactions.Cast<StockTransaction>().ToList();
+            Assert.Equal(new[] { "st-1", "st-3" }, failed.Select(t => t.Id));
+            Assert.Equal("Stock code not found", failed[1].Errors.Cast<Error>().First().Description);
         }
 
         [Fact]
