@@ -163,6 +163,10 @@ namespace Quaberia.VelriRen
 
                                 var lastUpdated = this.GetLastUpdatedFromFindResult(findResult);
 
+                                // A time that carries its zone (read as local or UTC) is moved to the server's zone, as filterDateTime is
+                                if (lastUpdated.HasValue && lastUpdated.Value.Kind != DateTimeKind.Unspecified)
+                                    lastUpdated = TimeZoneInfo.ConvertTime(lastUpdated.Value, this.ExportSetting.SelectedTimeZone);
+
                                 if (lastUpdated.HasValue && (lastUpdated.Value > filterDateTime))
                                 {
                                     filterDateTime = lastUpdated.Value;

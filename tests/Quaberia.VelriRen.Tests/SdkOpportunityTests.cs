@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Quaberia.Core.Connections;
@@ -17,6 +18,7 @@ namespace Quaberia.VelriRen.Tests
         [Fact]
         public void ExportOpportunitiesTakesTheOpenOnesWithTheirItemsAndTheItemsProductsAndAWrongLoginIsRefused()
         {
+            using var zone = LocalZone.NewYork();
             var site = Start();
             var paper = site.AddRecord(VelriRenStandIn.Products, new { ProductID = "PAPER", Description = "A4 paper", Price = 4.5m });
             site.AddRecord(VelriRenStandIn.Opportunities, new
@@ -25,13 +27,14 @@ namespace Quaberia.VelriRen.Tests
                 OpportunityItems = new object[] { new { Id = 11, Description = "Paper", Quantity = 10m, Price = 4.5m, ItemId = paper["Id"] }, new { Id = 12, Description = "Fitting", Quantity = 1m, Price = 300m } }
             });
             site.AddRecord(VelriRenStandIn.Opportunities, new { OpportunityName = "Old deal", CompanyIdentifier = "ACME", Closed = true });
-            site.AddRecord(VelriRenStandIn.Opportunities, new { OpportunityName = "Tea supply", CompanyIdentifier = "TEA", Closed = false });
+            var tea = site.AddRecord(VelriRenStandIn.Opportunities, new { OpportunityName = "Tea supply", CompanyIdentifier = "TEA", Closed = false });
             var export = new DownloadOpportunitiesTask
             {
                 ConnectionPointer = new ConnectionPointer<VelriRenIntegratorSDKConnection>(Sdk), OutputFile = NewFile("DownloadOpportunities", "opportunities.xml"),
                 IsOpen = true, DownloadRelatedProductInformation = true
             };
             export.ExportSetting.ExportType = ExportTypeEnum.All;
+            export.ExportSetting.DateTimeModified = new DateTime(2024, 1, 1);
 
             var run = WorkflowHost.SaveAndRun("velriren-download-opportunities", null, export);
 
@@ -42,6 +45,7 @@ namespace Quaberia.VelriRen.Tests
             Assert.Equal(new[] { "Paper", "Fitting" }, items.Select(i => i.Value("Description")));
             Assert.Equal("A4 paper", items[0].Element("ProductInfo").Value("Description"));
             Assert.Null(items[1].Element("ProductInfo"));
+            Assert.Equal(DateTime.Parse((string)tea["LastUpdated"]).AddSeconds(1), ((DownloadOpportunitiesTask)run.Workflow.Tasks[0]).ExportSetting.DateTimeModified);
 
             export.ConnectionPointer = new ConnectionPointer<VelriRenIntegratorSDKConnection>(WrongLogin);
             run = WorkflowHost.SaveAndRun("velriren-download-opportunities-refused", null, export);
