@@ -18,8 +18,8 @@ namespace Quaberia.VelriRen.Tests
         [Fact]
         public void ExportOpportunitiesTakesTheOpenOnesWithTheirItemsAndTheItemsProductsAndAWrongLoginIsRefused()
         {
-            using var zone = LocalZone.NewYork();
             var site = Start();
+            using var zone = LocalZone.NewYork();
             var paper = site.AddRecord(VelriRenStandIn.Products, new { ProductID = "PAPER", Description = "A4 paper", Price = 4.5m });
             site.AddRecord(VelriRenStandIn.Opportunities, new
             {
