@@ -376,7 +376,8 @@ namespace Sage.Accounting
 	public partial class PersistentSLPostedCustomerTran
 	{
 		public PersistentCustomer SLCustomerAccount => GetRef<PersistentCustomer>("SLCustomerAccountID");
-		public Sage.Accounting.Details.CBAccount CBAccount => GetRef<Sage.Accounting.Details.CBAccount>("CBAccountID");
+		/// <summary>The transaction's bank account; an empty one for a transaction without (an invoice or credit note).</summary>
+		public Sage.Accounting.Details.CBAccount CBAccount => GetRef<Sage.Accounting.Details.CBAccount>("CBAccountID") ?? new Sage.Accounting.Details.CBAccount();
 		public decimal GoodsValueInAccountCurrency { get => Get<decimal>("GoodsValueInAccountCurrency"); set => Set("GoodsValueInAccountCurrency", value); }
 		public decimal TaxValue { get => Get<decimal>("TaxValue"); set => Set("TaxValue", value); }
 		public decimal AllocatedValue { get => Get<decimal>("AllocatedValue"); set => Set("AllocatedValue", value); }

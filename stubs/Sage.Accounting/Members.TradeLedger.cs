@@ -36,10 +36,10 @@ namespace Sage.Accounting.TradeLedger
 		public decimal DocumentOutstandingValue { get => Get<decimal>("DocumentOutstandingValue"); set => Set("DocumentOutstandingValue", value); }
 		public bool IsQueried { get => Get<bool>("IsQueried"); set => Set("IsQueried", value); }
 		public decimal AbsoluteDocumentOutstandingValue { get => Get<decimal>("AbsoluteDocumentOutstandingValue"); set => Set("AbsoluteDocumentOutstandingValue", value); }
-		public string InstrumentNo { get => Get<string>("InstrumentNo"); set => Set("InstrumentNo", value); }
-		public string SecondReferenceNo { get => Get<string>("SecondReferenceNo"); set => Set("SecondReferenceNo", value); }
-		public long URN { get => Get<long>("URN"); set => Set("URN", value); }
-		public Sage.Accounting.SOP.SOPOrderEntryTypeEnum EntryType { get => Get<Sage.Accounting.SOP.SOPOrderEntryTypeEnum>("EntryType"); set => Set("EntryType", value); }
+		public string InstrumentNo { get => Get<string>("TransactionReference"); set => Set("TransactionReference", value); }
+		public string SecondReferenceNo { get => Get<string>("SecondReference"); set => Set("SecondReference", value); }
+		public long URN { get => Get<long>("UniqueReferenceNumber"); set => Set("UniqueReferenceNumber", value); }
+		public Sage.Accounting.SOP.SOPOrderEntryTypeEnum EntryType { get => Get<Sage.Accounting.SOP.SOPOrderEntryTypeEnum>("SYSTraderTranTypeID"); set => Set("SYSTraderTranTypeID", value); }
 		public Sage.Accounting.TradeLedger.Trader Trader { get => GetRef<Sage.Accounting.TradeLedger.Trader>(TableOf(typeof(Sage.Accounting.TradeLedger.Trader)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.TradeLedger.Trader)) + "ID", value); }
 		public List<AllocationEntry> AllocationEntries { get; } = new List<AllocationEntry>();
 		public void UpdateQueryFlagImmediately(object arg0) { }

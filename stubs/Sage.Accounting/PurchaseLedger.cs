@@ -52,6 +52,8 @@ namespace Sage.Accounting.PurchaseLedger
 		public static PostedPurchaseAccountEntriesFactory Factory { get; } = new PostedPurchaseAccountEntriesFactory();
 	}
 
+	/// <summary>A posted supplier transaction: the PLPostedSupplierTran row that the transaction exports read.</summary>
+	[PersistentObject("PLPostedSupplierTran")]
 	public partial class PostedPurchaseAccountEntry : Sage.Accounting.TradeLedger.PostedTradingAccountEntry { }
 
 	public partial class SuppliersFactory

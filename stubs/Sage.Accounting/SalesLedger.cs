@@ -57,6 +57,8 @@ namespace Sage.Accounting.SalesLedger
 		public static PostedSalesAccountEntriesFactory Factory { get; } = new PostedSalesAccountEntriesFactory();
 	}
 
+	/// <summary>A posted customer transaction: the SLPostedCustomerTran row that the transaction exports read.</summary>
+	[PersistentObject("SLPostedCustomerTran")]
 	public partial class PostedSalesAccountEntry : Sage.Accounting.TradeLedger.PostedTradingAccountEntry { }
 
 	public partial class SalesModuleFactory

@@ -172,21 +172,21 @@ namespace Sage.Accounting.SOP
 				bool isInvoice = Convert.ToBoolean(V(invoice, "IsInvoice"));
 				decimal sign = isInvoice ? 1m : -1m;
 				StoreRow entry = new StoreRow();
-				entry["URN"] = store.NextKey("PostedSalesAccountEntry");
-				entry["EntryType"] = isInvoice ? "SalesInvoice" : "SalesCreditNote";
-				entry["InstrumentNo"] = V(invoice, "InvoiceCreditNo");
-				entry["SecondReferenceNo"] = V(invoice, "DocumentNo");
+				entry["UniqueReferenceNumber"] = store.NextKey("SLPostedCustomerTran");
+				entry["SYSTraderTranTypeID"] = PersistentObject.FetchBy<SYSTraderTranType>(isInvoice ? "Invoice" : "Credit Note")?.KeyValue;
+				entry["TransactionReference"] = V(invoice, "InvoiceCreditNo");
+				entry["SecondReference"] = V(invoice, "DocumentNo");
 				entry["SLCustomerAccountID"] = V(invoice, "SLCustomerAccountID");
-				entry["DocumentGoodsValue"] = sign * Value(V(invoice, "NetValue"));
-				entry["DocumentTaxValue"] = sign * Value(V(invoice, "TaxValue"));
-				entry["InstrumentDate"] = V(invoice, "InvoiceCreditDate");
-				store.Insert("PostedSalesAccountEntry", entry);
+				entry["GoodsValueInAccountCurrency"] = sign * (Value(V(invoice, "NetValue")) + Value(V(invoice, "TaxValue")));
+				entry["TaxValue"] = sign * Value(V(invoice, "TaxValue"));
+				entry["TransactionDate"] = V(invoice, "InvoiceCreditDate");
+				store.Insert("SLPostedCustomerTran", entry);
 				StoreRow customer = store.Table("SLCustomerAccount").FirstOrDefault(c => Equals(V(c, "SLCustomerAccountID"), V(invoice, "SLCustomerAccountID")));
 				if (customer != null)
 					customer["AccountBalance"] = Value(V(customer, "AccountBalance"))
 						+ sign * (Value(V(invoice, "NetValue")) + Value(V(invoice, "TaxValue")));
 				invoice["Posted"] = true;
-				invoice["URN"] = entry["URN"];
+				invoice["URN"] = entry["UniqueReferenceNumber"];
 			}
 			store.Save();
 		}

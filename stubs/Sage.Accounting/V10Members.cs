@@ -585,31 +585,35 @@ namespace Sage.Accounting.TradeLedger
 {
 	public partial class TradingInstrument
 	{
-		/// <summary>Posting the instrument writes its entry to the ledger's posted entries (PostedSalesAccountEntry or PostedPurchaseAccountEntry) under a new URN.</summary>
+		/// <summary>
+		/// Posting the instrument writes its entry to the ledger's posted transactions (SLPostedCustomerTran or PLPostedSupplierTran,
+		/// kept as PostedSalesAccountEntry or PostedPurchaseAccountEntry) under a new URN, with its trader transaction type and its total.
+		/// </summary>
 		protected override void OnSaved()
 		{
 			base.OnSaved();
 			string type = ((Sage.Accounting.Common.CreateInstrumentTypeEnum)Get<long>("InstrumentType")).ToString();
-			string table = type.StartsWith("Purchase") ? "PostedPurchaseAccountEntry" : "PostedSalesAccountEntry";
+			string table = type.StartsWith("Purchase") ? "PLPostedSupplierTran" : "SLPostedCustomerTran";
 			// Saved again after posting (a new number or second reference): the posted entry takes them.
-			StoreRow posted = PostingReference == null ? null : Store.Table(table).FirstOrDefault(r => Convert.ToInt64(r["URN"]) == PostingReference.URN);
+			StoreRow posted = PostingReference == null ? null : Store.Table(table).FirstOrDefault(r => Convert.ToInt64(Query.Value(r, "UniqueReferenceNumber")) == PostingReference.URN);
 			if (posted != null)
 			{
-				posted["InstrumentNo"] = InstrumentNo;
-				posted["SecondReferenceNo"] = SecondReferenceNo;
+				posted["TransactionReference"] = InstrumentNo;
+				posted["SecondReference"] = SecondReferenceNo;
 				return;
 			}
 			StoreRow entry = new StoreRow();
-			entry["URN"] = Store.NextKey(table);
-			entry["EntryType"] = type;
-			entry["InstrumentNo"] = InstrumentNo;
-			entry["SecondReferenceNo"] = SecondReferenceNo;
-			entry[PersistentObject.TableOf(typeof(Trader)) + "ID"] = GetValue(PersistentObject.TableOf(typeof(Trader)) + "ID");
-			entry["DocumentGoodsValue"] = NetValue;
-			entry["DocumentTaxValue"] = TaxValue;
-			entry["InstrumentDate"] = InstrumentDate;
+			entry["UniqueReferenceNumber"] = Store.NextKey(table);
+			entry["SYSTraderTranTypeID"] = FetchBy<Sage.Accounting.Details.SYSTraderTranType>(type.EndsWith("Invoice") ? "Invoice" : type.EndsWith("CreditNote") ? "Credit Note"
+				: type == "SalesBankReceipt" || type == "PurchaseBankPayment" ? "PurchasePaymentSalesReceipt" : "PurchaseReceiptSalesPayment")?.KeyValue;
+			entry["TransactionReference"] = InstrumentNo;
+			entry["SecondReference"] = SecondReferenceNo;
+			entry[type.StartsWith("Purchase") ? "PLSupplierAccountID" : "SLCustomerAccountID"] = GetValue(PersistentObject.TableOf(typeof(Trader)) + "ID");
+			entry["GoodsValueInAccountCurrency"] = NetValue + TaxValue;
+			entry["TaxValue"] = TaxValue;
+			entry["TransactionDate"] = InstrumentDate;
 			Store.Insert(table, entry);
-			PostingReference = new Sage.Accounting.Common.PostingReference { URN = Convert.ToInt64(entry["URN"]) };
+			PostingReference = new Sage.Accounting.Common.PostingReference { URN = Convert.ToInt64(entry["UniqueReferenceNumber"]) };
 		}
 	}
 }

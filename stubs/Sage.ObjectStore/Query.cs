@@ -199,6 +199,9 @@ namespace Sage.ObjectStore
 		/// <summary>Tables that the accounts program names otherwise than the store keeps them (tax codes are its SYSTaxRate table).</summary>
 		private static readonly Dictionary<string, string> StoredTables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "SYSTaxRate", "TaxCode" } };
 
+		/// <summary>Columns of the posted transactions that the posted entries (PostedSalesAccountEntry, PostedPurchaseAccountEntry) name otherwise.</summary>
+		private static readonly Dictionary<string, string> PostedEntryColumns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "URN", "UniqueReferenceNumber" }, { "InstrumentNo", "TransactionReference" }, { "SecondReferenceNo", "SecondReference" }, { "EntryType", "SYSTraderTranTypeID" } };
+
 		private static object Lookup(Dictionary<string, StoreRow> tuple, string mainTable, string column)
 		{
 			string c = Unbracket(column);
@@ -211,6 +214,7 @@ namespace Sage.ObjectStore
 			if (dot < 0 && StoredTables.TryGetValue(col, out stored) && string.Equals(stored, table, StringComparison.OrdinalIgnoreCase)) col = stored + "ID";
 			// So is its key column ("SYSTaxRateID" is "TaxCodeID").
 			if (dot < 0 && col.EndsWith("ID", StringComparison.OrdinalIgnoreCase) && StoredTables.TryGetValue(col.Substring(0, col.Length - 2), out stored) && string.Equals(stored, table, StringComparison.OrdinalIgnoreCase)) col = stored + "ID";
+			if ((string.Equals(table, "SLPostedCustomerTran", StringComparison.OrdinalIgnoreCase) || string.Equals(table, "PLPostedSupplierTran", StringComparison.OrdinalIgnoreCase)) && PostedEntryColumns.TryGetValue(col, out stored)) col = stored;
 			StoreRow row;
 			return tuple.TryGetValue(table, out row) && row != null ? Value(row, col) : null;
 		}

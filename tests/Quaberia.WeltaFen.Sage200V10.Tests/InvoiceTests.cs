@@ -134,11 +134,11 @@ namespace WeltaFen.Sage200V10.Tests
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-post-invoices", null, Post("0000000811"), Post("0000000812"), Post("0000000813"));
 
             // The two printed invoices are posted to the customer's account (net + 20% tax); the unprinted order has nothing to post.
-            var entries = Rows("PostedSalesAccountEntry").OrderBy(e => e["SecondReferenceNo"]).ToArray();
+            var entries = Rows("SLPostedCustomerTran").OrderBy(e => e["SecondReference"]).ToArray();
             Assert.True(entries.Length == 2, log.All);
-            Assert.Equal(new[] { "0000000811", "0000000812" }, entries.Select(e => (string)e["SecondReferenceNo"]));
-            Assert.Equal(new[] { 100m, 25m }, entries.Select(e => Convert.ToDecimal(e["DocumentGoodsValue"])));
-            Assert.Equal(new[] { 20m, 5m }, entries.Select(e => Convert.ToDecimal(e["DocumentTaxValue"])));
+            Assert.Equal(new[] { "0000000811", "0000000812" }, entries.Select(e => (string)e["SecondReference"]));
+            Assert.Equal(new[] { 120m, 30m }, entries.Select(e => Convert.ToDecimal(e["GoodsValueInAccountCurrency"])));
+            Assert.Equal(new[] { 20m, 5m }, entries.Select(e => Convert.ToDecimal(e["TaxValue"])));
             Assert.All(Rows("SOPInvoiceCredit"), i => Assert.Equal(true, i["Posted"]));
             Assert.Equal(150m, Rows("SLCustomerAccount").Single()["AccountBalance"]);
 

@@ -56,11 +56,11 @@ namespace WeltaFen.Sage200V10.Tests
             t.FailFile = FileValue(fail);
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-pinvoices", null, task);
 
-            var posted = Rows("PostedPurchaseAccountEntry").Where(r => ((string)r["InstrumentNo"]).StartsWith("PINV")).ToArray();
+            var posted = Rows("PLPostedSupplierTran").Where(r => ((string)r["TransactionReference"]).StartsWith("PINV")).ToArray();
             Assert.True(posted.Length == 2, log.All);
-            Assert.All(posted, r => Assert.Equal(supplier, r["TraderID"]));
-            Assert.Equal(new[] { "PINV-1", "PINV-2" }, posted.Select(r => (string)r["InstrumentNo"]));
-            Assert.Equal(new[] { 8m, 17m }, posted.Select(r => (decimal)r["DocumentGoodsValue"]));
+            Assert.All(posted, r => Assert.Equal(supplier, r["PLSupplierAccountID"]));
+            Assert.Equal(new[] { "PINV-1", "PINV-2" }, posted.Select(r => (string)r["TransactionReference"]));
+            Assert.Equal(new[] { 8m, 17m }, posted.Select(r => (decimal)r["GoodsValueInAccountCurrency"] - (decimal)r["TaxValue"]));
             var lines = Rows("POPOrderReturnLine").ToDictionary(r => r["POPOrderReturnLineID"]);
             Assert.Equal(10m, (decimal)lines[boltLine]["InvoiceCreditQuantity"]);
             Assert.Equal(5m, (decimal)lines[nutLine]["InvoiceCreditQuantity"]);
@@ -68,7 +68,7 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Empty(Rows("POPInvCredItem"));
             var invoiced = Output(success).PurchaseInvoices;
             Assert.Equal(new[] { "P1", "P2" }, invoiced.Select(i => i.Id));
-            Assert.Equal(posted.Select(r => r["URN"].ToString()), invoiced.Select(i => i.UniqueId));
+            Assert.Equal(posted.Select(r => r["UniqueReferenceNumber"].ToString()), invoiced.Select(i => i.UniqueId));
             var failed = Output(fail).PurchaseInvoices.ToDictionary(i => i.Id);
             Assert.Equal(new[] { "P3", "P4", "P5" }, failed.Keys);
             Assert.Contains(failed["P3"].Errors, e => e.Description.StartsWith("There are no goods received on"));

@@ -68,10 +68,10 @@ namespace WeltaFen.Sage200V8.Tests
 
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v8-transactions", null, task);
 
-            var posted = Rows("PostedSalesAccountEntry").Where(r => ((string)r["InstrumentNo"]).StartsWith("V8-")).ToArray();
+            var posted = Rows("SLPostedCustomerTran").Where(r => ((string)r["TransactionReference"]).StartsWith("V8-")).ToArray();
             Assert.True(posted.Length == 2, log.All);
-            Assert.Equal(new[] { "V8-INV-1", "V8-INV-2" }, posted.Select(r => (string)r["InstrumentNo"]));
-            Assert.Equal(new[] { 100m, 50m }, posted.Select(r => (decimal)r["DocumentGoodsValue"]));
+            Assert.Equal(new[] { "V8-INV-1", "V8-INV-2" }, posted.Select(r => (string)r["TransactionReference"]));
+            Assert.Equal(new[] { 120m, 60m }, posted.Select(r => (decimal)r["GoodsValueInAccountCurrency"]));
             Assert.Equal(new[] { "V8T1", "V8T2" }, Output(files.Success).Transactions.Select(t => t.Id));
             var failed = Output(files.Fail).Transactions.Single();
             Assert.Equal("V8T3", failed.Id);
