@@ -20,7 +20,8 @@ namespace Sage.Accounting
 		public string DocumentNo { get => Get<string>("DocumentNo"); set => Set("DocumentNo", value); }
 		public string CustomerDocumentNo { get => Get<string>("CustomerDocumentNo"); set => Set("CustomerDocumentNo", value); }
 		public DateTime DocumentDate { get => Get<DateTime>("DocumentDate"); set => Set("DocumentDate", value); }
-		public Sage.Accounting.SalesLedger.Customer Customer { get => GetRef<Sage.Accounting.SalesLedger.Customer>("SLCustomerAccountID"); set => SetRef("SLCustomerAccountID", value); }
+		/// <summary>The document's customer; setting it gives the document the customer's currency, as the accounts program does.</summary>
+		public Sage.Accounting.SalesLedger.Customer Customer { get => GetRef<Sage.Accounting.SalesLedger.Customer>("SLCustomerAccountID"); set { SetRef("SLCustomerAccountID", value); SetRef("CurrencyID", value?.CustomerAccount.Currency); } }
 		public byte[] OpLock { get => Get<byte[]>("OpLock"); set => Set("OpLock", value); }
 		public Sage.Accounting.Stock.Warehouse Warehouse { get => GetRef<Sage.Accounting.Stock.Warehouse>(TableOf(typeof(Sage.Accounting.Stock.Warehouse)) + "ID"); set => SetRef(TableOf(typeof(Sage.Accounting.Stock.Warehouse)) + "ID", value); }
 		public decimal ExchangeRate { get => Get<decimal>("ExchangeRate"); set => Set("ExchangeRate", value); }

@@ -153,7 +153,8 @@ namespace Sage.Accounting.SOP
 		public Sage.Accounting.Stock.StockItemUnit PricingUnit { get => GetRef<Sage.Accounting.Stock.StockItemUnit>("PricingUnitID"); set => SetRef("PricingUnitID", value); }
 		public bool SaleFromSingleBatch { get => Get<bool>("SaleFromSingleBatch"); set => Set("SaleFromSingleBatch", value); }
 		public Sage.Accounting.Details.TraceableAllocationAdjustment TraceableAllocationAdjustment { get => Owned<Sage.Accounting.Details.TraceableAllocationAdjustment>("TraceableAllocationAdjustment"); set => SetOwned("TraceableAllocationAdjustment", value); }
-		public Sage.Accounting.Stock.StockItem Item { get => GetRef<Sage.Accounting.Stock.StockItem>("ItemID"); set => SetRef("ItemID", value); }
+		/// <summary>The line's stock item; setting it gives the line the item's code and the company's "Standard item" line type.</summary>
+		public Sage.Accounting.Stock.StockItem Item { get => GetRef<Sage.Accounting.Stock.StockItem>("ItemID"); set { SetRef("ItemID", value); Set("ItemCode", value?.Code); SetRef("LineTypeID", FetchBy<Sage.Accounting.Details.LineType>("Standard item")); } }
 		public string PricingUnitDescription { get => Get<string>("PricingUnitDescription"); set => Set("PricingUnitDescription", value); }
 		public decimal AllocatedQuantity { get => Get<decimal>("AllocatedQuantity"); set => Set("AllocatedQuantity", value); }
 		public decimal LineQuantity { get => Get<decimal>("LineQuantity"); set => Set("LineQuantity", value); }

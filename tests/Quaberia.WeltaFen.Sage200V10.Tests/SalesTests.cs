@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
@@ -97,6 +100,7 @@ namespace WeltaFen.Sage200V10.Tests
         public void ImportSalesOrders()
         {
             Add("SOPLedger", ("SettingID", Add("SOPSetting", ("AutoGenOrderReturnNos", true), ("AllocateStkOnOrderEntry", true))));
+            Add("LineType", ("Name", "Standard item"));
             var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "SOIMP01"), ("CustomerAccountName", "Order Customer"), ("DefaultTaxCodeID", StandardRate), ("SYSCurrencyID", BaseCurrency));
             var holdings = new System.Collections.Generic.Dictionary<string, long>();
             foreach (var code in new[] { "BOLT-30", "NUT-30" })
@@ -149,6 +153,20 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Equal(new[] { "S3", "S4" }, failed.Keys);
             Assert.Contains(failed["S3"].Errors, e => e.Description.Contains("NOSUCH"));
             Assert.Contains(failed["S4"].Errors, e => e.Description.Contains("not enough free stock"));
+
+            // Exported from the same company, the imported orders have their lines' items.
+            var file = Path.Combine(WorkflowHost.NewFolder("sorders-export"), "sorders.xml");
+            var export = new ExportSalesOrdersV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "SOPOrderReturn.SLCustomerAccountID", Comparison = ComparisonEnum.EqualTo, Value = customer.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-sorders-export", null, export);
+            var exported = XDocument.Load(file).Root.Element("SalesOrders").Elements().ToList();
+            Assert.True(exported.Count == 2, log.All);
+            Assert.Equal(new[] { "C-S1", "C-S2" }, exported.Select(o => (string)o.Element("CustomerOrderNumber")));
+            var items = exported.SelectMany(o => o.Element("SalesOrderItems").Elements()).ToList();
+            Assert.Equal(new[] { "BOLT-30", "NUT-30", "NUT-30" }, items.Select(i => (string)i.Element("Sku")));
+            Assert.All(items, i => Assert.Equal("Stock", (string)i.Element("Type")));
+            Assert.All(exported, o => Assert.Equal("GBP", (string)o.Element("Currency")));
         }
     }
 }
