@@ -1,4 +1,8 @@
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Tests.Shared;
 using Sage.Accounting.Common;
 using Sage.Accounting.OrderProcessing;
@@ -93,6 +97,7 @@ namespace WeltaFen.Sage200V12.Tests
         [Fact]
         public void ImportSalesOrders()
         {
+            Add("LineType", ("Name", "Standard item"));
             // The import takes the company's first sales ledger, which another test may have added.
             var store = Sage.ObjectStore.CompanyStore.Open(Folder);
             var ledger = store.Table("SOPLedger").FirstOrDefault();
@@ -147,6 +152,19 @@ namespace WeltaFen.Sage200V12.Tests
             Assert.Equal(new[] { "S3", "S4" }, failed.Keys);
             Assert.Contains(failed["S3"].Errors, e => e.Description.Contains("NOSUCH"));
             Assert.Contains(failed["S4"].Errors, e => e.Description.Contains("not enough free stock"));
+
+            // Exported from the same company, the imported orders have their currency and their lines' items.
+            var file = Path.Combine(WorkflowHost.NewFolder("v12-sorders-export"), "sorders.xml");
+            var export = new ExportSalesOrdersV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "SOPOrderReturn.SLCustomerAccountID", Comparison = ComparisonEnum.EqualTo, Value = customer.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v12-sorders-export", null, export);
+            var exported = XDocument.Load(file).Root.Element("SalesOrders").Elements().ToList();
+            Assert.True(exported.Count == 2, log.All);
+            Assert.All(exported, o => Assert.Equal("GBP", (string)o.Element("Currency")));
+            var items = exported.SelectMany(o => o.Element("SalesOrderItems").Elements()).ToList();
+            Assert.Equal(new[] { "BOLT-40", "NUT-40", "NUT-40" }, items.Select(i => (string)i.Element("Sku")));
+            Assert.All(items, i => Assert.Equal("Stock", (string)i.Element("Type")));
         }
     }
 }
