@@ -563,10 +563,11 @@ namespace Sage.Accounting.Stock
 {
 	public partial class StockItem
 	{
-		/// <summary>A new item gets a price on every price band at its first save, as the accounts program does (zero until priced).</summary>
+		/// <summary>A new item gets a price on every price band at its first save, as the accounts program does (zero until priced); its key is also its ItemID, the column that the stock tables and the SDK's Item filter name it by.</summary>
 		protected override void OnSaved()
 		{
 			base.OnSaved();
+			Row["ItemID"] = KeyValue;
 			StockItemPrices prices = StockItemPrices;
 			if (!prices.IsEmpty) return;
 			foreach (Sage.Accounting.PriceBook.PriceBand band in new Sage.Accounting.PriceBook.PriceBands())

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using Xunit;
@@ -22,8 +24,8 @@ namespace WeltaFen.Sage200V10.Tests
             Add("StockItemPrice", ("StockItemID", existing), ("PriceBandID", StandardBand), ("Price", 2m), ("UseStandard", false));
             var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "STEEL01"), ("SupplierAccountName", "Steel Co"), ("DefaultTaxCodeID", StandardRate));
             var input = new WeltaFen.Objects.Company();
-            input.Products.Add(new Product { Sku = "BOLT-10", Name = "Bolt 10mm", Manufacturer = "Boltworks" });
-            var nut = new Product { Sku = "NUT-10", Name = "Nut 10mm", ManufacturerPartNo = "N10" };
+            input.Products.Add(new Product { Sku = "BOLT-10", Name = "Bolt 10mm", Manufacturer = "Boltworks", TaxCode = 1 });
+            var nut = new Product { Sku = "NUT-10", Name = "Nut 10mm", ManufacturerPartNo = "N10", TaxCode = 1 };
             nut.ProductSuppliers.Add(new ProductSupplier { AccountReference = "STEEL01", SupplierStockCode = "S-N10", Preferred = true });
             input.Products.Add(nut);
             input.Products.Add(new Product { Name = "No code" });
@@ -55,6 +57,19 @@ namespace WeltaFen.Sage200V10.Tests
             var failed = Output(fail).Products.Single();
             Assert.Equal("No code", failed.Name);
             Assert.Contains(failed.Errors, e => e.Description == "No SKU specified");
+
+            // Exported from the same company, the imported products (the new one too) have their names and group.
+            var file = Path.Combine(WorkflowHost.NewFolder("stock-export"), "stock.xml");
+            var export = new ExportStockRecordsV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "StockItem.ProductGroupID", Comparison = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum.EqualTo, Value = group.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-stock-export", null, export);
+            var products = XDocument.Load(file).Root.Element("Products").Elements().ToDictionary(p => (string)p.Element("Sku"));
+            Assert.True(products.Count == 2, log.All);
+            Assert.Equal("Bolt 10mm", (string)products["BOLT-10"].Element("Name"));
+            Assert.Equal("Boltworks", (string)products["BOLT-10"].Element("Manufacturer"));
+            Assert.Equal("N10", (string)products["NUT-10"].Element("ManufacturerPartNo"));
+            Assert.All(products.Values, p => Assert.Equal("GEN", (string)p.Element("GroupCode")));
         }
 
         /// <summary>
