@@ -27,8 +27,8 @@ namespace WeltaFen.Sage200V12.Tests
             var existing = Add("StockItem", ("Code", "V12-BOLT"), ("Name", "Old bolt"), ("ProductGroupID", group));
             Add("StockItemPrice", ("StockItemID", existing), ("PriceBandID", StandardBand), ("Price", 2m), ("UseStandard", false));
             var input = new WeltaFen.Objects.Company();
-            input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5 });
-            input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4 });
+            input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5, TaxCode = 1 });
+            input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4, TaxCode = 1 });
             input.Products.Add(new Product { Name = "No code" });
             var files = Files("v12-stock", input);
             var task = new ImportStockRecords
@@ -54,6 +54,17 @@ namespace WeltaFen.Sage200V12.Tests
             var failed = Output(files.Fail).Products.Single();
             Assert.Equal("No code", failed.Name);
             Assert.Contains(failed.Errors, e => e.Description == "No SKU specified");
+
+            // Exported from the same company, the imported products (the new one too) have their names and prices.
+            var file = Path.Combine(WorkflowHost.NewFolder("v12-stock-export"), "stock.xml");
+            var export = new ExportStockRecordsV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "StockItem.ProductGroupID", Comparison = ComparisonEnum.EqualTo, Value = group.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v12-stock-export", null, export);
+            var products = XDocument.Load(file).Root.Element("Products").Elements().ToDictionary(p => (string)p.Element("Sku"));
+            Assert.True(products.Count == 2, log.All);
+            Assert.Equal("Bolt 12mm", (string)products["V12-BOLT"].Element("Name"));
+            Assert.Equal(0.4d, (double)products["V12-NUT"].Element("SalePrice"));
         }
 
         [Fact]
