@@ -1,4 +1,8 @@
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Quaberia.Core.Objects;
+using Quaberia.Database.SqlBuilder.Enums;
 using Quaberia.Tests.Shared;
 using Sage.Accounting.Common;
 using Sage.Accounting.OrderProcessing;
@@ -23,8 +27,8 @@ namespace WeltaFen.Sage200V12.Tests
             var existing = Add("StockItem", ("Code", "V12-BOLT"), ("Name", "Old bolt"), ("ProductGroupID", group));
             Add("StockItemPrice", ("StockItemID", existing), ("PriceBandID", StandardBand), ("Price", 2m), ("UseStandard", false));
             var input = new WeltaFen.Objects.Company();
-            input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5 });
-            input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4 });
+            input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5, TaxCode = 1 });
+            input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4, TaxCode = 1 });
             input.Products.Add(new Product { Name = "No code" });
             var files = Files("v12-stock", input);
             var task = new ImportStockRecords
@@ -50,6 +54,17 @@ namespace WeltaFen.Sage200V12.Tests
             var failed = Output(files.Fail).Products.Single();
             Assert.Equal("No code", failed.Name);
             Assert.Contains(failed.Errors, e => e.Description == "No SKU specified");
+
+            // Exported from the same company, the imported products (the new one too) have their names and prices.
+            var file = Path.Combine(WorkflowHost.NewFolder("v12-stock-export"), "stock.xml");
+            var export = new ExportStockRecordsV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "StockItem.ProductGroupID", Comparison = ComparisonEnum.EqualTo, Value = group.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v12-stock-export", null, export);
+            var products = XDocument.Load(file).Root.Element("Products").Elements().ToDictionary(p => (string)p.Element("Sku"));
+            Assert.True(products.Count == 2, log.All);
+            Assert.Equal("Bolt 12mm", (string)products["V12-BOLT"].Element("Name"));
+            Assert.Equal(0.4d, (double)products["V12-NUT"].Element("SalePrice"));
         }
 
         [Fact]
@@ -93,6 +108,7 @@ namespace WeltaFen.Sage200V12.Tests
         [Fact]
         public void ImportSalesOrders()
         {
+            Add("LineType", ("Name", "Standard item"));
             // The import takes the company's first sales ledger, which another test may have added.
             var store = Sage.ObjectStore.CompanyStore.Open(Folder);
             var ledger = store.Table("SOPLedger").FirstOrDefault();
@@ -147,6 +163,19 @@ namespace WeltaFen.Sage200V12.Tests
             Assert.Equal(new[] { "S3", "S4" }, failed.Keys);
             Assert.Contains(failed["S3"].Errors, e => e.Description.Contains("NOSUCH"));
             Assert.Contains(failed["S4"].Errors, e => e.Description.Contains("not enough free stock"));
+
+            // Exported from the same company, the imported orders have their currency and their lines' items.
+            var file = Path.Combine(WorkflowHost.NewFolder("v12-sorders-export"), "sorders.xml");
+            var export = new ExportSalesOrdersV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            export.SdkQuerySettings.Where.Add(new Quaberia.Database.SqlBuilder.Objects.Where { FieldName = "SOPOrderReturn.SLCustomerAccountID", Comparison = ComparisonEnum.EqualTo, Value = customer.ToString(), LiteralValue = true });
+            (workflow, log) = WorkflowHost.SaveAndRun("sage200v12-sorders-export", null, export);
+            var exported = XDocument.Load(file).Root.Element("SalesOrders").Elements().ToList();
+            Assert.True(exported.Count == 2, log.All);
+            Assert.All(exported, o => Assert.Equal("GBP", (string)o.Element("Currency")));
+            var items = exported.SelectMany(o => o.Element("SalesOrderItems").Elements()).ToList();
+            Assert.Equal(new[] { "BOLT-40", "NUT-40", "NUT-40" }, items.Select(i => (string)i.Element("Sku")));
+            Assert.All(items, i => Assert.Equal("Stock", (string)i.Element("Type")));
         }
     }
 }
