@@ -114,10 +114,7 @@ namespace Quaberia.UI
             };
 
             _libraryPanel.LoadLibrary();
-            if (!Settings.Instance.ShowDefaultWelcomePage)
-            {
-                _editorHost.Controls.Add(new StartPageStatisticsPanel { Dock = DockStyle.Fill });
-            }
+            _editorHost.Controls.Add(new StartPageStatisticsPanel { Dock = DockStyle.Fill });
             if (RunTime.IsRunnableFile(openFile))
             {
                 OpenFile(openFile);

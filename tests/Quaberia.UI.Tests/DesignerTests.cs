@@ -4,10 +4,12 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Quaberia.Core;
+using Quaberia.Core.Forms;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Core.UI;
 using Quaberia.Filesystem;
+using Quaberia.Internet.Email.Objects;
 using Quaberia.Tests.Shared;
 using Quaberia.UI.Panels;
 using Xunit;
@@ -93,6 +95,27 @@ namespace Quaberia.UI.Tests
                 var log = DesignerHost.Find<TextBox>(host.Designer).First(t => t.Parent.Text == "Log").Text;
                 Assert.Contains("Workflow finished: Success", log);
                 Assert.Equal("Success", list.Items[1].SubItems[2].Text);
+            }
+        }
+
+        /// <summary>Names the new connection in the connection wizard and finishes it; the failed connection test is answered Yes (keep it).</summary>
+        internal static void FinishWizard(ConnectionWizardForm wizard, string name)
+        {
+            DesignerHost.Field<TextBox>(wizard, "txtName").Text = name;
+            DesignerHost.Field<Button>(wizard, "btnNext").PerformClick();
+            DesignerHost.Field<Button>(wizard, "btnNext").PerformClick();
+        }
+
+        [Fact]
+        public void ConnectionPickerNewCreatesAConnectionInTheWizard()
+        {
+            var name = "Mail " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (new DesignerHost())
+            using (var picker = new ConnectionPickerForm<SmtpConnection>(null, false))
+            using (new DialogAnswerer().On<ConnectionWizardForm>(f => FinishWizard(f, name)))
+            {
+                DesignerHost.Field<ToolStripButton>(picker, "btnNew").PerformClick();
+                Assert.Equal(name, (DesignerHost.Field<ListBox>(picker, "lbConnections").SelectedItem as SmtpConnection)?.Title);
             }
         }
 

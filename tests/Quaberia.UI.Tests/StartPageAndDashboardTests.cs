@@ -48,7 +48,8 @@ namespace Quaberia.UI.Tests
             var welcome = settings.ShowDefaultWelcomePage;
             try
             {
-                settings.ShowDefaultWelcomePage = false;
+                // The default setting: the start page shows.
+                settings.ShowDefaultWelcomePage = true;
                 var path = WorkflowHost.Save("Customers " + Guid.NewGuid().ToString("N").Substring(0, 6), new ImportCustomersTask { Name = "Import customers" });
                 using (var host = new DesignerHost(path))
                 {

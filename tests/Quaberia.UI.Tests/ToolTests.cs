@@ -35,7 +35,7 @@ namespace Quaberia.UI.Tests
                 settings.DoubleClickToRunWorkflow = false;
                 settings.LogDebugMessages = true;
                 bool shownRun = false, shownNoDebug = false;
-                string shownFrom = null;
+                string shownFrom = null, smtp = null, mail = "Reports " + Guid.NewGuid().ToString("N").Substring(0, 6);
                 using (var host = new DesignerHost())
                 {
                     using (new DialogAnswerer().On<OptionsForm>(f =>
@@ -57,8 +57,12 @@ namespace Quaberia.UI.Tests
                         shownRun = DesignerHost.Field<RadioButton>(f, "radioRunWorkflow").Checked;
                         shownNoDebug = DesignerHost.Field<CheckBox>(f, "chkDisableDebugMessages").Checked;
                         shownFrom = DesignerHost.Field<TextBox>(f, "txtSmtpFromAddress").Text;
+                        // SMTP > Create New: the wizard's connection is listed.
+                        DesignerHost.Field<TabControl>(f, "tbcOptions").SelectedTab = DesignerHost.Field<TabPage>(f, "tabSMTP");
+                        var error = Record.Exception(() => DesignerHost.Field<Button>(f, "btnCreateSmtpConnection").PerformClick());
+                        smtp = error?.Message ?? string.Join(", ", DesignerHost.Field<ComboBox>(f, "cmbSmtpConnection").Items.Cast<Quaberia.Core.Connections.Connection>().Select(c => c.Title));
                         f.Close();
-                    }))
+                    }).On<Quaberia.Core.UI.ConnectionWizardForm>(f => DesignerTests.FinishWizard(f, mail)))
                     {
                         host.Click("options");
                     }
@@ -66,6 +70,7 @@ namespace Quaberia.UI.Tests
                 Assert.True(shownRun);
                 Assert.True(shownNoDebug);
                 Assert.Equal("reports@example.test", shownFrom);
+                Assert.Contains(mail, smtp);
                 Assert.False(settings.RestartRequired);
             }
             finally
