@@ -12,6 +12,16 @@ namespace Quaberia.Core.Properties
     /// </summary>
     public partial class Resources
     {
+        private static System.Resources.ResourceManager resourceManager;
+
+        /// <summary>
+        /// The images kept in Resources.resx (the GitHub connection's logo), read by the connection editor.
+        /// </summary>
+        internal static System.Resources.ResourceManager ResourceManager
+        {
+            get { return resourceManager ?? (resourceManager = new System.Resources.ResourceManager("Quaberia.Core.Properties.Resources", typeof(Resources).Assembly)); }
+        }
+
         #region Text and Data
 
         /// <summary>
