@@ -31,6 +31,7 @@ namespace ApiStandIn
         private readonly List<TcpListener> _tlsListeners = new List<TcpListener>();
         private readonly List<string> _httpsHosts = new List<string>();
         private X509Certificate2 _certificate;
+        private readonly Dictionary<string, Tuple<string, string>> _signInCodes = new Dictionary<string, Tuple<string, string>>();
 
         /// <summary>What the API keeps: the records it was sent or seeded with.</summary>
         public JsonStore Store { get; } = new JsonStore();
@@ -72,6 +73,47 @@ namespace ApiStandIn
         {
             var regex = "^" + Regex.Replace(Regex.Escape(pattern), @"\\\{(\w+)}", "(?<$1>[^/]+?)") + "$";
             _routes.Add(Tuple.Create(method, new Regex(regex), handler));
+        }
+
+        /// <summary>
+        /// Serves the API's sign-in page at the path (GET): a plain stand-in for the sign-in service,
+        /// with no page to fill in and no consent. It sends the browser on (302) to the redirect_uri it
+        /// was given, or to the fixed one the code names, with a new code and the state it was sent.
+        /// </summary>
+        protected void SignInPage(string path, string fixedRedirectUri = null)
+        {
+            Route("GET", path, request =>
+            {
+                var redirect = request.Query["redirect_uri"] ?? fixedRedirectUri;
+                var code = "SI" + Guid.NewGuid().ToString("N");
+                lock (_signInCodes) _signInCodes[code] = Tuple.Create(redirect, request.Query["code_challenge"]);
+                var state = request.Query["state"];
+                var response = new StandInResponse { Status = 302, ContentType = "text/html" };
+                response.Headers["Location"] = redirect + (redirect.Contains("?") ? "&" : "?") + "code=" + Uri.EscapeDataString(code) + (state != null ? "&state=" + Uri.EscapeDataString(state) : "");
+                return response;
+            });
+        }
+
+        /// <summary>
+        /// Takes a code that the sign-in page issued, once, for the same redirect address (null: any)
+        /// and, where the page was sent a PKCE challenge, the verifier that matches it (S256); false
+        /// for an unknown, used or mismatched code.
+        /// </summary>
+        protected bool RedeemSignInCode(string code, string redirectUri, string codeVerifier = null)
+        {
+            Tuple<string, string> issued;
+            lock (_signInCodes)
+            {
+                if (code == null || !_signInCodes.TryGetValue(code, out issued)) return false;
+                _signInCodes.Remove(code);
+            }
+            if (redirectUri != null && issued.Item1 != redirectUri) return false;
+            if (issued.Item2 == null) return true;
+            using (var sha = SHA256.Create())
+            {
+                var hash = codeVerifier == null ? "" : Convert.ToBase64String(sha.ComputeHash(Encoding.ASCII.GetBytes(codeVerifier))).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+                return hash == issued.Item2;
+            }
         }
 
         /// <summary>A response that refuses the request (e.g. a 401), or null to let it through.</summary>
