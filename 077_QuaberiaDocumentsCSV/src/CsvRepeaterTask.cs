@@ -93,6 +93,7 @@ namespace Quaberia.Documents.Csv
 			if (LastResult == ResultCode.Break)
 			{
 				_log.Debug("Stop repeater called explicitly by a sub-task.", LogLevelEnum.Task);
+				LastResult = ResultCode.Success;
 				_break = true;
 			}
 			else if (!LastResult.Success() && BreakOnFailure)

@@ -56,14 +56,15 @@ namespace Quaberia.Documents.CSV.Tests
             var stopped = new CsvRepeaterTask { InputFile = FileValue(Write(dir, "three.csv", "N\n1\n2\n3\n")) };
             stopped.Tasks.Add(new Tasks.StopRepeaterTask { StopAfter = 2 });
 
-            var run = WorkflowHost.SaveAndRun("repeat", null, repeater, new CsvRepeaterTask { InputFile = FileValue(Write(dir, "header.csv", "Data,Out\n")) }, stopped);
+            var run = WorkflowHost.SaveAndRun("repeat", null, stopped, repeater, new CsvRepeaterTask { InputFile = FileValue(Write(dir, "header.csv", "Data,Out\n")) });
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[1].LastResult);
+            Assert.Equal(2, run.Workflow.Tasks[1].OutCount);
             Assert.Equal("alpha", XDocument.Load(Path.Combine(dir, "alpha.xml")).Root.Element("Row").Element("F1").Value);
             Assert.Equal("beta", XDocument.Load(Path.Combine(dir, "beta.xml")).Root.Element("Row").Element("F1").Value);
-            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[1].LastResult);
-            Assert.Equal(2, run.Workflow.Tasks[2].OutCount);
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[2].LastResult);
         }
     }
 }
