@@ -82,7 +82,7 @@ namespace Quaberia.Dashboards.Core
                     }
                 }
 
-                output = this.Parent.PreviousOutput;
+                output = this.Parent.LastOutput;
             }
             catch (Exception ex)
             {

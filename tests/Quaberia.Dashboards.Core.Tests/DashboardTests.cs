@@ -42,6 +42,7 @@ namespace Quaberia.Dashboards.Core.Tests
             var loop = new DashboardLoopContainerTask();
             loop.Tasks.Add(Page(folder, "Sales", ("Orders today", Text("25000")), ("Status", Text("On target"))));
             loop.Tasks.Add(Page(folder, "Stock", ("Lines low", Text("12"))));
+            loop.Tasks.Add(new Quaberia.Tasks.SetVariable { VariableKey = "page", VariableValue = Text("Stock") });
 
             var (workflow, log) = WorkflowHost.SaveAndRun("dashboard", null, loop);
 
@@ -54,6 +55,7 @@ namespace Quaberia.Dashboards.Core.Tests
             Assert.Contains("url=Stock.html", sales);
             Assert.Contains("Lines low", stock);
             Assert.Contains("url=Sales.html", stock);
+            Assert.Equal("Stock", (string)workflow.LastOutput);
         }
 
         [Fact]
