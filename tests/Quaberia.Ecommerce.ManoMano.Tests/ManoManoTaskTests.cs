@@ -82,6 +82,16 @@ namespace Quaberia.Ecommerce.ManoMano.Tests
             Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), ((ExportOrders)run.Workflow.Tasks[0]).ExportSettings.CreatedSince.ToUniversalTime());
             Assert.Equal("PENDING", _api.Requests.Last().Query["status"]);
 
+            using (new LocalZone("Asia/Tokyo"))
+            {
+                orders.ExportSettings.CreatedSince = orders.ExportSettings.ModifiedSince = new DateTime(2024, 3, 2, 11, 0, 0, DateTimeKind.Utc).ToLocalTime();
+                run = WorkflowHost.SaveAndRun("manomano-export-orders-tokyo", null, orders);
+                Assert.Equal(new[] { "M2" }, Records(orders.OutputFile).Select(r => r.Element("OrderReference").Value));
+                var saved = ((ExportOrders)run.Workflow.Tasks[0]).ExportSettings;
+                Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), saved.CreatedSince.ToUniversalTime());
+                Assert.Equal(new DateTime(2024, 3, 2, 11, 30, 0), saved.ModifiedSince.ToUniversalTime());
+            }
+
             orders.OrderReference = new QuaberiaObject(QuaberiaObjectType.StaticValue, "M1,M2");
             var requests = _api.Requests.Count;
             run = WorkflowHost.SaveAndRun("manomano-export-orders-refused", null, orders);

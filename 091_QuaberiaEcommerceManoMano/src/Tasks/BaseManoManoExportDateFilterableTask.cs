@@ -87,12 +87,13 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             DateTime createdAt = record.GetCreatedAt();
             DateTime modifiedAt = record.GetModifiedAt();
 
-            // We want to record the most recent date for both CreatedSince and ModifiedSince.
-            if (createdAt > this._workingCreatedSince)
+            // We want to record the most recent date for both CreatedSince and ModifiedSince,
+            // compared in UTC, as the records' dates are.
+            if (createdAt.ToUniversalTime() > this._workingCreatedSince.ToUniversalTime())
                 this._workingCreatedSince = createdAt;
 
             // Each date is raised on its own, so the two can come from different records.
-            if (modifiedAt > this._workingModifiedSince)
+            if (modifiedAt.ToUniversalTime() > this._workingModifiedSince.ToUniversalTime())
                 this._workingModifiedSince = modifiedAt;
 
             // Call the base so that the record can be written to the XML file.
