@@ -183,6 +183,14 @@ namespace Quaberia.Ecommerce.B2BWave.Tests
             Assert.Contains(run.Log.Warnings, w => w.Contains("nobody@acme.test"));
             Assert.Equal(new[] { "Mug", "Tea" }, orders.Select(o => (string)o.Element("order_products").Element("order_product").Element("order_product_info").Element("product").Element("name")));
 
+            using (new LocalZone("Asia/Tokyo"))
+            {
+                var late = Order(pending, "2026-12-06T18:00:00Z", "ann@acme.test", "MUG-1");
+                export.SubmittedFrom = new DateTime(2026, 12, 6, 17, 5, 0, DateTimeKind.Utc).ToLocalTime();
+                run = WorkflowHost.SaveAndRun("b2bwave-export-orders-tokyo", null, export);
+                Assert.Equal(new[] { Id(late) }, Records(export.OutputFile).Select(r => (string)r.Element("order_info").Element("id")));
+            }
+
             export = new ExportOrders { ConnectionPointer = pointer, OutputFile = NewFile("ExportOrders", "refused.xml"), OrderStatusList = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<string> { "Lost" }) };
             run = WorkflowHost.SaveAndRun("b2bwave-export-orders-unknown-status", null, export);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);

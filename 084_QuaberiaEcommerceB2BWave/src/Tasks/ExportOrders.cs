@@ -94,9 +94,9 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
 
             if (!ExportAll)
             {
-                // The server filter is by date only; ProcessRecords then drops orders at or before
-                // the exact SubmittedFrom time.
-                parameters.Add("submitted_at_gteq", new List<string> { SubmittedFrom.ToString("yyyy-MM-dd") });
+                // The server filter is by UTC date only; ProcessRecords then drops orders at or
+                // before the exact SubmittedFrom time.
+                parameters.Add("submitted_at_gteq", new List<string> { SubmittedFrom.ToUniversalTime().ToString("yyyy-MM-dd") });
             }
 
             List<string> orderStatusIDs = new List<string>();
