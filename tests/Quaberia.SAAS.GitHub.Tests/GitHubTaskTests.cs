@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using GitHubApi;
+using Quaberia.Core;
 using Quaberia.Core.Connections;
 using Quaberia.Core.GitHub;
 using Quaberia.Core.Objects;
@@ -75,21 +76,25 @@ namespace Quaberia.SAAS.GitHub.Tests
                     "<Repository><Name>attic</Name><Files><File><Name>x.txt</Name><GitHubName>x.txt</GitHubName><Base64Content>eA==</Base64Content></File></Files></Repository>" +
                     "<Repository><Name>ghost</Name><Files><File><Name>x.txt</Name><GitHubName>x.txt</GitHubName><Base64Content>eA==</Base64Content></File></Files></Repository>" +
                     "<Repository><Owner>acme</Owner><Name>site</Name><Files><File><Name>bad.bin</Name><GitHubName>bad.bin</GitHubName><Base64Content>not base64!</Base64Content></File></Files></Repository>" +
+                    "<Repository><Name>docs</Name><LocalDirectory>rel</LocalDirectory><Files><File><Name>rel-note.txt</Name></File></Files></Repository>" +
                     "</Repositories>"),
                 SuccessFile = NewFile(folder, "success.xml"),
                 FailFile = NewFile(folder, "fail.xml")
             };
 
-            var run = WorkflowHost.SaveAndRun("github-import-repository-files", null, import);
+            var path = WorkflowHost.Save("github-import-repository-files", import);
+            var rel = Directory.CreateDirectory(Path.Combine(RunTime.GetWorkingDirectory(path, true), "rel")).FullName;
+            File.WriteAllText(Path.Combine(rel, "rel-note.txt"), "note");
+            var run = WorkflowHost.Run(path);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
-            Assert.Equal(new[] { "a.txt", "sub/b.txt", "index.html" }, github.Store["files"].Select(f => (string)f["path"]));
+            Assert.Equal(new[] { "a.txt", "sub/b.txt", "index.html", "rel-note.txt" }, github.Store["files"].Select(f => (string)f["path"]));
             Assert.Equal("new A", Text(github, "octo-dev/docs", "a.txt"));
             Assert.Equal("B", Text(github, "octo-dev/docs", "sub/b.txt"));
             Assert.Equal("<h1>Hi</h1>", Text(github, "acme/site", "index.html"));
-            Assert.Equal(new[] { "Updated a.txt", "Created b.txt", "Add index" }, github.Store["commits"].Select(c => (string)c["message"]));
+            Assert.Equal(new[] { "Updated a.txt", "Created b.txt", "Add index", "Created rel-note.txt" }, github.Store["commits"].Select(c => (string)c["message"]));
             var done = Records(import.SuccessFile);
-            Assert.Equal(new[] { (string)docs["id"], (string)site["id"] }, done.Select(r => (string)r.Element("ID")));
+            Assert.Equal(new[] { (string)docs["id"], (string)site["id"], (string)docs["id"] }, done.Select(r => (string)r.Element("ID")));
             Assert.Equal(new[] { "The file does not exist on the local machine." }, Errors(done[0]));
             Assert.Equal(new[] { "The operation type is set to 'Update' and the file does not exist in the GitHub repository." }, Errors(done[1]));
             var failed = Records(import.FailFile);
@@ -105,7 +110,7 @@ namespace Quaberia.SAAS.GitHub.Tests
             run = WorkflowHost.SaveAndRun("github-import-repository-files-expired", null, import);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Bad credentials"));
-            Assert.Equal(3, github.Store["files"].Count);
+            Assert.Equal(4, github.Store["files"].Count);
         }
     }
 }

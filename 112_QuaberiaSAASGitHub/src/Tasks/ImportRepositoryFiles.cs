@@ -63,7 +63,7 @@ namespace Quaberia.SAAS.GitHub.Tasks
                 errors.Add("There were no files provided for the repository.");
             }
 
-            if (!string.IsNullOrEmpty(record.LocalDirectory) && !Directory.Exists(record.LocalDirectory))
+            if (!string.IsNullOrEmpty(record.LocalDirectory) && !Directory.Exists(Path.Combine(RunTime.ActiveWorkflow.WorkingDirectory, record.LocalDirectory)))
             {
                 errors.Add($"The directory, '{record.LocalDirectory}', does not exist in the local machine.");
             }
@@ -220,9 +220,10 @@ namespace Quaberia.SAAS.GitHub.Tasks
 
             if (!string.IsNullOrEmpty(localDirectory)) // use the substring after the local directory except local repository name
             {
-                // The file path starts with localDirectory, with or without its closing separator. For
-                // example, "C:\src" and "C:\src\a\b.txt" give "a\b.txt", which keeps backslashes.
-                return file.Substring(localDirectory.TrimEnd('\\', '/').Length + 1);
+                // The file path starts with localDirectory (a relative one under the workflow working
+                // directory), with or without its closing separator. For example, "C:\src" and
+                // "C:\src\a\b.txt" give "a\b.txt", which keeps backslashes.
+                return file.Substring(Path.Combine(RunTime.ActiveWorkflow.WorkingDirectory, localDirectory).TrimEnd('\\', '/').Length + 1);
             }
 
             // use everything after the repository name if the repository has been provided
