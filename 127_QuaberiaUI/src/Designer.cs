@@ -66,6 +66,7 @@ namespace Quaberia.UI
                 Item("exit", "E&xit", (s, e) => Close())));
             menu.Items.Add(Menu("&Workflow",
                 _runMenuItem = Item("run", "&Run", (s, e) => RunWorkflow()),
+                Item("schedule", "&Schedule...", (s, e) => ScheduleWorkflow()),
                 Item("refreshLibrary", "Refresh &Library", (s, e) => _libraryPanel.LoadLibrary())));
             menu.Items.Add(Menu("&Tools",
                 Item("options", "&Options...", (s, e) => ShowTool(new OptionsForm())),
@@ -243,6 +244,26 @@ namespace Quaberia.UI
             foreach (var task in ran.Tasks)
             {
                 _outputView.AppendText(string.Format("{0}: {1} (in {2}, out {3}, errors {4}){5}", task.Name, task.LastResult, task.InCount, task.OutCount, task.ErrorCount, Environment.NewLine));
+            }
+        }
+
+        /// <summary>
+        /// Opens the schedule of the open workflow's file; one not yet saved has no file to run.
+        /// </summary>
+        private void ScheduleWorkflow()
+        {
+            if (_editor == null)
+            {
+                return;
+            }
+
+            if (!_editor.Workflow.IsTemporary)
+            {
+                ShowTool(new Core.UI.ScheduleForm(_editor.Workflow.FilePath));
+            }
+            else
+            {
+                MessageBox.Show(this, "The workflow must be saved before it can be scheduled", Consts.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
 

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32.TaskScheduler;
+using Quaberia.Core;
+using Quaberia.Core.Helpers;
+using Quaberia.Core.Objects;
+using Quaberia.Core.UI;
+using Quaberia.Dashboards.Core;
+using Quaberia.Dashboards.Core.Objects;
+using Quaberia.Tests.Shared;
+using Quaberia.UI.Panels;
+using Xunit;
+
+namespace Quaberia.UI.Tests
+{
+    public class ScheduleTests
+    {
+        /// <summary>The start of the program that a schedule names: this assembly, an empty program.</summary>
+        public static void Main()
+        {
+        }
+
+        /// <summary>A domain started as the program (the schedule form names the entry assembly to run); one for the run, as Mono fails in a second one.</summary>
+        private static readonly Lazy<AppDomain> Program = new Lazy<AppDomain>(() =>
+        {
+            var domain = AppDomain.CreateDomain("program", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.ExecuteAssembly(typeof(ScheduleTests).Assembly.Location);
+            return domain;
+        });
+
+        /// <summary>Answers the schedule form that the action opens: checks it, picks a schedule or none, and gives a password on OK.</summary>
+        private static void Schedule(System.Action open, bool recurring, Action<ScheduleForm> check = null)
+        {
+            var licensed = typeof(RunTime).GetProperty("LicensedForNonUiMode");
+            // As a licence that allows runs without the designer sets it.
+            licensed.SetValue(null, true);
+            Environment.SetEnvironmentVariable("TASK_SCHEDULER_FOLDER", Path.Combine(WorkflowHost.Init(), "Task Scheduler"));
+            try
+            {
+                using (new DialogAnswerer()
+                    .On<ScheduleForm>(form =>
+                    {
+                        check?.Invoke(form);
+                        DesignerHost.Field<RadioButton>(form, recurring ? "rbRecurring" : "rbNever").Checked = true;
+                        DesignerHost.Field<Button>(form, "btnOk").PerformClick();
+                    })
+                    .On<CredentialsDialog>(dialog =>
+                    {
+                        DesignerHost.Find<TextBox>(dialog).Single(t => t.UseSystemPasswordChar).Text = "secret";
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }))
+                {
+                    open();
+                }
+            }
+            finally
+            {
+                licensed.SetValue(null, false);
+            }
+        }
+
+        private static Microsoft.Win32.TaskScheduler.Task Task(string path)
+        {
+            using (var service = new TaskService()) return service.GetTask(path);
+        }
+
+        [Fact]
+        public void DashboardScheduledEveryQuarterHourRunsTheFileAndIsRemovedWhenRunOnlyByHand() => Program.Value.DoCallBack(ScheduleDashboard);
+
+        private static void ScheduleDashboard()
+        {
+            var dashboard = new Workflow { Name = "Stock " + Guid.NewGuid().ToString("N").Substring(0, 6), UseMutex = false };
+            new DashboardWorkflowBuilder(dashboard).AddPage(new SalesPage { Name = "Sales" });
+            WorkflowHost.Init();
+            var path = Path.Combine(RunTime.DashboardDirectory, dashboard.Name + Quaberia.Core.Consts.DashboardExtension);
+            SerializeHelper.Serialize(path, dashboard);
+
+            using (var host = new DesignerHost(path))
+            {
+                void ClickSchedule() => DesignerHost.Field<ToolStripButton>(host.Designer.Editor, "btnSchedule").PerformClick();
+                Schedule(ClickSchedule, true);
+                var action = (ExecAction)Task(@"Quaberia\" + dashboard.Name).Definition.Actions.Single();
+                Assert.Equal((Assembly.GetEntryAssembly().Location, "\"/r\" \"" + path + "\""), (action.Path, action.Arguments));
+
+                string triggers = null;
+                Schedule(ClickSchedule, false, form => triggers = DesignerHost.Field<TextBox>(form, "txtTriggers").Text);
+                Assert.Equal(string.Format("At {0:t} on {0:d} - After triggered, repeat every 15 minutes indefinitely.", DateTime.Today), triggers);
+                Assert.Null(Task(@"Quaberia\" + dashboard.Name));
+            }
+        }
+
+        [Fact]
+        public void RenamingAFolderMovesTheScheduleOfItsWorkflow() => Program.Value.DoCallBack(RenameFolder);
+
+        private static void RenameFolder()
+        {
+            var folder = "Sales " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            WorkflowHost.Init();
+            Directory.CreateDirectory(Path.Combine(RunTime.WorkflowDirectory, folder));
+            var path = WorkflowHost.Save(Path.Combine(folder, "Daily"), new ImportCustomersTask { Name = "Import customers" });
+
+            using (var host = new DesignerHost(path))
+            {
+                Schedule(() => host.Click("schedule"), true);
+                var library = DesignerHost.Find<LibraryPanel>(host.Designer).Single();
+                var node = DesignerTests.Nodes(DesignerHost.Field<TreeView>(library, "tvLibrary").Nodes).Single(n => n.Text == folder);
+                typeof(LibraryPanel).GetMethod("tvLibrary_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(library, new object[] { null, new NodeLabelEditEventArgs(node, folder + " Q2") });
+            }
+            Assert.Null(Task(Path.Combine("Quaberia", folder, "Daily")));
+            Assert.NotNull(Task(Path.Combine("Quaberia", folder + " Q2", "Daily")));
+        }
+    }
+}
