@@ -35,7 +35,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
             // Average is Total divided by Count, e.g. 1500 over 3 orders gives 500; a zero count
             // is left to CalculateAverage.
             Value = ValueHelper.CalculateAverage(
-                StringToDouble(result.Attributes["Total"].Value),
+                StringToDouble(result.Attributes["Total"]?.Value ?? "0"),
                 StringToDouble(result.Attributes["Count"].Value)
             );
         }

@@ -35,7 +35,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         protected override void ProcessResult(XmlNode result)
         {
             Value = ValueHelper.CalculateAverage(
-                StringToDouble(result.Attributes["Total"].Value),
+                StringToDouble(result.Attributes["Total"]?.Value ?? "0"),
                 StringToDouble(result.Attributes["Count"].Value)
             );
         }

@@ -29,8 +29,8 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
 
         protected override void ProcessResult(XmlNode result)
         {
-            // With no matching orders the sum may come back empty, and StringToDouble then throws.
-            Value = StringToDouble(result.Attributes["Total"].Value);
+            // With no matching orders the sum comes back empty, and the tile shows 0.
+            Value = StringToDouble(result.Attributes["Total"]?.Value ?? "0");
         }
 
         #endregion

@@ -30,7 +30,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         protected override void ProcessResult(XmlNode result)
         {
             // Only Total is read; Count is returned but ignored.
-            Value = StringToDouble(result.Attributes["Total"].Value);
+            Value = StringToDouble(result.Attributes["Total"]?.Value ?? "0");
         }
 
         #endregion

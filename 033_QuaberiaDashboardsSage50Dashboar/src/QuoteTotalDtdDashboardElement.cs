@@ -29,8 +29,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         };
 
         /// <summary>
-        /// Sums both totals, for example 250 plus 750 gives 1000; an empty sum throws in
-        /// StringToDouble.
+        /// Sums both totals, for example 250 plus 750 gives 1000; an empty sum counts as 0.
         /// </summary>
         protected override void ProcessResult(List<XmlNode> result)
         {

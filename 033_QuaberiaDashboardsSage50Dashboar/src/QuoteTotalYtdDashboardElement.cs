@@ -29,7 +29,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         };
 
         /// <summary>
-        /// Adds both net totals; a day with no documents may leave a sum empty, which throws.
+        /// Adds both net totals; a year with no documents leaves a sum empty, which counts as 0.
         /// </summary>
         protected override void ProcessResult(List<XmlNode> result)
         {

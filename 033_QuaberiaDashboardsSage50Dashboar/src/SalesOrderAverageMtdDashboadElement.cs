@@ -36,7 +36,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // Total divided by Count, e.g. 900 over 3 orders gives 300.
             Value = ValueHelper.CalculateAverage(
-                StringToDouble(result.Attributes["Total"].Value),
+                StringToDouble(result.Attributes["Total"]?.Value ?? "0"),
                 StringToDouble(result.Attributes["Count"].Value)
             );
         }

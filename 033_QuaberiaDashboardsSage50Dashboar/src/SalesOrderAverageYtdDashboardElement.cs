@@ -35,7 +35,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // Computes Total over Count; the handling of zero orders is left to CalculateAverage.
             Value = ValueHelper.CalculateAverage(
-                StringToDouble(result.Attributes["Total"].Value),
+                StringToDouble(result.Attributes["Total"]?.Value ?? "0"),
                 StringToDouble(result.Attributes["Count"].Value)
             );
         }

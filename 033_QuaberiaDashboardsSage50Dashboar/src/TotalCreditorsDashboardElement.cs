@@ -25,7 +25,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // Math.Abs turns the negative sum into a positive display value. For example, a sum of
             // -450 shows as 450.
-            this.Value = Math.Abs(this.StringToDouble(result.Attributes["Total"].Value));
+            this.Value = Math.Abs(this.StringToDouble(result.Attributes["Total"]?.Value ?? "0"));
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // The filter keeps only rows with a balance above zero, so the sum is not negative.
             // Math.Abs then leaves it unchanged.
-            this.Value = Math.Abs(this.StringToDouble(result.Attributes["Total"].Value));
+            this.Value = Math.Abs(this.StringToDouble(result.Attributes["Total"]?.Value ?? "0"));
         }
     }
 }

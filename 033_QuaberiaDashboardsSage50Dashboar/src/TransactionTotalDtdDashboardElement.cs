@@ -27,7 +27,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         {
             // Shows Total as it comes back, with no sign change. Unlike the sales order tiles, it
             // takes no absolute value.
-            this.Value = this.StringToDouble(result.Attributes["Total"].Value);
+            this.Value = this.StringToDouble(result.Attributes["Total"]?.Value ?? "0");
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         protected override void ProcessResult(XmlNode result)
         {
             // Total is used raw, so negative net amounts lower the figure.
-            this.Value = this.StringToDouble(result.Attributes["Total"].Value);
+            this.Value = this.StringToDouble(result.Attributes["Total"]?.Value ?? "0");
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Quaberia.Dashboards.Sage50.DashboardElements
         protected override void ProcessResult(XmlNode result)
         {
             // The tile shows Total unchanged. The Count column is ignored.
-            this.Value = this.StringToDouble(result.Attributes["Total"].Value);
+            this.Value = this.StringToDouble(result.Attributes["Total"]?.Value ?? "0");
         }
     }
 }

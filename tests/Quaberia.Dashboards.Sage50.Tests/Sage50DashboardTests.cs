@@ -23,7 +23,7 @@ namespace Quaberia.Dashboards.Sage50.Tests
     /// queries through the ODBC data source SageLine50v29) with sales orders, quotes, invoices,
     /// purchase orders, audit transactions and customer balances dated today, 10, 100 and 400
     /// days ago; credits and quotes on invoices only 100 days ago, so that the day's and the month's
-    /// query of them finds no rows.
+    /// query of them finds no rows; and a company with no records at all.
     /// </summary>
     public class Sage50DashboardTests
     {
@@ -46,10 +46,9 @@ namespace Quaberia.Dashboards.Sage50.Tests
             using (var logDatabase = new LogDatabase()) logDatabase.Upgrade(created);
             var dataPath = Path.Combine(WorkflowHost.NewFolder("sage50-dashboards"), "ACCDATA");
             Directory.CreateDirectory(dataPath);
-            File.WriteAllText(Path.Combine(dataPath, "..", "odbc.ini"), "[SageLine50v29]\nDriver=SQLite3\nDatabase=" + Path.Combine(dataPath, "company.db") + "\n");
+            File.WriteAllText(Path.Combine(dataPath, "..", "odbc.ini"), "[SageLine50v29]\nDriver=" + Path.Combine(WorkflowHost.ProgramFolder, "libsageline50odbc.so") + "\n");
             Environment.SetEnvironmentVariable("ODBCINI", Path.Combine(dataPath, "..", "odbc.ini"));
-            var workspace = (WorkSpace)new SDOEngine().Workspaces.Add("Tests");
-            workspace.Connect(dataPath, "manager", string.Empty, "Tests");
+            var workspace = Open(dataPath);
             int number = 0;
             foreach (var o in SalesOrders) Add(workspace, "SopData", ("ORDER_NUMBER", ++number), ("ORDER_DATE", o.Date), ("ORDER_TYPE_CODE", o.Type), ("STATUS", o.Status), ("INVOICE_NET", o.Net));
             foreach (var i in Invoices) Add(workspace, "InvoiceData", ("INVOICE_NUMBER", ++number), ("INVOICE_DATE", i.Date), ("INVOICE_TYPE_CODE", i.Type), ("INVOICE_NET", i.Net));
@@ -57,9 +56,21 @@ namespace Quaberia.Dashboards.Sage50.Tests
             foreach (var t in Transactions) Add(workspace, "HeaderData", ("HEADER_NUMBER", ++number), ("TRAN_NUMBER", number), ("TYPE", t.Type), ("DATE", t.Date), ("NET_AMOUNT", t.Net));
             foreach (var balance in new[] { 150.0, 250, -40, 0 }) Add(workspace, "SalesRecord", ("ACCOUNT_REF", "C" + ++number), ("NAME", "Customer " + number), ("BALANCE", balance));
             workspace.Disconnect();
+            _connection = Company(dataPath);
+        }
+
+        static WorkSpace Open(string dataPath)
+        {
+            var workspace = (WorkSpace)new SDOEngine().Workspaces.Add("Tests");
+            workspace.Connect(dataPath, "manager", string.Empty, "Tests");
+            return workspace;
+        }
+
+        static ConnectionPointer<Sage50Company> Company(string dataPath)
+        {
             var company = new Sage50Company { DataPath = dataPath, Title = "Sage 50 " + Guid.NewGuid().ToString("N").Substring(0, 6) };
             using (var service = new ConnectionService()) service.SaveConnection(company);
-            _connection = new ConnectionPointer<Sage50Company>(company);
+            return new ConnectionPointer<Sage50Company>(company);
         }
 
         static void Add(WorkSpace workspace, string type, params (string Field, object Value)[] values)
@@ -109,14 +120,14 @@ namespace Quaberia.Dashboards.Sage50.Tests
             return dashboard;
         }
 
+        /// <summary>An element of each type the dashboard designer offers (those of the assembly its type editor names), titled with its type's name.</summary>
+        static BaseDashboardElement[] DesignerElements() => new Sage50DashboardTypeEditor().LoadDashboardElementsFrom.GetTypes().Where(t => typeof(BaseDashboardElement).IsAssignableFrom(t) && !t.IsAbstract)
+            .Select(t => { var e = (BaseDashboardElement)Activator.CreateInstance(t); e.Title = t.Name; return e; }).ToArray();
+
         [Fact]
         public void TheDashboardShowsEveryElementOfTheDesignerWithItsValueFromTheStore()
         {
-            // The element types the dashboard designer offers: those of the assembly its type editor names.
-            var elements = new Sage50DashboardTypeEditor().LoadDashboardElementsFrom.GetTypes().Where(t => typeof(BaseDashboardElement).IsAssignableFrom(t) && !t.IsAbstract)
-                .Select(t => (BaseDashboardElement)Activator.CreateInstance(t)).ToList();
-            elements.ForEach(e => e.Title = e.GetType().Name);
-            var dashboard = Dashboard("sage50.html", elements.ToArray());
+            var dashboard = Dashboard("sage50.html", DesignerElements());
 
             var run = WorkflowHost.SaveAndRun("sage50-dashboard", null, dashboard);
 
@@ -129,20 +140,23 @@ namespace Quaberia.Dashboards.Sage50.Tests
         }
 
         [Fact]
-        public void AnElementWithNoRowsToSumOrADashboardWithoutAConnectionFailsAndWritesNoPage()
+        public void ACompanyWithNoRowsToSumShowsNoughtsAndADashboardWithoutAConnectionFailsAndWritesNoPage()
         {
-            var empty = Dashboard("empty.html", new TransactionCountDtdDashboardElement { Title = "Receipts", TransactionType = TransactionTypeEnum.SalesReceipt },
-                new TransactionTotalDtdDashboardElement { Title = "Journals", TransactionType = TransactionTypeEnum.JournalCredit }, new TotalDebtorsDashboardElement { Title = "Debtors" });
+            // No purchase orders, ledger entries or balances in the month, the year or ever.
+            var dataPath = Path.Combine(WorkflowHost.NewFolder("sage50-empty"), "ACCDATA");
+            Directory.CreateDirectory(dataPath);
+            Open(dataPath).Disconnect();
+            var empty = Dashboard("empty.html", DesignerElements());
+            empty.ConnectionPointer = Company(dataPath);
             var none = Dashboard("none.html", new TotalDebtorsDashboardElement { Title = "Debtors" });
             none.ConnectionPointer = new ConnectionPointer<Sage50Company>(Guid.Empty);
 
             var run = WorkflowHost.SaveAndRun("sage50-dashboard-bad", null, empty, none);
 
-            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Fail, t.LastResult));
-            Assert.Equal(new[] { 1, 1 }, new[] { run.Workflow.Tasks[0].OutCount, run.Workflow.Tasks[0].ErrorCount });
-            Assert.Contains("Failed to get the value of the 'Journals' element.", run.Log.Errors);
-            Assert.Contains("No connection to Sage 50.", run.Log.Errors);
-            Assert.False(File.Exists((string)empty.OutputFile.Value) || File.Exists((string)none.OutputFile.Value));
+            Assert.Equal(new[] { "No connection to Sage 50." }, run.Log.Errors);
+            Assert.Equal(new[] { ResultCode.Success, ResultCode.Fail }, run.Workflow.Tasks.Select(t => t.LastResult).ToArray());
+            Assert.All(((DashboardPage)run.Workflow.Object).Elements, e => Assert.True(((NumericElementData)e.Data).RawValue == 0, e.Title));
+            Assert.True(File.Exists((string)empty.OutputFile.Value) && !File.Exists((string)none.OutputFile.Value));
         }
     }
 }
