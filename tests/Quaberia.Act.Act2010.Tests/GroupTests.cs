@@ -17,7 +17,8 @@ namespace Quaberia.Act.Act2010.Tests
             var ann = Seed(database, "contact", ("FULLNAME", "Ann Lee"));
             var existing = Seed(database, "group", ("NAME", "Customers"), ("DESCRIPTION", "old"));
             var folder = Input("import-groups", "Groups",
-                new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
+                new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } },
+                    Activities = { new Activity { Regarding = "Visit" } }, History = { new History { Regarding = "Call", Attachment = "call.txt", HistoryStartDateTime = new System.DateTime(2027, 1, 5, 8, 15, 0), HistoryEndTime = new System.DateTime(2027, 1, 5, 8, 45, 0) } } },
                 new Group { UniqueId = existing.Id.ToString(), Description = "Who buys from us", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
                 new Group { Id = "g-3", Description = "No name" },
                 new Group { Id = "g-4", GroupName = "Partners", Notes = { new Note { Details = "A note on no contact" } } });
@@ -31,6 +32,8 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal("Who we buy from", suppliers["TBL_GROUP.DESCRIPTION"]);
             Assert.Equal("Hull", suppliers["TBL_GROUP.BUSINESS_CITY"]);
             Assert.Equal(new[] { ann.Id }, suppliers.GetLinks("contacts"));
+            Assert.Equal(new[] { suppliers.Id }, Stored(database, "activity").Single().GetLinks("groups"));
+            Assert.Equal(new System.DateTime(2027, 1, 5, 8, 45, 0), Stored(database, "history").Single()["TBL_HISTORY.ENDTIME"]);
             var customers = groups.Single(g => g.Id == existing.Id);
             Assert.Equal("Who buys from us", customers["TBL_GROUP.DESCRIPTION"]);
             Assert.Equal(new[] { ann.Id }, customers.GetLinks("contacts"));

@@ -576,31 +576,10 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 delegate (string value) { quaberiaType.SicCode = value; }, quaberiaType, false);
 
 
-            // Activities, histories and notes keep their company list on the linked record itself.
-            // For these, AssignType adds actType.ID to each new record's company list, rather than
-            // changing the company.
-            var newActivityIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Activity, Quaberia.Act.Objects.Link, global::Act.Framework.Activities.Activity, global::Act.Framework.Activities.ActivityList, global::Act.Framework.Activities.ActivityList>("activity", quaberiaType.Activities, this._quaberiaActActivityApi, () => {return _actFramework.Activities.GetActivitiesForCompany(actType, default(global::Act.Framework.Activities.FirstInstanceRestriction)); });
-            this.AssignType<Objects.Activity, global::Act.Framework.Activities.Activity, global::Act.Framework.Activities.ActivityList>(this._quaberiaActActivityApi, newActivityIds, actType.ID,
-                            (global::Act.Framework.Activities.Activity activity) => { return activity.GetCompanies(); },
-                            (global::Act.Framework.Activities.Activity activity, global::Act.Framework.Companies.CompanyList companyList) => { activity.SetCompanies(companyList); },
-                            (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); } );
-
             var newOpportunityIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Opportunity, Quaberia.Act.Objects.OpportunityLink, global::Act.Framework.Opportunities.Opportunity, global::Act.Framework.Opportunities.OpportunityList, global::Act.Framework.Opportunities.OpportunityList>("opportunity", quaberiaType.Opportunities, this._quaberiaActOpportunityApi, () => { return actType.GetStaticOpportunities(null); });
             // Opportunities are attached from the company side in one call, using every new ID at
             // once. An empty list passes an empty array.
             actType.UpdateOpportunities(newOpportunityIds.ToArray(), null);
-
-            var newHistoryIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.History, Quaberia.Act.Objects.Link, global::Act.Framework.Histories.History, global::Act.Framework.Histories.HistoryList, global::Act.Framework.Histories.HistoryList>("history", quaberiaType.History, this._quaberiaActHistoryApi, () => { return this._actFramework.Histories.GetHistories(null, actType, default(AggregationType), null, true); });
-            this.AssignType<Objects.History, global::Act.Framework.Histories.History, global::Act.Framework.Histories.HistoryList>(this._quaberiaActHistoryApi, newHistoryIds, actType.ID,
-                            (global::Act.Framework.Histories.History history) => { return history.CompanyList; },
-                            (global::Act.Framework.Histories.History history, global::Act.Framework.Companies.CompanyList companyList) => { history.CompanyList = companyList; },
-                            (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); });
-
-            var newNoteIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Note, Quaberia.Act.Objects.Link, global::Act.Framework.Notes.Note, global::Act.Framework.Notes.NoteList, global::Act.Framework.Notes.NoteList>("note", quaberiaType.Notes, this._quaberiaActNoteApi, () => { return this._actFramework.Notes.GetNotes(null, actType, default(AggregationType), null, true); });
-            this.AssignType<Objects.Note, global::Act.Framework.Notes.Note, global::Act.Framework.Notes.NoteList>(this._quaberiaActNoteApi, newNoteIds, actType.ID,
-                            (global::Act.Framework.Notes.Note note) => { return note.CompanyList; },
-                            (global::Act.Framework.Notes.Note note, global::Act.Framework.Companies.CompanyList companyList) => { note.CompanyList = companyList; },
-                            (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); });
 
             // This runs the record manager mapping in the write direction. The assignment in Act
             // is then made explicitly below from the resolved ID.
@@ -644,7 +623,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         }
 
         /// <summary>
-        /// Contacts are linked once the company has been saved, as the assignment looks the company up by its id.
+        /// Contacts, activities, histories and notes are linked once the company has been saved, as the assignment looks the company up by its id.
         /// </summary>
         protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Companies.Company actType, Objects.Company quaberiaType)
         {
@@ -656,6 +635,27 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                             (global::Act.Framework.Companies.Company actCompany) => { return actCompany.GetStaticContacts(null); },
                             (global::Act.Framework.Companies.Company actCompany, global::Act.Framework.Contacts.ContactList contactList) => { actCompany.SetStaticContacts(contactList); },
                             (Guid[] contactIds) => { return _actFramework.Contacts.GetContactsByID(null, contactIds); });
+
+            // Activities, histories and notes keep their company list on the linked record itself.
+            // For these, AssignType adds actType.ID to each new record's company list, rather than
+            // changing the company.
+            var newActivityIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Activity, Quaberia.Act.Objects.Link, global::Act.Framework.Activities.Activity, global::Act.Framework.Activities.ActivityList, global::Act.Framework.Activities.ActivityList>("activity", quaberiaType.Activities, this._quaberiaActActivityApi, () => {return _actFramework.Activities.GetActivitiesForCompany(actType, default(global::Act.Framework.Activities.FirstInstanceRestriction)); });
+            this.AssignType<Objects.Activity, global::Act.Framework.Activities.Activity, global::Act.Framework.Activities.ActivityList>(this._quaberiaActActivityApi, newActivityIds, actType.ID,
+                            (global::Act.Framework.Activities.Activity activity) => { return activity.GetCompanies(); },
+                            (global::Act.Framework.Activities.Activity activity, global::Act.Framework.Companies.CompanyList companyList) => { activity.SetCompanies(companyList); },
+                            (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); } );
+
+            var newHistoryIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.History, Quaberia.Act.Objects.Link, global::Act.Framework.Histories.History, global::Act.Framework.Histories.HistoryList, global::Act.Framework.Histories.HistoryList>("history", quaberiaType.History, this._quaberiaActHistoryApi, () => { return this._actFramework.Histories.GetHistories(null, actType, default(AggregationType), null, true); });
+            this.AssignType<Objects.History, global::Act.Framework.Histories.History, global::Act.Framework.Histories.HistoryList>(this._quaberiaActHistoryApi, newHistoryIds, actType.ID,
+                            (global::Act.Framework.Histories.History history) => { return history.CompanyList; },
+                            (global::Act.Framework.Histories.History history, global::Act.Framework.Companies.CompanyList companyList) => { history.CompanyList = companyList; },
+                            (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); });
+
+            var newNoteIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Note, Quaberia.Act.Objects.Link, global::Act.Framework.Notes.Note, global::Act.Framework.Notes.NoteList, global::Act.Framework.Notes.NoteList>("note", quaberiaType.Notes, this._quaberiaActNoteApi, () => { return this._actFramework.Notes.GetNotes(null, actType, default(AggregationType), null, true); });
+            this.AssignType<Objects.Note, global::Act.Framework.Notes.Note, global::Act.Framework.Notes.NoteList>(this._quaberiaActNoteApi, newNoteIds, actType.ID,
+                            (global::Act.Framework.Notes.Note note) => { return note.CompanyList; },
+                            (global::Act.Framework.Notes.Note note, global::Act.Framework.Companies.CompanyList companyList) => { note.CompanyList = companyList; },
+                            (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); });
         }
 
         public override Guid GetIdFromActType(global::Act.Framework.Companies.Company actType)

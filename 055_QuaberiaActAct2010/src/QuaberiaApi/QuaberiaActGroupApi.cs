@@ -305,20 +305,10 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             MapQuaberiaValueToActValue(actType, GroupDescription               , true, () => quaberiaType.Description,    (value) => quaberiaType.Description = (string)value     , quaberiaType, readActValue: false);
             
 
-            List<Guid> newActivityIds = UpdateAndRetrieveNewLinks("activity", quaberiaType.Activities, _quaberiaActActivityApi, () => GetActivities(actType));
-
-            AssignType(_quaberiaActActivityApi, newActivityIds, actType.ID, (activity) => activity.GetGroups(), (activity, groupList) => activity.SetGroups(groupList), (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
-
             List<Guid> newOpportunityIds = UpdateAndRetrieveNewLinks("opportunity", quaberiaType.Opportunities, _quaberiaActOpportunityApi, () => actType.GetStaticOpportunities(null));
             // Opportunities are linked directly on the group from the new ids, so this call must
             // follow the retrieval that produced them.
             actType.UpdateOpportunities(newOpportunityIds.ToArray(), null);
-
-            List<Guid> newHistoryIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi, () => _actFramework.Histories.GetHistories(null, actType, AggregationType.OwnRecords, null, true));            
-            AssignType(_quaberiaActHistoryApi, newHistoryIds, actType.ID, (history) => history.GroupList, (history, groupList) => history.GroupList = groupList, (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
-
-            List<Guid> newNoteIds = UpdateAndRetrieveNewLinks("note", quaberiaType.Notes, _quaberiaActNoteApi, () => _actFramework.Notes.GetNotes(null, actType, AggregationType.OwnRecords));
-            AssignType(_quaberiaActNoteApi, newNoteIds, actType.ID, (note) => note.GroupList, (note, groupList) => note.GroupList = groupList, (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
 
 
             MapQuaberiaValueToActValue(actType, GroupAddress1                   , true, () => quaberiaType.Address1,            (value) => quaberiaType.Address1 = (string)value  , quaberiaType, readActValue: false);
@@ -355,7 +345,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         }
 
         /// <summary>
-        /// Contacts are linked once the group has been saved, as the assignment looks the group up by its id.
+        /// Contacts, activities, histories and notes are linked once the group has been saved, as the assignment looks the group up by its id.
         /// </summary>
         protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Groups.Group actType, Quaberia.Act.Objects.Group quaberiaType)
         {
@@ -364,6 +354,16 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             // are assigned through the base AssignType.
             List<Guid> newContactIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Contacts, _quaberiaActContactApi, () => actType.GetStaticContacts(null));
             _quaberiaActContactApi.AssignType(this, actType.ID, newContactIds, (actGroup) => actGroup.GetStaticContacts(null), (actGroup, contactList) => actGroup.SetStaticContacts(contactList), (contactIds) => _actFramework.Contacts.GetContactsByID(null, contactIds));
+
+            List<Guid> newActivityIds = UpdateAndRetrieveNewLinks("activity", quaberiaType.Activities, _quaberiaActActivityApi, () => GetActivities(actType));
+
+            AssignType(_quaberiaActActivityApi, newActivityIds, actType.ID, (activity) => activity.GetGroups(), (activity, groupList) => activity.SetGroups(groupList), (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
+
+            List<Guid> newHistoryIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi, () => _actFramework.Histories.GetHistories(null, actType, AggregationType.OwnRecords, null, true));            
+            AssignType(_quaberiaActHistoryApi, newHistoryIds, actType.ID, (history) => history.GroupList, (history, groupList) => history.GroupList = groupList, (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
+
+            List<Guid> newNoteIds = UpdateAndRetrieveNewLinks("note", quaberiaType.Notes, _quaberiaActNoteApi, () => _actFramework.Notes.GetNotes(null, actType, AggregationType.OwnRecords));
+            AssignType(_quaberiaActNoteApi, newNoteIds, actType.ID, (note) => note.GroupList, (note, groupList) => note.GroupList = groupList, (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
         }
 
         public override string GetNameFromActType(global::Act.Framework.Groups.Group actType)

@@ -309,6 +309,13 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                quaberiaObject: quaberiaType
            );
 
+            //Line up the end time with the date
+            if (quaberiaType.HistoryStartDateTime.HasValue && quaberiaType.HistoryEndTime.HasValue)
+            {
+                quaberiaType.HistoryEndTime = new DateTime(quaberiaType.HistoryStartDateTime.Value.Year, quaberiaType.HistoryStartDateTime.Value.Month, quaberiaType.HistoryStartDateTime.Value.Day,
+                    quaberiaType.HistoryEndTime.Value.Hour, quaberiaType.HistoryEndTime.Value.Minute, quaberiaType.HistoryEndTime.Value.Second);
+            }
+
             MapQuaberiaValueToActValue(
                getActValue: () => actType.EndTime,
                setActValue: (DateTime value) => actType.EndTime = value,
