@@ -325,7 +325,7 @@ namespace WeltaFen.Sage200V12
             {
                 rtnVal.Town = address.City;
                 rtnVal.County = address.County;
-                rtnVal.Country = address.CountryCode.Code;
+                rtnVal.Country = address.CountryCode != null ? address.CountryCode.Code : string.Empty;
                 rtnVal.CountryName = address.Country;
             }
 

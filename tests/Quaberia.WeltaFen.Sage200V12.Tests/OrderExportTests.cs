@@ -81,7 +81,7 @@ namespace WeltaFen.Sage200V12.Tests
                 ("DocumentStatus", (long)Sage.Accounting.OrderProcessing.DocumentStatusEnum.ordStatusPartProcessed), ("PLSupplierAccountID", supplier), ("WarehouseID", _home),
                 ("SupplierDocumentNo", supplierRef), ("DocumentDate", new DateTime(2026, 11, 3)), ("POPDocDelAddressID", deliveryAddress), ("AnalysisCode1", "North"), ("DateTimeCreated", DateTime.Now));
             var first = Order("POX1201", "SUP-1", delivery);
-            var second = Order("POX1202", "SUP-2");
+            var second = Order("POX1202", "SUP-2", Add("POPDocDelAddress", ("PostalName", "Yard"), ("AddressLine1", "2 Quay"), ("TaxCodeID", _rate)));
             var pending = Order(Sage.Accounting.Common.TemporaryDocumentNumberManager.GetNextTemporaryDocumentNumber(), "SUP-3");
             var line = Add("POPOrderReturnLine", ("POPOrderReturnID", first), ("LineTypeID", standardLine), ("ItemCode", "POBOLT"), ("ItemDescription", "Bolts"), ("LineQuantity", 10m),
                 ("ReceiptReturnQuantity", 4m), ("UnitBuyingPrice", 2.5m), ("TaxCodeID", _rate), ("LineTotalValue", 25m), ("LineTaxValue", 5m), ("WarehouseItemID", boltHolding));
@@ -120,6 +120,7 @@ namespace WeltaFen.Sage200V12.Tests
             Assert.Equal("CommentLine", (string)items[1].Element("Type"));
             Assert.Equal("Deliver to bay 2", (string)items[1].Element("Text"));
             Assert.Equal("Nuts", (string)orders["POX1202"].Element("PurchaseOrderItems").Elements().Single().Element("Description"));
+            Assert.Equal("", (string)orders["POX1202"].Element("PurchaseOrderDeliveryAddress").Element("Country"));
             Assert.Equal(2, workflow.Tasks[0].OutCount);
             Assert.Equal(ResultCode.Success, workflow.Tasks[0].LastResult);
         }
