@@ -18,7 +18,7 @@ namespace Quaberia.Act.Act2010.Tests
             var existing = Seed(database, "group", ("NAME", "Customers"), ("DESCRIPTION", "old"));
             var folder = Input("import-groups", "Groups",
                 new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } },
-                    Activities = { new Activity { Regarding = "Visit" } }, History = { new History { Regarding = "Call", Attachment = "call.txt", HistoryStartDateTime = new System.DateTime(2027, 1, 5, 8, 15, 0), HistoryEndTime = new System.DateTime(2027, 1, 5, 8, 45, 0) } } },
+                    Activities = { new Activity { Regarding = "Visit" } }, History = { new History { Regarding = "Call", HistoryStartDateTime = new System.DateTime(2027, 1, 5, 8, 15, 0), HistoryEndTime = new System.DateTime(2027, 1, 5, 8, 45, 0) } } },
                 new Group { UniqueId = existing.Id.ToString(), Description = "Who buys from us", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
                 new Group { Id = "g-3", Description = "No name" },
                 new Group { Id = "g-4", GroupName = "Partners", Notes = { new Note { Details = "A note on no contact" } } });

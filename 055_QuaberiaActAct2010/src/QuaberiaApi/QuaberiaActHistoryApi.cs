@@ -354,7 +354,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                  );
                 }
             }
-            else
+            else if (actType.Attachment != null)
             {
                 MapQuaberiaValueToActValue(
                 getActValue: () => actType.Attachment.FileName,
