@@ -3,9 +3,11 @@
 // placements (a page at a time, filtered by approval, update time and the periods of their
 // timesheets), one placement, its timesheets by period, one company and one candidate. Date
 // filters are ">date" (from that date) and "<date" (up to that date), the date itself included.
-// Access tokens are handed out as a finished sign-in would and renewed with the refresh token (a
-// new refresh token each time); a request without a known, unexpired token gets 401, and a
-// renewal with a wrong client or refresh token is refused.
+// Its sign-in page (https://id.jobadder.com/connect/authorize) sends the browser back with a code
+// that the token endpoint exchanges once, for the same redirect address; access tokens are handed
+// out as a finished sign-in would and renewed with the refresh token (a new refresh token each
+// time); a request without a known, unexpired token gets 401, and a renewal or exchange with a
+// wrong client, refresh token or code is refused.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,6 +35,7 @@ namespace JobAdderApi
             ClientId = clientId;
             ClientSecret = clientSecret;
 
+            SignInPage("/connect/authorize");
             Route("POST", "/connect/token", Token);
             Route("GET", Api + "placements", Placements);
             Route("GET", Api + "placements/{id}", r => Record("placements", "placementId", r.Values["id"]));
@@ -107,13 +110,13 @@ namespace JobAdderApi
             {
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_client" }, 400);
             }
-            if (form["grant_type"] != "refresh_token")
+            if (form["grant_type"] != "refresh_token" && form["grant_type"] != "authorization_code")
             {
                 return StandInResponse.Json(new JObject { ["error"] = "unsupported_grant_type" }, 400);
             }
             lock (_accessTokens)
             {
-                if (!_refreshTokens.Remove(form["refresh_token"] ?? ""))
+                if (form["grant_type"] == "authorization_code" ? !RedeemSignInCode(form["code"], form["redirect_uri"]) : !_refreshTokens.Remove(form["refresh_token"] ?? ""))
                 {
                     return StandInResponse.Json(new JObject { ["error"] = "invalid_grant" }, 400);
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using JobAdderApi;
 using Newtonsoft.Json.Linq;
@@ -9,6 +10,7 @@ using Quaberia.Core.Objects;
 using Quaberia.SAAS.JobAdder;
 using Quaberia.SAAS.JobAdder.Objects;
 using Quaberia.SAAS.JobAdder.Tasks;
+using Quaberia.SAAS.JobAdder.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 
@@ -113,6 +115,41 @@ namespace Quaberia.SAAS.JobAdder.Tests
             Assert.Empty(api.Requests);
             Assert.Empty(XElement.Load((string)export.OutputFile.Value).Elements());
             Assert.Equal(new DateTime(2024, 3, 1), ((ExportTimesheets)run.Workflow.Tasks[0]).ExportSettings.DateFrom);
+        }
+
+        [Fact]
+        public void TheEditorsLoginSignsInOnTheSignInPageAndItsTokenExportsTimesheets()
+        {
+            var api = Start();
+            api.Store["companies"].Add(Json(new { companyId = 201, name = "Acme Ltd" }));
+            api.Store["candidates"].Add(Json(new { candidateId = 301, firstName = "Ann", lastName = "Smith" }));
+            api.Store["placements"].Add(Json(new { placementId = 101, jobTitle = "Welder", approved = true, company = new { companyId = 201 }, candidate = new { candidateId = 301 }, updatedAt = "2024-03-01T09:00:00" }));
+            api.Store["timesheets"].Add(Json(new { timesheetId = 1, placementId = 101, period = "2024-03-04", entries = new[] { new { date = "2024-03-04", units = 8.0 } } }));
+            JobAdderConnection connection;
+            using (var form = new Form())
+            {
+                var editor = new JobAdderConnectionEditor();
+                form.Controls.Add(editor);
+                form.Show();
+                editor.Connection = new JobAdderConnection { Title = "Job Adder " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+                SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnLogin", true)[0]).PerformClick());
+                connection = (JobAdderConnection)editor.Connection;
+                Assert.Equal(connection.Token.AccessToken, editor.Controls.Find("txtToken", true)[0].Text);
+            }
+            Assert.True(connection.Token.ExpiresOn > DateTime.Now.AddMinutes(50));
+            using (var service = new ConnectionService()) service.SaveConnection(connection);
+            var export = new ExportTimesheets
+            {
+                ConnectionPointer = new ConnectionPointer<JobAdderConnection>(connection),
+                OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(WorkflowHost.NewFolder("timesheets"), "timesheets.xml")),
+                ExportSettings = new ExportSettings { DateFrom = new DateTime(2024, 3, 1), DateTo = new QuaberiaObject(QuaberiaObjectType.StaticValue, "2024-03-10") }
+            };
+
+            var run = WorkflowHost.SaveAndRun("jobadder-signed-in", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("1", XElement.Load((string)export.OutputFile.Value).Elements().Single().Element("TimesheetId").Value);
+            Assert.Contains(api.Requests, r => r.Path == "/v2/placements" && r.Headers["Authorization"] == "Bearer " + connection.Token.AccessToken);
         }
     }
 }
