@@ -8,9 +8,12 @@
 // numbers, ETags and change times, fills the numbers and names of the records referred to by id
 // (and the ids of those referred to by number), works out line amounts and document totals, and
 // refuses what Business Central refuses (a key that is taken, a record referred to that does not
-// exist, a document without lines posted, a journal that does not balance) with the reason. It
-// hands out access tokens for the client and refresh token it is started with, replacing the
-// refresh token at each renewal, and answers 401 to a wrong or expired access token.
+// exist, a document without lines posted, a journal that does not balance) with the reason. Its
+// sign-in page (https://login.microsoftonline.com/common/oauth2/authorize) sends the browser back
+// with a code that the token endpoint exchanges once, for the same redirect address; it lists its
+// one environment and company to the connection editor. It hands out access tokens for the client
+// and the codes and refresh tokens it gave, replacing the refresh token at each renewal, and
+// answers 401 to a wrong or expired access token.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -70,6 +73,9 @@ namespace BusinessCentralApi
         public string Environment { get; }
         public string CompanyId { get; }
 
+        /// <summary>The company's name, as the connection editor lists it.</summary>
+        public string CompanyName { get; set; } = "CRONUS UK Ltd.";
+
         public BusinessCentralStandIn(string clientId, string clientSecret, string environment, string companyId)
         {
             ClientId = clientId;
@@ -77,7 +83,12 @@ namespace BusinessCentralApi
             Environment = environment;
             CompanyId = companyId;
             const string company = "/v2.0/{environment}/api/v2.0/companies({company})/";
+            SignInPage("/common/oauth2/authorize");
             Route("POST", "/common/oauth2/token", Token);
+            Route("GET", "/environments/v1.1", r => StandInResponse.Json(new JObject { ["value"] = new JArray(new JObject { ["name"] = Environment, ["type"] = "Production", ["applicationFamily"] = "BusinessCentral" }) }));
+            Route("GET", "/v2.0/{environment}/api/v1.0/companies", r => r.Values["environment"] != Environment
+                ? Error(404, "NoEnvironment", $"The environment '{r.Values["environment"]}' does not exist.")
+                : StandInResponse.Json(new JObject { ["value"] = new JArray(new JObject { ["id"] = CompanyId, ["name"] = CompanyName, ["displayName"] = CompanyName }) }));
             Route("GET", company + "{entity}({id})/{child}({childId})", r => Company(r) ?? Answer(Line(r), r));
             Route("PATCH", company + "{entity}({id})/{child}({childId})", r => Company(r) ?? Update(r, Line(r)));
             Route("POST", company + "{entity}({id})/Microsoft.NAV.{action}", r => Company(r) ?? Act(r.Values["entity"], Find(r.Values["entity"], r.Values["id"]), r.Values["action"]));
@@ -161,7 +172,11 @@ namespace BusinessCentralApi
             }
             lock (_refreshTokens)
             {
-                if (form["grant_type"] != "refresh_token" || !_refreshTokens.Remove(form["refresh_token"] ?? ""))
+                if (form["grant_type"] == "authorization_code" && !RedeemSignInCode(form["code"], form["redirect_uri"]))
+                {
+                    return StandInResponse.Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "The provided authorization code is not valid: it is unknown, was used or was issued for another redirect URI." }, 400);
+                }
+                if (form["grant_type"] != "authorization_code" && (form["grant_type"] != "refresh_token" || !_refreshTokens.Remove(form["refresh_token"] ?? "")))
                 {
                     return StandInResponse.Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "The refresh token has expired or is not valid." }, 400);
                 }

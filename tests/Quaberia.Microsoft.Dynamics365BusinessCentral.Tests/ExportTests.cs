@@ -1,10 +1,12 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Objects;
 using Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks;
+using Quaberia.Microsoft.Dynamics365BusinessCentral.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static BusinessCentralApi.BusinessCentralStandIn;
@@ -190,6 +192,38 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tests
             run = WorkflowHost.SaveAndRun("bc-export-documents-malformed-filter", null, tasks);
             Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Fail, t.LastResult));
             Assert.Equal(11, run.Log.Errors.Count(e => e.Contains("Syntax error: ')' expected, not 'the end'.")));
+        }
+
+        [Fact]
+        public void TheEditorsGenerateSignsInOnTheSignInPageListsTheEnvironmentAndCompanyAndItsTokensExportCustomers()
+        {
+            var company = Start();
+            company.Add("customers", new { number = "C0001", displayName = "Acme Trading" });
+            Dynamics365BusinessCentralConnection connection;
+            using (var form = new Form())
+            {
+                var editor = new Dynamics365BusinessCentralConnectionEditor();
+                form.Controls.Add(editor);
+                form.Show();
+                editor.Connection = new Dynamics365BusinessCentralConnection { Title = "Business Central " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+                // A message box the editor shows on an error is closed, so that the test fails at once.
+                using (var closer = new Timer { Interval = 1000, Enabled = true })
+                {
+                    closer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
+                    SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnGenerateToken", true)[0]).PerformClick());
+                }
+                connection = (Dynamics365BusinessCentralConnection)editor.Connection;
+            }
+            Assert.Equal(new[] { "Production", CompanyId, "CRONUS UK Ltd." }, new[] { connection.Environment, connection.CompanyId, connection.CompanyName });
+            using (var service = new ConnectionService()) service.SaveConnection(connection);
+            var customers = new ExportCustomers { ConnectionPointer = new ConnectionPointer<Dynamics365BusinessCentralConnection>(connection), OutputFile = NewFile("ExportCustomers", "customers.xml") };
+            customers.ExportSettings.ExportType = Objects.ExportTypeEnum.All;
+
+            var run = WorkflowHost.SaveAndRun("bc-signed-in", null, customers);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Acme Trading", Records(customers.OutputFile).Single().Value("DisplayName"));
+            Assert.Contains(company.Requests, r => r.Path.EndsWith("/customers") && r.Headers["Authorization"] == "Bearer " + connection.AccessToken);
         }
 
         /// <summary>A document's lines, as item number:quantity.</summary>
