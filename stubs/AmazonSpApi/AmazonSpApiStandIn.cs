@@ -7,7 +7,11 @@
 // feed documents uploaded to it, inventory and price feeds processed against the listings it keeps,
 // with a processing report; merchant-listings reports made from those listings. Every API request must
 // carry a live token and an AWS Signature Version 4 of the app's keys for the host's region; others are
-// refused (403) as are invalid inputs (400) and unknown records (404).
+// refused (403) as are invalid inputs (400) and unknown records (404). Its Seller Central consent
+// page (https://sellercentral-europe.amazon.com, sellercentral.amazon.com and .com.au,
+// /apps/authorize/consent) sends the browser back to the app's redirect address with the state, the
+// seller's id and an spapi_oauth_code, which the token endpoint exchanges once, for that redirect
+// address, for a new refresh token.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +31,9 @@ namespace AmazonSpApi
     public partial class AmazonSpApiStandIn : StandInServer
     {
         public const string TokenHost = "api.amazon.com";
+
+        /// <summary>The Seller Central hosts of the consent page, one for each region.</summary>
+        public static readonly string[] SignInHosts = { "sellercentral-europe.amazon.com", "sellercentral.amazon.com", "sellercentral.amazon.com.au" };
 
         /// <summary>Each API host and the AWS region its requests are signed for.</summary>
         public static readonly Dictionary<string, string> ApiHosts = new Dictionary<string, string>
@@ -49,6 +56,13 @@ namespace AmazonSpApi
         private readonly Dictionary<string, JArray> _restrictedTokens = new Dictionary<string, JArray>();
         private readonly HashSet<string> _refreshTokens = new HashSet<string>();
         private readonly Dictionary<string, List<JToken>> _pages = new Dictionary<string, List<JToken>>();
+        private readonly Dictionary<string, string> _oauthCodes = new Dictionary<string, string>();
+
+        /// <summary>The redirect address the app is registered with, where the consent page sends the browser back.</summary>
+        public string RedirectUri { get; set; } = "https://integrator.example";
+
+        /// <summary>The id of the seller who signs in.</summary>
+        public string SellingPartnerId { get; set; } = "A3SELLER4711EU";
 
         public string ClientId { get; }
         public string AwsAccessKeyId { get; }
@@ -65,6 +79,7 @@ namespace AmazonSpApi
             AwsAccessKeyId = awsAccessKeyId;
             AwsSecretAccessKey = awsSecretAccessKey;
 
+            Route("GET", "/apps/authorize/consent", Consent);
             Route("POST", "/auth/o2/token", Token);
             Route("POST", "/tokens/2021-03-01/restrictedDataToken", RestrictedDataToken);
             Route("GET", "/orders/v0/orders", Orders);
@@ -82,7 +97,7 @@ namespace AmazonSpApi
             Route("PUT", "/documents/{id}", Upload);
             Route("GET", "/documents/{id}", Download);
             AddVendorRoutes();
-            Start(new[] { TokenHost }.Concat(ApiHosts.Keys).ToArray());
+            Start(new[] { TokenHost }.Concat(ApiHosts.Keys).Concat(SignInHosts).ToArray());
         }
 
         #region Seeding and reading
@@ -142,7 +157,7 @@ namespace AmazonSpApi
 
         protected override StandInResponse Authenticate(StandInRequest request)
         {
-            if (request.Path == "/auth/o2/token" || request.Path.StartsWith("/documents/"))
+            if (request.Path == "/auth/o2/token" || request.Path == "/apps/authorize/consent" || request.Path.StartsWith("/documents/"))
             {
                 return null;
             }
@@ -205,12 +220,35 @@ namespace AmazonSpApi
                 : "The request signature we calculated does not match the signature you provided. Check your AWS Secret Access Key and signing method.";
         }
 
+        /// <summary>The seller consents at once: the browser is sent back to the app's redirect address with a new one-time code.</summary>
+        private StandInResponse Consent(StandInRequest request)
+        {
+            if (string.IsNullOrEmpty(request.Query["application_id"])) return StandInResponse.Json(new JObject { ["error"] = "application_id is required" }, 400);
+            var code = "ANspapi" + Guid.NewGuid().ToString("N");
+            lock (_oauthCodes) _oauthCodes[code] = RedirectUri;
+            var response = new StandInResponse { Status = 302, ContentType = "text/html" };
+            response.Headers["Location"] = RedirectUri + "?state=" + Uri.EscapeDataString(request.Query["state"] ?? "") + "&selling_partner_id=" + SellingPartnerId + "&spapi_oauth_code=" + code;
+            return response;
+        }
+
         private StandInResponse Token(StandInRequest request)
         {
             var form = HttpUtility.ParseQueryString(request.Text);
             if (form["client_id"] != ClientId) return OAuthError(401, "invalid_client", "Client authentication failed");
-            if (form["grant_type"] != "refresh_token") return OAuthError(400, "unsupported_grant_type", "The grant type is not supported");
             var refreshToken = form["refresh_token"];
+            if (form["grant_type"] == "authorization_code")
+            {
+                string redirect;
+                lock (_oauthCodes)
+                {
+                    if (form["code"] == null || !_oauthCodes.TryGetValue(form["code"], out redirect)) return OAuthError(400, "invalid_grant", "The request has an invalid grant parameter : code");
+                    _oauthCodes.Remove(form["code"]);
+                }
+                if (form["redirect_uri"] != redirect) return OAuthError(400, "invalid_grant", "The request has an invalid parameter : redirect_uri");
+                refreshToken = "Atzr|" + Guid.NewGuid().ToString("N");
+                _refreshTokens.Add(refreshToken);
+            }
+            else if (form["grant_type"] != "refresh_token") return OAuthError(400, "unsupported_grant_type", "The grant type is not supported");
             if (refreshToken == null || !_refreshTokens.Contains(refreshToken)) return OAuthError(400, "invalid_grant", "The request has an invalid grant parameter : refresh_token");
 
             var accessToken = "Atza|" + Guid.NewGuid().ToString("N");

@@ -1,9 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.AmazonSellerCentral.Objects;
 using Quaberia.Ecommerce.AmazonSellerCentral.Tasks;
+using Quaberia.Ecommerce.AmazonSpApi.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.Ecommerce.AmazonSellerCentral.Tests.AmazonSeller;
@@ -143,6 +146,41 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tests
             Assert.Contains(run.Log.Errors, e => e.Contains("Failed to get the catalogue item with ASIN 'B000DE0003'") && e.Contains("not found in marketplace(s) " + UkId));
             Assert.Contains(run.Log.Errors, e => e.Contains("position 4: No ASIN was specified"));
             Assert.Contains(seller.Requests, r => r.Path == "/catalog/2020-12-01/items/B000MUG001" && r.Query["includedData"] == "identifiers,productTypes,summaries");
+        }
+
+        [Fact]
+        public void TheEditorsGenerateSignsInOnSellerCentralAndItsTokenExportsCatalogueItems()
+        {
+            var seller = Start();
+            seller.AddCatalogItem(new { asin = "B000MUG001", summaries = new[] { new { marketplaceId = UkId, itemName = "Mug", brandName = "Quaberia" } } });
+            var connection = new AmazonSellerCentralConnection { Title = "Amazon " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+            using (var form = new Form())
+            {
+                var editor = new AmazonSpApiConnectionEditor();
+                form.Controls.Add(editor);
+                form.Show();
+                editor.Connection = connection;
+                // A message box the editor shows on an error is closed, so that the test fails at once.
+                using (var closer = new Timer { Interval = 1000, Enabled = true })
+                {
+                    closer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
+                    SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnGenerateEuToken", true)[0]).PerformClick());
+                }
+                connection = (AmazonSellerCentralConnection)editor.Connection;
+            }
+            Assert.Contains(seller.Requests, r => r.Host == "sellercentral-europe.amazon.com" && r.Path == "/apps/authorize/consent");
+            using (var service = new ConnectionService()) service.SaveConnection(connection);
+            var export = new ExportCatalogueItems
+            {
+                ConnectionPointer = Pointer(connection), OutputFile = NewFile("ExportCatalogueItems", "items.xml"),
+                InputFile = NewFile("ExportCatalogueItems", "asins.xml", "<Items><Item><Asin>B000MUG001</Asin></Item></Items>")
+            };
+
+            var run = WorkflowHost.SaveAndRun("amazon-signed-in", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Mug", Records(export.OutputFile).Single().Element("Summaries").Elements().Single().Value("ItemName"));
+            Assert.Contains(seller.Requests, r => r.Path == "/auth/o2/token" && r.Text.Contains("grant_type=refresh_token") && r.Text.Contains(Uri.EscapeDataString(connection.EuToken.RefreshToken)));
         }
 
         [Fact]

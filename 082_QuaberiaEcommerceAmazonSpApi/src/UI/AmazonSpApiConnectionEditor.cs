@@ -108,7 +108,7 @@ namespace Quaberia.Ecommerce.AmazonSpApi.UI
 				var oAuthUrl = $"{endpoint}/apps/authorize/consent?application_id=YOUR_APPLICATION_ID&state={redirectId}";
 				using (var dialog = new BrowserDialog())
 				{
-					dialog.CallbackUrl = "https://quaberia.example";
+					dialog.CallbackUrl = Consts.Api.RedirectUrl;
 					dialog.Url = oAuthUrl;
 					dialog.ShowDialog();
 					// Any result other than OK returns silently with the box left empty.
