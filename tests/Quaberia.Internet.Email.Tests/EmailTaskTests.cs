@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Microsoft365Api;
 using MimeKit;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
@@ -9,6 +11,7 @@ using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Internet.Email.Objects;
 using Quaberia.Internet.Email.Objects.IntegrationReporting;
+using Quaberia.Internet.Email.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 
@@ -76,6 +79,41 @@ namespace Quaberia.Internet.Email.Tests
             var html = MailServer.Mailbox("carol", 1).Single();
             Assert.Equal("Report", html.Subject);
             Assert.Equal("<p>All <b>done</b></p>", html.HtmlBody.Trim());
+        }
+
+        [Fact]
+        public void TheEditorsMicrosoftGenerateSignsInWithPkceAndItsTokenSendsEmailThroughMicrosoft365()
+        {
+            using (var microsoft = new Microsoft365StandIn("YOUR_MICROSOFT_CLIENT_ID", "ann@contoso.test"))
+            {
+                SmtpConnection smtp;
+                using (var form = new Form())
+                {
+                    var editor = new OAuthEmailConnectionEditor();
+                    form.Controls.Add(editor);
+                    form.Show();
+                    editor.Connection = new SmtpConnection { Title = "SMTP " + Guid.NewGuid().ToString("N").Substring(0, 6) };
+                    ((RadioButton)editor.Controls.Find("rbMicrosoft", true)[0]).Checked = true;
+                    // A message box the editor shows on an error is closed, so that the test fails at once.
+                    using (var closer = new Timer { Interval = 1000, Enabled = true })
+                    {
+                        closer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
+                        SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnMicrosoftGenerate", true)[0]).PerformClick());
+                    }
+                    smtp = (SmtpConnection)editor.Connection;
+                }
+                Assert.Equal("ann@contoso.test", smtp.MicrosoftUsername);
+                using (var service = new ConnectionService()) service.SaveConnection(smtp);
+                var send = Send(smtp, "alice@quaberia.test", "Signed in", "Sent through Microsoft 365");
+                send.From = "ann@contoso.test";
+
+                var run = WorkflowHost.SaveAndRun("send-email-microsoft", null, send);
+
+                Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+                var message = microsoft.Store["messages"].Single();
+                Assert.Equal("ann@contoso.test alice@quaberia.test", $"{message["user"]} {message["to"][0]}");
+                Assert.Contains("Subject: Signed in", (string)message["data"]);
+            }
         }
 
         [Fact]
