@@ -5,7 +5,11 @@
 // and price of a listing or of one of its variations, found by item id and/or SKU). It keeps the
 // listings and orders in its store and answers from them. A call without the seller's token, or
 // whose call name in the URL differs from the request, is answered with a SOAP fault; a request it
-// cannot carry out is answered with Ack Failure and its errors.
+// cannot carry out is answered with Ack Failure and its errors. It also stands in for the seller's
+// sign-in (Auth'n'Auth): GetSessionID (with the application's keys alone) issues a session, the
+// sign-in page (https://signin.ebay.com/ws/eBayISAPI.dll?SignIn&RuName=..&SessID=..) signs the seller
+// in to it and sends the browser on to the accept page with isAuthSuccessful=true, and FetchToken
+// answers the seller's token once for a session that signed in.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,7 +24,7 @@ namespace EbayApi
 {
     public class EbayStandIn : StandInServer
     {
-        public const string Host = "api.ebay.com";
+        public const string Host = "api.ebay.com", SignInHost = "signin.ebay.com";
 
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace E = "urn:ebay:apis:eBLBaseComponents";
@@ -28,11 +32,15 @@ namespace EbayApi
         /// <summary>The seller's token, as a finished sign-in gives it.</summary>
         public string Token { get; }
 
+        /// <summary>The sign-in sessions GetSessionID issued, and whether the seller has signed in to each.</summary>
+        private readonly Dictionary<string, bool> _sessions = new Dictionary<string, bool>();
+
         public EbayStandIn(string token)
         {
             Token = token;
             Route("POST", "/wsapi", Call);
-            Start(Host);
+            Route("GET", "/ws/eBayISAPI.dll", SignInPage);
+            Start(Host, SignInHost);
         }
 
         /// <summary>Empties the listings and orders and forgets the requests.</summary>
@@ -82,7 +90,8 @@ namespace EbayApi
             var token = (string)envelope.Element(Soap + "Header")?.Element(E + "RequesterCredentials")?.Element(E + "eBayAuthToken");
             var call = envelope.Element(Soap + "Body").Elements().First();
             var name = call.Name.LocalName.Replace("Request", "");
-            if (token != Token)
+            // The sign-in calls are made with the application's keys alone.
+            if (token != Token && name != "GetSessionID" && name != "FetchToken")
             {
                 return Fault("Invalid IAF token.");
             }
@@ -109,6 +118,12 @@ namespace EbayApi
                 case "ReviseInventoryStatus":
                     content = ReviseInventoryStatus(call, errors);
                     break;
+                case "GetSessionID":
+                    content = GetSessionID();
+                    break;
+                case "FetchToken":
+                    content = FetchToken(call, errors);
+                    break;
                 default:
                     return Fault($"The API call \"{name}\" is not served.");
             }
@@ -124,6 +139,43 @@ namespace EbayApi
                 new XElement(E + "Version", (string)call.Element(E + "Version")),
                 errors.Count == 0 ? content : null);
             return Envelope(response, 200);
+        }
+
+        private IEnumerable<XElement> GetSessionID()
+        {
+            var session = Guid.NewGuid().ToString("N");
+            lock (_sessions) _sessions[session] = false;
+            return new[] { new XElement(E + "SessionID", session) };
+        }
+
+        /// <summary>The sign-in page: signs the seller in to the session and sends the browser on to the accept page.</summary>
+        private StandInResponse SignInPage(StandInRequest request)
+        {
+            var session = request.Query["SessID"] ?? "";
+            lock (_sessions)
+            {
+                if (!_sessions.ContainsKey(session)) return new StandInResponse { Status = 400, Content = Encoding.UTF8.GetBytes("The sign-in session is not valid."), ContentType = "text/plain" };
+                _sessions[session] = true;
+            }
+            var response = new StandInResponse { Status = 302, ContentType = "text/html" };
+            response.Headers["Location"] = $"https://{SignInHost}/ws/eBayISAPI.dll?ThirdPartyAuthSucessFailure&isAuthSuccessful=true";
+            return response;
+        }
+
+        /// <summary>The seller's token, once, for a session that signed in.</summary>
+        private IEnumerable<XElement> FetchToken(XElement call, List<(string Code, string Short, string Long)> errors)
+        {
+            var session = (string)call.Element(E + "SessionID") ?? "";
+            lock (_sessions)
+            {
+                if (!_sessions.TryGetValue(session, out var signedIn) || !signedIn)
+                {
+                    errors.Add(("21916017", "The end user has not completed Auth & Auth sign in flow.", $"The session {session} has not been signed in to, or its token was fetched."));
+                    return null;
+                }
+                _sessions.Remove(session);
+            }
+            return new[] { new XElement(E + "eBayAuthToken", Token), new XElement(E + "HardExpirationTime", XmlConvert.ToString(DateTime.UtcNow.AddMonths(18), XmlDateTimeSerializationMode.Utc)) };
         }
 
         private IEnumerable<XElement> GetItem(XElement call, List<(string Code, string Short, string Long)> errors)

@@ -34,7 +34,7 @@ namespace Quaberia.Ecommerce.Ebay.Tests
             return _seller;
         }
 
-        static EbayConnection Save(EbayConnection connection)
+        public static EbayConnection Save(EbayConnection connection)
         {
             using (var service = new ConnectionService())
             {

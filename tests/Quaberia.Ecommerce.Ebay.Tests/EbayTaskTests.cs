@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Quaberia.Common.Serialization;
 using Quaberia.Core.Connections;
+using Quaberia.Core.Extensions;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Ebay.Objects;
+using Quaberia.Ecommerce.Ebay.User_Controls;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.Ecommerce.Ebay.Tests.EbaySeller;
@@ -159,6 +162,43 @@ namespace Quaberia.Ecommerce.Ebay.Tests
             run = WorkflowHost.SaveAndRun("ebay-export-all-selling-refused", null, export);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Invalid IAF token."));
+        }
+
+        [Fact]
+        public void SignInFromTheEditorFetchesTheSellersTokenThatAnExportRunsWith()
+        {
+            Start().AddItem("MUG-1", 5, 9.5, Now.AddDays(-3), Now.AddDays(27));
+            using var form = new Form();
+            var editor = new EbayConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new EbayConnection();
+
+            SignInBrowser.Play(() => editor.Controls.OfType<Button>().Single().PerformClick());
+
+            Assert.Contains("isAuthSuccessful=true", SignInBrowser.Visited.Last().Query);
+            Assert.Equal(new[] { "MUG-1" }, ExportedSkus(Save((EbayConnection)editor.Connection)));
+        }
+
+        [Fact]
+        public void EbayLoginSignsInAndKeepsTheSellersTokenInTheWorkflowVariables()
+        {
+            Start().AddItem("MUG-1", 5, 9.5, Now.AddDays(-3), Now.AddDays(27));
+            (Core.Workflow Workflow, MemoryLog Log) run = default;
+
+            SignInBrowser.Play(() => run = WorkflowHost.SaveAndRun("ebay-login", null, new EbayLogin()));
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var variables = run.Workflow.Variables;
+            Assert.Equal(new[] { "MUG-1" }, ExportedSkus(Save(new EbayConnection { UserToken = variables.Search("Ebay.UserToken"), ExpiryDate = DateTime.Parse(variables.Search("Ebay.ExpiryDate")) })));
+        }
+
+        static IEnumerable<string> ExportedSkus(EbayConnection connection)
+        {
+            var export = new ExportAllSelling { ConnectionPointer = new ConnectionPointer<EbayConnection>(connection), OutputFile = NewFile("ExportAllSelling", "selling.xml") };
+            var run = WorkflowHost.SaveAndRun("ebay-signed-in", null, export);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            return Elements(export.OutputFile, "Item").Select(i => i.Value("SKU"));
         }
     }
 }
