@@ -1,7 +1,9 @@
 // Stands in for one Salesforce organisation, served as https://login.salesforce.com (its OAuth token
 // endpoint and SOAP login) and https://<instance host> (/etc/hosts names for 127.0.0.1), and on
 // its plain http://127.0.0.1:port/ URL for connections that hold the instance URL. It answers the
-// calls the Salesforce connectors make: the OAuth refresh-token grant, the SOAP API (login, query,
+// calls the Salesforce connectors make: the OAuth sign-in page (no page to fill in: it sends the
+// browser on with a code), the authorization-code grant (a code once) and the refresh-token grant,
+// the identity URL (the user and organisation of the session), the SOAP API (login, query,
 // queryMore, create, update), the REST API (describe, sobjects create/update/upsert/delete,
 // SOQL queries with paging, composite batch and composite sobjects, in XML or JSON), and the Bulk
 // API (jobs, XML or CSV batches, batch lists and results). It keeps the records it is sent per
@@ -67,7 +69,9 @@ namespace SalesforceApi
             RefreshToken = refreshToken;
             OrganizationId = "00D" + "000000000001" + "AAA";
 
+            SignInPage("/services/oauth2/authorize");
             Route("POST", "/services/oauth2/token", Token);
+            Route("GET", "/id/{org}/{user}", Identity);
             Route("POST", "/services/Soap/u/{version}", SoapCall);
             Route("POST", "/services/Soap/u/{version}/{org}", SoapCall);
 
@@ -156,7 +160,7 @@ namespace SalesforceApi
             lock (_sessions) return session != null && _sessions.TryGetValue(session, out var expiry) && expiry > DateTime.UtcNow;
         }
 
-        /// <summary>The refresh-token grant, for this client and the refresh token it was started with.</summary>
+        /// <summary>The authorization-code grant (a code the sign-in page issued, once, for the same redirect address) and the refresh-token grant (the refresh token it was started with), for this client.</summary>
         private StandInResponse Token(StandInRequest request)
         {
             var form = request.Text.Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2)
@@ -165,7 +169,9 @@ namespace SalesforceApi
             form.TryGetValue("client_id", out var clientId);
             form.TryGetValue("client_secret", out var clientSecret);
             form.TryGetValue("refresh_token", out var refreshToken);
-            if (grant != "refresh_token")
+            form.TryGetValue("code", out var code);
+            form.TryGetValue("redirect_uri", out var redirectUri);
+            if (grant != "refresh_token" && grant != "authorization_code")
             {
                 return StandInResponse.Json(new JObject { ["error"] = "unsupported_grant_type", ["error_description"] = "grant type not supported" }, 400);
             }
@@ -173,21 +179,39 @@ namespace SalesforceApi
             {
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_client_id", ["error_description"] = "client identifier invalid" }, 400);
             }
-            if (refreshToken != RefreshToken)
+            if (grant == "authorization_code" && !RedeemSignInCode(code, redirectUri))
+            {
+                return StandInResponse.Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "invalid authorization code" }, 400);
+            }
+            if (grant == "refresh_token" && refreshToken != RefreshToken)
             {
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "expired access/refresh token" }, 400);
             }
-            return StandInResponse.Json(new JObject
+            var answer = new JObject
             {
                 ["access_token"] = NewSession(), ["signature"] = System.Convert.ToBase64String(Guid.NewGuid().ToByteArray()), ["scope"] = "refresh_token api",
                 ["instance_url"] = "https://" + InstanceHost, ["id"] = $"https://{LoginHost}/id/{OrganizationId}/005000000000001AAA",
                 ["token_type"] = "Bearer", ["issued_at"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString()
-            });
+            };
+            // A code gives the refresh token too; a refresh answers a new access token alone.
+            if (grant == "authorization_code") answer["refresh_token"] = RefreshToken;
+            return StandInResponse.Json(answer);
+        }
+
+        /// <summary>The identity URL: the user and organisation that the session belongs to.</summary>
+        private StandInResponse Identity(StandInRequest request)
+        {
+            var user = Store["User"].FirstOrDefault(u => (string)u["Id"] == request.Values["user"]);
+            if (request.Values["org"] != OrganizationId || user == null)
+            {
+                return StandInResponse.Json(new JObject { ["error"] = "Bad_Id", ["error_description"] = "Bad user or organization id" }, 404);
+            }
+            return StandInResponse.Json(new JObject { ["user_id"] = user["Id"], ["organization_id"] = OrganizationId, ["username"] = user["Username"], ["display_name"] = user["LastName"] });
         }
 
         protected override StandInResponse Authenticate(StandInRequest request)
         {
-            if (request.Path.StartsWith("/services/data/"))
+            if (request.Path.StartsWith("/services/data/") || request.Path.StartsWith("/id/"))
             {
                 var header = request.Headers["Authorization"] ?? "";
                 var session = header.StartsWith("OAuth ") || header.StartsWith("Bearer ") ? header.Substring(header.IndexOf(' ') + 1) : null;

@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
+using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
+using Quaberia.SAAS.SalesForce.Objects;
+using Quaberia.SAAS.SalesForce.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.SAAS.SalesForce.Tests.SalesforceOrg;
@@ -100,6 +104,28 @@ namespace Quaberia.SAAS.SalesForce.Tests
             run = WorkflowHost.SaveAndRun("salesforce-query-refused", null, query);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.StartsWith("INVALID_FIELD: No such column 'Nmae' on entity 'Account'."));
+        }
+
+        [Fact]
+        public void SignInFromTheEditorGivesTheRefreshTokenAndTheAccountThatACreateRunsWith()
+        {
+            var org = Start();
+            using var form = new Form();
+            var editor = new SalesforceOAuthConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new SalesforceOAuthConnection { Title = "Salesforce signed in" };
+
+            SignInBrowser.Play(() => ((Button)editor.Controls["btnSignIn"]).PerformClick());
+
+            var connection = (SalesforceOAuthConnection)editor.Connection;
+            Assert.Equal(new[] { "admin@quaberia.test", "Quaberia Test Org", "https://quaberia-test.my.salesforce.com" }, new[] { connection.User, connection.Organisation, connection.InstanceUrl });
+            Assert.Contains("Signed in to Quaberia Test Org as admin@quaberia.test", editor.Controls.OfType<Label>().Last().Text);
+            using (var service = new ConnectionService()) service.SaveConnection(connection);
+            var create = new SalesforceCreate { ConnectionPointer = Pointer(connection), ObjectType = Text("Account"), Input = Text("<Account><Name>Globex</Name></Account>"), OutputFile = NewFile("SalesforceCreate", "globex.json") };
+            var run = WorkflowHost.SaveAndRun("salesforce-signed-in", null, create);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "Globex" }, org.Names("Account"));
         }
     }
 }

@@ -41,10 +41,11 @@ namespace Quaberia.SAAS.SalesForce.Objects
         public string User { get; set; }
 
         /// <summary>
-        /// The access token is never saved; it must be fetched again after each load by Open.
+        /// The access token is never saved; it must be fetched again after each load by Open (the
+        /// editor's sign-in sets the one its code gave).
         /// </summary>
         [XmlIgnore]
-        public string AccessToken { get; private set; }
+        public string AccessToken { get; internal set; }
 
         public override bool IsOpen => !string.IsNullOrEmpty(AccessToken);
 

@@ -7,6 +7,10 @@ namespace Quaberia.SAAS.SalesForce.Objects
     {
         public string access_token { get; set; }
 
+        public string refresh_token { get; set; }
+
+        public string id { get; set; }
+
         public string instance_url { get; set; }
 
         public string token_type { get; set; }
