@@ -4,7 +4,10 @@
 // and $expand; a POST adds a record (a posted transaction for the transaction resources, which then
 // stands on the ledger), a PUT changes one. Ids that a record refers to must exist. Requests need the
 // subscription key, the site and company, and a bearer token that the identity service issued and
-// that has not expired; a refresh token is used once and replaced.
+// that has not expired; a refresh token is used once and replaced. The identity service's sign-in
+// page (https://id.sage.com/authorize) sends the browser on with a code, which the token endpoint
+// takes once (authorization-code grant); the sites resource lists the user's site and company
+// without a site or company.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -87,7 +90,9 @@ namespace Sage200Api
             _companyName = companyName;
             Reset();
 
+            SignInPage("/authorize");
             Route("POST", "/oauth/token", Token);
+            Route("GET", "/uk/{edition}/accounts/v1/sites", r => StandInResponse.Json(new JArray(new JObject { ["site_id"] = _siteId, ["site_name"] = _siteId, ["company_id"] = int.Parse(_companyId), ["company_name"] = _companyName })));
             const string api = "/uk/{edition}/accounts/v1/{resource}";
             Route("GET", api, Read);
             Route("POST", api, r => Write(r.Values["resource"], null, (JObject)r.Json()));
@@ -113,6 +118,11 @@ namespace Sage200Api
             {
                 return StandInResponse.Json(new JObject { ["error"] = "access_denied", ["error_description"] = "Unauthorized" }, 401);
             }
+            if (form["grant_type"] == "authorization_code")
+            {
+                return RedeemSignInCode(form["code"], form["redirect_uri"]) ? StandInResponse.Json(SignIn())
+                    : StandInResponse.Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "Invalid authorization code" }, 403);
+            }
             if (form["grant_type"] != "refresh_token" || !_refreshTokens.Remove(form["refresh_token"] ?? ""))
             {
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "Unknown or invalid refresh token." }, 403);
@@ -135,7 +145,7 @@ namespace Sage200Api
             {
                 return Error("Authorization has been denied for this request.", 401);
             }
-            if (request.Headers["X-Site"] != _siteId || request.Headers["X-Company"] != _companyId)
+            if (!request.Path.EndsWith("/sites") && (request.Headers["X-Site"] != _siteId || request.Headers["X-Company"] != _companyId))
             {
                 return Error("The site or company is not one that this user can access.", 403);
             }

@@ -1,7 +1,9 @@
 using System.Linq;
+using System.Windows.Forms;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage200Online.Tasks;
+using Quaberia.ERP.Sage200Online.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.ERP.Sage200Online.Tests.Sage200Company;
@@ -47,6 +49,29 @@ namespace Quaberia.ERP.Sage200Online.Tests
             run = WorkflowHost.SaveAndRun("sage200-forged", null, export);
             Assert.Equal(ResultCode.NotAuthorised, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Authorization has been denied for this request."));
+        }
+
+        [Fact]
+        public void SignInFromTheEditorGivesTokensAndTheSiteAndCompanyThatAnExportRunsWith()
+        {
+            var company = Start();
+            company.Add("country_codes", new { code = "GB", name = "United Kingdom" });
+            using var form = new Form();
+            var editor = new Sage200OnlineConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new Sage200OnlineConnection { Title = "Sage 200 signed in" };
+
+            SignInBrowser.Play(() => ((Button)editor.Controls["btnSignIn"]).PerformClick());
+
+            var connection = (Sage200OnlineConnection)editor.Connection;
+            Assert.Equal((Site, CompanyId, "Quaberia Test Ltd"), (connection.SiteId, connection.CompanyId.Value, connection.CompanyName));
+            Assert.Contains(editor.Controls[0].Controls.OfType<TextBox>(), t => t.Text == "Quaberia Test Ltd");
+            var export = Task(new DownloadCountryCodes());
+            export.ConnectionPointer = new ConnectionPointer<Sage200OnlineConnection>(Save(connection));
+            var run = WorkflowHost.SaveAndRun("sage200-signed-in", null, export);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "GB" }, export.Records("OutputFile").Select(r => r.Value("code")));
         }
     }
 }
