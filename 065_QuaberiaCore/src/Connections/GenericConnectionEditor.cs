@@ -187,7 +187,16 @@ namespace Quaberia.Core.Connections
                 foreach (KeyValuePair<ComboBox, object> item in _dynamicValueComboBoxesInitialValues)
                 {
                     ComboBox comboBox = item.Key;
-                    comboBox.SelectedValue = item.Value;
+                    // A list of strings, such as DefaultValues, has no value member: the item is
+                    // its own value.
+                    if (comboBox.DataSource is IList<string>)
+                    {
+                        comboBox.SelectedItem = item.Value;
+                    }
+                    else
+                    {
+                        comboBox.SelectedValue = item.Value;
+                    }
                     if (comboBox.SelectedValue == null && item.Value != null)
                     {
                         comboBox.Text = item.Value.ToString();

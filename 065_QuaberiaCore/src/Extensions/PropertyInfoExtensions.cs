@@ -27,7 +27,7 @@ namespace Quaberia.Core.Extensions
 
         /// <summary>
         /// A property is shown only if it is not marked Browsable(false) and has both a getter and
-        /// a setter.
+        /// a public setter.
         /// </summary>
         public static bool ShouldDisplayProperty(this PropertyInfo property)
         {
@@ -43,7 +43,7 @@ namespace Quaberia.Core.Extensions
             // make sure property can be read and written
             if (shouldDisplay)
             {
-                shouldDisplay = property.CanRead && property.CanWrite;
+                shouldDisplay = property.CanRead && property.GetSetMethod() != null;
             }
 
             return shouldDisplay;

@@ -8,6 +8,7 @@ using Quaberia.Core.Attributes;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Forms;
 using Quaberia.Core.Interfaces;
+using Quaberia.Core.Objects;
 
 namespace Quaberia.Core.Helpers
 {
@@ -112,6 +113,11 @@ namespace Quaberia.Core.Helpers
 					else if (propertyType == typeof(Guid))
 					{
 						property.SetValue(connection, new Guid(textValue));
+						return;
+					}
+					else if (propertyType == typeof(QuaberiaObject))
+					{
+						property.SetValue(connection, (QuaberiaObject)textValue);
 						return;
 					}
 				}
