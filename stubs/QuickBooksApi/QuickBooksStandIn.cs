@@ -383,6 +383,7 @@ namespace QuickBooksApi
                 record["DocNumber"] = (++_lastDocNumber).ToString(CultureInfo.InvariantCulture);
             }
             Check(entity, record, null);
+            Total(entity, record);
             record["Id"] = Store.NextId().ToString(CultureInfo.InvariantCulture);
             record["SyncToken"] = "0";
             record["MetaData"] = new JObject { ["CreateTime"] = JsonStore.Now(), ["LastUpdatedTime"] = JsonStore.Now() };
@@ -404,10 +405,20 @@ namespace QuickBooksApi
                 record[property.Name] = property.Value.DeepClone();
             }
             Check(entity, record, existing);
+            Total(entity, record);
             record["SyncToken"] = (int.Parse((string)existing["SyncToken"]) + 1).ToString(CultureInfo.InvariantCulture);
             record["MetaData"]["LastUpdatedTime"] = JsonStore.Now();
             Store[entity][Store[entity].IndexOf(existing)] = record;
             return record;
+        }
+
+        /// <summary>An invoice's total, as the service works it out from its lines: their amounts, less discounts (sub-total lines are not counted).</summary>
+        private static void Total(string entity, JObject record)
+        {
+            if (entity == "Invoice")
+            {
+                record["TotalAmt"] = record["Line"].Where(l => (string)l["DetailType"] != "SubTotalLineDetail").Sum(l => ((string)l["DetailType"] == "DiscountLineDetail" ? -1 : 1) * ((decimal?)l["Amount"] ?? 0));
+            }
         }
 
         /// <summary>What the service checks before it keeps a record.</summary>

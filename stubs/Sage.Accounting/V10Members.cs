@@ -563,13 +563,15 @@ namespace Sage.Accounting.Stock
 {
 	public partial class StockItem
 	{
-		/// <summary>A new item gets a price on every price band at its first save, as the accounts program does (zero until priced); its key is also its ItemID, the column that the stock tables and the SDK's Item filter name it by.</summary>
+		/// <summary>A new item gets a price on every price band at its first save, as the accounts program does (zero until priced), and the company's default tax code (the sales ledger's) when it has none; its key is also its ItemID, the column that the stock tables and the SDK's Item filter name it by.</summary>
 		protected override void OnSaved()
 		{
 			base.OnSaved();
 			Row["ItemID"] = KeyValue;
 			StockItemPrices prices = StockItemPrices;
 			if (!prices.IsEmpty) return;
+			if (GetValue("TaxCodeID") == null && Store.Table("SLSetting").Count > 0)
+				Row["TaxCodeID"] = Sage.Accounting.SalesLedger.SalesLedgerFactory.Factory.Fetch().GetValue("DefaultTaxCodeID");
 			foreach (Sage.Accounting.PriceBook.PriceBand band in new Sage.Accounting.PriceBook.PriceBands())
 			{
 				StockItemPrice price = prices.AddNew();

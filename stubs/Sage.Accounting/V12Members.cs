@@ -57,7 +57,8 @@ namespace Sage.Accounting
 	public partial class PersistentPLPostedSupplierTran
 	{
 		public Sage.Accounting.Details.PLSupplierAccount PLSupplierAccount => GetRef<Sage.Accounting.Details.PLSupplierAccount>("PLSupplierAccountID");
-		public Sage.Accounting.Details.CBAccount CBAccount => GetRef<Sage.Accounting.Details.CBAccount>("CBAccountID");
+		/// <summary>The transaction's bank account; an empty one for a transaction without (an invoice or credit note).</summary>
+		public Sage.Accounting.Details.CBAccount CBAccount => GetRef<Sage.Accounting.Details.CBAccount>("CBAccountID") ?? new Sage.Accounting.Details.CBAccount();
 		public Sage.Accounting.Details.SYSTraderTranType SYSTraderTranType => GetRef<Sage.Accounting.Details.SYSTraderTranType>("SYSTraderTranTypeID");
 		public decimal GoodsValueInAccountCurrency { get => Get<decimal>("GoodsValueInAccountCurrency"); set => Set("GoodsValueInAccountCurrency", value); }
 		public decimal TaxValue { get => Get<decimal>("TaxValue"); set => Set("TaxValue", value); }

@@ -1,6 +1,7 @@
 // Stand-in for the Sage 200 SDK (Sage.ObjectStore): the company's data, kept as one XML file
 // (company.xml) in the company's folder: a table per record type, a row per record, each value
-// with its type. What is written is saved at once and read back from there.
+// with its type. What is written is saved at once and read back from there. A new company holds
+// its trader transaction types (SYSTraderTranType), as every Sage 200 company does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -109,7 +110,11 @@ namespace Sage.ObjectStore
 		{
 			_tables.Clear();
 			if (!File.Exists(FilePath))
+			{
+				foreach (string type in new[] { "Invoice", "Credit Note", "PurchasePaymentSalesReceipt", "PurchaseReceiptSalesPayment" })
+					Insert("SYSTraderTranType", new StoreRow { ["Name"] = type });
 				return;
+			}
 			XDocument doc = XDocument.Load(FilePath);
 			foreach (XElement t in doc.Root.Elements("table"))
 			{

@@ -47,7 +47,7 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
             var courier = company.Add("ShipMethod", new { Name = "Courier" });
             var input = new[]
             {
-                "INV-A|<DocNumber>INV-1</DocNumber><TxnDate>2024-03-01</TxnDate><DueDate>2024-03-31</DueDate><TotalAmt>10.8</TotalAmt><CustomField><Name>Crew #</Name><StringValue>Blue</StringValue></CustomField>" + SalesLine("MUG-1", 2, 4.5m) + "<CustomerRef name=\"Ann's Cafe\" /><ShipMethodRef name=\"Courier\" />",
+                "INV-A|<DocNumber>INV-1</DocNumber><TxnDate>2024-03-01</TxnDate><DueDate>2024-03-31</DueDate><CustomField><Name>Crew #</Name><StringValue>Blue</StringValue></CustomField>" + SalesLine("MUG-1", 2, 4.5m) + "<CustomerRef name=\"Ann's Cafe\" /><ShipMethodRef name=\"Courier\" />",
                 $"<AutoDocNumber>true</AutoDocNumber>{SalesLine("Teapot", 1, 20m)}<CustomerRef>{_ann["Id"]}</CustomerRef>",
                 "<DocNumber>INV-0000000000000000003</DocNumber>" + SalesLine("MUG-1", 1, 4.5m) + "<CustomerRef name=\"Ann's Cafe\" />",
                 "<DocNumber>INV-4</DocNumber><CustomField><Name>Colour</Name><StringValue>Red</StringValue></CustomField>" + SalesLine("MUG-1", 1, 4.5m) + "<CustomerRef name=\"Ann's Cafe\" />"
@@ -81,7 +81,9 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
             var exported = Records(export.OutputFile);
             Assert.Equal(new[] { "INV-1", "1001", "1002" }, exported.Select(i => i.Field("DocNumber")));
             Assert.Equal(new[] { "4.5", "20", "20" }, exported.Select(i => i.Field("Line/SalesItemLineDetail/UnitPrice")));
-            Assert.Equal(new[] { "2024-03-01", "2024-03-31", "10.8" }, new[] { "TxnDate", "DueDate", "TotalAmt" }.Select(f => exported[0].Field(f)));
+            Assert.Equal(new[] { "2024-03-01", "2024-03-31" }, new[] { "TxnDate", "DueDate" }.Select(f => exported[0].Field(f)));
+            // QuickBooks works each invoice's total out from its lines.
+            Assert.Equal(new[] { "9", "20", "20" }, exported.Select(i => i.Field("TotalAmt")));
 
             run = Export(export, WrongToken());
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);

@@ -40,8 +40,8 @@ namespace WeltaFen.Sage200V10.Tests
         {
             var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "TRN001"), ("CustomerAccountName", "Ledger Customer"));
             var bank = Add("CBAccount", ("AccountCode", "1200"));
-            var invoiceType = Add("SYSTraderTranType", ("Name", "Invoice"));
-            var receiptType = Add("SYSTraderTranType", ("Name", "PurchasePaymentSalesReceipt"));
+            var invoiceType = TranType("Invoice");
+            var receiptType = TranType("PurchasePaymentSalesReceipt");
             var invoice = Add("SLPostedCustomerTran", ("SLCustomerAccountID", customer), ("CBAccountID", bank), ("SYSTraderTranTypeID", invoiceType), ("GoodsValueInAccountCurrency", 120m), ("TaxValue", 20m),
                 ("AllocatedValue", 20m), ("TransactionReference", "SINV-1"), ("SecondReference", "SO-7"), ("TransactionDate", new DateTime(2026, 11, 2)), ("UniqueReferenceNumber", 701), ("DateTimeCreated", DateTime.Now));
             Add("SLPostedCustomerTran", ("SLCustomerAccountID", customer), ("CBAccountID", bank), ("SYSTraderTranTypeID", receiptType), ("GoodsValueInAccountCurrency", -100m), ("TaxValue", 0m),

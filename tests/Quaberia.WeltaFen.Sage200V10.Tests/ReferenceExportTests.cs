@@ -72,8 +72,8 @@ namespace WeltaFen.Sage200V10.Tests
         {
             var since = DateTime.Now.AddMinutes(-1);
             var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "ALC001"), ("CustomerAccountName", "Allocating Customer"));
-            var invoiceType = Add("SYSTraderTranType", ("Name", "Invoice"));
-            var receiptType = Add("SYSTraderTranType", ("Name", "PurchasePaymentSalesReceipt"));
+            var invoiceType = TranType("Invoice");
+            var receiptType = TranType("PurchasePaymentSalesReceipt");
             // Posted as the accounts program posts them, with their bank account (the transaction export reads it).
             var bank = Add("CBAccount", ("AccountCode", "1210"));
             long Posted(long type, decimal value, string reference, int urn) => Add("SLPostedCustomerTran", ("SLCustomerAccountID", customer), ("CBAccountID", bank), ("SYSTraderTranTypeID", type), ("GoodsValueInAccountCurrency", value),

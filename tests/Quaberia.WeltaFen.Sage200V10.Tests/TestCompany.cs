@@ -87,6 +87,9 @@ namespace WeltaFen.Sage200V10.Tests
         /// <summary>The rows of a table of the company's store, as it now holds them.</summary>
         public static StoreRow[] Rows(string table) => Store.Table(table).ToArray();
 
+        /// <summary>The key of the company's trader transaction type of a name (a company holds them from the start).</summary>
+        public static long TranType(string name) => Convert.ToInt64(Rows("SYSTraderTranType").First(r => (string)r["Name"] == name)["SYSTraderTranTypeID"]);
+
         /// <summary>Writes the records of an import's input file.</summary>
         public static string Input(string name, WeltaFen.Objects.Company records)
         {

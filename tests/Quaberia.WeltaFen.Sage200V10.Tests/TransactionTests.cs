@@ -20,7 +20,6 @@ namespace WeltaFen.Sage200V10.Tests
         public void ImportTransactions()
         {
             Add("NLNominalAccount", ("AccountNumber", "4000"), ("Reference", "4000"), ("CostCentreCode", ""), ("DepartmentCode", ""), ("AccountName", "Sales"));
-            foreach (var name in new[] { "Invoice", "Credit Note" }) Add("SYSTraderTranType", ("Name", name));
             Add("SLCustomerAccount", ("CustomerAccountNumber", "TRAN01"), ("CustomerAccountName", "Transaction Customer"), ("DefaultTaxCodeID", StandardRate));
             var input = new WeltaFen.Objects.Company();
             input.Transactions.Add(new Transaction { Id = "T1", TransactionType = TransactionType.SalesInvoice, AccountReference = "TRAN01", Reference = "INV-1", NetAmount = 100, TaxAmount = 20, TaxCode = 1, NominalCode = "4000" });

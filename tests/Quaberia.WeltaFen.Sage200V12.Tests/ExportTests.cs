@@ -70,9 +70,10 @@ namespace WeltaFen.Sage200V12.Tests
         {
             var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "SUP001"));
             var bank = Add("CBAccount", ("AccountCode", "1200"));
-            var invoiceType = Add("SYSTraderTranType", ("Name", "Invoice"));
-            var paymentType = Add("SYSTraderTranType", ("Name", "PurchasePaymentSalesReceipt"));
-            var invoice = Add("PLPostedSupplierTran", ("PLSupplierAccountID", supplier), ("CBAccountID", bank), ("SYSTraderTranTypeID", invoiceType), ("GoodsValueInAccountCurrency", 120m), ("TaxValue", 20m),
+            var invoiceType = TranType("Invoice");
+            var paymentType = TranType("PurchasePaymentSalesReceipt");
+            // Posted as the accounts program posts them: the invoice without a bank account.
+            var invoice = Add("PLPostedSupplierTran", ("PLSupplierAccountID", supplier), ("SYSTraderTranTypeID", invoiceType), ("GoodsValueInAccountCurrency", 120m), ("TaxValue", 20m),
                 ("AllocatedValue", 120m), ("TransactionReference", "PINV-1"), ("SecondReference", "PO-7"), ("TransactionDate", new DateTime(2026, 11, 2)), ("UniqueReferenceNumber", 501));
             var payment = Add("PLPostedSupplierTran", ("PLSupplierAccountID", supplier), ("CBAccountID", bank), ("SYSTraderTranTypeID", paymentType), ("GoodsValueInAccountCurrency", -120m), ("TaxValue", 0m),
                 ("AllocatedValue", -120m), ("TransactionReference", "PAY-1"), ("SecondReference", "BACS"), ("TransactionDate", new DateTime(2026, 11, 20)), ("UniqueReferenceNumber", 502));
@@ -87,7 +88,8 @@ namespace WeltaFen.Sage200V12.Tests
             var trans = Exported(transactionFile, "Transactions").ToDictionary(t => (string)t.Element("TransactionNumber"));
             Assert.Equal(new[] { "501", "502" }, trans.Keys.OrderBy(k => k));
             Assert.Equal("SUP001", (string)trans["501"].Element("AccountReference"));
-            Assert.Equal("1200", (string)trans["501"].Element("BankReference"));
+            Assert.Equal("", (string)trans["501"].Element("BankReference"));
+            Assert.Equal("1200", (string)trans["502"].Element("BankReference"));
             Assert.Equal(100d, (double)trans["501"].Element("NetAmount"));
             Assert.Equal("PurchaseInvoice", (string)trans["501"].Element("TransactionType"));
             Assert.Equal("PurchasePayment", (string)trans["502"].Element("TransactionType"));

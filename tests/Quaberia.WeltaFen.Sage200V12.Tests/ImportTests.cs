@@ -28,7 +28,7 @@ namespace WeltaFen.Sage200V12.Tests
             Add("StockItemPrice", ("StockItemID", existing), ("PriceBandID", StandardBand), ("Price", 2m), ("UseStandard", false));
             var input = new WeltaFen.Objects.Company();
             input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5, TaxCode = 1 });
-            input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4, TaxCode = 1 });
+            input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4 });
             input.Products.Add(new Product { Name = "No code" });
             var files = Files("v12-stock", input);
             var task = new ImportStockRecords
@@ -55,7 +55,7 @@ namespace WeltaFen.Sage200V12.Tests
             Assert.Equal("No code", failed.Name);
             Assert.Contains(failed.Errors, e => e.Description == "No SKU specified");
 
-            // Exported from the same company, the imported products (the new one too) have their names and prices.
+            // Exported from the same company, the imported products (the new one too, with the default tax code) have their names and prices.
             var file = Path.Combine(WorkflowHost.NewFolder("v12-stock-export"), "stock.xml");
             var export = new ExportStockRecordsV2 { ConnectionPointer = Connection, OutputFile = FileValue(file) };
             export.ExportSettings.ExportType = ExportTypeEnum.All;
@@ -65,6 +65,7 @@ namespace WeltaFen.Sage200V12.Tests
             Assert.True(products.Count == 2, log.All);
             Assert.Equal("Bolt 12mm", (string)products["V12-BOLT"].Element("Name"));
             Assert.Equal(0.4d, (double)products["V12-NUT"].Element("SalePrice"));
+            Assert.Equal(1, (int)products["V12-NUT"].Element("TaxCode"));
         }
 
         [Fact]

@@ -90,9 +90,9 @@ namespace WeltaFen.Sage200V12.Tests
         {
             var since = DateTime.Now.AddMinutes(-1);
             var customer = Add("SLCustomerAccount", ("CustomerAccountNumber", "ALC012"), ("CustomerAccountName", "Allocating Customer"));
-            var invoiceType = Add("SYSTraderTranType", ("Name", "Invoice"));
-            var creditType = Add("SYSTraderTranType", ("Name", "Credit Note"));
-            var receiptType = Add("SYSTraderTranType", ("Name", "PurchasePaymentSalesReceipt"));
+            var invoiceType = TestCompany.TranType("Invoice", _folder);
+            var creditType = TestCompany.TranType("Credit Note", _folder);
+            var receiptType = TestCompany.TranType("PurchasePaymentSalesReceipt", _folder);
             long Posted(long type, decimal value, string reference, int urn) => Add("SLPostedCustomerTran", ("SLCustomerAccountID", customer), ("SYSTraderTranTypeID", type), ("GoodsValueInAccountCurrency", value),
                 ("TransactionReference", reference), ("SecondReference", "ALC"), ("TransactionDate", new DateTime(2026, 11, 28)), ("UniqueReferenceNumber", urn));
             var invoice = Posted(invoiceType, 150m, "SINV-121", 1201);

@@ -90,6 +90,9 @@ namespace WeltaFen.Sage200V12.Tests
             return Convert.ToInt64(row[table + "ID"]);
         }
 
+        /// <summary>The key of the trader transaction type of a name of the company (else the one in a folder), which holds them from the start.</summary>
+        public static long TranType(string name, string folder = null) => Convert.ToInt64(CompanyStore.Open(folder ?? Folder).Table("SYSTraderTranType").First(r => (string)r["Name"] == name)["SYSTraderTranTypeID"]);
+
         /// <summary>The records an export wrote under its element, as XML elements.</summary>
         public static List<XElement> Exported(string file, string element)
         {
