@@ -111,8 +111,10 @@ namespace Sage.ObjectStore
 			_tables.Clear();
 			if (!File.Exists(FilePath))
 			{
-				foreach (string type in new[] { "Invoice", "Credit Note", "PurchasePaymentSalesReceipt", "PurchaseReceiptSalesPayment" })
-					Insert("SYSTraderTranType", new StoreRow { ["Name"] = type });
+				// Invoices are type 4, as the Sage 200 dashboards' queries read them.
+				string[] types = { "Invoice", "Credit Note", "PurchasePaymentSalesReceipt", "PurchaseReceiptSalesPayment" };
+				for (int i = 0; i < types.Length; i++)
+					Insert("SYSTraderTranType", new StoreRow { ["SYSTraderTranTypeID"] = 4L + i, ["Name"] = types[i] });
 				return;
 			}
 			XDocument doc = XDocument.Load(FilePath);

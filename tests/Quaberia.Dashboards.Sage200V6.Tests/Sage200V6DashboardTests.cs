@@ -25,7 +25,7 @@ namespace Quaberia.Dashboards.Sage200V6.Tests
     public class Sage200V6DashboardTests
     {
         static readonly DateTime T = DateTime.Today;
-        static readonly (DateTime Date, string Type, decimal Goods)[] Transactions = { (T, "Invoice", 100), (T.AddDays(-10), "Invoice", 60), (T.AddDays(-100), "Invoice", 20), (T, "PurchasePaymentSalesReceipt", 35), (T, "Credit Note", 12), (T.AddDays(-400), "Invoice", 5) };
+        static readonly (DateTime Date, long Type, decimal Goods)[] Transactions = { (T, 4, 100), (T.AddDays(-10), 4, 60), (T.AddDays(-100), 4, 20), (T, 6, 35), (T, 5, 12), (T.AddDays(-400), 4, 5) };
         static readonly (DateTime Date, long Type, decimal Net, decimal? Profit)[] SalesOrders = { (T, 0, 100, 30), (T, 1, 50, 10), (T.AddDays(-10), 0, 200, 70), (T.AddDays(-100), 0, 400, null), (T.AddDays(-400), 0, 800, 300) };
         static readonly (DateTime Date, decimal Net)[] PurchaseOrders = { (T, 120), (T.AddDays(-10), 80), (T.AddDays(-100), 300), (T.AddDays(-400), 50) };
         static readonly decimal[] Balances = { 150, 250, -40, 0 };
@@ -43,8 +43,8 @@ namespace Quaberia.Dashboards.Sage200V6.Tests
             Environment.SetEnvironmentVariable("SAGE200_COMPANIES", companies);
 
             var store = CompanyStore.Open(Path.Combine(companies, "Dashboards Ltd"));
-            // The company holds its trader transaction types from the start.
-            foreach (var t in Transactions) store.Insert("SLPostedCustomerTran", Row(("TransactionDate", t.Date), ("SYSTraderTranTypeID", store.Table("SYSTraderTranType").First(r => (string)r["Name"] == t.Type)["SYSTraderTranTypeID"]), ("GoodsValueInAccountCurrency", t.Goods)));
+            // The company holds its trader transaction types from the start (4 Invoice, 5 Credit Note, 6 receipt, 7 payment).
+            foreach (var t in Transactions) store.Insert("SLPostedCustomerTran", Row(("TransactionDate", t.Date), ("SYSTraderTranTypeID", t.Type), ("GoodsValueInAccountCurrency", t.Goods)));
             foreach (var o in SalesOrders)
             {
                 var order = store.Insert("SOPOrderReturn", Row(("DocumentDate", o.Date), ("DocumentTypeID", o.Type), ("TotalNetValue", o.Net)));
@@ -84,8 +84,8 @@ namespace Quaberia.Dashboards.Sage200V6.Tests
                     rows = PurchaseOrders;
                     break;
                 default:
-                    // Invoices and the transaction elements' default type (Sales Invoice).
-                    rows = Transactions.Where(t => t.Type == "Invoice").Select(t => (t.Date, t.Goods));
+                    // Invoices and the transaction elements' default type (Sales Invoice) are type 4.
+                    rows = Transactions.Where(t => t.Type == 4).Select(t => (t.Date, t.Goods));
                     break;
             }
             var found = rows.Where(r => r.Date >= from).Select(r => (double)r.Value).ToList();
