@@ -25,7 +25,6 @@ namespace Quaberia.Dashboards.Sage200V6.Tests
     public class Sage200V6DashboardTests
     {
         static readonly DateTime T = DateTime.Today;
-        static readonly (long Id, string Name)[] TranTypes = { (4, "Invoice"), (5, "Credit Note"), (6, "PurchasePaymentSalesReceipt"), (7, "PurchaseReceiptSalesPayment") };
         static readonly (DateTime Date, long Type, decimal Goods)[] Transactions = { (T, 4, 100), (T.AddDays(-10), 4, 60), (T.AddDays(-100), 4, 20), (T, 6, 35), (T, 5, 12), (T.AddDays(-400), 4, 5) };
         static readonly (DateTime Date, long Type, decimal Net, decimal? Profit)[] SalesOrders = { (T, 0, 100, 30), (T, 1, 50, 10), (T.AddDays(-10), 0, 200, 70), (T.AddDays(-100), 0, 400, null), (T.AddDays(-400), 0, 800, 300) };
         static readonly (DateTime Date, decimal Net)[] PurchaseOrders = { (T, 120), (T.AddDays(-10), 80), (T.AddDays(-100), 300), (T.AddDays(-400), 50) };
@@ -44,7 +43,7 @@ namespace Quaberia.Dashboards.Sage200V6.Tests
             Environment.SetEnvironmentVariable("SAGE200_COMPANIES", companies);
 
             var store = CompanyStore.Open(Path.Combine(companies, "Dashboards Ltd"));
-            foreach (var t in TranTypes) store.Insert("SYSTraderTranType", Row(("SYSTraderTranTypeID", t.Id), ("Name", t.Name)));
+            // The company holds its trader transaction types from the start (4 Invoice, 5 Credit Note, 6 receipt, 7 payment).
             foreach (var t in Transactions) store.Insert("SLPostedCustomerTran", Row(("TransactionDate", t.Date), ("SYSTraderTranTypeID", t.Type), ("GoodsValueInAccountCurrency", t.Goods)));
             foreach (var o in SalesOrders)
             {
