@@ -4,6 +4,9 @@
 // definitions, the owners and custom object schemas, and the v4 associations (labels, batch read,
 // default associations). It keeps what it is sent and answers reads from that store. It issues
 // access tokens for the client and refresh token it is started with, and answers 401 to a wrong one.
+// Its sign-in page (https://app.hubspot.com/oauth/authorize) sends the browser back with a code,
+// which the token endpoint exchanges once for its refresh token and an access token; the token's
+// metadata names its own user and portal.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,6 +19,7 @@ namespace HubSpotApi
     public class HubSpotStandIn : StandInServer
     {
         public const string Host = "api.hubapi.com";
+        public const string SignInHost = "app.hubspot.com";
 
         private static readonly (string Id, string Name, string Singular)[] Types = { ("0-1", "contacts", "contact"), ("0-2", "companies", "company"), ("0-3", "deals", "deal") };
 
@@ -39,13 +43,20 @@ namespace HubSpotApi
         public string ClientSecret { get; }
         public string RefreshToken { get; }
 
+        /// <summary>The user and portal (hub) that sign in.</summary>
+        public string User { get; } = "owner@portal.test";
+        public string HubDomain { get; } = "portal.test";
+        public int HubId { get; } = 4711;
+
         public HubSpotStandIn(string clientId, string clientSecret, string refreshToken)
         {
             ClientId = clientId;
             ClientSecret = clientSecret;
             RefreshToken = refreshToken;
 
+            SignInPage("/oauth/authorize");
             Route("POST", "/oauth/v1/token", Token);
+            Route("GET", "/oauth/v1/access-tokens/{token}", MetaData);
             Route("GET", "/crm/v3/schemas", r => Results(Store["schemas"]));
             Route("GET", "/crm/v3/owners/", r => Page(Store["owners"], r.Query["limit"], r.Query["after"], o => o));
             Route("GET", "/crm/v3/properties/{type}", r => Type(r) == null ? UnknownType(r) : Results(Definitions[Type(r)].Select(Definition)));
@@ -59,7 +70,7 @@ namespace HubSpotApi
             Route("GET", "/crm/v4/associations/{from}/{to}/labels", r => Results(Labels(TypeId(r.Values["from"]), TypeId(r.Values["to"]))));
             Route("POST", "/crm/v4/associations/{from}/{to}/batch/read", r => ReadAssociations(TypeId(r.Values["from"]), TypeId(r.Values["to"]), (JObject)r.Json()));
             Route("POST", "/crm/v4/associations/{from}/{to}/batch/associate/default", r => AssociateDefault(TypeId(r.Values["from"]), TypeId(r.Values["to"]), (JObject)r.Json()));
-            Start(Host);
+            Start(Host, SignInHost);
         }
 
         #region Seeding
@@ -106,13 +117,30 @@ namespace HubSpotApi
         private StandInResponse Token(StandInRequest request)
         {
             var form = request.Text.Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1].Replace('+', ' ')));
-            if (form["grant_type"] != "refresh_token" || form["client_id"] != ClientId || form["client_secret"] != ClientSecret || form["refresh_token"] != RefreshToken)
+            if (form["grant_type"] == "authorization_code" && (form["client_id"] != ClientId || form["client_secret"] != ClientSecret || !RedeemSignInCode(form["code"], form["redirect_uri"])))
+            {
+                return StandInResponse.Json(new JObject { ["status"] = "BAD_AUTH_CODE", ["message"] = "missing or unknown auth code", ["correlationId"] = Guid.NewGuid().ToString() }, 400);
+            }
+            else if (form["grant_type"] != "authorization_code" && (form["grant_type"] != "refresh_token" || form["client_id"] != ClientId || form["client_secret"] != ClientSecret || form["refresh_token"] != RefreshToken))
             {
                 return StandInResponse.Json(new JObject { ["status"] = "BAD_REFRESH_TOKEN", ["message"] = "missing or invalid refresh token", ["correlationId"] = Guid.NewGuid().ToString() }, 401);
             }
             var token = "CN" + Guid.NewGuid().ToString("N");
             lock (_tokens) _tokens[token] = DateTime.UtcNow.AddSeconds(1800);
             return StandInResponse.Json(new JObject { ["token_type"] = "bearer", ["refresh_token"] = RefreshToken, ["access_token"] = token, ["expires_in"] = 1800 });
+        }
+
+        private StandInResponse MetaData(StandInRequest request)
+        {
+            var token = request.Values["token"];
+            lock (_tokens)
+            {
+                if (!_tokens.TryGetValue(token, out var expiry) || expiry <= DateTime.UtcNow)
+                {
+                    return Error("access token not found", "OBJECT_NOT_FOUND", 404);
+                }
+                return StandInResponse.Json(new JObject { ["token"] = token, ["user"] = User, ["hub_domain"] = HubDomain, ["hub_id"] = HubId, ["user_id"] = HubId + 5000, ["token_type"] = "access", ["expires_in"] = (int)(expiry - DateTime.UtcNow).TotalSeconds });
+            }
         }
 
         protected override StandInResponse Authenticate(StandInRequest request)

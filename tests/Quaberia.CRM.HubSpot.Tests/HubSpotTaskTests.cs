@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using HubSpotApi;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
 using Quaberia.CRM.HubSpot.Objects;
 using Quaberia.CRM.HubSpot.Tasks;
+using Quaberia.CRM.HubSpot.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.CRM.HubSpot.Tests.HubSpotPortal;
@@ -89,6 +93,34 @@ namespace Quaberia.CRM.HubSpot.Tests
             run = WorkflowHost.SaveAndRun("hubspot-export-deals-refused", null, export);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("missing or invalid refresh token"));
+        }
+
+        [Fact]
+        public void SignInFromTheEditorGivesTokensAndThePortalThatAnExportRunsWithAndItsCodeIsTakenOnce()
+        {
+            var portal = Start();
+            portal.Add("contacts", new { email = "ann@shop.test" });
+            using var form = new Form();
+            var editor = new HubSpotConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new HubSpotConnection { Title = "HubSpot signed in" };
+
+            SignInBrowser.Play(() => ((Button)editor.Controls["btnSignIn"]).PerformClick());
+
+            var connection = (HubSpotConnection)editor.Connection;
+            Assert.Equal(new[] { "owner@portal.test", "portal.test", "4711", "portal.test" }, new[] { connection.User, connection.HubDomain, connection.HubId, editor.Controls["txtHubDomain"].Text });
+            using (var service = new ConnectionService()) service.SaveConnection(connection);
+            var export = new ExportObjects { ConnectionPointer = new ConnectionPointer<HubSpotConnection>(connection), OutputFile = NewFile("ExportObjects", "contacts.xml") };
+            export.ObjectSettings.ObjectType = new QuaberiaObject(QuaberiaObjectType.StaticValue, "contacts");
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            var run = WorkflowHost.SaveAndRun("hubspot-signed-in", null, export);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("ann@shop.test", Records(export.OutputFile).Single().Property("email"));
+
+            var code = Regex.Match(SignInBrowser.Visited.Last().Query, "code=([^&]+)").Groups[1].Value;
+            var used = Assert.Throws<WebException>(() => new WebClient().UploadString("https://api.hubapi.com/oauth/v1/token", "grant_type=authorization_code&client_id=YOUR_CLIENT_ID&client_secret=YOUR_CLIENT_SECRET&redirect_uri=https%3A%2F%2Fwww.vendor.example&code=" + code));
+            Assert.Equal(HttpStatusCode.BadRequest, ((HttpWebResponse)used.Response).StatusCode);
         }
     }
 }
