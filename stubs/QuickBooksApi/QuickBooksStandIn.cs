@@ -6,7 +6,9 @@
 // checks what a service checks (references to records that exist, unique names, the SyncToken of
 // an update, lines on a transaction) and answers faults in the service's JSON. It renews tokens for
 // the app's client id and secret with a refresh token it issued, and refuses (401) an access token
-// it did not issue or that has expired.
+// it did not issue or that has expired. Its sign-in page (https://appcenter.intuit.com/connect/oauth2)
+// sends the browser back with a code and its company's realm id; the token endpoint takes the code
+// once, for the same redirect address, for new tokens.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,6 +24,8 @@ namespace QuickBooksApi
     {
         public const string Host = "quickbooks.api.intuit.com";
         public const string OAuthHost = "oauth.platform.intuit.com";
+        public const string SignInHost = "appcenter.intuit.com";
+        private const string SignInPath = "/connect/oauth2";
 
         /// <summary>The entities the company keeps, by their name in queries and replies.</summary>
         private static readonly string[] Entities = { "Customer", "Vendor", "Item", "Account", "Currency", "CompanyCurrency", "Term", "PaymentMethod", "TaxCode", "ShipMethod", "Invoice", "SalesReceipt", "CreditMemo", "Bill", "PurchaseOrder", "Payment", "CompanyInfo", "Preferences" };
@@ -52,11 +56,12 @@ namespace QuickBooksApi
             ClientSecret = clientSecret;
             RealmId = realmId;
 
+            SignInPage(SignInPath);
             Route("POST", "/oauth2/v1/tokens/bearer", Token);
             Route("GET", "/v3/company/{realm}/query", r => Query(r.Query["query"]));
             Route("POST", "/v3/company/{realm}/batch", r => Batch((JObject)r.Json()));
             Route("GET", "/v3/company/{realm}/{entity}/{id}", r => Read(r.Values["entity"], r.Values["id"]));
-            Start(Host, OAuthHost);
+            Start(Host, OAuthHost, SignInHost);
             Reset();
         }
 
@@ -112,7 +117,7 @@ namespace QuickBooksApi
             return token;
         }
 
-        /// <summary>The refresh grant, for the app's client id and secret: new tokens; the refresh token used is spent.</summary>
+        /// <summary>The code grant (a code the sign-in page issued, once) and the refresh grant, for the app's client id and secret: new tokens; the refresh token used is spent.</summary>
         private StandInResponse Token(StandInRequest request)
         {
             var basic = request.Headers["Authorization"] ?? "";
@@ -121,11 +126,11 @@ namespace QuickBooksApi
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_client" }, 401);
             }
             var form = request.Text.Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1].Replace('+', ' ')));
-            if (form["grant_type"] != "refresh_token" || !IsRefreshTokenValid(form["refresh_token"]))
+            if (form["grant_type"] == "authorization_code" ? !RedeemSignInCode(form["code"], form["redirect_uri"]) : form["grant_type"] != "refresh_token" || !IsRefreshTokenValid(form["refresh_token"]))
             {
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_grant" }, 400);
             }
-            lock (_refreshTokens) _refreshTokens.Remove(form["refresh_token"]);
+            if (form["grant_type"] == "refresh_token") lock (_refreshTokens) _refreshTokens.Remove(form["refresh_token"]);
             return StandInResponse.Json(new JObject
             {
                 ["token_type"] = "bearer",
@@ -134,6 +139,15 @@ namespace QuickBooksApi
                 ["refresh_token"] = Issue(_refreshTokens, 8726400),
                 ["x_refresh_token_expires_in"] = 8726400
             });
+        }
+
+        /// <summary>The sign-in page sends the browser back with the company signed in to as well.</summary>
+        protected override void Answering(StandInRequest request, StandInResponse response)
+        {
+            if (request.Path == SignInPath && response.Status == 302)
+            {
+                response.Headers["Location"] += "&realmId=" + RealmId;
+            }
         }
 
         protected override StandInResponse Authenticate(StandInRequest request)

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.QuickBooksOnline.Objects;
 using Quaberia.SAAS.QuickBooksOnline.Tasks;
+using Quaberia.SAAS.QuickBooksOnline.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.SAAS.QuickBooksOnline.Tests.QuickBooksCompany;
@@ -192,6 +194,27 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
             run = Export(taxCodes, OtherCompany());
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("ApplicationAuthorizationFailed"));
+        }
+
+        [Fact]
+        public void SignInFromTheEditorGivesTheCompanyAndTokensThatAnExportRunsWith()
+        {
+            var company = Start();
+            company.Add("Customer", new { DisplayName = "Ann's Cafe" });
+            using var form = new Form();
+            var editor = new QuickBooksOnlineConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new QuickBooksOnlineConnection();
+
+            SignInBrowser.Play(() => ((Button)editor.Controls["btnSignIn"]).PerformClick());
+
+            var connection = Save((QuickBooksOnlineConnection)editor.Connection);
+            Assert.Equal(new[] { Realm, Realm }, new[] { connection.RealmId, editor.Controls["txtRealmId"].Text });
+            var export = new DownloadCustomers();
+            var run = Export(export, connection);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Ann's Cafe", Records(export.OutputFile).Single().Field("DisplayName"));
         }
     }
 }

@@ -103,7 +103,7 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
             return WorkflowHost.SaveAndRun("qbo-" + task.Name, null, task);
         }
 
-        static QuickBooksOnlineConnection Save(QuickBooksOnlineConnection connection)
+        public static QuickBooksOnlineConnection Save(QuickBooksOnlineConnection connection)
         {
             using (var service = new ConnectionService())
             {
