@@ -6,7 +6,9 @@
 // keeps what it is sent, works out totals, amounts due and remaining credit as Xero does, and
 // refuses records Xero would refuse, with the reasons. It hands out access tokens for the client
 // and refresh token it is started with, replacing the refresh token at each renewal, and refuses
-// a wrong or expired access token.
+// a wrong or expired access token. Its sign-in page (https://login.xero.com/identity/connect/authorize)
+// sends the browser back with a code, which the token endpoint takes once, for the same redirect
+// address, for new tokens; its connections (https://api.xero.com/connections) list its organisation.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +23,7 @@ namespace XeroApi
     {
         public const string ApiHost = "api.xero.com";
         public const string IdentityHost = "identity.xero.com";
+        public const string SignInHost = "login.xero.com";
         private const string ApiPath = "/api.xro/2.0/";
         private const int PageSize = 100;
 
@@ -60,8 +63,11 @@ namespace XeroApi
             Store["Organisation"].Add(new JObject { ["OrganisationID"] = tenantId, ["Name"] = organisationName, ["LegalName"] = organisationName + " Ltd", ["BaseCurrency"] = "GBP", ["CountryCode"] = "GB", ["OrganisationType"] = "COMPANY" });
             SignIn();
 
+            SignInPage("/identity/connect/authorize");
             Route("POST", "/connect/token", Token);
+            Route("GET", "/connections", r => StandInResponse.Json(new JArray(Store["Organisation"].Select(o => new JObject { ["id"] = o["OrganisationID"], ["tenantId"] = o["OrganisationID"], ["tenantType"] = "ORGANISATION", ["tenantName"] = o["Name"] }))));
             Route("GET", ApiPath + "Organisation", r => Answer("Organisations", Store["Organisation"]));
+            Route("GET", ApiPath + "organisation", r => Answer("Organisations", Store["Organisation"]));
             Route("PUT", ApiPath + "Setup", r => Setup((JObject)r.Json(), false));
             Route("POST", ApiPath + "Setup", r => Setup((JObject)r.Json(), true));
             Route("PUT", ApiPath + "CreditNotes/{id}/Allocations", r => Allocate("CreditNotes", r.Values["id"], (JObject)r.Json()));
@@ -69,7 +75,7 @@ namespace XeroApi
             Route("GET", ApiPath + "{list}", r => Lists.ContainsKey(r.Values["list"]) ? List(r.Values["list"], r) : NotFound());
             Route("POST", ApiPath + "{list}", r => Lists.ContainsKey(r.Values["list"]) ? Save(r.Values["list"], r, false) : NotFound());
             Route("PUT", ApiPath + "{list}", r => Lists.ContainsKey(r.Values["list"]) ? Save(r.Values["list"], r, true) : NotFound());
-            Start(ApiHost, IdentityHost);
+            Start(ApiHost, IdentityHost, SignInHost);
         }
 
         #region Seeding
@@ -122,7 +128,7 @@ namespace XeroApi
             var form = request.Text.Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1].Replace('+', ' ')));
             lock (_refreshTokens)
             {
-                if (form["grant_type"] != "refresh_token" || !form.TryGetValue("refresh_token", out var refreshToken) || !_refreshTokens.Remove(refreshToken))
+                if (form["grant_type"] == "authorization_code" ? !RedeemSignInCode(form["code"], form["redirect_uri"]) : form["grant_type"] != "refresh_token" || !form.TryGetValue("refresh_token", out var refreshToken) || !_refreshTokens.Remove(refreshToken))
                 {
                     return StandInResponse.Json(new JObject { ["error"] = "invalid_grant" }, 400);
                 }
@@ -136,7 +142,7 @@ namespace XeroApi
 
         protected override StandInResponse Authenticate(StandInRequest request)
         {
-            if (!request.Path.StartsWith(ApiPath))
+            if (!request.Path.StartsWith(ApiPath) && request.Path != "/connections")
             {
                 return null;
             }
@@ -148,7 +154,7 @@ namespace XeroApi
                     return StandInResponse.Json(new JObject { ["Type"] = null, ["Title"] = "Unauthorized", ["Status"] = 401, ["Detail"] = "TokenExpired or invalid: AuthenticationUnsuccessful" }, 401);
                 }
             }
-            if (request.Headers["Xero-tenant-id"] != TenantId)
+            if (request.Path.StartsWith(ApiPath) && request.Headers["Xero-tenant-id"] != TenantId)
             {
                 return StandInResponse.Json(new JObject { ["Type"] = null, ["Title"] = "Forbidden", ["Status"] = 403, ["Detail"] = "AuthenticationUnsuccessful" }, 403);
             }

@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
+using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
+using Quaberia.SAAS.Xero.Objects;
+using Quaberia.SAAS.Xero.UI;
 using Quaberia.Tests.Shared;
 using Xunit;
 using static Quaberia.SAAS.Xero.Tests.XeroOrganisation;
@@ -132,6 +136,31 @@ namespace Quaberia.SAAS.Xero.Tests
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("The connection to Xero is not valid, please re-authenticate"));
             Assert.Equal(requests, xero.Requests.Count);
+        }
+
+        [Fact]
+        public void SignInFromTheEditorListsTheOrganisationAndGivesTokensThatAnExportRunsWith()
+        {
+            var xero = Start();
+            xero.Add("Contacts", new { Name = "New Co" });
+            using var form = new Form();
+            var editor = new PrivateOAuth2ConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new PrivateOAuth2Connection { Title = "Xero signed in", ClientId = "app-client-id", ClientSecret = "app-client-secret" };
+
+            SignInBrowser.Play(() => ((Button)editor.Controls["btnGenerateToken"]).PerformClick());
+
+            var organisations = (ListBox)editor.Controls["lbxOrganisation"];
+            Assert.Equal(new[] { "Demo Company (UK)" }, organisations.Items.Cast<object>().Select(o => o.ToString()));
+            organisations.SelectedIndex = 0;
+            var connection = (PrivateOAuth2Connection)editor.Connection;
+            Assert.Equal(TenantId, connection.Organisation.Id);
+            using (var service = new ConnectionService()) service.SaveConnection(connection);
+            var export = new DownloadContacts { ConnectionPointer = Pointer(connection), OutputFile = NewFile("DownloadContacts", "contacts.xml"), DownloadAll = true };
+            var run = WorkflowHost.SaveAndRun("xero-signed-in", null, export);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("New Co", Records(export.OutputFile).Single().Value("Name"));
         }
     }
 }
