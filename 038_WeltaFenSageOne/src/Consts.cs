@@ -41,7 +41,7 @@ namespace WeltaFen.SageOne
             /// Must match the redirect address registered for the client, or the sign-in page will
             /// refuse the request.
             /// </summary>
-            internal const string RedirectUri = "https://redirect.example/";
+            internal const string RedirectUri = "https://callback.example/";
 
             internal const string ClientId = "YOUR_CLIENT_ID";
 

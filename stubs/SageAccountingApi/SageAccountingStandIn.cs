@@ -4,7 +4,9 @@
 // resources under /v3.1/. It keeps what it is sent and answers reads from that store, checks what
 // it is sent (required fields, ids that must name stored records, unique references and item
 // codes), works out invoice totals, and refuses a wrong or expired access token (401) and a wrong
-// or used refresh token.
+// or used refresh token. Its sign-in page (https://www.sageone.com/oauth2/auth/central) sends the
+// browser back with a code, which the token endpoint takes once, for the same redirect address, for
+// new tokens; /v3.1/businesses lists its business.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +21,8 @@ namespace SageAccountingApi
     {
         public const string ApiHost = "api.accounting.sage.com";
         public const string OAuthHost = "oauth.accounting.sage.com";
+        public const string SignInHost = "www.sageone.com";
+        private const string SignInPath = "/oauth2/auth/central";
 
         /// <summary>The lifetimes of the tokens issued, in seconds, as the token endpoint gives them.</summary>
         public int AccessTokenLifetime { get; set; } = 300;
@@ -57,6 +61,7 @@ namespace SageAccountingApi
         public string ClientId { get; }
         public string ClientSecret { get; }
         public string BusinessId { get; }
+        public string BusinessName { get; } = "Tea Shop Ltd";
 
         public SageAccountingStandIn(string clientId, string clientSecret, string businessId)
         {
@@ -64,11 +69,13 @@ namespace SageAccountingApi
             ClientSecret = clientSecret;
             BusinessId = businessId;
 
+            SignInPage(SignInPath);
             Route("POST", "/token", Token);
+            Route("GET", "/v3.1/businesses", r => StandInResponse.Json(new JObject { ["$total"] = 1, ["$page"] = 1, ["$items"] = new JArray(new JObject { ["id"] = BusinessId, ["displayed_as"] = BusinessName, ["name"] = BusinessName, ["$path"] = "/businesses/" + BusinessId }) }));
             Route("GET", "/v3.1/{resource}", r => List(r.Values["resource"], r.Query));
             Route("POST", "/v3.1/{resource}", r => Write(r.Values["resource"], null, (JObject)r.Json()));
             Route("PUT", "/v3.1/{resource}/{id}", r => Write(r.Values["resource"], r.Values["id"], (JObject)r.Json()));
-            Start(ApiHost, OAuthHost);
+            Start(ApiHost, OAuthHost, SignInHost);
         }
 
         #region Seeding
@@ -120,12 +127,13 @@ namespace SageAccountingApi
             };
         }
 
-        /// <summary>A refresh token is used once: the answer carries a new pair.</summary>
+        /// <summary>A sign-in's code or a refresh token is used once: the answer carries a new pair.</summary>
         private StandInResponse Token(StandInRequest request)
         {
             var form = HttpUtility.ParseQueryString(request.Text);
             if (request.Host != OAuthHost) return StandInResponse.Json(new JObject { ["error"] = "not_found" }, 404);
             if (form["client_id"] != ClientId || form["client_secret"] != ClientSecret) return OAuthError("invalid_client", 401);
+            if (form["grant_type"] == "authorization_code") return RedeemSignInCode(form["code"], form["redirect_uri"]) ? StandInResponse.Json(Issue()) : OAuthError("invalid_grant", 400);
             if (form["grant_type"] != "refresh_token") return OAuthError("unsupported_grant_type", 400);
             lock (_accessTokens)
             {
@@ -139,7 +147,7 @@ namespace SageAccountingApi
 
         protected override StandInResponse Authenticate(StandInRequest request)
         {
-            if (request.Path == "/token") return null;
+            if (request.Path == "/token" || request.Path == SignInPath) return null;
             var header = request.Headers["Authorization"] ?? "";
             var token = header.StartsWith("Bearer ") ? header.Substring(7) : "";
             lock (_accessTokens)
@@ -149,7 +157,7 @@ namespace SageAccountingApi
                     return Errors(401, ("AuthenticationFailed", "The access token is invalid or has expired.", ""));
                 }
             }
-            return request.Headers["X-Business"] == BusinessId ? null : Errors(403, ("BusinessNotFound", "The business given in X-Business is not one of the user's.", "X-Business"));
+            return request.Headers["X-Business"] == BusinessId || request.Path == "/v3.1/businesses" ? null : Errors(403, ("BusinessNotFound", "The business given in X-Business is not one of the user's.", "X-Business"));
         }
 
         #endregion

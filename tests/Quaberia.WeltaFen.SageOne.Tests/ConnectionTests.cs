@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Quaberia.Core.Objects;
+using Quaberia.Tests.Shared;
 using WeltaFen.SageOne;
 using WeltaFen.SageOne.Api.Objects;
 using WeltaFen.SageOne.Tasks;
+using WeltaFen.SageOne.UI;
 using Xunit;
 using static Quaberia.WeltaFen.SageOne.Tests.SageOneBusiness;
 
@@ -60,6 +63,33 @@ namespace Quaberia.WeltaFen.SageOne.Tests
             run = Run("sageone-refresh-expired", export);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("The refresh token has expired. Please log in to Sage Business Cloud Accounting again via the connection manager."));
+        }
+
+        [Fact]
+        public void SignInFromTheEditorListsTheBusinessAndGivesTokensThatAnExportRunsWith()
+        {
+            var business = Start();
+            business.Add("tax_rates", new { name = "Standard 20.00%", percentage = 20.0 });
+            using var form = new Form();
+            var editor = new SageOneConnectionEditor();
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Connection = new SageOneConnection();
+
+            // The editor's error messages are closed, so that a failed sign-in fails the test.
+            using var closer = new Timer { Interval = 200, Enabled = true };
+            closer.Tick += (o, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
+            SignInBrowser.Play(() => ((Button)editor.Controls["btnLogin"]).PerformClick());
+
+            var businesses = (ListBox)editor.Controls["lbBusiness"];
+            Assert.Equal(new[] { "Tea Shop Ltd" }, businesses.Items.Cast<object>().Select(b => b.ToString()));
+            businesses.SelectedIndex = 0;
+            var connection = Save((SageOneConnection)editor.Connection);
+            Assert.Equal(BusinessId, connection.BusinessId);
+            var export = new ExportTaxRates { ConnectionPointer = connection.Pointer(), OutputFile = NewFile("ExportTaxRates", "rates.xml"), ExportAll = true };
+            var run = Run("sageone-signed-in", export);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Standard 20.00%", Records(export.OutputFile, "tax_rates").Single().Value("name"));
         }
     }
 }

@@ -48,7 +48,7 @@ namespace WeltaFen.SageOne.UI
                 {
                     this.SageOneConnection = (value as SageOneConnection);
                     this.tbRefresh.Text = this.SageOneConnection.AccessTokenResponse.refresh_token;
-                    this.tbExpires.Text = this.SageOneConnection.AccessTokenResponse.refresh_token_expires.Value.ToString("dd/MM/yyyy HH:mm:ss");
+                    this.tbExpires.Text = this.SageOneConnection.AccessTokenResponse.refresh_token_expires?.ToString("dd/MM/yyyy HH:mm:ss");
                     if (!String.IsNullOrEmpty(this.SageOneConnection.BusinessId))
                     {
                         var business = new Api.Objects.UserAccount.Business { id = this.SageOneConnection.BusinessId, displayed_as = this.SageOneConnection.BusinessName };
