@@ -27,7 +27,7 @@ for t in $(grep -o 'tests/[^"]*\.csproj' Quaberia.slnx); do
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
   again=$(echo "$out" | grep -A2 -E '^\s+Failed [^:]+ \[')
   [ -n "$again" ] && failures+=$'\n'"$again"
-  echo "$out" | grep -q '^Total tests:' || { echo "no test results from $t"; status=1; }
+  grep -q '^Total tests:' <<< "$out" || { echo "no test results from $t"; status=1; }
 done
 [ -n "$failures" ] && echo "Failed tests:$failures"
 echo "$passed passed, $failed failed"
