@@ -18,7 +18,8 @@ namespace Quaberia.Act.Act2010.Tests
             var existing = Seed(database, "company", ("NAME", "Lee"), ("BUSINESS_CITY", "Leeds"));
             var folder = Input("import-companies", "Companies",
                 new Company { UniqueId = existing.Id.ToString(), Id = "c-1", CompanyName = "Lee Ltd", City = "York", Revenue = 1200.5m, Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
-                new Company { Id = "c-2", CompanyName = "Stone plc", Phone = "0113 000", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } }, Activities = { new Activity { Regarding = "Visit" } } },
+                new Company { Id = "c-2", CompanyName = "Stone plc", Phone = "0113 000", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } }, Activities = { new Activity { Regarding = "Visit" } },
+                    History = { new History { Regarding = "Call" } }, Notes = { new Note { Details = "Terms", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } } } },
                 new Company { Id = "c-3", City = "Nowhere" });
             var task = new ImportCompanies { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
 
@@ -34,6 +35,8 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal("0113 000", stone["TBL_COMPANY.BUSINESS_PHONE"]);
             Assert.Equal(new[] { ann.Id }, stone.GetLinks("contacts"));
             Assert.Equal(new[] { stone.Id }, Stored(database, "activity").Single().GetLinks("companies"));
+            Assert.Equal(new[] { stone.Id }, Stored(database, "history").Single().GetLinks("companies"));
+            Assert.Equal(new[] { stone.Id }, Stored(database, "note").Single().GetLinks("companies"));
             var ok = Output<Company>(Path.Combine(folder, "ok.xml"), "Companies");
             Assert.Equal(new[] { "c-1", "c-2" }, ok.Select(c => c.Id));
             Assert.Equal(existing.Id, lee.Id);

@@ -18,7 +18,8 @@ namespace Quaberia.Act.Act2010.Tests
             var existing = Seed(database, "group", ("NAME", "Customers"), ("DESCRIPTION", "old"));
             var folder = Input("import-groups", "Groups",
                 new Group { Id = "g-1", GroupName = "Suppliers", Description = "Who we buy from", City = "Hull", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } },
-                    Activities = { new Activity { Regarding = "Visit" } }, History = { new History { Regarding = "Call", HistoryStartDateTime = new System.DateTime(2027, 1, 5, 8, 15, 0), HistoryEndTime = new System.DateTime(2027, 1, 5, 8, 45, 0) } } },
+                    Activities = { new Activity { Regarding = "Visit" } }, History = { new History { Regarding = "Call", HistoryStartDateTime = new System.DateTime(2027, 1, 5, 8, 15, 0), HistoryEndTime = new System.DateTime(2027, 1, 5, 8, 45, 0) } },
+                    Notes = { new Note { Details = "Terms", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } } } },
                 new Group { UniqueId = existing.Id.ToString(), Description = "Who buys from us", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } },
                 new Group { Id = "g-3", Description = "No name" },
                 new Group { Id = "g-4", GroupName = "Partners", Notes = { new Note { Details = "A note on no contact" } } });
@@ -34,6 +35,8 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal(new[] { ann.Id }, suppliers.GetLinks("contacts"));
             Assert.Equal(new[] { suppliers.Id }, Stored(database, "activity").Single().GetLinks("groups"));
             Assert.Equal(new System.DateTime(2027, 1, 5, 8, 45, 0), Stored(database, "history").Single()["TBL_HISTORY.ENDTIME"]);
+            Assert.Equal(new[] { suppliers.Id }, Stored(database, "history").Single().GetLinks("groups"));
+            Assert.Equal(new[] { suppliers.Id }, Stored(database, "note").Single().GetLinks("groups"));
             var customers = groups.Single(g => g.Id == existing.Id);
             Assert.Equal("Who buys from us", customers["TBL_GROUP.DESCRIPTION"]);
             Assert.Equal(new[] { ann.Id }, customers.GetLinks("contacts"));

@@ -623,7 +623,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         }
 
         /// <summary>
-        /// Contacts, activities, histories and notes are linked once the company has been saved, as the assignment looks the company up by its id.
+        /// Contacts, activities, histories and notes are linked once the company has been saved: contacts and activities by the
+        /// assignment, which looks the company up by its id, and histories and notes by the company link put on each before it is saved.
         /// </summary>
         protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Companies.Company actType, Objects.Company quaberiaType)
         {
@@ -637,13 +638,19 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                             (Guid[] contactIds) => { return _actFramework.Contacts.GetContactsByID(null, contactIds); });
 
             // Activities, histories and notes keep their company list on the linked record itself.
-            // For these, AssignType adds actType.ID to each new record's company list, rather than
-            // changing the company.
+            // For activities, AssignType adds actType.ID to each new record's company list, rather than
+            // changing the company; histories and notes add it themselves from the company link.
             var newActivityIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.Activity, Quaberia.Act.Objects.Link, global::Act.Framework.Activities.Activity, global::Act.Framework.Activities.ActivityList, global::Act.Framework.Activities.ActivityList>("activity", quaberiaType.Activities, this._quaberiaActActivityApi, () => {return _actFramework.Activities.GetActivitiesForCompany(actType, default(global::Act.Framework.Activities.FirstInstanceRestriction)); });
             this.AssignType<Objects.Activity, global::Act.Framework.Activities.Activity, global::Act.Framework.Activities.ActivityList>(this._quaberiaActActivityApi, newActivityIds, actType.ID,
                             (global::Act.Framework.Activities.Activity activity) => { return activity.GetCompanies(); },
                             (global::Act.Framework.Activities.Activity activity, global::Act.Framework.Companies.CompanyList companyList) => { activity.SetCompanies(companyList); },
                             (Guid[] companyIds) => { return GetCompaniesWithId(companyIds); } );
+
+            // Each history and note is given a link to the company, which its own update makes.
+            foreach (var history in quaberiaType.History)
+                if (history is Objects.History h && !h.ShareWithCompanies.Exists(l => l.UniqueId == actType.ID.ToString())) h.ShareWithCompanies.Add(new CompanyLink { UniqueId = actType.ID.ToString() });
+            foreach (var note in quaberiaType.Notes)
+                if (note is Objects.Note n && !n.ShareWithCompanies.Exists(l => l.UniqueId == actType.ID.ToString())) n.ShareWithCompanies.Add(new CompanyLink { UniqueId = actType.ID.ToString() });
 
             var newHistoryIds = this.UpdateAndRetrieveNewLinks<Quaberia.Act.Objects.History, Quaberia.Act.Objects.Link, global::Act.Framework.Histories.History, global::Act.Framework.Histories.HistoryList, global::Act.Framework.Histories.HistoryList>("history", quaberiaType.History, this._quaberiaActHistoryApi, () => { return this._actFramework.Histories.GetHistories(null, actType, default(AggregationType), null, true); });
             this.AssignType<Objects.History, global::Act.Framework.Histories.History, global::Act.Framework.Histories.HistoryList>(this._quaberiaActHistoryApi, newHistoryIds, actType.ID,

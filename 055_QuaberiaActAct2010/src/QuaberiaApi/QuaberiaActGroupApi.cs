@@ -345,19 +345,26 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         }
 
         /// <summary>
-        /// Contacts, activities, histories and notes are linked once the group has been saved, as the assignment looks the group up by its id.
+        /// Contacts, activities, histories and notes are linked once the group has been saved: contacts and activities by the
+        /// assignment, which looks the group up by its id, and histories and notes by the group link put on each before it is saved.
         /// </summary>
         protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Groups.Group actType, Quaberia.Act.Objects.Group quaberiaType)
         {
             // The contact API performs static contact assignment because the membership lives on
-            // the group, whereas activities, history and notes each hold their own group list and
-            // are assigned through the base AssignType.
+            // the group, whereas activities, history and notes each hold their own group list:
+            // activities are assigned through the base AssignType, history and notes link the group themselves.
             List<Guid> newContactIds = UpdateAndRetrieveNewLinks("contact", quaberiaType.Contacts, _quaberiaActContactApi, () => actType.GetStaticContacts(null));
             _quaberiaActContactApi.AssignType(this, actType.ID, newContactIds, (actGroup) => actGroup.GetStaticContacts(null), (actGroup, contactList) => actGroup.SetStaticContacts(contactList), (contactIds) => _actFramework.Contacts.GetContactsByID(null, contactIds));
 
             List<Guid> newActivityIds = UpdateAndRetrieveNewLinks("activity", quaberiaType.Activities, _quaberiaActActivityApi, () => GetActivities(actType));
 
             AssignType(_quaberiaActActivityApi, newActivityIds, actType.ID, (activity) => activity.GetGroups(), (activity, groupList) => activity.SetGroups(groupList), (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));
+
+            // Each history and note is given a link to the group, which its own update makes.
+            foreach (var history in quaberiaType.History)
+                if (history is Objects.History h && !h.ShareWithGroups.Exists(g => g.UniqueId == actType.ID.ToString())) h.ShareWithGroups.Add(new GroupLink { UniqueId = actType.ID.ToString() });
+            foreach (var note in quaberiaType.Notes)
+                if (note is Objects.Note n && !n.ShareWithGroups.Exists(g => g.UniqueId == actType.ID.ToString())) n.ShareWithGroups.Add(new GroupLink { UniqueId = actType.ID.ToString() });
 
             List<Guid> newHistoryIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi, () => _actFramework.Histories.GetHistories(null, actType, AggregationType.OwnRecords, null, true));            
             AssignType(_quaberiaActHistoryApi, newHistoryIds, actType.ID, (history) => history.GroupList, (history, groupList) => history.GroupList = groupList, (groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds));

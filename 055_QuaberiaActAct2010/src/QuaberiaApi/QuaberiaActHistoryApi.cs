@@ -3,6 +3,7 @@ extern alias ActSharedCollections;
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 
 using ActHistory = ActFramework::Act.Framework.Histories.History;
@@ -384,6 +385,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
               setContactOnEntity: (ActHistory history, ActGroupList contacts) => history.GroupList = contacts,
               contactLookup: (Guid[] groupIds) => _actFramework.Groups.GetGroupsByID(null, groupIds)
             );
+            // AssignType finds no history by its id, so the new groups are set on the history here.
+            if (actGroupsToKeep.Count > 0) actType.GroupList = _actFramework.Groups.GetGroupsByID(null, actGroupsToKeep.Union(actType.GroupList.Cast<ActGroup>().Select(g => g.ID)).ToArray());
 
             var actCompaniesToKeep = UpdateAndRetrieveNewLinks<Objects.Company, Objects.CompanyLink, ActCompany, ActCompanyList, ActCompanyList>(
               linkTypeName: "company",
@@ -401,6 +404,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
               setContactOnEntity: (ActHistory history, ActCompanyList contacts) => history.CompanyList = contacts,
               contactLookup: (Guid[] companyIds) => _actFramework.Companies.GetCompaniesByID(null, companyIds)
             );
+            // AssignType finds no history by its id, so the new companies are set on the history here.
+            if (actCompaniesToKeep.Count > 0) actType.CompanyList = _actFramework.Companies.GetCompaniesByID(null, actCompaniesToKeep.Union(actType.CompanyList.Cast<ActCompany>().Select(c => c.ID)).ToArray());
 
             var actOpportunitiesToKeep = UpdateAndRetrieveNewLinks<Objects.Opportunity, Objects.OpportunityLink, ActOpportunity, ActOpportunityList, ActOpportunityList>(
               linkTypeName: "opportunity",

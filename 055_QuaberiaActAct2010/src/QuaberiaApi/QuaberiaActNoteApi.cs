@@ -371,6 +371,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 note => note.GroupList,
                 (note, groups) => note.GroupList = groups,
                 groupIds => _actFramework.Groups.GetGroupsByID(null, groupIds));
+            // AssignType finds no note by its id, so the new groups are set on the note here.
+            if (newGroupIds.Count > 0) actType.GroupList = _actFramework.Groups.GetGroupsByID(null, newGroupIds.Union(actType.GroupList.Cast<Group>().Select(g => g.ID)).ToArray());
 
             #endregion // Share with groups //
 
@@ -384,6 +386,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 note => note.CompanyList,
                 (note, companies) => note.CompanyList = companies,
                 companyIds => _actFramework.Companies.GetCompaniesByID(null, companyIds));
+            // AssignType finds no note by its id, so the new companies are set on the note here.
+            if (newCompanyIds.Count > 0) actType.CompanyList = _actFramework.Companies.GetCompaniesByID(null, newCompanyIds.Union(actType.CompanyList.Cast<Company>().Select(c => c.ID)).ToArray());
 
             #endregion // Share with companies //
 
