@@ -56,7 +56,6 @@ namespace AmazonSpApi
         private readonly Dictionary<string, JArray> _restrictedTokens = new Dictionary<string, JArray>();
         private readonly HashSet<string> _refreshTokens = new HashSet<string>();
         private readonly Dictionary<string, List<JToken>> _pages = new Dictionary<string, List<JToken>>();
-        private readonly Dictionary<string, string> _oauthCodes = new Dictionary<string, string>();
 
         /// <summary>The redirect address the app is registered with, where the consent page sends the browser back.</summary>
         public string RedirectUri { get; set; } = "https://integrator.example";
@@ -224,8 +223,7 @@ namespace AmazonSpApi
         private StandInResponse Consent(StandInRequest request)
         {
             if (string.IsNullOrEmpty(request.Query["application_id"])) return StandInResponse.Json(new JObject { ["error"] = "application_id is required" }, 400);
-            var code = "ANspapi" + Guid.NewGuid().ToString("N");
-            lock (_oauthCodes) _oauthCodes[code] = RedirectUri;
+            var code = IssueSignInCode(RedirectUri, null);
             var response = new StandInResponse { Status = 302, ContentType = "text/html" };
             response.Headers["Location"] = RedirectUri + "?state=" + Uri.EscapeDataString(request.Query["state"] ?? "") + "&selling_partner_id=" + SellingPartnerId + "&spapi_oauth_code=" + code;
             return response;
@@ -238,13 +236,7 @@ namespace AmazonSpApi
             var refreshToken = form["refresh_token"];
             if (form["grant_type"] == "authorization_code")
             {
-                string redirect;
-                lock (_oauthCodes)
-                {
-                    if (form["code"] == null || !_oauthCodes.TryGetValue(form["code"], out redirect)) return OAuthError(400, "invalid_grant", "The request has an invalid grant parameter : code");
-                    _oauthCodes.Remove(form["code"]);
-                }
-                if (form["redirect_uri"] != redirect) return OAuthError(400, "invalid_grant", "The request has an invalid parameter : redirect_uri");
+                if (!RedeemSignInCode(form["code"], form["redirect_uri"] ?? "")) return OAuthError(400, "invalid_grant", "The request has an invalid grant parameter : code");
                 refreshToken = "Atzr|" + Guid.NewGuid().ToString("N");
                 _refreshTokens.Add(refreshToken);
             }

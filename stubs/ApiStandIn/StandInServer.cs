@@ -31,6 +31,9 @@ namespace ApiStandIn
         private readonly List<TcpListener> _tlsListeners = new List<TcpListener>();
         private readonly List<string> _httpsHosts = new List<string>();
         private X509Certificate2 _certificate;
+
+        /// <summary>The certificate the https host names are served with (null before Start, or with none), for a stand-in that serves TLS on another port.</summary>
+        protected X509Certificate2 Certificate => _certificate;
         private readonly Dictionary<string, Tuple<string, string>> _signInCodes = new Dictionary<string, Tuple<string, string>>();
 
         /// <summary>What the API keeps: the records it was sent or seeded with.</summary>
@@ -78,24 +81,32 @@ namespace ApiStandIn
         /// <summary>
         /// Serves the API's sign-in page at the path (GET): a plain stand-in for the sign-in service,
         /// with no page to fill in and no consent. It sends the browser on (302) to the redirect_uri it
-        /// was given, or to the fixed one the code names, with a new code and the state it was sent.
+        /// was given, with a new code, the state it was sent and what else the service sends back
+        /// (sendBack, e.g. "realmId=...").
         /// </summary>
-        protected void SignInPage(string path, string fixedRedirectUri = null)
+        protected void SignInPage(string path, string sendBack = null)
         {
             Route("GET", path, request =>
             {
-                var redirect = request.Query["redirect_uri"] ?? fixedRedirectUri;
-                var code = "SI" + Guid.NewGuid().ToString("N");
-                lock (_signInCodes) _signInCodes[code] = Tuple.Create(redirect, request.Query["code_challenge"]);
+                var redirect = request.Query["redirect_uri"];
+                var code = IssueSignInCode(redirect, request.Query["code_challenge"]);
                 var state = request.Query["state"];
                 var response = new StandInResponse { Status = 302, ContentType = "text/html" };
-                response.Headers["Location"] = redirect + (redirect.Contains("?") ? "&" : "?") + "code=" + Uri.EscapeDataString(code) + (state != null ? "&state=" + Uri.EscapeDataString(state) : "");
+                response.Headers["Location"] = redirect + (redirect.Contains("?") ? "&" : "?") + "code=" + Uri.EscapeDataString(code) + (state != null ? "&state=" + Uri.EscapeDataString(state) : "") + (sendBack != null ? "&" + sendBack : "");
                 return response;
             });
         }
 
+        /// <summary>A new one-time code for the redirect address and the PKCE challenge (or none), for RedeemSignInCode.</summary>
+        protected string IssueSignInCode(string redirectUri, string codeChallenge)
+        {
+            var code = "SI" + Guid.NewGuid().ToString("N");
+            lock (_signInCodes) _signInCodes[code] = Tuple.Create(redirectUri, codeChallenge);
+            return code;
+        }
+
         /// <summary>
-        /// Takes a code that the sign-in page issued, once, for the same redirect address (null: any)
+        /// Takes a code that the sign-in page (or IssueSignInCode) issued, once, for the same redirect address (null: any)
         /// and, where the page was sent a PKCE challenge, the verifier that matches it (S256); false
         /// for an unknown, used or mismatched code.
         /// </summary>

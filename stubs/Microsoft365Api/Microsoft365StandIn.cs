@@ -15,10 +15,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Authentication;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -33,7 +30,6 @@ namespace Microsoft365Api
         public const string SmtpHost = "smtp.office365.com";
         private const string Base = "/common/oauth2/v2.0/";
 
-        private readonly Dictionary<string, string[]> _codes = new Dictionary<string, string[]>();
         private readonly Dictionary<string, DateTime> _accessTokens = new Dictionary<string, DateTime>();
         private readonly HashSet<string> _refreshTokens = new HashSet<string>();
         private readonly TcpListener _smtp;
@@ -64,8 +60,7 @@ namespace Microsoft365Api
             {
                 return StandInResponse.Json(new JObject { ["error"] = "invalid_request", ["error_description"] = "AADSTS900144: The request is not valid for this application." }, 400);
             }
-            var code = "M.C" + Guid.NewGuid().ToString("N");
-            lock (_codes) _codes[code] = new[] { q["redirect_uri"], q["code_challenge"] };
+            var code = IssueSignInCode(q["redirect_uri"], q["code_challenge"] ?? "");
             var idToken = Base64Url(Encoding.UTF8.GetBytes("{\"alg\":\"none\"}")) + "." + Base64Url(Encoding.UTF8.GetBytes(new JObject
             {
                 ["aud"] = ClientId, ["iss"] = "https://" + LoginHost + "/v2.0", ["nonce"] = q["nonce"], ["email"] = Email, ["preferred_username"] = Email,
@@ -83,11 +78,10 @@ namespace Microsoft365Api
             {
                 return StandInResponse.Json(new JObject { ["error"] = "unauthorized_client", ["error_description"] = "AADSTS700016: The application was not found." }, 400);
             }
-            lock (_codes)
+            lock (_accessTokens)
             {
-                string[] issued = null;
                 var granted = form["grant_type"] == "authorization_code"
-                    ? form["code"] != null && _codes.TryGetValue(form["code"], out issued) && _codes.Remove(form["code"]) && issued[0] == form["redirect_uri"] && Base64Url(SHA256.Create().ComputeHash(Encoding.ASCII.GetBytes(form["code_verifier"] ?? ""))) == issued[1]
+                    ? RedeemSignInCode(form["code"], form["redirect_uri"] ?? "", form["code_verifier"])
                     : form["grant_type"] == "refresh_token" && _refreshTokens.Remove(form["refresh_token"] ?? "");
                 if (!granted)
                 {
@@ -133,10 +127,9 @@ namespace Microsoft365Api
                 else if (verb == "STARTTLS" && !secure)
                 {
                     reply("220 2.0.0 SMTP server ready");
-                    // The core keeps its certificate (which names this host too, and which this process trusts) to itself.
-                    var certificate = (X509Certificate2)typeof(StandInServer).GetField("_certificate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+                    // The core's certificate names this host too, and this process trusts it.
                     var tls = new SslStream(stream);
-                    tls.AuthenticateAsServer(certificate, false, SslProtocols.Tls12, false);
+                    tls.AuthenticateAsServer(Certificate, false, SslProtocols.Tls12, false);
                     stream = tls;
                     reader = new StreamReader(stream, Encoding.ASCII);
                     secure = true;
@@ -148,7 +141,7 @@ namespace Microsoft365Api
                     var sasl = parts.Length > 2 && parts[1] == "XOAUTH2" ? Encoding.UTF8.GetString(Convert.FromBase64String(parts[2])).Split('\x01') : new string[0];
                     DateTime expiry;
                     bool live;
-                    lock (_codes) live = sasl.Length > 1 && sasl[1].StartsWith("auth=Bearer ") && _accessTokens.TryGetValue(sasl[1].Substring(12), out expiry) && expiry > DateTime.UtcNow;
+                    lock (_accessTokens) live = sasl.Length > 1 && sasl[1].StartsWith("auth=Bearer ") && _accessTokens.TryGetValue(sasl[1].Substring(12), out expiry) && expiry > DateTime.UtcNow;
                     if (live && sasl[0] == "user=" + Email)
                     {
                         user = Email;

@@ -25,7 +25,6 @@ namespace QuickBooksApi
         public const string Host = "quickbooks.api.intuit.com";
         public const string OAuthHost = "oauth.platform.intuit.com";
         public const string SignInHost = "appcenter.intuit.com";
-        private const string SignInPath = "/connect/oauth2";
 
         /// <summary>The entities the company keeps, by their name in queries and replies.</summary>
         private static readonly string[] Entities = { "Customer", "Vendor", "Item", "Account", "Currency", "CompanyCurrency", "Term", "PaymentMethod", "TaxCode", "ShipMethod", "Invoice", "SalesReceipt", "CreditMemo", "Bill", "PurchaseOrder", "Payment", "CompanyInfo", "Preferences" };
@@ -56,7 +55,7 @@ namespace QuickBooksApi
             ClientSecret = clientSecret;
             RealmId = realmId;
 
-            SignInPage(SignInPath);
+            SignInPage("/connect/oauth2", "realmId=" + RealmId);
             Route("POST", "/oauth2/v1/tokens/bearer", Token);
             Route("GET", "/v3/company/{realm}/query", r => Query(r.Query["query"]));
             Route("POST", "/v3/company/{realm}/batch", r => Batch((JObject)r.Json()));
@@ -139,15 +138,6 @@ namespace QuickBooksApi
                 ["refresh_token"] = Issue(_refreshTokens, 8726400),
                 ["x_refresh_token_expires_in"] = 8726400
             });
-        }
-
-        /// <summary>The sign-in page sends the browser back with the company signed in to as well.</summary>
-        protected override void Answering(StandInRequest request, StandInResponse response)
-        {
-            if (request.Path == SignInPath && response.Status == 302)
-            {
-                response.Headers["Location"] += "&realmId=" + RealmId;
-            }
         }
 
         protected override StandInResponse Authenticate(StandInRequest request)

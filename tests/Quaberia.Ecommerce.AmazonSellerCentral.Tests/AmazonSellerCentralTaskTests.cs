@@ -160,12 +160,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tests
                 form.Controls.Add(editor);
                 form.Show();
                 editor.Connection = connection;
-                // A message box the editor shows on an error is closed, so that the test fails at once.
-                using (var closer = new Timer { Interval = 1000, Enabled = true })
-                {
-                    closer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
-                    SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnGenerateEuToken", true)[0]).PerformClick());
-                }
+                SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnGenerateEuToken", true)[0]).PerformClick());
                 connection = (AmazonSellerCentralConnection)editor.Connection;
             }
             Assert.Contains(seller.Requests, r => r.Host == "sellercentral-europe.amazon.com" && r.Path == "/apps/authorize/consent");

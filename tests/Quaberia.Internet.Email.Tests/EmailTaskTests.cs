@@ -94,12 +94,7 @@ namespace Quaberia.Internet.Email.Tests
                     form.Show();
                     editor.Connection = new SmtpConnection { Title = "SMTP " + Guid.NewGuid().ToString("N").Substring(0, 6) };
                     ((RadioButton)editor.Controls.Find("rbMicrosoft", true)[0]).Checked = true;
-                    // A message box the editor shows on an error is closed, so that the test fails at once.
-                    using (var closer = new Timer { Interval = 1000, Enabled = true })
-                    {
-                        closer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
-                        SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnMicrosoftGenerate", true)[0]).PerformClick());
-                    }
+                    SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnMicrosoftGenerate", true)[0]).PerformClick());
                     smtp = (SmtpConnection)editor.Connection;
                 }
                 Assert.Equal("ann@contoso.test", smtp.MicrosoftUsername);

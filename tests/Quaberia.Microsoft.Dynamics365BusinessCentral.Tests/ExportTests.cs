@@ -206,12 +206,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tests
                 form.Controls.Add(editor);
                 form.Show();
                 editor.Connection = new Dynamics365BusinessCentralConnection { Title = "Business Central " + Guid.NewGuid().ToString("N").Substring(0, 6) };
-                // A message box the editor shows on an error is closed, so that the test fails at once.
-                using (var closer = new Timer { Interval = 1000, Enabled = true })
-                {
-                    closer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
-                    SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnGenerateToken", true)[0]).PerformClick());
-                }
+                SignInBrowser.Play(() => ((Button)editor.Controls.Find("btnGenerateToken", true)[0]).PerformClick());
                 connection = (Dynamics365BusinessCentralConnection)editor.Connection;
             }
             Assert.Equal(new[] { "Production", CompanyId, "CRONUS UK Ltd." }, new[] { connection.Environment, connection.CompanyId, connection.CompanyName });

@@ -76,9 +76,6 @@ namespace Quaberia.WeltaFen.SageOne.Tests
             form.Show();
             editor.Connection = new SageOneConnection();
 
-            // The editor's error messages are closed, so that a failed sign-in fails the test.
-            using var closer = new Timer { Interval = 200, Enabled = true };
-            closer.Tick += (o, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is Quaberia.Core.UI.BrowserDialog)).ToList().ForEach(f => f.Close());
             SignInBrowser.Play(() => ((Button)editor.Controls["btnLogin"]).PerformClick());
 
             var businesses = (ListBox)editor.Controls["lbBusiness"];

@@ -18,7 +18,11 @@ namespace Quaberia.Tests.Shared
         /// <summary>The addresses the dialogs were sent on to, in order.</summary>
         public static List<Uri> Visited { get; } = new List<Uri>();
 
-        /// <summary>Runs the action (e.g. a Sign In click) with every BrowserDialog it shows answered as a browser would.</summary>
+        /// <summary>
+        /// Runs the action (e.g. a Sign In click) with every BrowserDialog it shows answered as a browser
+        /// would; any other window it shows modally (the editor's message on a failed sign-in) is closed,
+        /// so that the test fails at once instead of waiting on it.
+        /// </summary>
         public static void Play(Action action)
         {
             var handled = new HashSet<Form>();
@@ -31,6 +35,7 @@ namespace Quaberia.Tests.Shared
                         handled.Add(dialog);
                         Navigate(dialog);
                     }
+                    Application.OpenForms.OfType<Form>().Where(f => f.Modal && !(f is BrowserDialog)).ToList().ForEach(f => f.Close());
                 };
                 timer.Start();
                 action();
