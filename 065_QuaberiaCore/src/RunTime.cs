@@ -718,7 +718,7 @@ namespace Quaberia.Core
         }
 
         /// <summary>
-        /// Copies a workflow to a new file with a new id, and copies its data folder.
+        /// Copies a workflow to a new file with a new id and new task ids, and copies its data folder.
         /// </summary>
         /// <returns>True when the copy was written.</returns>
         public static bool CloneWorkflow(string path, string clonePath, ILog log)
@@ -733,6 +733,7 @@ namespace Quaberia.Core
             var oldWorkingDirectory = workflow.WorkingDirectory;
 
             workflow.Id = Guid.NewGuid().ToString();
+            workflow.Tasks = workflow.Tasks.Clone();
             workflow.Name = Path.GetFileNameWithoutExtension(clonePath);
             workflow.FilePath = Path.GetFullPath(clonePath);
             workflow.WorkingDirectory = GetWorkingDirectory(clonePath, true);

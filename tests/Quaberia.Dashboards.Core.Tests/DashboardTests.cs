@@ -1,10 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using DashboardServiceApi;
 using Quaberia.Core;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
+using Quaberia.Dashboards.Common.Models;
 using Quaberia.Dashboards.Core;
+using Quaberia.Dashboards.Core.Api;
 using Quaberia.Dashboards.Core.Objects;
 using Quaberia.Tests.Shared;
 using Xunit;
@@ -73,17 +77,30 @@ namespace Quaberia.Dashboards.Core.Tests
         }
 
         [Fact]
-        public void ServerRenderedDashboardIsNotUploadedWithoutALicence()
+        public void ServerRenderedDashboardIsNotUploadedWithoutALicenceAndTheServiceKeepsThePagesItRenderedUnderItsId()
         {
             var folder = WorkflowHost.NewFolder("dashboard-server");
-            var loop = new DashboardLoopContainerTask { HtmlRendering = HtmlRenderingEnum.Server };
-            loop.Tasks.Add(Page(folder, "Sales", ("Orders today", Text("25000"))));
+            var builder = new DashboardWorkflowBuilder(new Workflow());
+            builder.AddPage(Page(folder, "Sales", ("Orders today", Text("25000"))));
+            builder.AddPage(Page(folder, "Stock", ("Lines low", Text("12"))));
 
-            var (workflow, log) = WorkflowHost.SaveAndRun("dashboard-server", null, loop);
+            using (var service = new DashboardServiceStandIn())
+            {
+                var (workflow, log) = WorkflowHost.SaveAndRun("dashboard-server", null, builder.Workflow.Tasks[0]);
 
-            Assert.Equal(ResultCode.Fail, workflow.Tasks[0].LastResult);
-            Assert.Contains(log.Errors, e => e.Contains("Not licensed"));
-            Assert.Empty(Directory.GetFiles(folder));
+                Assert.Equal(ResultCode.Fail, workflow.Tasks[0].LastResult);
+                Assert.Contains(log.Errors, e => e.Contains("Not licensed"));
+                Assert.Empty(Directory.GetFiles(folder));
+                Assert.Empty(service.Requests);
+
+                // The upload that a run reaches only past the licence read, of the pages as this run rendered them.
+                var run = new DashboardWorkflowBuilder(workflow);
+                var rendered = typeof(BaseDashboardTask).GetProperty("DashboardPage", BindingFlags.NonPublic | BindingFlags.Instance);
+                DashboardApiClient.UploadDashboard(new Dashboard { Id = run.GetDashboardId(), Pages = run.Pages.Select(p => (DashboardPage)rendered.GetValue(p)).ToList() });
+                var pages = service.Dashboards[run.GetDashboardId()].Element("Pages").Elements().ToList();
+                Assert.Equal(new[] { "Sales", "Stock" }, pages.Select(p => (string)p.Element("Title")));
+                Assert.Equal(new[] { "Orders today", "25k" }, pages[0].Element("Elements").Descendants().Where(e => !e.HasElements).Select(e => e.Value));
+            }
         }
     }
 }

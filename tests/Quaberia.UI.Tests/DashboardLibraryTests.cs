@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DashboardServiceApi;
+using Quaberia.Core;
+using Quaberia.Core.Helpers;
+using Quaberia.Dashboards.Common.Models;
+using Quaberia.Dashboards.Core.Api;
+using Quaberia.Dashboards.Core.Objects;
+using Quaberia.Tests.Shared;
+using Quaberia.UI.Panels;
+using Xunit;
+
+namespace Quaberia.UI.Tests
+{
+    public class DashboardLibraryTests
+    {
+        [Fact]
+        public void LibraryDeleteRemovesADashboardFromTheServiceThenItsFileAndDeletingACloneLeavesTheOriginalThere()
+        {
+            var dashboard = new Workflow { Name = "Sales Board " + Guid.NewGuid().ToString("N").Substring(0, 6), UseMutex = false };
+            var builder = new DashboardWorkflowBuilder(dashboard);
+            builder.AddPage(new SalesPage { Name = "Sales" });
+            builder.AddPage(new SalesPage { Name = "Stock" });
+            WorkflowHost.Init();
+            var path = Path.Combine(RunTime.DashboardDirectory, dashboard.Name + Quaberia.Core.Consts.DashboardExtension);
+            SerializeHelper.Serialize(path, dashboard);
+
+            using (var service = new DashboardServiceStandIn())
+            using (var host = new DesignerHost())
+            using (new DialogAnswerer())
+            {
+                DashboardApiClient.UploadDashboard(new Dashboard { Id = builder.GetDashboardId() });
+                var tree = DesignerHost.Field<TreeView>(DesignerHost.Find<LibraryPanel>(host.Designer).Single(), "tvLibrary");
+                void Click(string node, string item)
+                {
+                    tree.SelectedNode = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == node);
+                    tree.SelectedNode.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+                }
+
+                Click(dashboard.Name, "Clone");
+                Click(dashboard.Name + " 1", "Delete");
+                Assert.False(File.Exists(Path.ChangeExtension(path, null) + " 1" + Quaberia.Core.Consts.DashboardExtension));
+                Assert.Equal(new[] { builder.GetDashboardId() }, service.Dashboards.Keys);
+
+                Click(dashboard.Name, "Delete");
+                Assert.Empty(service.Dashboards);
+                Assert.False(File.Exists(path));
+            }
+        }
+    }
+}
