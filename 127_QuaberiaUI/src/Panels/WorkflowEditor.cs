@@ -13,12 +13,13 @@ using Quaberia.UI.Interface;
 namespace Quaberia.UI.Panels
 {
     /// <summary>
-    /// The editor of an ordinary workflow: its tasks in run order with their last results, and the
-    /// properties of the selected task. Tasks are added from the task library.
+    /// The editor of an ordinary workflow: its tasks in run order, each with its child tasks under
+    /// it, with their last results, and the properties of the selected task. Tasks are added from
+    /// the task library (by double-click or drop); the list's menu moves and deletes them.
     /// </summary>
     public class WorkflowEditor : UserControl, IWorkflowEditor
     {
-        private readonly ListView _lvTasks = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false, MultiSelect = false };
+        private readonly ListView _lvTasks = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false, MultiSelect = false, AllowDrop = true };
         private readonly PropertyGrid _propertyGrid = new PropertyGrid { Dock = DockStyle.Fill };
         private Workflow _workflow;
 
@@ -28,6 +29,17 @@ namespace Quaberia.UI.Panels
             _lvTasks.Columns.Add("Type", 200);
             _lvTasks.Columns.Add("Last Result", 100);
             _lvTasks.SelectedIndexChanged += (s, e) => _propertyGrid.SelectedObject = SelectedTask;
+            _lvTasks.ContextMenuStrip = new ContextMenuStrip();
+            _lvTasks.ContextMenuStrip.Items.Add("Move Up", null, (s, e) => EditTasks(tasks => tasks.MoveUp(tasks.IndexOf(SelectedTask))));
+            _lvTasks.ContextMenuStrip.Items.Add("Move Down", null, (s, e) => EditTasks(tasks => tasks.MoveDown(tasks.IndexOf(SelectedTask))));
+            _lvTasks.ContextMenuStrip.Items.Add("Delete", null, (s, e) => DeleteTask());
+            _lvTasks.KeyDown += (s, e) => { if (e.KeyCode == Keys.Delete) DeleteTask(); };
+            _lvTasks.DragEnter += (s, e) => e.Effect = e.Data.GetDataPresent(typeof(DragTreeTransport)) ? DragDropEffects.Copy : DragDropEffects.None;
+            _lvTasks.DragDrop += (s, e) =>
+            {
+                var transport = (DragTreeTransport)e.Data.GetData(typeof(DragTreeTransport));
+                AddItemFromTaskLibrary(transport.DraggedTreeNode, transport.Template);
+            };
             _propertyGrid.PropertyValueChanged += (s, e) =>
             {
                 IsModified = true;
@@ -70,7 +82,8 @@ namespace Quaberia.UI.Panels
 
         /// <summary>
         /// Adds the task chosen in the library (or the tasks of an integration template) to the
-        /// end of the workflow and selects it.
+        /// end of the selected repeater or container, or of the list holding the selected task (the
+        /// workflow when none is selected), and selects it.
         /// </summary>
         public void AddItemFromTaskLibrary(TreeNode selectedNode, object additionalData)
         {
@@ -94,17 +107,18 @@ namespace Quaberia.UI.Panels
                 return;
             }
 
+            var target = SelectedTask is IRepeater repeater ? repeater.Tasks : ListOf(SelectedTask, _workflow.Tasks) ?? _workflow.Tasks;
             foreach (var task in tasks)
             {
                 task.Parent = _workflow;
-                _workflow.Tasks.Add(task);
+                target.Add(task);
             }
 
             if (tasks.Any())
             {
                 IsModified = true;
                 ShowTasks();
-                _lvTasks.Items[_lvTasks.Items.Count - 1].Selected = true;
+                _lvTasks.Items.Cast<ListViewItem>().Single(i => i.Tag == tasks.Last()).Selected = true;
             }
         }
 
@@ -118,13 +132,53 @@ namespace Quaberia.UI.Panels
             var selected = SelectedTask;
             _lvTasks.BeginUpdate();
             _lvTasks.Items.Clear();
-            foreach (var task in _workflow.Tasks)
+            ShowTasks(_workflow.Tasks, 0, selected);
+            _lvTasks.EndUpdate();
+        }
+
+        /// <summary>
+        /// Lists the tasks, each followed by its child tasks indented under it.
+        /// </summary>
+        private void ShowTasks(List<Task> tasks, int depth, Task selected)
+        {
+            foreach (var task in tasks)
             {
-                var item = new ListViewItem(new[] { task.Name, task.GetType().Name, task.LastResult.ToString() }) { Tag = task };
+                var item = new ListViewItem(new[] { new string(' ', 4 * depth) + task.Name, task.GetType().Name, task.LastResult.ToString() }) { Tag = task };
                 _lvTasks.Items.Add(item);
                 item.Selected = task == selected;
+                if (task is IRepeater repeater) ShowTasks(repeater.Tasks, depth + 1, selected);
             }
-            _lvTasks.EndUpdate();
+        }
+
+        /// <summary>
+        /// The list (the workflow's or a repeater's or container's) that holds the task, or null.
+        /// </summary>
+        private static List<Task> ListOf(Task task, List<Task> tasks)
+        {
+            return tasks.Contains(task) ? tasks : tasks.OfType<IRepeater>().Select(r => ListOf(task, r.Tasks)).FirstOrDefault(l => l != null);
+        }
+
+        /// <summary>
+        /// Removes the selected task, with its child tasks, once the user confirms.
+        /// </summary>
+        private void DeleteTask()
+        {
+            if (SelectedTask != null && MessageBox.Show(this, @"Are you sure you want to remove the selected task?", @"Quaberia Workflow", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            {
+                EditTasks(tasks => tasks.Remove(SelectedTask));
+            }
+        }
+
+        /// <summary>
+        /// Changes the list that holds the selected task, then shows the tasks again.
+        /// </summary>
+        private void EditTasks(Action<List<Task>> edit)
+        {
+            var tasks = ListOf(SelectedTask, _workflow.Tasks);
+            if (tasks == null) return;
+            edit(tasks);
+            IsModified = true;
+            ShowTasks();
         }
     }
 }

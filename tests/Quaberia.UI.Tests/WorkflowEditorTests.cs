@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Quaberia.Core;
+using Quaberia.Core.Objects;
+using Quaberia.Core.UI;
+using Quaberia.Filesystem;
+using Quaberia.Tests.Shared;
+using Quaberia.UI.Panels;
+using Xunit;
+
+namespace Quaberia.UI.Tests
+{
+    public class WorkflowEditorTests
+    {
+        /// <summary>Opens a new workflow in the designer, with a licence that allows ten tasks (as one sets it), and gives the editor, its list and the task library's tree.</summary>
+        private static void Edit(string path, Action<DesignerHost, WorkflowEditor, ListView, TreeView> edit)
+        {
+            var maximum = typeof(RunTime).GetProperty("MaximumTasks");
+            maximum.SetValue(null, 10);
+            try
+            {
+                using (var host = new DesignerHost(path))
+                {
+                    var editor = Assert.IsType<WorkflowEditor>(host.Designer.Editor);
+                    edit(host, editor, DesignerHost.Find<ListView>(editor).Single(), DesignerHost.Find<TreeView>(host.Designer).First(t => t.Parent is TaskLibrary));
+                }
+            }
+            finally
+            {
+                maximum.SetValue(null, 0);
+            }
+        }
+
+        private static TreeNode LibraryNode(TreeView tree, string typeName)
+        {
+            return DesignerTests.Nodes(tree.Nodes).First(n => n.Tag is TaskInfo info && info.TypeName == typeName);
+        }
+
+        private static string[] Names(ListView list) => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+
+        [Fact]
+        public void CsvRepeaterIsGivenChildTasksFromTheLibraryWhichAreMovedAndDeletedThenSavedAndRunPerRow()
+        {
+            var folder = WorkflowHost.NewFolder("repeater");
+            File.WriteAllText(Path.Combine(folder, "note.txt"), "hello");
+            File.WriteAllText(Path.Combine(folder, "rows.csv"), string.Join("\n", "Out", Path.Combine(folder, "a.txt"), Path.Combine(folder, "b.txt"), Path.Combine(folder, "c.txt")) + "\n");
+            var path = WorkflowHost.Save("Rows " + Guid.NewGuid().ToString("N").Substring(0, 6));
+
+            Edit(path, (host, editor, list, tree) =>
+            {
+                var grid = DesignerHost.Find<PropertyGrid>(editor).Single();
+                void Add(string typeName)
+                {
+                    tree.SelectedNode = LibraryNode(tree, typeName);
+                    tree.SelectedNode.ContextMenuStrip.Items.Find("addTaskToolStripMenuItem", false).Single().PerformClick();
+                }
+                void Menu(string text) => list.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+
+                // The repeater is added at the top; the next tasks go into it (selected), the last one beside the selected child.
+                Add("Quaberia.Documents.Csv.CsvRepeaterTask");
+                DesignerTests.EditProperty(grid, "Input", Path.Combine(folder, "rows.csv"));
+                Add(typeof(FindAndReplaceText).FullName);
+                Add(typeof(CopyFile).FullName);
+                Assert.Equal(new[] { "CSV Repeater", "    Find And Replace Text", "    Copy File" }, Names(list));
+                var copy = Assert.IsType<CopyFile>(grid.SelectedObject);
+                copy.InputFile.Value = Path.Combine(folder, "note.txt");
+                copy.OutputFile = new QuaberiaObject(QuaberiaObjectType.VariableValue, "Out");
+
+                // Move Up in the list's menu: the copy runs first in the repeater.
+                Menu("Move Up");
+                Assert.Equal(new[] { "CSV Repeater", "    Copy File", "    Find And Replace Text" }, Names(list));
+
+                // Delete (key or menu) asks first: No keeps the task, Yes removes it.
+                list.Items[2].Selected = true;
+                using (var answers = new DialogAnswerer { AnswerNo = true })
+                {
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(Keys.Delete) });
+                    Assert.Equal("Are you sure you want to remove the selected task?", answers.Messages.Single());
+                }
+                Assert.Equal(3, list.Items.Count);
+                using (new DialogAnswerer())
+                {
+                    Menu("Delete");
+                }
+                Assert.Equal(new[] { "CSV Repeater", "    Copy File" }, Names(list));
+                host.Click("save");
+            });
+
+            // Reopened, the repeater holds its child task; run, the copy is made once per row.
+            Edit(path, (host, editor, list, tree) =>
+            {
+                Assert.Equal(new[] { "CSV Repeater", "    Copy File" }, Names(list));
+                host.Click("run");
+                Assert.All(new[] { "a.txt", "b.txt", "c.txt" }, name => Assert.Equal("hello", File.ReadAllText(Path.Combine(folder, name))));
+            });
+        }
+
+        [Fact]
+        public void ATaskDraggedFromTheLibraryAndDroppedOnTheWorkflowIsAdded()
+        {
+            Edit(WorkflowHost.Save("Drop " + Guid.NewGuid().ToString("N").Substring(0, 6)), (host, editor, list, tree) =>
+            {
+                // The data that the library's drag carries (TaskLibrary.tvTaskLibrary_ItemDrag).
+                var node = LibraryNode(tree, typeof(CopyFile).FullName);
+                var data = new DataObject(new DragTreeTransport { ProcessId = System.Diagnostics.Process.GetCurrentProcess().Id, DraggedTreeNode = node, Task = node.Tag });
+                var drag = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
+                typeof(Control).GetMethod("OnDragEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { drag });
+                Assert.Equal(DragDropEffects.Copy, drag.Effect);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { drag });
+                Assert.IsType<CopyFile>(editor.Workflow.Tasks.Single());
+                Assert.Equal(new[] { "Copy File" }, Names(list));
+                Assert.True(editor.IsModified);
+            });
+        }
+    }
+}
