@@ -15,9 +15,11 @@ namespace Quaberia.Act.Act2010.Tests
         {
             var database = NewDatabase("import-contacts");
             var existing = Seed(database, "contact", ("FULLNAME", "Ann Lee"), ("FIRSTNAME", "Ann"), ("LASTNAME", "Lee"), ("BUSINESS_EMAIL", "old@example.com"));
+            var deal = Seed(database, "opportunity", ("NAME", "Big deal"));
             var folder = Input("import-contacts", "Contacts",
                 new Contact { Id = "ext-1", Firstname = "Bob", Surname = "Stone", Title = "Buyer", Email = "bob@example.com", City = "Leeds", Department = "Sales",
-                    Activities = { new Activity { Regarding = "Visit", StartDate = new System.DateTime(2027, 1, 5), StartTime = new System.DateTime(2027, 1, 5, 14, 0, 0), EndDate = new System.DateTime(2027, 1, 5), EndTime = new System.DateTime(2027, 1, 5, 15, 30, 0) } } },
+                    Activities = { new Activity { Regarding = "Visit", StartDate = new System.DateTime(2027, 1, 5), StartTime = new System.DateTime(2027, 1, 5, 14, 0, 0), EndDate = new System.DateTime(2027, 1, 5), EndTime = new System.DateTime(2027, 1, 5, 15, 30, 0) } },
+                    History = { new History { Regarding = "Call", ShareWithOpportunities = { new OpportunityLink { UniqueId = deal.Id.ToString() } } } } },
                 new Contact { UniqueId = existing.Id.ToString(), Email = "ann@example.com" },
                 new Contact { Id = "ext-3", Firstname = "Cy", Surname = "Nobody", RecordManager = new ContactLink { Name = "Nobody" } });
             var task = new ImportContacts { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
@@ -34,6 +36,9 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal("Buyer", bob["TBL_CONTACT.JOBTITLE"]);
             var visit = Stored(database, "activity").Single();
             Assert.Equal((new System.DateTime(2027, 1, 5, 14, 0, 0), new System.DateTime(2027, 1, 5, 15, 30, 0)), ((System.DateTime)visit["TBL_ACTIVITY.STARTTIME"], (System.DateTime)visit["TBL_ACTIVITY.ENDTIME"]));
+            var call = Stored(database, "history").Single();
+            Assert.Equal(new[] { bob.Id }, call.GetLinks("contacts"));
+            Assert.Equal(new[] { deal.Id }, call.GetLinks("opportunities"));
             Assert.Equal("ann@example.com", contacts.Single(c => c.Id == existing.Id)["TBL_CONTACT.BUSINESS_EMAIL"]);
             var ok = Output<Contact>(Path.Combine(folder, "ok.xml"), "Contacts");
             Assert.Equal(new[] { bob.Id.ToString(), existing.Id.ToString() }, ok.Select(c => c.UniqueId));

@@ -316,7 +316,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 
 		/// <summary>
 		/// Writes a Quaberia Contact onto an Act! contact. The parent company is set before any
-		/// other field, and notes are linked only after the update in
+		/// other field, and notes and histories are linked only after the update in
 		/// PopulateActTypeFromQuaberiaTypeAfterUpdate.
 		/// </summary>
 		protected override void PopulateActTypeFromQuaberiaType(global::Act.Framework.Contacts.Contact actType, Contact quaberiaType)
@@ -423,13 +423,9 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 			var opportunityIds = UpdateAndRetrieveNewLinks("opportunity", quaberiaType.Opportunities, _quaberiaActOpportunityApi, () => actType.GetOpportunities(null, null));
 			// Opportunities are attached in one call with the whole id array.
 			actType.UpdateOpportunities(opportunityIds.ToArray(), null);
-            
-            //Lets store the history items against the Contact object
-            var historyIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi, () => _actFramework.Histories.GetHistories(null, actType));
-            // History, group and company links are added by rewriting each record's contact list
-            // to include this contact's ID.
-            AssignType(_quaberiaActHistoryApi, historyIds, actType.ID, history => history.ContactList, (history, contactList) => history.ContactList = contactList, contactIds => _actFramework.Contacts.GetContactsByID(null, contactIds));
 
+            // Group and company links are added by rewriting each record's contact list
+            // to include this contact's ID.
 			//Lets store the groups the contact is in against the Contact object
 			var groupIds = UpdateAndRetrieveNewLinks("group", quaberiaType.Groups, _quaberiaActGroupApi, () => _actFramework.Groups.GetGroupsByStaticContact(actType, null));
 			AssignType(_quaberiaActGroupApi, groupIds, actType.ID, actGroup => actGroup.GetStaticContacts(null), (actGroup, contactList) => actGroup.SetStaticContacts(contactList), contactIds => _actFramework.Contacts.GetContactsByID(null, contactIds));
@@ -455,8 +451,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         }
 
         /// <summary>
-        /// Notes are linked only after the contact has been saved, because linking them earlier
-        /// leaves erroneous links in the notes table. The contact is saved again so that the note
+        /// Notes and histories are linked only after the contact has been saved, because linking them earlier
+        /// leaves erroneous links in the notes table, and a history could not find a new contact. The contact is saved again so that the note
         /// links persist.
         /// </summary>
         protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Contacts.Contact actType, Contact quaberiaType)
@@ -465,6 +461,13 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             //Lets store the notes for the Contact object
             var noteIds = UpdateAndRetrieveNewLinks("note", quaberiaType.Notes, _quaberiaActNoteApi, () => _actFramework.Notes.GetNotes(null, actType));
             AssignType(_quaberiaActNoteApi, noteIds, actType.ID, note => note.ContactList, (note, contactList) => note.ContactList = contactList, contactIds => _actFramework.Contacts.GetContactsByID(null, contactIds));
+
+            //Lets store the history items against the Contact object
+            // AssignType finds no history by its id, so each history is given a link to the contact, which its own update makes.
+            foreach (var history in quaberiaType.History)
+                if (history is History h && !h.Contacts.Exists(c => c.UniqueId == actType.ID.ToString())) h.Contacts.Add(new ContactLink { UniqueId = actType.ID.ToString() });
+            var historyIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi, () => _actFramework.Histories.GetHistories(null, actType));
+            AssignType(_quaberiaActHistoryApi, historyIds, actType.ID, history => history.ContactList, (history, contactList) => history.ContactList = contactList, contactIds => _actFramework.Contacts.GetContactsByID(null, contactIds));
 
             UpdateActType(actType);
         }

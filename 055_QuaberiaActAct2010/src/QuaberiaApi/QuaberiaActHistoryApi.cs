@@ -300,6 +300,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 setContactOnEntity: (ActHistory history, ActContactList contacts) => history.ContactList = contacts,
                 contactLookup: (Guid[] contactIds) => _actFramework.Contacts.GetContactsByID(null, contactIds)
             );
+            // AssignType finds no history by its id, so the new contacts are set on the history here.
+            if (contactsToKeep.Count > 0) actType.ContactList = _actFramework.Contacts.GetContactsByID(null, contactsToKeep.Union(actType.ContactList.Cast<ActContact>().Select(c => c.ID)).ToArray());
 
             MapQuaberiaValueToActValue(
                getActValue: () => actType.StartTime,
@@ -423,6 +425,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
               setContactOnEntity: (ActHistory history, ActOpportunityList contacts) => history.OpportunityList = contacts,
               contactLookup: (Guid[] opportunityIds) => _actFramework.Opportunities.GetOpportunitiesByID(null, opportunityIds)
             );
+            // AssignType finds no history by its id, so the new opportunities are set on the history here.
+            if (actOpportunitiesToKeep.Count > 0) actType.OpportunityList = _actFramework.Opportunities.GetOpportunitiesByID(null, actOpportunitiesToKeep.Union(actType.OpportunityList.Cast<ActOpportunity>().Select(o => o.ID)).ToArray());
 
             // On write, Record Manager is passed with required: false. On read, the call leaves
             // the default.
