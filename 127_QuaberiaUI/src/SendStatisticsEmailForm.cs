@@ -39,8 +39,13 @@ namespace Quaberia.UI
 
         private void Send()
         {
+            if (!MailboxAddress.TryParse(_txtTo.Text, out var to))
+            {
+                MessageBox.Show(this, "Enter the address to send the statistics to.", Consts.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             var message = new MimeMessage { Subject = _type + " statistics" };
-            message.To.Add(MailboxAddress.Parse(_txtTo.Text));
+            message.To.Add(to);
             var body = new BodyBuilder();
             var text = new StringBuilder();
             if (_html)

@@ -24,7 +24,6 @@ namespace Quaberia.UI.Tests
             GridItem root = grid.SelectedGridItem;
             while (root.Parent != null) root = root.Parent;
             var item = Flatten(root).First(i => i.Label == label);
-            // Mono's grid reports no change for a QuaberiaObject, whose converter writes the text into the object the property holds.
             item.GetType().GetMethod("SetValue", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(string).MakeByRefType() }, null).Invoke(item, new object[] { text, null });
         }
 

@@ -6,6 +6,7 @@ namespace Quaberia.Core.TypeConverters
     using System.Globalization;
     using System.Security.Authentication;
     using Quaberia.Authentication.Core;
+    using Quaberia.Core.Extensions;
     using Quaberia.Core.Objects;
 
     /// <summary>
@@ -78,15 +79,17 @@ namespace Quaberia.Core.TypeConverters
         }
 
         /// <summary>
-        /// Writes the text into the object the property already holds, so its type and settings
-        /// carry over. Without a context a new object is made. A null value throws at ToString.
+        /// Writes the text into a copy of the object the property holds, so its type and settings
+        /// carry over and the grid sees a changed value (Mono's grid raises no PropertyValueChanged
+        /// for the object it already holds). Without a context a new object is made. A null value
+        /// throws at ToString.
         /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             QuaberiaObject instance = null;
             if (context != null)
             {
-                instance = (QuaberiaObject) context.PropertyDescriptor.GetValue(context.Instance);
+                instance = ((QuaberiaObject) context.PropertyDescriptor.GetValue(context.Instance)).Clone();
             }
             if (instance == null)
             {

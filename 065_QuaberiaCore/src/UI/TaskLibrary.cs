@@ -709,6 +709,7 @@ namespace Quaberia.Core.UI
             this.tvTaskLibrary.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this.tvTaskLibrary_AfterCollapse);
             this.tvTaskLibrary.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.tvTaskLibrary_AfterExpand);
             this.tvTaskLibrary.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.tvTaskLibrary_ItemDrag);
+            this.tvTaskLibrary.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tvTaskLibrary_MouseDown);
             this.tvTaskLibrary.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.tvTaskLibrary_NodeMouseClick);
             this.tvTaskLibrary.DoubleClick += new System.EventHandler(this.tvTaskLibrary_DoubleClick);
             // 

@@ -22,6 +22,7 @@ public partial class ExtensionPanel : UserControl
         lblNameValue.Text = name;
         lblDescValue.Text = description;
         lblCreatedByValue.Text = createdBy;
+        helpUrl = url;
     }
 
     #endregion
