@@ -105,9 +105,14 @@ namespace Quaberia.Core
                         foreach (Task oldTask in oldFolder.Tasks)
                         {
                             TaskFolder folder = ts.RootFolder;
-                            // Each task is re-registered from its own XML under the new folder
-                            // path, keeping its name.
-                            folder.RegisterTask(Path.Combine(newPath, oldTask.Name), oldTask.Xml);
+                            // The action is rebuilt, as MoveSchedule does, so the task starts its
+                            // file in the new folder: the file keeps its name and its library
+                            // directory (by its extension).
+                            string oldWkf = ((ExecAction)oldTask.Definition.Actions[0]).Arguments.Split('"')[3];
+                            oldTask.Definition.Actions.Clear();
+                            oldTask.Definition.Actions.Add(GetStartWorkflowAction(Path.Combine(Path.GetExtension(oldWkf) == ".zdb" ? RunTime.DashboardDirectory : RunTime.WorkflowDirectory, newPath.Substring("Quaberia".Length + 1), Path.GetFileName(oldWkf))));
+                            // Each task is re-registered under the new folder path, keeping its name.
+                            folder.RegisterTask(Path.Combine(newPath, oldTask.Name), oldTask.Definition.XmlText);
                             oldFolder.DeleteTask(oldTask.Name, true);
                         }
 

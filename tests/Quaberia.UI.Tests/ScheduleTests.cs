@@ -110,7 +110,41 @@ namespace Quaberia.UI.Tests
                 typeof(LibraryPanel).GetMethod("tvLibrary_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(library, new object[] { null, new NodeLabelEditEventArgs(node, folder + " Q2") });
             }
             Assert.Null(Task(Path.Combine("Quaberia", folder, "Daily")));
-            Assert.NotNull(Task(Path.Combine("Quaberia", folder + " Q2", "Daily")));
+            var action = (ExecAction)Task(Path.Combine("Quaberia", folder + " Q2", "Daily")).Definition.Actions.Single();
+            Assert.Equal("\"/r\" \"" + Path.Combine(RunTime.WorkflowDirectory, folder + " Q2", "Daily.wkf") + "\"", action.Arguments);
+        }
+
+        [Fact]
+        public void DraggingAWorkflowOntoAFolderWithoutADataFolderMovesItsFileDataScheduleAndNode() => Program.Value.DoCallBack(DragOntoFolder);
+
+        private static void DragOntoFolder()
+        {
+            var folder = "Weekly " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var name = "Orders " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            WorkflowHost.Init();
+            Directory.CreateDirectory(Path.Combine(RunTime.WorkflowDirectory, folder));
+            var path = WorkflowHost.Save(name, new ImportCustomersTask { Name = "Import customers" });
+            File.WriteAllText(Path.Combine(RunTime.GetWorkingDirectory(path, true), "state.txt"), "run");
+            var moved = Path.Combine(RunTime.WorkflowDirectory, folder, name + ".wkf");
+
+            using (var host = new DesignerHost(path))
+            {
+                Schedule(() => host.Click("schedule"), true);
+                var library = DesignerHost.Find<LibraryPanel>(host.Designer).Single();
+                var tree = DesignerHost.Field<TreeView>(library, "tvLibrary");
+                var node = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == name);
+                var destination = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == folder);
+                destination.EnsureVisible();
+                var at = tree.PointToScreen(new System.Drawing.Point(destination.Bounds.X + 1, destination.Bounds.Y + 1));
+                var drop = new DragEventArgs(new DataObject(new DragTreeTransport { DraggedTreeNode = node }), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move);
+                typeof(LibraryPanel).GetMethod("tvLibrary_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(library, new object[] { tree, drop });
+                Assert.Same(destination, node.Parent);
+            }
+            Assert.True(File.Exists(moved) && !File.Exists(path));
+            Assert.Equal("run", File.ReadAllText(Path.Combine(RunTime.GetWorkingDirectory(moved, false), "state.txt")));
+            Assert.Null(Task(Path.Combine("Quaberia", name)));
+            var action = (ExecAction)Task(Path.Combine("Quaberia", folder, name)).Definition.Actions.Single();
+            Assert.Equal(moved, Path.GetFullPath(action.Arguments.Split('"')[3]));
         }
     }
 }

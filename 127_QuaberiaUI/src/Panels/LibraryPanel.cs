@@ -400,6 +400,8 @@ namespace Quaberia.UI.Panels
                     if (Directory.Exists(oldWorkingDirectory) &&
                         !Directory.Exists(newWorkingDirectory))
                     {
+                        // The destination folder may have no data folder yet.
+                        Directory.CreateDirectory(Path.GetDirectoryName(newWorkingDirectory));
                         Directory.Move(oldWorkingDirectory, newWorkingDirectory);
                     }
 
@@ -615,7 +617,9 @@ namespace Quaberia.UI.Panels
 
         private void contextWorkflowsRefresh_Opening(object sender, CancelEventArgs e)
         {
-            TreeView oSourceContext = (TreeView)(this.contextWorkflows.SourceControl);
+            // Under Mono a menu that the tree opens for a node has no SourceControl; the menu belongs
+            // only to this panel's tree.
+            TreeView oSourceContext = (TreeView)(this.contextWorkflows.SourceControl ?? tvLibrary);
             // Only an exact Edit level counts as edit access.
             var bCanEdit = RunTime.UserManager.AreaAccess("Workflows") == AccessLevel.Manage;
 
@@ -725,7 +729,7 @@ namespace Quaberia.UI.Panels
                     // Is the file currently open? We don't want to stay pointing to a deleted file!
                     if (RunTime.ActiveWorkflow == null ||
                        RunTime.ActiveWorkflow.IsTemporary ||
-                       !string.Equals(filepath, RunTime.ActiveWorkflow.FilePath, StringComparison.OrdinalIgnoreCase))
+                       !string.Equals(Path.GetFullPath(filepath), RunTime.ActiveWorkflow.FilePath, StringComparison.OrdinalIgnoreCase))
                     {
                         // Confirm this deletion
                         string filename = tvLibrary.SelectedNode.Text;
