@@ -581,8 +581,8 @@ namespace Quaberia.Core
             }
             catch (Exception ex)
             {
-                // XmlSerializer wraps parse errors in an InvalidOperationException.
-                result.XmlException = (ex as XmlException) ?? (ex.InnerException as XmlException);
+                // XmlSerializer wraps parse errors in an InvalidOperationException (under Mono, in two).
+                result.XmlException = (ex as XmlException) ?? (ex.InnerException as XmlException) ?? (ex.InnerException?.InnerException as XmlException);
                 result.Error = string.Format("Unable to load the workflow '{0}': {1}", path, ex.InnerException != null ? ex.Message + " " + ex.InnerException.Message : ex.Message);
                 log.Error(result.Error);
             }

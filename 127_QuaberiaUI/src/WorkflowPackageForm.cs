@@ -66,7 +66,14 @@ namespace Quaberia.UI
             {
                 if (_import)
                 {
-                    WorkflowPackageHelper.ImportWorkflow(_txtPackage.Text, DestinationFolder, worker, false);
+                    // An existing workflow of the same name is overwritten only when the user agrees.
+                    if (WorkflowPackageHelper.WorkflowFileAlreadyExists(_txtPackage.Text, DestinationFolder, out string name, out string folder) &&
+                        MessageBox.Show(this, string.Format("The workflow '{0}' already exists in '{1}'. Do you want to overwrite it?", name, folder), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    {
+                        return;
+                    }
+                    // A workflow Id used by another workflow is replaced by a new one.
+                    WorkflowPackageHelper.ImportWorkflow(_txtPackage.Text, DestinationFolder, worker, WorkflowPackageHelper.WorkflowIdAlreadyExists(_txtPackage.Text, DestinationFolder, out _));
                 }
                 else
                 {

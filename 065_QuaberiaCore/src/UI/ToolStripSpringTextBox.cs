@@ -62,9 +62,11 @@ namespace Quaberia.Core.UI
             }
 
             int springBoxCount = 0;
+            // Each item counts as the strip's layout measures it: Mono places and sizes the items
+            // only after it has asked this size, so their overflow and width are from the last layout.
             foreach (ToolStripItem item in Owner.Items)
             {
-                if (item.IsOnOverflow)
+                if (!item.Available)
                 {
                     continue;
                 }
@@ -75,7 +77,7 @@ namespace Quaberia.Core.UI
                 }
                 else
                 {
-                    width -= item.Width + item.Margin.Horizontal;
+                    width -= (item.AutoSize ? item.GetPreferredSize(constrainingSize).Width : item.Width) + item.Margin.Horizontal;
                 }
             }
 

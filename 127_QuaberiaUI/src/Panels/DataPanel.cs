@@ -38,6 +38,9 @@ namespace Quaberia.UI.Panels
             // SelectedItem, so an index must be set before any load.
             this.cmbRecordsPerPage.SelectedIndex = 0;
             this.txtTruthSearch.ShortcutsEnabled = true;
+            // Mono sizes a tool strip text box by its text, which left the page box 1 pixel wide;
+            // it keeps its designed width.
+            this.txtCurrentPage.TextBox.MinimumSize = new System.Drawing.Size(30, 0);
             // With no user manager the panel falls back to full edit access.
             _accessLevel = RunTime.UserManager?.AreaAccess("Truth Records") ?? AccessLevel.Manage;
             switch (_accessLevel)
