@@ -28,12 +28,12 @@ namespace Quaberia.UI.Tests
             return WorkflowHost.Save(name + " " + Guid.NewGuid().ToString("N").Substring(0, 6), task);
         }
 
-        /// <summary>Library > My Workflows > Import, with the package typed in and Import clicked; a question is answered No when asked.</summary>
-        private static List<string> Import(DesignerHost host, string package, bool answerNo)
+        /// <summary>Library > (folder of My Workflows) > Import, with the package typed in and Import clicked; a question is answered No when asked.</summary>
+        private static List<string> Import(DesignerHost host, string folder, string package, bool answerNo)
         {
             var library = DesignerHost.Find<LibraryPanel>(host.Designer).Single();
             var tree = DesignerHost.Field<TreeView>(library, "tvLibrary");
-            tree.SelectedNode = tree.Nodes["My Workflows"];
+            tree.SelectedNode = tree.Nodes["My Workflows"].Nodes.Cast<TreeNode>().Single(n => n.Text == folder);
             using (var answers = new DialogAnswerer { AnswerNo = answerNo }.On<WorkflowPackageForm>(f =>
             {
                 DesignerHost.Find<TextBox>(f).Single().Text = package;
@@ -49,7 +49,10 @@ namespace Quaberia.UI.Tests
         [Fact]
         public void ImportAsksBeforeOverwritingAWorkflowAndGivesANewIdWhenItsIdIsUsedByAnother()
         {
-            var path = SaveWorkflow("Packed");
+            var folder = "Imports " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            WorkflowHost.Init();
+            Directory.CreateDirectory(Path.Combine(RunTime.WorkflowDirectory, folder));
+            var path = SaveWorkflow(folder + "/Packed");
             var package = Path.Combine(WorkflowHost.NewFolder("package"), "packed" + Quaberia.Core.Consts.WorkflowPackageExtension);
             WorkflowPackageHelper.ExportWorkflow(path, package, new BackgroundWorker { WorkerReportsProgress = true }, new MemoryLog());
             var packed = File.ReadAllText(path);
@@ -60,18 +63,18 @@ namespace Quaberia.UI.Tests
 
             using (var host = new DesignerHost())
             {
-                var asked = Import(host, package, answerNo: true);
+                var asked = Import(host, folder, package, answerNo: true);
                 Assert.Contains(asked, m => m.Contains(Path.GetFileName(path)) && m.Contains("overwrite"));
                 Assert.Equal(ran, File.ReadAllText(path));
 
-                Import(host, package, answerNo: false);
+                Import(host, folder, package, answerNo: false);
                 Assert.Equal(packed, File.ReadAllText(path));
                 Assert.Equal(id, RunTime.LoadWorkflow(path, new MemoryLog()).Workflow.Id);
 
                 // The workflow moved away keeps the Id; the imported copy gets another.
                 var moved = Path.Combine(Path.GetDirectoryName(path), "Moved " + Path.GetFileName(path));
                 File.Move(path, moved);
-                Assert.Empty(Import(host, package, answerNo: true));
+                Assert.Empty(Import(host, folder, package, answerNo: true));
                 var imported = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow.Id;
                 Assert.NotEqual(id, imported);
                 Assert.Equal(id, RunTime.LoadWorkflow(moved, new MemoryLog()).Workflow.Id);

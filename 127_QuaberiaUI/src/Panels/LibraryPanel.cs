@@ -576,7 +576,8 @@ namespace Quaberia.UI.Panels
         {
             if (tvLibrary.SelectedNode != null)
             {
-                string destinationPath = Path.Combine(RunTime.WorkingDirectory, tvLibrary.SelectedNode.FullPath);
+                // As the library's files are named: under Mono FullPath joins the folders with '\'.
+                string destinationPath = Path.GetFullPath(Path.Combine(RunTime.WorkingDirectory, tvLibrary.SelectedNode.FullPath));
 
                 using (WorkflowPackageForm oPackageForm = new WorkflowPackageForm(true, Log))
                 {
