@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Database;
+using Quaberia.Core.Forms;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
@@ -122,6 +125,52 @@ namespace Quaberia.Database.SQLite.Tests
             Assert.Contains(run.Log.Errors, e => e.Contains("no such column: total"));
             Assert.Contains(run.Log.Errors, e => e.Contains("near \"SELEC\""));
             Assert.Equal(0L, Sql("SELECT COUNT(*) FROM orders WHERE status = 'x'"));
+        }
+
+        [Fact]
+        public void RunQueryInTheQueryEditorShowsTheRowsOfTheQueryOnTheConnection()
+        {
+            SQLiteConnectionString connection;
+            using (var service = new ConnectionService()) connection = Save(_file).GetConnection(service);
+            var query = new QuaberiaObject(QuaberiaObjectType.StaticValue, "SELECT customer FROM orders WHERE status = 'new'");
+            var rows = new List<string>();
+            // The program loads the user manager at its start, and the form reads it; the other tests run without one.
+            RunTime.LoadUserManager();
+            try
+            {
+                // Opened as the query's editors open it: the connection as the connection store gives it.
+                using (var form = new QuaberiaObjectForm<QueryEditor>(query, null, new object[] { connection }))
+                {
+                    GridEditor.Answer(() => form.ShowDialog(), dialog =>
+                    {
+                        if (dialog == form)
+                        {
+                            ((Button)form.Controls.Find("btnEdit", true).Single()).PerformClick();
+                        }
+                        else if (dialog is QueryEditor editor)
+                        {
+                            // A user clicks what lies at the middle of the button, on the screen.
+                            var run = editor.Controls.OfType<Button>().Single(b => b.Text == "&Run Query");
+                            Assert.True(Screen.PrimaryScreen.Bounds.Contains(editor.Bounds), editor.Bounds.ToString());
+                            Assert.Same(run, editor.GetChildAtPoint(new Point(run.Left + run.Width / 2, run.Top + run.Height / 2)));
+                            run.PerformClick();
+                            editor.DialogResult = DialogResult.Cancel;
+                            form.DialogResult = DialogResult.Cancel;
+                        }
+                        else
+                        {
+                            rows.AddRange(dialog.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                            dialog.Close();
+                        }
+                    });
+                }
+            }
+            finally
+            {
+                typeof(RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
+            }
+
+            Assert.Equal(new[] { "Ann", "Bob" }, rows);
         }
     }
 }

@@ -4,7 +4,9 @@ using System.Data;
 using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
+using Quaberia.Core.Connections;
 using Quaberia.Core.Interfaces;
+using Quaberia.Core.Log;
 using Quaberia.Core.UI;
 
 namespace Quaberia.Core.Forms
@@ -17,7 +19,12 @@ namespace Quaberia.Core.Forms
     {
         public QueryEditor()
         {
-            var btnRunQuery = new Button { Text = "&Run Query", Anchor = AnchorStyles.Bottom | AnchorStyles.Left, Location = new Point(284, 510), Size = new Size(85, 23) };
+            // Placed beside Format XML as the base form has laid it out (Mono scales the base
+            // form's controls before this one is added), and centred on the screen, as Mono keeps
+            // a dialog centred on a smaller parent partly off the screen.
+            var btnFormatXml = Controls.Find("btnFormatXml", true)[0];
+            var btnRunQuery = new Button { Text = "&Run Query", Anchor = AnchorStyles.Bottom | AnchorStyles.Left, Location = new Point(btnFormatXml.Right + 6, btnFormatXml.Top), Size = new Size(85, btnFormatXml.Height) };
+            StartPosition = FormStartPosition.CenterScreen;
             btnRunQuery.Click += btnRunQuery_Click;
             Controls.Add(btnRunQuery);
         }
@@ -34,6 +41,9 @@ namespace Quaberia.Core.Forms
             try
             {
                 var results = new DataTable();
+                // The editors hand over the connection as the connection store gives it, not yet
+                // open: it is connected first, as a task connects it.
+                (connection as PersistentConnection)?.Connect(PersistentConnectionService.Instance, new NullLog());
                 DbConnection dbConnection = connection.DbConnection;
                 // A connection that is already open is left open.
                 bool opened = dbConnection.State != ConnectionState.Open;

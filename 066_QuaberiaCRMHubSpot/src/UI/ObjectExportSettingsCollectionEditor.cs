@@ -1,6 +1,7 @@
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Linq;
+using System.Reflection;
 using System;
 
 using Quaberia.CRM.HubSpot.Objects;
@@ -36,12 +37,19 @@ namespace Quaberia.CRM.HubSpot.UI
                 }
             }            
             // Associations are re-parented on every Add click, so newly added items also receive
-            // the task; existing items are simply reassigned.
-            f.Controls.Find("addButton", true).First().Click += (sender, e) =>
+            // the task; existing items are simply reassigned. Mono's collection form names no
+            // control "addButton"; its Add button is the field doAdd.
+            var addButton = f.Controls.Find("addButton", true).FirstOrDefault() ?? (System.Windows.Forms.Control)f.GetType().GetField("doAdd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            addButton.Click += (sender, e) =>
             {
                 foreach(var a in v.Associations)
                 {
                     a.ParentTask = v.ParentTask;
+                }
+                // Mono's form keeps an added item in its own list until OK: the item its grid shows.
+                if (f.Controls.OfType<System.Windows.Forms.PropertyGrid>().FirstOrDefault()?.SelectedObject is ObjectExportSettings added)
+                {
+                    added.ParentTask = v.ParentTask;
                 }
             };
             return f;

@@ -46,9 +46,7 @@ namespace Quaberia.ERP.SageIntacct.Editors
                     if (connection == null)
                     {
                         MessageBox.Show("Please ensure you have selected a valid Sage Intacct connection before launching the relationship fields editor.");
-                        // lookupSettingPointer is still null here, so the property gets null, not
-                        // the original value.
-                        return lookupSettingPointer;
+                        return value;
                     }
 
                     // A null value is replaced with new settings so the form always has lists to

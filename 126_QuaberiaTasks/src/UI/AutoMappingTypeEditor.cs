@@ -30,7 +30,9 @@ namespace Quaberia.Tasks.UI
 
 				IWindowsFormsEditorService svc = (IWindowsFormsEditorService)provider.GetService(typeof(System.Windows.Forms.Design.IWindowsFormsEditorService));
 
-				using (AutoMapperConfigForm f = new AutoMapperConfigForm(config, (AutoMapperTask)context.Instance))
+				// Other tasks name this editor too (Amazon Vendor Central exports): the form takes no task
+				// for them, as it needs one only to hand to the XSLT Builder.
+				using (AutoMapperConfigForm f = new AutoMapperConfigForm(config, context.Instance as AutoMapperTask))
 				{
 					if (f.ShowDialog() == DialogResult.OK)
 					{
