@@ -1,4 +1,5 @@
 using System.Data;
+using Quaberia.Core.Connections;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Sage.Sage50.Objects;
@@ -6,7 +7,8 @@ using Quaberia.Sage.Sage50.Objects;
 namespace WeltaFen.Sage50.OptionProviders
 {
     /// <summary>
-    /// Base class for lookup lists: runs Query on the company's ODBC connection and returns the rows.
+    /// Base class for lookup lists: opens the company as the tasks do, runs Query on its ODBC connection
+    /// and returns the rows.
     /// </summary>
     public abstract class BaseOptionProvider : IDynamicOptionProvider<Sage50Company>
     {
@@ -14,6 +16,10 @@ namespace WeltaFen.Sage50.OptionProviders
 
         public DataTable GetOptions(Sage50Company connection)
         {
+            using (var log = new Quaberia.Core.Log.LogService())
+            {
+                connection.Connect(PersistentConnectionService.Instance, log);
+            }
             return DatabaseHelper.GetDataTable(connection.DbConnection, Query);
         }
     }

@@ -14,18 +14,17 @@ namespace Quaberia.Core.Forms
     /// </summary>
     public class MappingFieldListForm : Form
     {
-        private readonly BindingList<MappingField> _mappingFields;
         private readonly DataGridView _dgvFields;
 
         public MappingFieldListForm(List<MappingField> mappingFields)
         {
-            _mappingFields = new BindingList<MappingField>((mappingFields ?? new List<MappingField>()).Select(f => (MappingField)f.Clone()).ToList());
             _dgvFields = new DataGridView { Dock = DockStyle.Fill, AutoGenerateColumns = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             _dgvFields.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "From", HeaderText = "From" });
             _dgvFields.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "To", HeaderText = "To" });
             _dgvFields.Columns.Add(new DataGridViewComboBoxColumn { DataPropertyName = "Type", HeaderText = "Type", DataSource = Enum.GetValues(typeof(TypeCode)) });
             _dgvFields.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "Format", HeaderText = "Format" });
-            _dgvFields.DataSource = _mappingFields;
+            // Unbound: Mono's grid throws when a user adds a row to a bound list.
+            foreach (var field in mappingFields ?? new List<MappingField>()) _dgvFields.Rows.Add(field.From, field.To, field.Type, field.Format);
 
             var btnOk = new Button { Text = "&OK", DialogResult = DialogResult.OK };
             btnOk.Click += (s, e) => _dgvFields.EndEdit();
@@ -43,6 +42,9 @@ namespace Quaberia.Core.Forms
             Text = "Mapping Fields";
         }
 
-        public List<MappingField> MappingFields => _mappingFields.ToList();
+        public List<MappingField> MappingFields => _dgvFields.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => new MappingField
+        {
+            From = Convert.ToString(r.Cells[0].Value), To = Convert.ToString(r.Cells[1].Value), Type = r.Cells[2].Value as TypeCode? ?? TypeCode.String, Format = Convert.ToString(r.Cells[3].Value)
+        }).ToList();
     }
 }

@@ -105,7 +105,7 @@ namespace Quaberia.Core.Objects
 
         /// <summary>
         /// Defaults give references of up to four letters and four digits, with an empty pattern
-        /// and generation off.
+        /// and mask and generation off.
         /// </summary>
         public ReferenceGenerationSettings()
         {
@@ -114,6 +114,7 @@ namespace Quaberia.Core.Objects
             AlphabeticLength = 4;
             NumericLength = 4;
             RegularExpression = String.Empty;
+            Mask = String.Empty;
         }
 
         #endregion

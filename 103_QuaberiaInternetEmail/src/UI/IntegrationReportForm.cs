@@ -126,6 +126,12 @@ namespace Quaberia.Internet.Email.UI
             };
 
             _btnQuaberiaObjectEditor.Click += new EventHandler(btnQuaberiaObjectEditor_Click);
+
+            // Mono's grid makes its new row current while its handle is created, then replaces that
+            // row, and throws on the stale cell when the form's binding context reaches it, before
+            // the form is shown. So the new rows are added only once the form has loaded.
+            dgvSuccessFiles.AllowUserToAddRows = dgvFailFiles.AllowUserToAddRows = false;
+            Load += (s, e) => dgvSuccessFiles.AllowUserToAddRows = dgvFailFiles.AllowUserToAddRows = true;
         }
 
         private void PopulateRows(List<InputFile> inputFiles, DataGridView dgv)
@@ -479,7 +485,7 @@ namespace Quaberia.Internet.Email.UI
             DataGridView senderDataGrid = (DataGridView)sender;
 
             // Keeps the button over its cell while the grid scrolls.
-            if (_btnQuaberiaObjectEditor != null && _btnQuaberiaObjectEditor.Visible && senderDataGrid.SelectedCells[0] != null)
+            if (_btnQuaberiaObjectEditor != null && _btnQuaberiaObjectEditor.Visible && senderDataGrid.SelectedCells.Count > 0)
             {
                 Rectangle cellrec = senderDataGrid.GetCellDisplayRectangle(senderDataGrid.SelectedCells[0].ColumnIndex,
                     senderDataGrid.SelectedCells[0].RowIndex, true);
