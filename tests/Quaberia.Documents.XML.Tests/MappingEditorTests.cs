@@ -13,14 +13,14 @@ namespace Quaberia.Documents.XML.Tests
         {
             var task = new XmlToCsv();
 
-            bool opened = LoopGridEditor.Open(task, window =>
+            bool opened = GridEditor.Open(task, window =>
             {
                 var grid = window.Controls.OfType<DataGridView>().Single();
                 var cell = grid.GetCellDisplayRectangle(0, grid.NewRowIndex, true);
-                LoopGridEditor.Use(grid, cell.Location + new System.Drawing.Size(5, 5), () => grid.Rows.Count == 4,
+                GridEditor.Use(grid, cell.Location + new System.Drawing.Size(5, 5), () => grid.Rows.Count == 4,
                     () => window.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "&OK").PerformClick(),
                     "sku", "{Tab}", "code", "{Tab}", "{Tab}", "{Tab}", "total", "{Tab}", "{Tab}", "{Tab}", "{Tab}", "id", "{Tab}");
-            }, "Mappings");
+            }, "Mappings").Any();
 
             Assert.True(opened);
             Assert.Equal(new[] { "sku:code", "total:total", "id:id" }, task.Mappings.Select(m => m.From + ":" + m.To));

@@ -18,12 +18,12 @@ namespace Quaberia.Internet.Email.Tests
             report.ReportSettings.SuccessFiles.Add(new InputFile { File = "/data/customers.xml", Format = "Quaberia XML", DataType = "Customers",
                 Fields = new List<Field> { new Field { Name = "Account", XPath = "AccountReference" } } });
 
-            bool opened = LoopGridEditor.Open(report, window =>
+            bool opened = GridEditor.Open(report, window =>
             {
                 Assert.IsType<IntegrationReportForm>(window);
                 window.Controls.Find("txtTitle", true).Single().Text = "Nightly import";
                 ((Button)window.Controls.Find("btnOk", true).Single()).PerformClick();
-            }, "ReportSettings");
+            }, "ReportSettings").Any();
 
             Assert.True(opened);
             Assert.Equal("Nightly import", report.ReportSettings.ReportName);

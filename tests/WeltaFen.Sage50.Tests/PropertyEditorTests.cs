@@ -26,14 +26,14 @@ namespace WeltaFen.Sage50.Tests
             workspace.Disconnect();
             string[] listed = null;
 
-            bool opened = LoopGridEditor.Open(task, window =>
+            bool opened = GridEditor.Open(task, window =>
             {
                 var grid = Grids(window).Single();
                 listed = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString().Trim()).ToArray();
                 var row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString().Trim() == "LIST02");
                 var cell = grid.GetCellDisplayRectangle(1, row.Index, true);
-                LoopGridEditor.Use(grid, cell.Location + new System.Drawing.Size(5, 5), () => true, () => { });
-            }, "DefaultAccountReference");
+                GridEditor.Use(grid, cell.Location + new System.Drawing.Size(5, 5), () => true, () => { });
+            }, "DefaultAccountReference").Any();
 
             Assert.True(opened);
             Assert.Equal(Records("SalesRecord").Select(r => r.Text("ACCOUNT_REF")).OrderBy(r => r), listed.OrderBy(r => r));
@@ -50,11 +50,11 @@ namespace WeltaFen.Sage50.Tests
             bool opened;
             try
             {
-                opened = LoopGridEditor.Open(task, window =>
+                opened = GridEditor.Open(task, window =>
                 {
                     window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "W?????";
                     window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
-                }, "AutoGenerateAccountReferences", "QuaberiaObjectMask");
+                }, "AutoGenerateAccountReferences", "QuaberiaObjectMask").Any();
             }
             finally
             {
