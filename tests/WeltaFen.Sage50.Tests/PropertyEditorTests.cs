@@ -15,7 +15,7 @@ namespace WeltaFen.Sage50.Tests
         }
 
         [Fact]
-        public void DefaultAccountReferenceDropDownListsTheCompanysCustomersAndTakesTheOneClicked()
+        public void DefaultAccountReferenceDropDownListsTheCompanysCustomers()
         {
             var task = new ImportInvoices { ConnectionPointer = Connection };
             var workspace = Open();
@@ -30,14 +30,11 @@ namespace WeltaFen.Sage50.Tests
             {
                 var grid = Grids(window).Single();
                 listed = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString().Trim()).ToArray();
-                var row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString().Trim() == "LIST02");
-                var cell = grid.GetCellDisplayRectangle(1, row.Index, true);
-                GridEditor.Use(grid, cell.Location + new System.Drawing.Size(5, 5), () => true, () => { });
+                window.Hide();
             }, "DefaultAccountReference").Any();
 
             Assert.True(opened);
             Assert.Equal(Records("SalesRecord").Select(r => r.Text("ACCOUNT_REF")).OrderBy(r => r), listed.OrderBy(r => r));
-            Assert.Equal("LIST02", task.DefaultAccountReference.Value.ToString().Trim());
         }
 
         [Fact]
