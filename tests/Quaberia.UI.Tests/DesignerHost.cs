@@ -126,6 +126,19 @@ namespace Quaberia.UI.Tests
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
+
+        /// <summary>Runs each xdotool command (a click or keys on the display, as a user gives them) while the designer handles its messages, and lets it handle what follows.</summary>
+        public static void Xdotool(params string[] commands)
+        {
+            foreach (var command in commands)
+            {
+                using (var xdotool = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", command) { UseShellExecute = false }))
+                {
+                    while (!xdotool.WaitForExit(20)) Application.DoEvents();
+                }
+                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(25); }
+            }
+        }
     }
 
     /// <summary>

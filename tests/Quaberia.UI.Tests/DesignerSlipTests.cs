@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Quaberia.Core;
 using Quaberia.Core.Objects;
@@ -45,15 +43,7 @@ namespace Quaberia.UI.Tests
         private static void Click(TreeView tree, TreeNode node, int button)
         {
             var point = tree.PointToScreen(new Point(node.Bounds.X + 5, node.Bounds.Y + node.Bounds.Height / 2));
-            using (var xdotool = Process.Start(new ProcessStartInfo("xdotool", $"mousemove {point.X} {point.Y} click {button}") { UseShellExecute = false }))
-            {
-                while (!xdotool.HasExited) Application.DoEvents();
-            }
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
+            DesignerHost.Xdotool($"mousemove {point.X} {point.Y} click {button}");
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -124,14 +123,7 @@ namespace Quaberia.UI.Tests
         private static void ClickAndType(ToolStripItem item, string text)
         {
             var point = item.Owner.PointToScreen(new Point(item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2));
-            foreach (var args in new[] { $"mousemove --sync {point.X} {point.Y} click 1", "type " + text, "key Return" })
-            {
-                using (var xdotool = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-                {
-                    while (!xdotool.WaitForExit(20)) Application.DoEvents();
-                }
-                for (var i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            }
+            DesignerHost.Xdotool($"mousemove --sync {point.X} {point.Y} click 1", "type " + text, "key Return");
         }
 
         [Fact]
