@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50US.Lookups;
 using Quaberia.ERP.Sage50US.Objects;
@@ -73,6 +74,28 @@ namespace Quaberia.ERP.Sage50US.Tests
             task.Filters = new FieldFilterList { Filters = { new FieldFilter { Property = string.Empty, Value = "Export Two" } } };
             var log = Run("export-customers-unnamed-field", task);
             Assert.Contains("A field name must be specified.", log.All);
+        }
+
+        [Fact]
+        public void MaskEditorOpensOnANewTask()
+        {
+            // The value form reads the rights of the users the program loads at its start; put back
+            // after, since the other tests run as if none were loaded.
+            Quaberia.Core.RunTime.LoadUserManager();
+            var task = new ImportCustomers();
+            try
+            {
+                Assert.True(GridEditor.Open(task, window =>
+                {
+                    window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "C?????";
+                    window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
+                }, "AutoGenerateAccountIdSettings", "QuaberiaObjectMask").Any());
+            }
+            finally
+            {
+                typeof(Quaberia.Core.RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
+            }
+            Assert.Equal("C?????", task.AutoGenerateAccountIdSettings.QuaberiaObjectMask.Value);
         }
     }
 }

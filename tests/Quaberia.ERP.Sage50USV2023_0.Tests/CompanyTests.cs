@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Quaberia.Core.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Objects;
 using Quaberia.ERP.Sage50USV2023_0.Tasks;
@@ -72,6 +73,28 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
             Assert.Equal("60000", exported["V23A"].ExpenseAccountReference);
             Assert.Equal("Beta Parts", exported["V23B"].Name);
             Assert.Equal("First Supplies Co", exported["VEND1"].Name);
+        }
+
+        [Fact]
+        public void MaskEditorOpensOnANewTask()
+        {
+            // The value form reads the rights of the users the program loads at its start; put back
+            // after, since the other tests run as if none were loaded.
+            Quaberia.Core.RunTime.LoadUserManager();
+            var task = new ImportVendors();
+            try
+            {
+                Assert.True(GridEditor.Open(task, window =>
+                {
+                    window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "V?????";
+                    window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
+                }, "AutoGenerateAccountIdSettings", "QuaberiaObjectMask").Any());
+            }
+            finally
+            {
+                typeof(Quaberia.Core.RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
+            }
+            Assert.Equal("V?????", task.AutoGenerateAccountIdSettings.QuaberiaObjectMask.Value);
         }
     }
 }

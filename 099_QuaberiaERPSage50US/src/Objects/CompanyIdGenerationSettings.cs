@@ -10,7 +10,7 @@ namespace Quaberia.ERP.Sage50US.Objects
 {
     /// <summary>
     /// Settings for auto-generating missing IDs. The defaults are 20 alphabetic and 0 numeric
-    /// characters with an empty regular expression.
+    /// characters with an empty regular expression and mask.
     /// </summary>
     [Serializable]
     public class CompanyIdGenerationSettings
@@ -102,6 +102,7 @@ namespace Quaberia.ERP.Sage50US.Objects
             this.AlphabeticLength = 20;
             this.NumericLength = 0;
             this.RegularExpression = String.Empty;
+            this.Mask = String.Empty;
         }
         #endregion
 

@@ -92,6 +92,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects
             AlphabeticLength = 20;
             NumericLength = 0;
             RegularExpression = string.Empty;
+            Mask = string.Empty;
         }
 
         public bool Validate(out string errorMessage, char maskWildcard = '?')
