@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -17,7 +18,7 @@ namespace Quaberia.UI.Tests
     public class DashboardLibraryTests
     {
         [Fact]
-        public void LibraryDeleteRemovesADashboardFromTheServiceThenItsFileAndDeletingACloneLeavesTheOriginalThere()
+        public void LibraryDeleteRemovesADashboardFromTheServiceThenItsFileAndDeletingACloneOrACopyImportedWhileItsIdIsInUseLeavesTheOriginalThere()
         {
             var dashboard = new Workflow { Name = "Sales Board " + Guid.NewGuid().ToString("N").Substring(0, 6), UseMutex = false };
             var builder = new DashboardWorkflowBuilder(dashboard);
@@ -26,6 +27,10 @@ namespace Quaberia.UI.Tests
             WorkflowHost.Init();
             var path = Path.Combine(RunTime.DashboardDirectory, dashboard.Name + Quaberia.Core.Consts.DashboardExtension);
             SerializeHelper.Serialize(path, dashboard);
+            var folder = "Imports " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Directory.CreateDirectory(Path.Combine(RunTime.DashboardDirectory, folder));
+            var package = Path.Combine(WorkflowHost.NewFolder("package"), "board" + Quaberia.Core.Consts.WorkflowPackageExtension);
+            WorkflowPackageHelper.ExportWorkflow(path, package, new BackgroundWorker { WorkerReportsProgress = true }, new MemoryLog());
 
             using (var service = new DashboardServiceStandIn())
             using (var host = new DesignerHost())
@@ -33,15 +38,22 @@ namespace Quaberia.UI.Tests
             {
                 DashboardApiClient.UploadDashboard(new Dashboard { Id = builder.GetDashboardId() });
                 var tree = DesignerHost.Field<TreeView>(DesignerHost.Find<LibraryPanel>(host.Designer).Single(), "tvLibrary");
-                void Click(string node, string item)
+                void Click(string node, string item, string parent = "My Dashboards")
                 {
-                    tree.SelectedNode = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == node);
+                    tree.SelectedNode = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == node && n.Parent.Text == parent);
                     tree.SelectedNode.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
                 }
 
                 Click(dashboard.Name, "Clone");
                 Click(dashboard.Name + " 1", "Delete");
                 Assert.False(File.Exists(Path.ChangeExtension(path, null) + " 1" + Quaberia.Core.Consts.DashboardExtension));
+                Assert.Equal(new[] { builder.GetDashboardId() }, service.Dashboards.Keys);
+
+                // A copy imported into another folder while the original stays gets new task ids, the dashboard's among them.
+                ImportVerifyAndSearchTests.Import(host, folder, package, answerNo: false);
+                var copy = RunTime.LoadWorkflow(Path.Combine(RunTime.DashboardDirectory, folder, Path.GetFileName(path)), new MemoryLog()).Workflow;
+                Assert.NotEqual(builder.GetDashboardId(), new DashboardWorkflowBuilder(copy).GetDashboardId());
+                Click(dashboard.Name, "Delete", folder);
                 Assert.Equal(new[] { builder.GetDashboardId() }, service.Dashboards.Keys);
 
                 Click(dashboard.Name, "Delete");

@@ -27,12 +27,12 @@ namespace Quaberia.UI.Tests
             return WorkflowHost.Save(name + " " + Guid.NewGuid().ToString("N").Substring(0, 6), task);
         }
 
-        /// <summary>Library > (folder of My Workflows) > Import, with the package typed in and Import clicked; a question is answered No when asked.</summary>
-        private static List<string> Import(DesignerHost host, string folder, string package, bool answerNo)
+        /// <summary>Library > (folder of My Workflows or My Dashboards) > Import, with the package typed in and Import clicked; a question is answered No when asked.</summary>
+        internal static List<string> Import(DesignerHost host, string folder, string package, bool answerNo)
         {
             var library = DesignerHost.Find<LibraryPanel>(host.Designer).Single();
             var tree = DesignerHost.Field<TreeView>(library, "tvLibrary");
-            tree.SelectedNode = tree.Nodes["My Workflows"].Nodes.Cast<TreeNode>().Single(n => n.Text == folder);
+            tree.SelectedNode = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == folder);
             using (var answers = new DialogAnswerer { AnswerNo = answerNo }.On<WorkflowPackageForm>(f =>
             {
                 DesignerHost.Find<TextBox>(f).Single().Text = package;

@@ -434,6 +434,7 @@ namespace Quaberia.Core.Helpers
                 {
                     var workflow = SerializeHelper.Deserialize<Workflow>(workflowFileName);
                     workflow.Id = Guid.NewGuid().ToString();
+                    workflow.Tasks = workflow.Tasks.Clone();
                     SerializeHelper.Serialize(workflowFileName, workflow);
                 }
 
