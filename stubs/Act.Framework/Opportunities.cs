@@ -137,6 +137,7 @@ namespace Act.Framework.Opportunities
             Opportunity opportunity = Create();
             opportunity.OpenDate = DateTime.Now;
             opportunity.Status = OpportunityStatus.Open;
+            opportunity.Stage = new StageManager(Framework).Processes.Take(1).SelectMany(p => p.Stages).FirstOrDefault();
             return opportunity;
         }
 

@@ -22,7 +22,7 @@ namespace Quaberia.Act.Act2010.Tests
         }
 
         [Fact]
-        public void ImportOpportunitiesCreatesWithStageContactsAndProductsAndFailsAnUnknownProcess()
+        public void ImportOpportunitiesCreatesWithStageContactsProductsAndHistoriesAndFailsAnUnknownProcess()
         {
             var (database, ann, proposal) = SalesDatabase("import-opportunities");
             var bob = Seed(database, "contact", ("FULLNAME", "Bob Stone"));
@@ -34,9 +34,10 @@ namespace Quaberia.Act.Act2010.Tests
                 {
                     Id = "o-1", Name = "Big deal", Process = "Standard Sales", Stage = "Proposal", Probability = 130, Status = Opportunity.OpportunityStatus.Won,
                     EstimatedCloseDate = new DateTime(2027, 3, 1), Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } },
-                    Products = { new OpportunityProduct { Name = "Widget", ItemNumber = "W-1", Quantity = 3m, Price = 10m, AdjustedPrice = 9m } }
+                    Products = { new OpportunityProduct { Name = "Widget", ItemNumber = "W-1", Quantity = 3m, Price = 10m, AdjustedPrice = 9m } },
+                    History = { new History { Regarding = "Call" } }
                 },
-                new Opportunity { Id = "o-2", Name = "Small deal", Process = "Standard Sales", Stage = "Lead", Probability = 20 },
+                new Opportunity { Id = "o-2", Name = "Small deal", Probability = 20 },
                 new Opportunity { Id = "o-3", Name = "Lost cause", Process = "No Such Process", Stage = "Lead" },
                 new Opportunity { Id = "o-4", UniqueId = old.Id.ToString(), Name = "Old deal", Contacts = { new ContactLink { UniqueId = ann.Id.ToString() } } });
             var task = new ImportOpportunities { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
@@ -56,14 +57,17 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal(big.Id, line["TBL_OPPORTUNITY_PRODUCT.OPPORTUNITYID"]);
             Assert.Equal(("Widget", "W-1", 3m, 9m), ((string)line["TBL_OPPORTUNITY_PRODUCT.NAME"], (string)line["TBL_OPPORTUNITY_PRODUCT.ITEMNUMBER"], (decimal)line["TBL_OPPORTUNITY_PRODUCT.QUANTITY"], (decimal)line["TBL_OPPORTUNITY_PRODUCT.DISCOUNTPRICE"]));
             Assert.Equal(27m, big["TBL_OPPORTUNITY.TOTAL"]);
-            Assert.Equal(new[] { "o-1", "o-2", "o-4" }, Output<Opportunity>(Path.Combine(folder, "ok.xml"), "Opportunities").Select(o => o.Id));
+            Assert.Equal(new[] { big.Id }, Stored(database, "history").Single().GetLinks("opportunities"));
+            var ok = Output<Opportunity>(Path.Combine(folder, "ok.xml"), "Opportunities");
+            Assert.Equal(new[] { "o-1", "o-2", "o-4" }, ok.Select(o => o.Id));
+            Assert.Equal(("Standard Sales", "Lead"), (ok[1].Process, ok[1].Stage));
             var failed = Output<Opportunity>(Path.Combine(folder, "fail.xml"), "Opportunities").Single();
             Assert.Equal("o-3", failed.Id);
             Assert.Contains(failed.Messages, m => m.Description.Contains("No Such Process"));
         }
 
         [Fact]
-        public void ExportOpportunitiesWritesEveryOpportunityWithStageAndProductsAndRefusesAWrongPassword()
+        public void ExportOpportunitiesWritesEveryOpportunityWithStageProductsAndHistoriesAndRefusesAWrongPassword()
         {
             var (database, ann, proposal) = SalesDatabase("export-opportunities");
             var big = Seed(database, "opportunity", ("NAME", "Big deal"), ("STAGEID", proposal.Id), ("PROBABILITY", 60), ("STATUS", (int)global::Act.Framework.Opportunities.OpportunityStatus.Pending), ("COMPETITOR", "Rival Ltd"));
@@ -71,11 +75,16 @@ namespace Quaberia.Act.Act2010.Tests
             database.Put(big);
             Seed(database, "opportunityproduct", ("NAME", "Widget"), ("ITEMNUMBER", "W-1"), ("QUANTITY", 3m), ("PRICE", 10m), ("DISCOUNTPRICE", 9m), ("OPPORTUNITYID", big.Id));
             var small = Seed(database, "opportunity", ("NAME", "Small deal"), ("STAGEID", proposal.Id), ("PROBABILITY", 20));
+            var call = Seed(database, "history", ("REGARDING", "Call"));
+            call.GetLinks("opportunities").Add(big.Id);
+            database.Put(call);
             var folder = Quaberia.Tests.Shared.WorkflowHost.NewFolder("export-opportunities");
             var task = new ExportOpportunities { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(folder, "opportunities.xml")) };
             task.ExportSetting.ExportType = ExportTypeEnum.All;
             task.ExportContacts.LinkExportType = LinkedExportTypeEnum.LinksOnly;
             task.ExportContacts.ExportType = ExportTypeEnum.All;
+            task.ExportHistory.LinkExportType = LinkedExportTypeEnum.FullObject;
+            task.ExportHistory.ExportType = ExportTypeEnum.All;
 
             Run("export-opportunities", task);
 
@@ -87,6 +96,7 @@ namespace Quaberia.Act.Act2010.Tests
             Assert.Equal(ann.Id.ToString(), exported.Contacts.Cast<ContactLink>().Single().UniqueId);
             var product = exported.Products.Cast<OpportunityProduct>().Single();
             Assert.Equal(("Widget", "W-1", 3m, 9m), (product.Name, product.ItemNumber, product.Quantity.Value, product.AdjustedPrice.Value));
+            Assert.Equal("Call", exported.History.Cast<History>().Single().Regarding);
             Assert.Equal(20, opportunities.Single(o => o.UniqueId == small.Id.ToString()).Probability);
 
             var refused = new ExportOpportunities { ConnectionPointer = Connection(database, "wrong"), OutputFile = FileValue(Path.Combine(folder, "refused.xml")) };

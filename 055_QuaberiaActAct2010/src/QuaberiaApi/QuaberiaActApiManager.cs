@@ -219,7 +219,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             _opportunityProducts = new QuaberiaActOpportunityProductApi(_actFramework, _log, _truth, _activeWorkflowId, opportunityProductExportCustomFields);
 
             // The opportunity slot is null because the opportunity API already exists.
-            InitialiseApis(activityExportSetting, companyExportSetting, contactExportSetting, groupExportSetting, null, noteExportSetting, null, null);
+            InitialiseApis(activityExportSetting, companyExportSetting, contactExportSetting, groupExportSetting, historyExportSetting, noteExportSetting, null, null);
 
             return _opportunities;
         }

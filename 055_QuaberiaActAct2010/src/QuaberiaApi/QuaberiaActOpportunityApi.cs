@@ -470,7 +470,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 
             List<Guid> actNoteIds = UpdateAndRetrieveNewLinks("note", quaberiaType.Notes, _quaberiaActNoteApi,
                 () => actType.GetNotes());
-            // Notes, activities and histories are linked from their own side. AssignType changes
+            // Notes and activities are linked from their own side (histories after the update). AssignType changes
             // the opportunity list held by each record rather than calling an update method on the
             // opportunity.
             AssignType(_quaberiaActNoteApi, actNoteIds, actType.ID, (note) => { return note.OpportunityList; }, (note, opportunities) => { note.OpportunityList = opportunities; },
@@ -479,11 +479,6 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             List<Guid> actActivityIds = UpdateAndRetrieveNewLinks("activity", quaberiaType.Activities, _quaberiaActActivityApi,
                 () => actType.GetActivities());
             AssignType(_quaberiaActActivityApi, actActivityIds, actType.ID, (activity) => { return activity.GetOpportunities(); }, (activity, opportunities) => { activity.SetOpportunities(opportunities); },
-                (opportunityIds) => { return _actFramework.Opportunities.GetOpportunitiesByID(null, opportunityIds); });
-
-            List<Guid> actHistoryIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi,
-                () => actType.GetHistories());
-            AssignType(_quaberiaActHistoryApi, actHistoryIds, actType.ID, (history) => { return history.OpportunityList; }, (history, opportunities) => { history.OpportunityList = opportunities; },
                 (opportunityIds) => { return _actFramework.Opportunities.GetOpportunitiesByID(null, opportunityIds); });
 
 
@@ -522,6 +517,20 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 					quaberiaOpportunityCustomField);
 			}
 		}
+
+        /// <summary>
+        /// Histories are linked only after the opportunity has been saved, since a history could not find a new opportunity.
+        /// </summary>
+        protected override void PopulateActTypeFromQuaberiaTypeAfterUpdate(global::Act.Framework.Opportunities.Opportunity actType, Opportunity quaberiaType)
+        {
+            // AssignType finds no history by its id, so each history is given a link to the opportunity, which its own update makes.
+            foreach (var history in quaberiaType.History)
+                if (history is Objects.History h && !h.ShareWithOpportunities.Exists(o => o.UniqueId == actType.ID.ToString())) h.ShareWithOpportunities.Add(new OpportunityLink { UniqueId = actType.ID.ToString() });
+            List<Guid> actHistoryIds = UpdateAndRetrieveNewLinks("history", quaberiaType.History, _quaberiaActHistoryApi,
+                () => actType.GetHistories());
+            AssignType(_quaberiaActHistoryApi, actHistoryIds, actType.ID, (history) => { return history.OpportunityList; }, (history, opportunities) => { history.OpportunityList = opportunities; },
+                (opportunityIds) => { return _actFramework.Opportunities.GetOpportunitiesByID(null, opportunityIds); });
+        }
 
 		public override string GetNameFromActType(global::Act.Framework.Opportunities.Opportunity actType)
 		{
