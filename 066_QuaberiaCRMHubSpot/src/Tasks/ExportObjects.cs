@@ -41,7 +41,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
         /// Gets or sets the export settings.
         /// </summary>
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

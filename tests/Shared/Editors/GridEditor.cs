@@ -15,15 +15,14 @@ namespace Quaberia.Tests.Shared
     public static class GridEditor
     {
         /// <summary>
-        /// Shows the object in a property grid (sorted alphabetically: Mono's grid leaves out some
-        /// categories), selects the property at the path (the names of the nested properties down
-        /// to it) and clicks its "..." or drop-down button; the dialogs, or the drop-down, that open
-        /// are answered as by Answer.
+        /// Shows the object in a property grid by categories, as the designer does, selects the
+        /// property at the path (the names of the nested properties down to it) and clicks its "..."
+        /// or drop-down button; the dialogs, or the drop-down, that open are answered as by Answer.
         /// </summary>
         public static List<Form> Open(object instance, Action<Form> answer, params string[] path)
         {
             using (var host = new Form { Width = 500, Height = 600 })
-            using (var grid = new PropertyGrid { Dock = DockStyle.Fill, PropertySort = PropertySort.Alphabetical, SelectedObject = instance })
+            using (var grid = new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = instance })
             {
                 host.Controls.Add(grid);
                 // Clicked from the host's own message loop once it is shown, as in the designer (Mono's
