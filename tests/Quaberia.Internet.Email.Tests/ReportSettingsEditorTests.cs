@@ -32,5 +32,27 @@ namespace Quaberia.Internet.Email.Tests
             Assert.Equal("Customers", file.DataType);
             Assert.Equal("AccountReference", file.Fields.Single().XPath);
         }
+
+        [Fact]
+        public void ReportSettingsEditorKeepsAFileTypedIntoTheNewRow()
+        {
+            WorkflowHost.InitDatabases();
+            var report = new EmailIntegrationReport();
+
+            bool opened = GridEditor.Open(report, window =>
+            {
+                var grid = (DataGridView)window.Controls.Find("dgvSuccessFiles", true).Single();
+                var cell = grid.GetCellDisplayRectangle(0, grid.NewRowIndex, true);
+                GridEditor.Use(grid, cell.Location + new System.Drawing.Size(5, 5), () => grid.Rows.Count == 2,
+                    () => ((Button)window.Controls.Find("btnOk", true).Single()).PerformClick(), "/data/orders.xml", "{Tab}");
+            }, "ReportSettings").Any();
+
+            Assert.True(opened);
+            var file = report.ReportSettings.SuccessFiles.Single();
+            Assert.Equal("/data/orders.xml", file.File.ToString());
+            Assert.Equal("Quaberia XML", file.Format);
+            Assert.Equal("Customers", file.DataType);
+            Assert.NotEmpty(file.Fields);
+        }
     }
 }

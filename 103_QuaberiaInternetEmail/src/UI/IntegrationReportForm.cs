@@ -132,6 +132,14 @@ namespace Quaberia.Internet.Email.UI
             // the form is shown. So the new rows are added only once the form has loaded.
             dgvSuccessFiles.AllowUserToAddRows = dgvFailFiles.AllowUserToAddRows = false;
             Load += (s, e) => dgvSuccessFiles.AllowUserToAddRows = dgvFailFiles.AllowUserToAddRows = true;
+
+            // Mono's grid raises UserAddedRow, never DefaultValuesNeeded, when the new row is entered.
+            dgvSuccessFiles.UserAddedRow += dgvInputFiles_DefaultValuesNeeded;
+            dgvFailFiles.UserAddedRow += dgvInputFiles_DefaultValuesNeeded;
+
+            // Mono's grid ends its edit and moves to its first cell whenever its binding context
+            // changes, as it does when a combo cell first asks for one; so the form has one at once.
+            BindingContext = new BindingContext();
         }
 
         private void PopulateRows(List<InputFile> inputFiles, DataGridView dgv)
@@ -183,10 +191,12 @@ namespace Quaberia.Internet.Email.UI
             {
                 if (selectedFormat.Name != "Custom")
                 {
+                    // Mono's combo cell lists the items of its data source only with a value member.
                     newCell = new DataGridViewComboBoxCell
                     {
                         DataSource = selectedFormat.DataTypes,
                         DisplayMember = "Name",
+                        ValueMember = "Name",
                     };
                 }
                 else
@@ -203,6 +213,8 @@ namespace Quaberia.Internet.Email.UI
 
                 newCell.Tag = existingValue;
 
+                // Mono's grid inserts a cell set at an index, so the old cell is removed first.
+                senderGrid.Rows[row].Cells.RemoveAt(DataTypeColumnIndex);
                 senderGrid.Rows[row].Cells[DataTypeColumnIndex] = newCell;
             }
         }
@@ -246,10 +258,22 @@ namespace Quaberia.Internet.Email.UI
 
         private void dgvInputFiles_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            // Row index -1 is the column header row.
-            if (e.RowIndex >= 0 && !_blockChanges)
+            DataGridView senderGrid = (DataGridView)sender;
+
+            // Mono's grid reads a new row's values as empty until the edit that adds the row has
+            // ended, so a change made there is handled once the row is added, after its format
+            // (which makes the row's data type cell).
+            if (e.RowIndex == senderGrid.NewRowIndex && senderGrid.IsCurrentCellInEditMode && !_blockChanges)
             {
-                DataGridView senderGrid = (DataGridView)sender;
+                BeginInvoke(new Action(() =>
+                {
+                    dgvInputFiles_CellValueChanged(sender, new DataGridViewCellEventArgs(FormatColumnIndex, e.RowIndex));
+                    dgvInputFiles_CellValueChanged(sender, e);
+                }));
+            }
+            // Row index -1 is the column header row.
+            else if (e.RowIndex >= 0 && !_blockChanges)
+            {
                 DataGridViewRow row = senderGrid.Rows[e.RowIndex];
 
                 if (e.ColumnIndex == FileColumnIndex)
@@ -288,8 +312,6 @@ namespace Quaberia.Internet.Email.UI
 
         private void dgvInputFiles_DefaultValuesNeeded(object sender, DataGridViewRowEventArgs e)
         {
-            DataGridView senderGrid = (DataGridView)sender;
-
             // Every new row starts as "Quaberia XML" with its first data type. That format must be
             // present in the list.
             FileFormat xmlFormat = _fileFormats.GetFileFormat("Quaberia XML");
@@ -305,8 +327,6 @@ namespace Quaberia.Internet.Email.UI
                 e.Row.Cells[FileColumnIndex].Tag = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 
                 e.Row.Cells[FormatColumnIndex].Value = xmlFormat.Name;
-
-                PopulateDataTypeCell(senderGrid, e.Row.Index);
 
                 e.Row.Cells[DataTypeColumnIndex].Value = quaberiaDataType.Name;
 
@@ -522,11 +542,16 @@ namespace Quaberia.Internet.Email.UI
                     if (editForm.ShowDialog() == DialogResult.OK)
                     {
                         QuaberiaObject newObject = (QuaberiaObject)editForm.QuaberiaObject;
+                        DataGridViewCell cell = EditButtonDgv.SelectedCells[FileColumnIndex];
 
-                        EditButtonDgv.SelectedCells[FileColumnIndex].Value = newObject.ToString();
-                        EditButtonDgv.SelectedCells[FileColumnIndex].Tag = newObject;
-
+                        // Mono's grid writes the edit box's text back when the edit ends, changed
+                        // or not, and then moves on from a new row that it adds; so the edit is
+                        // ended first and the new value set into the cell chosen.
                         EditButtonDgv.EndEdit();
+
+                        cell.Value = newObject.ToString();
+                        cell.Tag = newObject;
+
                         EditButtonDgv.EditMode = editMode;
 
                         // Marking the cell dirty raises CurrentCellDirtyStateChanged, which
