@@ -118,6 +118,48 @@ namespace Quaberia.UI.Tests
             }
         }
 
+        [Fact]
+        public void ACopyFileChosenInTheTaskPickerGetsItsFilesThroughTheEditButtonsOfItsRows()
+        {
+            var folder = WorkflowHost.NewFolder("picker");
+            var input = Path.Combine(folder, "in.txt");
+            File.WriteAllText(input, "hello");
+            File.WriteAllText(Path.Combine(folder, "kept.txt"), "old");
+            // Fails: its output exists and must not be overwritten.
+            var failing = new CopyFile { OverwriteFile = false };
+            failing.InputFile.Value = input;
+            failing.OutputFile.Value = Path.Combine(folder, "kept.txt");
+            var files = new System.Collections.Generic.Queue<string>(new[] { input, Path.Combine(folder, "out.txt") });
+            using (new DesignerHost())
+            {
+                GridEditor.Open(failing, window =>
+                {
+                    if (window is TaskPickerForm picker)
+                    {
+                        // Clicked as a user does: Copy File in the list, the "..." of Input File, the Output File row and its "...", then OK.
+                        var list = picker.Controls.OfType<ListBox>().Single();
+                        var grid = picker.Controls.OfType<PropertyGrid>().Single();
+                        var view = DesignerHost.Field<Control>(grid, "property_grid_view");
+                        var box = DesignerHost.Field<Control>(view, "grid_textbox");
+                        var button = DesignerHost.Field<Control>(box, "dialog_button");
+                        list.TopIndex = list.Items.Cast<TaskInfo>().ToList().FindIndex(i => i.TypeName == typeof(CopyFile).FullName);
+                        GridEditor.Use(list, list.GetItemRectangle(list.TopIndex).Location + new System.Drawing.Size(5, 5), () => grid.SelectedObject is CopyFile, () =>
+                            GridEditor.Use(button, new System.Drawing.Point(5, 5), () => files.Count == 1, () =>
+                                GridEditor.Use(view, new System.Drawing.Point(5, box.Bottom + 5), () => grid.SelectedGridItem.Label == "Output File", () =>
+                                    GridEditor.Use(button, new System.Drawing.Point(5, 5), () => files.Count == 0, () => ((Button)picker.AcceptButton).PerformClick()))));
+                    }
+                    else if (window is QuaberiaObjectForm<TextEditor>)
+                    {
+                        window.Controls.Find("txtValue", true).Single().Text = files.Dequeue();
+                        ((Button)window.Controls.Find("btnOk", true).Single()).PerformClick();
+                    }
+                }, "OnFailure");
+            }
+
+            WorkflowHost.SaveAndRun("picker", null, failing);
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(folder, "out.txt")));
+        }
+
         internal static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
