@@ -79,22 +79,12 @@ namespace Quaberia.ERP.Sage50US.Tests
         [Fact]
         public void MaskEditorOpensOnANewTask()
         {
-            // The value form reads the rights of the users the program loads at its start; put back
-            // after, since the other tests run as if none were loaded.
-            Quaberia.Core.RunTime.LoadUserManager();
             var task = new ImportCustomers();
-            try
+            Assert.True(GridEditor.WithUsers(() => GridEditor.Open(task, window =>
             {
-                Assert.True(GridEditor.Open(task, window =>
-                {
-                    window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "C?????";
-                    window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
-                }, "AutoGenerateAccountIdSettings", "QuaberiaObjectMask").Any());
-            }
-            finally
-            {
-                typeof(Quaberia.Core.RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
-            }
+                window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "C?????";
+                window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
+            }, "AutoGenerateAccountIdSettings", "QuaberiaObjectMask").Any()));
             Assert.Equal("C?????", task.AutoGenerateAccountIdSettings.QuaberiaObjectMask.Value);
         }
     }

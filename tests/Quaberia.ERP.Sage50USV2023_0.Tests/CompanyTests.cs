@@ -78,22 +78,12 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
         [Fact]
         public void MaskEditorOpensOnANewTask()
         {
-            // The value form reads the rights of the users the program loads at its start; put back
-            // after, since the other tests run as if none were loaded.
-            Quaberia.Core.RunTime.LoadUserManager();
             var task = new ImportVendors();
-            try
+            Assert.True(GridEditor.WithUsers(() => GridEditor.Open(task, window =>
             {
-                Assert.True(GridEditor.Open(task, window =>
-                {
-                    window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "V?????";
-                    window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
-                }, "AutoGenerateAccountIdSettings", "QuaberiaObjectMask").Any());
-            }
-            finally
-            {
-                typeof(Quaberia.Core.RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
-            }
+                window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "V?????";
+                window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
+            }, "AutoGenerateAccountIdSettings", "QuaberiaObjectMask").Any()));
             Assert.Equal("V?????", task.AutoGenerateAccountIdSettings.QuaberiaObjectMask.Value);
         }
     }

@@ -40,23 +40,12 @@ namespace WeltaFen.Sage50.Tests
         [Fact]
         public void MaskEditorOpensOnANewTaskAndKeepsTheMaskTyped()
         {
-            // The program loads its users at its start and the value form reads their rights; put
-            // back after, since the other tests run as if none were loaded.
-            Quaberia.Core.RunTime.LoadUserManager();
             var task = new ImportCustomers();
-            bool opened;
-            try
+            bool opened = GridEditor.WithUsers(() => GridEditor.Open(task, window =>
             {
-                opened = GridEditor.Open(task, window =>
-                {
-                    window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "W?????";
-                    window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
-                }, "AutoGenerateAccountReferences", "QuaberiaObjectMask").Any();
-            }
-            finally
-            {
-                typeof(Quaberia.Core.RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
-            }
+                window.Controls.Find("txtValue", true).Cast<TextBox>().Single().Text = "W?????";
+                window.Controls.Find("btnOk", true).Cast<Button>().Single().PerformClick();
+            }, "AutoGenerateAccountReferences", "QuaberiaObjectMask").Any());
 
             Assert.True(opened);
             Assert.Equal("W?????", task.AutoGenerateAccountReferences.QuaberiaObjectMask.Value);

@@ -15,6 +15,23 @@ namespace Quaberia.Tests.Shared
     public static class GridEditor
     {
         /// <summary>
+        /// Runs the action with the program's users loaded, as the program loads them at its start (the
+        /// value form reads their rights); put back after, since the other tests run as if none were loaded.
+        /// </summary>
+        public static T WithUsers<T>(Func<T> action)
+        {
+            Quaberia.Core.RunTime.LoadUserManager();
+            try
+            {
+                return action();
+            }
+            finally
+            {
+                typeof(Quaberia.Core.RunTime).GetProperty("UserManager").GetSetMethod(true).Invoke(null, new object[] { null });
+            }
+        }
+
+        /// <summary>
         /// Shows the object in a property grid by categories, as the designer does, selects the
         /// property at the path (the names of the nested properties down to it) and clicks its "..."
         /// or drop-down button; the dialogs, or the drop-down, that open are answered as by Answer.
