@@ -58,7 +58,7 @@ namespace Quaberia.CRM.MagneticHQ
         /// Export specific settings.
         /// </summary>
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Expand this setting to configure your export options.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

@@ -46,7 +46,7 @@ namespace WeltaFen.Sage200V10
         /// <summary>
         /// The export settings object used to determine which records will be exported and to generate the outcount for a query
         /// </summary>
-        [Category("Export Settings"), DisplayName("Export Settings"), Description("Used to determine whether new, modified or all records will be exported"), TypeConverter(typeof(ExpandableObjectConverter))]
+        [Category("Export Settings"), DisplayName("Records to Export"), Description("Used to determine whether new, modified or all records will be exported"), TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace WeltaFen.Sage200V12
         /// Settings determining what type of objects to export.
         /// </summary>
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public SdkExportSettings ExportSettings { get; set; }

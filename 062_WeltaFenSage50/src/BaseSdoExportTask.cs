@@ -23,7 +23,7 @@ namespace WeltaFen.Sage50
     public QuaberiaObject OutputFile { get; set; }
 
     [Category("Export Settings")]
-    [DisplayName("Export Settings")]
+    [DisplayName("Records to Export")]
     [Description("Used to determine whether new, modified or all records will be exported")]
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public ExportSettings ExportSettings { get; set; }

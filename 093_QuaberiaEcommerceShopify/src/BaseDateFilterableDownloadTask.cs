@@ -20,7 +20,7 @@ namespace Quaberia.Ecommerce.Shopify
         private DateTime _workingModifiedDate;
         private DateTime _workingCreatedDate;
         
-        [Category("Export Settings"), DisplayName("Export Settings")]
+        [Category("Export Settings"), DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

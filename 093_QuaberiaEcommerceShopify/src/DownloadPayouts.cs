@@ -51,7 +51,7 @@ namespace Quaberia.Ecommerce.Shopify
         public bool ExportPayoutTransactions { get; set; }
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public PayoutExportSettings PayoutExportSettings { get; set; }

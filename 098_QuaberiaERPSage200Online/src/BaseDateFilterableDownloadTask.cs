@@ -15,7 +15,7 @@ namespace Quaberia.ERP.Sage200Online
     /// </summary>
     public abstract class BaseDateFilterableDownloadTask<T> : BaseDownloadTask<T> where T : Objects.BaseSage200Object, Interfaces.IHasDateTimeUpdated, new()
     {
-        [Category("Export Settings"), DisplayName("Export Settings"), Description("Used to determine whether all or only modified records will be exported."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [Category("Export Settings"), DisplayName("Records to Export"), Description("Used to determine whether all or only modified records will be exported."), TypeConverter(typeof(ExpandableObjectConverter))]
         public Objects.ExportSettings ExportSettings { get; set; }
         
         private DateTime _workingModifiedDate;

@@ -56,7 +56,7 @@ namespace Quaberia.SAAS.Brightpearl
         public bool DownloadDetails { get; set; }
         
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings DownloadSettings { get; set; }

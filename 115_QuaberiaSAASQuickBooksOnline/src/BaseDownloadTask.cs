@@ -61,7 +61,7 @@ namespace Quaberia.SAAS.QuickBooksOnline
         public QuaberiaObject Filter { get; set; }
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

@@ -33,7 +33,7 @@ namespace Quaberia.SAAS.Quikflw
         DateTime workingCreatedDate;
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }
 

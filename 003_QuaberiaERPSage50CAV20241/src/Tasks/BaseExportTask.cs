@@ -20,7 +20,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
         public QuaberiaObject OutputFile { get; set; }
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

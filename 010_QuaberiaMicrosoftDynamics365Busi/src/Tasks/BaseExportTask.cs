@@ -38,7 +38,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
 
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Settings to determine whether new or modified records will be exported")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

@@ -33,7 +33,7 @@ namespace Quaberia.SAAS.JobAdder.Tasks
         /// new entries are found.
         /// </summary>
         [Category("Export Settings"),
-        DisplayName("Export Settings"),
+        DisplayName("Records to Export"),
         TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }
 

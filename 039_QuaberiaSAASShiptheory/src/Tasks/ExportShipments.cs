@@ -23,7 +23,7 @@ namespace Quaberia.SAAS.Shiptheory.Tasks
         private DateTime _workingCreatedDate;
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Settings to determine whether to export new, modified or all records from Shiptheory")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

@@ -15,7 +15,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 	public class ExportPurchaseOrders : BaseExportTask<Order>
 	{
 		[Category( "Export Settings" )]
-		[DisplayName( "Export Settings" )]
+		[DisplayName( "Records to Export" )]
 		[Description( "Used to determine whether new, modified or all records will be exported" )]
 		[TypeConverter( typeof( ExpandableObjectConverter ) )]
 		public ExportSettings ExportSettings { get; set; }

@@ -21,7 +21,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
     {
         #region Form Controls
 
-        [Category("Export Settings"), DisplayName("Export Settings"),
+        [Category("Export Settings"), DisplayName("Records to Export"),
         Description("Used to determine whether new, modified or all records will be exported."),
         TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportNewAllSettings ExportSettings { get; set; }

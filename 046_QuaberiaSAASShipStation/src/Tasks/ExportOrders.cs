@@ -33,7 +33,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
         /// Determines the persistence of the records
         /// </summary>
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportNewModifiedAllSettings ExportSettings { get; set; }

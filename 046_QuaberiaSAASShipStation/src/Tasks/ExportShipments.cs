@@ -37,7 +37,7 @@ namespace Quaberia.SAAS.ShipStation.Tasks
         /// Gets or sets export settings.
         /// </summary>
         [Category(ConnectorConstants.ExportSettings)]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportNewAllSettings ExportSettings { get; set; }

@@ -38,7 +38,7 @@ namespace Quaberia.CRM.webCRM.Tasks
         public int PageSize { get; set; }
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Expand this setting to configure your export options.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

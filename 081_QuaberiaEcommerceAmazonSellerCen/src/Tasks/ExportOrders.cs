@@ -53,7 +53,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
         public bool ExportFinancialEvents { get; set; }
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new or modified records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

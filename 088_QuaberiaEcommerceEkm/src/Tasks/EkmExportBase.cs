@@ -48,7 +48,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
         }
         
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether new, modified or all records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public TExportSettings ExportSettings

@@ -35,7 +35,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
         #region Public Properties
 
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("You can use these task settings to filter the data returned from Mano Mano.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }

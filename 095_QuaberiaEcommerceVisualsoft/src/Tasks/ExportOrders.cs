@@ -15,7 +15,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
     public class ExportOrders : BaseVisualsoftExportTask<WebOrder>
     {
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine which records will be exported")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public OrderExportSettings OrderExportSettings { get; set; }

@@ -22,7 +22,7 @@ namespace Quaberia.ERP.Sage200Online.Tasks
     public class DownloadDespatches : BaseDownloadTask<DespatchLineView>
     {
         [Category("Export Settings")]
-        [DisplayName("Export Settings")]
+        [DisplayName("Records to Export")]
         [Description("Used to determine whether all or only modified records will be exported.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public ExportSettings ExportSettings { get; set; }
