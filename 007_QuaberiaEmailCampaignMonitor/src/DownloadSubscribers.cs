@@ -26,7 +26,7 @@ namespace Quaberia.Email.CampaignMonitor
         }
 
         [Category(Consts.Setting.DownloadSettings)]
-        [DisplayName(Consts.Setting.DownloadSettings)]
+        [DisplayName("Records to Export")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public DownloadSettings DownloadSettings { get; set; }
 

@@ -56,7 +56,7 @@ namespace Quaberia.Mobile
 		/// Enter the address of who you are sending the text message
 		/// </summary>
 		[Category ("Proxy Server")]
-		[DisplayName ("Proxy Server")]
+		[DisplayName ("Use Proxy Server")]
 		[Description ("Enter the address of who you are sending the text message")]
 		public Boolean UseProxy { get; set; }
 

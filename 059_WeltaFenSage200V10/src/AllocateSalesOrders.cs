@@ -69,7 +69,7 @@ namespace WeltaFen.Sage200V10
         #region Query Settings
 
         [Category("Query Settings")]
-        [DisplayName("Query Settings")]
+        [DisplayName("Data Filter")]
         [Description("Settings to allow filtering of the data.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public QuerySettings QuerySettings { get; set; }

@@ -58,7 +58,7 @@ namespace WeltaFen.Sage200V12
         public QuaberiaObject SuccessFile { get; set; }
 
         [Category("Query Settings")]
-        [DisplayName("Query Settings")]
+        [DisplayName("Data Filter")]
         [Description("Settings to allow filtering of the data.")]
         [TypeConverter(typeof(ExpandableObjectConverter))]
         public QuerySettings QuerySettings { get; set; }

@@ -24,6 +24,7 @@ namespace Quaberia.VelriRen
 
         public Objects.VelriRenQuery VelriRenQuerySettings { get; set; }
 
+        [DisplayName("Records to Export")]
         public ExportSetting ExportSetting { get; set; }
 
         [Category("Export Settings"),

@@ -112,7 +112,7 @@ namespace Quaberia.Ecommerce.BigCommerceV3
             internal const string ExportCoupons = "Export Coupons";
             internal const string ExportCouponsDescription = "Set to true to export detailed coupon information";
 
-            internal const string ExportSettings = "Export Settings";
+            internal const string ExportSettings = "Records to Export";
             internal const string ExportSettingsDescription = "Used to determine whether new, modified or all records will be exported.";
 
             internal const string ExportShippingAddresses = "Export Shipping Addresses";

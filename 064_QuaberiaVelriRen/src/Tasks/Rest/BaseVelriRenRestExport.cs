@@ -41,6 +41,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
         public QuaberiaObject OutputFile { get; set; }
 
         [Category("Export Settings")]
+        [DisplayName("Records to Export")]
         public ExportSettings ExportSettings { get; set; }
 
         [Category("Export Settings")]
