@@ -357,12 +357,17 @@ namespace Quaberia.Core
         }
 
         /// <summary>
-        /// Gives the copy, its task on failure and, pairwise, each of its child tasks a new Id and
-        /// the original's parent, then calls the original's Clone(ref) hook.
+        /// Gives the copy, its task on failure and, pairwise, each of its child tasks a new Id (noted
+        /// for a List&lt;Task&gt;.Clone that runs) and the original's parent, then calls the original's
+        /// Clone(ref) hook.
         /// </summary>
         private static void FinishClone(Task original, Task copy)
         {
             copy.Id = Guid.NewGuid().ToString();
+            if (TaskPropertyPointer.CopyIds != null)
+            {
+                TaskPropertyPointer.CopyIds[original.Id] = copy.Id;
+            }
             copy.Parent = original.Parent;
             if (copy.OnFailure != null)
             {

@@ -32,7 +32,9 @@ namespace Quaberia.UI.Tests
         public void MenuOpenedOnAWorkflowRenamesAndClonesIt()
         {
             var name = "Menu " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            var path = WorkflowHost.Save(name, new FindAndReplaceText { Name = "Find" });
+            var find = new FindAndReplaceText { Name = "Find", OutputFile = new QuaberiaObject("out.txt") };
+            var link = new TaskPropertyPointer { TaskId = find.Id, PropertyName = "OutputFile" };
+            var path = WorkflowHost.Save(name, find, new FindAndReplaceText { Name = "Link", InputFile = new QuaberiaObject(QuaberiaObjectType.TaskProperty, link) });
             using (var host = new DesignerHost())
             {
                 var tree = Tree(host);
@@ -46,7 +48,10 @@ namespace Quaberia.UI.Tests
                 ClickMenu(tree, node, "cloneToolStripMenuItem");
                 var clone = node.Parent.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith(name + " B") && n != node);
                 Assert.Equal(Path.GetFileNameWithoutExtension(clone.Tag.ToString()), clone.Text);
-                Assert.Equal("Find", RunTime.LoadWorkflow(Path.Combine(RunTime.WorkflowDirectory, clone.Tag.ToString()), new MemoryLog()).Workflow.Tasks.Single().Name);
+                var copy = RunTime.LoadWorkflow(Path.Combine(RunTime.WorkflowDirectory, clone.Tag.ToString()), new MemoryLog()).Workflow;
+                Assert.Equal(new[] { "Find", "Link" }, copy.Tasks.Select(t => t.Name));
+                // The copy's link reads the copy's Find task, not the original's.
+                Assert.Same(((FindAndReplaceText)copy.Tasks[0]).OutputFile, ((TaskPropertyPointer)((FindAndReplaceText)copy.Tasks[1]).InputFile.Value).GetPropertyValue(copy));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Reflection;
 using Quaberia.Core.Extensions;
@@ -12,6 +13,18 @@ namespace Quaberia.Core.Objects
     [Serializable()]
     public class TaskPropertyPointer
     {
+        /// <summary>
+        /// While a List&lt;Task&gt;.Clone runs on this thread: the pointers that it creates (those of
+        /// the copies' settings), and the Id of each task's copy by the original's Id.
+        /// </summary>
+        [ThreadStatic] internal static List<TaskPropertyPointer> Created;
+        [ThreadStatic] internal static Dictionary<string, string> CopyIds;
+
+        public TaskPropertyPointer()
+        {
+            Created?.Add(this);
+        }
+
         public String TaskId { get; set; }
         public String PropertyName { get; set; }
         public String TaskName { get; set; }
