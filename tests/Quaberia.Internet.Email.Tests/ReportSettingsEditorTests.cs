@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -53,6 +54,30 @@ namespace Quaberia.Internet.Email.Tests
             Assert.Equal("Quaberia XML", file.Format);
             Assert.Equal("Customers", file.DataType);
             Assert.NotEmpty(file.Fields);
+        }
+
+        [Fact]
+        public void ReportSettingsEditorKeepsADataTypeClickedButNotChanged()
+        {
+            WorkflowHost.InitDatabases();
+            var report = new EmailIntegrationReport();
+            report.ReportSettings.FailFiles.Add(new InputFile { File = "/data/orders.xml", Format = "Quaberia XML", DataType = "Sales Orders",
+                Fields = new List<Field> { new Field { Name = "Order", XPath = "SalesOrderNumber" } } });
+
+            bool opened = GridEditor.Open(report, window =>
+            {
+                var grid = (DataGridView)window.Controls.Find("dgvFailFiles", true).Single();
+                Func<int, System.Drawing.Point> box = column => grid.GetCellDisplayRectangle(column, 0, true).Location + new System.Drawing.Size(5, 5);
+                // A click on the Data Type box drops its list down, one on the File box closes it, one more leaves the box; then OK.
+                GridEditor.Use(grid, box(2), () => grid.CurrentCell.ColumnIndex == 2 && ((ComboBox)grid.EditingControl).DroppedDown, () =>
+                    GridEditor.Use(grid, box(0), () => !((ComboBox)grid.EditingControl).DroppedDown, () =>
+                        GridEditor.Use(grid, box(0), () => grid.CurrentCell.ColumnIndex == 0, () => ((Button)window.Controls.Find("btnOk", true).Single()).PerformClick())));
+            }, "ReportSettings").Any();
+
+            Assert.True(opened);
+            var file = report.ReportSettings.FailFiles.Single();
+            Assert.Equal("Sales Orders", file.DataType);
+            Assert.Equal("SalesOrderNumber", file.Fields.Single().XPath);
         }
     }
 }

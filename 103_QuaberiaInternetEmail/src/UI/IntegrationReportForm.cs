@@ -20,6 +20,7 @@ namespace Quaberia.Internet.Email.UI
         private bool _blockChanges = false;
         private Button _btnQuaberiaObjectEditor;
         private DataGridView _editButtonDgv;
+        private object _editStartValue;
 
         /// <summary>
         /// These indices must match the column order set in the designer for both grids.
@@ -140,6 +141,12 @@ namespace Quaberia.Internet.Email.UI
             // Mono's grid ends its edit and moves to its first cell whenever its binding context
             // changes, as it does when a combo cell first asks for one; so the form has one at once.
             BindingContext = new BindingContext();
+
+            // Mono's combo editing control begins an edit at the item its list was last at, not the
+            // cell's value, and the grid stores what the edit box shows whenever an edit ends, picked
+            // or not; so the box is set to the cell's value, and a value stored unchanged is no change.
+            dgvSuccessFiles.EditingControlShowing += dgvInputFiles_EditingControlShowing;
+            dgvFailFiles.EditingControlShowing += dgvInputFiles_EditingControlShowing;
         }
 
         private void PopulateRows(List<InputFile> inputFiles, DataGridView dgv)
@@ -256,6 +263,19 @@ namespace Quaberia.Internet.Email.UI
                 senderGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
+        private void dgvInputFiles_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            DataGridViewCell cell = ((DataGridView)sender).CurrentCell;
+            ComboBox comboBox = e.Control as ComboBox;
+            int index = comboBox != null ? comboBox.FindStringExact(Convert.ToString(cell.FormattedValue)) : -1;
+
+            _editStartValue = cell.Value;
+
+            // A box whose list is not filled yet (a data type cell just made) already shows the cell's text.
+            if (index >= 0)
+                comboBox.SelectedIndex = index;
+        }
+
         private void dgvInputFiles_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             DataGridView senderGrid = (DataGridView)sender;
@@ -267,12 +287,16 @@ namespace Quaberia.Internet.Email.UI
             {
                 BeginInvoke(new Action(() =>
                 {
+                    // Handled even where an edit begun since, in the row's format cell, has not changed it.
+                    _editStartValue = null;
                     dgvInputFiles_CellValueChanged(sender, new DataGridViewCellEventArgs(FormatColumnIndex, e.RowIndex));
                     dgvInputFiles_CellValueChanged(sender, e);
                 }));
             }
-            // Row index -1 is the column header row.
-            else if (e.RowIndex >= 0 && !_blockChanges)
+            // Row index -1 is the column header row. An edit that ends on the value it began with
+            // (which Mono's grid stores again) changes nothing.
+            else if (e.RowIndex >= 0 && !_blockChanges && !(senderGrid.IsCurrentCellInEditMode
+                && senderGrid.CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex) && Equals(senderGrid.CurrentCell.Value, _editStartValue)))
             {
                 DataGridViewRow row = senderGrid.Rows[e.RowIndex];
 
