@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Quaberia.Core;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Core.UI;
 using Quaberia.Filesystem;
@@ -113,6 +116,29 @@ namespace Quaberia.UI.Tests
                 Assert.IsType<CopyFile>(editor.Workflow.Tasks.Single());
                 Assert.Equal(new[] { "Copy File" }, Names(list));
                 Assert.True(editor.IsModified);
+            });
+        }
+
+        [Fact]
+        public void EveryCataloguedTaskShowsEveryBrowsablePropertyInTheTaskGrid()
+        {
+            Edit(WorkflowHost.Save("Grid " + Guid.NewGuid().ToString("N").Substring(0, 6)), (host, editor, list, tree) =>
+            {
+                // Each task of the library made as AddItemFromTaskLibrary makes it and shown in the editor's grid (by categories) as its list selection shows it.
+                var grid = DesignerHost.Find<PropertyGrid>(editor).Single();
+                var lost = new List<string>();
+                foreach (var info in SerializeHelper.Deserialize<List<TaskInfo>>(RunTime.TaskLibraryFile, "Tasks").GroupBy(i => i.TypeName + ", " + i.AssemblyName).Select(g => g.First()))
+                {
+                    var task = (Task)Activator.CreateInstance(info.AssemblyName, info.TypeName).Unwrap();
+                    task.Parent = editor.Workflow;
+                    grid.SelectedObject = task;
+                    var root = grid.SelectedGridItem;
+                    while (root.Parent != null) root = root.Parent;
+                    var shown = root.GridItems.Cast<GridItem>().SelectMany(i => i.GridItemType == GridItemType.Category ? i.GridItems.Cast<GridItem>() : new[] { i }).Select(i => i.PropertyDescriptor.Name);
+                    var missing = TypeDescriptor.GetProperties(task, new Attribute[] { BrowsableAttribute.Yes }).Cast<PropertyDescriptor>().Select(p => p.Name).Except(shown).ToList();
+                    if (missing.Any()) lost.Add(info.TypeName + ": " + string.Join(", ", missing));
+                }
+                Assert.True(lost.Count == 0, lost.Count + " task types miss properties in the grid:\n" + string.Join("\n", lost));
             });
         }
     }
