@@ -75,7 +75,7 @@ namespace WeltaFen.Sage50
             WhereClause _whereClauseModifyDate = new WhereClause();
             // The comparison is greater-than-or-equal, so records modified exactly at the stored
             // time are exported again rather than missed.
-            _whereClauseModifyDate.Where.Add(new Where() { FieldName = "RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = this.ExportSettings.DateTimeModified });
+            _whereClauseModifyDate.Where.Add(new Where() { FieldName = "SALES_LEDGER.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value = this.ExportSettings.DateTimeModified });
             this._modifiedWhere.Add(_whereClauseModifyDate);
 
             // select query

@@ -33,7 +33,7 @@ namespace WeltaFen.Sage50
             // Set the modified field for pushing updates to Quaberia
             //
 
-            _modifiedWhere = new List<WhereClause> {new WhereClause {Where = {new Where {FieldName = "RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterThan, LiteralValue = false, Value = ExportSettings.DateTimeModified}}}};
+            _modifiedWhere = new List<WhereClause> {new WhereClause {Where = {new Where {FieldName = "PROJECT.RECORD_MODIFY_DATE", Comparison = ComparisonEnum.GreaterThan, LiteralValue = false, Value = ExportSettings.DateTimeModified}}}};
 
             //
             // Create queries

@@ -67,6 +67,16 @@ namespace WeltaFen.Sage50.Tests
             var names = Output(file).Customers.Cast<Customer>().ToDictionary(c => c.AccountReference, c => c.CompanyName);
             Assert.Equal("Export One", names["EXP01"]);
             Assert.Equal("Export Two", names["EXP02"]);
+
+            // Records to Export = New, saved and run again: only the customer added since.
+            workspace = Open();
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", "EXP03"), ("NAME", "Export Three"), ("CURRENCY", 1));
+            workspace.Disconnect();
+            ((ExportCustomers)workflow.Tasks[0]).ExportSettings.ExportType = ExportTypeEnum.New;
+            Quaberia.Core.Helpers.SerializeHelper.Serialize(workflow.FilePath, workflow);
+            (workflow, log) = WorkflowHost.Run(workflow.FilePath);
+            Assert.True(workflow.Tasks[0].Success, log.All);
+            Assert.Equal(new[] { "EXP03" }, Output(file).Customers.Cast<Customer>().Select(c => c.AccountReference).Where(r => r.StartsWith("EXP")));
         }
     }
 }
