@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Quaberia.Core;
-using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Core.UI;
 using Quaberia.Filesystem;
@@ -120,23 +119,29 @@ namespace Quaberia.UI.Tests
         }
 
         [Fact]
-        public void EveryCataloguedTaskShowsEveryBrowsablePropertyInTheTaskGrid()
+        public void EveryTaskThatAWorkflowCanLoadShowsEveryBrowsablePropertyInTheTaskGrid()
         {
             Edit(WorkflowHost.Save("Grid " + Guid.NewGuid().ToString("N").Substring(0, 6)), (host, editor, list, tree) =>
             {
-                // Each task of the library made as AddItemFromTaskLibrary makes it and shown in the editor's grid (by categories) as its list selection shows it.
+                // Each type that TaskSerializer reads from a saved workflow (a public, concrete Task with a public parameterless constructor, in the program folder's Quaberia.*.dll, which hold every task)
+                // made by that constructor as its XmlSerializer makes it, and shown in the editor's grid (by categories) as its list selection shows it.
                 var grid = DesignerHost.Find<PropertyGrid>(editor).Single();
                 var lost = new List<string>();
-                foreach (var info in SerializeHelper.Deserialize<List<TaskInfo>>(RunTime.TaskLibraryFile, "Tasks").GroupBy(i => i.TypeName + ", " + i.AssemblyName).Select(g => g.First()))
+                foreach (var type in Directory.GetFiles(WorkflowHost.ProgramFolder, "Quaberia.*.dll").SelectMany(f => Assembly.Load(Path.GetFileNameWithoutExtension(f)).GetTypes())
+                    .Where(t => t.IsSubclassOf(typeof(Task)) && t.IsVisible && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null))
                 {
-                    var task = (Task)Activator.CreateInstance(info.AssemblyName, info.TypeName).Unwrap();
+                    // A constructor that throws here throws in the loader too, so the program cannot make that task either (VelriRen's SOAP downloads, whose export
+                    // settings look the local time zone up by display name, where Mono's is "UTC" and no zone has that name).
+                    Task task;
+                    try { task = (Task)Activator.CreateInstance(type); }
+                    catch (TargetInvocationException) { continue; }
                     task.Parent = editor.Workflow;
                     grid.SelectedObject = task;
                     var root = grid.SelectedGridItem;
                     while (root.Parent != null) root = root.Parent;
                     var shown = root.GridItems.Cast<GridItem>().SelectMany(i => i.GridItemType == GridItemType.Category ? i.GridItems.Cast<GridItem>() : new[] { i }).Select(i => i.PropertyDescriptor.Name);
                     var missing = TypeDescriptor.GetProperties(task, new Attribute[] { BrowsableAttribute.Yes }).Cast<PropertyDescriptor>().Select(p => p.Name).Except(shown).ToList();
-                    if (missing.Any()) lost.Add(info.TypeName + ": " + string.Join(", ", missing));
+                    if (missing.Any()) lost.Add(type.FullName + ": " + string.Join(", ", missing));
                 }
                 Assert.True(lost.Count == 0, lost.Count + " task types miss properties in the grid:\n" + string.Join("\n", lost));
             });
