@@ -7,6 +7,9 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Mono's file dialogs start in the last folder kept in ~/.mono/mwf_config; one left by a hand run in a
+# folder deleted since makes them ignore Save, and the dialog tests would wait for ever: start without it.
+rm -f ~/.mono/mwf_config
 dotnet build Quaberia.slnx -nologo -v:q -clp:ErrorsOnly || exit 1
 (cd bin && mono Quaberia.Initialiser.exe) || exit 1
 status=0 passed=0 failed=0 failures=""
