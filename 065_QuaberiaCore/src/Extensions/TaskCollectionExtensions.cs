@@ -379,21 +379,16 @@ namespace Quaberia.Core.Extensions
 
         /// <summary>
         ///     Performs a deep copy of a list of tasks. A "Setting from another task" link of a copy
-        ///     to a task copied in the same call (nested calls included) points at that task's copy;
-        ///     a link to any other task stays as it is.
+        ///     to a task copied in the same call points at that task's copy; a link to any other task
+        ///     stays as it is.
         /// </summary>
         /// <param name="tasks">A list of tasks to clone</param>
         /// <returns>A new, cloned copy</returns>
         public static List<Task> Clone(this List<Task> tasks)
         {
             List<Task> newRepeatingTasks = new List<Task>();
-            // The outermost call on this thread gathers the pointers and copy Ids of nested calls too.
-            bool outermost = TaskPropertyPointer.Created == null;
-            if (outermost)
-            {
-                TaskPropertyPointer.Created = new List<TaskPropertyPointer>();
-                TaskPropertyPointer.CopyIds = new Dictionary<string, string>();
-            }
+            TaskPropertyPointer.Created = new List<TaskPropertyPointer>();
+            TaskPropertyPointer.CopyIds = new Dictionary<string, string>();
             try
             {
                 // A null list yields an empty list rather than null.
@@ -404,9 +399,8 @@ namespace Quaberia.Core.Extensions
                         newRepeatingTasks.Add(task.Clone());
                     }
                 }
-                for (int i = 0; outermost && i < TaskPropertyPointer.Created.Count; i++)
+                foreach (TaskPropertyPointer pointer in TaskPropertyPointer.Created)
                 {
-                    var pointer = TaskPropertyPointer.Created[i];
                     if (pointer.IsSet && TaskPropertyPointer.CopyIds.TryGetValue(pointer.TaskId, out string copyId))
                     {
                         pointer.TaskId = copyId;
@@ -415,11 +409,8 @@ namespace Quaberia.Core.Extensions
             }
             finally
             {
-                if (outermost)
-                {
-                    TaskPropertyPointer.Created = null;
-                    TaskPropertyPointer.CopyIds = null;
-                }
+                TaskPropertyPointer.Created = null;
+                TaskPropertyPointer.CopyIds = null;
             }
             return newRepeatingTasks;
         }
