@@ -277,10 +277,16 @@ namespace Quaberia.UI
             var control = (Control)editor;
             control.Dock = DockStyle.Fill;
 
-            // The library is made first: the dashboard editor fills it while it loads.
+            // The library is made first: the dashboard editor fills it while it loads. Its Refresh
+            // reads the catalogue again.
             var library = editor.GetTaskLibraryControl();
-            var catalogue = File.Exists(RunTime.TaskLibraryFile) ? SerializeHelper.Deserialize<List<TaskInfo>>(RunTime.TaskLibraryFile, "Tasks") ?? new List<TaskInfo>() : new List<TaskInfo>();
-            library.TaskList = catalogue.Where(t => (t.TaskType == DashboardTaskType) == dashboard).ToList();
+            EventHandler loadTasks = (s, e) =>
+            {
+                var catalogue = File.Exists(RunTime.TaskLibraryFile) ? SerializeHelper.Deserialize<List<TaskInfo>>(RunTime.TaskLibraryFile, "Tasks") ?? new List<TaskInfo>() : new List<TaskInfo>();
+                library.TaskList = catalogue.Where(t => (t.TaskType == DashboardTaskType) == dashboard).ToList();
+            };
+            loadTasks(library, EventArgs.Empty);
+            library.RefreshTasksClicked += loadTasks;
             library.Log = _log;
             library.ItemSelected += (s, e) => editor.AddItemFromTaskLibrary(e.SelectedNode, e.AdditionalData);
             ((Control)library).Dock = DockStyle.Fill;
@@ -294,6 +300,7 @@ namespace Quaberia.UI
             }
             _editorHost.Controls.Add(control);
             _tasksTab.Controls.Add((Control)library);
+            _tasksTab.Text = library.DisplayName;
             _editor = editor;
 
             _runMenuItem.Text = "&" + editor.RunOperationName;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Quaberia.Core;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Objects;
 using Quaberia.Core.UI;
 using Quaberia.Filesystem;
@@ -114,6 +115,29 @@ namespace Quaberia.UI.Tests
                 typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { drag });
                 Assert.IsType<CopyFile>(editor.Workflow.Tasks.Single());
                 Assert.Equal(new[] { "Copy File" }, Names(list));
+                Assert.True(editor.IsModified);
+            });
+        }
+
+        [Fact]
+        public void AWorkflowTemplateInTheTemplatesFolderIsListedInTheIntegrationLibraryAndDoubleClickedIsInserted()
+        {
+            var path = WorkflowHost.Save("Templated " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var name = "Copy note " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var template = new Workflow { Name = name, UseMutex = false };
+            template.Tasks.Add(new CopyFile { Name = "Copy the note" });
+            SerializeHelper.Serialize(Path.Combine(RunTime.TemplateDirectory, name + ".wkf"), template);
+
+            Edit(path, (host, editor, list, tree) =>
+            {
+                var node = DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == name && n.Parent.Text == "Integration Library");
+                var tab = (TabPage)tree.Parent.Parent;
+                ((TabControl)tab.Parent).SelectedTab = tab;
+                node.EnsureVisible();
+                var point = tree.PointToScreen(new System.Drawing.Point(node.Bounds.X + 5, node.Bounds.Y + node.Bounds.Height / 2));
+                DesignerHost.Xdotool($"mousemove --sync {point.X} {point.Y} click --repeat 2 --delay 80 1");
+                Assert.Equal(new[] { "Copy the note" }, Names(list));
+                Assert.IsType<CopyFile>(editor.Workflow.Tasks.Single());
                 Assert.True(editor.IsModified);
             });
         }

@@ -77,7 +77,7 @@ namespace Quaberia.UI.Panels
 
         public ITaskLibrary GetTaskLibraryControl()
         {
-            return new TaskLibrary();
+            return new TaskLibrary { IntegrationDirectory = RunTime.TemplateDirectory };
         }
 
         /// <summary>
