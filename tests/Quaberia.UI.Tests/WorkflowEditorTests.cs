@@ -101,6 +101,39 @@ namespace Quaberia.UI.Tests
         }
 
         [Fact]
+        public void AnInsertFieldAddedInTheCollectionDialogIsRunAndSavedByWorkflowRun()
+        {
+            var id = "field-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            TruthNameValue Field(TruthFieldsEnum name, string value) => new TruthNameValue { Name = name, Value = value };
+            var path = WorkflowHost.Save("Fields " + id, new Quaberia.Tasks.InsertTruthRecordTask { InsertFields = { Field(TruthFieldsEnum.Type, "Customer"), Field(TruthFieldsEnum.InternalId, id), Field(TruthFieldsEnum.ExternalId, "ext-" + id) } });
+
+            Edit(path, (host, editor, list, tree) =>
+            {
+                // The "..." of the task's Insert Fields; in the dialog Add is clicked, the new field's Name and Value typed, then OK; then Workflow > Run.
+                list.Items[0].Selected = true;
+                var grid = DesignerHost.Find<PropertyGrid>(editor).Single();
+                grid.SelectedGridItem = grid.SelectedGridItem.Parent.Parent.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).Single(i => i.Label == "Insert Fields");
+                var view = DesignerHost.Field<Control>(grid, "property_grid_view");
+                GridEditor.Answer(() => view.GetType().GetMethod("DialogButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { null, EventArgs.Empty }), dialog =>
+                {
+                    if (dialog == host.Designer) return;
+                    var fields = DesignerHost.Find<PropertyGrid>(dialog).Single();
+                    GridEditor.Use(DesignerHost.Find<Button>(dialog).Single(b => b.Text == "Add"), new System.Drawing.Point(5, 5), () => DesignerHost.Find<ListBox>(dialog).Single().Items.Count == 4, () =>
+                    {
+                        DesignerTests.EditProperty(fields, "Name", "Collection");
+                        DesignerTests.EditProperty(fields, "Value", "Shop");
+                        DesignerHost.Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
+                    });
+                });
+                host.Click("run");
+            });
+
+            var match = new TruthNameValueMatch { Name = TruthFieldsEnum.InternalId, Match = TruthValueMatchTypeEnum.Equals, Value = id };
+            Assert.Equal("Shop", RunTime.Truth.GetTruthRecords(new List<TruthNameValueMatch> { match }).Single().Collection);
+            Assert.Equal(4, ((Quaberia.Tasks.InsertTruthRecordTask)Quaberia.Core.Helpers.SerializeHelper.Deserialize<Workflow>(path).Tasks[0]).InsertFields.Count);
+        }
+
+        [Fact]
         public void ATaskDraggedFromTheLibraryAndDroppedOnTheWorkflowIsAdded()
         {
             Edit(WorkflowHost.Save("Drop " + Guid.NewGuid().ToString("N").Substring(0, 6)), (host, editor, list, tree) =>

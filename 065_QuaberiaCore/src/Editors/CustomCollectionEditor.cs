@@ -25,38 +25,27 @@ namespace Quaberia.Core.Editors
         protected override CollectionForm CreateCollectionForm()
         {
             var form = base.CreateCollectionForm();
-            // The control indexes below assume the standard CollectionForm layout. Each cast is
-            // checked, so a different layout silently skips the hooks.
-            var layoutPanel = form.Controls[0] as TableLayoutPanel;
-
-            if (layoutPanel != null)
-            {
-                //"Properties goup" has index 5
-                if (layoutPanel.Controls[5] as PropertyGrid != null)
-                {
-                    (layoutPanel.Controls[5] as PropertyGrid).PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid_PropertyValueChanged);
-                }
-
-                //"Properties" buttons group has index 1          
-                if (layoutPanel.Controls[1] as TableLayoutPanel != null)
-                {
-                    var buttonsPanel = layoutPanel.Controls[1] as TableLayoutPanel;
-
-                    //Add button has index 0 in buttons panel
-                    if (buttonsPanel.Controls[0] as Button != null)
-                    {
-                        (buttonsPanel.Controls[0] as Button).Click += new EventHandler(Button_Click);
-                    }
-
-                    //Remove button has index 1 in buttons panel
-                    if (buttonsPanel.Controls[1] as Button != null)
-                    {
-                        (buttonsPanel.Controls[1] as Button).Click += new EventHandler(Button_Click);
-                    }
-                }
-            }
+            // The Properties grid and the Add and Remove buttons are found by type and text anywhere in
+            // the form: .NET's CollectionForm and Mono's lay them out differently.
+            HookControls(form);
             
             return form;
+        }
+
+        private void HookControls(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is PropertyGrid)
+                {
+                    (control as PropertyGrid).PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid_PropertyValueChanged);
+                }
+                else if (control is Button && (control.Text.Replace("&", "") == "Add" || control.Text.Replace("&", "") == "Remove"))
+                {
+                    control.Click += new EventHandler(Button_Click);
+                }
+                HookControls(control);
+            }
         }
         
         /// <summary>
