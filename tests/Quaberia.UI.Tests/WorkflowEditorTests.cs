@@ -101,6 +101,24 @@ namespace Quaberia.UI.Tests
         }
 
         [Fact]
+        public void AWorkflowSettingIsEditedInTheGridWhenNoTaskIsSelectedAndSaved()
+        {
+            var path = WorkflowHost.Save("Settings " + Guid.NewGuid().ToString("N").Substring(0, 6), new CopyFile());
+            Edit(path, (host, editor, list, tree) =>
+            {
+                // A task selected, then none (as a click on an empty part of the list leaves it): the grid edits the workflow's own settings.
+                var grid = DesignerHost.Find<PropertyGrid>(editor).Single();
+                list.Items[0].Selected = true;
+                Assert.IsType<CopyFile>(grid.SelectedObject);
+                list.SelectedItems.Clear();
+                DesignerTests.EditProperty(grid, "Email Reports To", "me@example.test");
+                Assert.True(editor.IsModified);
+                host.Click("save");
+            });
+            Assert.Equal("me@example.test", RunTime.LoadWorkflow(path, new MemoryLog()).Workflow.EmailReportAddresses);
+        }
+
+        [Fact]
         public void ATaskDraggedFromTheLibraryAndDroppedOnTheWorkflowIsAdded()
         {
             Edit(WorkflowHost.Save("Drop " + Guid.NewGuid().ToString("N").Substring(0, 6)), (host, editor, list, tree) =>

@@ -14,8 +14,9 @@ namespace Quaberia.UI.Panels
 {
     /// <summary>
     /// The editor of an ordinary workflow: its tasks in run order, each with its child tasks under
-    /// it, with their last results, and the properties of the selected task. Tasks are added from
-    /// the task library (by double-click or drop); the list's menu moves and deletes them.
+    /// it, with their last results, and the properties of the selected task, or of the workflow when
+    /// no task is selected. Tasks are added from the task library (by double-click or drop); the
+    /// list's menu moves and deletes them.
     /// </summary>
     public class WorkflowEditor : UserControl, IWorkflowEditor
     {
@@ -28,7 +29,7 @@ namespace Quaberia.UI.Panels
             _lvTasks.Columns.Add("Task", 220);
             _lvTasks.Columns.Add("Type", 200);
             _lvTasks.Columns.Add("Last Result", 100);
-            _lvTasks.SelectedIndexChanged += (s, e) => _propertyGrid.SelectedObject = SelectedTask;
+            _lvTasks.SelectedIndexChanged += (s, e) => _propertyGrid.SelectedObject = (object)SelectedTask ?? _workflow;
             _lvTasks.ContextMenuStrip = new ContextMenuStrip();
             _lvTasks.ContextMenuStrip.Items.Add("Move Up", null, (s, e) => EditTasks(tasks => tasks.MoveUp(tasks.IndexOf(SelectedTask))));
             _lvTasks.ContextMenuStrip.Items.Add("Move Down", null, (s, e) => EditTasks(tasks => tasks.MoveDown(tasks.IndexOf(SelectedTask))));
@@ -59,7 +60,7 @@ namespace Quaberia.UI.Panels
             set
             {
                 _workflow = value;
-                _propertyGrid.SelectedObject = null;
+                _propertyGrid.SelectedObject = value;
                 ShowTasks();
                 IsModified = false;
             }
