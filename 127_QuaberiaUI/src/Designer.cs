@@ -44,7 +44,7 @@ namespace Quaberia.UI
         {
         }
 
-        /// <param name="openFile">A workflow or dashboard to open at once; empty shows the start page.</param>
+        /// <param name="openFile">A workflow or dashboard to open at once, or a workflow package to import; empty shows the start page.</param>
         public Designer(string openFile, LogService logService, ReportingService reportingService)
         {
             _log = logService;
@@ -119,6 +119,17 @@ namespace Quaberia.UI
             if (RunTime.IsRunnableFile(openFile))
             {
                 OpenFile(openFile);
+            }
+            else if (RunTime.IsLoadableFile(openFile))
+            {
+                // A workflow package opens the Import form, filled in, into My Workflows.
+                Shown += (s, e) =>
+                {
+                    using (var form = new WorkflowPackageForm(true, _log) { DestinationFolder = RunTime.WorkflowDirectory, PackageFile = openFile })
+                    {
+                        if (form.ShowDialog(this) == DialogResult.OK) _libraryPanel.LoadLibrary();
+                    }
+                };
             }
         }
 

@@ -43,6 +43,11 @@ namespace Quaberia.UI
         public string DestinationFolder { get; set; }
 
         /// <summary>
+        /// The workflow package to import, or to export to.
+        /// </summary>
+        public string PackageFile { get => _txtPackage.Text; set => _txtPackage.Text = value; }
+
+        /// <summary>
         /// The workflow or dashboard an export packages.
         /// </summary>
         public string WorkflowFile { get; set; }

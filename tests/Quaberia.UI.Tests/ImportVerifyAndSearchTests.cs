@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Quaberia.UI.Tests
 {
-    /// <summary>The library's import of a package, Tools > Restore Workflows > Verify, and the Data tab's search, used as a user does.</summary>
+    /// <summary>The library's import of a package (and of one given at start), Tools > Restore Workflows > Verify, and the Data tab's search, used as a user does.</summary>
     public class ImportVerifyAndSearchTests
     {
         private static string SaveWorkflow(string name)
@@ -77,6 +77,29 @@ namespace Quaberia.UI.Tests
                 var imported = RunTime.LoadWorkflow(path, new MemoryLog()).Workflow.Id;
                 Assert.NotEqual(id, imported);
                 Assert.Equal(id, RunTime.LoadWorkflow(moved, new MemoryLog()).Workflow.Id);
+            }
+        }
+
+        [Fact]
+        public void APackageGivenAtStartIsImportedIntoMyWorkflowsAndListed()
+        {
+            var path = SaveWorkflow("Given at start");
+            var package = Path.Combine(WorkflowHost.NewFolder("package"), "given" + Quaberia.Core.Consts.WorkflowPackageExtension);
+            WorkflowPackageHelper.ExportWorkflow(path, package, new BackgroundWorker { WorkerReportsProgress = true }, new MemoryLog());
+            var packed = File.ReadAllText(path);
+            File.Delete(path);
+            string filledIn = null;
+            using (new DialogAnswerer().On<WorkflowPackageForm>(f =>
+            {
+                filledIn = DesignerHost.Find<TextBox>(f).Single().Text;
+                DesignerHost.Find<Button>(f).Single(b => b.Text == "&Import").PerformClick();
+            }))
+            // Started with the package as Quaberia.exe hands the designer its first argument.
+            using (var host = new DesignerHost(package))
+            {
+                Assert.Equal(package, filledIn);
+                Assert.Equal(packed, File.ReadAllText(path));
+                Assert.Contains(DesignerTests.Nodes(LibraryTests.Tree(host).Nodes), n => n.Text == Path.GetFileNameWithoutExtension(path));
             }
         }
 
