@@ -160,6 +160,36 @@ namespace Quaberia.UI.Tests
             Assert.Equal("hello", File.ReadAllText(Path.Combine(folder, "out.txt")));
         }
 
+        [Fact]
+        public void APropertyPickedForSettingFromAnotherTaskIsLinked()
+        {
+            TaskPropertyPointer linked = null;
+            using (var host = new DesignerHost(WorkflowHost.Save("Link " + Guid.NewGuid().ToString("N").Substring(0, 6), new CopyFile { Name = "First" }, new CopyFile { Name = "Second" })))
+            {
+                var tasks = Assert.IsType<WorkflowEditor>(host.Designer.Editor).Workflow.Tasks;
+                GridEditor.Open(tasks[1], window =>
+                {
+                    if (window is TaskPropertyPickerForm picker)
+                    {
+                        // Clicked as a user does: the first task's Output File, then OK.
+                        var tree = picker.Controls.OfType<TreeView>().Single();
+                        tree.ExpandAll();
+                        var node = Nodes(tree.Nodes).First(n => n.Text == "Output File");
+                        GridEditor.Use(tree, node.Bounds.Location + new System.Drawing.Size(5, 5), () => tree.SelectedNode == node, () => ((Button)picker.AcceptButton).PerformClick());
+                    }
+                    else if (window is QuaberiaObjectForm<TextEditor>)
+                    {
+                        // Data Type "Setting from another task", then Edit; the form holds the link once the picker has closed.
+                        ((ComboBox)window.Controls.Find("cmbType", true).Single()).SelectedValue = (int)QuaberiaObjectType.TaskProperty;
+                        ((Button)window.Controls.Find("btnEdit", true).Single()).PerformClick();
+                        linked = ((QuaberiaObjectForm<TextEditor>)window).QuaberiaObject.Value as TaskPropertyPointer;
+                        ((Button)window.Controls.Find("btnOk", true).Single()).PerformClick();
+                    }
+                }, "InputFile");
+                Assert.Equal(new object[] { tasks[0].Id, "OutputFile" }, new object[] { linked?.TaskId, linked?.PropertyName });
+            }
+        }
+
         internal static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)

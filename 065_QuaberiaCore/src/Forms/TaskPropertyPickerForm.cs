@@ -14,6 +14,7 @@ namespace Quaberia.Core.Forms
     public class TaskPropertyPickerForm : Form
     {
         private readonly TreeView _tvProperties;
+        private TaskPropertyPointer _chosenProperty;
 
         public TaskPropertyPickerForm(List<Task> tasks, Task task)
         {
@@ -33,6 +34,9 @@ namespace Quaberia.Core.Forms
                 }
             };
 
+            // Kept as the form closes: Mono's TreeView gives no selected node once the form has closed.
+            FormClosing += (s, e) => _chosenProperty = DialogResult == DialogResult.OK ? _tvProperties.SelectedNode?.Tag as TaskPropertyPointer : null;
+
             Controls.Add(_tvProperties);
             Controls.Add(buttons);
             AcceptButton = btnOk;
@@ -40,7 +44,7 @@ namespace Quaberia.Core.Forms
             ClientSize = new Size(400, 500);
             MinimizeBox = false;
             ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             Text = "Choose a Task Property";
         }
 
@@ -74,11 +78,12 @@ namespace Quaberia.Core.Forms
         }
 
         /// <summary>
-        /// The chosen property; setting it selects that property in the tree.
+        /// The chosen property (after the form has closed, the one chosen when it was closed with OK);
+        /// setting it selects that property in the tree.
         /// </summary>
         public TaskPropertyPointer SelectedProperty
         {
-            get { return _tvProperties.SelectedNode?.Tag as TaskPropertyPointer; }
+            get { return _chosenProperty ?? _tvProperties.SelectedNode?.Tag as TaskPropertyPointer; }
             set
             {
                 var pending = new Stack<TreeNode>();
