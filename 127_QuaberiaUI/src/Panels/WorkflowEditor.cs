@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Quaberia.Core;
+using Quaberia.Core.Editors;
 using Quaberia.Core.Extensions;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -46,11 +47,11 @@ namespace Quaberia.UI.Panels
                 IsModified = true;
                 ShowTasks();
             };
-            // An Add, Remove or value change in a collection dialog changes the workflow too (Mono's grid raises no PropertyValueChanged after
-            // the dialog); the static handler goes with the editor.
+            // An Add, Remove or value change in a collection dialog changes the workflow too (Mono's
+            // grid raises no PropertyValueChanged after the dialog); the static handler goes with the editor.
             EventHandler collectionModified = (s, e) => IsModified = true;
-            Quaberia.Core.Editors.CustomCollectionEditor.CollectionModified += collectionModified;
-            Disposed += (s, e) => Quaberia.Core.Editors.CustomCollectionEditor.CollectionModified -= collectionModified;
+            CustomCollectionEditor.CollectionModified += collectionModified;
+            Disposed += (s, e) => CustomCollectionEditor.CollectionModified -= collectionModified;
 
             var split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(_lvTasks);
