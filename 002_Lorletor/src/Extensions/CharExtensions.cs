@@ -45,8 +45,8 @@ namespace Lorletor.Extensions
         public static bool IsAsciiValue(this char c)
         {
             int cInt = c.ToInt();
-            // Only codes 0 through 254 pass; 255 and above do not.
-            return 0 <= cInt && cInt < 255;
+            // Only codes 0 through 127 pass; 128 and above do not.
+            return 0 <= cInt && cInt < 128;
         }
 
         public static bool IsAsciiControlCharacter(this char c)
