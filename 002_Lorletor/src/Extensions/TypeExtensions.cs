@@ -34,7 +34,7 @@ namespace Lorletor.Extensions
                 // Generic type names carry a backtick and arity, e.g. "List`1", and are cut at the
                 // backtick to leave "List". The generic type's own name is always the short Name;
                 // the flag reaches only the arguments.
-                var genericTypeName = type.Name.Substring(0, type.Name.IndexOf("`"));
+                var genericTypeName = type.Name.IndexOf("`") < 0 ? type.Name : type.Name.Substring(0, type.Name.IndexOf("`"));
                 IList<String> genericArgumentTypeNames = new List<String>();
                 foreach(Type genericArgumentType in type.GetGenericArguments())
                 {
