@@ -107,6 +107,13 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                     LogError(record, "A Quantity, Ordered or BackOrdered value must be provided for every LineItem", "Pre-validation");
                     preValidatedOk = false;
                 }
+
+                // Job-site allocation on a line reads the line Amount, so it must be supplied.
+                if (record.LineItems.Any(l => l.JobSites?.Count > 0 && l.Amount == null))
+                {
+                    LogError(record, "An Amount must be provided for every LineItem that is allocated to job sites", "Pre-validation");
+                    preValidatedOk = false;
+                }
             }
 
             if (record.Freight != null)
@@ -428,8 +435,8 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             else
                 lineItem.Account = purchasesJournal.GetAccount(lineNo);
 
-            // Amount.Value throws when no line Amount was supplied, so job-site allocation on a
-            // line needs an explicit Amount.
+            // Pre-validation rejects job sites on a line with no Amount, so Amount.Value is
+            // present here.
             if (lineItem.JobSites?.Count > 0)
             {
                 ProjectAllocation projAlloc = purchasesJournal.AllocateLine(lineNo);
