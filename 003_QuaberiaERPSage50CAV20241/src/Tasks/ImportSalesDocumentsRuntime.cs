@@ -96,6 +96,13 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                     LogError(record, "A Quantity, Ordered or BackOrdered value must be provided for every LineItem", "Pre-validation");
                     result = false;
                 }
+
+                // PopulateLineItem reads Amount.Value as the base for line job-site allocations.
+                if (record.LineItems.Any(l => l.JobSites?.Count > 0 && !l.Amount.HasValue))
+                {
+                    LogError(record, "An Amount must be provided for every LineItem that has JobSites", "Pre-validation");
+                    result = false;
+                }
             }
 
             if (record.Freight != null)
@@ -416,8 +423,8 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             {
                 var projAlloc = salesJournal.AllocateLine(lineNo);
                 var friendlyIdentifier = string.IsNullOrEmpty(lineItem.ItemNumber) ? $"the line item at position {lineNo}" : $"line item number '{lineItem.ItemNumber}'";
-                // Amount.Value is not checked before this call, so job sites on a line with no
-                // Amount throw here.
+                // Pre-validation rejects job sites on a line with no Amount, so Amount.Value is
+                // present here.
                 AllocateProjects(projAlloc, lineItem.JobSites, lineItem.Amount.Value, friendlyIdentifier);
             }
         }
