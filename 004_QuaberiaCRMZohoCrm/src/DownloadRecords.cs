@@ -95,6 +95,7 @@ namespace Quaberia.CRM.ZohoCrm
                     writer.WriteStartElement(this.type.ToString());
 
                     Boolean keepLooping = true;
+                    Boolean cancelled = false;
                     Int32 pageNo = 0;
                     Int32 itemsPerPage = DownloadRecords.RecordsPerPage;
                     // Paging stops once a page returns fewer than RecordsPerPage records, or when
@@ -236,12 +237,13 @@ namespace Quaberia.CRM.ZohoCrm
                         {
                             // check to see if connector cancelled
                             keepLooping = false;
+                            cancelled = true;
                         }
                     }
 
                     // The watermark is only saved after a successful run. A failed page leaves
                     // DownloadFrom unchanged, so the next run covers the same range again.
-                    if (this.LastResult == ResultCode.Success)
+                    if (this.LastResult == ResultCode.Success && !cancelled)
                     {
                         // Add 1 second to the last modified time so we don't redownload the last one on the next execution (Zoho CRM's date time comparer is inclusive)
                         this.DownloadFrom = lastModified.ToLocalTime().AddSeconds(1);
