@@ -211,7 +211,7 @@ namespace Quaberia.CRM.ZohoCrm
 
             // Spaces are stripped from the password before it is sent.
             password = password.Replace(" ", String.Empty);
-            var response = Get($"https://accounts.zoho.com/apiauthtoken/nb/create?SCOPE=ZohoCRM/crmapi&EMAIL_ID={email}&PASSWORD={password}&DISPLAY_NAME={appName}");
+            var response = Get($"https://accounts.zoho.com/apiauthtoken/nb/create?SCOPE=ZohoCRM/crmapi&EMAIL_ID={Uri.EscapeDataString(email)}&PASSWORD={Uri.EscapeDataString(password)}&DISPLAY_NAME={Uri.EscapeDataString(appName)}");
 
             var lines = response.Split(new String[]{ "\r\n", "\n" }, StringSplitOptions.None);
             foreach (var l in lines)
