@@ -107,7 +107,7 @@ namespace WeltaFen.Act2016
 
                                     Filter = new Criteria[] {
                                         new Criteria(LogicalOperator.And, 0, 0, EditDate, OperatorEnum.Greater, System.TimeZoneInfo.ConvertTimeToUtc(LastRan).ToString("yyyy-MM-ddTHH:mm:ss")),
-                                        new Criteria(LogicalOperator.Or, 0, 0, EditDate, OperatorEnum.Less, System.TimeZoneInfo.ConvertTimeToUtc(DateTime.Now).ToString("yyyy-MM-ddTHH:mm:ss")),
+                                        new Criteria(LogicalOperator.And, 0, 0, EditDate, OperatorEnum.Less, System.TimeZoneInfo.ConvertTimeToUtc(DateTime.Now).ToString("yyyy-MM-ddTHH:mm:ss")),
                                     };
                                 }
 
