@@ -81,7 +81,7 @@ namespace WeltaFen.Act2016.Helpers
                     Criteria[] criteria = new Criteria[]
                     {
                         new Criteria(Act.Framework.Lookups.LogicalOperator.And, 0, 0, companyName, OperatorEnum.Equals, quaberiaContact.Company),
-                        new Criteria(Act.Framework.Lookups.LogicalOperator.Or, 0, 0, businessEmailColumn, OperatorEnum.Equals, quaberiaContact.Email),
+                        new Criteria(Act.Framework.Lookups.LogicalOperator.And, 0, 0, businessEmailColumn, OperatorEnum.Equals, quaberiaContact.Email),
                     };
 
                     // The lookup result may hold several contacts, and only the first one is
