@@ -116,8 +116,8 @@ namespace WeltaFen.Act2016
                             // for example, 3 of 8 gives 37.5, which rounds to 38.
                             float externalCount = InCount = company.Customers.Count;
                             int counter = 0;
-                            // The groups are looked up once for the whole run. CreateContact uses
-                            // only the first entry.
+                            // The groups are looked up once for the whole run. Contacts are added
+                            // only to the first entry.
                             _groupList = AddToGroup ? GroupHelper.GetGroups((string)GroupName, ActCompany.Framework) : null;
                             foreach (Customer customer in company.Customers)
                             {
@@ -285,6 +285,12 @@ namespace WeltaFen.Act2016
                                 // contact can link to a record that exists.
                                 actContact.SetCompanyLink(actCompany);
                                 actContact.Update();
+                                if (_groupList != null && _groupList.Count > 0)
+                                {
+                                    var group = _groupList[0];
+                                    group.AppendStaticContacts(ActCompany.Framework.Contacts.GetContactAsContactList(actContact));
+                                    group.Update();
+                                }
                             }
                             catch (Exception ex)
                             {
