@@ -274,6 +274,7 @@ namespace WeltaFen.Act2016
                         {
                             // Company has changed, clear the existing link.
                             contact.ClearCompanyLink();
+                            contact.Update();
 
                             parentCompany = !string.IsNullOrEmpty(customer.CompanyName) ? CompanyHelper.GetCompanyByName(customer.CompanyName, ActCompany.Framework) : null;
                         }
