@@ -556,9 +556,9 @@ namespace Quaberia.Ecommerce.WooCommerce.ApiClient.Objects
                             // gives back keys that are not valid XML names. A repeated key makes
                             // Add throw.
                             meta.Object.Add(XmlConvert.DecodeName(reader.Name), ReadObject(reader));
-                            // Moves past the end tag of the child just read, so the loop can test
-                            // the next sibling.
-                            reader.Read();
+                            // ReadObject has already consumed the child's end tag; skip any
+                            // whitespace so the loop can test the next sibling.
+                            reader.MoveToContent();
                         }
                     }
                     else
@@ -567,7 +567,7 @@ namespace Quaberia.Ecommerce.WooCommerce.ApiClient.Objects
                         while (reader.NodeType == XmlNodeType.Element && reader.Name == ArrayElement)
                         {
                             meta.Array.Add(ReadObject(reader));
-                            reader.Read();
+                            reader.MoveToContent();
                         }
                     }
                 }
