@@ -220,10 +220,13 @@ namespace Quaberia.Ecommerce.WooCommerce
             }
             else
             {
-                // The date filters only move forward when a run completes, so a later run starts
+                // The date filters only move forward when a paged run completes, so a later run starts
                 // after the newest record written.
-                DownloadSettings.DateCreated = _workingCreatedDate.ToLocalTime();
-                DownloadSettings.DateModified = _workingModifiedDate.ToLocalTime();
+                if (!RecordIds.HasValue)
+                {
+                    DownloadSettings.DateCreated = _workingCreatedDate.ToLocalTime();
+                    DownloadSettings.DateModified = _workingModifiedDate.ToLocalTime();
+                }
                 
                 if (InCount > 0)
                 {
