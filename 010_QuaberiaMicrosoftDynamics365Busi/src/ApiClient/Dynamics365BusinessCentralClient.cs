@@ -164,8 +164,8 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient
                     response.SaveToFile(this, "Dynamics 365 Business Central");
                 }
             }
-            // Any 4xx or 5xx status becomes an exception; only successful responses are returned.
-            if ((int)response.StatusCode >= 400)
+            // Any 4xx or 5xx status, or no status at all, becomes an exception; only successful responses are returned.
+            if ((int)response.StatusCode >= 400 || response.StatusCode == 0)
             {
                 // With no body there is nothing to parse, so a transport failure is rethrown as it
                 // is.
