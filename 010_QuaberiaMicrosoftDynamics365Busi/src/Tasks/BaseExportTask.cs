@@ -146,7 +146,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
             {
                 // The Filter field given by the user is then combined with the modified date filter
                 // using an AND operator.
-                var filter = $"lastModifiedDateTime gt {this.ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ")}";
+                var filter = $"lastModifiedDateTime gt {this.ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture)}";
                 if (!string.IsNullOrEmpty(parameters.Filter))
                 {
                     parameters.Filter = $"{filter} and ({parameters.Filter})";
