@@ -127,6 +127,14 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
                         }
                     }
 
+                    if (string.IsNullOrEmpty(defaultDimension.DimensionValueCode))
+                    {
+                        if (!string.IsNullOrEmpty(dimensionValue?.Code))
+                        {
+                            defaultDimension.DimensionValueCode = dimensionValue.Code;
+                        }
+                    }
+
                     // parentWasCreated is passed through so the child import can tell a new item
                     // from an updated one.
                     var returnedDefaultDimension = ImportChildRecord<Model.DefaultDimension, ApiClient.DefaultDimensionsApi, DefaultDimensionLookup>(importedRecord, defaultDimension, Client.ItemDefaultDimentionsApi, _defaultDimensionLookup, parentWasCreated);
