@@ -113,7 +113,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.ApiClient
                 }
                 else
                 {
-                    if (IsDownloadable(data))
+                    if (IsDownloadable(value))
                         Map((IDownloadObject)value);
                 }
             }
@@ -142,11 +142,15 @@ namespace Quaberia.SAAS.MyMobileWorkers.ApiClient
                         {
                             foreach (var token in (JArray)extra.Value)
                             {
-                                // Array elements must be JSON objects, or this cast throws.
-                                JObject jObject = (JObject)token;
+                                // Object elements are mapped by field; other elements give their text.
                                 customField = new CustomField();
                                 customField.name = extra.Key;
-                                customField = MapJObject(jObject, customField);
+                                if (token is JObject)
+                                    customField = MapJObject((JObject)token, customField);
+                                else if (!string.IsNullOrEmpty(token.ToString()))
+                                    customField.value = token.ToString();
+                                else
+                                    continue;
                                 item.CustomFields.Add(customField);
                             }
                         }
