@@ -124,12 +124,12 @@ namespace Quaberia.SAAS.MyMobileWorkers
         internal static class Logging
         {
             /// <summary>
-            /// The {0} in each message takes a single value: the key, the record count or the
+            /// Where a message has {0}, it takes a single value: the record count or the
             /// record.
             /// </summary>
             internal static class Debug
             {
-                internal const string ConnectionSuccess = "Successfully connected to My Mobile Workers using the following Api Key: '{0}'.";
+                internal const string ConnectionSuccess = "Successfully connected to My Mobile Workers.";
                 internal const string ExportCount = "{0} records were successfully exported from My Mobile Workers.";
                 internal const string RecordSuccess = "'{0}' has successfully imported to My Mobile Workers";
             }
