@@ -320,6 +320,11 @@ namespace Quaberia.SAAS.MyMobileWorkers
             foreach (Y response in responses)
             {
                 X record = GetRecord(response);
+                if (record == null)
+                {
+                    log.Debug("A response from the My Mobile Workers API did not match any input record.");
+                    continue;
+                }
                 list.Add(record);
 
                 // external_id is preferred for the log; otherwise the task's own reference is
@@ -369,7 +374,7 @@ namespace Quaberia.SAAS.MyMobileWorkers
                 {
                     Z responses = GetResponses(response);
 
-                    // ErrorCount and OutCount count responses, not input records. An input record
+                    // ErrorCount and OutCount count matched responses, not input records. An input record
                     // with no response lands in neither file.
                     List<X> failed = ProcessResponses(responses.Failed, log, true);
                     AddFailedRecords(failed);
