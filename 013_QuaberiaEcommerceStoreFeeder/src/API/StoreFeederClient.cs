@@ -80,9 +80,10 @@ namespace Quaberia.Ecommerce.StoreFeeder.API
 
             response.SaveToFile(this, nameof(StoreFeeder));
 
-            // Retries as long as the reply is 429 or 409 (Conflict), waiting 1 second each time.
+            // Retries as long as the reply is 429, waiting 1 second each time. A 409 (Conflict)
+            // falls through to the error handling below.
             // The same request object is sent again, and every reply is saved to file.
-            while (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == HttpStatusCode.Conflict)
+            while (response.StatusCode == (HttpStatusCode)429)
             {
                 if (RunTime.CanLog)
                     RunTime.ActiveWorkflow.Log.Debug($"The request to the {nameof(StoreFeeder)} API was throttled with the result code {(int)response.StatusCode} ({response.StatusCode}). The task will wait 1 second before executing the request again.");
