@@ -123,12 +123,15 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                                         {
                                             //Manipulate the record before submitting it
                                             ProcessRecord(ref record);
+                                            batch[j] = record;
                                         }
                                         catch (Exception ex)
                                         {
                                             LogError(record, j, ex);
                                             XmlSerializer.Serialize(failXmlWriter, record);
                                             ErrorCount++;
+                                            batch.RemoveAt(j);
+                                            j--;
                                         }
                                     }
 
@@ -167,9 +170,9 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                 List<TStoreFeederModel> inputRecordsToRemove = new List<TStoreFeederModel>();
                 foreach (KeyValuePair<string, List<string>> error in errors)
                 {
-                    // Keys that are not integers, or that lie past the end of the batch, are
+                    // Keys that are not integers, or that lie outside the batch, are
                     // ignored.
-                    if (int.TryParse(error.Key, out int index) && index < batch.Count)
+                    if (int.TryParse(error.Key, out int index) && index >= 0 && index < batch.Count)
                     {
                         TStoreFeederModel record = batch[index];
                         inputRecordsToRemove.Add(record);
@@ -180,6 +183,17 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                         XmlSerializer.Serialize(failXmlWriter, record);
                         ErrorCount++;
                     }
+                }
+                if (inputRecordsToRemove.Count == 0)
+                {
+                    string errorText = string.Join("; ", errors.SelectMany(e => e.Value ?? new List<string>()));
+                    for (int i = 0; i < batch.Count; i++)
+                    {
+                        LogError(batch[i], i, errorText);
+                        XmlSerializer.Serialize(failXmlWriter, batch[i]);
+                        ErrorCount++;
+                    }
+                    return;
                 }
                 // Removal waits until every error is read, because removing inside the loop would
                 // shift the positions the keys refer to.
