@@ -149,7 +149,10 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
                 finally
                 {
                     // For example, page 2 of 4 reports 50.
-                    Parent.Progress.Update((int)(((float)currentPage / (float)response.Data.TotalPages) * 100));
+                    if (response?.Data != null && response.Data.TotalPages > 0)
+                    {
+                        Parent.Progress.Update((int)(((float)currentPage / (float)response.Data.TotalPages) * 100));
+                    }
                 }
             }
             while (response != null && currentPage < response.Data.TotalPages);
