@@ -83,9 +83,9 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
 
         protected virtual string GetRootElementName()
         {
-            // Pluralises by the current culture, so "Warehouse" becomes "Warehouses" for the root
+            // Pluralises by English rules, so "Warehouse" becomes "Warehouses" for the root
             // element.
-            return PluralizationService.CreateService(CultureInfo.CurrentCulture).Pluralize(typeof(TStoreFeederModel).Name);
+            return PluralizationService.CreateService(CultureInfo.GetCultureInfo("en")).Pluralize(typeof(TStoreFeederModel).Name);
         }
 
         protected virtual void Initialise()
