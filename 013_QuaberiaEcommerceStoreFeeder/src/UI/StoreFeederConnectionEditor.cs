@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using Quaberia.Core.Connections;
@@ -17,7 +18,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.UI
     {
         /// <summary>
         /// Used to show the expiry. The getter and the refresh button read the text back with
-        /// DateTime.Parse.
+        /// this format.
         /// </summary>
         private const string FriendlyDateFormat = "dd/MM/yyyy HH:mm:ss";
         private StoreFeederConnection _connection;
@@ -54,7 +55,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.UI
                     if (!string.IsNullOrEmpty(tbToken.Text))
                     {
                         _connection.AccessToken = tbToken.Text;
-                        _connection.ExpiryDate = DateTime.Parse(tbExpiry.Text);
+                        _connection.ExpiryDate = DateTime.ParseExact(tbExpiry.Text, FriendlyDateFormat, CultureInfo.CurrentCulture);
                     }
                 }
 
@@ -93,7 +94,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.UI
             bool canGenerateToken = true;
             // Confirmation is asked only when a token is shown and its expiry is still in the
             // future. An absent or expired token refreshes without asking.
-            if (!string.IsNullOrEmpty(tbToken.Text) && DateTime.Parse(tbExpiry.Text) > DateTime.Now)
+            if (!string.IsNullOrEmpty(tbToken.Text) && DateTime.ParseExact(tbExpiry.Text, FriendlyDateFormat, CultureInfo.CurrentCulture) > DateTime.Now)
             {
                 canGenerateToken = MessageBox.Show("", "Are you sure?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
             }
