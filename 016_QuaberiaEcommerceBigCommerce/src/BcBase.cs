@@ -708,8 +708,8 @@ namespace Quaberia.Ecommerce.BigCommerce {
 			XmlDocument xml_doc = new XmlDocument();
 			xml_doc.LoadXml(xml);
 			StringBuilder errorBuilder = new StringBuilder();
-            // A web error's response body is used as the error XML. It must be well-formed XML, or
-            // LoadXml below throws. For other errors the message is escaped, so characters like
+            // A web error's response body is used as the error XML. If it is not well-formed XML,
+            // the escaped message is used instead. For other errors the message is escaped, so characters like
             // '<' can't break the generated Errors element.
             if (ex is WebException && (ex as WebException).Response != null) {
                 using (StreamReader reader = new StreamReader((ex as WebException).Response.GetResponseStream())) {
@@ -728,7 +728,12 @@ namespace Quaberia.Ecommerce.BigCommerce {
             }
 
 			XmlDocument error_xml_doc = new XmlDocument();
-			error_xml_doc.LoadXml(errorBuilder.ToString());
+			try {
+				error_xml_doc.LoadXml(errorBuilder.ToString());
+			}
+			catch (XmlException) {
+				error_xml_doc.LoadXml("<Errors><Error><Message>" + System.Security.SecurityElement.Escape(ex.Message) + "</Message></Error></Errors>");
+			}
 			XmlDocumentFragment xfrag = xml_doc.CreateDocumentFragment();
 			xfrag.InnerXml = error_xml_doc.DocumentElement.OuterXml;
 			// The error element is appended inside the failed record itself, so each fail-file
