@@ -225,14 +225,24 @@ namespace Quaberia.Ecommerce.BigCommerce
 					throw x;
 				else
 				{
-                    XDocument errorDoc;
-                    using (WebResponse response = x.Response)
-                    using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                        errorDoc = XDocument.Parse(reader.ReadToEnd());
+                    XDocument errorDoc = null;
+                    if (x.Response != null)
+                    {
+                        try
+                        {
+                            using (WebResponse response = x.Response)
+                            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                                errorDoc = XDocument.Parse(reader.ReadToEnd());
+                        }
+                        catch (XmlException)
+                        {
+                            errorDoc = null;
+                        }
+                    }
 
-                    // The error response body is checked for API messages; only when it has none
-                    // is the exception text recorded instead.
-                    if (this.CheckResponseForErrors(errorDoc, inventory, log))
+                    // The error response body is checked for API messages; only when it has none,
+                    // or there is no readable body, is the exception text recorded instead.
+                    if (errorDoc == null || this.CheckResponseForErrors(errorDoc, inventory, log))
 						inventory.errors.Errors.Add(x.Message);
 
                     return false;
