@@ -135,7 +135,8 @@ namespace Quaberia.Ecommerce.BigCommerce
                             request.Method = "PUT";
                             request.ContentType = "application/xml";
 
-                            using (XmlWriter writer = XmlWriter.Create(request.GetRequestStream()))
+                            using (Stream requestStream = request.GetRequestStream())
+                            using (XmlWriter writer = XmlWriter.Create(requestStream))
                             {
                                 XDocument.Parse("<order><status_id>" + (int)this.NotifyStage + "</status_id></order>").WriteTo(writer);
                             }
@@ -198,9 +199,8 @@ namespace Quaberia.Ecommerce.BigCommerce
             log.Error(error);
 
             XDocument currentOrder = XDocument.Parse(xmlIterator.Current.OuterXml);
-            // The message is inserted as raw XML text, so a message holding markup characters
-            // makes this parse throw.
-            XDocument errorNode = XDocument.Parse(string.Format("<error>{0}</error>", error));
+            // The message is added as element text, so markup characters in it are escaped.
+            XDocument errorNode = new XDocument(new XElement("error", error));
             currentOrder.Root.Add(errorNode.Root);
             failed.Root.Add(currentOrder.Root);
         }
