@@ -105,6 +105,7 @@ namespace Quaberia.Ecommerce.Bluepark.API.Model.Orders
         [JsonProperty("user_group")]
         public Group UserGroup { get; set; } = new Group();
         public bool ShouldSerializeGroup() => UserGroup != null && (!string.IsNullOrEmpty(UserGroup.ID) || !string.IsNullOrEmpty(UserGroup.Name));
+        public bool ShouldSerializeUserGroup() => ShouldSerializeGroup();
 
         [JsonProperty("account_id")]
         public string AccountID { get; set; }
