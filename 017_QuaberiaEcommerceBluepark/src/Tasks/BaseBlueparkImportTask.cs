@@ -259,6 +259,10 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
                                 if (CurrentRecord.Exists)
                                     CurrentRecord.ID = findResult.id;
                             }
+                            else
+                            {
+                                CurrentRecord.Exists = true;
+                            }
 
                             var preImportProcessingResult = PreImportProcessRecord();
 
