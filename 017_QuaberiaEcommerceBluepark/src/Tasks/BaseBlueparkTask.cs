@@ -70,7 +70,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         {
             // The root element is the plural of the model type name, and imports read their input
             // using the same name.
-            return PluralizationService.CreateService(CultureInfo.CurrentCulture).Pluralize(typeof(TBlueparkModel).Name);
+            return PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US")).Pluralize(typeof(TBlueparkModel).Name);
         }
 
         protected virtual void Initialise()
