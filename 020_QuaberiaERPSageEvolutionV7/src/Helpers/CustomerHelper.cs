@@ -302,8 +302,8 @@ namespace Quaberia.ERP.SageEvolutionV7.Helpers
                     break;
             }
 
-            // A null source field (for example no ContactPerson) makes ToUpper throw here.
-            return Regex.Replace(alphabeticSeg.ToUpper(), @"\s+", string.Empty);
+            // A null source field (for example no ContactPerson) gives an empty segment here.
+            return Regex.Replace((alphabeticSeg ?? string.Empty).ToUpper(), @"\s+", string.Empty);
         }
     }
 }
