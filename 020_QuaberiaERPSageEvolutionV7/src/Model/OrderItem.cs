@@ -54,7 +54,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Model
         /// <summary>
         /// Last Process Quantity
         /// </summary>
-        public double? LastProcess { get; }
+        public double? LastProcess { get; set; }
         /// <summary>
         /// Sub Inventory Location
         /// </summary>
