@@ -41,15 +41,12 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
                 return false;
             }
 
-            // A Code is demanded only when a Module is given; a missing or module-less
-            // TransactionCode passes this check.
-            if (record.TransactionCode?.Module != null)
+            // A TransactionCode with both a Module and a Code is demanded; a missing or incomplete
+            // TransactionCode fails this check.
+            if (record.TransactionCode?.Module == null || string.IsNullOrEmpty(record.TransactionCode?.Code))
             {
-                if (string.IsNullOrEmpty(record.TransactionCode?.Code))
-                {
-                    LogError(record, "A TransactionCode must be provided, and it must contain both a Module and Code");
-                    return false;
-                }
+                LogError(record, "A TransactionCode must be provided, and it must contain both a Module and Code");
+                return false;
             }
 
             // Zero and negative amounts are rejected, so every imported amount is strictly
