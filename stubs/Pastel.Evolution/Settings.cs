@@ -77,6 +77,7 @@ namespace Pastel.Evolution
     }
     public partial class OrderDetail
     {
+        public int BranchID { get; set; }
         public Lot Lot { get; set; }
         public double Discount { get; set; }
         public double DiscountPercent { get; set; }

@@ -494,7 +494,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Tasks
             // Branch
             SetLookupField(input.Branch,
                 l => Branch.FindByCode(l),
-                v => salesOrder.BranchID = v,
+                v => item.BranchID = v,
                 nameof(input.Branch));
             
             // Lot
