@@ -114,9 +114,12 @@ namespace Quaberia.Documents.Excel
                         //reset context variables.
                         RunTime.ActiveWorkflow.Object = null;
 
-                        // After the loop LastResult is always Success, overwriting Cancelled, a
-                        // failure, or a break on failure; callers should look at ErrorCount.
-                        LastResult = ResultCode.Success;
+                        // After the loop LastResult is Success unless the run was cancelled or
+                        // broke on a failure; callers should look at ErrorCount.
+                        if (LastResult != ResultCode.Cancelled && (LastResult.Success() || !BreakOnFailure))
+                        {
+                            LastResult = ResultCode.Success;
+                        }
                     }
                     else
                     {
