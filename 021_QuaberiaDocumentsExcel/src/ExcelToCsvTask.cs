@@ -101,7 +101,7 @@ namespace Quaberia.Documents.Excel
                                         // Every field is quoted and followed by a comma, so each
                                         // line ends with a trailing comma; e.g. a and b give
                                         // "a","b",.
-                                        line += $"\"{DataTable.Rows[row][column].ToString()}\",";
+                                        line += $"\"{DataTable.Rows[row][column].ToString().Replace("\"", "\"\"")}\",";
                                     }
                                     writer.WriteLine(line);
                                 }
