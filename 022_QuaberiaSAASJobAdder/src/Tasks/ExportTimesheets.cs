@@ -183,6 +183,8 @@ namespace Quaberia.SAAS.JobAdder.Tasks
                             // 0, 100, 200 for a Limit of 100.
                             queryParameters.Add(new QueryParameter("offset", (Offset += Limit).ToString(), true));
 
+                            if (placements == null) { break; }
+
                             // Run thought the Placements Timesheets
                             foreach (var placementds in placements?.Items)
                             {
