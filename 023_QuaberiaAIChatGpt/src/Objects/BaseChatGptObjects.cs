@@ -29,7 +29,7 @@ namespace Quaberia.AI.ChatGpt.Objects
         /// </summary>
         public ChatCompletionOptions Options { get; set; } = new ChatCompletionOptions();
 
-        public bool HasPrompt => (bool)(Messages?.Any(x => x.Role == ChatCompletionMessageRoleType.System));
+        public bool HasPrompt => Messages?.Any(x => x.Role == ChatCompletionMessageRoleType.System) ?? false;
         /// <summary>
         /// Throws if there is no System message, so it should only be read after HasPrompt returns
         /// true.

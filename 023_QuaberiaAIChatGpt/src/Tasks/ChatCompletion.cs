@@ -126,8 +126,7 @@ namespace Quaberia.AI.ChatGpt.Tasks
             // Handle the prompt option
             //
             bool shouldUpdatePromptAtContainerLevel = !record.HasPrompt && !record.Options.HasPrompt && !container.Options.HasPrompt;
-            // A System message in the record takes priority over the Prompt option. HasPrompt on
-            // the record throws when Messages is null, because it casts a null bool? to bool.
+            // A System message in the record takes priority over the Prompt option.
             string prompt = record.HasPrompt ? record.GetPrompt :
                             record.Options?.HasPrompt == true ? record.Options.Prompt :
                             container?.Options?.HasPrompt == true ? container.Options.Prompt : (string)Prompt;
