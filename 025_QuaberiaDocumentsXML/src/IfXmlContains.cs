@@ -167,7 +167,7 @@ namespace Quaberia.Documents.XML
                         {
                             result = true;
                         }
-                        else if (isNumeric && valueDecimal == matchValueDecimal)
+                        else if (isNumeric && isMatchValueNumeric && valueDecimal == matchValueDecimal)
                             result = true;
                         else
                             result = false;
