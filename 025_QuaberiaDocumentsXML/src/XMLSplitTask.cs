@@ -290,6 +290,7 @@ namespace Quaberia.Documents.XML
             bool found = false;
 
             //Ensure that we're not somewhere other than our matching depth (e.g. in a child element).
+            readNext:
             while (xmlReader.Depth > depthMatch & !xmlReader.EOF)
                 xmlReader.Read();
 
@@ -323,9 +324,9 @@ namespace Quaberia.Documents.XML
                 if (!xmlReader.EOF)
                 {
                     xmlReader.Read();
-                    // This recurses once for every node it skips, so stack depth grows with the
-                    // number of non-matching nodes between matches.
-                    found = ReadToNextMatch(xmlReader, ref depthMatch, xPathParts, lastXPath);
+                    // This goes back to the top once for every node it skips, without growing
+                    // the stack.
+                    goto readNext;
                 }
                 else
                 {
@@ -411,7 +412,7 @@ namespace Quaberia.Documents.XML
             {
                 if (xmlReader.NamespaceURI.Length > 0)
                 {
-                    xmlWriter.WriteStartElement(xmlReader.Name, xmlReader.NamespaceURI);
+                    xmlWriter.WriteStartElement(xmlReader.Prefix, xmlReader.LocalName, xmlReader.NamespaceURI);
                 }
                 else
                 {
