@@ -129,12 +129,12 @@ namespace Quaberia.Documents.XML
                                                     // Only the first file's root name, namespace and
                                                     // attributes reach the output. Roots of later files
                                                     // are read past without being written.
-                                                    string elementName = reader.Name;
+                                                    string elementName = reader.LocalName;
                                                     string elementNs = reader.NamespaceURI;
                                                     if (String.IsNullOrEmpty(elementNs))
                                                         writer.WriteStartElement(elementName);
                                                     else
-                                                        writer.WriteStartElement(elementName, elementNs);
+                                                        writer.WriteStartElement(reader.Prefix, elementName, elementNs);
 
                                                     writer.WriteAttributes(reader, true);
                                                     reader.Read();
