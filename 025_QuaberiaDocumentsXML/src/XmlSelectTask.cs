@@ -4,6 +4,7 @@ using Quaberia.Core.Objects;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using Quaberia;
@@ -118,7 +119,7 @@ namespace Quaberia.Documents.XML
                             {
                                 // Nodes whose text does not parse are skipped, so a list with no
                                 // numbers totals 0 rather than null.
-                                if (decimal.TryParse(((XmlNode)node).InnerText, out decimalValue))
+                                if (decimal.TryParse(((XmlNode)node).InnerText, NumberStyles.Number, CultureInfo.InvariantCulture, out decimalValue))
                                     total += decimalValue;
                             }
                             result = total;
