@@ -288,7 +288,7 @@ namespace Quaberia.Documents.XML
                             }
                             fields.Add(new MappingField
                             {
-                                From = string.Format("{0}{1}", !string.IsNullOrEmpty(prefix) ? prefix + ":" : string.Empty, node.Name),
+                                From = string.Format("{0}{1}", !string.IsNullOrEmpty(prefix) ? prefix + ":" : string.Empty, node.LocalName),
                                 To = node.Name
                             });
                         }
@@ -304,7 +304,7 @@ namespace Quaberia.Documents.XML
                     }
                     fields.Add(new MappingField
                     {
-                        From = string.Format("@{0}{1}", !string.IsNullOrEmpty(prefix) ? prefix + ":" : string.Empty, attribute.Name),
+                        From = string.Format("@{0}{1}", !string.IsNullOrEmpty(prefix) ? prefix + ":" : string.Empty, attribute.LocalName),
                         To = attribute.Name
                     });
                 }
