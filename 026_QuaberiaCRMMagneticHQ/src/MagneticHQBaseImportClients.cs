@@ -203,9 +203,14 @@ namespace Quaberia.CRM.MagneticHQ
                     full.ApprovedAccountsSupplier = current.ApprovedAccountsSupplier.Value;
                 }
 
-                // Throws if the server record has no KeyPerson while the input does.
+                // When the server record has no KeyPerson, the input's KeyPerson is used as is.
                 if (current.KeyPerson != null)
                 {
+                    if (full.KeyPerson == null)
+                    {
+                        full.KeyPerson = current.KeyPerson;
+                    }
+
                     if (!string.IsNullOrEmpty(current.KeyPerson.Title) && current.KeyPerson.Title != full.KeyPerson.Title)
                     {
                         full.KeyPerson.Title = current.KeyPerson.Title;
