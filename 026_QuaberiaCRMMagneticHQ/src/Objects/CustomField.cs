@@ -144,14 +144,14 @@ namespace Quaberia.CRM.MagneticHQ.Objects {
                             // DecodeName reverses WriteXml's encoding before long.Parse; a
                             // non-numeric name throws.
                             json.Object.Add(long.Parse(System.Xml.XmlConvert.DecodeName(reader.Name)), Read(reader));
-                            reader.Read();
+                            reader.MoveToContent();
                         }
                         return json;
                     } else {
                         json.Array = new List<CustomField>();
                         while (reader.NodeType == global::System.Xml.XmlNodeType.Element && reader.Name == ArrayElement) {
                             json.Array.Add(Read(reader));
-                            reader.Read();
+                            reader.MoveToContent();
                         }
                     }
                 }
