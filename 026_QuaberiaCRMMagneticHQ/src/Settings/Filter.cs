@@ -54,9 +54,9 @@ namespace Quaberia.CRM.MagneticHQ.Settings {
             // true, in which case it is empty. For example, abc becomes 'abc' or stays abc.
             string format = "{0}{1}{0}";
             // Uses QuaberiaObject's string conversion. SearchValue, by contrast, goes through
-            // string.Format and therefore its ToString.
-            string field = (string)this.SearchField;
-            string value = string.Format(format, LiteralValue ? string.Empty : "'", SearchValue);
+            // Convert.ToString and therefore its ToString. Both are percent-encoded.
+            string field = Uri.EscapeDataString((string)this.SearchField ?? string.Empty);
+            string value = string.Format(format, LiteralValue ? string.Empty : "'", Uri.EscapeDataString(Convert.ToString((object)SearchValue) ?? string.Empty));
 
             // For example, field name, Equals and value abc give
             // &searchField[]=name&searchOperator[]=%3D&searchValue[]='abc'.
