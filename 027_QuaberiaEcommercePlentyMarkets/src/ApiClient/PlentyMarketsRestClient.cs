@@ -119,6 +119,8 @@ namespace Quaberia.Ecommerce.PlentyMarkets.ApiClient
                 using (var stringReader = new System.IO.StringReader(responseBody))
                 {
                     errorResponse = (ErrorResponse)deserializer.Deserialize(stringReader, typeof(ErrorResponse));
+                    if (errorResponse != null && !Newtonsoft.Json.Linq.JObject.FromObject(errorResponse, new Newtonsoft.Json.JsonSerializer { NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore, DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Ignore }).HasValues)
+                        errorResponse = null;
                 }
             }
             catch (Exception)
