@@ -131,7 +131,7 @@ namespace Quaberia.Ecommerce.PlentyMarkets.Objects
         public int? shippingProfileId { get; set; }
         public int? countryVatId { get; set; }
         public int? vatField { get; set; }
-        public int? vatRate { get; set; }
+        public decimal? vatRate { get; set; }
         public string position { get; set; }
         public int? warehouseId { get; set; }
         [XmlArrayItem("amount")]
