@@ -157,6 +157,10 @@ namespace Quaberia.Sage.Payroll.Helpers
                 var registry_path = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\PAYROLL.EXE";
                 var value = Registry.GetValue(registry_path, string.Empty, string.Empty);
                 path = (string)value;
+                if (string.IsNullOrEmpty(path))
+                {
+                    throw new FileNotFoundException("The payroll application install path was not found in the registry");
+                }
                 result = true;
             }
             catch (Exception ex)
