@@ -148,6 +148,7 @@ namespace Quaberia.Sage.Payroll
                        });
 
                     _log.Error(ex);
+                    success = false;
                 }
             }
 
