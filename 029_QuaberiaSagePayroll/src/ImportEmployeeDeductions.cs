@@ -132,6 +132,7 @@ namespace Quaberia.Sage.Payroll
                            });
 
                         _log.Error(ex);
+                        success = false;
                     }
                 }
             }
