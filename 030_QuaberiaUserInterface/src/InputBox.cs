@@ -296,8 +296,14 @@ namespace Quaberia.UserInterface
                     case InputTaskType.File:
                     case InputTaskType.Folder:
                         // The file pattern is matched against the full path returned by the
-                        // dialog, so a bare "*.csv" matches any path ending in ".csv".
-                        valid = Regex.IsMatch(input.ToString(), FilePatternToRegex(conditions));
+                        // dialog; for a file, a pattern with no folder part is matched against the
+                        // file name only, so "data*.csv" matches "data1.csv" in any folder.
+                        string target = input.ToString();
+                        if (type == InputTaskType.File && conditions.IndexOfAny(new[] { '\\', '/' }) < 0)
+                        {
+                            target = Path.GetFileName(target);
+                        }
+                        valid = Regex.IsMatch(target, FilePatternToRegex(conditions));
                         break;
                     case InputTaskType.Integer:
                     case InputTaskType.Double:
