@@ -372,6 +372,11 @@ namespace Quaberia.ConnectorManager
 
         private void connectorsContextMenuStrip_InstallClick(object sender, EventArgs e)
         {
+            if (IsQuaberiaRunning())
+            {
+                MessageBox.Show("You cannot make changes to your installation whilst Quaberia is running.\n\nPlease make sure all schedules are disabled and close all instances of Quaberia before continuing.", "Quaberia running", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             Install();
         }
 
@@ -387,6 +392,11 @@ namespace Quaberia.ConnectorManager
 
         private void connectorsContextMenuStrip_UninstallClick(object sender, EventArgs e)
         {
+            if (IsQuaberiaRunning())
+            {
+                MessageBox.Show("You cannot make changes to your installation whilst Quaberia is running.\n\nPlease make sure all schedules are disabled and close all instances of Quaberia before continuing.", "Quaberia running", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             Uninstall();
         }
 
