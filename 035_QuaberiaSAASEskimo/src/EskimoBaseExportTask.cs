@@ -65,6 +65,8 @@ namespace Quaberia.SAAS.Eskimo
         /// <inheritdoc />
         protected override QuaberiaObject RunEskimoInternal()
         {
+            var runStartDate = DateTime.Now;
+
             // Get the output file stream.
             using (var outputFileStream = OutputFile.OpenWrite("OutputFile"))
             {
@@ -91,9 +93,9 @@ namespace Quaberia.SAAS.Eskimo
             // was returned.
             if (LastResult.Success())
             {
-                // Taken after the export finishes, so records changed during the run may be
-                // skipped next time.
-                ExportDate = DateTime.Now;
+                // Taken before the export starts, so records changed during the run are
+                // included next time.
+                ExportDate = runStartDate;
             }
 
             return OutputFile.ToTaskReturnFile();
