@@ -66,8 +66,10 @@ namespace Quaberia.SAAS.Workbook.Tasks
                     if (response.IsSuccessStatusCode)
                     {
                         // Counted as soon as the header is created; later line failures are logged
-                        // but do not undo this count or change the result.
+                        // and make the result false, but do not undo this count.
                         OutCount++;
+
+                        bool linesFailed = false;
 
                         using (var responseGetEntryLines = WorkbookConnection.WorkbookApiHelper.Request(
                             path: $"/api/finance/voucher/{responseCreditorInvoice.Id}/details",
@@ -124,6 +126,8 @@ namespace Quaberia.SAAS.Workbook.Tasks
                                     var updateFirstLineDeserialised = WorkbookConnection.WorkbookApiHelper.DeserialiseAPIResponse(updateFirstLine);
 
                                     LogError(record, updateFirstLineDeserialised.ResponseStatus.Message, "Error");
+
+                                    linesFailed = true;
                                 }
                             }
                         }
@@ -152,6 +156,8 @@ namespace Quaberia.SAAS.Workbook.Tasks
                                     var responseDeserialised3 = WorkbookConnection.WorkbookApiHelper.DeserialiseAPIResponse(responseMessage2);
 
                                     LogError(record, responseDeserialised3.ResponseStatus.Message, "Error");
+
+                                    return false;
                                 }
                             }
                         }
@@ -206,14 +212,15 @@ namespace Quaberia.SAAS.Workbook.Tasks
                                         var obj = WorkbookConnection.WorkbookApiHelper.DeserialiseAPIResponse(updateNewLines);
 
                                         LogError(record, obj.ResponseStatus.Message, "Error");
+
+                                        linesFailed = true;
                                     }
                                 }
                             }
                         }
 
-                        // Returns true even if some line calls failed; those failures were only
-                        // logged.
-                        return true;
+                        // Returns false if any line account or tax update failed.
+                        return !linesFailed;
                     }
                     else if ((int)response.StatusCode >= 400)
                     {
