@@ -96,10 +96,10 @@ namespace Quaberia.SAAS.Workbook
                 }
                 catch (System.Net.WebException webEx)
                 {
-                    // Reading the body assumes the exception carries a response; one without a
-                    // response throws from inside this handler.
+                    // The body is read when the exception carries a response; otherwise the
+                    // exception message is used.
                     var httpResponse = (System.Net.HttpWebResponse)webEx.Response;
-                    errorMsg = new System.IO.StreamReader(webEx.Response.GetResponseStream()).ReadToEnd();
+                    errorMsg = webEx.Response == null ? webEx.Message : new System.IO.StreamReader(webEx.Response.GetResponseStream()).ReadToEnd();
                 }
                 catch (Exception ex)
                 {
