@@ -98,10 +98,12 @@ namespace Quaberia.SAAS.Workbook
                     catch(ConnectionException ex)
                     {
                         log.Error(ex.Message);
+                        serializer.Serialize(failWriter, record);
                     }
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
+                        serializer.Serialize(failWriter, record);
                     }
                 }
 
