@@ -91,11 +91,16 @@ namespace Quaberia.Internet.Sftp
                         var filename = Filename.GetObjectValue(false);
                         filename = GenerateUri(directory, filename);
 
-                        // The stream stays open across every retry, so a retry after a partial
-                        // write goes to the same stream.
+                        // The stream stays open across every retry; each try empties it first, so
+                        // a retry after a partial write starts the file again.
                         using (var outputStream = OutputFile.OpenWrite("Output File", false))
                         {
-                            Retry(() => Client.DownloadStream(filename, outputStream, TSBFileTransferMode.ftmOverwrite), $"downloading {filename}");
+                            Retry(() =>
+                            {
+                                outputStream.SetLength(0);
+                                outputStream.Position = 0;
+                                Client.DownloadStream(filename, outputStream, TSBFileTransferMode.ftmOverwrite);
+                            }, $"downloading {filename}");
                         }
 
                         log.Debug($"Downloaded {filename} to {outputPath}", LogLevelEnum.Task);
