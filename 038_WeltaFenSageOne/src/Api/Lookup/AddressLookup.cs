@@ -52,12 +52,14 @@ namespace WeltaFen.SageOne.Api.Lookup
         /// </summary>
         public void UpdateCache(Address address)
         {
-            if (!_cache.ContainsKey(address.contact.id))
+            string contactId = !string.IsNullOrEmpty(address.contact_id) ? address.contact_id : address.contact.id;
+
+            if (!_cache.ContainsKey(contactId))
             {
-                _cache[address.contact.id] = new List<Address>();
+                _cache[contactId] = new List<Address>();
             }
 
-            var list = _cache[address.contact.id];
+            var list = _cache[contactId];
             list.RemoveAll(a => a.id == address.id);
             list.Add(address);
         }
