@@ -26,6 +26,7 @@ namespace WeltaFen.SageOne.Api.Objects.Transaction
         public double? base_currency_tax_amount { get; set; }
         public double? base_currency_total_amount { get; set; }
         public double? base_currency_outstanding_charge { get; set; }
+        public double? base_currency_outstanding_amount { get { return base_currency_outstanding_charge; } set { base_currency_outstanding_charge = value; } }
         /// <summary>
         /// Status type comes from the Invoice namespace imported above.
         /// </summary>
