@@ -90,7 +90,7 @@ namespace WeltaFen.SageOne
 
         protected override bool ProcessRecord(Contact record)
         {
-            if (record.contact_types == null)
+            if (record.contact_types == null && (record.contact_type_ids == null || record.contact_type_ids.Length == 0))
                 record.contact_type_ids = new string[] { this.GetContactType().ToString() };
 
             // Auto-generate reference if one was not provided
