@@ -86,6 +86,10 @@ namespace WeltaFen.SageOne.Tasks
                         XmlDocument document2 = JsonConvert.DeserializeXmlNode(results, rootElementName);
 
                         var itemNodes = document2.SelectNodes(rootElementName + "/_x0024_items");
+                        if (itemNodes.Count == 0)
+                        {
+                            break;
+                        }
                         foreach (XmlNode itemNode in itemNodes)
                         {
                             // Nodes must be imported into the first document before they can be
