@@ -14,6 +14,7 @@ namespace WeltaFen.SageOne.Tasks
     {
         private BankAccountLookup _bankAccountLookup;
         private ContactLookup _contactLookup;
+        private ContactLookup _vendorLookup;
         private PaymentMethodLookup _paymentMethodLookup;
         private PurchaseInvoiceLookup _purchaseInvoiceLookup;
         private SalesInvoiceLookup _salesInvoiceLookup;
@@ -31,8 +32,9 @@ namespace WeltaFen.SageOne.Tasks
         protected override void Initialise()
         {
             _bankAccountLookup = new BankAccountLookup(Client);
-            // Contacts are matched only as CUSTOMER, including for vendor payments.
+            // Contacts are matched as CUSTOMER, except vendor payments and refunds, which match VENDOR.
             _contactLookup = new ContactLookup(Client, ContactTypeIdEnum.CUSTOMER);
+            _vendorLookup = new ContactLookup(Client, ContactTypeIdEnum.VENDOR);
             _paymentMethodLookup = new PaymentMethodLookup(Client);
             _purchaseInvoiceLookup = new PurchaseInvoiceLookup(Client);
             _salesInvoiceLookup = new SalesInvoiceLookup(Client);
@@ -43,6 +45,7 @@ namespace WeltaFen.SageOne.Tasks
         {
             _bankAccountLookup = null;
             _contactLookup = null;
+            _vendorLookup = null;
             _paymentMethodLookup = null;
             _purchaseInvoiceLookup = null;
             _salesInvoiceLookup = null;
@@ -89,10 +92,11 @@ namespace WeltaFen.SageOne.Tasks
                     }
                     else
                     {
-                        record.contact_id = ContactHelper.MatchContact(_contactLookup, Parent.Id, record.contact?.reference, record.contact?.external_id, record.contact?.name);
+                        var contactLookup = (record.transaction_type_id == TransactionTypeIdEnum.VENDOR_PAYMENT.ToString() || record.transaction_type_id == TransactionTypeIdEnum.VENDOR_REFUND.ToString()) ? _vendorLookup : _contactLookup;
+                        record.contact_id = ContactHelper.MatchContact(contactLookup, Parent.Id, record.contact?.reference, record.contact?.external_id, record.contact?.name);
                         if (string.IsNullOrEmpty(record.contact_id))
                         {
-                            LogError(record, string.Format("No matching {0} was found in {1}.", _contactLookup.ContactType.ToString().ToLower(), "Sage Business Cloud Accounting"));
+                            LogError(record, string.Format("No matching {0} was found in {1}.", contactLookup.ContactType.ToString().ToLower(), "Sage Business Cloud Accounting"));
                             return false;
                         }
                     }
