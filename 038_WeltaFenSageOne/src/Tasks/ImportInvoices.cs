@@ -104,18 +104,20 @@ namespace WeltaFen.SageOne.Tasks
             {
                 // Add query string parameters to search by the record's reference.
                 NameValueCollection parameters = new NameValueCollection {
+                    {"attributes", "id,reference"},
                     {"search", record.reference}
                 };
 
                 // Query Sage to see if there are any record with the same reference and type.
                 var existingRecords = Client.Get<ListResponse<T>>(GetResource(), parameters);
+                var matchingRecords = existingRecords.items.Where(r => r.reference == record.reference).ToList();
 
                 // Check if we have found any records.
-                if (existingRecords.items.Count > 0)
+                if (matchingRecords.Count > 0)
                 {
                     // Only the first match is reported, even when the search returns several
                     // records.
-                    error = $"The reference '{record.reference}' already exists (Sage Business Cloud Accounting ID: {existingRecords.items.FirstOrDefault().id}).";
+                    error = $"The reference '{record.reference}' already exists (Sage Business Cloud Accounting ID: {matchingRecords.FirstOrDefault().id}).";
                     isDuplicate = true;
                 }
             }
@@ -343,8 +345,8 @@ namespace WeltaFen.SageOne.Tasks
             NameValueCollection parameters = new NameValueCollection {
                 {"attributes", "all"},
                 {"contact_id", record.contact_id},
-                {"from_date", record.date.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ")},
-                {"to_date", record.date.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ")}
+                {"from_date", record.date.Value.Date.ToString("yyyy-MM-ddTHH:mm:ssZ")},
+                {"to_date", record.date.Value.Date.ToString("yyyy-MM-ddTHH:mm:ssZ")}
             };
 
             if (!string.IsNullOrEmpty(record.reference))
