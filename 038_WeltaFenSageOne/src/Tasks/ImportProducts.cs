@@ -104,14 +104,19 @@ namespace WeltaFen.SageOne.Tasks
 
                 #region Match Sales Price Types
 
-                // Unlike stock items, every sales price is looked up even when it already has a
-                // type id, so a price without a type object depends on the lookup's handling of
-                // that.
+                // Unlike stock items, every sales price with a type object is looked up even when
+                // it already has a type id; a price without a type object keeps its type id as
+                // given.
                 if (record.sales_prices != null)
                 {
                     // Loop through each of the sales prices.
                     foreach (var salesPrice in record.sales_prices)
                     {
+                        if (salesPrice.product_sales_price_type == null)
+                        {
+                            continue;
+                        }
+
                         // Check that we have the product sales price type.
                         var productSalesPriceType = _productSalesPriceTypeLookup.GetProductSalesPriceType(salesPrice.product_sales_price_type);
 
