@@ -53,11 +53,11 @@ namespace WeltaFen.Sage200V5.Helpers
             switch (docStatus)
             {
                 case Objects.DocumentStatusType.Quotation:
-                    return DocumentStatusEnum.OnHold;
+                    return DocumentStatusEnum.Quotation;
                 case Objects.DocumentStatusType.Live:
-                    return DocumentStatusEnum.Invoiced;
-                case Objects.DocumentStatusType.Held:
                     return DocumentStatusEnum.Live;
+                case Objects.DocumentStatusType.Held:
+                    return DocumentStatusEnum.OnHold;
                 case Objects.DocumentStatusType.Unknown:
                     return DocumentStatusEnum.Quotation;
                 case Objects.DocumentStatusType.Complete:
