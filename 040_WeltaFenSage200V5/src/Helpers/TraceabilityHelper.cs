@@ -755,6 +755,7 @@ namespace WeltaFen.Sage200V5.Helpers
                                 if (productGroupBatch.Title == attr.Name)
                                 {
                                     Sage.Accounting.Stock.STKTraceItemBatchAttribute newBatchAttribute = (Sage.Accounting.Stock.STKTraceItemBatchAttribute)batchAttributes.AddNew();
+                                    newBatchAttribute.Populate(productGroupBatch);
                                     newBatchAttribute.TraceableItem = traceableAdjustmentItem.TraceableItemObject;
                                     newBatchAttribute.Value = attr.Value;
                                     newBatchAttribute.Update();
