@@ -227,7 +227,7 @@ namespace WeltaFen.Sage200V5
                     updatedPurchaseOrderLinesUniqueIds.Add(item.POPOrderReturnLineID.ToString());
                   }
 
-                  if (ManuallyProcessTraceableItems(item, goodsNote, batch))
+                  if (qtyToAssign > decimal.Zero && ManuallyProcessTraceableItems(item, goodsNote, batch))
                   {
                     validLine = true;
                     batchesProcessed++;
@@ -243,6 +243,10 @@ namespace WeltaFen.Sage200V5
               // Whatever is left after every batch and line is checked against zero below. This is
               // how over-receipt is detected.
               qtyLeftToAssign -= qtyToAssign;
+              if (qtyToAssign > decimal.Zero)
+              {
+                break;
+              }
 
             }
           }
@@ -293,6 +297,10 @@ namespace WeltaFen.Sage200V5
                 if (AutomaticallyProcessTraceableItems(item, goodsNote))
                 {
                   validLine = true;
+                }
+                else
+                {
+                  return false;
                 }
               }
               else
