@@ -134,7 +134,7 @@ namespace Quaberia.SAAS.Zenoti.Tasks
                     var centersText = (string)centers;
 
                     providedCenters = new List<string>();
-                    providedCenters.AddRange(centersText.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+                    providedCenters.AddRange(centersText.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Trim()).Where(c => c.Length > 0));
                 }
 
                 foreach (var currentCenter in providedCenters)
