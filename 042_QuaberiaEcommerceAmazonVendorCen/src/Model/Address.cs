@@ -116,13 +116,16 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Model
             if (input == null)
                 return false;
 
-            // Every field except Attention is compared with ordinal, case-sensitive string
-            // equality, so two addresses that differ only in Attention are equal. A null field
+            // Every field is compared with ordinal, case-sensitive string equality. A null field
             // matches only another null, never an empty string.
             return
                 (
                     Name == input.Name ||
                     (Name != null && Name.Equals(input.Name))
+                ) &&
+                (
+                    Attention == input.Attention ||
+                    (Attention != null && Attention.Equals(input.Attention))
                 ) &&
                 (
                     AddressLine1 == input.AddressLine1 ||
@@ -173,13 +176,15 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Model
         public override int GetHashCode()
         {
             // Starts at 41 and folds in each non-null field as hash * 59 + field hash. It uses the
-            // same fields as Equals and also leaves out Attention, so equal addresses give equal
+            // same fields as Equals, so equal addresses give equal
             // codes. With only Name set, the result is 41 * 59 + Name hash = 2419 + Name hash.
             int hashCode = 41;
             // A null field adds nothing, so Name "x" alone and AddressLine1 "x" alone give the
             // same code. Equals still tells them apart.
             if (Name != null)
                 hashCode = hashCode * 59 + Name.GetHashCode();
+            if (Attention != null)
+                hashCode = hashCode * 59 + Attention.GetHashCode();
             if (AddressLine1 != null)
                 hashCode = hashCode * 59 + AddressLine1.GetHashCode();
             if (AddressLine2 != null)
