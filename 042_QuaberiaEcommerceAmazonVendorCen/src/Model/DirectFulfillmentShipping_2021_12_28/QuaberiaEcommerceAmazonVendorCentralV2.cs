@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -763,10 +764,10 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api {
             // treated as local by ToUniversalTime, so a time read from a UTC source should carry
             // Kind Utc first. For example, 14:05:09.3 local at UTC+2 is sent as 12:05:09.300Z. A
             // null value is left out of the query altogether.
-            if (createdAfter != null) queryParamCollection.Add(new QueryParameter("createdAfter", ((DateTime)createdAfter).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true)); // Query Parameter
+            if (createdAfter != null) queryParamCollection.Add(new QueryParameter("createdAfter", ((DateTime)createdAfter).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture), true)); // Query Parameter
             // The upper bound follows the same rule as createdAfter: it is converted to UTC,
             // written with millisecond precision, and left out when null.
-            if (createdBefore != null) queryParamCollection.Add(new QueryParameter("createdBefore", ((DateTime)createdBefore).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true)); // Query Parameter
+            if (createdBefore != null) queryParamCollection.Add(new QueryParameter("createdBefore", ((DateTime)createdBefore).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture), true)); // Query Parameter
             // Null and empty strings are both treated as absent here and for the other string
             // filters, so passing an empty string never sends an empty filter. The final true asks
             // RestSharp to URL-encode the value.
