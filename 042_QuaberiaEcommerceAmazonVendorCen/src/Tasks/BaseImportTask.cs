@@ -318,8 +318,13 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Tasks
 		protected void LogError(T record, Error error)
 		{
 			Parent.Log.Error("Error importing " + record.GetFriendlyIdentifier() + ": " + error.Message);
-			// Assumes record.Errors is not null; the record is serialised afterwards with the
+			// Creates the error list if needed; the record is serialised afterwards with the
 			// error list.
+			if (record.Errors == null)
+			{
+				record.Errors = new List<Error>();
+			}
+
 			record.Errors.Add(error);
 		}
 	}
