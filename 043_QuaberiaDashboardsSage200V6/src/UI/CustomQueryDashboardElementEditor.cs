@@ -96,7 +96,10 @@ namespace Quaberia.Dashboards.Sage200V6.UI
         private void txtSelect_Leave(object sender, EventArgs e)
         {
             // Writes the typed text into the existing query object rather than replacing it.
-            _element.QueryObj.Value = txtSelect.Text;
+            if (!txtSelect.ReadOnly)
+            {
+                _element.QueryObj.Value = txtSelect.Text;
+            }
         }
 
         private void txtTarget_Enter(object sender, EventArgs e)
