@@ -38,7 +38,7 @@ namespace Quaberia.Act.Objects
         {
             // Written as day/month/year with two-digit day and month, e.g. 5 March 2024 becomes
             // "05/03/2024"; a missing StartDate leaves the element out.
-            get { return StartDate.HasValue ? StartDate.Value.ToString("dd/MM/yyyy") : null; }
+            get { return StartDate.HasValue ? StartDate.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) : null; }
             // Parsing is exact and culture-independent, so text must match "dd/MM/yyyy" precisely
             // ("5/3/2024" or "2024-03-05" throws FormatException); any time part of StartDate is
             // lost in the round trip.
@@ -386,7 +386,7 @@ namespace Quaberia.Act.Objects
         [System.Xml.Serialization.XmlArrayItem("ActivityLink", typeof(Link), IsNullable = false)]
         [System.Xml.Serialization.XmlArrayItem("Activity", typeof(Activity), IsNullable = false)]
         public List<BaseActObject> Activities { get; set; }
-        [System.Xml.Serialization.XmlArrayItem("OpportunityLink", typeof(Link), IsNullable = false)]
+        [System.Xml.Serialization.XmlArrayItem("OpportunityLink", typeof(OpportunityLink), IsNullable = false)]
         [System.Xml.Serialization.XmlArrayItem("Opportunity", typeof(Opportunity), IsNullable = false)]
         public List<BaseActObject> Opportunities { get; set; }
         [System.Xml.Serialization.XmlArrayItem("HistoryLink", typeof(Link), IsNullable = false)]
