@@ -63,7 +63,7 @@ namespace Quaberia.Act.Objects
         /// layout.
         /// </summary>
         [XmlElement(DataType = "string", ElementName = "OpenDate")]
-        public string OpenDateString { get { return OpenDate == null ? null : ((DateTime)OpenDate).ToString("dd/MM/yyyy");} set {OpenDate =
+        public string OpenDateString { get { return OpenDate == null ? null : ((DateTime)OpenDate).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);} set {OpenDate =
                 DateTime.ParseExact(value, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);} }
 
         [XmlIgnore]
@@ -75,7 +75,7 @@ namespace Quaberia.Act.Objects
         /// </summary>
         [XmlElement(DataType = "string", ElementName = "EstimatedCloseDate")]
         public string EstimatedCloseDateString {
-            get {return EstimatedCloseDate == null ? null : ((DateTime)EstimatedCloseDate).ToString("dd/MM/yyyy");}
+            get {return EstimatedCloseDate == null ? null : ((DateTime)EstimatedCloseDate).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);}
             set {EstimatedCloseDate = DateTime.ParseExact(value, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);}
         }
 
@@ -88,7 +88,7 @@ namespace Quaberia.Act.Objects
         /// </summary>
         [XmlElement(DataType = "string", ElementName = "ActualCloseDate")]
         public string ActualCloseDateString {
-            get  {return ActualCloseDate == null ? null : ((DateTime)ActualCloseDate).ToString("dd/MM/yyyy");}
+            get  {return ActualCloseDate == null ? null : ((DateTime)ActualCloseDate).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);}
             set { ActualCloseDate = DateTime.ParseExact(value, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);}
         }
 
