@@ -40,9 +40,8 @@ namespace Quaberia.SAAS.ShipStation.Api
             {
                 { "carrierCode", carrierCode }
             };
-            // Uses the same path as ListCarriers. Only the carrierCode query differs, and the
-            // reply is read as a single Carrier.
-            return this.Client.CallApi<Carrier>("carriers", Method.Get, queryParams);
+            // Uses the single-carrier path, and the reply is read as a single Carrier.
+            return this.Client.CallApi<Carrier>("carriers/getcarrier", Method.Get, queryParams);
         }
 
         /// <summary>
