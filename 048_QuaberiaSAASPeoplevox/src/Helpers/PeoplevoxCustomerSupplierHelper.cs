@@ -57,7 +57,7 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
         {
             reference = string.Empty;
 
-            var recordType = System.Data.Entity.Design.PluralizationServices.PluralizationService.CreateService(System.Globalization.CultureInfo.CurrentCulture).Singularize(template);
+            var recordType = System.Data.Entity.Design.PluralizationServices.PluralizationService.CreateService(System.Globalization.CultureInfo.GetCultureInfo("en-US")).Singularize(template);
 
             #region Check values of MatchOn fields to make sure we have something to work with
 
@@ -184,7 +184,7 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
         }
 
         /// <summary>
-        /// True only when at least one record matches. The reference is then the second CSV column
+        /// True only when at least one record matches. The reference is then the Reference CSV column
         /// of the first data row. On false, the out value holds an error message or stays empty
         /// when nothing matched.
         /// </summary>
@@ -214,12 +214,14 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
 
                     var customerHeaders = customerDataRecords[0].Split(',');
                     var referencePresent = false;
+                    var referenceIndex = 0;
                     foreach (var customerHeader in customerHeaders)
                     {
                         // The header must be exactly "Reference" with its quotes, or the search is
                         // reported as a template setup error.
                         if (customerHeader.Equals("\"Reference\""))
                         {
+                            referenceIndex = Array.IndexOf(customerHeaders, customerHeader);
                             referencePresent = true;
                             break;
                         }
@@ -239,15 +241,14 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
 
                     if (customerExistsResponse.TotalCount > 0)
                     {
-                        // Takes the second column as the reference, so the template must export
-                        // Reference in that position.
+                        // Takes the column under the Reference header as the reference.
                         var customerDataRecord = customerDataRecords[1].Split(',');
-                        reference = customerDataRecord[1];
+                        reference = customerDataRecord[referenceIndex];
 
                         // Removes one pair of surrounding CSV quotes from the reference.
-                        if (customerDataRecord[1].StartsWith("\"") && customerDataRecord[1].EndsWith("\""))
+                        if (customerDataRecord[referenceIndex].StartsWith("\"") && customerDataRecord[referenceIndex].EndsWith("\""))
                         {
-                            reference = customerDataRecord[1].Substring(1, customerDataRecord[1].Length - 2);
+                            reference = customerDataRecord[referenceIndex].Substring(1, customerDataRecord[referenceIndex].Length - 2);
                         }
                         // More than one match is not an error. The first row is used and a warning
                         // is logged.
