@@ -177,9 +177,9 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
                     break;
             }
 
-            // This runs after the match switch, so with matchOn Name and a name field chosen, the
-            // attribute value replaces the item code as the Name. Any other value leaves Name as
-            // set above.
+            // This runs after the match switch. With matchOn Name the Name keeps the item code, so
+            // later searches still find it. Any other value leaves Name as set above.
+            if (matchOn != MatchItemTypesOnEnum.Name)
             switch (itemTypeNameField)
             {
                 case ItemTypeNameEnum.Attribute1:
@@ -375,16 +375,17 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
                     {
                         //Get the item code
                         var data = responseLines[1].Split(',');
-                        // The first column of the first record is read as the code to use on the
+                        // The ItemCode column of the first record is read as the code to use on the
                         // order.
-                        itemTypeCodeToUseOnOrder = data[0];
+                        var itemCodeIndex = Array.IndexOf(headerOrginal, "\"ItemCode\"");
+                        itemTypeCodeToUseOnOrder = data[itemCodeIndex];
 
                         if (itemTypeCodeToUseOnOrder.StartsWith("\"") && itemTypeCodeToUseOnOrder.EndsWith("\""))
                         {
                             // This removes the surrounding quotes. Only a quoted value is cached,
                             // so an unquoted one is returned but will be looked up again next
                             // time.
-                            itemTypeCodeToUseOnOrder = itemTypeCodeToUseOnOrder.Substring(1, data[0].Length - 2);
+                            itemTypeCodeToUseOnOrder = itemTypeCodeToUseOnOrder.Substring(1, data[itemCodeIndex].Length - 2);
 
 	                        _lookupCache[tuple] = itemTypeCodeToUseOnOrder;
                         }
