@@ -95,11 +95,10 @@ namespace Quaberia.SAAS.Peoplevox
                     {
                         try
                         {
-                            // LastResult is set to Success only after RunPeoplevoxInternal
-                            // returns, so the Cancel set by the export loop on cancellation is
-                            // overwritten here.
-                            RunPeoplevoxInternal();
+                            // LastResult is set to Success before RunPeoplevoxInternal runs, so
+                            // the Cancel set by the export loop on cancellation is kept.
                             LastResult = ResultCode.Success;
+                            RunPeoplevoxInternal();
                         }
                         finally
                         {
@@ -165,7 +164,7 @@ namespace Quaberia.SAAS.Peoplevox
                 }
                 else
                 {
-                    _log.Warning($"Failed to parse the date {dateTime} returned from PeopleVox, using any of the specified date formats {PeoplevoxConnection.DateTimeFormats}. Export modified records may not behave as expected.");
+                    Log.Warning($"Failed to parse the date {dateTime} returned from PeopleVox, using any of the specified date formats {PeoplevoxConnection.DateTimeFormats}. Export modified records may not behave as expected.");
                 }
             }
 
