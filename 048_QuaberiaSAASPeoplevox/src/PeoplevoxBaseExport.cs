@@ -356,6 +356,7 @@ namespace Quaberia.SAAS.Peoplevox
             catch (Exception exc)
             {
                 Log.Error(exc);
+                throw;
             }
             finally
             {
