@@ -86,7 +86,14 @@ namespace Quaberia.SAAS.Peoplevox
             }
 
             RateGate?.Dispose();
-            Client?.Close();
+            if (Client?.State == CommunicationState.Faulted)
+            {
+                Client.Abort();
+            }
+            else
+            {
+                Client?.Close();
+            }
         }
 
         protected override bool Open(out string message)
