@@ -94,6 +94,10 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
               errors.Add(reference);
               flag = false;
             }
+          } else {
+            errors.Add(
+              "Reference is a required field on Customers, please provide this in your data or provide values for all 'Match Customers On' fields and try again.");
+            flag = false;
           }
         } else {
           errors.Add(
