@@ -164,7 +164,7 @@ namespace Quaberia.SAAS.Peoplevox.UI
                 Values.Remove(value);
             }
 
-            _valueCount = dgvReportColumns.Rows.Cast<DataGridViewRow>().Where(dgvr => (bool)dgvr.Cells[1].Value).Count();
+            _valueCount = _rows.Where(dgvr => (bool)dgvr.Cells[1].Value).Count();
         }
 
         private void tbSearch_KeyUp(object sender, KeyEventArgs e)
@@ -231,7 +231,7 @@ namespace Quaberia.SAAS.Peoplevox.UI
         {
             dgvReportColumns.ClearSelection();
 
-            // Values is rebuilt from the rows now shown in the grid.
+            // Values is rebuilt from the rows now shown in the grid and the checked hidden rows.
             Values.Clear();
 
             foreach(DataGridViewRow dgvr in dgvReportColumns.Rows)
@@ -250,7 +250,12 @@ namespace Quaberia.SAAS.Peoplevox.UI
                 dgvReportColumns.EndEdit();
             }
 
-            _valueCount = dgvReportColumns.Rows.Cast<DataGridViewRow>().Where(dgvr => (bool)dgvr.Cells[1].Value).Count();
+            foreach (DataGridViewRow dgvr in _rows.Where(r => !dgvReportColumns.Rows.Contains(r) && (bool)r.Cells[1].Value))
+            {
+                Values.Add((string)dgvr.Cells[0].Value);
+            }
+
+            _valueCount = _rows.Where(dgvr => (bool)dgvr.Cells[1].Value).Count();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -269,7 +274,7 @@ namespace Quaberia.SAAS.Peoplevox.UI
             // in either form are added; otherwise Values is emptied to mean all columns.
             if (_valueCount < _columnCount)
             {
-                foreach (DataGridViewRow dgvr in dgvReportColumns.Rows)
+                foreach (DataGridViewRow dgvr in _rows)
                 {
                     if ((bool)dgvr.Cells[1].Value && !Values.Contains(dgvr.Cells[0].Value) && !Values.Contains(dgvr.Cells[0].Value.ToString().Replace("[", "").Replace("]", "")))
                     {
