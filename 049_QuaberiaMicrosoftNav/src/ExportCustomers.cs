@@ -87,14 +87,14 @@ namespace Quaberia.Microsoft.Nav
                     //Add the required
                     if (!ExportAll)
                     {
-                        // Criteria is the date of LastRan prefixed by the greater-than operator,
-                        // e.g. ">03/15/24"; time of day is dropped, so records changed later on
-                        // the same day are not picked up.
+                        // Criteria is the date of LastRan prefixed by the greater-than-or-equal operator,
+                        // e.g. ">=03/15/24"; time of day is dropped, so records changed at any time on
+                        // the same day are read again.
                         filters.Add(
                             new Customers_Filter
                             {
                                 Field = Customers_Fields.Last_Date_Modified,
-                                Criteria = LastRan.ToString(">MM/dd/yy")
+                                Criteria = LastRan.ToString(">=MM/dd/yy")
                             });
                     }
                     //Optinally a filter
