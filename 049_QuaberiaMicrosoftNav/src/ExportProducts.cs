@@ -87,13 +87,13 @@ namespace Quaberia.Microsoft.Nav
                     //Add the required
                     if (!ExportAll)
                     {
-                        // Criteria is the date of LastRan prefixed by the greater-than operator,
-                        // e.g. ">03/15/24"; items changed later that same day are skipped.
+                        // Criteria is the date of LastRan prefixed by the greater-or-equal operator,
+                        // e.g. ">=03/15/24"; items changed on that same day are read again.
                         filters.Add(
                             new Items_Filter
                                 {
                                     Field = Items_Fields.Last_Date_Modified,
-                                    Criteria = LastRan.ToString(">MM/dd/yy")
+                                    Criteria = LastRan.ToString(">=MM/dd/yy")
                                 });
                     }
 
