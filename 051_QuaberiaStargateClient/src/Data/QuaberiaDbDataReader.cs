@@ -571,7 +571,7 @@ public class QuaberiaDbDataReader : IQuaberiaDataReader
 
         // Complex/container elements with child elements but no direct text — don't dump their content.
         // A simple proper property like <MaxWorkers>10</MaxWorkers> has no children, so it bypasses this check.
-        if (element.HasElements && string.IsNullOrWhiteSpace(element.Value))
+        if (element.HasElements && element.Nodes().OfType<XText>().All(t => string.IsNullOrWhiteSpace(t.Value)))
             return null;
 
         // Direct scalar value
