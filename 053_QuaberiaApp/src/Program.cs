@@ -76,10 +76,17 @@ namespace Quaberia.App
             if (!RunTime.UIMode)
             {
                 GCSettings.LatencyMode = GCLatencyMode.SustainedLowLatency;
-                // Wait blocks until the workflow has loaded. The mail refresh after it is not
-                // awaited, and Main goes on to close connections without waiting for it.
+                // Wait blocks until the workflow has loaded. The mail refresh after it is also
+                // waited for before Main goes on to close connections; a refresh that fails is
+                // ignored, as it was when it was not waited for.
                 Task.Run(() => StartupHelper.Load(args, null)).Wait();
-                Task.Run(() => RemoteConnectionHelper.RefreshRemoteConnections());
+                try
+                {
+                    Task.Run(() => RemoteConnectionHelper.RefreshRemoteConnections()).Wait();
+                }
+                catch (AggregateException)
+                {
+                }
             }
             else
             {
