@@ -165,7 +165,7 @@ namespace Quaberia.Act.Act2009.QuaberiaApi
                 //First try to match properly by item number
                 foreach (var p in products)
                 {
-                    if (p.ItemNumber.Equals(quaberiaType.ItemNumber))
+                    if (p.ItemNumber != null && p.ItemNumber.Equals(quaberiaType.ItemNumber))
                     {
                         rtnVal = p;
                         break;
@@ -177,7 +177,7 @@ namespace Quaberia.Act.Act2009.QuaberiaApi
                 {
                     foreach (var p in products)
                     {
-                        if (p.Name.Equals(quaberiaType.Name))
+                        if (p.Name != null && p.Name.Equals(quaberiaType.Name))
                         {
                             rtnVal = p;
                             break;
