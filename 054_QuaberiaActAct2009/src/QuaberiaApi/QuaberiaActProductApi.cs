@@ -52,10 +52,11 @@ namespace Quaberia.Act.Act2009.QuaberiaApi
 		{
 			List<Opportunities.Product> products = new();
 			Opportunities.ProductList plistNew = _actFramework.Products.GetProducts((SortCriteria[])null);
-			IEnumerator<Opportunities.Product> productEnumerator = products.GetEnumerator();
+			IEnumerator<Opportunities.Product> productEnumerator = plistNew.GetEnumerator();
 			while (productEnumerator.MoveNext())
 			{
-				products.Add(productEnumerator.Current);
+				if (Array.IndexOf(ids, productEnumerator.Current.ID) >= 0)
+					products.Add(productEnumerator.Current);
 			}
 			return products;
 		}
