@@ -99,6 +99,7 @@ namespace Quaberia.Act.Act2010
 
                         // leaving no other options, since both ActType, and ActListType require SORT options
                         int itemCounter = 0;
+                        bool recordFailed = false;
                         foreach (ActType item in actRecords)
                         {
                             if (progress.Cancelled)
@@ -135,6 +136,7 @@ namespace Quaberia.Act.Act2010
                                         _log.Error(ex);
 
                                         ErrorCount++;
+                                        recordFailed = true;
                                     }
                                 }
                             }
@@ -145,7 +147,7 @@ namespace Quaberia.Act.Act2010
                         }
 
                         returnValue = OutputFile.ToTaskReturnFile();
-                        LastResult = Core.Objects.ResultCode.Success;
+                        LastResult = recordFailed ? Core.Objects.ResultCode.Fail : Core.Objects.ResultCode.Success;
                         // This overwrites the per-item count with the total read, which includes
                         // skipped and failed records.
                         OutCount = Convert.ToInt32(records);
