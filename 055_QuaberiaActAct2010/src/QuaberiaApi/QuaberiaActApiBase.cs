@@ -657,7 +657,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
 
             // If we updated any values also update the reals
             if (updateRealMap)
-                _realFieldsMap.Add($"{result.TableName}.{result.ColumnName}", result);
+                _realFieldsMap[$"{result.TableName.ToUpper()}.{result.ColumnName.ToUpper()}"] = result;
             
             return result;
         }
@@ -1058,7 +1058,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                         // A NameLink is resolved only by name through the searchable API and is
                         // never created or updated. Other links go through the general lookup and
                         // are then upserted below.
-                        if (quaberiaApi is QuaberiaActApiSearchableBase<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, ActReturnListType> &&
+                        if (quaberiaApi is QuaberiaActApiSearchableBase<InnerQuaberiaType, InnerQuaberiaLookupType, InnerActType, InnerActListType> &&
                             currentLink is NameLink)
                         {
                             // Perform a lookup
@@ -1070,6 +1070,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                             // Perform a custom lookup
                             TruthRecord truthRecord = null;
                             actType = quaberiaApi.LookupActType(linkObject, out foundGuid, out truthRecord);
+                            if (actType == null)
+                                foundGuid = Guid.Empty;
                         }
 
                         if (actType != null)
