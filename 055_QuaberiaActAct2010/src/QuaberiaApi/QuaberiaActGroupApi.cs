@@ -222,6 +222,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
                 if (addActGroup != null)
                 {
                     addActGroup.SetParent(actGroup);
+                    UpdateActType(addActGroup);
                 }
             }
 
@@ -331,9 +332,9 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             }
 
             
-            // Subgroups on import go through the export retrieval, which fills the incoming
-            // Subgroups list from Act rather than applying it.
-            RetrieveQuaberiaGroupLinksFromActLinks(actType, quaberiaType.Subgroups);
+            // Subgroups on import are applied from the incoming Subgroups list, linking new
+            // entries under this group at every level.
+            UpdateAndRetrieveNewGroupLinks(actType, quaberiaType.Subgroups);
 
             // Only custom fields present on the incoming group are written, each by its field
             // name.
