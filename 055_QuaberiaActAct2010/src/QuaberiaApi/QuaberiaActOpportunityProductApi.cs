@@ -181,9 +181,9 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         // see if we can find the prod by item number
         foreach (OpportunityProduct p in allProds)
         {
-          // Item number takes priority over name, and the first match in list order wins. A null
-          // ItemNumber or Name on a stored line throws here.
-          if (p.ItemNumber.Equals(quaberiaType.ItemNumber))
+          // Item number takes priority over name, and the first match in list order wins. A stored
+          // line with an empty item number is matched by name only; a null Name throws below.
+          if (!string.IsNullOrEmpty(p.ItemNumber) && p.ItemNumber.Equals(quaberiaType.ItemNumber))
           {
             actProduct = p;
             break;
