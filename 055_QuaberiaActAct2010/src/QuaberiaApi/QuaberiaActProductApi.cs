@@ -106,9 +106,8 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
       // see if we can find the prod by item number
       foreach (Product p in allProds)
       {
-        // String equality here lets a null item number match a product that also has no item
-        // number, whereas the opportunity lookup throws in that case.
-        if (p.ItemNumber == quaberiaType.ItemNumber)
+        // An incoming product without an item number is matched by name only.
+        if (!string.IsNullOrEmpty(quaberiaType.ItemNumber) && p.ItemNumber == quaberiaType.ItemNumber)
         {
           actProduct = p;
           break;
