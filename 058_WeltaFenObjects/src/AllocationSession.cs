@@ -43,8 +43,9 @@ namespace WeltaFen.Objects
         /// </summary>
         public override void ClearMyErrorsAndRelatedObjectErrors()
         {
+            base.ClearMyErrorsAndRelatedObjectErrors();
             // Guards against a null list assigned through the setter; the session's own Errors are
-            // not cleared by this override.
+            // cleared by the base method above.
             if (AllocationTransactions != null)
             foreach (AllocationTransaction allocationTransaction in AllocationTransactions)
             {
