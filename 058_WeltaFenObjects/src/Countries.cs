@@ -11,6 +11,7 @@ namespace WeltaFen.Objects
         }
     }
 
+    [Serializable]
     public class Country : BaseObject
     {
         public string Code { get; set; }
