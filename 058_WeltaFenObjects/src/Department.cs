@@ -5,7 +5,7 @@ namespace WeltaFen.Objects
 {
     /// <summary>
     /// Plain data record for XmlSerializer; Customers and Suppliers are null after the
-    /// parameterless constructor, so callers must assign them before saving.
+    /// parameterless constructor.
     /// </summary>
     [System.Serializable]
     public class Department : BaseObject
@@ -39,16 +39,16 @@ namespace WeltaFen.Objects
 
         /// <summary>
         /// XmlSerializer calls ShouldSerializeX by naming convention; an empty list is left out of
-        /// the XML, while a null list throws here.
+        /// the XML, as is a null list.
         /// </summary>
         public bool ShouldSerializeCustomers()
         {
-            return Customers.Count > 0;
+            return Customers != null && Customers.Count > 0;
         }
 
         public bool ShouldSerializeSuppliers()
         {
-            return Suppliers.Count > 0;
+            return Suppliers != null && Suppliers.Count > 0;
         }
     }
 }
