@@ -208,7 +208,9 @@ namespace WeltaFen.Objects
         ManualOpeningBalance = 9,
         [EnumMember]
         ManualPayment = 10,
+        [EnumMember]
         ManualRemittanceCheque = 98,
+        [EnumMember]
         AutomaticRemittanceCheque = 99,
         // The Sage 200 purchase ledger allocation types (v12 part).
         [EnumMember]
