@@ -74,8 +74,8 @@ namespace WeltaFen.Objects
         private double? _itemsTax;
         private double? _itemsTotal;
         /// <summary>
-        /// This initialiser is overwritten by the constructor, which assigns a fresh Item without
-        /// the ChargeLine type.
+        /// This initialiser is overwritten by the constructor, which assigns a fresh Item that also
+        /// has the ChargeLine type.
         /// </summary>
         private Item _carriage = new Item { Type = ItemType.ChargeLine };
 
@@ -561,7 +561,7 @@ namespace WeltaFen.Objects
             InvoiceItems = new ItemCollection();
             InvoiceAddress = new Contact();
             InvoiceDeliveryAddress = new Contact();
-            Carriage = new Item();
+            Carriage = new Item { Type = ItemType.ChargeLine };
         }
     }
 }
