@@ -27,10 +27,9 @@ namespace WeltaFen.Objects.TypeConverters
                 Contact contact = ( Contact )value;
 
                 // Parsing ends each value at the next comma, so a comma inside any value before
-                // Email shifts every later field. Values written after ": " (Surname, Address1,
-                // Address3) are read back with that leading space.
-                return "Title:" + contact.Title + ", Forename:" + contact.Forename + ", Surname: " + contact.Surname + ", Company:" + contact.Company +
-                        ", Address1: " + contact.Address1 + ", Address2:" + contact.Address2 + ", Address3: " + contact.Address3 + ", Town:" + contact.Town +
+                // Email shifts every later field.
+                return "Title:" + contact.Title + ", Forename:" + contact.Forename + ", Surname:" + contact.Surname + ", Company:" + contact.Company +
+                        ", Address1:" + contact.Address1 + ", Address2:" + contact.Address2 + ", Address3:" + contact.Address3 + ", Town:" + contact.Town +
                         ", County:" + contact.County + ", Postcode:" + contact.Postcode + ", Country:" + contact.Country + ", Telephone:" + contact.Telephone +
                         ", Fax:" + contact.Fax + ", Mobile:" + contact.Mobile + ", Email:" + contact.Email;
             }
