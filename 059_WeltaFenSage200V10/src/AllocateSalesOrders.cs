@@ -204,13 +204,11 @@ namespace WeltaFen.Sage200V10
                                 var ssO = SalesOrderHelper.FetchSalesOrder(salesOrder.SalesOrderNumber,"DocumentNo");
                                 if(sopLedger.Setting.PrintOrderAcknowledges)
                                 {
-                                    // issue is overwritten by each step that runs, so the value
-                                    // tested below comes from the last step executed. A later
-                                    // success can hide an earlier failed step whose error is still
-                                    // kept in errors.
-                                    issue = SalesOrderHelper.AcknowledgeOrder(log,ssO,out string error);
-                                    if (!issue)
+                                    // Each step only combines with issue, so an earlier failed
+                                    // step keeps the order failed.
+                                    if (!SalesOrderHelper.AcknowledgeOrder(log,ssO,out string error))
                                     {
+                                        issue = false;
                                         Error error1 = new Error
                                         {
                                             Name = "Acknowledgement Error",
@@ -223,17 +221,17 @@ namespace WeltaFen.Sage200V10
                             }
                             if (_continue && !salesOrder.SalesOrderType.Equals(SalesOrderType.SalesReturn) && AutoDespatch)
                             {
-                                issue = ImportSalesOrderUpdates(progress, log, salesOrder, false, false, true, false, false, errors);
+                                issue &= ImportSalesOrderUpdates(progress, log, salesOrder, false, false, true, false, false, errors);
                             }
 
                             if (_continue && AutoPrint)
                             {
-                                issue = ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, true, false, errors);
+                                issue &= ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, true, false, errors);
                             }
 
                             if (_continue && AutoPost)
                             {
-                                issue = ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, false, true, errors);
+                                issue &= ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, false, true, errors);
                             }
 
                             salesOrder.Errors.AddRange(errors);
@@ -676,8 +674,8 @@ namespace WeltaFen.Sage200V10
             }
             
             // Results are written back onto the in-memory order so that the saved files reflect
-            // what Sage did. Each quantity is replaced by the amount processed in this call, not
-            // added to it.
+            // what Sage did. The allocated quantity is increased by the amount processed in this
+            // call; the other quantities are replaced by it.
             if ((allocate || receive || despatch) && dl2.SalesOrders != null && dl2.SalesOrders.Count > 0)
             {
                 foreach (var salesOrderItemUpdate in dl2.SalesOrders[0].SalesOrderItems)
@@ -686,10 +684,11 @@ namespace WeltaFen.Sage200V10
                     {
                         // Lines are matched back to the order by SOPOrderReturnLineID, which was
                         // copied into UniqueId when the update was built.
-                        salesOrder.SalesOrderItems
+                        var allocatedItem = salesOrder.SalesOrderItems
                             .FirstOrDefault(soi =>
                                 soi.CustomFields.FirstOrDefault(cf => cf.Name.Equals("SOPOrderReturnLineID"))
-                                    .Value.Equals(salesOrderItemUpdate.UniqueId)).QtyAllocated =
+                                    .Value.Equals(salesOrderItemUpdate.UniqueId));
+                        allocatedItem.QtyAllocated = allocatedItem.QtyAllocated.Value +
                             Convert.ToDouble(salesOrderItemUpdate.QtyToAllocate);
                     }
 
