@@ -236,7 +236,7 @@ namespace WeltaFen.Sage200V10
             this._record = null;
             this._row = null;
             this._byteSignaturesToRemove = new List<byte[]>();
-            foreach (string cleanseCharacter in this.CleanseCharacters)
+            foreach (string cleanseCharacter in this.CleanseCharacters ?? new List<string>())
             {
                 // Each cleanse string is kept as bytes in the output encoding, matching the raw
                 // serialized XML it is later searched in.
