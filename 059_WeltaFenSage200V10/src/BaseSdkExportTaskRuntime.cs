@@ -1556,8 +1556,8 @@ namespace WeltaFen.Sage200V10
       if( childTablePropertyInfo != null )
       {
         object propertyObject = childTablePropertyInfo.GetValue( sageParentObject );
-        // When the property is cached, a null value makes GetType throw here.
-        if( propertyObject is T || propertyObject.GetType().IsSubclassOf( typeof( T ) ) )
+        // A null value leaves the property reported as not found.
+        if( propertyObject != null && ( propertyObject is T || propertyObject.GetType().IsSubclassOf( typeof( T ) ) ) )
         {
           result = (T)propertyObject;
           propertyFound = true;
