@@ -191,6 +191,7 @@ namespace WeltaFen.Sage200V10
 
                         // Printing runs as a separate pass before the file export below.
                         exporter.Run(ExportType.File, null, exportFlags);
+                        exportFlags &= ~ExportFlags.Print;
                     }
 
                     //  Sage's RunEx function doesn't throw an exception now when it fails
