@@ -729,6 +729,7 @@ namespace WeltaFen.Sage200V10
                         };
 
                         // Loop over each traceable bin item
+                        if (ExportTracableItems)
                         foreach (TraceableBinItem traceableItem in bin.TraceableBinItems)
                         {
                             // Create a batch instance
