@@ -257,7 +257,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
             // Any convention that yields an empty value falls back to GetCompanyName. An unlisted
             // enum value falls back the same way.
-            if (string.IsNullOrEmpty(refConvention))
+            if (string.IsNullOrWhiteSpace(refConvention))
             {
                 refConvention = customer.GetCompanyName();
             }
@@ -685,11 +685,29 @@ namespace WeltaFen.Sage200V10.Helpers
             sageContact.FirstName = ValueHelper.InsertValue(contact.Forename, sageContact.FirstName);
             sageContact.MiddleName = ValueHelper.InsertValue(contact.Middlename, sageContact.MiddleName);
             sageContact.LastName = ValueHelper.InsertValue(contact.Surname, sageContact.LastName);
-            UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
-            UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
-            UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
-            UpdateContactValue(contact.Website, sageContact.Websites);
-            UpdateContactValue(contact.Email, sageContact.Emails);
+            if (!UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones) && !string.IsNullOrEmpty(contact.Telephone))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Telephone, contact.Telephone);
+                UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
+            }
+            if (!UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles) && !string.IsNullOrEmpty(contact.Mobile))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Mobile, contact.Mobile);
+                UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
+            }
+            if (!UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes) && !string.IsNullOrEmpty(contact.Fax))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Fax, contact.Fax);
+                UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
+            }
+            if (!UpdateContactValue(contact.Website, sageContact.Websites) && !string.IsNullOrEmpty(contact.Website))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Website, contact.Website);
+            }
+            if (!UpdateContactValue(contact.Email, sageContact.Emails) && !string.IsNullOrEmpty(contact.Email))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Email, contact.Email);
+            }
             // The contact is saved before roles are changed; role changes depend on the default
             // and only-contact flags this save sets.
             sageContact.Update();
