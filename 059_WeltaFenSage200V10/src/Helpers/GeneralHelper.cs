@@ -58,10 +58,7 @@ namespace WeltaFen.Sage200V10.Helpers
                 {
                     using (var reader = new BinaryReader(stream))
                     {
-                        short b = reader.ReadInt16();
-                        int c = reader.ReadInt32();
-                        long num = reader.ReadInt64();
-                        result = Convert.ToDecimal(num);
+                        result = reader.ReadDecimal();
                     }
                 }
             }
