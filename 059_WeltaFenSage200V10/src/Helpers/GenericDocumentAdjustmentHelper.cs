@@ -672,7 +672,7 @@ namespace WeltaFen.Sage200V10.Helpers
         }
 
         /// <summary>
-        /// Always returns true, whatever the result of the undo run. It does nothing unless the
+        /// Returns the result of the undo run, or true when there is nothing to undo. It does nothing unless the
         /// last run recorded an undo document and undo tracking was enabled.
         /// </summary>
         public bool Undo()
@@ -681,7 +681,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
             if(_undoDocument != null && _documentUndoAdjustmentHelper != null)
             {
-                _documentUndoAdjustmentHelper.ProcessAdjustment(_undoDocument);
+                success = _documentUndoAdjustmentHelper.ProcessAdjustment(_undoDocument);
                 
             }
 
