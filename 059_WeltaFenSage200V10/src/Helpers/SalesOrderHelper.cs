@@ -933,7 +933,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     }
 
                     // Unlock runs on both the locked and unlocked paths. On an exception it is
-                    // skipped, and the adjustment is only discarded and disposed.
+                    // skipped here and runs in the catch below instead.
                     despatchReceiptAdjustment.LockingCoordinator.Unlock();
                 }
                 else
@@ -948,6 +948,7 @@ namespace WeltaFen.Sage200V10.Helpers
                 // Discarding changes drops any selections already made on the adjustment before it
                 // is disposed.
                 despatchReceiptAdjustment?.DiscardChanges();
+                despatchReceiptAdjustment?.LockingCoordinator.Unlock();
             }
             finally
             {
@@ -1391,6 +1392,7 @@ namespace WeltaFen.Sage200V10.Helpers
             catch (Exception ex)
             {
                 errorMessage = $"Failed to post invoice for order #{order.DocumentNo}: {ex.Message}";
+                sopPostInvoiceCredits?.LockingCoordinator.Unlock();
             }
             finally
             {
@@ -1464,14 +1466,12 @@ namespace WeltaFen.Sage200V10.Helpers
                                 if (item.StandardItemLine != null)
                                 {
                                     var isTraceableItem = item.StandardItemLine.TraceableType != TraceableTypeEnum.None;
-                                    // The cap for this line is the allocated quantity. For
-                                    // example, with 5 allocated, a serial batch of 8 is trimmed to
-                                    // 5.
+                                    // The cap for this line starts at the allocated quantity and
+                                    // is reduced by each selected batch. For example, with 5
+                                    // allocated, a batch of 8 is trimmed to 5.
                                     var outstandingQuantity = item.AllocatedQuantity;
                                     // Running quantity for one batch at a time. It is reset for
-                                    // every match, not summed across batches, so the check below
-                                    // only compares one batch's figure against the allocated
-                                    // quantity.
+                                    // every match, not summed across batches.
                                     var tempTraceableQuantity = 0M;
 
                                     if (isTraceableItem && item.TraceableAdjustment != null)
@@ -1490,7 +1490,7 @@ namespace WeltaFen.Sage200V10.Helpers
                                         foreach (Batch batch in identificationToQty)
                                         {
                                             // Something has gone really wrong?
-                                            if (tempTraceableQuantity >= outstandingQuantity)
+                                            if (outstandingQuantity <= 0)
                                                 break;
 
                                             // Find the batch quantity
@@ -1498,10 +1498,10 @@ namespace WeltaFen.Sage200V10.Helpers
                                             {
                                                 if (traceableItem.IdentificationNo == batch.IdentificationNo)
                                                 {
-                                                    // Serial items take the batch's full quantity, while
-                                                    // every other traceable type is fixed at one unit
-                                                    // per matched batch.
-                                                    if (traceableItem.TraceableType == TraceableTypeEnum.Serial)
+                                                    // Serial items are fixed at one unit per matched
+                                                    // batch, while every other traceable type takes the
+                                                    // batch's full quantity.
+                                                    if (traceableItem.TraceableType != TraceableTypeEnum.Serial)
                                                     {
                                                         tempTraceableQuantity = batch.Quantity;
                                                     }
@@ -1540,6 +1540,7 @@ namespace WeltaFen.Sage200V10.Helpers
                                                         // batches matched. If no batch matched, it keeps
                                                         // whatever value the adjustment populated.
                                                         item.Quantity += tempTraceableQuantity;
+                                                        outstandingQuantity -= tempTraceableQuantity;
                                                     }
                                                     // Identification numbers are matched with exact,
                                                     // case-sensitive equality, and only the first
@@ -1576,6 +1577,7 @@ namespace WeltaFen.Sage200V10.Helpers
             catch (Exception ex)
             {
                 log.Error(new Exception($"Failed to despatch / receive order #{order.DocumentNo}", ex));
+                despatchReceiptAdjustment?.LockingCoordinator.Unlock();
             }
             finally
             {
@@ -1609,10 +1611,10 @@ namespace WeltaFen.Sage200V10.Helpers
             }
             finally
             {
-                // The locks are cleared before unlocking, and the coordinator is never disposed
+                // The locks are released before clearing, and the coordinator is never disposed
                 // here.
-                backToBackCoordinator.LockingCoordinator.Clear();
                 backToBackCoordinator.LockingCoordinator.Unlock();
+                backToBackCoordinator.LockingCoordinator.Clear();
             }
         }
     }
