@@ -174,9 +174,9 @@ namespace WeltaFen.Sage200V10.Helpers
 
             if (bomRecord != null && !bomRecord.IsNew)
             {
-                // The using block also covers the return path, so the coordinator is disposed when
-                // the method exits even though it is returned.
-                using (var coordinator = s200_BillOfMaterials.Factories.MaximumBuildCoordinatorFactory.Factory.CreateNew())
+                // The coordinator is disposed here only when it is not returned; a returned
+                // coordinator is left for the caller to dispose.
+                var coordinator = s200_BillOfMaterials.Factories.MaximumBuildCoordinatorFactory.Factory.CreateNew();
                 {
                     var maximumBuildSuccess = false;
                     coordinator.BomRecord = bomRecord;
@@ -221,6 +221,7 @@ namespace WeltaFen.Sage200V10.Helpers
                         coordinator.PerformMaximumBuild();
                         return coordinator;
                     }
+                    coordinator.Dispose();
                 }
             }
 
@@ -570,7 +571,7 @@ namespace WeltaFen.Sage200V10.Helpers
         {
             var productGroup_AOS = new s200_Stock.ProductGroups();
             productGroup_AOS.Query.Filters.Clear();
-            productGroup_AOS.Query.Filters.Add(new Filter("Code", productGroupCode));
+            productGroup_AOS.Query.Filters.Add(new Filter("Code", productGroupCode.Length > 20 ? productGroupCode.Substring(0, 20) : productGroupCode));
             productGroup_AOS.Query.Find();
             if (productGroup_AOS.First != null)
             {
@@ -758,7 +759,10 @@ namespace WeltaFen.Sage200V10.Helpers
             {
                 s200_Stock.Views.WarehouseStockItemView oWarehouse = new s200_Stock.Views.WarehouseStockItemView();
                 oWarehouse = GetFirstWarehouseUsedForSalesTrading(oStockItem);
-                returnBin = GetSortedBin(oWarehouse.WarehouseItem.Bins, sortAsc);
+                if (oWarehouse != null)
+                {
+                    returnBin = GetSortedBin(oWarehouse.WarehouseItem.Bins, sortAsc);
+                }
                 oWarehouse = null;
             }
             else
