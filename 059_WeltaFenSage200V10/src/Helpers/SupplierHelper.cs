@@ -485,8 +485,14 @@ WHERE {0} = '{1}'
             UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
             UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
             UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
-            UpdateContactValue(contact.Website, sageContact.Websites);
-            UpdateContactValue(contact.Email, sageContact.Emails);
+            if (!UpdateContactValue(contact.Website, sageContact.Websites) && !string.IsNullOrEmpty(contact.Website))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Website, contact.Website);
+            }
+            if (!UpdateContactValue(contact.Email, sageContact.Emails) && !string.IsNullOrEmpty(contact.Email))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Email, contact.Email);
+            }
         }
 
         /// <summary>
