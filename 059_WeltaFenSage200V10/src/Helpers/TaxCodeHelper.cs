@@ -40,7 +40,7 @@ namespace WeltaFen.Sage200V10.Helpers
             var taxCode = GetCodeFromSettings(mmsApp,
                                     vatSettings,
                                     country,
-                                    trader.TaxRegistrationCode,
+                                    trader != null ? trader.TaxRegistrationCode : null,
                                     itemLineType);
 
             if (!string.IsNullOrEmpty(taxCode))
