@@ -72,7 +72,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     selectedBatches = new Batches();
                     // Only the first adjustment's stock item is checked for the non-traceable
                     // case, which is enough because all collected adjustments share _stockCode.
-                    var traceableAdjustmentEnumerator = _traceableAdjustments.GetEnumerator();
+                    IEnumerator<TraceableAdjustment> traceableAdjustmentEnumerator = _traceableAdjustments.GetEnumerator();
                     traceableAdjustmentEnumerator.MoveNext();
                     if (traceableAdjustmentEnumerator.Current.StockItem.TraceableType == TraceableTypeEnum.NonTraceable && batches != null && batches.BatchCollection != null && batches.BatchCollection.Count > 0)
                     {
