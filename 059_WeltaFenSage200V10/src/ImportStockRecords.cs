@@ -187,6 +187,8 @@ namespace WeltaFen.Sage200V10
 							}                    
 						}
 
+						bool locationFailed = false;
+
 						if (item.Locations.Count > 0)
 						{
 							foreach (Location location in item.Locations)
@@ -233,7 +235,7 @@ namespace WeltaFen.Sage200V10
 													// Check for an existing bin location
 													foreach (BinItem binItem in stockItem.Locations)
 													{
-														if (binItem.BinName == bin.Name)
+														if (binItem.BinName == bin.Name && binItem.WarehouseItem.Warehouse.Name.Equals(warehouse.Name))
 														{
 															bi = binItem;
 															break;
@@ -272,7 +274,9 @@ namespace WeltaFen.Sage200V10
 								catch (Exception ex)
 								{
 									item.Errors.Add(new WeltaFen.Objects.Error("Import Error", ex.ToString()));
-									FailCompany.Products.Add(item);
+									if (!locationFailed)
+										FailCompany.Products.Add(item);
+									locationFailed = true;
 								}
 							}
 						}
@@ -282,6 +286,9 @@ namespace WeltaFen.Sage200V10
 							Warehouse warehouse = StockHelper.GetDefaultWarehouse();
 							stockItem.AddWarehouse(warehouse);
 						}
+
+						if (locationFailed)
+							continue;
 
 						Application.AllowableWarnings.Add(stockItem, typeof(Ex20934Exception));
 
@@ -301,7 +308,9 @@ namespace WeltaFen.Sage200V10
 						// was priced before its first save and skips this step.
 						if (!defaultPriceAdded)
 						{
+							Application.AllowableWarnings.Delete(stockItem, typeof(Ex20934Exception));
 							stockItem = StockHelper.GetStockItem(stockItem.Code);
+							Application.AllowableWarnings.Add(stockItem, typeof(Ex20934Exception));
 							SetSalePrice(stockItem.StockItemPrices.First, item.SalePrice);
 							using (PersistentObjectTransaction trans = new PersistentObjectTransaction())
 							{
