@@ -247,9 +247,10 @@ namespace WeltaFen.Sage200V10
 						//process batches
 						traceabilityHelper.AddTraceableAdjustmentToProcess(transferMovementTransfer.TraceableAdjustment);
 						stockTransactionAdded = traceabilityHelper.ProcessTraceableItems(stockTransaction.Batches, out var traceabilityResult);
+						if (!stockTransactionAdded)
+							break;
 						// The batches must be confirmed against the traceable adjustment before
-						// Post. The result of ProcessTraceableItems is overwritten at 238 once the
-						// post succeeds.
+						// Post.
 						traceabilityHelper.ConfirmTraceableAdjustments();
 						transferMovementTransfer.Post();
 
