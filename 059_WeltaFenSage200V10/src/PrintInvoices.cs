@@ -152,12 +152,20 @@ namespace WeltaFen.Sage200V10
 
 				// Every order in a group gets the same outcome: if the combined print fails, the
 				// whole group goes to the fail set, even orders that might print alone.
-				if (SalesOrderHelper.PrintInvoices( log, invoiceGroup.Select( s => s.SalesOrderNumber), (invoiceGroup.Key.SalesOrderType == SalesOrderType.SalesOrder), 
-					invoiceGroup.Key.InvoiceDate.Value, this.ConsolidateInvoicesWithDifferentAddresses, invoiceGroup))
+				try
 				{
-					SuccessCompany.SalesOrders.AddRange( invoiceGroup); }
-				else
+					if (SalesOrderHelper.PrintInvoices( log, invoiceGroup.Select( s => s.SalesOrderNumber), (invoiceGroup.Key.SalesOrderType == SalesOrderType.SalesOrder), 
+						invoiceGroup.Key.InvoiceDate.Value, this.ConsolidateInvoicesWithDifferentAddresses, invoiceGroup))
+					{
+						SuccessCompany.SalesOrders.AddRange( invoiceGroup); }
+					else
+					{
+						FailCompany.SalesOrders.AddRange( invoiceGroup);
+					}
+				}
+				catch (Exception ex)
 				{
+					foreach (SalesOrder groupOrder in invoiceGroup) { LogError( groupOrder, ex); }
 					FailCompany.SalesOrders.AddRange( invoiceGroup);
 				}
 				count += invoiceGroup.Count();
