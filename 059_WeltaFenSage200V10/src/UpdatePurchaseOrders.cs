@@ -251,9 +251,18 @@ namespace WeltaFen.Sage200V10
                                     {
                                         exitReturnHelper = returnHelper.ProcessAdjustment(order, TraceableSortType.FIFODueDate);
                                     }
+
+                                    if (!exitReturnHelper)
+                                    {
+                                        returnHelper.Undo();
+                                        amendReturnHelper.Undo();
+                                    }
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    log.Error(ex.Message);
+                                    order.Errors.Add(new Error(ex.GetType().Name, ex.Message));
+                                    exitReturnHelper = false;
                                     if(!exitReturnHelper)
                                     {
                                         returnHelper.Undo();
