@@ -303,6 +303,8 @@ namespace WeltaFen.Sage200V12
             {
                 var inv = exported.Inventories[0];
                 var loc = inv.Locations.FirstOrDefault(l => l.Name.Equals(location));
+                if (loc == null)
+                    return 0;
                 // FirstOrDefault gives null when the SKU has no location with this exact name. The
                 // result is in-stock minus allocated, e.g. 12 in stock with 5 allocated gives 7.
                 return loc.QtyInStock.Value - loc.QtyAllocated.Value;
@@ -514,12 +516,13 @@ namespace WeltaFen.Sage200V12
 
                         // Outstanding quantity for allocation is ordered minus allocated minus
                         // despatched. For example, 10 ordered, 3 allocated and 2 despatched leaves
-                        // 5. Receive overrides this with the full ordered quantity, and despatch
-                        // overrides it with what is already allocated.
+                        // 5. Receive overrides this with ordered minus received (a return's
+                        // received quantity is in QtyDespatched), and despatch overrides it with
+                        // what is already allocated.
                         var updateQty = qtyOrdered - qtyAllocated - qtyDespatched;
 
                         if (receive)
-                            updateQty = qtyOrdered;
+                            updateQty = qtyOrdered - qtyDespatched;
 
                         if (despatch)
                             updateQty = qtyAllocated;
@@ -663,7 +666,7 @@ namespace WeltaFen.Sage200V12
                             salesOrder.SalesOrderItems.FirstOrDefault(soi =>
                                     soi.CustomFields.FirstOrDefault(cf => cf.Name.Equals("SOPOrderReturnLineID")).Value
                                         .Equals(salesOrderItemUpdate.UniqueId))
-                                .QtyAllocated = Convert.ToDouble(salesOrderItemUpdate.QtyToAllocate);
+                                .QtyAllocated += Convert.ToDouble(salesOrderItemUpdate.QtyToAllocate);
 
                         if (receive)
                             salesOrder.SalesOrderItems.FirstOrDefault(soi =>
