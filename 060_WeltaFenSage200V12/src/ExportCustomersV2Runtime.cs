@@ -468,7 +468,8 @@ namespace WeltaFen.Sage200V12 {
 
                 // Country fields are only set when the address has a country code key. Otherwise
                 // they stay unset.
-                if (address?.AddressCountryCode?.SYSCountryCode != Sage.Common.Data.DbKey.Null) {
+                if (address?.AddressCountryCode != null &&
+                    address.AddressCountryCode.SYSCountryCode != Sage.Common.Data.DbKey.Null) {
                     connectDeliveryAddress.CountryName = address.AddressCountryCode.Name;
                     connectDeliveryAddress.Country = address.AddressCountryCode.Code;
                 }
