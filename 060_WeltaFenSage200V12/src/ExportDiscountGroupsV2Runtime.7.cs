@@ -22,7 +22,7 @@ namespace WeltaFen.Sage200V12
         /// </summary>
         private Discount GetDiscountFromSage200CustomerStockItemDiscount(dynamic stockItemDiscountCache)
         {
-            // Entries without breaks carry no discount values, and the Amount branch below reads
+            // Entries without breaks carry no discount values, and the Fixed branch below reads
             // break [0], which would fail on an empty list.
             if( stockItemDiscountCache.StockItemQtyDiscBreaks.Count > 0)
             {
@@ -52,9 +52,9 @@ namespace WeltaFen.Sage200V12
                 // DiscountType depends on AdjustmentType, so AdjustmentType must be set first.
                 discount.DiscountType = this.GetDiscountTypeFromSage200CustomerStockItemDiscountCache(discount.AdjustmentType, stockItemDiscountCache);
 
-                // For Amount only the first break's value is exported as a single fixed Value; any
+                // For Fixed only the first break's value is exported as a single fixed Value; any
                 // further breaks are ignored.
-                if (discount.DiscountType.Equals(DiscountTypeEnum.Amount))
+                if (discount.DiscountType.Equals(DiscountTypeEnum.Fixed))
                 {
                     discount.Value = System.Convert.ToDouble(
                         this.GetDiscountValueFromSage200StockItemQuantityBreakCache(
