@@ -422,6 +422,15 @@ namespace WeltaFen.Sage200V12
             where.SubClauses.Add(new SubWhere
             {
                 LogicOperator = LogicOperatorEnum.Or,
+                FieldName = "StockItem.OpLock",
+                Comparison = ComparisonEnum.GreaterThanOrEqual,
+                LiteralValue = true,
+                Value = ExportSettings.OpLock
+            });
+
+            where.SubClauses.Add(new SubWhere
+            {
+                LogicOperator = LogicOperatorEnum.Or,
                 FieldName = "StockItemUnit.OpLock",
                 Comparison = ComparisonEnum.GreaterThanOrEqual,
                 LiteralValue = true,
