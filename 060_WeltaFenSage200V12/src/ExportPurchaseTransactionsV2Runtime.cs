@@ -91,7 +91,7 @@ namespace WeltaFen.Sage200V12
             {
                 UniqueId = primaryKeyValue,
                 AccountReference = postedSupplierTran.PLSupplierAccount.SupplierAccountNumber,
-                BankReference = postedSupplierTran.CBAccount.AccountCode,
+                BankReference = postedSupplierTran.CBAccount?.AccountCode,
                 NetAmount = (double)Math.Abs(postedSupplierTran.GoodsValueInAccountCurrency - postedSupplierTran.TaxValue),
                 OutstandingAmount = (double)Math.Abs(postedSupplierTran.GoodsValueInAccountCurrency - postedSupplierTran.AllocatedValue),
                 Reference = postedSupplierTran.TransactionReference,
