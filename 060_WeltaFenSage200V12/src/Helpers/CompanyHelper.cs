@@ -35,9 +35,10 @@ namespace WeltaFen.Sage200V12.Helpers
 						UnattendedMode = true
 					};
 
-					// In unattended mode the logon goes through the SAA client API instead of
+					// In unattended mode the logon goes through the SAA client API before
 					// Application.Connect.
 					SAAClientAPI.Logon(flags);
+					app.Connect();
 				}
 				else
 				{
@@ -281,9 +282,10 @@ namespace WeltaFen.Sage200V12.Helpers
 				MMSApp = null;
 			}
 
-			if (_dbConnection != null && _dbConnection.State != System.Data.ConnectionState.Closed)
+			if (_dbConnection != null)
 			{
-				_dbConnection.Close();
+				_dbConnection.Dispose();
+				_dbConnection = null;
 			}
 		}
 
