@@ -221,7 +221,7 @@ namespace WeltaFen.Sage200V12.Helpers
                     generateName = String.Join(" ", supplier.SupplierInvoiceAddress.Surname, supplier.SupplierInvoiceAddress.Forename);
                     break;
             }
-            if (string.IsNullOrEmpty(generateName))
+            if (string.IsNullOrWhiteSpace(generateName))
             {
                 generateName = supplier.GetCompanyName();
             }
