@@ -91,13 +91,14 @@ namespace WeltaFen.Sage200V12
                     }
                 }
 
-                // Reached only when the loop finishes without throwing; an exception leaves
-                // LastResult as it was. The result is a warning even when every order succeeded.
+                // Reached only when the loop finishes without throwing; an exception sets Fail
+                // instead. The result is a warning even when every order succeeded.
                 LastResult = ResultCode.Success;
             }
             catch (Exception ex)
             {
                 log.Error(ex.Message);
+                LastResult = ResultCode.Fail;
             }
 
             // These counts run whether or not the loop threw, so they cover only the orders
