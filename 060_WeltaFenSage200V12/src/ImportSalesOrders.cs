@@ -1260,7 +1260,7 @@ namespace WeltaFen.Sage200V12
                             //
                             // Acknowledge order(s)
                             //
-                            if (_sopSetting.PrintOrderAcknowledges)
+                            if (canRunDataIntegrity && _sopSetting.PrintOrderAcknowledges)
                             {
                                 if (AutoAcknowledgeOrder)
                                 {
@@ -1481,10 +1481,8 @@ namespace WeltaFen.Sage200V12
             // sequence.
             salesOrderItem.UniqueId = matchingSalesOrderItem.SOPOrderReturnLine.ToString();
 
-            // A delete of an undespatched line skips the extra checks. Only despatched lines go on
-            // to the delete rule.
-            if ((salesOrderItem.RecordOperation == RecordOperationEnum.Delete)
-                && (matchingSalesOrderItem.DespatchReceiptQuantity > decimal.Zero))
+            // Every delete goes on to the delete rule.
+            if (salesOrderItem.RecordOperation == RecordOperationEnum.Delete)
             {
                 return PreValidateSalesOrderItemForDelete(salesOrderItem, salesOrderItemIndex, matchingSalesOrderItem, itemLineStatusValidationMessageBuilder);
             }
