@@ -219,13 +219,12 @@ namespace WeltaFen.Sage200V12
                                                 {
                                                     BinItem binItem = null;
 
-                                                    // Bins are matched only by BinName across all of the
-                                                    // item's locations, not by warehouse. A bin name
-                                                    // already used in another warehouse is reused
-                                                    // instead of being added here.
+                                                    // Bins are matched by BinName within this warehouse
+                                                    // only, so a bin of the same name in another
+                                                    // warehouse is not reused here.
                                                     foreach (BinItem tbi in stockItem.Locations)
                                                     {
-                                                        if (tbi.BinName == bin.Name)
+                                                        if (tbi.BinName == bin.Name && tbi.WarehouseItem.Warehouse.Name == warehouse.Name)
                                                         {
                                                             binItem = tbi;
                                                             break;
