@@ -99,6 +99,18 @@ namespace WeltaFen.Sage200V12
 										if ((line.AnalysisCodes != null) && line.AnalysisCodes.Count > 0)
 										{
 											var found = false;
+											var uniqueIdMatched = false;
+											if (!string.IsNullOrWhiteSpace(uniqueId))
+											{
+												foreach (Sage.Accounting.SOP.SOPOrderReturnLine idLine in sageOrder.Lines)
+												{
+													if (uniqueId == idLine.SOPOrderReturnLine.ToString())
+													{
+														uniqueIdMatched = true;
+														break;
+													}
+												}
+											}
 											foreach (Sage.Accounting.SOP.SOPOrderReturnLine soLine in sageOrder.Lines)
 											{
 												if (!string.IsNullOrWhiteSpace(uniqueId))
@@ -111,7 +123,7 @@ namespace WeltaFen.Sage200V12
 													// order can be told apart.
 													found = uniqueId == soUniqueId;
 												}
-												if (!found && !string.IsNullOrWhiteSpace(sku))
+												if (!found && !uniqueIdMatched && !string.IsNullOrWhiteSpace(sku))
 												{
 													found = sku == soLine.ItemCode && (!sequenceNumber.HasValue || soLine.PrintSequenceNumber == sequenceNumber.Value);
 												}
@@ -218,11 +230,16 @@ namespace WeltaFen.Sage200V12
 												amendDespatchHelper.Undo();
 											}
 										}
-										catch (Exception)
+										catch (Exception ex)
 										{
-											// An exception here fails the order without calling
-											// Undo; Cleanup still runs in the finally block.
+											// An exception here fails the order and undoes the
+											// steps; Cleanup still runs in the finally block.
+											log.Error(ex.Message);
 											BASUpdated = false;
+											despatchHelper.Undo();
+											availablehelper.Undo();
+											amendAvailableHelper.Undo();
+											amendDespatchHelper.Undo();
 										}
 										finally
 										{
@@ -250,11 +267,12 @@ namespace WeltaFen.Sage200V12
 												BASUpdated = salesReceiptHelper.ProcessAdjustment(order, TraceableSortType.None);
 											}
 										}
-										catch
+										catch (Exception ex)
 										{
-											// BASUpdated was set to true beforehand, so Undo here
-											// only runs if a step had already returned false
-											// before another one threw.
+											// An exception here fails the order and undoes the
+											// receipt steps.
+											log.Error(ex.Message);
+											BASUpdated = false;
 											if (!BASUpdated)
 											{
 												salesReceiptHelper.Undo();
@@ -273,7 +291,7 @@ namespace WeltaFen.Sage200V12
 
 									// Lines ready to print are checked again after Post, as
 									// posting can leave none to print.
-									if (sageOrder.LinesReadyToPrint.Count > 0 &&
+									if (BASUpdated && sageOrder.LinesReadyToPrint.Count > 0 &&
 									    order.AutoPrintOrderInvoice != null &&
 									    (bool) order.AutoPrintOrderInvoice)
 									{
@@ -323,6 +341,24 @@ namespace WeltaFen.Sage200V12
 								{
 									log.Error(ex.Message);
 									FailCompany.SalesOrders.Add(order);
+								}
+								finally
+								{
+									// An on-hold order that was set live is put back on hold
+									// when its update does not succeed.
+									if (dsEnum == DocumentStatusEnum.EnumDocumentStatusOnHold &&
+									    sageOrder.DocumentStatus == DocumentStatusEnum.EnumDocumentStatusLive)
+									{
+										try
+										{
+											sageOrder.DocumentStatus = dsEnum;
+											sageOrder.Update();
+										}
+										catch (Exception ex)
+										{
+											log.Error(ex.Message);
+										}
+									}
 								}
 							}
 							else
