@@ -260,7 +260,7 @@ namespace WeltaFen.Sage200V8
 								catch (Exception exception)
 								{
 									record.Errors.Add(new Error("Import Error", exception.ToString()));
-									FailCompany.Products.Add(record);
+									throw;
 								}
 							}
 						}
