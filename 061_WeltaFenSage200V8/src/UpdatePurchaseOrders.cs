@@ -249,8 +249,10 @@ namespace WeltaFen.Sage200V8
                             }
                             catch (Exception e)
                             {
-                                log.Debug($"error when processing : {e.Message}");
+                                AddError(order, $"error when processing : {e.Message}", log);
                                 success = false;
+                                receiptHelper.Undo();
+                                amendHelper.Undo();
                             }
                             finally
                             {
