@@ -597,15 +597,13 @@ namespace WeltaFen.Sage50
 				fields.SetField("SEND_INVOICES_ELECTRONICALLY", supplier.SendElectronicInvoice);
 				fields.SetField("SEND_LETTERS_ELECTRONICALLY", supplier.SendElectronicLetter);
 
-				// This block flips IsActive before writing it, so INACTIVE_FLAG receives the
-				// inverse of the import value. A null IsActive becomes false after the flip. The
-				// gate is >= 21 here, while the customer path uses > 21 and skips a null IsActive.
+				// INACTIVE_FLAG receives the inverse of the import value, and a null IsActive
+				// leaves the field untouched. The gate is >= 21 here, while the customer path
+				// uses > 21.
 				if (Company.MajorVersion >= 21)
 				{
-					if (supplier.IsActive == false) supplier.IsActive = true;
-					else supplier.IsActive = false;
-
-					fields.SetField("INACTIVE_FLAG", supplier.IsActive);
+					if (supplier.IsActive != null)
+						fields.SetField("INACTIVE_FLAG", !supplier.IsActive);
 				}
 
 				fields.SetField("ANALYSIS_1", supplier.Analysis1);
