@@ -495,7 +495,7 @@ namespace WeltaFen.Sage50
             // The amounts are absolute values because payments and receipts can be stored with a
             // sign. The outstanding amount is rounded to 2 places on each side, so 99.999 + 0.001
             // - 0 gives 100.00.
-            double outstandingAmount = Math.Round(netAmount + taxAmount, 2) - Math.Round(amountPaid, 2);
+            double outstandingAmount = Math.Round(Math.Round(netAmount + taxAmount, 2) - Math.Round(amountPaid, 2), 2);
 
             // Get related debit transactions
             string filter = string.Format("ACCOUNT_REF = '{0}'", accountReference.Replace("'","''"));
