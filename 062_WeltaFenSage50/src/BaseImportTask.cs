@@ -104,11 +104,11 @@ namespace WeltaFen.Sage50
                     }
 
                     // Runs even after a caught failure, so records sorted before the error still
-                    // reach the success and fail files. If Deserialize throws before these
-                    // collections are created they are still null here, and the outer catch
-                    // records the run as Failed.
-                    _successCompany.Serialize(successFileStream);
-                    _failCompany.Serialize(failFileStream);
+                    // reach the success and fail files. If the connection or Deserialize fails
+                    // before these collections are created, empty collections are written instead
+                    // and the result code set above is kept.
+                    (_successCompany ?? new Company()).Serialize(successFileStream);
+                    (_failCompany ?? new Company()).Serialize(failFileStream);
                 }
             }
             catch (Exception ex)
