@@ -85,12 +85,14 @@ namespace WeltaFen.Sage50
 
               InCount = Count();
               float iInCount = InCount;
+              bool cancelled = false;
 
               for (int i = 1; i <= InCount; i++)
               {
                 if (progress.Cancelled)
                 {
                   LastResult = ResultCode.Cancelled;
+                  cancelled = true;
                   break;
                 }
 
@@ -131,9 +133,12 @@ namespace WeltaFen.Sage50
                 progress.Update(Convert.ToInt32((i / iInCount) * 100));
               }
 
-              LastResult = ResultCode.Success;
+              if (!cancelled)
+              {
+                LastResult = ResultCode.Success;
 
-              ExportSettings.DateTimeModified = _workingModifiedDate;
+                ExportSettings.DateTimeModified = _workingModifiedDate;
+              }
             }
             else
             {
