@@ -91,7 +91,7 @@ namespace WeltaFen.Sage50
         {
             public const string ACCOUNT_REF = "Account_ref";
             public const string ACCOUNT_TYPE = "ACCOUNT_TYPE";
-            public const string NAME = "Account_ref";
+            public const string NAME = "Name";
             public const string BALANCE = "Balance";
         }
 
@@ -393,7 +393,7 @@ namespace WeltaFen.Sage50
             public const string PRIORITY_TRADER = "PRIORITY_TRADER";
             public const string PRIORITY = "PRIORITY";
             public const string RESTRICT_MAIL = "RESTRICT_MAIL";
-            public const string SALES_REP = "SETTLEMENT_DUE_DAYS";
+            public const string SALES_REP = "SALES_REP";
             public const string SEND_INVOICES_ELECTRONICALLY = "SEND_INVOICES_ELECTRONICALLY";
             public const string SEND_LETTERS_ELECTRONICALLY = "SEND_LETTERS_ELECTRONICALLY";
             public const string SETTLEMENT_DISC_RATE = "SETTLEMENT_DISC_RATE";
@@ -974,7 +974,7 @@ namespace WeltaFen.Sage50
             /// the others unchanged. Adding a field means extending this array, FieldIndex and
             /// fieldCount together.
             /// </summary>
-            public string[] defaultValues = new string[] { "SI", "", "", "0", "01/01/1980", "", "", "0.00", "T1", "FAB" };
+            public string[] defaultValues = new string[] { "SI", "", "", "0", "01/01/1980", "", "", "0.00", "T1", "0.00" };
 
             /// <summary>
             /// Zero-based positions of fields in a transaction row. They must stay in step with
