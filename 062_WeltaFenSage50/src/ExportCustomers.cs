@@ -105,6 +105,7 @@ namespace WeltaFen.Sage50
                 this._selectQuery.Columns.Add("SALES_DEL_ADDR.TAX_CODE AS DEL_ADDR_TAX_CODE");
                 this._selectQuery.Columns.Add("SALES_DEL_ADDR.COUNTRY_CODE AS DEL_ADDR_COUNTRY_CODE");
                 this._selectQuery.Columns.Add("SALES_DEL_ADDR.VAT_REG_NUMBER AS DEL_ADDR_VAT_REG_NUMBER");
+                this._selectQuery.Columns.Add("SALES_DEL_ADDR.ADDRESS_TYPE AS DEL_ADDR_ADDRESS_TYPE");
             }
 
             // tables, joins & where clauses
@@ -117,9 +118,8 @@ namespace WeltaFen.Sage50
                 // This is a left join, so a customer with no matching delivery address still
                 // returns one row, with empty delivery columns.
                 this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SALES_DEL_ADDR", ToColumn = "ACCOUNT_REF", Comparison = ComparisonEnum.Equals, FromTable = "SALES_LEDGER", FromColumn = "ACCOUNT_REF" });
-                // The value is passed as a literal, so it goes into the SQL as written rather than
-                // as a parameter. Only addresses of type 0 are kept by this filter.
-                this._selectQuery.WhereClause.Add(new WhereClause() { Where = new List<Where>() { new Where() { FieldName = "SALES_DEL_ADDR.ADDRESS_TYPE", Comparison = ComparisonEnum.Equals, LiteralValue = true, Value = "0" } } });
+                // Only addresses of type 0 are kept. This is checked in ReadDeliveryAddress rather
+                // than in the query, so customers without such an address still return a row.
                 this._selectQuery.OrderBy = new List<OrderBy>() { new OrderBy() { FieldName = "SALES_LEDGER.ACCOUNT_REF" } };
             }
 
@@ -161,7 +161,7 @@ namespace WeltaFen.Sage50
             {
                 // This gives a key such as "ABC01-2" for account ABC01 and address reference 2,
                 // unique within the export.
-                string deliveryAddressIdentifier = accountReference + "-" + row.GetString("ADDRESS_REF");
+                string deliveryAddressIdentifier = accountReference + "-" + row.GetString("DEL_ADDR_REFERENCE");
 
                 // check we haven't just processed this address
                 if (deliveryAddressIdentifier != this.CachedAddressIdentifier)
@@ -426,6 +426,12 @@ namespace WeltaFen.Sage50
 
             // check reference (won't exist if no delivery address found)
             if (string.IsNullOrEmpty(reference))
+            {
+                return null;
+            }
+
+            // only addresses of type 0 are exported
+            if (row.GetInt("DEL_ADDR_ADDRESS_TYPE") != 0)
             {
                 return null;
             }
