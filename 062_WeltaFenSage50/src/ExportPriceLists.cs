@@ -381,8 +381,8 @@ namespace WeltaFen.Sage50
                                 if (Math.Truncate(priceValue / roundBy) < (priceValue / roundBy))
                                 {
                                     priceValue = (Math.Truncate(priceValue / roundBy) + 1) * roundBy;
-                                    priceValue += roundAdjustment;
                                 }
+                                priceValue += roundAdjustment;
                             }
                             else
                             {
@@ -402,8 +402,8 @@ namespace WeltaFen.Sage50
                             }
                             else
                             {
-                                // Both branches set the price to the adjustment alone whenever the
-                                // multiple is larger than the price.
+                                // A multiple more than twice the sales price sets the price to the
+                                // adjustment alone; otherwise the price is rounded to the nearest multiple.
                                 if (roundBy > (2 * salesPrice))
                                 {
                                     priceValue = 0;
@@ -411,7 +411,7 @@ namespace WeltaFen.Sage50
                                 }
                                 else
                                 {
-                                    priceValue = 0;
+                                    priceValue = Math.Round(priceValue / roundBy, 0, MidpointRounding.AwayFromZero) * roundBy;
                                     priceValue += roundAdjustment;
                                 }
                             }
