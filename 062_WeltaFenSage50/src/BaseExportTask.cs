@@ -949,8 +949,11 @@ namespace WeltaFen.Sage50
 
                 // This is cleared even when the record failed, so the next unique id starts clean.
                 _record = null;
-                _recordFailed = false;
             }
+
+            // Cleared also when no record was built (its header failed to read), so the failure
+            // does not carry over to the next record.
+            _recordFailed = false;
         }
 
         protected virtual void MarkRecordAsExported()

@@ -218,8 +218,8 @@ namespace WeltaFen.Sage50
         private PurchaseOrder ReadPurchaseOrder(OdbcDataReader row)
         {
             var record = new PurchaseOrder();
-            // Any failure while reading the header is logged and the partly filled record is still
-            // returned, so the order is exported with whatever fields were set before the error.
+            // Any failure while reading the header is logged and rethrown, so a partly filled
+            // order is not exported.
             try
             {
                 record.UniqueId = GetUniqueId(row);
@@ -294,9 +294,10 @@ namespace WeltaFen.Sage50
                 record.Carriage.NominalCode = row.GetString("CARR_NOM_CODE");
                 int carTaxCode = 0;
                 // The first character of the tax code is dropped before parsing, so a code such as
-                // "T1" gives 1. If the remaining text is not a number, TryParse leaves the tax
-                // code at 0 rather than throwing.
-                Int32.TryParse(row.GetString("CARR_TAX_CODE").Remove(0, 1), out carTaxCode);
+                // "T1" gives 1. If the code is empty or the remaining text is not a number, TryParse
+                // leaves the tax code at 0 rather than throwing.
+                var carrTaxCode = row.GetString("CARR_TAX_CODE");
+                Int32.TryParse(string.IsNullOrEmpty(carrTaxCode) ? string.Empty : carrTaxCode.Remove(0, 1), out carTaxCode);
                 record.Carriage.TaxCode = carTaxCode;
                 // For carriage, the unit price and total net are both set to the carriage net in
                 // the chosen currency.
@@ -314,6 +315,7 @@ namespace WeltaFen.Sage50
             catch (Exception ex)
             {
                 _log.Error(ex);
+                throw;
             }
 
 
