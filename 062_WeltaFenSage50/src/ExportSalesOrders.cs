@@ -436,7 +436,8 @@ namespace WeltaFen.Sage50
 			// The first character of the carriage tax code is dropped before parsing; if it does
 			// not parse, the tax code becomes 0 because TryParse sets the output to 0 on failure.
 			// Example: "T1" gives 1.
-			int.TryParse(row.GetString("CARR_TAX_CODE").Remove(0, 1), out taxrateint);
+			var carrTaxCode = row.GetString("CARR_TAX_CODE");
+			int.TryParse(string.IsNullOrEmpty(carrTaxCode) ? string.Empty : carrTaxCode.Remove(0, 1), out taxrateint);
 			record.Carriage.TaxCode = taxrateint;
 			// Carriage is treated as a single unit, so its unit price equals its net total.
 			record.Carriage.UnitPrice = record.Carriage.TotalNet = (UseBaseCurrency ? row.GetDouble("CARR_NET") : row.GetDouble("FOREIGN_CARR_NET"));
