@@ -115,10 +115,11 @@ namespace WeltaFen.Sage50
                     foreach (string fieldName in Fields)
                     {
                         DateTime dt;
+                        decimal number;
                         string fieldValue = FieldHelper.GetString(fields, fieldName);
-                        // Any value that parses as a date is rewritten as yyyy-MM-ddTHH:mm:ss,
+                        // Any non-numeric value that parses as a date is rewritten as yyyy-MM-ddTHH:mm:ss,
                         // which includes text fields that happen to look like dates.
-                        if(DateTime.TryParse(fieldValue, out dt))
+                        if(!decimal.TryParse(fieldValue, out number) && DateTime.TryParse(fieldValue, out dt))
                         {
                             fieldValue = dt.ToString("yyyy-MM-ddTHH:mm:ss");
                         }
