@@ -118,6 +118,12 @@ namespace WeltaFen.Sage50
 
         protected override void ProcessRow(OdbcDataReader row)
         {
+            // A repeated joined row keeps the record already built from its first row.
+            if ((row.GetString("HEADER_NUMBER") + "-" + row.GetString("TRAN_NUMBER")) == CachedTransactionIdentifier)
+            {
+                return;
+            }
+
             // Writes out the record built from the previous row before this row replaces it.
             SerializeRecord();
 
@@ -126,8 +132,6 @@ namespace WeltaFen.Sage50
             // "12-345".
             String transId = row.GetString("HEADER_NUMBER") + "-" + transactionNumber;
             _record = new Transaction();
-            // When the identifier matches the cached one the row is a duplicate from the joins and
-            // its fields are not read again.
             if (transId != CachedTransactionIdentifier)
             {
 
