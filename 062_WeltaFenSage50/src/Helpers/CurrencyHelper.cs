@@ -52,12 +52,12 @@ namespace WeltaFen.Sage50.Helpers
         /// <returns></returns>
         public static string GetBaseCurrencyIsoCode(WorkSpace ws)
         {
-            // BASE_CURRENCY is passed straight through as a record number, so a non-numeric or
+            // BASE_CURRENCY is a zero-based currency number, so record number plus one is read; a non-numeric or
             // out-of-range value makes Int16.Parse throw.
             var baseNumber = GeneralHelper.GetSetupValue(ws, "BASE_CURRENCY");
 
             // get iso name
-            return CurrencyNumberToIso(ws, Int16.Parse(baseNumber));
+            return CurrencyNumberToIso(ws, Int16.Parse(baseNumber) + 1);
         }
 
         public static int GetBaseCurrency(WorkSpace ws)
