@@ -335,7 +335,7 @@ namespace WeltaFen.Sage50.Helpers
 			}
 
 			//	Final fallback, we have to build an account reference, rather than throw an error
-			if (string.IsNullOrEmpty(prefix))
+			if (string.IsNullOrWhiteSpace(prefix))
 			{
 				prefix = customer.GetCompanyName();
 			}
