@@ -56,7 +56,7 @@ namespace WeltaFen.Sage50.Helpers
             var value = fields.GetObject(field);
             // A null field value becomes an empty string, so the typed getters below see "" and
             // fall back to their default.
-            retVal = value != null ? value.ToString() : string.Empty;
+            retVal = value != null && value.GetType() != typeof(object) ? value.ToString() : string.Empty;
             value = null;
 
             return retVal;
@@ -185,7 +185,7 @@ namespace WeltaFen.Sage50.Helpers
 
         /// <summary>
         /// Converts a value into the form the field stores: enums and bools as integers, strings
-        /// cut to the field length, dates parsed as en-GB text. A null value throws here, which is
+        /// cut to the field length, text dates parsed as en-GB. A null value throws here, which is
         /// why SetField checks for null first.
         /// </summary>
         public static void SetFieldValue(this Field field, object value)
@@ -214,9 +214,9 @@ namespace WeltaFen.Sage50.Helpers
             }
             else if (field.Type == VarType.vtypeDate || field.Type == VarType.vtypeDateBCD)
             {
-                // Dates pass through their string form and are read day-first, so "03/04/2021"
-                // becomes 3 April; a value whose text does not parse throws.
-                field.Value = DateTime.Parse(value.ToString(), CultureInfo.CreateSpecificCulture("en-GB").DateTimeFormat);
+                // DateTime values are stored as they are; other dates pass through their string form
+                // and are read day-first, so "03/04/2021" becomes 3 April; a value whose text does not parse throws.
+                field.Value = value is DateTime ? (DateTime)value : DateTime.Parse(value.ToString(), CultureInfo.CreateSpecificCulture("en-GB").DateTimeFormat);
             }
             else
             {
