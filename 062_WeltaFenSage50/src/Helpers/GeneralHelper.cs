@@ -347,9 +347,9 @@ namespace WeltaFen.Sage50.Helpers
             bool blnFound = false;
 
             int count = departmentData.Count();
-            // Records are read from 1 and stop before count, so the record at index count is never
-            // compared. Setting i to count ends the loop on the first name match, ignoring case.
-            for (int i = 1; i < count; i++)
+            // Records are read from 1 up to and including count. Setting i to count ends the loop
+            // on the first name match, ignoring case.
+            for (int i = 1; i <= count; i++)
             {
                 departmentData.Read(i);
                 if (string.Compare(department, FieldHelper.GetString(departmentData.Fields, "NAME"), true) == 0)
