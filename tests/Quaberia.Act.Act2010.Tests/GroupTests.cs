@@ -48,6 +48,24 @@ namespace Quaberia.Act.Act2010.Tests
         }
 
         [Fact]
+        public void ImportGroupsLinksTheIncomingSubgroupsUnderTheirGroup()
+        {
+            var database = NewDatabase("import-subgroups");
+            var overseas = Seed(database, "group", ("NAME", "Overseas"));
+            var folder = Input("import-subgroups", "Groups",
+                new Group { Id = "g-1", GroupName = "Suppliers", Subgroups = { new Group { Id = "g-2", GroupName = "Local", Subgroups = { new Group { Id = "g-3", GroupName = "Hull" } } }, new GroupLink { UniqueId = overseas.Id.ToString() } } });
+            var task = new ImportGroups { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
+
+            Run("import-subgroups", task);
+
+            var groups = Stored(database, "group").ToDictionary(g => (string)g["TBL_GROUP.NAME"]);
+            Assert.Equal(new[] { "Hull", "Local", "Overseas", "Suppliers" }, groups.Keys.OrderBy(n => n));
+            Assert.Equal(groups["Suppliers"].Id, groups["Local"]["TBL_GROUP.PARENTGROUPID"]);
+            Assert.Equal(groups["Local"].Id, groups["Hull"]["TBL_GROUP.PARENTGROUPID"]);
+            Assert.Equal(groups["Suppliers"].Id, groups["Overseas"]["TBL_GROUP.PARENTGROUPID"]);
+        }
+
+        [Fact]
         public void ExportGroupsWritesEveryGroupWithItsContactsAndRefusesAWrongPassword()
         {
             var database = NewDatabase("export-groups");
