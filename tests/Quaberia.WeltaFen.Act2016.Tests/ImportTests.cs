@@ -84,6 +84,9 @@ namespace Quaberia.WeltaFen.Act2016.Tests
         public void ImportCompaniesAddsCompaniesWithTheirContactsAndFailsOneWithoutName()
         {
             string database = Create("act2016-import-companies");
+            Guid group;
+            using (var framework = LogOn(database))
+                group = Save(framework.Groups.CreateGroup(), ("TBL_GROUP.NAME", "VIP")).ID;
             var lee = new Customer { Id = "A1", CompanyName = "Lee Ltd", CustomerInvoiceAddress = new Contact { Town = "Leeds", Country = "GB" } };
             lee.Contacts.Add(new Contact { Id = "A1-1", Forename = "Ann", Surname = "Lee", Company = "Lee Ltd" });
             var ray = new Customer { Id = "A2", CompanyName = "Ray plc", CustomerInvoiceAddress = new Contact { Town = "Hull" } };
@@ -91,7 +94,7 @@ namespace Quaberia.WeltaFen.Act2016.Tests
             var input = Input("act2016-import-companies", new Company { Customers = new CustomerCollection { lee, ray, new Customer { Id = "A3" } } });
             string folder = Path.GetDirectoryName(input);
 
-            var (workflow, log) = Run("act2016-import-companies", new ImportCompanies { ConnectionPointer = Connection(database), InputFile = FileValue(input), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) });
+            var (workflow, log) = Run("act2016-import-companies", new ImportCompanies { ConnectionPointer = Connection(database), InputFile = FileValue(input), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")), GroupName = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.StaticValue, "VIP") });
 
             Assert.True(workflow.Tasks[0].Success, log.All);
             var imported = Output(Path.Combine(folder, "ok.xml")).Customers.Cast<Customer>().ToList();
@@ -102,6 +105,7 @@ namespace Quaberia.WeltaFen.Act2016.Tests
             Assert.Equal("United Kingdom", companies[0]["TBL_COMPANY.BUSINESS_COUNTRYNAME"]);
             var contacts = ActDatabase.Open(database).Records("contact");
             Assert.Equal(new[] { ("Ann Lee", companies[0].Id), ("Bob Ray", companies[1].Id) }, contacts.Select(r => ((string)r["TBL_CONTACT.FULLNAME"], (Guid)r["TBL_CONTACT.COMPANYID"])).OrderBy(c => c.Item1));
+            Assert.Equal(contacts.Select(r => r.Id).OrderBy(i => i), Stored(database, "group", group).GetLinks("contacts").OrderBy(i => i));
             var failed = Output(Path.Combine(folder, "fail.xml")).Customers.Cast<Customer>().Single();
             Assert.Equal("A3", failed.Id);
             Assert.Contains("company name specified was empty", failed.Errors.Cast<Error>().Single().Description);
