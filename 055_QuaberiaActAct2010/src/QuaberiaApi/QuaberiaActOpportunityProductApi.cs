@@ -182,7 +182,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
         foreach (OpportunityProduct p in allProds)
         {
           // Item number takes priority over name, and the first match in list order wins. A stored
-          // line with an empty item number is matched by name only; a null Name throws below.
+          // line with an empty item number is matched by name only.
           if (!string.IsNullOrEmpty(p.ItemNumber) && p.ItemNumber.Equals(quaberiaType.ItemNumber))
           {
             actProduct = p;
@@ -195,7 +195,7 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
           // couldn't find by item number, look by name then
           foreach (OpportunityProduct p in allProds)
           {
-            if (p.Name.Equals(quaberiaType.Name))
+            if (p.Name != null && p.Name.Equals(quaberiaType.Name))
             {
               actProduct = p;
               break;
