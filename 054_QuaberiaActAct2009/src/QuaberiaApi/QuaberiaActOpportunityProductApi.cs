@@ -165,7 +165,7 @@ namespace Quaberia.Act.Act2009.QuaberiaApi
                 //First try to match properly by item number
                 foreach (var p in products)
                 {
-                    if (p.ItemNumber != null && p.ItemNumber.Equals(quaberiaType.ItemNumber))
+                    if (!string.IsNullOrEmpty(p.ItemNumber) && p.ItemNumber.Equals(quaberiaType.ItemNumber))
                     {
                         rtnVal = p;
                         break;
