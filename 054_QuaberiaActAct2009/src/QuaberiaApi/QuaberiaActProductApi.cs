@@ -86,8 +86,8 @@ namespace Quaberia.Act.Act2009.QuaberiaApi
 
         /// <summary>
         /// Searches the whole catalogue, by item number first and then by name, and the first match
-        /// wins. String == compares by value, and two null item numbers count as a match. The
-        /// catalogue is read again for the name pass.
+        /// wins. String == compares by value; a product without an item number is matched by name
+        /// only. The catalogue is read again for the name pass.
         /// </summary>
         protected override Opportunities.Product OverridableLookup(Product quaberiaType)
         {
@@ -96,7 +96,7 @@ namespace Quaberia.Act.Act2009.QuaberiaApi
             //First try to match properly by item number
             foreach (Opportunities.Product p in _actFramework.Products.GetProducts((SortCriteria[])null))
             {
-                if (p.ItemNumber == quaberiaType.ItemNumber)
+                if (!string.IsNullOrEmpty(quaberiaType.ItemNumber) && p.ItemNumber == quaberiaType.ItemNumber)
                 {
                     rtnVal = p;
                     break;
