@@ -66,7 +66,7 @@ namespace Quaberia.Act.Objects
         [System.Xml.Serialization.XmlElement(ElementName = "EndDate", DataType = "string")]
         public string EndDateString
         {
-            get { return EndDate.HasValue ? EndDate.Value.ToString("dd/MM/yyyy") : null; }
+            get { return EndDate.HasValue ? EndDate.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) : null; }
             set { EndDate = DateTime.ParseExact(value, "dd/MM/yyyy", CultureInfo.InvariantCulture); }
         }
         [System.Xml.Serialization.XmlIgnoreAttribute()]
@@ -375,7 +375,7 @@ namespace Quaberia.Act.Objects
         [System.Xml.Serialization.XmlElement(ElementName = "Birthday", DataType = "string")]
         public string BirthdayString
         {
-            get { return Birthday.HasValue ? Birthday.Value.ToString("dd/MM/yyyy") : null; }
+            get { return Birthday.HasValue ? Birthday.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) : null; }
             set { Birthday = DateTime.ParseExact(value, "dd/MM/yyyy", CultureInfo.InvariantCulture); }
         }
         public string Spouse { get; set; }
@@ -532,7 +532,7 @@ namespace Quaberia.Act.Objects
         {
             // The 'T' is not a format specifier, so it is copied as a literal; 5 March 2024 at
             // 14:30 becomes "05/03/2024T14:30:00".
-            get { return HistoryStartDateTime.HasValue ? HistoryStartDateTime.Value.ToString("dd/MM/yyyyTHH:mm:ss") : null; }
+            get { return HistoryStartDateTime.HasValue ? HistoryStartDateTime.Value.ToString("dd/MM/yyyyTHH:mm:ss", CultureInfo.InvariantCulture) : null; }
             // Input must carry both parts joined by a literal 'T' in exactly this layout, or
             // ParseExact throws FormatException.
             set { HistoryStartDateTime = DateTime.ParseExact(value, "dd/MM/yyyyTHH:mm:ss", CultureInfo.InvariantCulture); }
@@ -673,7 +673,7 @@ namespace Quaberia.Act.Objects
         {
             // Same layout as History: e.g. "05/03/2024T14:30:00", date and time joined by a
             // literal 'T'.
-            get { return NoteDateTime.HasValue ? NoteDateTime.Value.ToString("dd/MM/yyyyTHH:mm:ss") : null; }
+            get { return NoteDateTime.HasValue ? NoteDateTime.Value.ToString("dd/MM/yyyyTHH:mm:ss", CultureInfo.InvariantCulture) : null; }
             set { NoteDateTime = DateTime.ParseExact(value, "dd/MM/yyyyTHH:mm:ss", CultureInfo.InvariantCulture); }
         }
         public string Attachment { get; set; }
