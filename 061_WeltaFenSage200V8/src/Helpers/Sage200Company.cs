@@ -99,11 +99,10 @@ namespace WeltaFen.Sage200V8.Helpers
                 MMSApp = null;
             }
 
-            // The SqlConnection is closed but kept, so DbConnection can reopen it with the same
-            // connection string.
-            if (_dbConnection != null && _dbConnection.State != System.Data.ConnectionState.Closed)
+            if (_dbConnection != null)
             {
-                _dbConnection.Close();
+                _dbConnection.Dispose();
+                _dbConnection = null;
             }
         }
 
