@@ -237,7 +237,7 @@ namespace WeltaFen.Sage200V12.Helpers
                     break;
             }
             // Covers an unrecognised convention and any case where the chosen parts are all empty.
-            if (string.IsNullOrEmpty(result))
+            if (string.IsNullOrWhiteSpace(result))
             {   
                 result = customer.GetCompanyName();
             }
