@@ -266,11 +266,7 @@ namespace WeltaFen.Sage200V12
                                 catch (Exception addLocEx)
                                 {
                                     item.Errors.Add(new Error("Import Error", addLocEx.ToString()));
-                                    // A failure on one location adds the item to FailCompany but
-                                    // does not stop the loop, so the item is still saved and can
-                                    // also end in SuccessCompany. The same record can then appear
-                                    // in both, or in FailCompany more than once.
-                                    FailCompany.Products.Add(item);
+                                    throw;
                                 }
                             }
                         }
