@@ -219,11 +219,10 @@ namespace WeltaFen.Sage200V8
 												foreach (Bin bi in location.Bins)
 												{
 													BinItem binItem = null;
-													// Bins are matched by name across all of the item's
-													// locations, not only those in this warehouse.
+													// Bins are matched by name within this warehouse only.
 													foreach (BinItem bins in stockItem.Locations)
 													{
-														if (bins.BinName == bi.Name)
+														if (bins.BinName == bi.Name && bins.WarehouseItem.Warehouse.Name == warehouse.Name)
 														{
 															binItem = bins;
 															break;
