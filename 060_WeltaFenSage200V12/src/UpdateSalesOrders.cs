@@ -388,6 +388,7 @@ namespace WeltaFen.Sage200V12
 			catch (Exception ex)
 			{
 				log.Error(ex.Message);
+				LastResult = ResultCode.Fail;
 			}
 			finally
 			{
