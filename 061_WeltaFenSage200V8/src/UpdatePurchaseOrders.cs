@@ -326,6 +326,7 @@ namespace WeltaFen.Sage200V8
             catch (Exception e)
             {
                 log.Error(e.Message);
+                LastResult = ResultCode.Fail;
             }
         }
         /// <summary>
