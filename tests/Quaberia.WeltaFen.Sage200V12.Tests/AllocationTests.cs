@@ -16,9 +16,9 @@ namespace WeltaFen.Sage200V12.Tests
     /// <summary>
     /// Allocate Sales Orders (v12) reads the live orders and each item's free stock through its two
     /// exports and allocates through the sales order update: a line with enough free stock is
-    /// allocated in full, one with too little gets what is free, an item with none fails its order,
-    /// and an order on hold is refused by the update; in a company of its own, so that no other
-    /// test's orders are allocated.
+    /// allocated in full, one with too little gets what is free, an item with none (or a line at none
+    /// of its item's locations) fails its order, and an order on hold is refused by the update; in a
+    /// company of its own, so that no other test's orders are allocated.
     /// </summary>
     public class AllocationTests
     {
@@ -85,6 +85,9 @@ namespace WeltaFen.Sage200V12.Tests
             var second = Order("0000000502", DateTime.Today.AddDays(-1), DocumentStatusEnum.EnumDocumentStatusLive);
             var moreBolts = Line(second, "BOLT-A", 4m, 1);
             var pins = Line(second, "PIN-A", 2m, 2);
+            // A line with no warehouse is at none of its item's locations, so it has no free stock.
+            Add("SOPOrderReturnLine", ("SOPOrderReturnID", second), ("LineKind", "StandardItem"), ("LineTypeID", 0L), ("ItemCode", "NUT-A"), ("LineQuantity", 1m),
+                ("AllocatedQuantity", 0m), ("DespatchReceiptQuantity", 0m), ("PrintSequenceNumber", 3L), ("TaxCodeID", rate));
             var held = Order("0000000503", DateTime.Today, DocumentStatusEnum.EnumDocumentStatusOnHold);
             var heldBolts = Line(held, "BOLT-A", 1m, 1);
 
@@ -117,6 +120,7 @@ namespace WeltaFen.Sage200V12.Tests
             var failed = TradingCompany.Output(Path.Combine(folder, "fail.xml")).SalesOrders.ToDictionary(o => o.SalesOrderNumber);
             Assert.Equal(new[] { "0000000502", "0000000503" }, failed.Keys.OrderBy(k => k));
             Assert.Contains(failed["0000000502"].Errors, e => e.Description.Contains("PIN-A") && e.Description.EndsWith("there is 0 free stock available for this product in Sage 200"));
+            Assert.Contains(failed["0000000502"].Errors, e => e.Description.Contains("NUT-A") && e.Description.EndsWith("there is 0 free stock available for this product in Sage 200"));
             Assert.Contains(failed["0000000503"].Errors, e => e.Description.EndsWith("is on hold in Sage therefore cannot be updated."));
         }
     }
