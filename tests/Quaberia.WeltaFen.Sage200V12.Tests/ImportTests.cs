@@ -26,8 +26,13 @@ namespace WeltaFen.Sage200V12.Tests
             var group = Add("ProductGroup", ("Code", "GEN12"), ("Description", "General"));
             var existing = Add("StockItem", ("Code", "V12-BOLT"), ("Name", "Old bolt"), ("ProductGroupID", group));
             Add("StockItemPrice", ("StockItemID", existing), ("PriceBandID", StandardBand), ("Price", 2m), ("UseStandard", false));
+            // The bolt has a bin A1 in another warehouse; the import gives it a bin of the same name in HOME.
+            var store = Add("Warehouse", ("Name", "V12 BOLT STORE"));
+            Add("WarehouseItem", ("ItemID", existing), ("StockItemID", existing), ("WarehouseID", store));
+            Add("BinItem", ("ItemID", existing), ("StockItemID", existing), ("WarehouseID", store), ("BinName", "A1"), ("AllocationPriority", 1L));
             var input = new WeltaFen.Objects.Company();
-            input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5, TaxCode = 1 });
+            input.Products.Add(new Product { Sku = "V12-BOLT", Name = "Bolt 12mm", Manufacturer = "Boltworks", SalePrice = 2.5, TaxCode = 1,
+                Locations = { new Location { Name = "HOME", Bins = { new Bin { Name = "A1", AllocationPriority = 7 } } } } });
             input.Products.Add(new Product { Sku = "V12-NUT", Name = "Nut 12mm", ManufacturerPartNo = "N12", UnitWeight = 0.25, SalePrice = 0.4 });
             input.Products.Add(new Product { Name = "No code" });
             var files = Files("v12-stock", input);
@@ -50,6 +55,9 @@ namespace WeltaFen.Sage200V12.Tests
             var prices = Rows("StockItemPrice").Where(r => r["PriceBandID"].Equals(StandardBand)).ToDictionary(r => r["StockItemID"], r => r["Price"]);
             Assert.Equal(2.5m, prices[existing]);
             Assert.Equal(0.4m, prices[items["V12-NUT"]["StockItemID"]]);
+            var bins = Rows("BinItem").Where(r => existing.Equals(r["ItemID"])).ToDictionary(r => r["WarehouseID"], r => r["AllocationPriority"]);
+            Assert.Equal(1L, bins[store]);
+            Assert.Equal(7L, bins[HomeWarehouse]);
             Assert.Equal(new[] { "V12-BOLT", "V12-NUT" }, Output(files.Success).Products.Select(p => p.Sku));
             var failed = Output(files.Fail).Products.Single();
             Assert.Equal("No code", failed.Name);
