@@ -236,5 +236,38 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Contains(failed["0000000602"].Errors, e => e.Description.Contains("PIN-B") && e.Description.EndsWith("there is 0 free stock available for this product in Sage 200"));
             Assert.Contains(failed["0000000603"].Errors, e => e.Description.EndsWith("is on hold in Sage therefore cannot be updated."));
         }
+
+        /// <summary>
+        /// With printing on: a line that already held 3 of its 8 gets the other 5 and the success
+        /// file shows all 8 allocated; an order whose item has no free stock stays failed although
+        /// its print step succeeds.
+        /// </summary>
+        [Fact]
+        public void AllocateSalesOrdersWithPrintingKeepsTheAllocatedTotalAndTheFailure()
+        {
+            NewCompany("V10 Allocation Print Ltd");
+            var bolts = Line(Order("0000000611", DateTime.Today.AddDays(-1), DocumentStatusEnum.Live), "BOLT-B", 8m, 1);
+            Line(Order("0000000612", DateTime.Today, DocumentStatusEnum.Live), "PIN-B", 2m, 1);
+            var store = CompanyStore.Open(_folder);
+            store.Table("SOPOrderReturnLine").Single(r => bolts.Equals(r["SOPOrderReturnLineID"]))["AllocatedQuantity"] = 3m;
+            store.Save();
+
+            var folder = WorkflowHost.NewFolder("v10-allocate-print");
+            var task = new AllocateSalesOrders
+            {
+                ConnectionPointer = new ConnectionPointer<Sage200Company>(_company),
+                SuccessFile = FileValue(Path.Combine(folder, "success.xml")),
+                FailFile = FileValue(Path.Combine(folder, "fail.xml")),
+                AutoPrint = true
+            };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-allocate-print", null, task);
+
+            Assert.True(8m.Equals(Row("SOPOrderReturnLine", bolts)["AllocatedQuantity"]), log.All);
+            var done = TestCompany.Output(Path.Combine(folder, "success.xml")).SalesOrders;
+            Assert.Equal(new[] { "0000000611" }, done.Select(o => o.SalesOrderNumber));
+            Assert.Equal(8d, done[0].SalesOrderItems.Single().QtyAllocated.Value);
+            Assert.Equal(new[] { "0000000612" }, TestCompany.Output(Path.Combine(folder, "fail.xml")).SalesOrders.Select(o => o.SalesOrderNumber));
+        }
     }
 }
