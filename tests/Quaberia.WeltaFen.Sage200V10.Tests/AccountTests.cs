@@ -94,5 +94,30 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Equal("NONAME1", failed.AccountReference);
             Assert.Contains(failed.Errors, e => e.Description == "The company name cannot be blank when creating a new supplier in Sage.");
         }
+
+        /// <summary>
+        /// A new contact of a customer and of a supplier keeps the telephone and e-mail address
+        /// it was imported with.
+        /// </summary>
+        [Fact]
+        public void ImportAccountsStoreTheDetailsOfANewContact()
+        {
+            var standardRate = StandardRate;
+            var input = new WeltaFen.Objects.Company();
+            var customer = new Customer { AccountReference = "CONT01", CompanyName = "Contact Trading", CreditLimit = 100 };
+            customer.Contacts = new ContactCollection { new Contact { Forename = "Ann", Surname = "Lee", Telephone = "0161 496 0001", Email = "ann@contact.example" } };
+            input.Customers.Add(customer);
+            var supplier = new Supplier { AccountReference = "CONT02", CompanyName = "Contact Supplies", CreditLimit = 100 };
+            supplier.Contacts = new ContactCollection { new Contact { Forename = "Bob", Surname = "Ray", Email = "bob@contact.example" } };
+            input.Suppliers.Add(supplier);
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-contacts", null,
+                Import(new ImportCustomers(), "contact-customers", input, out _, out _), Import(new ImportSuppliers(), "contact-suppliers", input, out _, out _));
+
+            var values = Rows("SLCustomerContactValue");
+            Assert.True(values.Any(v => (string)v["ContactValue"] == "ann@contact.example"), log.All);
+            Assert.Contains(values, v => (string)v["ValueSubscriberNumber"] == "0161 496 0001");
+            Assert.Contains(Rows("PLSupplierContactValue"), v => (string)v["ContactValue"] == "bob@contact.example");
+        }
     }
 }
