@@ -73,6 +73,39 @@ namespace WeltaFen.Sage200V10.Tests
         }
 
         /// <summary>
+        /// A bin named as a bin of the item in another warehouse is made in the warehouse it is
+        /// imported for; the other warehouse's bin keeps its priority.
+        /// </summary>
+        [Fact]
+        public void ImportStockRecordsMakesABinOfTheSameNameInAnotherWarehouse()
+        {
+            var item = Add("StockItem", ("Code", "RACK-1"), ("Name", "Rack"), ("ProductGroupID", Add("ProductGroup", ("Code", "RCK"), ("Description", "Racks"))));
+            Add("StockItemPrice", ("StockItemID", item), ("PriceBandID", StandardBand), ("Price", 1m), ("UseStandard", false));
+            var west = Add("Warehouse", ("Name", "WEST"), ("Description", "West store"));
+            Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", HomeWarehouse));
+            Add("WarehouseItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", west));
+            Add("BinItem", ("ItemID", item), ("StockItemID", item), ("WarehouseID", west), ("BinName", "A1"), ("AllocationPriority", 1L));
+            var input = new WeltaFen.Objects.Company();
+            var rack = new Product { Sku = "RACK-1" };
+            rack.Locations.Add(new Location { Name = "HOME", Bins = new BinCollection { new Bin { Name = "A1", AllocationPriority = 5 } } });
+            input.Products.Add(rack);
+
+            var folder = Path.GetDirectoryName(Input("stock-bins", input));
+            var task = new ImportStockRecords();
+            dynamic t = task;
+            t.ConnectionPointer = Connection;
+            t.InputFile = FileValue(Path.Combine(folder, "stock-bins.xml"));
+            t.SuccessFile = FileValue(Path.Combine(folder, "success.xml"));
+            t.FailFile = FileValue(Path.Combine(folder, "fail.xml"));
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-stock-bins", null, task);
+
+            var bins = Rows("BinItem").Where(r => item.Equals(r["ItemID"])).ToDictionary(r => (long)r["WarehouseID"], r => r["AllocationPriority"]);
+            Assert.True(bins.Count == 2, log.All);
+            Assert.Equal(5L, bins[HomeWarehouse]);
+            Assert.Equal(1L, bins[west]);
+        }
+
+        /// <summary>
         /// The stock transaction import posts adjustments in and out, a write-off and goods out to
         /// a customer against the item's warehouse, and a transfer between bins of two warehouses;
         /// too little stock, an unknown product and an unknown write-off reason go to the fail file.
