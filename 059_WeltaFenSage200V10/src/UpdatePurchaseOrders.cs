@@ -227,10 +227,11 @@ namespace WeltaFen.Sage200V10
                                 }
                                 catch(Exception ex)
                                 {
-                                    // Exceptions from an order adjustment are only logged at debug
-                                    // level and mark the order as failed.
-                                    log.Debug($"error when processing : {ex.Message}", LogLevelEnum.Task);
+                                    log.Error(ex.Message);
+                                    order.Errors.Add(new Error(ex.GetType().Name, ex.Message));
                                     exitReturnHelper = false;
+                                    poReceiptHelper.Undo();
+                                    amendPoReceiptHelper.Undo();
                                 }
                                 finally
                                 {
