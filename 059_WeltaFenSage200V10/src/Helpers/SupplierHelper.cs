@@ -234,7 +234,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     break;
             }
 
-            if (string.IsNullOrEmpty(result))
+            if (string.IsNullOrWhiteSpace(result))
             {
                 result = supplier.GetCompanyName();
             }
