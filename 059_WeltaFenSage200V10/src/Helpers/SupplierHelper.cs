@@ -482,9 +482,21 @@ WHERE {0} = '{1}'
             sageContact.FirstName = ValueHelper.InsertValue(contact.Forename, sageContact.FirstName);
             sageContact.MiddleName = ValueHelper.InsertValue(contact.Middlename, sageContact.MiddleName);
             sageContact.LastName = ValueHelper.InsertValue(contact.Surname, sageContact.LastName);
-            UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
-            UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
-            UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
+            if (!UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones) && !string.IsNullOrEmpty(contact.Telephone))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Telephone, contact.Telephone);
+                UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
+            }
+            if (!UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles) && !string.IsNullOrEmpty(contact.Mobile))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Mobile, contact.Mobile);
+                UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
+            }
+            if (!UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes) && !string.IsNullOrEmpty(contact.Fax))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Fax, contact.Fax);
+                UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
+            }
             if (!UpdateContactValue(contact.Website, sageContact.Websites) && !string.IsNullOrEmpty(contact.Website))
             {
                 sageContact.InsertContactValue(ContactNumberTypeEnum.Website, contact.Website);
@@ -496,19 +508,24 @@ WHERE {0} = '{1}'
         }
 
         /// <summary>
-        /// Only preferred values are changed; a contact with no preferred value of this type is
-        /// left unchanged and no value is added.
+        /// Only preferred values are changed; returns whether any existed, letting callers fall
+        /// back to InsertContactValue.
         /// </summary>
-        private static void UpdateContactValue(string countryCode, string areaCode, string number, SageContactValues contactValues)
+        private static bool UpdateContactValue(string countryCode, string areaCode, string number, SageContactValues contactValues)
         {
+            var result = false;
+
             for (int i = 0; i < contactValues.Count; i++)
             {
                 var contactValue = contactValues[i];
                 if (contactValue.IsPreferredValue)
                 {
                     UpdateContactValue(countryCode, areaCode, number, ref contactValue);
+                    result = true;
                 }
             }
+
+            return result;
         }
 
         private static void UpdateContactValue(string countryCode, string areaCode, string number, ref SageContactValue contactValue)
