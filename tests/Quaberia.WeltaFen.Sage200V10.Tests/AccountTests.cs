@@ -108,16 +108,17 @@ namespace WeltaFen.Sage200V10.Tests
             customer.Contacts = new ContactCollection { new Contact { Forename = "Ann", Surname = "Lee", Telephone = "0161 496 0001", Email = "ann@contact.example" } };
             input.Customers.Add(customer);
             var supplier = new Supplier { AccountReference = "CONT02", CompanyName = "Contact Supplies", CreditLimit = 100 };
-            supplier.Contacts = new ContactCollection { new Contact { Forename = "Bob", Surname = "Ray", Email = "bob@contact.example" } };
+            supplier.Contacts = new ContactCollection { new Contact { Forename = "Bob", Surname = "Ray", Telephone = "0161 496 0002", Email = "bob@contact.example" } };
             input.Suppliers.Add(supplier);
 
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-contacts", null,
                 Import(new ImportCustomers(), "contact-customers", input, out _, out _), Import(new ImportSuppliers(), "contact-suppliers", input, out _, out _));
 
-            var values = Rows("SLCustomerContactValue");
-            Assert.True(values.Any(v => (string)v["ContactValue"] == "ann@contact.example"), log.All);
-            Assert.Contains(values, v => (string)v["ValueSubscriberNumber"] == "0161 496 0001");
-            Assert.Contains(Rows("PLSupplierContactValue"), v => (string)v["ContactValue"] == "bob@contact.example");
+            bool Stored(string table, string column, string value) => Rows(table).Any(v => v.TryGetValue(column, out var x) && (string)x == value);
+            Assert.True(Stored("SLCustomerContactValue", "ContactValue", "ann@contact.example"), log.All);
+            Assert.True(Stored("SLCustomerContactValue", "ValueSubscriberNumber", "0161 496 0001"));
+            Assert.True(Stored("PLSupplierContactValue", "ContactValue", "bob@contact.example"));
+            Assert.True(Stored("PLSupplierContactValue", "ValueSubscriberNumber", "0161 496 0002"));
         }
     }
 }
