@@ -241,7 +241,7 @@ namespace WeltaFen.Sage200V10
 										sageDocument.Post();
 										if (sageDocument.LinesReadyToPrint.Count > 0)
 										{
-											success = SalesOrderHelper.PrintInvoice(log, sageDocument, salesOrder);
+											success &= SalesOrderHelper.PrintInvoice(log, sageDocument, salesOrder);
 										}
 									}
 
