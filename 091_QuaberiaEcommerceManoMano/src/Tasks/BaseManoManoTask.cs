@@ -82,7 +82,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
         protected virtual string GetRootElementName()
         {
             // Pluralize the model name to use as the root element name.
-            PluralizationService dataAccearessobject = PluralizationService.CreateService(CultureInfo.CurrentCulture);
+            PluralizationService dataAccearessobject = PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US"));
 
             // e.g. Order gives Orders and ProductUpdate gives ProductUpdates. Import passes this
             // same name when deserialising its input, so input files must use this root element.
