@@ -42,9 +42,8 @@ namespace Quaberia.SAAS.DDTrackPlus.Tasks
 
         protected PluralizationService PluralizationService
         {
-            // Built on each access and tied to the current culture, so the root element name can
-            // differ by culture.
-            get { return PluralizationService.CreateService(CultureInfo.CurrentCulture); }
+            // Built on each access, with English rules whatever the current culture.
+            get { return PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US")); }
         }
 
         protected IProgress Progress { get; private set; }
