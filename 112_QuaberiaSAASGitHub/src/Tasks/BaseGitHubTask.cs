@@ -51,7 +51,7 @@ namespace Quaberia.SAAS.GitHub.Tasks
         /// <summary>
         /// Gets the pluralization service that can be used for converting nouns from singular to plural and vice versa.
         /// </summary>
-        protected PluralizationService PluralizationService => PluralizationService.CreateService(CultureInfo.CurrentCulture);
+        protected PluralizationService PluralizationService => PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US"));
 
         /// <summary>
         /// Gets the progress object for the current task.
