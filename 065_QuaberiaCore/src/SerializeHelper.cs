@@ -206,9 +206,8 @@ namespace Quaberia.Core
             {
                 if (!string.IsNullOrEmpty(rootElement))
                 {
-                    // Pluralization uses the current culture, so the root name can differ between
-                    // machines.
-                    var pluralizer = PluralizationService.CreateService(CultureInfo.CurrentCulture);
+                    // Pluralization uses English rules, whatever the current culture.
+                    var pluralizer = PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US"));
                     rootElement = XmlConvert.EncodeName(rootElement);
 
                     // Only the last underscore-separated part is pluralized, so "Sales_Order"
