@@ -69,9 +69,9 @@ namespace Quaberia.Core.Extensions
         /// <returns>The friendly name pluralized</returns>
         public static string GetPluralFriendlyName(this Type type)
         {           
-            // Pluralization uses the current culture, and PluralizationService supports only
-            // English, so other cultures may throw.
-            return PluralizationService.CreateService(CultureInfo.CurrentCulture).Pluralize(type.GetFriendlyName());
+            // PluralizationService supports only English, so English rules are used whatever the
+            // current culture.
+            return PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US")).Pluralize(type.GetFriendlyName());
         }
 
         /// <summary>
