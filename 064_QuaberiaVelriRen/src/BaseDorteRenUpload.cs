@@ -92,9 +92,9 @@ namespace Quaberia.VelriRen
         {
             _dataType = dataType;
             Input = new QuaberiaObject(QuaberiaObjectType.FileValue);
-            // The data type name is pluralized with the current culture to build default file
+            // The data type name is pluralized by English rules to build default file
             // names, so a data type of "Company" gives "import_velriren_Companies_success.xml".
-            string dataTypePlural = PluralizationService.CreateService(System.Globalization.CultureInfo.CurrentCulture).Pluralize(_dataType);
+            string dataTypePlural = PluralizationService.CreateService(System.Globalization.CultureInfo.GetCultureInfo("en-US")).Pluralize(_dataType);
             SuccessFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("import_velriren_{0}_success.xml", dataTypePlural));
             FailFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string.Format("import_velriren_{0}_fail.xml", dataTypePlural));
         }
