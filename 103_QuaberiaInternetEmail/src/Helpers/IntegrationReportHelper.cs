@@ -174,8 +174,8 @@ namespace Quaberia.Internet.Email.Helpers
 		/// </summary>
 		public static string PluralizeDataTypeName(string dataType, int count)
 		{
-			// Throws for cultures the pluralization service does not support.
-			PluralizationService service = PluralizationService.CreateService(CultureInfo.CurrentCulture);
+			// English rules, as the pluralization service supports no other culture.
+			PluralizationService service = PluralizationService.CreateService(CultureInfo.GetCultureInfo("en-US"));
 
 			if (service.IsPlural(dataType) && count == 1)
 			{
