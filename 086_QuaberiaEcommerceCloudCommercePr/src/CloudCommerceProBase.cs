@@ -88,10 +88,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro
                     bool isConnected = CloudCommerceProConnection.TestConnection(out errorMsg);
                     if (isConnected)
                     {
-                        // Success is set only if this returns without throwing; any exception
-                        // inside it falls to the catch blocks below.
-                        RunCloudCommerceProInternal();
+                        // Success is set before the run, so a Cancelled set by the task is kept;
+                        // any exception inside it falls to the catch blocks below.
                         LastResult = ResultCode.Success;
+                        RunCloudCommerceProInternal();
                     }
                     else
                     {
