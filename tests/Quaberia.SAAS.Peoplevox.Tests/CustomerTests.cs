@@ -49,6 +49,14 @@ namespace Quaberia.SAAS.Peoplevox.Tests
 
             Assert.NotEqual(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Authentication failed"));
+
+            // Without a Reference, the customer found by its email (Reference is the template's third column) is updated.
+            import.MatchCustomersOn.Add(Enums.MatchCustomersSuppliersOnEnum.Email);
+            import.InputFile = Peoplevox.NewFile("matched.xml", "<Customers><Customer><CustomerType>Business</CustomerType><Name>Ann's Cafe Ltd</Name><Email>ann@example.com</Email></Customer></Customers>");
+            run = WorkflowHost.SaveAndRun("peoplevox-import-customers-matched", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "C001:Ann's Cafe Ltd", "C002:Bob Baker" }, pvx.Records("Customers").Select(c => c["Reference"] + ":" + c["Name"]));
         }
     }
 }
