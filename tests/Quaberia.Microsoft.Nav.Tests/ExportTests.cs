@@ -17,12 +17,14 @@ namespace Quaberia.Microsoft.Nav.Tests
             nav.Add("Customers", new JObject { ["No"] = "C001", ["Name"] = "Ann's Cafe", ["City"] = "Leeds", ["Balance_LCY"] = "120.50", ["Last_Date_Modified"] = "2024-03-01" });
             nav.Add("Customers", new JObject { ["No"] = "C002", ["Name"] = "Bob's Bakery", ["City"] = "York", ["Last_Date_Modified"] = "2023-06-30" });
             nav.Add("Customers", new JObject { ["No"] = "C003", ["Name"] = "Cat's Deli", ["City"] = "Leeds", ["Last_Date_Modified"] = "2024-02-10" });
+            // Modified on the day of the last run, after it.
+            nav.Add("Customers", new JObject { ["No"] = "C004", ["Name"] = "Dan's Diner", ["City"] = "Leeds", ["Last_Date_Modified"] = "2024-01-01" });
             var export = new ExportCustomers { OutputFile = NavServer.NewFile("ExportCustomers", "customers.xml"), LastRan = new DateTime(2024, 1, 1) };
 
             var run = NavServer.Run("nav-export-customers", export);
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
-            Assert.Equal(new[] { "C001", "C003" }, NavServer.Values(export.OutputFile, "No"));
+            Assert.Equal(new[] { "C001", "C003", "C004" }, NavServer.Values(export.OutputFile, "No"));
             Assert.Equal("120.50", NavServer.Records(export.OutputFile)[0].Value("Balance_LCY"));
 
             export.ExportAll = true;
