@@ -42,7 +42,7 @@ public static class WorkingDirectory
         File.WriteAllText(Path.Combine(data, "Logs", "Quaberia.PC1.bob.20260112180512.txt"), "System.Net.WebException: timed out");
         File.WriteAllText(Path.Combine(data, "Logs", "notes.txt"), "not an error log");
 
-        var hubSpotData = $@"<GenericSerializerOfConnection type=""Quaberia.CRM.HubSpot.Objects.HubSpotConnection, Quaberia.CRM.HubSpot""><HubSpotConnection><Id>{HubSpotId}</Id><Title>HubSpot live</Title><AccessToken>at-secret</AccessToken><HubDomain>shop.example</HubDomain></HubSpotConnection></GenericSerializerOfConnection>";
+        var hubSpotData = $@"<GenericSerializerOfConnection type=""Quaberia.CRM.HubSpot.Objects.HubSpotConnection, Quaberia.CRM.HubSpot""><HubSpotConnection><Id>{HubSpotId}</Id><Title>HubSpot live</Title><AccessToken>at-secret</AccessToken><HubDomain>shop.example</HubDomain><Proxy><Host>proxy.example</Host><Password>px-secret</Password></Proxy></HubSpotConnection></GenericSerializerOfConnection>";
         Execute(Path.Combine(data, "Quaberia.db"),
             ("CREATE TABLE Setting ([Key] NVARCHAR (255) PRIMARY KEY, [Value] NVARCHAR (255))", null),
             ("CREATE TABLE Truth (Id INTEGER IDENTITY PRIMARY KEY, Profile NVARCHAR(255), Type NVARCHAR(255), InternalId NVARCHAR(255), ExternalId NVARCHAR(4000), Hash DECIMAL, Collection NVARCHAR(255), Purge SMALLINT, Created DATETIME, Modified DATETIME)", null),

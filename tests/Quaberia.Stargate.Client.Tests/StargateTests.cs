@@ -70,13 +70,13 @@ public class StargateTests
         Assert.Equal("System.IO.IOException: disk full", service.Client.GetStringAsync("/api/error-logs/Quaberia.PC1.ann.20260110093000.txt").Result);
         Assert.Equal(HttpStatusCode.NotFound, service.Client.GetAsync("/api/error-logs/Quaberia.PC1.eve.20260110093000.txt").Result.StatusCode);
 
-        // Connections (local ones only), with their stored properties, secrets masked.
+        // Connections (local ones only), with their stored properties, secrets masked; a container's nested values are not shown.
         var connections = service.Get("/api/connections");
         Assert.Equal(new[] { "HubSpot live", "Inbox folder" }, Names(connections, "title"));
         Assert.Equal(new[] { "Hub Spot", "File System" }, Names(connections, "typeName"));
         var hubSpot = service.Get($"/api/connections/{HubSpotId}");
         var hubSpotProperties = hubSpot.GetProperty("properties").EnumerateArray().ToDictionary(p => p.GetProperty("name").GetString()!, p => p.GetProperty("value").GetString());
-        Assert.Equal(new Dictionary<string, string?> { ["AccessToken"] = "********", ["HubDomain"] = "shop.example" }, hubSpotProperties);
+        Assert.Equal(new Dictionary<string, string?> { ["AccessToken"] = "********", ["HubDomain"] = "shop.example", ["Proxy"] = null }, hubSpotProperties);
         Assert.Equal(HttpStatusCode.NotFound, service.Client.GetAsync("/api/connections/3d4e5f60-0000-4000-8000-00000000000c").Result.StatusCode);
 
         // Settings, and truth records with their workflow's name.
