@@ -39,7 +39,7 @@ namespace WeltaFen.SageOne
 		{
 			var parameters = GetBaseExportParameters();
 			// Sent as UTC in ISO form ending in Z, converted from the local setting.
-			if(!ExportAll) parameters.Add("updated_or_created_since", ExportFrom.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
+			if(!ExportAll) parameters.Add("updated_or_created_since", ExportFrom.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture));
 			return parameters;
 		}
 
