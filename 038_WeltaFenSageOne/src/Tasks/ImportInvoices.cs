@@ -345,8 +345,8 @@ namespace WeltaFen.SageOne.Tasks
             NameValueCollection parameters = new NameValueCollection {
                 {"attributes", "all"},
                 {"contact_id", record.contact_id},
-                {"from_date", record.date.Value.Date.ToString("yyyy-MM-ddTHH:mm:ssZ")},
-                {"to_date", record.date.Value.Date.ToString("yyyy-MM-ddTHH:mm:ssZ")}
+                {"from_date", record.date.Value.Date.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture)},
+                {"to_date", record.date.Value.Date.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture)}
             };
 
             if (!string.IsNullOrEmpty(record.reference))
