@@ -250,7 +250,7 @@ namespace Quaberia.CRM.ZohoCrm
         {
             // The format is 24-hour with no zone. Callers pass UTC, for example 2000-01-01
             // 00:00:00.
-            return date.ToString("yyyy-MM-dd HH:mm:ss");
+            return date.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
