@@ -276,10 +276,10 @@ namespace Quaberia.Ecommerce.WooCommerce
                 case ExportTypeEnum.Modified:
                     // Reads DownloadSettings rather than the working dates, so every page of a run
                     // uses the same lower bound even as the working dates advance.
-                    request.AddQueryParameter("filter[updated_at_min]", DownloadSettings.DateModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                    request.AddQueryParameter("filter[updated_at_min]", DownloadSettings.DateModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case ExportTypeEnum.New:
-                    request.AddQueryParameter("filter[created_at_min]", DownloadSettings.DateCreated.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                    request.AddQueryParameter("filter[created_at_min]", DownloadSettings.DateCreated.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture));
                     break;
             }
 
