@@ -87,6 +87,24 @@ namespace Quaberia.WeltaFen.SageOne.Tests
         }
 
         [Fact]
+        public void ImportSuppliersSendsTheContactTypeIdsGiven()
+        {
+            var business = Start();
+            var import = new ImportSuppliers
+            {
+                ConnectionPointer = business.SignedIn().Pointer(),
+                InputFile = NewFile("ImportSuppliersTypes", "suppliers.xml", "<sage_one_company><suppliers><supplier><reference>LEAF001</reference><name>Leaf Growers</name>" +
+                    "<contact_type_ids><contact_type_id>CUSTOMER</contact_type_id><contact_type_id>VENDOR</contact_type_id></contact_type_ids></supplier></suppliers></sage_one_company>"),
+                SuccessFile = NewFile("ImportSuppliersTypes", "success.xml"),
+                FailFile = NewFile("ImportSuppliersTypes", "fail.xml")
+            };
+
+            Run("sageone-import-suppliers-types", import);
+
+            Assert.Equal(new[] { "CUSTOMER", "VENDOR" }, business.Store["contacts"].Single()["contact_types"].Select(t => (string)t["id"]));
+        }
+
+        [Fact]
         public void ExportContactsCustomersAndSuppliersPageThroughWithAddressesPersonsAndFiltersAndAWrongTokenIsRefused()
         {
             var business = Start();
