@@ -107,5 +107,26 @@ namespace Quaberia.WeltaFen.SageOne.Tests
             Assert.Equal(2, Records(purchaseCredits.SuccessFile, "purchase_credit_notes").Length);
             Assert.Equal("RecordInvalid - credit_note_lines - can't be blank", Records(purchaseCredits.FailFile, "purchase_credit_notes").Single().Errors());
         }
+
+        [Fact]
+        public void ImportSalesInvoicesCreatesAnInvoiceWhoseReferenceIsOnlyPartOfAnExistingOne()
+        {
+            var business = Start();
+            var ann = business.Add("contacts", new { name = "Ann's Cafe", reference = "ANN001", contact_types = new[] { new { id = "CUSTOMER" } } });
+            business.Add("sales_invoices", new { reference = "PO-10", invoice_number = "SI-0", contact = new { id = ann["id"] } });
+            var invoices = new ImportSalesInvoices
+            {
+                ConnectionPointer = business.SignedIn().Pointer(),
+                InputFile = NewFile("ImportSalesInvoicesPart", "invoices.xml", "<sage_one_company><sales_invoices><sales_invoice><reference>PO-1</reference><contact_reference>ANN001</contact_reference>" +
+                    "<invoice_lines><invoice_line><description>Tea</description><quantity>1</quantity><unit_price>5</unit_price></invoice_line></invoice_lines></sales_invoice></sales_invoices></sage_one_company>"),
+                SuccessFile = NewFile("ImportSalesInvoicesPart", "success.xml"),
+                FailFile = NewFile("ImportSalesInvoicesPart", "fail.xml")
+            };
+
+            Run("sageone-import-sales-invoices-part", invoices);
+
+            Assert.Empty(Records(invoices.FailFile, "sales_invoices"));
+            Assert.Equal(new[] { "PO-10", "PO-1" }, business.Store["sales_invoices"].Select(i => i.Value("reference")));
+        }
     }
 }
