@@ -111,5 +111,23 @@ namespace Quaberia.Ecommerce.WooCommerce.Tests
                 Assert.Contains(run.Log.Errors, e => e.Contains("Consumer Key is invalid (Error code: woocommerce_api_authentication_error)"));
             }
         }
+
+        [Fact]
+        public void ProductMetaHoldingAnObjectWrittenWithoutIndentingIsRead()
+        {
+            var folder = WorkflowHost.NewFolder("woocommerce-meta");
+            File.WriteAllText(Path.Combine(folder, "in.xml"), "<ProductList><products><product><title>Jug</title><product_meta><item><key><string>size</string></key>" +
+                "<value><QuaberiaMeta><width>10</width><height>20</height></QuaberiaMeta></value></item></product_meta></product></products></ProductList>");
+            using (var server = new WooCommerceStandIn("ck_test", "cs_test"))
+            {
+                var connection = SaveConnection(server, "ck_test");
+                var run = WorkflowHost.SaveAndRun("woocommerce-meta", null,
+                    new ProductImport { ConnectionPointer = connection, InputFile = FileValue(folder, "in.xml"), SuccessFile = FileValue(folder, "success.xml"), FailFile = FileValue(folder, "fail.xml") });
+
+                Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+                Assert.Equal(new[] { "Jug" }, server.Store["products"].Select(p => (string)p["title"]));
+            }
+        }
+
     }
 }
