@@ -129,5 +129,22 @@ namespace Quaberia.Ecommerce.WooCommerce.Tests
             }
         }
 
+        [Fact]
+        public void AnExportOfRecordIdsLeavesTheDatesTheNextRunStartsFrom()
+        {
+            var folder = WorkflowHost.NewFolder("woocommerce-ids");
+            using (var server = new WooCommerceStandIn("ck_test", "cs_test"))
+            {
+                var order = server.Store.Add("orders", new JObject { ["status"] = "processing" });
+                var since = new DateTime(2024, 1, 1);
+                var connection = SaveConnection(server, "ck_test");
+                var run = WorkflowHost.SaveAndRun("woocommerce-ids", null,
+                    new OrderExport { ConnectionPointer = connection, OutputFile = FileValue(folder, "orders.xml"), RecordIds = order["id"].ToString(), DownloadSettings = { DateModified = since, DateCreated = since } });
+
+                var settings = ((OrderExport)run.Workflow.Tasks[0]).DownloadSettings;
+                Assert.Equal(ResultCode.SuccessData, run.Workflow.Tasks[0].LastResult);
+                Assert.Equal(new[] { since, since }, new[] { settings.DateModified, settings.DateCreated });
+            }
+        }
     }
 }
