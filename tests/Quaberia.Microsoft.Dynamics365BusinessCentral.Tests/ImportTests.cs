@@ -75,6 +75,25 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tests
         }
 
         [Fact]
+        public void ImportItemsSendsADefaultDimensionValueGivenOnlyAsANestedValue()
+        {
+            var company = Start();
+            var mug = company.Add("items", new { number = "1000", displayName = "Mug" });
+            var items = new ImportItems
+            {
+                ConnectionPointer = SignedIn(),
+                InputFile = NewFile("ImportItemsNestedValue", "items.xml", "<Items><Item><Number>1000</Number><DisplayName>Mug</DisplayName>" +
+                    "<DefaultDimensions><DefaultDimension><Dimension><Code>AREA</Code></Dimension><DimensionValue><Code>SOUTH</Code></DimensionValue></DefaultDimension></DefaultDimensions></Item></Items>"),
+                SuccessFile = NewFile("ImportItemsNestedValue", "success.xml"),
+                FailFile = NewFile("ImportItemsNestedValue", "fail.xml")
+            };
+
+            WorkflowHost.SaveAndRun("bc-import-items-nested-value", null, items);
+
+            Assert.Equal("AREA SOUTH", company.LinesOf("items", mug).Select(d => $"{d["dimensionCode"]} {d["dimensionValueCode"]}").Single());
+        }
+
+        [Fact]
         public void ImportSalesDocumentsMatchOrCreateTheirCustomersAndItemsThenShipInvoicePostOrSendThemAndRefuseUnknownOnesAndRepeats()
         {
             var company = Start();
