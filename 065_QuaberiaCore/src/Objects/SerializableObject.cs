@@ -150,9 +150,9 @@ namespace Quaberia.Core.Objects
                         while (reader.NodeType == XmlNodeType.Element && reader.Name == ArrayElement)
                         {
                             value.Array.Add(ReadObject(reader));
-                            // Moves past the end tag left by the nested ReadObject, positioning on
-                            // the next sibling.
-                            reader.Read();
+                            // The nested ReadObject has already consumed the end tag; skips any
+                            // whitespace, positioning on the next sibling.
+                            reader.MoveToContent();
                         }                        
                     }
                     else
@@ -164,7 +164,7 @@ namespace Quaberia.Core.Objects
                             // Keys were encoded on write so they form valid XML names; decoding
                             // restores keys with spaces or symbols.
                             value.Object.Add(XmlConvert.DecodeName(reader.Name), ReadObject(reader));
-                            reader.Read();
+                            reader.MoveToContent();
                         }
                     }
                 }
