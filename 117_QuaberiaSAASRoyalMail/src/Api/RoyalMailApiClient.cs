@@ -52,7 +52,7 @@ namespace Quaberia.SAAS.RoyalMail.Api
                 response = ExecuteAsync(request).Result;
             }
 
-            if ((int)response.StatusCode >= 400)
+            if ((int)response.StatusCode >= 400 || response.StatusCode == 0)
             {
                 if (string.IsNullOrEmpty(response.Content) && response.ErrorException != null)
                 {
