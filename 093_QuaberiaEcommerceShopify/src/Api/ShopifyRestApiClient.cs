@@ -109,7 +109,7 @@ namespace Quaberia.Ecommerce.Shopify.Api
             var linkheader = response.Headers?.FirstOrDefault(h => "link".Equals(h.Name, StringComparison.OrdinalIgnoreCase));
             LastLinkHeader = LinkHeader.FromHeader(linkheader?.Value.ToString());
 
-            if ((int)response.StatusCode >= 400)
+            if ((int)response.StatusCode >= 400 || response.StatusCode == 0)
             {
                 // With no body to parse, a transport failure is rethrown as is rather than
                 // wrapped.
