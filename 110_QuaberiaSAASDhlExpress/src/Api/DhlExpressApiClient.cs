@@ -80,7 +80,7 @@ namespace Quaberia.SAAS.DhlExpress.Api
                 response = ExecuteAsync(request).Result;
             }
 
-            if ((int)response.StatusCode >= 400)
+            if ((int)response.StatusCode >= 400 || response.StatusCode == 0)
             {
                 // A failure with no body, such as a transport error, rethrows the underlying
                 // exception instead of trying to parse empty content.
