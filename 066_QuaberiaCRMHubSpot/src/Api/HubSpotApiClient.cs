@@ -106,7 +106,7 @@ public class HubSpotApiClient : RestClient, IQuaberiaRestClient
         }
 
         //Check if the HTTP Response is an error
-        if((int)response.StatusCode >= 400)
+        if((int)response.StatusCode >= 400 || response.StatusCode == 0)
         {
             //If there is no response body, use the exception that comes from the RestResponse
             if(string.IsNullOrEmpty(response.Content) && response.ErrorException != null)
