@@ -66,7 +66,7 @@ namespace WeltaFen.SageOne
 				{
                     if(this.Parent.Progress.Cancelled) break;
 					// The page index increases on each pass; paging stops when the collected count
-					// reaches the total the service reports.
+					// reaches the total the service reports, or when a page comes back empty.
 					responses = this.Client.Get<ListResponse<T>>(GetResource(), GetParameters(), page++);
 					foreach(var obj in responses.items) ProcessRecord(obj);
 					all.AddRange(responses.items);
@@ -81,7 +81,7 @@ namespace WeltaFen.SageOne
 						this.Parent.Progress.Update(Math.Min(percentage, 100));
 					}
                     
-				} while(all.Count < InCount);
+				} while(all.Count < InCount && responses.items.Count > 0);
                 // Written even when cancelled, so the file then holds only the pages fetched so
                 // far.
                 SerializeStreamHelper.Serialize(stream, SageOneCompany);
