@@ -184,7 +184,7 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
             {
                 LastResult = ResultCode.Cancelled;
             }
-            else if (LastResult.Success())
+            else if (LastResult.Success() && !RecordIds.HasValue)
             {
                 // Saved dates are converted back to local time so that ToUniversalTime on the next
                 // run restores the same instants.
