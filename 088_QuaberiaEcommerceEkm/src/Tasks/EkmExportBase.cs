@@ -220,13 +220,13 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                 }
             }
 
-            // Dates are saved only when the run was not cancelled. A failed run still saves them,
-            // and if no record had dates they stay at MinValue.
+            // Dates are saved only when the run was not cancelled or limited to Record IDs. A failed
+            // run still saves them, and if no record had dates they stay at MinValue.
             if (progress.Cancelled)
             {
                 LastResult = ResultCode.Cancelled;
             }
-            else
+            else if (!RecordIds.HasValue)
             {
                 ExportSettings.SetDates(_maxModifiedDate.ToLocalTime(), _maxCreatedDate.ToLocalTime());
             }
