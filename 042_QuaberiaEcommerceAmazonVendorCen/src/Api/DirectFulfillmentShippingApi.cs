@@ -36,8 +36,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api
 
             // Dates are converted to UTC before formatting, so the literal Z suffix is true; a
             // local 14:30:00.250 at UTC+2 is sent as 12:30:00.250Z.
-            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true));
-            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true));
+            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), true));
+            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), true));
             // Null and empty strings both leave the parameter out rather than sending an empty
             // value.
             if (!String.IsNullOrEmpty(shipFromPartyId)) queryParams.Add(new QueryParameter("shipFromPartyId", shipFromPartyId, true));
@@ -146,8 +146,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api
 
             // Dates carry millisecond precision here, unlike the whole-second format that
             // VendorOrderApi uses.
-            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true));
-            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true));
+            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), true));
+            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), true));
             if (!String.IsNullOrEmpty(shipFromPartyId)) queryParams.Add(new QueryParameter("shipFromPartyId", shipFromPartyId, true));
             if (limit != null) queryParams.Add(new QueryParameter("limit", limit.ToString(), true));
             if (!String.IsNullOrEmpty(sortOrder)) queryParams.Add(new QueryParameter("sortOrder", sortOrder, true));
@@ -185,8 +185,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api
             var queryParams = new List<Parameter>();
 
             // Same UTC conversion and format as GetShippingLabels.
-            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true));
-            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), true));
+            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), true));
+            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), true));
             if (!String.IsNullOrEmpty(shipFromPartyId)) queryParams.Add(new QueryParameter("shipFromPartyId", shipFromPartyId, true));
             if (limit != null) queryParams.Add(new QueryParameter("limit", limit.ToString(), true));
             if (!String.IsNullOrEmpty(sortOrder)) queryParams.Add(new QueryParameter("sortOrder", sortOrder, true));
