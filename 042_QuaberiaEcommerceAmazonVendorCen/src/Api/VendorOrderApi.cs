@@ -63,8 +63,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api
             if (limit != null) queryParams.Add(new QueryParameter("limit", limit.ToString(), true));
             // Dates go out in UTC and are truncated to whole seconds, so 10:15:42.900 local at
             // UTC+0 becomes 10:15:42Z.
-            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"), true));
-            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"), true));
+            if (createdAfter != null) queryParams.Add(new QueryParameter("createdAfter", createdAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture), true));
+            if (createdBefore != null) queryParams.Add(new QueryParameter("createdBefore", createdBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture), true));
             if (!String.IsNullOrEmpty(sortOrder)) queryParams.Add(new QueryParameter("sortOrder", sortOrder, true));
             if (!String.IsNullOrEmpty(nextToken)) queryParams.Add(new QueryParameter("nextToken", nextToken, true));
             // Booleans are written as lowercase "true" or "false"; bool.ToString would give "True"
@@ -72,8 +72,8 @@ namespace Quaberia.Ecommerce.AmazonVendorCentralV2.Api
             if (includeDetails != null) queryParams.Add(new QueryParameter("includeDetails", (bool)includeDetails ? "true" : "false", true));
             // The changed-date range uses the same whole-second UTC format as the created-date
             // range.
-            if (changedAfter != null) queryParams.Add(new QueryParameter("changedAfter", changedAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"), true));
-            if (changedBefore != null) queryParams.Add(new QueryParameter("changedBefore", changedBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"), true));
+            if (changedAfter != null) queryParams.Add(new QueryParameter("changedAfter", changedAfter.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture), true));
+            if (changedBefore != null) queryParams.Add(new QueryParameter("changedBefore", changedBefore.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture), true));
             if (!String.IsNullOrEmpty(poItemState)) queryParams.Add(new QueryParameter("poItemState", poItemState, true));
             if (isPOChanged != null) queryParams.Add(new QueryParameter("isPOChanged", (bool)isPOChanged ? "true" : "false", true));
             if (!String.IsNullOrEmpty(purchaseOrderState)) queryParams.Add(new QueryParameter("purchaseOrderState", purchaseOrderState, true));
