@@ -94,7 +94,10 @@ namespace Quaberia.Dashboards.Sql.UI
 
         private void txtQuery_Leave(object sender, EventArgs e)
         {
-            _element.Query.Value = txtQuery.Text;
+            if (!txtQuery.ReadOnly)
+            {
+                _element.Query.Value = txtQuery.Text;
+            }
         }
 
         private void txtTarget_Enter(object sender, EventArgs e)
