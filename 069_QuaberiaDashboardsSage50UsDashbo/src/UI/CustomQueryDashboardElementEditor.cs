@@ -97,7 +97,10 @@ namespace Quaberia.Dashboards.Sage50Us.UI
 
         private void txtQuery_Leave(object sender, EventArgs e)
         {
-            _element.CustomQuery.Value = txtQuery.Text;
+            if (!txtQuery.ReadOnly)
+            {
+                _element.CustomQuery.Value = txtQuery.Text;
+            }
         }
 
         private void txtTarget_Enter(object sender, EventArgs e)
