@@ -106,6 +106,26 @@ namespace Quaberia.CRM.MagneticHQ.Tests
         }
 
         [Fact]
+        public void ImportCustomersReadsCustomFieldsAndUpdatesACompanyFoundByANameWithAnAmpersandWithItsNewKeyPerson()
+        {
+            var api = Start();
+            api.Seed("companies", Company("Smith & Sons", false, false, Ms(2024, 1, 1)));
+            var data = new MagneticHQData();
+            data.Customers.Add(new ContactCompany { Name = "Smith & Sons", ApprovedAccountsCustomer = true, ExternalId = "C1", KeyPerson = new Contact { FirstName = "Sam" },
+                CustomFields = new SerializableDictionary<long, JToken> { [7] = new JArray("red", "blue"), [8] = new JObject { ["1"] = "a", ["2"] = "b" } } });
+            var import = new ImportCustomers { ConnectionPointer = new ConnectionPointer<MagneticHQConnection>(_signedIn),
+                InputFile = NewFile("ImportCustomers", "in.xml", data), SuccessFile = NewFile("ImportCustomers", "ok.xml"), FailFile = NewFile("ImportCustomers", "fail.xml") };
+
+            var run = WorkflowHost.SaveAndRun("magnetichq-import-customers-key-person", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var company = api.Store["companies"].Single();
+            Assert.Equal("Sam", (string)company["keyPerson"]["firstName"]);
+            Assert.True((bool)company["approvedAccountsCustomer"]);
+            Assert.Equal("Smith & Sons", Read(import.SuccessFile).Customers.Single().Name);
+        }
+
+        [Fact]
         public void ExportCustomersAndSuppliersTakeApprovedOnesChangedSinceTheLastRunAndAWrongTokenIsRefused()
         {
             var api = Start();
