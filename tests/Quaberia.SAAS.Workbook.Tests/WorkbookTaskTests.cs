@@ -166,6 +166,23 @@ namespace Quaberia.SAAS.Workbook.Tests
         }
 
         [Fact]
+        public void ImportCreditorInvoicesLosesNoInvoiceWhoseUploadThrows()
+        {
+            var api = Start();
+            api.Add("creditors", new { Id = 61, Name = "Paper Co" });
+            var folder = WorkflowHost.NewFolder("creditor-invoices-no-lines");
+            System.IO.File.WriteAllText(Path.Combine(folder, "input.xml"), "<ArrayOfCreditorInvoices><CreditorInvoice><CompanyId>1</CompanyId><CreditorId>61</CreditorId><CurrencyId>1</CurrencyId>" +
+                "<InvoiceDate>2024-03-01T00:00:00</InvoiceDate><InvoiceNumber>P-2</InvoiceNumber><TotalCurrencyAmount>50</TotalCurrencyAmount></CreditorInvoice></ArrayOfCreditorInvoices>");
+            var import = new ImportCreditorInvoices { ConnectionPointer = new ConnectionPointer<WorkbookConnection>(Valid),
+                InputFile = File(folder, "input.xml"), SuccessFile = File(folder, "success.xml"), FailFile = File(folder, "fail.xml") };
+
+            WorkflowHost.SaveAndRun("workbook-import-creditor-invoices-no-lines", null, import);
+
+            // An invoice without lines makes the upload throw; it must still reach one of the files.
+            Assert.Equal(new[] { "P-2" }, Records(import.SuccessFile).Concat(Records(import.FailFile)).Select(r => r.Element("InvoiceNumber").Value));
+        }
+
+        [Fact]
         public void UpdateInvoicePaymentStatusMarksFinalisedInvoicesPaidAndFailsInvoicesNotReadyOrWithoutAnId()
         {
             var api = Start();
