@@ -376,7 +376,8 @@ namespace Quaberia.Ecommerce.BigCommerce {
 										request.Method = "POST";
 									}
 									request.ContentType = "application/xml";
-									using (XmlWriter output = XmlWriter.Create(request.GetRequestStream())) {
+									using (Stream requestStream = request.GetRequestStream())
+									using (XmlWriter output = XmlWriter.Create(requestStream)) {
 										XDocument record = XDocument.Parse(allRecords.Current.OuterXml);
 
 										// we need to remove the ID node from the request, since it's in the URL.
@@ -564,7 +565,8 @@ namespace Quaberia.Ecommerce.BigCommerce {
 									request.Method = "POST";
 								}
 
-								using (XmlWriter output = XmlWriter.Create(request.GetRequestStream())) {
+								using (Stream requestStream = request.GetRequestStream())
+								using (XmlWriter output = XmlWriter.Create(requestStream)) {
 									record.WriteTo(output);
 								}
 
