@@ -192,7 +192,8 @@ namespace Quaberia.Ecommerce.BigCommerce
 				HttpWebRequest request = CreateRequest(resourceUri);
 				request.Method = "PUT";
 
-				using (XmlWriter writer = XmlWriter.Create(request.GetRequestStream()))
+				using (Stream requestStream = request.GetRequestStream())
+				using (XmlWriter writer = XmlWriter.Create(requestStream))
 				{
 					writer.WriteStartDocument();
 
