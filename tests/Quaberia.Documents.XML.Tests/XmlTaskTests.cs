@@ -60,6 +60,48 @@ namespace Quaberia.Documents.XML.Tests
         }
 
         [Fact]
+        public void PrefixedDocumentsAreSplitPastManyOtherNodesMergedAndConvertedWithoutMappings()
+        {
+            var dir = WorkflowHost.NewFolder("prefixed");
+            var input = Write(dir, "orders.xml", "<o:Root xmlns:o=\"urn:orders\"><o:Orders>" + string.Concat(Enumerable.Repeat("<o:Note/>", 200000))
+                + "<o:Order id=\"A1\"><o:Sku>S-1</o:Sku></o:Order><o:Order id=\"A2\"><o:Sku>S-2</o:Sku></o:Order></o:Orders></o:Root>");
+            var folder = Directory.CreateDirectory(Path.Combine(dir, "splits")).FullName;
+            var merged = Path.Combine(dir, "merged.xml");
+            var csv = Path.Combine(dir, "orders.csv");
+            var toCsv = new XmlToCsv { InputFile = FileValue(Write(dir, "one.xml", "<o:Orders xmlns:o=\"urn:orders\"><o:Order id=\"A1\"><o:Sku>S-1</o:Sku></o:Order></o:Orders>")), OutputFile = FileValue(csv), XPath = "/o:Orders/o:Order" };
+            toCsv.Namespaces.Add(new Variable("o", "urn:orders"));
+
+            var run = WorkflowHost.SaveAndRun("prefixed", null,
+                new XMLSplitTask { InputFile = FileValue(input), XPathQuery = "/o:Root/o:Orders/o:Order", RecordLimit = 1, OutputFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, folder) },
+                new XmlMergeTask { InputFiles = new QuaberiaObject(QuaberiaObjectType.ListValue, new List<string> { Path.Combine(folder, "orders_1.xml"), Path.Combine(folder, "orders_2.xml") }), OutputFile = FileValue(merged) },
+                toCsv);
+
+            Assert.Empty(run.Log.Errors);
+            XNamespace o = "urn:orders";
+            Assert.Equal("S-2", XDocument.Load(Path.Combine(folder, "orders_2.xml")).Root.Element(o + "Orders").Element(o + "Order").Element(o + "Sku").Value);
+            Assert.Equal(new[] { "A1", "A2" }, XDocument.Load(merged).Root.Descendants(o + "Order").Select(e => (string)e.Attribute("id")));
+            Assert.Equal(new[] { "o:Sku,id", "\"S-1\",\"A1\"" }, File.ReadAllLines(csv));
+        }
+
+        [Fact]
+        public void XmlSelectTotalsTheInvariantNumbersOfTheXmlUnderACommaDecimalCulture()
+        {
+            var dir = WorkflowHost.NewFolder("total");
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var run = WorkflowHost.SaveAndRun("total", null, new XmlSelectTask { XmlInput = FileValue(Write(dir, "orders.xml", Orders)), XPath = "//Total", XPathSearchType = XPathSearchTypeEnum.Sum, VariableName = "total" });
+
+                Assert.Equal("16,00", run.Workflow.Variables.Search("total"));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void XmlMergeJoinsTheChildrenOfEachFileUnderTheFirstRootSkippingMissingFiles()
         {
             var dir = WorkflowHost.NewFolder("merge");
