@@ -49,7 +49,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tests
             api.Store["categories"].Add(JObject.FromObject(new { name = "Boilers", external_id = "C1" }));
             api.Store["categories"].Add(JObject.FromObject(new { name = "Radiators", external_id = "C2" }));
             api.Store["items"].Add(JObject.FromObject(new { name = "Valve", price = "4.50", product_code = "V1" }));
-            api.Store["items"].Add(JObject.FromObject(new { name = "Pump", price = "80.00", product_code = "P1", warranty = "2 years" }));
+            api.Store["items"].Add(JObject.FromObject(new { name = "Pump", price = "80.00", product_code = "P1", warranty = "2 years", serials = new[] { "SN-1", "SN-2" } }));
             api.Store["mobile_users"].Add(JObject.FromObject(new { username = "ann", email = "ann@test" }));
             api.Store["mobile_users"].Add(JObject.FromObject(new { username = "bob", email = "bob@test" }));
             api.Store["routes"].Add(JObject.FromObject(new { route_code = "R1", route_name = "North" }));
@@ -60,6 +60,8 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tests
             Assert.Equal(new[] { "V1", "P1" }, items);
             // A field the item class does not name is written as a custom field.
             Assert.Contains("2 years", _lastOutput);
+            // A field holding a list of plain values gives a custom field per value.
+            Assert.Contains("SN-2", _lastOutput);
             Assert.Equal(new[] { "ann", "bob" }, Export(new DownloadMobileUsers(), "mobileusers", "username"));
             Assert.Equal(new[] { "North", "South" }, Export(new DownloadRoutes(), "routes", "route_name"));
         }
