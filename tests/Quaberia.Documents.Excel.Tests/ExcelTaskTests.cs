@@ -59,6 +59,11 @@ namespace Quaberia.Documents.Excel.Tests
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(new[] { "\"S-0\",\"1\"," }, File.ReadAllLines(output));
             Assert.Contains(run.Log.Warnings, w => w.Contains("Old Orders"));
+
+            // A double quote in a cell is doubled, so the field stays one field.
+            var quoted = Workbook(dir, "quoted.xlsx", ("Items", new[] { "Name" }, new[] { new object[] { "Mug 5\" tall" } }));
+            run = WorkflowHost.SaveAndRun("excel-csv-quoted", null, new ExcelToCsvTask { InputFile = FileValue(quoted), WorksheetName = "Items", OutputFile = FileValue(output) });
+            Assert.Equal(new[] { "\"Mug 5\"\" tall\"," }, File.ReadAllLines(output));
         }
 
         [Fact]
