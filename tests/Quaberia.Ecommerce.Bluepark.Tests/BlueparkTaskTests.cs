@@ -120,25 +120,33 @@ namespace Quaberia.Ecommerce.Bluepark.Tests
         {
             var shop = Start();
             var mug = shop.AddProduct(Json(new { sku = "MUG", title = "Mug", selling_price = 5.0, quantity_in_stock = 3 }));
+            var jug = shop.AddProduct(Json(new { sku = "JUG", title = "Jug", quantity_in_stock = 1 }));
             var import = new ImportProducts();
             Files(import, "Products",
                 "<Product><ExternalID>P1</ExternalID><SKU>MUG</SKU><SellingPrice>6.5</SellingPrice><QuantityInStock>12</QuantityInStock></Product>" +
+                $"<Product><ExternalID>P5</ExternalID><ID>{jug["id"]}</ID><QuantityInStock>20</QuantityInStock></Product>" +
                 "<Product><ExternalID>P2</ExternalID><SKU>TEA</SKU><Title>Tea</Title><SellingPrice>10</SellingPrice><QuantityInStock>4</QuantityInStock></Product>" +
                 "<Product><ExternalID>P3</ExternalID><SKU>CUP</SKU></Product>" +
                 "<Product><ExternalID>P4</ExternalID><SKU>HAT</SKU><Title>Hat</Title><SellingPrice>-1</SellingPrice></Product>");
 
+            // The run is on a German machine: the task's root element names are still English plurals.
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             var run = WorkflowHost.SaveAndRun("bluepark-import-products", null, import);
+            System.Globalization.CultureInfo.CurrentCulture = culture;
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
-            Assert.Equal(new[] { "MUG", "TEA" }, shop.Store["products"].Select(p => (string)p["sku"]));
+            Assert.Equal(new[] { "MUG", "JUG", "TEA" }, shop.Store["products"].Select(p => (string)p["sku"]));
             Assert.Equal(new[] { "6.5", "12", "Mug" }, new[] { (string)mug["selling_price"], (string)mug["quantity_in_stock"], (string)mug["title"] });
-            Assert.Equal(new[] { "Tea", "4" }, new[] { (string)shop.Store["products"][1]["title"], (string)shop.Store["products"][1]["quantity_in_stock"] });
+            // A record with its ID updates that product.
+            Assert.Equal("20", (string)jug["quantity_in_stock"]);
+            Assert.Equal(new[] { "Tea", "4" }, new[] { (string)shop.Store["products"][2]["title"], (string)shop.Store["products"][2]["quantity_in_stock"] });
             var success = Records(import.SuccessFile);
             Assert.Equal(shop.Store["products"].Select(p => (string)p["id"]), success.Select(p => p.Element("ID").Value));
-            Assert.Equal(new[] { "P1", "P2" }, success.Select(p => p.Element("ExternalID").Value));
+            Assert.Equal(new[] { "P1", "P5", "P2" }, success.Select(p => p.Element("ExternalID").Value));
             Assert.Equal(new[] { "You must provide a Title value when creating a new product.", "The Bluepark API responded with status code 400 (BadRequest): The selling_price of the product 'HAT' cannot be negative." },
                 Records(import.FailFile).Select(p => p.Element("Errors").Element("Error").Element("Message").Value));
-            Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
+            Assert.Equal(3, run.Workflow.Tasks[0].OutCount);
         }
 
         [Fact]
