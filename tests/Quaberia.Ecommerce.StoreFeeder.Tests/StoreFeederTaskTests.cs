@@ -29,7 +29,11 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tests
             Assert.Equal(new[] { "Web Shop", "Marketplace" }, Export(new ExportChannels(), "Channels", Expired, "Authorization has been denied for this request.").Select(r => r.Element("Name").Value));
             Assert.Equal(new[] { "Awaiting Dispatch", "Dispatched" }, Export(new ExportOrderStatuses(), "OrderStatuses", WrongPassword, "invalid_grant").Select(r => r.Element("Name").Value));
             Assert.Equal(new[] { "Royal Mail 1st Class", "Courier" }, Export(new ExportShippingMethods(), "ShippingMethods", Expired, "Authorization has been denied for this request.").Select(r => r.Element("Name").Value));
+            // The warehouses are exported on a German machine: the root element is still the English plural.
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             var warehouses = Export(new ExportWarehouses(), "Warehouses", WrongPassword, "invalid_grant");
+            System.Globalization.CultureInfo.CurrentCulture = culture;
             Assert.Equal(new[] { "Leeds", "York" }, warehouses.Select(r => r.Element("Name").Value));
             Assert.Equal("Leeds", warehouses[0].Element("BillingAddress").Value("Town"));
         }
