@@ -35,11 +35,11 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
 
         public BaseMintsoftTask()
         {
-            // The service follows the current culture, so the pluralised root element name depends
-            // on the culture the task runs under.
+            // The service follows English rules, so the pluralised root element name is the same
+            // whatever culture the task runs under.
             PluralizationService =
                 PluralizationService.CreateService(
-                    CultureInfo.CurrentCulture);
+                    new CultureInfo("en-gb"));
             // For an ASN record type this gives a root such as "ASNs", with each record written as
             // an "ASN" row inside it.
             RootElement =
