@@ -81,9 +81,9 @@ namespace Quaberia.SAAS.JobAdder.Tasks
 
                     log.Debug($"Downloading Placements where 'updatedAt' > {DateModified}.");
 
-                    // With null Items nothing is written, the root element is still closed, and
-                    // the result is NoResults.
-                    if (data.Items != null)
+                    // With a null response or null Items nothing is written, the root element is
+                    // still closed, and the result is NoResults.
+                    if (data?.Items != null)
                     {
                         // Add the total count to LogAttributes and save to Brain for display during runtime.
                         InCount = data.TotalCount;
