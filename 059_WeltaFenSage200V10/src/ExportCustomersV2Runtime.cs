@@ -430,7 +430,8 @@ namespace WeltaFen.Sage200V10
 					contact.County = address.County as String;
 					// The country is filled in only when the address has a country key. When it
 					// does not, CountryName and Country stay unset.
-					if (address?.AddressCountryCode?.SYSCountryCode != Sage.Common.Data.DbKey.Null)
+					if (address?.AddressCountryCode != null &&
+						address.AddressCountryCode.SYSCountryCode != Sage.Common.Data.DbKey.Null)
 					{
 						contact.CountryName = address.AddressCountryCode.Name as String;
 						contact.Country = address.AddressCountryCode.Code as String;
