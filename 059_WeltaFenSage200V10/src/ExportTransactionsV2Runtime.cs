@@ -96,7 +96,7 @@ namespace WeltaFen.Sage200V10
             {
                 UniqueId = uniqueId,
                 AccountReference = postedCustomerTran.SLCustomerAccount.CustomerAccountNumber,
-                BankReference = postedCustomerTran.CBAccount.AccountCode,
+                BankReference = postedCustomerTran.CBAccount?.AccountCode,
                 NetAmount = (double)Math.Abs(postedCustomerTran.GoodsValueInAccountCurrency - postedCustomerTran.TaxValue),
                 OutstandingAmount = (double)Math.Abs(postedCustomerTran.GoodsValueInAccountCurrency - postedCustomerTran.AllocatedValue),
                 Reference = postedCustomerTran.TransactionReference,
