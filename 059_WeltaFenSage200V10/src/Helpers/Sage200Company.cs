@@ -113,9 +113,10 @@ namespace WeltaFen.Sage200V10.Helpers
 				MMSApp = null;
 			}
 
-			if (_dbConnection != null && _dbConnection.State != ConnectionState.Closed)
+			if (_dbConnection != null)
 			{
-				_dbConnection.Close();
+				_dbConnection.Dispose();
+				_dbConnection = null;
 			}
 		}
 
@@ -210,8 +211,7 @@ namespace WeltaFen.Sage200V10.Helpers
 			{
 				try
 				{
-					// The connection string is set once, when the SqlConnection is first created,
-					// and a later company change won't alter it.
+					// The connection string is set once, when the SqlConnection is first created.
 					if (_dbConnection == null)
 					{
 						_dbConnection = new SqlConnection();
