@@ -23,12 +23,13 @@ namespace WeltaFen.Sage200V10.Helpers
 			{
 				mmsApp = new Application();
 
-				// Unattended mode logs on through the client API without a prompt; otherwise the
+				// Unattended mode logs on through the client API without a prompt before the
 				// application connects in the usual way.
 				if (unattendedMode)
 				{
 					LogonFlags logonFlags = new LogonFlags() { UnattendedMode = true };
 					SAAClientAPI.Logon(logonFlags);
+					mmsApp.Connect();
 				}
 				else
 				{
