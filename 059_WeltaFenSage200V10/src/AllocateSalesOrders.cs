@@ -314,6 +314,8 @@ namespace WeltaFen.Sage200V10
             {
                 inventory = so2.Inventories[0];
                 var loc = inventory.Locations.FirstOrDefault(l => l.Name.Equals(location));
+                if (loc == null)
+                    return 0;
                 // Free stock is the quantity in stock minus the quantity allocated at the item's
                 // location, for example 12 - 5 = 7.
                 return loc.QtyInStock.Value - loc.QtyAllocated.Value;
