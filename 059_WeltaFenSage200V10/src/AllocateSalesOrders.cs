@@ -537,8 +537,9 @@ namespace WeltaFen.Sage200V10
 
                     if (receive)
                     {
-                        // Receiving always books the full ordered quantity.
-                        qtyToUpdate = item.QtyOrdered.Value;
+                        // Receiving books what is left to receive: ordered minus received (a
+                        // return's received quantity is in QtyDespatched).
+                        qtyToUpdate = item.QtyOrdered.Value - item.QtyDespatched.Value;
                     }
 
                     if (despatch)
