@@ -19,8 +19,8 @@ namespace WeltaFen.Sage200V10.Tests
     /// Export Stock Records, and Allocate Sales Orders with the two exports it runs: the live orders
     /// (Export Sales Orders) and each item's free stock (Export Stock Inventory). Allocation goes
     /// through the sales order update, oldest order first: a line with enough free stock is
-    /// allocated in full, one with too little gets what is free, an item with none fails its order,
-    /// and an order on hold is refused by the update.
+    /// allocated in full, one with too little gets what is free, an item with none (or a line at none
+    /// of its item's locations) fails its order, and an order on hold is refused by the update.
     /// </summary>
     public class AllocationTests
     {
@@ -202,6 +202,9 @@ namespace WeltaFen.Sage200V10.Tests
             var second = Order("0000000602", DateTime.Today.AddDays(-1), DocumentStatusEnum.Live);
             var moreBolts = Line(second, "BOLT-B", 4m, 1);
             var pins = Line(second, "PIN-B", 2m, 2);
+            // A line with no warehouse is at none of its item's locations, so it has no free stock.
+            Add("SOPOrderReturnLine", ("SOPOrderReturnID", second), ("LineKind", "StandardItem"), ("LineTypeID", 0L), ("ItemCode", "NUT-B"), ("ItemID", _holdings["NUT-B"].Item),
+                ("LineQuantity", 1m), ("AllocatedQuantity", 0m), ("DespatchReceiptQuantity", 0m), ("PrintSequenceNumber", 3L), ("TaxCodeID", _rate));
             var first = Order("0000000601", DateTime.Today.AddDays(-2), DocumentStatusEnum.Live);
             var bolts = Line(first, "BOLT-B", 8m, 1);
             var nuts = Line(first, "NUT-B", 5m, 2);
@@ -234,6 +237,7 @@ namespace WeltaFen.Sage200V10.Tests
             var failed = TestCompany.Output(Path.Combine(folder, "fail.xml")).SalesOrders.ToDictionary(o => o.SalesOrderNumber);
             Assert.Equal(new[] { "0000000602", "0000000603" }, failed.Keys.OrderBy(k => k));
             Assert.Contains(failed["0000000602"].Errors, e => e.Description.Contains("PIN-B") && e.Description.EndsWith("there is 0 free stock available for this product in Sage 200"));
+            Assert.Contains(failed["0000000602"].Errors, e => e.Description.Contains("NUT-B") && e.Description.EndsWith("there is 0 free stock available for this product in Sage 200"));
             Assert.Contains(failed["0000000603"].Errors, e => e.Description.EndsWith("is on hold in Sage therefore cannot be updated."));
         }
 
