@@ -1294,7 +1294,7 @@ namespace WeltaFen.Sage200V10
 
                             // When acknowledgements are on, an order goes further only if it was
                             // acknowledged now or already printed.
-                            if (_sopSetting.PrintOrderAcknowledges)
+                            if (shouldOrderBeConfirmedAndPosted && _sopSetting.PrintOrderAcknowledges)
                             {
                                 if (AutoAcknowledgeOrder)
                                 {
