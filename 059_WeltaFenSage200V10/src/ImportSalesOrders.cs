@@ -1488,9 +1488,8 @@ namespace WeltaFen.Sage200V10
 
             salesOrderItem.UniqueId = matchingSalesOrderItem.SOPOrderReturnLine.ToString();
 
-            // A delete is only checked further when the line has already been despatched. A line
-            // with nothing despatched passes here even if it is linked to a purchase order.
-            if (salesOrderItem.RecordOperation == RecordOperationEnum.Delete && matchingSalesOrderItem.DespatchReceiptQuantity > 0)
+            // Every delete goes on to the delete rule.
+            if (salesOrderItem.RecordOperation == RecordOperationEnum.Delete)
             {
                 return this.PreValidateSalesOrderItemForDelete(salesOrderItem, salesOrderItemIndex, matchingSalesOrderItem, itemLineStatusValidationMessageBuilder);
             }
