@@ -15,8 +15,7 @@ namespace WeltaFen.Sage200V10.Helpers
     {
         /// <summary>
         /// Matches the status text against the enum member names, case-sensitively. Unmatched or
-        /// null text is treated as Released, which maps to Quotation. The mapping is not by name;
-        /// for example, Complete maps to Expired and Expired maps to Received.
+        /// null text is treated as Released, which maps to Quotation.
         /// </summary>
         public static Sage.Accounting.OrderProcessing.DocumentStatusEnum GetDocumentStatus(string status)
         {
@@ -36,7 +35,7 @@ namespace WeltaFen.Sage200V10.Helpers
             switch (documentStatusType)
             {
                 case DocumentStatusType.Complete:
-                    return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Expired;
+                    return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Complete;
 
                 case DocumentStatusType.InProgress:
                     return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Ordered;
@@ -48,7 +47,7 @@ namespace WeltaFen.Sage200V10.Helpers
                     return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Quotation;
 
                 case DocumentStatusType.Expired:
-                    return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Received;
+                    return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Expired;
 
                 default:
                     return Sage.Accounting.OrderProcessing.DocumentStatusEnum.Quotation;
