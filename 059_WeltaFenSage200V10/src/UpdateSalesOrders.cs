@@ -188,9 +188,14 @@ namespace WeltaFen.Sage200V10
 												amendDespatchHelper.Undo();
 											}
 										}
-										catch (Exception)
+										catch (Exception ex)
 										{
+											log.Error(ex.Message);
 											success = false;
+											despatchHelper.Undo();
+											allocationHelper.Undo();
+											amendAllocationHelper.Undo();
+											amendDespatchHelper.Undo();
 										}
 										finally
 										{
