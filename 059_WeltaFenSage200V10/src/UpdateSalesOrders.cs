@@ -86,17 +86,29 @@ namespace WeltaFen.Sage200V10
 										if (orderItem.AnalysisCodes != null && orderItem.AnalysisCodes.Count > 0)
 										{
 											bool lineFound = false;
+											bool lineUidMatched = false;
+											if (!string.IsNullOrWhiteSpace(lineUid))
+											{
+												foreach (SOPOrderReturnLine uidLine in sageDocument.Lines)
+												{
+													if (lineUid == uidLine.SOPOrderReturnLine.ToString())
+													{
+														lineUidMatched = true;
+														break;
+													}
+												}
+											}
 											foreach (SOPOrderReturnLine soLine in sageDocument.Lines)
 											{
-												// A UniqueId is tried first; if it doesn't match,
-												// the same line may still match on Sku, and then
-												// only at the given print sequence when one is set.
+												// A UniqueId is tried first; only when no line has
+												// it, a line may match on Sku, and then only at the
+												// given print sequence when one is set.
 												if (!string.IsNullOrWhiteSpace(lineUid))
 												{
 													string soLineUid = soLine.SOPOrderReturnLine.ToString();
 													lineFound = lineUid == soLineUid;
 												}
-												if (!lineFound && !string.IsNullOrWhiteSpace(sku))
+												if (!lineFound && !lineUidMatched && !string.IsNullOrWhiteSpace(sku))
 												{
 													lineFound = sku == soLine.ItemCode && (!lineNum.HasValue || soLine.PrintSequenceNumber == lineNum.Value);
 												}
