@@ -51,7 +51,7 @@ namespace WeltaFen.Sage200V10
 						{
 							DocumentStatusEnum origDocumentStatus = sageDocument.DocumentStatus;
 							// An on-hold order is locked while it is changed, and its original
-							// status is put back once the update succeeds.
+							// status is put back afterwards.
 							if (origDocumentStatus == DocumentStatusEnum.DocumentOnHold)
 							{
 								sageDocument.DocumentStatus = DocumentStatusEnum.DocumentLocked;
@@ -139,9 +139,6 @@ namespace WeltaFen.Sage200V10
 										{
 											AddError(salesOrder, $"Value provided for Priority '{salesOrder.Priority}' is too long on {documentIdentifier}", log);
 											FailCompany.SalesOrders.Add(salesOrder);
-											// Skipping here leaves the order in its locked state,
-											// since the original status is only put back on
-											// success.
 											continue;
 										}
 										else
@@ -294,6 +291,23 @@ namespace WeltaFen.Sage200V10
 									log.Error(ex.Message);
 
 									FailCompany.SalesOrders.Add(salesOrder);
+								}
+								finally
+								{
+									// An on-hold order that was locked is put back on hold
+									// when its update does not succeed.
+									if (origDocumentStatus == DocumentStatusEnum.DocumentOnHold && sageDocument.DocumentStatus == DocumentStatusEnum.DocumentLocked)
+									{
+										try
+										{
+											sageDocument.DocumentStatus = origDocumentStatus;
+											sageDocument.Update();
+										}
+										catch (Exception ex)
+										{
+											log.Error(ex.Message);
+										}
+									}
 								}
 							}
 							else
