@@ -15,8 +15,9 @@ namespace WeltaFen.Sage200V10.Tests
 {
     /// <summary>
     /// The sales order update writes the priority and the header and line analysis codes of open
-    /// orders and puts back their status; an order on hold, a priority that is too long and an
-    /// unknown order go to the fail file, and an unmatched item only gets an error.
+    /// orders (a line named by its id, not an earlier line of its SKU) and puts back their status;
+    /// an order on hold, a priority that is too long and an unknown order go to the fail file (an
+    /// order on hold whose update fails stays on hold), and an unmatched item only gets an error.
     /// </summary>
     public class SalesTests
     {
@@ -38,8 +39,11 @@ namespace WeltaFen.Sage200V10.Tests
             Order("SO0302", DocumentStatusEnum.Live);
             Order("SO0303", DocumentStatusEnum.DocumentOnHold);
             Order("SO0304", DocumentStatusEnum.Live);
+            Order("SO0305", DocumentStatusEnum.DocumentOnHold);
             var boltLine = Add("SOPOrderReturnLine", ("SOPOrderReturnID", first), ("ItemCode", "BOLT-10"), ("LineQuantity", 4m), ("PrintSequenceNumber", 1L));
             var nutLine = Add("SOPOrderReturnLine", ("SOPOrderReturnID", first), ("ItemCode", "NUT-10"), ("LineQuantity", 2m), ("PrintSequenceNumber", 2L));
+            var pinLine = Add("SOPOrderReturnLine", ("SOPOrderReturnID", first), ("ItemCode", "PIN-10"), ("LineQuantity", 1m), ("PrintSequenceNumber", 3L));
+            var secondPinLine = Add("SOPOrderReturnLine", ("SOPOrderReturnID", first), ("ItemCode", "PIN-10"), ("LineQuantity", 1m), ("PrintSequenceNumber", 4L));
 
             SalesOrder Update(string number, string priority, string region)
             {
@@ -55,11 +59,19 @@ namespace WeltaFen.Sage200V10.Tests
             var washer = new Item { Sku = "WASHER" };
             washer.AnalysisCodes.Add(new AnalysisCode { Name = "Project", Value = "P-1" });
             updated.SalesOrderItems.Add(washer);
+            // The second of two lines of the same SKU, named by its line id.
+            var pin = new Item { UniqueId = secondPinLine.ToString(), Sku = "PIN-10" };
+            pin.AnalysisCodes.Add(new AnalysisCode { Name = "Project", Value = "P-7" });
+            updated.SalesOrderItems.Add(pin);
             input.SalesOrders.Add(updated);
             input.SalesOrders.Add(Update("SO0302", null, "South"));
             input.SalesOrders.Add(Update("SO0303", null, "East"));
             input.SalesOrders.Add(Update("SO0304", "AB", "West"));
             input.SalesOrders.Add(Update("SO9999", null, "West"));
+            // An order on hold whose update fails after it was locked.
+            var heldAndInvalid = Update("SO0305", "AB", "West");
+            heldAndInvalid.IgnoreOrderOnHold = true;
+            input.SalesOrders.Add(heldAndInvalid);
 
             var folder = Path.GetDirectoryName(Input("soupdates", input));
             var success = Path.Combine(folder, "success.xml");
@@ -78,14 +90,17 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Equal((long)DocumentStatusEnum.Live, orders["SO0301"]["DocumentStatus"]);
             Assert.Equal("South", orders["SO0302"]["AnalysisCode1"]);
             Assert.False(orders["SO0303"].ContainsKey("AnalysisCode1"));
+            Assert.Equal((long)DocumentStatusEnum.DocumentOnHold, orders["SO0305"]["DocumentStatus"]);
             var lines = Rows("SOPOrderReturnLine").ToDictionary(r => r["SOPOrderReturnLineID"]);
             Assert.Equal("P-9", lines[nutLine]["AnalysisCode2"]);
             Assert.False(lines[boltLine].ContainsKey("AnalysisCode2"));
+            Assert.Equal("P-7", lines[secondPinLine]["AnalysisCode2"]);
+            Assert.False(lines[pinLine].ContainsKey("AnalysisCode2"));
             var done = Output(success).SalesOrders;
             Assert.Equal(new[] { "SO0301", "SO0302" }, done.Select(o => o.Id));
             Assert.Contains(done[0].SalesOrderItems[1].Errors, e => e.Description.StartsWith("Unable to find a matching item line with Sku WASHER"));
             var failed = Output(fail).SalesOrders.ToDictionary(o => o.Id);
-            Assert.Equal(new[] { "SO0303", "SO0304", "SO9999" }, failed.Keys);
+            Assert.Equal(new[] { "SO0303", "SO0304", "SO9999", "SO0305" }, failed.Keys);
             Assert.Contains(failed["SO0303"].Errors, e => e.Description.EndsWith("is on hold in Sage therefore cannot be updated."));
             Assert.Contains(failed["SO0304"].Errors, e => e.Description.StartsWith("Value provided for Priority 'AB' is too long"));
             Assert.Contains(failed["SO9999"].Errors, e => e.Description.StartsWith("Could not find"));
