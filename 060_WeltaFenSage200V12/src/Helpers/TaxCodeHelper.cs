@@ -25,9 +25,7 @@ namespace WeltaFen.Sage200V12.Helpers
         public static TaxCode GetTaxCode(Sage.Accounting.Application mmsApp, VatSettings vatSettings, Trader trader, string country, ItemLineType itemLineType, Action calculateItemTaxCode, Func<TaxCode> determineCalculatedItemTaxCode, Item quaberiaItem)
         {
             TaxCode taxCode = null;
-            // A trader that is not found throws here, since the caller's indexer lookup can return
-            // null.
-            string code = GetCodeFromSettings(mmsApp, vatSettings, country, trader.TaxRegistrationCode, itemLineType);
+            string code = GetCodeFromSettings(mmsApp, vatSettings, country, trader != null ? trader.TaxRegistrationCode : null, itemLineType);
 
             if (!string.IsNullOrEmpty(code))
             {
@@ -65,8 +63,8 @@ namespace WeltaFen.Sage200V12.Helpers
         /// <returns></returns>
         public static TaxCode GetTaxCode(Sage.Accounting.Application mmsApp, VatSettings vatSettings, SalesOrder salesOrder, Item salesOrderItem, SOPOrderReturnLine sopOrderReturnLine, ItemLineType itemLineType)
         {
-            // The customer is looked up by the order's account reference and must exist, because
-            // the shared overload reads its VAT registration.
+            // The customer is looked up by the order's account reference; a missing account passes
+            // null as the trader.
             var customer = Sage.Accounting.SalesLedger.CustomersFactory.Factory.CreateNew()[salesOrder.AccountReference] as Sage.Accounting.SalesLedger.Customer;
             return GetTaxCode(mmsApp, vatSettings, customer, salesOrder.SalesOrderDeliveryAddress.Country, itemLineType,
                 new Action(() => sopOrderReturnLine.DetermineTradeLineTaxCode()),
