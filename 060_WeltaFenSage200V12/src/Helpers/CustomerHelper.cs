@@ -691,13 +691,31 @@ namespace WeltaFen.Sage200V12.Helpers
             sageContact.MiddleName = ValueHelper.InsertValue(contact.Middlename, sageContact.MiddleName);
             sageContact.LastName = ValueHelper.InsertValue(contact.Surname, sageContact.LastName);
 
-            // Only the contact's preferred values are changed. A contact that has none for a type
-            // gets no new value here.
-            UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
-            UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
-            UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
-            UpdateContactValue(contact.Website, sageContact.Websites);
-            UpdateContactValue(contact.Email, sageContact.Emails);
+            // The contact's preferred values are changed. A contact that has none for a type gets
+            // a new value.
+            if (!UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones) && !string.IsNullOrEmpty(contact.Telephone))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Telephone, contact.Telephone);
+                UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
+            }
+            if (!UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles) && !string.IsNullOrEmpty(contact.Mobile))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.MOBILE, contact.Mobile);
+                UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
+            }
+            if (!UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes) && !string.IsNullOrEmpty(contact.Fax))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.FAX, contact.Fax);
+                UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
+            }
+            if (!UpdateContactValue(contact.Website, sageContact.Websites) && !string.IsNullOrEmpty(contact.Website))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.WEBSITE, contact.Website);
+            }
+            if (!UpdateContactValue(contact.Email, sageContact.Emails) && !string.IsNullOrEmpty(contact.Email))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.EMAIL, contact.Email);
+            }
 
             // Saves the names and values first. The role changes below save separately.
             sageContact.Update();
