@@ -472,25 +472,48 @@ WHERE {matchField} = @MatchValue
             sageContact.MiddleName = contact.Middlename.InsertValue(sageContact.MiddleName);
             sageContact.LastName = contact.Surname.InsertValue(sageContact.LastName);
 
-            UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
-            UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
-            UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
-            UpdateContactValue(contact.Website, sageContact.Websites);
-            UpdateContactValue(contact.Email, sageContact.Emails);
+            if (!UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones) && !string.IsNullOrEmpty(contact.Telephone))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Telephone, contact.Telephone);
+                UpdateContactValue(contact.TelephoneCountryCode, contact.TelephoneAreaCode, contact.Telephone, sageContact.Telephones);
+            }
+            if (!UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles) && !string.IsNullOrEmpty(contact.Mobile))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Mobile, contact.Mobile);
+                UpdateContactValue(contact.MobileCountryCode, contact.MobileAreaCode, contact.Mobile, sageContact.Mobiles);
+            }
+            if (!UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes) && !string.IsNullOrEmpty(contact.Fax))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Fax, contact.Fax);
+                UpdateContactValue(contact.FaxCountryCode, contact.FaxAreaCode, contact.Fax, sageContact.Faxes);
+            }
+            if (!UpdateContactValue(contact.Website, sageContact.Websites) && !string.IsNullOrEmpty(contact.Website))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Website, contact.Website);
+            }
+            if (!UpdateContactValue(contact.Email, sageContact.Emails) && !string.IsNullOrEmpty(contact.Email))
+            {
+                sageContact.InsertContactValue(ContactNumberTypeEnum.Email, contact.Email);
+            }
         }
 
-        private static void UpdateContactValue(string countryCode, string areaCode, string number, SupplierContactValues contactValues)
+        private static bool UpdateContactValue(string countryCode, string areaCode, string number, SupplierContactValues contactValues)
         {
-            // Only values marked preferred are updated; a contact with no preferred value of that
-            // type is left unchanged.
+            // Only values marked preferred are updated; returns whether any existed, letting the
+            // caller add a value when none did.
+            bool updated = false;
+
             for (int i = 0; i < contactValues.Count; i++)
             {
                 SupplierContactValue contactValue = contactValues[i];
                 if (contactValue.IsPreferredValue)
                 {
                     UpdateContactValue(countryCode, areaCode, number, ref contactValue);
+                    updated = true;
                 }
             }
+
+            return updated;
         }
 
         private static void UpdateContactValue(string countryCode, string areaCode, string number, ref SupplierContactValue contactValue)
