@@ -199,9 +199,9 @@ namespace WeltaFen.Sage200V12
                                     SalesOrderHelper.FetchSalesOrder(salesOrder.SalesOrderNumber, "DocumentNo");
                                 if (ledger.Setting.PrintOrderAcknowledges)
                                 {
-                                    success = SalesOrderHelper.AcknowledgeOrder(log, s200SalesOrder, out var failReason);
-                                    if (!success)
+                                    if (!SalesOrderHelper.AcknowledgeOrder(log, s200SalesOrder, out var failReason))
                                     {
+                                        success = false;
                                         var error = new Error
                                         {
                                             Name = "Acknowledgement Error",
@@ -214,21 +214,21 @@ namespace WeltaFen.Sage200V12
                             }
 
                             if (_continue && !isReturn && AutoDespatch)
-                                success = ImportSalesOrderUpdates(progress, log, salesOrder, false, false, true, false,
+                                success &= ImportSalesOrderUpdates(progress, log, salesOrder, false, false, true, false,
                                     false, importErrors);
 
                             if (_continue && AutoPrint)
-                                success = ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, true,
+                                success &= ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, true,
                                     false, importErrors);
 
                             if (_continue && AutoPost)
-                                success = ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, false,
+                                success &= ImportSalesOrderUpdates(progress, log, salesOrder, false, false, false, false,
                                     true, importErrors);
 
                             salesOrder.Errors.AddRange(importErrors);
 
-                            // Only the result of the last step that ran decides success or
-                            // failure. Errors from every step are kept on the order either way.
+                            // Each step only combines with success, so an earlier failed step
+                            // keeps the order failed. Errors from every step are kept on the order.
                             if (success == false)
                             {
                                 ErrorCount++;
