@@ -17,8 +17,8 @@ namespace WeltaFen.Sage200V12.Tests
     /// Allocate Sales Orders (v12) reads the live orders and each item's free stock through its two
     /// exports and allocates through the sales order update: a line with enough free stock is
     /// allocated in full, one with too little gets what is free, an item with none (or a line at none
-    /// of its item's locations) fails its order, and an order on hold is refused by the update; in a
-    /// company of its own, so that no other test's orders are allocated.
+    /// of its item's locations) fails its order although its print step succeeds, and an order on hold
+    /// is refused by the update; in a company of its own, so that no other test's orders are allocated.
     /// </summary>
     public class AllocationTests
     {
@@ -96,7 +96,8 @@ namespace WeltaFen.Sage200V12.Tests
             {
                 ConnectionPointer = new ConnectionPointer<Sage200Company>(company),
                 SuccessFile = FileValue(Path.Combine(folder, "success.xml")),
-                FailFile = FileValue(Path.Combine(folder, "fail.xml"))
+                FailFile = FileValue(Path.Combine(folder, "fail.xml")),
+                AutoPrint = true
             };
 
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v12-allocate", null, task);
