@@ -566,6 +566,7 @@ namespace WeltaFen.Sage200V12
                         };
 
                         // Batches
+                        if (ExportTracableItems)
                         foreach (TraceableBinItem traceableBinItem in binItem.TraceableBinItems)
                         {
                             var connectBatch = new Objects.Batch
