@@ -1421,8 +1421,8 @@ namespace WeltaFen.Sage200V8.Helpers
             finally
             {
                 //Unlock the order
-                backToBackOrderCoordinator.LockingCoordinator.Clear();
                 backToBackOrderCoordinator.LockingCoordinator.Unlock();
+                backToBackOrderCoordinator.LockingCoordinator.Clear();
             }
         }
     }
