@@ -814,6 +814,7 @@ namespace WeltaFen.Sage200V8.Helpers
                 log.Error(new Exception(string.Format("Failed to despatch / receive order #{0}", order.DocumentNo), ex));
                 // Pending changes are discarded on failure, and the method then returns false.
                 despatchReceipt?.DiscardChanges();
+                despatchReceipt?.LockingCoordinator.Unlock();
             }
             finally
             {
@@ -1189,6 +1190,7 @@ namespace WeltaFen.Sage200V8.Helpers
             catch (Exception error)
             {
                 message = "Failed to post invoice for order #" + order.DocumentNo + ": " + error.Message;
+                postInvCreditCoordinator?.LockingCoordinator.Unlock();
             }
             finally
             {
@@ -1379,6 +1381,7 @@ namespace WeltaFen.Sage200V8.Helpers
             catch (Exception ex)
             {
                 log.Error(new Exception(string.Format("Failed to despatch / receive order #{0}", order.DocumentNo), ex));
+                despatchReceipt?.LockingCoordinator.Unlock();
             }
             finally
             {
