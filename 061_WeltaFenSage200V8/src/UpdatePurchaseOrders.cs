@@ -283,8 +283,9 @@ namespace WeltaFen.Sage200V8
                                     amendHelper.Undo();
                                 }
                             }
-                            catch
+                            catch (Exception e)
                             {
+                                AddError(order, $"error when processing : {e.Message}", log);
                                 success = false;
                                 returnHelper.Undo();
                                 amendHelper.Undo();
