@@ -231,8 +231,9 @@ namespace WeltaFen.Sage200V10
 												success = salesReceiptHelper.ProcessAdjustment(salesOrder, WeltaFen.Objects.TraceableSortType.None);
 											}
 										}
-										catch
+										catch (Exception ex)
 										{
+											log.Error(ex.Message);
 											success = false;
 											if (!success)
 											{
