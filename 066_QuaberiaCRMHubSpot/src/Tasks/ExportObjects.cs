@@ -281,7 +281,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
                     {
                         PropertyName = propertyName,
                         Operator = FilterOperatorEnum.GT,
-                        Value = (ExportSettings.ExportType == ExportTypeEnum.Modified ? ExportSettings.DateTimeModified : ExportSettings.DateTimeCreated).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ")
+                        Value = (ExportSettings.ExportType == ExportTypeEnum.Modified ? ExportSettings.DateTimeModified : ExportSettings.DateTimeCreated).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture)
                     };
                 }
 
