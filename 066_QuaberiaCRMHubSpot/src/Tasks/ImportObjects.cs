@@ -437,7 +437,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 						}
 						else
 						{
-							property.Value = val.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
+							property.Value = val.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 					else
