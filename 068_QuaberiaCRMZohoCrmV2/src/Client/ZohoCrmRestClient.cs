@@ -41,7 +41,7 @@ namespace Quaberia.CRM.ZohoCrmV2.Client
 				request.Headers.TryAddWithoutValidation("Authorization", "Zoho-oauthtoken " + _connection.AccessToken);
 				if (modifiedSince != null)
 				{
-					request.Headers.TryAddWithoutValidation("If-Modified-Since", modifiedSince.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss+00:00"));
+					request.Headers.TryAddWithoutValidation("If-Modified-Since", modifiedSince.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss+00:00", System.Globalization.CultureInfo.InvariantCulture));
 				}
 				if (body != null)
 				{
