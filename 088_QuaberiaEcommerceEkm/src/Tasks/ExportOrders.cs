@@ -26,7 +26,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
         {
             if (ExportSettings.ExportType == ModifiedAllExportSettings.ModifiedAllEnum.Modified)
             {
-                return "last_updated gt " + ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                return "last_updated gt " + ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture);
             }
 
             else return null;
