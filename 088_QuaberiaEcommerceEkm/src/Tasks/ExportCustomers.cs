@@ -2,6 +2,7 @@ using Quaberia.Core;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Ekm.Objects;
+using System.Globalization;
 
 namespace Quaberia.Ecommerce.Ekm.Tasks
 {
@@ -26,11 +27,11 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
         {
             if (ExportSettings.ExportType == NewModifiedAllExportSettings.NewModifiedAllEnum.Modified)
             {
-                return "modified_date gt " + ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                return "modified_date gt " + ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
             }
             else if (ExportSettings.ExportType == NewModifiedAllExportSettings.NewModifiedAllEnum.New)
             {
-                return "created_date gt " + ExportSettings.DateTimeCreated.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                return "created_date gt " + ExportSettings.DateTimeCreated.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
             }
 
             return null;
