@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Attributes;
@@ -67,11 +68,11 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
                 // next link, so the working dates here still equal the saved settings. They are
                 // sent in UTC, as the Z says.
                 case Enums.ExportType.CreatedSince:
-                    nvc.Add("created_at_start", this._workingCreatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                    nvc.Add("created_at_start", this._workingCreatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
                     break;
 
                 case Enums.ExportType.ModifiedSince:
-                    nvc.Add("status_updated_at_start", this._workingModifiedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                    nvc.Add("status_updated_at_start", this._workingModifiedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
                     break;
             }
 
