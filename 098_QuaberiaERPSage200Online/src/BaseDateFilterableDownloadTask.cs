@@ -52,7 +52,7 @@ namespace Quaberia.ERP.Sage200Online
             if(ExportSettings.ExportType == Objects.ExportTypeEnum.Modified)
             {
                 var modifiedDateFilter = 
-                    $"date_time_updated gt {ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffK")}";
+                    $"date_time_updated gt {ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffK", System.Globalization.CultureInfo.InvariantCulture)}";
 
                 parameters.Filter = 
                     !string.IsNullOrEmpty(parameters.Filter) ? $"{modifiedDateFilter} and ({parameters.Filter})" : modifiedDateFilter;
