@@ -59,7 +59,7 @@ namespace Quaberia.ERP.Sage200Online.Tasks
         protected override ODataParameters GetRequestParameters()
         {
             var parameters = base.GetRequestParameters();
-            var modifiedDateFilter = $"date_time_updated gt {ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffK")}";
+            var modifiedDateFilter = $"date_time_updated gt {ExportSettings.DateTimeModified.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffK", System.Globalization.CultureInfo.InvariantCulture)}";
             parameters.Filter = !string.IsNullOrEmpty(parameters.Filter) ? $"{modifiedDateFilter} and ({parameters.Filter})" : modifiedDateFilter;
             return parameters;
         }
