@@ -229,7 +229,7 @@ namespace Quaberia.SAAS.SalesForce {
             // Every occurrence is replaced with a UTC ISO 8601 literal with milliseconds, such as
             // 2021-03-04T10:00:00.000Z. The name is matched as plain text, so "@CreatedDate" would
             // also match inside a longer token that starts the same way.
-            return query.Contains(parameterName) ? query.Replace(parameterName, parameterValue.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ")) : query;
+            return query.Contains(parameterName) ? query.Replace(parameterName, parameterValue.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture)) : query;
         }
 
         private ResultCode RunQuery(string url, QuaberiaObject outputFile) {
