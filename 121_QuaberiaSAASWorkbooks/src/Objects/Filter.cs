@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Globalization;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.Workbooks.Enums;
 using Quaberia.SAAS.Workbooks.Extensions;
@@ -152,11 +153,11 @@ namespace Quaberia.SAAS.Workbooks.Objects
             {
                 // Converted to UTC and formatted without a zone suffix, e.g. a local time of 09:30
                 // at UTC+1 becomes "2024-03-05T08:30:00".
-                f.Add(CreatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss"));
+                f.Add(CreatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             }
             else if (ExportType == ExportType.Modified && !System.Linq.Enumerable.Any(Filters, filter => filter.Field == "updated_at"))
             {
-                f.Add(UpdatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss"));
+                f.Add(UpdatedSince.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             }
 
             return f;
