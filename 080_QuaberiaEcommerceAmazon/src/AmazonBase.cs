@@ -375,7 +375,7 @@ namespace Quaberia.Ecommerce.Amazon
                     parameters.Add("SellerId", UrlEncode(connection.MerchantId, false));
                     parameters.Add("SignatureMethod", UrlEncode("HmacSHA256", false));
                     parameters.Add("SignatureVersion", UrlEncode("2", false));
-                    parameters.Add("Timestamp", UrlEncode(DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"), false));
+                    parameters.Add("Timestamp", UrlEncode(DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture), false));
                     parameters.Add("Version", UrlEncode("2011-07-01", false));
 
                     var signature = Sign(GetStringToSign(parameters, serviceUrl), connection.GetSecretKey(connection.Country));
