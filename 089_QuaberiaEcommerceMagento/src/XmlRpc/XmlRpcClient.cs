@@ -70,7 +70,7 @@ namespace Quaberia.Ecommerce.Magento.XmlRpc
 			else if (value is double || value is float || value is decimal)
 				inner = new XElement("double", Convert.ToString(value, CultureInfo.InvariantCulture));
 			else if (value is DateTime)
-				inner = new XElement("dateTime.iso8601", ((DateTime)value).ToString("yyyyMMdd'T'HH:mm:ss"));
+				inner = new XElement("dateTime.iso8601", ((DateTime)value).ToString("yyyyMMdd'T'HH:mm:ss", CultureInfo.InvariantCulture));
 			else if (value is byte[])
 				inner = new XElement("base64", Convert.ToBase64String((byte[])value));
 			else if (value is Enum)
