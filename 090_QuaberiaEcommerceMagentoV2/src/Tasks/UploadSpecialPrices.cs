@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using RestSharp;
 using System;
+using System.Globalization;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
@@ -78,7 +79,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 					// Dates are rewritten in a fixed year-month-day 24-hour form, e.g. "1/2/2024
 					// 3pm" becomes "2024-01-02 15:00:00" under a month-first culture; parsing
 					// follows the current culture.
-					record.price_from = result.ToString("yyyy-MM-dd HH:mm:ss");
+					record.price_from = result.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 				}
 				else
 				{
@@ -92,7 +93,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 			{
 				if (DateTime.TryParse(record.price_to, out DateTime result))
 				{
-					record.price_to = result.ToString("yyyy-MM-dd HH:mm:ss");
+					record.price_to = result.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 				}
 				else
 				{
