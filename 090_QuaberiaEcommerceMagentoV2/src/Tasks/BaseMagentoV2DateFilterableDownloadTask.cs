@@ -1,6 +1,7 @@
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.MagentoV2.ApiClient;
@@ -81,7 +82,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                             // Strictly greater than, so the record that set the saved date is not
                             // fetched again next run.
                             Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "updated_at"),
-                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, DownloadSettings.DateModified.ToString("yyyy-MM-dd HH:mm:ss")),
+                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, DownloadSettings.DateModified.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)),
                             condition_type_enum = ConditionTypeEnum.GreaterThan
                         }
                     }
@@ -97,7 +98,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                         new Filter
                         {
                             Field = new QuaberiaObject(QuaberiaObjectType.StaticValue, "created_at"),
-                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, DownloadSettings.DateCreated.ToString("yyyy-MM-dd HH:mm:ss")),
+                            Value = new QuaberiaObject(QuaberiaObjectType.StaticValue, DownloadSettings.DateCreated.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)),
                             condition_type_enum = ConditionTypeEnum.GreaterThan
                         }
                     }
