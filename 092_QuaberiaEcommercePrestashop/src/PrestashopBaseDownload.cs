@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -51,7 +52,7 @@ namespace Quaberia.Ecommerce.Prestashop
             if (!FilterSettings.DownloadAll)
             {
                 var dateTo = DateTime.Now;
-                var dateFilter = $"{FilterSettings.DownloadFrom.ToString("yyyy-MM-dd HH:mm:ss")},{dateTo.ToString("yyyy-MM-dd HH:mm:ss")}";
+                var dateFilter = $"{FilterSettings.DownloadFrom.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)},{dateTo.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}";
                 
                 Filter.Add("date_upd", dateFilter);
             }
