@@ -1,6 +1,7 @@
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Ecommerce.Shopify.Model;
 
@@ -117,12 +118,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
                 // The format writes a literal Z but does not convert to UTC, so a local DateTime
                 // is sent with its local clock value marked as UTC. Pass UTC values to filter at
                 // the intended instant.
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (sinceId.HasValue)
@@ -161,12 +162,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (sinceId.HasValue)
