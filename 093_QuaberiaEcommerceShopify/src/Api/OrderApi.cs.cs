@@ -1,6 +1,7 @@
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Ecommerce.Shopify.Model;
 
@@ -60,12 +61,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
@@ -121,12 +122,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
@@ -209,12 +210,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
@@ -246,12 +247,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ")));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
