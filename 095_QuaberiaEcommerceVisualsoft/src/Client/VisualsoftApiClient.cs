@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -125,8 +126,8 @@ namespace Quaberia.Ecommerce.Visualsoft.Client
 			request.Method = Consts.SoapMethods.GetOrdersByDateRange;
 			request.Body = new GetOrdersByDateRangeParameters
 			{
-				from_date = from.ToString("yyyy-MM-dd HH:mm:ss"),
-				to_date = to.ToString("yyyy-MM-dd HH:mm:ss"),
+				from_date = from.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+				to_date = to.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
 				successful_only = (VisualsoftBool)successfulOnly,
 				limit = limit,
 				offset = offset,
