@@ -157,12 +157,12 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             if (ExportType == ExportType.New)
             {
                 dateFilter = new Filter(CreatedDateFieldName).SetGreaterThanOrEqualTo(
-                    CreatedSince.ToString("MM/dd/yyyy HH:mm:ss") ?? "");
+                    CreatedSince.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) ?? "");
             }
             else if (ExportType == ExportType.Modified)
             {
                 dateFilter = new Filter("WHENMODIFIED").SetGreaterThanOrEqualTo(
-                    ModifiedSince.ToString("MM/dd/yyyy HH:mm:ss") ?? "");
+                    ModifiedSince.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) ?? "");
             }
 
             return dateFilter;
@@ -315,12 +315,12 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             if (ExportType == ExportType.New)
             {
                 dateFilter = new Filter(CreatedDateFieldName).SetGreaterThanOrEqualTo(
-                    WorkingCreatedSince.ToString("MM/dd/yyyy HH:mm:ss") ?? "");
+                    WorkingCreatedSince.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) ?? "");
             }
             else if (ExportType == ExportType.Modified)
             {
                 dateFilter = new Filter("WHENMODIFIED").SetGreaterThanOrEqualTo(
-                    WorkingModifiedSince.ToString("MM/dd/yyyy HH:mm:ss") ?? "");
+                    WorkingModifiedSince.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) ?? "");
             }
 
             if (QuaberiaSageIntacctFilter.FilterItems.Count == 0)
