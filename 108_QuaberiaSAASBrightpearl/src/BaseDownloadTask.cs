@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 using System.Text;
@@ -345,11 +346,11 @@ namespace Quaberia.SAAS.Brightpearl
             {
                 // The trailing slash makes this an open range from the given time onwards. The
                 // setting is formatted as stored (local time), with no offset.
-                result.Add($"updatedOn={DownloadSettings.DateTimeModified.ToString("yyyy-MM-ddTHH:mm:ss")}/");
+                result.Add($"updatedOn={DownloadSettings.DateTimeModified.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)}/");
             }
             else if (exportType == ExportTypeEnum.New)
             {
-                result.Add($"createdOn={DownloadSettings.DateTimeCreated.ToString("yyyy-MM-ddTHH:mm:ss")}/");
+                result.Add($"createdOn={DownloadSettings.DateTimeCreated.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)}/");
             }
 
             if (Filter.HasValue)
