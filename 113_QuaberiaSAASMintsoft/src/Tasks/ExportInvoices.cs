@@ -91,7 +91,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             {
                 request.AddQueryParameter(
                     "SinceDate",
-                    DateCreated.ToString("yyyy-MM-ddTHH:mm:ss"));
+                    DateCreated.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
