@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
 using RestSharp;
 using Quaberia.SAAS.Mintsoft.DynamicOptionProviders;
 using Quaberia.Core.Attributes;
@@ -102,13 +103,13 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
             {
                 request.AddQueryParameter(
                     "SinceDate",
-                    DateCreated.ToString("yyyy-MM-ddTHH:mm:ss"));
+                    DateCreated.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             }
             else if (OrderExportType == OrdersExportType.Modified)
             {
                 request.AddQueryParameter(
                     "SinceLastUpdated",
-                    DateModified.ToString("yyyy-MM-ddTHH:mm:ss"));
+                    DateModified.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             }
 
             request.AddQueryParameter("IncludeOrderItems", "true");
