@@ -29,7 +29,7 @@ namespace Quaberia.SAAS.ProSKU
         {
             // With this custom format, the slashes are replaced by the current culture's date
             // separator. The hours use the 24-hour clock.
-            return GetFilterableEndpoint() + "?from_date=" + this.ExportDate.ToString("yyyy/MM/dd HH:mm:ss");
+            return GetFilterableEndpoint() + "?from_date=" + this.ExportDate.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         protected override QuaberiaObject RunProSKUInternal()
