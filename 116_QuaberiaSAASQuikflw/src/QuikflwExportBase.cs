@@ -2,6 +2,7 @@ using RestSharp;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -107,11 +108,11 @@ namespace Quaberia.SAAS.Quikflw
                     {
                         // The filter uses the saved setting, not the working date, so every page
                         // of one run shares the same lower bound.
-                        filters.Add(new QueryParameter("lastUpdatedFrom", ExportSettings.DateTimeModified.ToString("yyyy-MM-dd HH:mm:ss")));
+                        filters.Add(new QueryParameter("lastUpdatedFrom", ExportSettings.DateTimeModified.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                     }
                     else if (ExportSettings.ExportType == ExportTypeEnum.New)
                     {
-                        filters.Add(new QueryParameter("createdFrom", ExportSettings.DateTimeCreated.ToString("yyyy-MM-dd HH:mm:ss")));
+                        filters.Add(new QueryParameter("createdFrom", ExportSettings.DateTimeCreated.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                     }
 
                     response = GetRecords(filters);
