@@ -55,7 +55,7 @@ namespace Quaberia.SAAS.WordPress
 			{
 				// The filter is sent as local time with no offset, for example
 				// 2024-03-05T14:07:09.
-				list.Add(new QueryParameter("after", this.DownloadFrom.ToString("yyyy-MM-ddTHH:mm:ss"), true));
+				list.Add(new QueryParameter("after", this.DownloadFrom.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), true));
 			}
 
 			return list;
