@@ -73,7 +73,7 @@ namespace Quaberia.VelriRen
 			// The thru date is now minus the lag in days; for example a lag of 3 on 2024-05-10
 			// 14:00 gives "2024-05-07 14:00:00". The keys are joined with '|', and the booleans
 			// are sent as "True" or "False".
-			return "&paramList=ThruDate_" + DateTime.Now.AddDays(-Convert.ToInt32(_thruDateLag)).ToString("yyyy-MM-dd HH:mm:ss") + "|OwnerLevel_" + _ownerLevel + "|GLBatchID_" + Parent.Variables.Search(Quaberia.VelriRen.Consts.BATCH_ID)+"|ExportInvoices_"+_export_invoices.ToString() + "|ExportExpenses_" + _export_expenses.ToString()  + "|ExportInventory_" + _export_inventory.ToString();
+			return "&paramList=ThruDate_" + DateTime.Now.AddDays(-Convert.ToInt32(_thruDateLag)).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "|OwnerLevel_" + _ownerLevel + "|GLBatchID_" + Parent.Variables.Search(Quaberia.VelriRen.Consts.BATCH_ID)+"|ExportInvoices_"+_export_invoices.ToString() + "|ExportExpenses_" + _export_expenses.ToString()  + "|ExportInventory_" + _export_inventory.ToString();
 		}
 
 		public override string Validation()
