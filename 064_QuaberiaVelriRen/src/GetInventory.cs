@@ -41,7 +41,7 @@ namespace Quaberia.VelriRen
 		public override string GetParamList()
 		{
 			// The thru date is now minus the lag in days, formatted as "yyyy-MM-dd HH:mm:ss".
-			return "&paramList=ThruDate_" + DateTime.Now.AddDays(-Convert.ToInt32(_thruDateLag)).ToString("yyyy-MM-dd HH:mm:ss") + "|OwnerLevel_" + OwnerLevel;
+			return "&paramList=ThruDate_" + DateTime.Now.AddDays(-Convert.ToInt32(_thruDateLag)).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "|OwnerLevel_" + OwnerLevel;
 		}
 
 		public override string Validation()
