@@ -42,7 +42,7 @@ namespace Quaberia.VelriRen
 		{
 			// The thru date is now minus the lag in days; OwnerLevel is sent as it is, with no
 			// checks.
-			return "&paramList=ThruDate_" + DateTime.Now.AddDays(-Convert.ToInt32(_thruDateLag)).ToString("yyyy-MM-dd HH:mm:ss") + "|OwnerLevel_" + OwnerLevel;
+			return "&paramList=ThruDate_" + DateTime.Now.AddDays(-Convert.ToInt32(_thruDateLag)).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "|OwnerLevel_" + OwnerLevel;
 		}
 
 		public override string Validation()
