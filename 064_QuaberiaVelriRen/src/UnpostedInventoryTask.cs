@@ -48,7 +48,7 @@ namespace Quaberia.VelriRen
 			// Builds for example "&paramList=ThruDate_2000-01-31 13:05:00|OwnerLevel_0"; HH keeps
 			// a 24 hour clock.
 			return "&paramList="
-				+ $"ThruDate_{ThruDate.ToString("yyyy-MM-dd HH:mm:ss")}"
+				+ $"ThruDate_{ThruDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)}"
 				+ $"|OwnerLevel_{(string)OwnerLevel}";
 		}
 
