@@ -112,7 +112,7 @@ namespace Quaberia.VelriRen
                 DateTime parsedThruDate;
                 if (DateTime.TryParse(thruDateValue, out parsedThruDate))
                 {
-                    sb.Append(String.Format("ThruDate_{0}|", parsedThruDate.ToString("yyyy-MM-dd HH:mm:ss")));
+                    sb.Append(String.Format("ThruDate_{0}|", parsedThruDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)));
                 }
                 else
                 {
