@@ -140,7 +140,7 @@ namespace Quaberia.VelriRen.Objects
             // as "[2024/01/31 13:05:00]"; parsing uses the current culture.
             if (value != null && DateTime.TryParse(value.ToString(), out valueAsDate))
             {
-                return string.Format("[{0}]", valueAsDate.ToString("yyyy/MM/dd HH:mm:ss"));
+                return string.Format("[{0}]", valueAsDate.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {
