@@ -236,7 +236,7 @@ namespace Quaberia.VelriRen.Helpers
 				case ValueTypeEnum.DateTime:
 					successfulParse = DateTime.TryParse(matchField.Value, out var dateTimeValue);
 					if (successfulParse)
-						formattedValue = $"[{dateTimeValue.ToString("yyyy/MM/dd HH:mm:ss")}]";
+						formattedValue = $"[{dateTimeValue.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)}]";
 					break;
 
 				case ValueTypeEnum.Numeric:
