@@ -16,6 +16,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
@@ -124,7 +125,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 {
                     Field = "lastUpdated",
                     Comparison = ComparisonEnum.GreaterThanOrEqual,
-                    Value = string.Format("[{0}Z]", _workingModifiedDate.ToString("yyyy-MM-ddTHH:mm:ss"))
+                    Value = string.Format("[{0}Z]", _workingModifiedDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture))
                 });
             }
             else if (ExportSettings.ExportType == ExportTypeEnum.New)
@@ -133,7 +134,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 {
                     Field = "dateEntered",
                     Comparison = ComparisonEnum.GreaterThanOrEqual,
-                    Value = string.Format("[{0}Z]", _workingCreatedDate.ToString("yyyy-MM-ddTHH:mm:ss"))
+                    Value = string.Format("[{0}Z]", _workingCreatedDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture))
                 });
             }
             
