@@ -345,7 +345,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                     if (!isBadFormat)
                     {
                         // Dates are converted to UTC and bracketed, e.g. [2020/01/31T14:00:00Z].
-                        goodFormat = $"[{dateTimeResult.ToUniversalTime().ToString("yyyy/MM/ddTHH:mm:ssZ")}]";
+                        goodFormat = $"[{dateTimeResult.ToUniversalTime().ToString("yyyy/MM/ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture)}]";
                     }
                     break;
                 case ValueTypeEnum.Numeric:
