@@ -19,7 +19,7 @@ namespace Quaberia.Dashboards.Core.Helpers
 
         public static string GetDayStart(DateTime date, string dateFormat = DefaultDateFormat)
         {
-            return new DateTime(date.Year, date.Month, date.Day).ToString(dateFormat);
+            return new DateTime(date.Year, date.Month, date.Day).ToString(dateFormat, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Quaberia.Dashboards.Core.Helpers
                 return offset;
             }
 
-            return date.AddDays(-CalculateOffsetToFirstDayOfWeek()).Date.ToString(dateFormat);
+            return date.AddDays(-CalculateOffsetToFirstDayOfWeek()).Date.ToString(dateFormat, CultureInfo.InvariantCulture);
         }
 
         public static string GetWeekEnd(string dateFormat = DefaultDateFormat)
@@ -66,7 +66,7 @@ namespace Quaberia.Dashboards.Core.Helpers
 
         public static string GetMonthStart(DateTime date, string dateFormat = DefaultDateFormat)
         {
-            return new DateTime(date.Year, date.Month, 1).ToString(dateFormat);
+            return new DateTime(date.Year, date.Month, 1).ToString(dateFormat, CultureInfo.InvariantCulture);
         }
 
         public static string GetMonthEnd(string dateFormat = DefaultDateFormat)
@@ -85,11 +85,11 @@ namespace Quaberia.Dashboards.Core.Helpers
             // year starting April 2023.
             if (date.Month < (int)yearStartMonth)
             {
-                return new DateTime(date.Year - 1, (int)yearStartMonth, 1).ToString(dateFormat);
+                return new DateTime(date.Year - 1, (int)yearStartMonth, 1).ToString(dateFormat, CultureInfo.InvariantCulture);
             }
             else
             {
-                return new DateTime(date.Year, (int)yearStartMonth, 1).ToString(dateFormat);
+                return new DateTime(date.Year, (int)yearStartMonth, 1).ToString(dateFormat, CultureInfo.InvariantCulture);
             }
         }
 
