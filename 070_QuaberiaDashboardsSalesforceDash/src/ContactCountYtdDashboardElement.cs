@@ -21,7 +21,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 			{
                 // With YearStartMonth set to 4, the range starts at the most recent April start
                 // and ends at the current time.
-                return string.Format("SELECT COUNT(Id) recordCount FROM Contact WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetYearStart(this.Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz"), DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz"));
+                return string.Format("SELECT COUNT(Id) recordCount FROM Contact WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetYearStart(this.Parent.DashboardSettings.YearStartMonth, "yyyy-MM-ddTHH:mm:ss.fffzzz"), DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz", System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
