@@ -20,7 +20,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 			{
                 // Both bounds are unquoted SOQL datetime literals; the upper bound is the current
                 // time, so the range is open-ended at now.
-                return string.Format("SELECT COUNT(Id) recordCount FROM Account WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"), DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz"));
+                return string.Format("SELECT COUNT(Id) recordCount FROM Account WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"), DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz", System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
