@@ -20,7 +20,7 @@ namespace Quaberia.Dashboards.Salesforce.DashboardElements
 			{
                 // The lower bound is inclusive and the upper bound, the current time, is
                 // exclusive.
-                return string.Format("SELECT COUNT(Id) recordCount FROM Contact WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"), DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz"));
+                return string.Format("SELECT COUNT(Id) recordCount FROM Contact WHERE IsDeleted = false AND CreatedDate >= {0} AND CreatedDate < {1}", DateHelper.GetWeekStart("yyyy-MM-ddTHH:mm:ss.fffzzz"), DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz", System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
