@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
@@ -100,7 +101,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tasks
         {
             // Export All sends DateTime's default value instead of DateModified. Both use the
             // 24-hour yyyy-MM-dd HH:mm:ss form.
-            var since = DownloadAll ? new DateTime().ToString("yyyy-MM-dd HH:mm:ss") : DateModified.ToString("yyyy-MM-dd HH:mm:ss");
+            var since = DownloadAll ? new DateTime().ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : DateModified.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             string status = (string)JobStatus;
 
             var nameValueCollection = base.Parameters();
