@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
@@ -89,9 +90,9 @@ namespace Quaberia.SAAS.MyMobileWorkers.Tasks
             {
                 var nameValueCollection = base.Parameters();
                 nameValueCollection.Add("status", (string)JobStatus);
-                nameValueCollection.Add("start_date", DownloadAll ? new DateTime().ToString("yyyy-MM-dd HH:mm:ss") : DateModified.ToString("yyyy-MM-dd HH:mm:ss"));
+                nameValueCollection.Add("start_date", DownloadAll ? new DateTime().ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : DateModified.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                 // The window ends at the local time at which the parameters are built.
-                nameValueCollection.Add("end_date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                nameValueCollection.Add("end_date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 
                 return nameValueCollection;
             }
