@@ -66,7 +66,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.Tasks
 
                 // Sent as UTC with a Z suffix, since Initialise converted both dates to universal
                 // time.
-                queryParameters.Add(key, value.ToString("yyyy-MM-ddTHH:mm:ssZ"));
+                queryParameters.Add(key, value.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture));
             }
 
             return queryParameters;
