@@ -39,7 +39,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
             // Only sent for Modified exports; every page of a run is asked for with the date the run
             // started from.
             if(ExportType == ExportType.Modified)
-                parameters.Add("modified_since", ModifiedSince.ToString("yyyy-MM-ddTHH:mm:ss.fffffff") ?? "");
+                parameters.Add("modified_since", ModifiedSince.ToString("yyyy-MM-ddTHH:mm:ss.fffffff", System.Globalization.CultureInfo.InvariantCulture) ?? "");
 
             return parameters;
         }
