@@ -19,7 +19,7 @@ namespace Quaberia.SAAS.Zenoti.Api
             parameterCollection.Add(new QueryParameter("center_id", centerId));
             // Unlike the sales report, this sends a full timestamp, for example "2024-01-31
             // 00:00:00".
-            parameterCollection.Add(new QueryParameter("inventory_date", inventoryDate.ToString("yyyy-MM-dd HH:mm:ss")));
+            parameterCollection.Add(new QueryParameter("inventory_date", inventoryDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)));
 
             // Optional Parameters
             if (search != null)
