@@ -39,7 +39,7 @@ namespace Quaberia.SAAS.ShipStation.Api
             {
                 // Sent as wall-clock text with no zone or offset. DateTime.Kind is ignored, so a
                 // UTC value and a local value with the same digits send the same text.
-                queryParams.Add("createDateStart", createDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("createDateStart", createDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             }
             if (orderId.HasValue)
             {
