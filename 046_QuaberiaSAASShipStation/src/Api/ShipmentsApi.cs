@@ -52,7 +52,7 @@ namespace Quaberia.SAAS.ShipStation.Api
             if (createDateStart.HasValue)
             {
                 // Zone-less 24-hour text. DateTime.Kind is ignored.
-                queryParams.Add("createDateStart", createDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("createDateStart", createDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             }
             if (orderId.HasValue)
             {
