@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Quaberia.SAAS.ShipStation.Client;
 using Quaberia.SAAS.ShipStation.Model;
 using System.Web;
@@ -91,35 +92,35 @@ namespace Quaberia.SAAS.ShipStation.Api
             if (createDateStart.HasValue)
             {
                 // All date filters use the same zone-less 24-hour format. Kind is ignored.
-                queryParams.Add("createDateStart", createDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("createDateStart", createDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (createDateEnd.HasValue)
             {
-                queryParams.Add("createDateEnd", createDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("createDateEnd", createDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (modifyDateStart.HasValue)
             {
-                queryParams.Add("modifyDateStart", modifyDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("modifyDateStart", modifyDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (modifyDateEnd.HasValue)
             {
-                queryParams.Add("modifyDateEnd", modifyDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("modifyDateEnd", modifyDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (orderDateStart.HasValue)
             {
-                queryParams.Add("orderDateStart", orderDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("orderDateStart", orderDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (orderDateEnd.HasValue)
             {
-                queryParams.Add("orderDateEnd", orderDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("orderDateEnd", orderDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (paymentDateStart.HasValue)
             {
-                queryParams.Add("paymentDateStart", paymentDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("paymentDateStart", paymentDateStart.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
             if (paymentDateEnd.HasValue)
             {
-                queryParams.Add("paymentDateEnd", paymentDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                queryParams.Add("paymentDateEnd", paymentDateEnd.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
 
             return this.Client.CallApi<OrderPagedResponse>("orders", Method.Get, queryParams);
