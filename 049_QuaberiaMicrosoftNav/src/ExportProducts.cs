@@ -93,7 +93,7 @@ namespace Quaberia.Microsoft.Nav
                             new Items_Filter
                                 {
                                     Field = Items_Fields.Last_Date_Modified,
-                                    Criteria = LastRan.ToString(">=MM/dd/yy")
+                                    Criteria = LastRan.ToString(">=MM/dd/yy", System.Globalization.CultureInfo.InvariantCulture)
                                 });
                     }
 
