@@ -94,7 +94,7 @@ namespace Quaberia.Microsoft.Nav
                             new Customers_Filter
                             {
                                 Field = Customers_Fields.Last_Date_Modified,
-                                Criteria = LastRan.ToString(">=MM/dd/yy")
+                                Criteria = LastRan.ToString(">=MM/dd/yy", System.Globalization.CultureInfo.InvariantCulture)
                             });
                     }
                     //Optinally a filter
