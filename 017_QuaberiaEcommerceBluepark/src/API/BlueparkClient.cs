@@ -106,7 +106,7 @@ namespace Quaberia.Ecommerce.Bluepark.API
 				response = _client.ExecuteAsync(request).Result;
 				response.SaveToFile(this, "Bluepark");
 			}
-			if ((int)response.StatusCode >= 400)
+			if ((int)response.StatusCode >= 400 || response.StatusCode == 0)
 			{
 				// A GET that returns 404 is handed back, not thrown, so lookups can treat it as
 				// "not found".
