@@ -97,7 +97,7 @@ namespace Quaberia.Ecommerce.StoreFeeder.API
             // A 400-or-higher reply whose JSON has a "ModelState" property does not throw. The
             // response is returned and the grouped errors come back through the out parameter, so
             // callers must check that dictionary as well as the status.
-            if ((int)response.StatusCode >= 400)
+            if ((int)response.StatusCode >= 400 || response.StatusCode == 0)
             {
                 // A transport-level failure with no body rethrows RestSharp's own exception rather
                 // than wrapping it.
