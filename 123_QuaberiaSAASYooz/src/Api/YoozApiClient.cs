@@ -95,7 +95,7 @@ namespace Quaberia.SAAS.Yooz.Api
             }
 
             // if the response is an error, deserialise it and throw an exception
-            if (((int)response.StatusCode) >= 400)
+            if (((int)response.StatusCode) >= 400 || response.StatusCode == 0)
             {
                 // An empty body with a transport error means there is no API message, so the
                 // underlying exception is rethrown.
