@@ -102,7 +102,7 @@ namespace Quaberia.SAAS.Zenoti.Api
                 response.SaveToFile(this, "Zenoti");
             }
 
-            if (response.StatusCode >= System.Net.HttpStatusCode.BadRequest)
+            if (response.StatusCode >= System.Net.HttpStatusCode.BadRequest || response.StatusCode == 0)
             {
                 // A transport failure with no body is rethrown as is, since there is nothing to
                 // parse.
