@@ -63,8 +63,8 @@ public class MintsoftClient : IQuaberiaRestClient
         }
 
         //throw an exception if the server returned an error status
-        if ((int)response.StatusCode < 400) return response;
-        // Statuses of 400 and above throw: the transport exception when there is no body,
+        if ((int)response.StatusCode < 400 && response.StatusCode != 0) return response;
+        // Statuses of 400 and above, or none, throw: the transport exception when there is no body,
         // otherwise the body text.
         if (string.IsNullOrEmpty(response.Content) && response.ErrorException != null)
             throw response.ErrorException;
