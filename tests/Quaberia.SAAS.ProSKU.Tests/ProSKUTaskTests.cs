@@ -204,7 +204,11 @@ namespace Quaberia.SAAS.ProSKU.Tests
             warehouse.Receive("PR-1", now.AddHours(-2));
             warehouse.Receive("PR-2", now.AddHours(-1));
             var export = Export(new ExportReceipts { ExportDate = now.AddHours(-3) });
+            // Run on a German machine: from_date is still sent as yyyy/MM/dd HH:mm:ss.
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             run = WorkflowHost.SaveAndRun("prosku-receipts", null, export);
+            System.Globalization.CultureInfo.CurrentCulture = culture;
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal("/receipts/get_processed", warehouse.Requests.Last().Path);
