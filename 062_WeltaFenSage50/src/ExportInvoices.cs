@@ -439,9 +439,10 @@ namespace WeltaFen.Sage50
                 invoice.Carriage.NominalCode = record.GetString("CARR_NOM_CODE");
                 int taxCode;
                 // The first character of the carriage tax code is dropped and the rest is parsed,
-                // so "T1" gives 1. An empty string makes Remove throw, which lands in the catch. A
-                // remainder that is not a number leaves the tax code at 0.
-                int.TryParse(record.GetString("CARR_TAX_CODE").Remove(0, 1), out taxCode);
+                // so "T1" gives 1. An empty code or a remainder that is not a number leaves the tax
+                // code at 0.
+                var carrTaxCode = record.GetString("CARR_TAX_CODE");
+                int.TryParse(string.IsNullOrEmpty(carrTaxCode) ? string.Empty : carrTaxCode.Remove(0, 1), out taxCode);
                 invoice.Carriage.TaxCode = taxCode;
                 // The carriage unit price is set equal to the net total, which treats carriage as
                 // a single unit.
