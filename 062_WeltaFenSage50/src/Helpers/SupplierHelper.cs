@@ -104,7 +104,7 @@ namespace WeltaFen.Sage50.Helpers
 
             // Any convention that yields empty, including an unlisted one, falls back to
             // CompanyName. This may still be empty, in which case generation throws.
-            if (string.IsNullOrEmpty(accRef))
+            if (string.IsNullOrWhiteSpace(accRef))
                 accRef = supplier.CompanyName;
 
             return accRef;
