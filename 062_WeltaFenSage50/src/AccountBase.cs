@@ -788,10 +788,9 @@ namespace WeltaFen.Sage50
 				DepartmentData dd = (DepartmentData)ws.CreateObject("DepartmentData");
 				Boolean found = false;
 
-				// The loop starts at index 1 and stops before Count(), so the record at index
-				// Count() is never compared. Setting i to n ends the loop with dd still positioned
-				// on the matching record, which is why NUMBER is read after the loop.
-				for (int n = dd.Count(), i = 1; i < n; i++)
+				// The loop reads records 1 to Count(). Setting i to n ends the loop with dd still
+				// positioned on the matching record, which is why NUMBER is read after the loop.
+				for (int n = dd.Count(), i = 1; i <= n; i++)
 				{
 					dd.Read(i);
 					// The name comparison ignores case, so "sales" matches a department stored as
