@@ -1063,14 +1063,14 @@ namespace WeltaFen.Sage50.Helpers
                 if (post.AllocatePayment(debitSplitNo, creditSplitNo, baseAmount, DateTime.Now))
                 {
                     result.Result = Sage50.Objects.TransactionAllocationResultEnum.SuccessfullyAllocated;
-                    result.Message = string.Format("Successfully allocated {0} {1} ({2} {3}) from {4} against {5}.", grossDebitAmount, CurrencyHelper.CurrencyNumberToIso(ws, currency), baseAmount, CurrencyHelper.GetBaseCurrencyIsoCode(ws), creditSplitNo, debitSplitNo);
+                    result.Message = string.Format("Successfully allocated {0} {1} ({2} {3}) from {4} against {5}.", grossDebitAmount, CurrencyHelper.CurrencyNumberToIso(ws, currency + 1), baseAmount, CurrencyHelper.GetBaseCurrencyIsoCode(ws), creditSplitNo, debitSplitNo);
                     grossCreditAmount = Math.Round(grossCreditAmount - grossDebitAmount, 2);
                 }
                 else
                 {
                     string errorText = ((ISDOError)engine.LastError).Text;
                     result.Result = Sage50.Objects.TransactionAllocationResultEnum.FailedToAllocate;
-                    result.Message = string.Format("Failed to allocate {0} {1} ({2} {3}) from {4} against {5}: {6}.", grossDebitAmount, CurrencyHelper.CurrencyNumberToIso(ws, currency), baseAmount, CurrencyHelper.GetBaseCurrencyIsoCode(ws), creditSplitNo, debitSplitNo, errorText);
+                    result.Message = string.Format("Failed to allocate {0} {1} ({2} {3}) from {4} against {5}: {6}.", grossDebitAmount, CurrencyHelper.CurrencyNumberToIso(ws, currency + 1), baseAmount, CurrencyHelper.GetBaseCurrencyIsoCode(ws), creditSplitNo, debitSplitNo, errorText);
                 }
             }
 
