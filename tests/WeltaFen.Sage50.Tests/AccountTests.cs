@@ -78,5 +78,25 @@ namespace WeltaFen.Sage50.Tests
             Assert.True(workflow.Tasks[0].Success, log.All);
             Assert.Equal(new[] { "EXP03" }, Output(file).Customers.Cast<Customer>().Select(c => c.AccountReference).Where(r => r.StartsWith("EXP")));
         }
+
+        [Fact]
+        public void ExportCustomersWithDeliveryAddressesWritesEachAddressAndTheCustomersWithout()
+        {
+            var workspace = Open();
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", "DEL01"), ("NAME", "Two Sites"), ("CURRENCY", 1));
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", "DEL02"), ("NAME", "No Sites"), ("CURRENCY", 1));
+            Add(workspace, "SalesDeliveryRecord", ("ACCOUNT_REF", "DEL01"), ("REFERENCE", "1"), ("ADDRESS_1", "Depot"), ("ADDRESS_TYPE", 0));
+            Add(workspace, "SalesDeliveryRecord", ("ACCOUNT_REF", "DEL01"), ("REFERENCE", "2"), ("ADDRESS_1", "Shop"), ("ADDRESS_TYPE", 0));
+            workspace.Disconnect();
+            var file = Path.Combine(WorkflowHost.NewFolder("export-delivery"), "customers.xml");
+            var task = new ExportCustomers { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportDeliveryAddresses = true };
+            task.ExportSettings.ExportType = ExportTypeEnum.All;
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("export-delivery", null, task);
+
+            var customers = Output(file).Customers.Cast<Customer>().ToDictionary(c => c.AccountReference);
+            Assert.Equal(new[] { "Depot", "Shop" }, customers["DEL01"].DeliveryAddresses.Cast<Contact>().Select(a => a.Address1));
+            Assert.Empty(customers["DEL02"].DeliveryAddresses);
+        }
     }
 }
