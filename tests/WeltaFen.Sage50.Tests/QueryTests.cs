@@ -42,7 +42,7 @@ namespace WeltaFen.Sage50.Tests
             var file = Path.Combine(WorkflowHost.NewFolder("sdo-query"), "products.xml");
             var task = new ExportSdoQuery { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportDataType = SdoExportDataTypeEnum.Product };
             task.ExportSettings.ExportType = ExportTypeEnum.All;
-            task.Fields.AddRange(new[] { "STOCK_CODE", "DESCRIPTION" });
+            task.Fields.AddRange(new[] { "STOCK_CODE", "DESCRIPTION", "SALES_PRICE" });
             task.Where.Add(new SdoWhereClause { Field = "ITEM_TYPE", Value = "1" });
 
             var (workflow, log) = WorkflowHost.SaveAndRun("sdo-query", null, task);
@@ -51,6 +51,8 @@ namespace WeltaFen.Sage50.Tests
             var descriptions = XDocument.Load(file).Descendants("Field").Where(f => (string)f.Attribute("Name") == "DESCRIPTION").Select(f => f.Value).ToList();
             Assert.Contains("Widget", descriptions);
             Assert.Contains("Gadget", descriptions);
+            // A price such as 2.5 reads as a date too, but stays a number.
+            Assert.Contains("2.5", XDocument.Load(file).Descendants("Field").Where(f => (string)f.Attribute("Name") == "SALES_PRICE").Select(f => f.Value));
         }
     }
 }
