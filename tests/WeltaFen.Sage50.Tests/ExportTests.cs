@@ -69,7 +69,13 @@ namespace WeltaFen.Sage50.Tests
         public void ExportTransactionsWritesThePostedTransactions()
         {
             new LedgerTests().ImportTransactionsPostsInvoicesToTheAuditTrailAndFailsAnUnknownAccount();
-            var transactions = Export("export-transactions", new ExportTransactions()).Transactions.Cast<Transaction>().Where(t => t.Reference == "TX-1").ToList();
+            // A split charged to two projects comes back from the joins as two rows.
+            string tran = Records("SplitData").Last(s => s.Text("INV_REF") == "TX-1").Text("TRAN_NUMBER");
+            Sql("INSERT INTO PROJECT_TRAN (AUDIT_TRAIL_ID, PROJECT_ID) VALUES (" + tran + ", 1), (" + tran + ", 2)");
+            var all = Export("export-transactions", new ExportTransactions()).Transactions.Cast<Transaction>().ToList();
+            Assert.Single(all, t => t.TransactionNumber == tran);
+            Assert.DoesNotContain(all, t => t.TransactionNumber == null);
+            var transactions = all.Where(t => t.Reference == "TX-1").ToList();
             Assert.NotEmpty(transactions);
             Assert.Equal(100.0, transactions[0].NetAmount);
             Assert.Equal(TransactionType.SalesInvoice, transactions[0].TransactionType);
