@@ -79,8 +79,11 @@ namespace WeltaFen.Sage50.Tests
         [Fact]
         public void ImportSuppliersAddsAccountsAndFailsANegativeCreditLimit()
         {
+            var workspace = Open();
+            Add(workspace, "PurchaseRecord", ("ACCOUNT_REF", "OLD01"), ("NAME", "OLD01 Supplies"), ("CURRENCY", 1), ("INACTIVE_FLAG", 1));
+            workspace.Disconnect();
             var company = new Company();
-            foreach (var (reference, limit) in new[] { ("PAPER01", 1000.0), ("INK01", 0.0), ("BAD01", -1.0) })
+            foreach (var (reference, limit) in new[] { ("PAPER01", 1000.0), ("INK01", 0.0), ("BAD01", -1.0), ("OLD01", 0.0) })
             {
                 var supplier = new Supplier { Id = "s-" + reference, AccountReference = reference, CompanyName = reference + " Supplies", CreditLimit = limit };
                 supplier.SupplierInvoiceAddress.Address1 = "2 Mill Lane";
@@ -95,6 +98,8 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal("PAPER01 Supplies", accounts["PAPER01"].Text("NAME"));
             Assert.Equal("2 Mill Lane", accounts["INK01"].Text("ADDRESS_1"));
             Assert.False(accounts.ContainsKey("BAD01"));
+            // Updated without an active flag, the inactive supplier stays inactive.
+            Assert.Equal("1", accounts["OLD01"].Text("INACTIVE_FLAG"));
             Assert.Equal("BAD01", Output(files.Fail).Suppliers.Cast<Supplier>().Single().AccountReference);
         }
     
