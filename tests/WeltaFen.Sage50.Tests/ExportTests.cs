@@ -61,8 +61,11 @@ namespace WeltaFen.Sage50.Tests
         public void ExportPurchaseOrdersWritesTheImportedOrders()
         {
             new OrderTests().ImportPurchaseOrdersAddsOrdersAndFailsAnUnknownSupplier();
+            // An order with no carriage tax code is exported whole, with its totals.
+            Sql("UPDATE PURCHASE_ORDER SET CARR_TAX_CODE = '', INVOICE_NET = 25 WHERE RECORD_NUMBER = (SELECT MAX(RECORD_NUMBER) FROM PURCHASE_ORDER)");
             var orders = Export("export-purchase-orders", new ExportPurchaseOrders()).PurchaseOrders.Cast<PurchaseOrder>().Where(o => o.AccountReference == "SUPP01").ToList();
             Assert.True(orders.Count(o => o.PurchaseOrderItems.Cast<Item>().Any(l => l.Sku == "WIDGET" && l.QtyOrdered == 10)) >= 2);
+            Assert.Contains(orders, o => o.TotalNet == 25);
         }
 
         [Fact]
