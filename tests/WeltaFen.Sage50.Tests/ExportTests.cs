@@ -38,8 +38,11 @@ namespace WeltaFen.Sage50.Tests
         public void ExportInvoicesWritesTheImportedInvoicesWithTheirLines()
         {
             new OrderTests().ImportInvoicesAddsInvoicesWithTheirLinesAndFailsAnUnknownAccount();
+            // An invoice with no carriage tax code is exported whole, with its totals.
+            Sql("UPDATE INVOICE SET CARR_TAX_CODE = '', INVOICE_NET = 25 WHERE CUST_ORDER_NUMBER LIKE 'PO-1-%'");
             var invoices = Export("export-invoices", new ExportInvoices()).Invoices.Cast<Invoice>().Where(i => i.CustomerOrderNumber.StartsWith("PO-1-")).ToList();
             Assert.NotEmpty(invoices);
+            Assert.All(invoices, i => Assert.Equal(25, i.TotalNet));
             Assert.All(invoices, i => Assert.Equal("SHOP01", i.AccountReference));
             Assert.Equal(new[] { "GADGET", "WIDGET" }, invoices[0].InvoiceItems.Cast<Item>().Select(l => l.Sku).OrderBy(s => s));
             // Modified since today (the default) and filtered to one invoice: a record modified after midnight, its number alone in the IN list.
