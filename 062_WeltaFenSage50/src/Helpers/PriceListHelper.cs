@@ -44,7 +44,7 @@ namespace WeltaFen.Sage50.Helpers
                     do
                     {
                         if (FieldHelper.GetInt(priceRecord.Fields, "Type") == -1)
-                            priceRecord.Move(i++);
+                            continue;
 
                         i++;
                         Price priceListItem = new Price();
