@@ -166,8 +166,8 @@ namespace WeltaFen.Sage50.Helpers
                 Details = details,
                 StockTransactionDate = date,
                 Reference = reference,
-                Qty = qty,
-                CostPrice = Math.Round(childTotalCost / qty, 6)
+                Qty = remainingStock,
+                CostPrice = Math.Round(childTotalCost / remainingStock, 6)
             };
 
             bool? parentResult = null;
@@ -350,7 +350,7 @@ namespace WeltaFen.Sage50.Helpers
             if (CustomerHelper.IsBaseCountry(ws, countryCode))
             {
                 // vatSettings.Base, Eu, EuVatReg or Row may be null even when another group is
-                // enabled, and GetSetting does not guard against null.
+                // enabled, and GetSetting treats a null group as disabled.
                 code = GetSetting(vatSettings.Base, isCarriage);
             }
             else if (CustomerHelper.IsEuCountry(ws, countryCode))
@@ -379,7 +379,7 @@ namespace WeltaFen.Sage50.Helpers
         private static int? GetSetting(Setting vatSetting, bool isCarriage)
         {
             int? result = null;
-            if (vatSetting.Enabled)
+            if (vatSetting != null && vatSetting.Enabled)
             {
                 if (isCarriage)
                     result = vatSetting.Carriage;
