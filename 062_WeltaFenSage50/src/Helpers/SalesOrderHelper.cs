@@ -167,7 +167,7 @@ namespace WeltaFen.Sage50.Helpers
                                 if (!masterStockAllocated)
                                     throw new Exception("The quantity specified exceeds the free stock available for allocation");
                                 else
-                                    allocatedQuantity = qtyUnallocated;
+                                    qtyToAllocate = qtyUnallocated;
                             }
                         }
 
@@ -324,7 +324,9 @@ namespace WeltaFen.Sage50.Helpers
 
         private static ControlData GetControlData(WorkSpace workspace)
         {
-            return (ControlData)workspace.CreateObject("ControlData");
+            var controlData = (ControlData)workspace.CreateObject("ControlData");
+            controlData.Read(1); //Only one record available (Records are from 1)
+            return controlData;
         }
 
 
