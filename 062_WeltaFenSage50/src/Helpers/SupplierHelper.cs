@@ -123,7 +123,7 @@ namespace WeltaFen.Sage50.Helpers
             var searchField = pd.Fields.Item(field);
             // A value longer than the field can never be stored in it, so no record can match and
             // an empty reference is returned.
-            if (matchValue.Length > searchField.Length)
+            if (matchValue == null || matchValue.Length > searchField.Length)
                 return accRef;
 
             // Sage text fields are fixed-width, so the search value is space-padded to the field
