@@ -313,7 +313,8 @@ namespace WeltaFen.Sage50
                         foreach (Item item in invoice.InvoiceItems)
                             item.CalculateBasePrice(calculatedExchangeRate);
 
-                        invoice.Carriage.CalculateBasePrice(calculatedExchangeRate);
+                        if (invoice.Carriage != null)
+                            invoice.Carriage.CalculateBasePrice(calculatedExchangeRate);
 
                         if (invoice.PaymentAmount.HasValue)
                             invoice.PaymentAmount = invoice.PaymentAmount.Value / calculatedExchangeRate;
@@ -553,9 +554,7 @@ namespace WeltaFen.Sage50
                     // If no OSS/IOSS report type/country was provided, leave the "header.Fields.Item("OSS_COUNTRY_OF_VAT").Value" blank so Sage infers the value
                     if (invoice.OssReportType != null && invoice.OssReportType != OssReportTypeEnum.UseSalesAddress)
                     {
-                        // On success the validator's invalidTaxCodes output is stored as the OSS
-                        // country of VAT.
-                        invoice.OssCountryOfVat = invalidTaxCodes;
+                        // On success the supplied OSS country of VAT is written to the header.
                         FieldHelper.SetField(header.Fields, "OSS_COUNTRY_OF_VAT", invoice.OssCountryOfVat);
                         FieldHelper.SetField(header.Fields, "OSS_REPORTING_TYPE", (short)invoice.OssReportType);
                     }
@@ -695,7 +694,7 @@ namespace WeltaFen.Sage50
                     NetValueDiscount = GeneralHelper.GetNetValueDiscount(ValueHelper.ToDouble(invoice.ItemsNet), NetValueDiscountPercent);
                 }
 
-                iPost.Type = (LedgerType)SageDataObject120.InvoiceType.sdoProductInvoice;
+                iPost.Type = _currentLedgerType;
                 var tmpExRate = FieldHelper.GetDouble(iRecord.Fields, "FOREIGN_RATE");
 
                 // The stored header fields are copied onto a new post so the invoice is written
