@@ -150,10 +150,7 @@ namespace WeltaFen.Sage50
                 else
                     priceList.Currency = customerCurrencyCode;
 
-                // Customer lists return here once the account and currency checks pass, so no
-                // PriceListRecord is found, created or updated for them and no Truth record is
-                // written. Their prices are still saved by the caller.
-                return true;
+                priceListType = (byte)PriceListType.Customer;
             }
             else if (priceList.Type == PriceListType.Supplier)
             {
