@@ -201,7 +201,7 @@ namespace WeltaFen.Sage50
             }
 
             // handle account code that need changing
-            if (quaberiaProject.AccountReference != null && sageProject.Customer.Reference != quaberiaProject.AccountReference)
+            if (quaberiaProject.AccountReference != null && (sageProject.Customer == null || sageProject.Customer.Reference != quaberiaProject.AccountReference))
             {
                 // load an empty customer is there is no account code
                 sageCustomer = (SageDataObject120.Customer)Company.Workspace.CreateCustomer();
