@@ -324,10 +324,11 @@ namespace WeltaFen.Sage50
                             }
                             else
                             {
-                                // For a partial quantity the net is (UNIT_PRICE - DISCOUNT_AMOUNT)
-                                // * qty. For example, a price of 10.00, a discount of 1.50 and a
-                                // quantity of 4 give 34.00.
-                                netAmount = (FieldHelper.GetDouble(poItem.Fields, "UNIT_PRICE") - FieldHelper.GetDouble(poItem.Fields, "DISCOUNT_AMOUNT")) * qtyToInvoice;
+                                // For a partial quantity the net is UNIT_PRICE * qty less the
+                                // line's DISCOUNT_AMOUNT prorated by qty / QTY_ORDER. For example,
+                                // a price of 10.00, a line discount of 1.50 on 6 ordered and a
+                                // quantity of 4 give 39.00.
+                                netAmount = FieldHelper.GetDouble(poItem.Fields, "UNIT_PRICE") * qtyToInvoice - FieldHelper.GetDouble(poItem.Fields, "DISCOUNT_AMOUNT") * qtyToInvoice / FieldHelper.GetDouble(poItem.Fields, "QTY_ORDER");
                             }
 
                             //Create a Transaction for the package to import after the PI is imported
