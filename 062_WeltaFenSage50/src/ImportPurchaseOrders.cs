@@ -506,9 +506,9 @@ namespace WeltaFen.Sage50
                             newProduct.Description = line.Description;
                             newProduct.Name = line.Name;
                             newProduct.PurchaseNominalCode = line.NominalCode;
-                            // line.UnitPrice.Value throws when no price was supplied, because the
-                            // stock price lookup only happens further down.
-                            newProduct.SalePrice = line.UnitPrice.Value;
+                            // When no price was supplied the new product gets 0, and the stock
+                            // price lookup further down still runs for the line.
+                            newProduct.SalePrice = ValueHelper.GetDouble(line.UnitPrice, 0);
                             newProduct.Sku = line.Sku;
                             newProduct.UnitOfSale = line.UnitOfSale;
 
