@@ -1125,6 +1125,7 @@ namespace WeltaFen.Sage50
 								}
 								else if ((freeStock < item.QtyOrdered))
 								{
+									freeStock = Math.Max(freeStock, 0);
 									allocated += freeStock;
 									item.QtyAllocated = freeStock;
 									allocation = freeStock;
