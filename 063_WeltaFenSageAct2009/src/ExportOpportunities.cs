@@ -253,7 +253,8 @@ namespace WeltaFen.SageAct2009
             {
                 // Empty user fields are skipped, so the exported custom fields can be fewer than
                 // the labels and are not matched to them by index.
-                if (!string.IsNullOrEmpty(opportunity.OpportunityFields[i].ToString()))
+                if (!string.IsNullOrEmpty(opportunity.OpportunityFields[i].ToString()) &&
+                    (customFields.Length == 0 || Array.IndexOf(customFields, userFields[i]) >= 0))
                 {
                     result.CustomFields.Add(new CustomField(userFields[i], opportunity.OpportunityFields[i].ToString()));
                 }
