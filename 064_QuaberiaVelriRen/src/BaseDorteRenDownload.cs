@@ -147,6 +147,7 @@ namespace Quaberia.VelriRen
                     if (total > 0)
                     {
                         var index = 0;
+                        var failed = false;
 
                         foreach (var findResult in findResults)
                         {
@@ -195,6 +196,7 @@ namespace Quaberia.VelriRen
                             {
                                 log.Error(new Exception($"Failed to retrieve the VelriRen {type.Name} with Id {id}", ex));
                                 this.ErrorCount++;
+                                failed = true;
                             }
 
                             progress.Update(Convert.ToInt32((index++ / total) * 100));
@@ -207,7 +209,10 @@ namespace Quaberia.VelriRen
                             //This is otherwise a limitation from VelriRen
                             this.LastResult = ResultCode.Success;
 
-                            this.ExportSetting.DateTimeModified = TimeZoneInfo.ConvertTime(filterDateTime.AddSeconds(1), this.ExportSetting.SelectedTimeZone, TimeZoneInfo.Local);
+                            if (!failed)
+                            {
+                                this.ExportSetting.DateTimeModified = TimeZoneInfo.ConvertTime(filterDateTime.AddSeconds(1), this.ExportSetting.SelectedTimeZone, TimeZoneInfo.Local);
+                            }
                         }
                     }
                     else
