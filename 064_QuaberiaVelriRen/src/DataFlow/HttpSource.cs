@@ -104,9 +104,8 @@ namespace Quaberia.VelriRen.DataFlow
                 using (Stream requestStream = httpReq.GetRequestStream())
                 {
                     if (!string.IsNullOrEmpty(_postData)) {
-                        // The body is encoded as ASCII, so any character outside that range is
-                        // replaced before sending.
-                        byte[] jsonContent = System.Text.Encoding.ASCII.GetBytes(_postData);
+                        // The body is encoded as UTF-8 before sending.
+                        byte[] jsonContent = System.Text.Encoding.UTF8.GetBytes(_postData);
                         requestStream.Write(jsonContent, 0, jsonContent.Length);
                     }
                 }
