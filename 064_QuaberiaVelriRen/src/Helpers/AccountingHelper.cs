@@ -37,7 +37,7 @@ namespace Quaberia.VelriRen.Helpers
 
                     if (outputStream != null)
                     {
-                        using (StreamWriter writer = new StreamWriter(outputStream, RunTime.DefaultEncoding))
+                        using (StreamWriter writer = new StreamWriter(outputStream, RunTime.DefaultEncoding, 1024, true))
                         {
                             writer.Write(response.InnerXml);
                         }
