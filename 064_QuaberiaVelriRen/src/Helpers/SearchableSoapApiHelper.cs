@@ -240,9 +240,9 @@ namespace Quaberia.VelriRen.Helpers
 					break;
 
 				case ValueTypeEnum.Numeric:
-					successfulParse = decimal.TryParse(matchField.Value, out decimal numericValue);
+					successfulParse = decimal.TryParse(matchField.Value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal numericValue);
 					if (successfulParse)
-						formattedValue = numericValue.ToString();
+						formattedValue = numericValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
 					break;
 
 				default:
