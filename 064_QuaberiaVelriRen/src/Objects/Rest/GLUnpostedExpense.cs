@@ -37,7 +37,7 @@ namespace Quaberia.VelriRen.Objects.Rest
         /// <summary>
         /// This is the company’s account number that usually returns a unique company record by API calls
         /// </summary>
-		[JsonProperty("accountNumber")]
+		[JsonProperty("companyAccountNumber")]
 		[XmlElement("companyAccountNumber")]
         public string CompanyAccountNumber { get; set; }
 
