@@ -116,8 +116,8 @@ namespace Quaberia.VelriRen.Objects
         }
 
         /// <summary>
-        /// Returns false with a message for missing details or the three recognised errors; any
-        /// other exception still counts as success.
+        /// Returns false with a message for missing details, the three recognised errors or any
+        /// other exception.
         /// </summary>
         public override bool TestConnection(out string errorMsg)
         {
@@ -162,9 +162,9 @@ namespace Quaberia.VelriRen.Objects
                     }
                     else
                     {
-                        // Unrecognised exceptions are treated as a successful login, returning
-                        // true with an empty message.
-                        success = true;
+                        // Unrecognised exceptions are reported as a failure with the exception's
+                        // own message.
+                        errorMsg = ex.Message;
                     }
                 }
             }
