@@ -13,8 +13,7 @@ namespace Quaberia.VelriRen
 	public class PostBatch : VelriRenQuery
 	{
 		/// <summary>
-		/// The list collects ids across calls and is never cleared, so running the task again adds
-		/// the same ids a second time.
+		/// The list is cleared before the input file is read, so each run sends only that file's ids.
 		/// </summary>
 		private List<string> _glEntryRecIdList = new List<string>();
 
@@ -83,6 +82,8 @@ namespace Quaberia.VelriRen
 			xmldoc.Load((string)this.InputFile);
 
 			XmlNode root = xmldoc.DocumentElement;
+
+			_glEntryRecIdList.Clear();
 
 			//Get Transactions within the invoice
 			foreach (XmlNode Id in root.SelectNodes("//Transaction/Id"))
