@@ -47,8 +47,8 @@ namespace Quaberia.VelriRen.RestApiClient
             }
 
             // Strips the outer braces so the stored fields can be spliced in; "{"a":1}" becomes
-            // "\"a\":1". An object with no declared members gives "" and the splice then starts
-            // with a comma.
+            // "\"a\":1". An object with no declared members gives "" and then holds only the
+            // stored fields.
             json = json.Substring(1, json.Length - 2);
 
             if (value is Object)
@@ -57,7 +57,7 @@ namespace Quaberia.VelriRen.RestApiClient
                 OutputObjectValues(ref additionalData, value as Object);
                 if (!string.IsNullOrWhiteSpace(additionalData))
                 {
-                    json = json + "," + additionalData;
+                    json = string.IsNullOrEmpty(json) ? additionalData : json + "," + additionalData;
                 }
             }
 
@@ -90,8 +90,8 @@ namespace Quaberia.VelriRen.RestApiClient
                     throw new Exception("Invalid XML provided: Array must have a Name");
                 }
 
-                // The array name is written even when the array is inside another array.
-                json += @"""" + storedArray.AdditionalDataName + @""":[";
+                // The array name is written only when the array is not inside another array.
+                json += (!inArray ? @"""" + storedArray.AdditionalDataName + @""":" : string.Empty) + "[";
 
                 for (int dataIndex = 0; dataIndex < storedArray.Data.Count; dataIndex++)
                 {
