@@ -33,7 +33,7 @@ namespace Quaberia.VelriRen.RestApiClient
         {
             ContentType = "application/json";
             _converter = new AdditionalDataConverter();
-            // The resolver starts unset and is chained on each deserialisation pass, so properties
+            // The resolver starts unset and is chained on each retry pass, so properties
             // removed on one pass stay removed on later passes and later calls.
             _changingPropertyContractResolver = null;
         }
@@ -93,9 +93,12 @@ namespace Quaberia.VelriRen.RestApiClient
                 {
                     serializer = GetDefaultSerializer();
 
-                    // Each pass wraps the previous resolver so the removed-property list carries
+                    // Each retry pass wraps the previous resolver so the removed-property list carries
                     // forward into the retry.
-                    _changingPropertyContractResolver = new ChangingPropertyContractResolver(_changingPropertyContractResolver);
+                    if (_changingPropertyContractResolver == null || i > 0)
+                    {
+                        _changingPropertyContractResolver = new ChangingPropertyContractResolver(_changingPropertyContractResolver);
+                    }
                     serializer.ContractResolver = _changingPropertyContractResolver;
                     // Unknown members must raise errors, because the error handler is what moves
                     // them into additional data; with Ignore they would be lost on the round trip.
@@ -157,8 +160,11 @@ namespace Quaberia.VelriRen.RestApiClient
                                 }
 
                                 // currentJSONElement may be null if a path part was not found;
-                                // that null falls through to the object branch.
-                                ReadUnrecognisedObject(currentJSONElement, objectWithAdditionalData, inArray);
+                                // that member is then skipped.
+                                if (currentJSONElement != null)
+                                {
+                                    ReadUnrecognisedObject(currentJSONElement, objectWithAdditionalData, inArray);
+                                }
 
                                 eventArgs.ErrorContext.Handled = true;
                                 return;
