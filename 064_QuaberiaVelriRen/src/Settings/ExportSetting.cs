@@ -46,12 +46,12 @@ namespace Quaberia.VelriRen.Settings
             set
             {
                 _zoneName = value;
-                // First throws when no installed time zone has this exact display name, so a value
-                // saved on another machine can fail to load.
+                // Left null when no installed time zone has this exact display name, so a value
+                // saved on another machine still loads.
                 SelectedTimeZone =
                     (from tz in TimeZoneInfo.GetSystemTimeZones()
                      where tz.DisplayName == _zoneName
-                     select tz).First();
+                     select tz).FirstOrDefault();
             }
         }
         private string _zoneName;
