@@ -323,7 +323,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
             if (existingCustomFields != null)
             {
                 List<CustomFieldValue> tempCustomFields2 = existingCustomFields;
-                foreach (var customField in customFields)
+                foreach (var customField in customFields ?? Enumerable.Empty<CustomFieldValue>())
                 {
                     CustomFieldValue matchingExistingField = null;
                     if (customField.id.HasValue)
