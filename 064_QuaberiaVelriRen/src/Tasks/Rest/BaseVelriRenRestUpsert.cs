@@ -52,24 +52,25 @@ namespace Quaberia.VelriRen.Tasks.Rest
                         // check for delete flag.
                         if (record is ISupportDelete deleteRecord && deleteRecord.ShouldDelete())
                         {
-                            // The delete result is overwritten by the assignment after this
-                            // branch, so a completed delete still ends up reported as processed.
+                            // A delete counts as processed only when the delete call reports success.
                             processedSuccessfully = DeleteRecord(record, parentId);
                             result = record;
                         }
                         else
                         {
                             result = UpdateRecord(record, parentId);
+                            // Reached only when no exception was thrown, so an update counts as
+                            // success whatever it returned.
+                            processedSuccessfully = true;
                         }
                     }
                     else
                     {
                         result = InsertRecord(record, parentId);
+                        // Reached only when no exception was thrown, so an insert counts as
+                        // success whatever it returned.
+                        processedSuccessfully = true;
                     }
-
-                    // Reached only when no exception was thrown, so an insert or update counts as
-                    // success whatever it returned.
-                    processedSuccessfully = true;
                 }
                 catch (ConnectionException)
                 {
@@ -177,9 +178,8 @@ namespace Quaberia.VelriRen.Tasks.Rest
             }
             else
             {
-                // A direct cast throws for types without lookup support, so the null check after
-                // it never catches that case.
-                var recordWithLookup = (ISupportRecordLookup)record;
+                // Types without lookup support give null here and fall through to insert.
+                var recordWithLookup = record as ISupportRecordLookup;
                 if (recordWithLookup != null && recordWithLookup.Lookups?.Count > 0)
                 {
                     foreach (var lookup in recordWithLookup.Lookups)
