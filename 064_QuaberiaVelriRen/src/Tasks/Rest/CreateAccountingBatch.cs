@@ -168,7 +168,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 var memoResult = inventoryTransfer.memo;
                 // A successful match always has 4 groups (whole match plus three captures); an
                 // unmatched memo is kept as it stands.
-                if (matches != null && matches.Groups.Count == 4)
+                if (matches != null && matches.Success && matches.Groups.Count == 4)
                 {
                     memoResult = $"{matches.Groups[1]} - {matches.Groups[2]} > {matches.Groups[3]}";
                 }
