@@ -95,8 +95,8 @@ namespace Quaberia.VelriRen.Tasks.Rest
             {
                 case MatchFieldsEnum.accountNumber:
                     // The value is wrapped in double quotes so the query treats it as a string. A
-                    // blank field still produces two quote characters, which is not empty, so the
-                    // exception below does not fire for it.
+                    // blank field produces two bare quote characters, which the check below treats
+                    // as no value, so the exception fires for it.
                     matchValue = $"\"{record.accountNumber}\"";
                     break;
                 case MatchFieldsEnum.identifier:
@@ -112,7 +112,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                     matchValue = $"\"{record.zip}\"";
                     break;
             }
-            if (!string.IsNullOrEmpty(matchValue))
+            if (!string.IsNullOrEmpty(matchValue) && matchValue != "\"\"")
             {
                 return matchValue;
             }
@@ -211,7 +211,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                 {
                     Field = "company/id",
                     Comparison = ComparisonEnum.Equals,
-                    Value = inputRecord.id
+                    Value = outputRecord.id
                 });
                 // Existing associations are read first. Any that the input does not end up listing
                 // are deleted below, so the input list replaces the company's types.
@@ -269,7 +269,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                             {
                                 company = new CompanyReference()
                                 {
-                                    id = inputRecord.id
+                                    id = outputRecord.id
                                 },
                                 type = new CompanyTypeReference()
                                 {
