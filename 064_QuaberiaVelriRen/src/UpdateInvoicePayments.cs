@@ -177,8 +177,8 @@ namespace Quaberia.VelriRen
             }
             builder.Append("|PaidAmount_");
             // The amount is sent with exactly two decimal places, so 12.5 becomes "12.50".
-            // ToString uses the current culture's decimal separator.
-            builder.Append(updateInvoicePayment.PaidAmount.ToString("0.00"));
+            // ToString uses the invariant culture, so the decimal separator is always a dot.
+            builder.Append(updateInvoicePayment.PaidAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
 
             if (updateInvoicePayment.DatePaid == null)
             {
