@@ -54,9 +54,8 @@ namespace Quaberia.Core.AssemblyResolvers.Objects
         {
             if (this[name] != null)
             {
-                // Removal relies on how ResolvedAssembly defines equality for a newly created
-                // instance.
-                Remove(new ResolvedAssembly(name));
+                // Removal uses the first entry found by name.
+                Remove(this[name]);
             }
         }
 
