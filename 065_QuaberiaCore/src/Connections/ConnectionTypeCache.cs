@@ -63,6 +63,10 @@ namespace Quaberia.Core.Connections
                 var hiddenConnectionTypes = new Dictionary<string, Type>();
                 foreach (var key in _connectionTypeCache.Keys)
                 {
+                    if (_connectionTypeCache[key] == null)
+                    {
+                        continue;
+                    }
                     var attribute =
                         (ConnectionHiddenAttribute)
                             Attribute.GetCustomAttribute(_connectionTypeCache[key], typeof(ConnectionHiddenAttribute));
