@@ -82,7 +82,7 @@ namespace Quaberia.Core.Connections
                         if (_controls[index] is CheckBox)
                         {
                             var checkbox = _controls[index] as CheckBox;
-                            ConnectionHelper.SetPropertyValue(property, _connection, checkbox.Checked.ToString());
+                            ConnectionHelper.SetPropertyValue(property, _connection, checkbox.CheckState == CheckState.Indeterminate ? String.Empty : checkbox.Checked.ToString());
                         }
                         else if (_controls[index] is ComboBox)
                         {
