@@ -424,10 +424,24 @@ namespace Quaberia.Core.Database
 		/// </summary>
 		public void Dispose()
 		{
+			base.Dispose();
+		}
+
+		/// <summary>
+		/// The dispose.
+		/// </summary>
+		/// <param name="disposing">
+		/// True when called from Dispose.
+		/// </param>
+		protected override void Dispose(bool disposing)
+		{
 			// The connection is closed through the manager before the context is disposed. The
 			// context does not own the connection.
-			DatabaseConnectionManager.Instance.CloseConnection(this.Database.Connection);
-			base.Dispose();
+			if (disposing)
+			{
+				DatabaseConnectionManager.Instance.CloseConnection(this.Database.Connection);
+			}
+			base.Dispose(disposing);
 		}
 	}
 }
