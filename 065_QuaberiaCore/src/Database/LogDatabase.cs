@@ -1,6 +1,7 @@
 using System;
 using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Quaberia.Core.Database
@@ -8,12 +9,20 @@ namespace Quaberia.Core.Database
 	/// <summary>
 	/// The log database.
 	/// </summary>
-	public class LogDatabase : BaseDatabase
+	public class LogDatabase : BaseDatabase, IDbModelCacheKeyProvider
 	{
 		/// <summary>
 		/// The _allow identity insert.
 		/// </summary>
 		private readonly bool _allowIdentityInsert;
+
+		/// <summary>
+		/// Gets the model cache key, which keeps a separate model for each identity insert setting.
+		/// </summary>
+		string IDbModelCacheKeyProvider.CacheKey
+		{
+			get { return GetType().FullName + ":" + _allowIdentityInsert; }
+		}
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="LogDatabase"/> class.
@@ -42,8 +51,8 @@ namespace Quaberia.Core.Database
 		public LogDatabase(DbConnection dbConnection, bool allowIdentityInsert) : this(dbConnection)
 		{
 			// The flag is set in the constructor, before the model is built on first use. EF
-			// caches the model per context type, so the flag of the first instance shapes the
-			// model.
+			// caches the model per context type and flag value, so each flag value gets its
+			// own model.
 			_allowIdentityInsert = allowIdentityInsert;
 		}
 
