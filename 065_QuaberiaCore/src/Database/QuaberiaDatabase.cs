@@ -1,5 +1,6 @@
 using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using System.Data.SqlServerCe;
 using System.IO;
 using Quaberia.Core.Database.Tables;
@@ -11,9 +12,14 @@ namespace Quaberia.Core.Database
     /// Entity context for the ID mapping (Truth), connection and commit tables, plus the step by
     /// step schema upgrade.
     /// </summary>
-    public class QuaberiaDatabase : BaseDatabase
+    public class QuaberiaDatabase : BaseDatabase, IDbModelCacheKeyProvider
     {
         private readonly bool _allowIdentityInsert;
+
+        string IDbModelCacheKeyProvider.CacheKey
+        {
+            get { return _allowIdentityInsert ? "QuaberiaDatabase.IdentityInsert" : "QuaberiaDatabase"; }
+        }
 
         #region Constructor
         public QuaberiaDatabase(DbConnection connection) : base(connection) { }
