@@ -22,14 +22,20 @@ namespace Quaberia.Core.Database.Tables
         public string WorkflowId { get; set; }
         public DateTime Date { get; set; }
 
+        private string _ip;
+
         /// <summary>
-        /// Always reports this machine's first IPv4 address, never the stored value; the empty
-        /// setter drops values loaded from the database.
+        /// Reports the stored value when one is set; otherwise this machine's first IPv4 address.
         /// </summary>
         public string IP
         {
             get
             {
+                if (_ip != null)
+                {
+                    return _ip;
+                }
+
                 try
                 {
                     if (NetworkInterface.GetIsNetworkAvailable())
@@ -54,7 +60,7 @@ namespace Quaberia.Core.Database.Tables
                     return "Could not retrieve IP: " + ex.Message;
                 }
             }
-            set { }
+            set { _ip = value; }
         }
     }
 }
