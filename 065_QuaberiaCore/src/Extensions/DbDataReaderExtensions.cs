@@ -69,9 +69,13 @@ namespace Quaberia.Core.Extensions {
             if (val is bool) {
                 result = (bool) val;
             } else {
-                // Convert.ToBoolean throws for text other than true or false and for an empty
-                // string from a missing field.
-                result = Convert.ToBoolean(val);
+                // Convert.ToBoolean throws for text other than true or false, for an empty
+                // string from a missing field and for DBNull; those cases return false.
+                try {
+                    result = Convert.ToBoolean(val);
+                } catch {
+                    result = false;
+                }
             }
             return result;
         }
