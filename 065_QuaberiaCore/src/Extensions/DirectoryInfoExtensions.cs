@@ -37,9 +37,9 @@ namespace Quaberia.Core.Extensions {
         /// backslash.
         /// </summary>
         public static bool IsEqualOrSubDirectory(this DirectoryInfo di1, DirectoryInfo di2) {
-            //Remove trailing slash if it exists
-            di1 = new DirectoryInfo(di1.FullName.TrimEnd('\\'));
-            di2 = new DirectoryInfo(di2.FullName.TrimEnd('\\'));
+            //Remove trailing slash if it exists, except on a root
+            di1 = new DirectoryInfo(di1.Parent == null ? di1.FullName : di1.FullName.TrimEnd('\\'));
+            di2 = new DirectoryInfo(di2.Parent == null ? di2.FullName : di2.FullName.TrimEnd('\\'));
 
             if (String.Equals(di1.FullName, di2.FullName, StringComparison.OrdinalIgnoreCase)) {
                 return true;
