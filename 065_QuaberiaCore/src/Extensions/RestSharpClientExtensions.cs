@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Collections.Concurrent;
 using RestSharp;
 using System.Xml.Serialization;
 using Quaberia.Core.Objects;
@@ -8,6 +9,12 @@ using Quaberia.Core.Interfaces;
 namespace Quaberia.Core.Extensions {
     public static class RestSharpClientExtensions {
         private const String UserAgentHeaderName = "User-Agent";
+
+        private static readonly ConcurrentDictionary<Tuple<Type, String>, XmlSerializer> Serializers = new ConcurrentDictionary<Tuple<Type, String>, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer(Type type, String rootName) {
+            return Serializers.GetOrAdd(Tuple.Create(type, rootName), key => new XmlSerializer(key.Item1, new XmlRootAttribute(key.Item2)));
+        }
 
         /// <summary>
         /// The cast relies on a conversion from RestRequest to the serializable wrapper, because
@@ -65,7 +72,7 @@ namespace Quaberia.Core.Extensions {
                             String rootName = system.Replace(" ", "") + (type[0].ToString().ToUpper() + type.Substring(1));
                             // EncodeName escapes characters that are not legal in an XML name, so
                             // any system text yields a valid root.
-                            XmlSerializer serializer = new XmlSerializer(apiData.GetType(), new XmlRootAttribute(System.Xml.XmlConvert.EncodeName(rootName)));
+                            XmlSerializer serializer = GetSerializer(apiData.GetType(), System.Xml.XmlConvert.EncodeName(rootName));
                             serializer.Serialize(writer, apiData);
                         }
                     }
