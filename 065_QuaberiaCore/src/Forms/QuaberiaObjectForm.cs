@@ -518,13 +518,20 @@ namespace Quaberia.Core.Forms
 
         private void EditingFileWatcher_Changed(object sender, FileSystemEventArgs e)
         {
+            // Changed arrives on a thread-pool thread, so the work is passed to the UI thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => EditingFileWatcher_Changed(sender, e)));
+                return;
+            }
+
             // Only temp-file edits are copied back, and they become a StaticValue. When the user
             // edits a real file, the value stays the file path.
             if (_isTempFile)
             {
                 try
                 {
-                    // Changed arrives on a thread-pool thread, not the UI thread.
+                    // This runs on the UI thread, so the controls can be updated here.
                     QuaberiaObject = new QuaberiaObject(QuaberiaObjectType.StaticValue, File.ReadAllText(e.FullPath));
                 }
                 catch (Exception ex)
