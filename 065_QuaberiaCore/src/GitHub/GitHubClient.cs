@@ -87,9 +87,9 @@ namespace Quaberia.Core.GitHub
 
                 while (page == 1 || items.Count == perPage)
                 {
-                    // AddQueryParameter is called again on every loop on the same request.
-                    request.AddQueryParameter("per_page", perPage.ToString());
-                    request.AddQueryParameter("page", page.ToString());
+                    // The paging parameters are replaced on every loop on the same request.
+                    request.AddOrUpdateParameter("per_page", perPage.ToString(), ParameterType.QueryString);
+                    request.AddOrUpdateParameter("page", page.ToString(), ParameterType.QueryString);
 
                     RestResponse<List<T>> response = Execute<List<T>>(request);
                     if (response != null && response.Data != null)
