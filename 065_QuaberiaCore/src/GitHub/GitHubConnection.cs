@@ -48,9 +48,16 @@ namespace Quaberia.Core.GitHub
             if (IsValid())
             {
                 GitHubClient client = new GitHubClient(this);
-                var response = client.Execute<Model.User>(new GitHubRestRequest("/user"));
-                if (response.StatusCode == System.Net.HttpStatusCode.OK) { User = response.Data; return true; }
-                errorMsg = "There was a problem connecting to GitHub: " + response.Content;
+                try
+                {
+                    var response = client.Execute<Model.User>(new GitHubRestRequest("/user"));
+                    if (response.StatusCode == System.Net.HttpStatusCode.OK) { User = response.Data; return true; }
+                    errorMsg = "There was a problem connecting to GitHub: " + response.Content;
+                }
+                catch (System.Exception ex)
+                {
+                    errorMsg = "There was a problem connecting to GitHub: " + ex.Message;
+                }
             }
 
             return false;
