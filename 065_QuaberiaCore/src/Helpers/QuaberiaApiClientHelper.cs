@@ -174,9 +174,9 @@ namespace Quaberia.Core.Helpers
 			}
 			catch (JsonException ex)
 			{
-				// The failing JSON is put into the message as it stands, so the decrypted text can
-				// appear wherever this error is shown.
-				return (false, null, "There was a problem deserializing the JSON data.\n\n" + json + ".", ex);
+				// The failing JSON holds decrypted text, so it is kept out of the message that
+				// appears wherever this error is shown.
+				return (false, null, "There was a problem deserializing the JSON data.", ex);
 			}
 		}
 
