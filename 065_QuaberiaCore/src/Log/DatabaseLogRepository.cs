@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 using Quaberia.Core.Database;
@@ -204,7 +205,9 @@ namespace Quaberia.Core.Log
             }
             else
             {
-                jobLogs = (from log in Context.LogTable where log.WorkflowId == workflowId && log.Date.ToString("dd/MM/yyyy") == date orderby log.Id descending select log);
+                DateTime dayStart = DateTime.ParseExact(date, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+                DateTime dayEnd = dayStart.AddDays(1);
+                jobLogs = (from log in Context.LogTable where log.WorkflowId == workflowId && log.Date >= dayStart && log.Date < dayEnd orderby log.Id descending select log);
             }
 
             return jobLogs;
