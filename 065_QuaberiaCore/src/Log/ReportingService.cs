@@ -151,8 +151,8 @@ namespace Quaberia.Core.Log
                     TaskId = task.Id
                 };
 
-                // Only a successful insert pushes an entry, so a failed insert leaves nothing for
-                // the matching EndReportItem to pop.
+                // A failed insert pushes an entry with -1 in the catch below, so the matching
+                // EndReportItem always pops this task's own entry.
                 _jobItemStack.Push(jobItem);
             }
             catch (Exception ex)
@@ -162,6 +162,7 @@ namespace Quaberia.Core.Log
                     RunTime.ActiveWorkflow.Log.Warning("Failed to create an entry for the '" + task.Name + "' task in the workflow report");
                     RunTime.ActiveWorkflow.Log.Error(ex);
                 }
+                _jobItemStack.Push(new JobItemInfo { JobItemNumber = -1, TaskId = task.Id });
             }
         }
 
