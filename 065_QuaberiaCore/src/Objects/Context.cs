@@ -32,9 +32,10 @@ namespace Quaberia.Core.Objects
         {            
             if(_application == null)
             {
-                // The first default Context uses the shared table itself rather than a clone, so
-                // its changes reach every later Context.
-                _application = Application = new ContextHashtable("Application") ;
+                // The first default Context builds the shared table and receives its own clone, so
+                // its changes stay local.
+                _application = new ContextHashtable("Application") ;
+                Application = (ContextHashtable)_application.Clone();
             }
             else
             {
