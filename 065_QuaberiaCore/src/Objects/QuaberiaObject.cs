@@ -566,7 +566,7 @@ namespace Quaberia.Core.Objects
                         else
                         {
                             //Is this list a object type?
-                            List<QuaberiaObject> objectList = (quaberiaObject.Value as List<QuaberiaObject>);
+                            List<QuaberiaObject> objectList = (value.Value as List<QuaberiaObject>);
                             if (objectList != null)
                             {
                                 //Quaberia object type list
