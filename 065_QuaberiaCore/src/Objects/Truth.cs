@@ -262,9 +262,9 @@ namespace Quaberia.Core.Objects {
             if (shouldUpdateExisting && !string.IsNullOrEmpty(externalId)) { truthRecord = _truthConnection.GetTruthRecord(null, null, externalId, type, collection, null, profile ?? Profile); }
             if (truthRecord == null) {
                 TruthRecord _truthRecord = null;
-                // This second lookup runs even when internalId is empty, and is filtered by type
+                // This second lookup runs only when internalId is given, and is filtered by type
                 // and collection.
-                if (shouldUpdateExisting) { _truthRecord = _truthConnection.GetTruthRecord(null, internalId, null, type, collection, null, profile ?? Profile); }
+                if (shouldUpdateExisting && !string.IsNullOrEmpty(internalId)) { _truthRecord = _truthConnection.GetTruthRecord(null, internalId, null, type, collection, null, profile ?? Profile); }
                 if (_truthRecord == null) {
                     var newTruthRecord = new TruthRecord {
                                                           Profile = profile ?? Profile,
