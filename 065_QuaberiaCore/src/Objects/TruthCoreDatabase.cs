@@ -898,7 +898,7 @@ namespace Quaberia.Core.Objects
 				}
 				catch (Exception ex)
 				{
-					FormatException(DbQuery, ex);
+					throw FormatException(DbQuery, ex);
 				}
 				finally
 				{
@@ -945,7 +945,7 @@ namespace Quaberia.Core.Objects
 			}
 			catch (Exception ex)
 			{
-				FormatException(DbQuery, ex);
+				throw FormatException(DbQuery, ex);
 			}
 			finally
 			{
