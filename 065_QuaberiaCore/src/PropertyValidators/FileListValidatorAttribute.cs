@@ -176,6 +176,10 @@ namespace Quaberia.Core.PropertyValidators
                     flag = false;
                 }
             }
+            else
+            {
+                flag = true;
+            }
             return flag;
         }
     }
