@@ -530,7 +530,7 @@ namespace Quaberia.Core.UI
             else
                 e.Effect = DragDropEffects.None;
         }
-        private void scintilla_DragDrop(Object sender, DragEventArgs e)
+        private async void scintilla_DragDrop(Object sender, DragEventArgs e)
         {
             try
             {
@@ -556,7 +556,7 @@ namespace Quaberia.Core.UI
                                 {
                                     try
                                     {
-                                        this.LoadDocumentAsync(files[0]);
+                                        await this.LoadDocumentAsync(files[0]);
                                     }
                                     catch (Exception ex)
                                     {
