@@ -375,11 +375,16 @@ namespace Quaberia.Core.UI
 		#endregion
 
 		/// <summary>
-		/// Runs on every close, whatever the DialogResult, and rewrites the schedule from the
+		/// Runs on every close and, when the DialogResult is OK, rewrites the schedule from the
 		/// current control values.
 		/// </summary>
 		private void ScheduleDetailForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
+			if (this.DialogResult != DialogResult.OK)
+			{
+				return;
+			}
+
 			// Resets every field first so the unchosen mode stays at DateTime.MinValue; Load
 			// treats a set OnceTime as once mode, so a leftover one would reopen an interval
 			// schedule as once.
