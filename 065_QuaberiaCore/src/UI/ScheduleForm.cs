@@ -272,6 +272,17 @@ namespace Quaberia.Core.UI
             }
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // Closing without OK, for example with the title-bar close box, also undoes an added task.
+            if (DialogResult != DialogResult.OK && _taskAdded && _scheduledTask != null)
+            {
+                _scheduledTask.Folder.DeleteTask(_scheduledTask.Name, false);
+            }
+
+            base.OnFormClosing(e);
+        }
+
         void RefreshTaskInfo()
         {
             if (_scheduledTask == null)
