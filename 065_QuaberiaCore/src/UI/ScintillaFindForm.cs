@@ -100,7 +100,6 @@ namespace Quaberia.Core.UI
             txtFind.Size = new Size(256, 20);
             txtFind.TabIndex = 0;
             txtFind.TextChanged += new System.EventHandler(txtFind_TextChanged);
-            txtFind.KeyDown += new KeyEventHandler(txtFind_KeyUp);
             txtFind.KeyUp += new KeyEventHandler(txtFind_KeyUp);
 
             btnFind.Anchor = AnchorStyles.Top | AnchorStyles.Right;
