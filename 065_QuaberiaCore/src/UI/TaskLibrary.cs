@@ -334,7 +334,7 @@ namespace Quaberia.Core.UI
             }
             else
             {
-                if (!string.IsNullOrEmpty(_integrationDirectory))
+                if (!string.IsNullOrEmpty(_integrationDirectory) && _integrationLibraryRoot != null)
                 {
                     // The cached roots are removed by Nodes.Clear at the start of every change, so
                     // they can be added again here without belonging to two parents.
@@ -387,7 +387,7 @@ namespace Quaberia.Core.UI
                         // Otherwise the keywords may be split between system and task words. For
                         // example "sales crea" matches system Salesforce with task "Create
                         // Account". The else branch means a task is added at most once.
-                        string systemAndTaskName = systemName + " " + task.Name.ToLower();
+                        string systemAndTaskName = systemName + " " + (task.Name ?? string.Empty).ToLower();
                         string[] taskNameParts = systemAndTaskName.Split(' ');
                         if (searchKeywords.All(s => taskNameParts.Where(t => t.StartsWith(s)).Count() > 0))
                         {
