@@ -56,7 +56,7 @@ namespace Quaberia.Core.UI
 
         /// <summary>
         /// Must be called before the form loads; otherwise Load warns and closes the dialog. A load
-        /// failure is reported, but the path is still kept, so Save writes to it.
+        /// failure is reported and the path is cleared, so Save does not write to it.
         /// </summary>
         public async System.Threading.Tasks.Task SetTextAsync(QuaberiaObject input)
         {
@@ -92,6 +92,7 @@ namespace Quaberia.Core.UI
                 catch (Exception ex)
                 {
                     MessageBox.Show(this, "There was an error loading the file. " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    _filePath = string.Empty;
                 }
             }
             else
