@@ -22,7 +22,7 @@ internal class HubSpotRequestAuthenticator : IAuthenticator
 	/// </summary>
 	public ValueTask Authenticate(RestClient client, RestRequest request)
 	{
-		request.AddHeader("Authorization", "Bearer " + _connection.GetAccessToken());
+		request.AddOrUpdateHeader("Authorization", "Bearer " + _connection.GetAccessToken());
 		return default;
 	}
 }
