@@ -16,6 +16,13 @@ namespace Quaberia.CRM.HubSpot.UI
 
         }
 
+        protected override object CreateInstance(Type itemType)
+        {
+            var o = base.CreateInstance(itemType);
+            o?.GetType().GetProperty("ParentTask")?.SetValue(o, ((ObjectExportSettings)Context.Instance).ParentTask);
+            return o;
+        }
+
         protected override CollectionForm CreateCollectionForm()
         {
             var f = base.CreateCollectionForm();
@@ -36,8 +43,8 @@ namespace Quaberia.CRM.HubSpot.UI
                     v.ParentTask = et;
                 }
             }            
-            // Associations are re-parented on every Add click, so newly added items also receive
-            // the task; existing items are simply reassigned. Mono's collection form names no
+            // Associations are re-parented on every Add click; newly added items receive the task
+            // when created, and existing items are simply reassigned. Mono's collection form names no
             // control "addButton"; its Add button is the field doAdd.
             var addButton = f.Controls.Find("addButton", true).FirstOrDefault() ?? (System.Windows.Forms.Control)f.GetType().GetField("doAdd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
             addButton.Click += (sender, e) =>
