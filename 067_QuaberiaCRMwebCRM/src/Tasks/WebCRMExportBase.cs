@@ -202,7 +202,7 @@ namespace Quaberia.CRM.webCRM.Tasks
                     cfs.ToList().ForEach(fieldMetaData =>
                     {
                         //Report_CF1 to CF1 for this record
-                        var name = fieldMetaData.FriendlyFieldName.Replace(type.Name, string.Empty);
+                        var name = fieldMetaData.FriendlyFieldName.Substring(type.Name.Length).TrimStart('_');
 
                         var pi = type.GetProperty(name);
 
