@@ -33,7 +33,7 @@ namespace Quaberia.CRM.webCRM
         }
 
         /// <summary>
-        /// Exceptions other than ConnectionException are logged but leave LastResult untouched, and
+        /// Exceptions other than ConnectionException are logged and set LastResult to Fail, and
         /// the empty output object is returned.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
@@ -71,13 +71,14 @@ namespace Quaberia.CRM.webCRM
             catch (ConnectionException ex)
             {
                 log.Error(ex);
-                // Only connection failures trigger the email report; other errors are just logged.
+                // Only connection failures trigger the email report; other errors are not emailed.
                 EmailReportHelper.SendConnectionFailureReport(ex, this.Parent, log);
                 this.LastResult = ResultCode.Fail;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
+                this.LastResult = ResultCode.Fail;
             }
             // Reached on every path, including after a caught exception, so progress always
             // completes.
