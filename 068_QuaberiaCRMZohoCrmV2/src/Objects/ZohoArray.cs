@@ -51,7 +51,7 @@ namespace Quaberia.CRM.ZohoCrmV2.Objects
 
 		/// <summary>
 		/// Wraps each item in an element named after its type; a null item is neither ZohoObject
-		/// nor ZohoArray, so it would reach item.WriteXml as a Field.
+		/// nor ZohoArray, so it is written as an empty Field.
 		/// </summary>
 		public override void WriteXml(XmlWriter writer)
 		{
@@ -72,7 +72,10 @@ namespace Quaberia.CRM.ZohoCrmV2.Objects
 						writer.WriteStartElement("Field");
 					}
 
-					item.WriteXml(writer);
+					if (item != null)
+					{
+						item.WriteXml(writer);
+					}
 
 					writer.WriteEndElement();
 				}
