@@ -61,6 +61,8 @@ namespace Quaberia.Database.MsSql
             // The reader is opened before the output file.
             SqlDataReader reader = (SqlDataReader)DatabaseHelper.ExecuteReader(MsSqlConnection.DbConnection, query, TimeoutInt, null);
 
+            try
+            {
             using (var stream = OutputFile.OpenWrite("Output File"))
             using (var streamWriter = new StreamWriter(stream))
             {
@@ -69,18 +71,20 @@ namespace Quaberia.Database.MsSql
                 // For simplicity we're using a SqlDataReader. Need to manually build the XML
                 while (reader.Read())
                 {
-                    // A DBNull value is not null, so GetString still runs on it and throws.
-                    if (reader[0] != null)
+                    // A DBNull value is not null, so it is checked for explicitly.
+                    if (reader[0] != null && !reader.IsDBNull(0))
                     {
                     streamWriter.Write(reader.GetString(0));
                     }
                 }
             }
+            }
+            finally
+            {
+                if (reader != null) reader.Close();
+            }
 
             LastResult = ResultCode.Success;
-            // The reader is closed only on success; if an exception occurs it stays open on the
-            // shared connection.
-            if (reader != null) reader.Close();
             progress.Complete();
             return OutputFile.ToTaskReturnFile();
         }
