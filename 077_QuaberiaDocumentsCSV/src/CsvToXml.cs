@@ -195,7 +195,9 @@ namespace Quaberia.Documents.CSV
         {
             // This removes any character XML does not allow, for example control characters,
             // instead of failing the whole file.
-            return new string(text.Where(ch => System.Xml.XmlConvert.IsXmlChar(ch)).ToArray());
+            return new string(text.Where((ch, i) => System.Xml.XmlConvert.IsXmlChar(ch)
+                || (i + 1 < text.Length && System.Xml.XmlConvert.IsXmlSurrogatePair(text[i + 1], ch))
+                || (i > 0 && System.Xml.XmlConvert.IsXmlSurrogatePair(ch, text[i - 1]))).ToArray());
         }
 
         #endregion
