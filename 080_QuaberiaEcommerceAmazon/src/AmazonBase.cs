@@ -316,13 +316,12 @@ namespace Quaberia.Ecommerce.Amazon
             {
                 using (var cs = new Core.Connections.ConnectionService())
                 {
-                    // Assumes the pointer resolves to a connection; a null result would throw at
-                    // connection.Country.
+                    // A pointer that resolves to no connection leaves every channel disabled.
                     var connection = ConnectionPointer.GetConnection(cs);
                     Channels = new ChannelSettings();
                     Channels.UK = false;
 
-                    switch(connection.Country) {
+                    switch(connection?.Country) {
 
                         case ServiceUrl.CA:
                             Channels.CA = true;
