@@ -120,9 +120,9 @@ namespace Quaberia.Ecommerce.Amazon
                 OutCount = InCount;
 
                 // Reached only when no exception was thrown, so a failed run keeps the previous
-                // start point and the next run covers the same range again. A cancelled run still
-                // advances it.
-                DownloadFrom = exportStarted;
+                // start point and the next run covers the same range again. A cancelled run also
+                // keeps it.
+                if (!progress.Cancelled) { DownloadFrom = exportStarted; }
 
                 LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
                 output = OutputFile.ToTaskReturnFile();
@@ -244,6 +244,7 @@ namespace Quaberia.Ecommerce.Amazon
                 catch (Exception ex)
                 {
                     Parent.Log.Error(ex);
+                    throw;
                 }
 
                 if (!string.IsNullOrEmpty(nextToken))
@@ -267,10 +268,10 @@ namespace Quaberia.Ecommerce.Amazon
             if (Channels.SA) { marketplaces.Add("sa"); }
             if (Channels.TR) { marketplaces.Add("tr"); }
             if (Channels.UK) { marketplaces.Add("uk"); }
-            if (Channels.US) { marketplaces.Add("us"); }
+            if (Channels.US) { marketplaces.Add("us"); marketplaces.Add("com"); }
 
             // Takes the text after the last dot of names like "Amazon.co.uk" to get "uk". A name
-            // with no dot is used whole. "Amazon.com" gives "com", which never matches "us".
+            // with no dot is used whole. "Amazon.com" gives "com", which is added for the US channel.
             Func<ShipmentEvent, bool> shipmentEvents = (e) => marketplaces.Contains(e.MarketplaceName.Substring(e.MarketplaceName.LastIndexOf(".") + 1));
             Func<PerformanceBondRefundEvent, bool> performanceBondRefundEvents = (e) => marketplaces.Contains(e.MarketplaceCountryCode.ToLower());
             Func<RentalTransactionEvent, bool> rentalTransactionEvents = (e) => marketplaces.Contains(e.MarketplaceName.Substring(e.MarketplaceName.LastIndexOf(".") + 1));
