@@ -131,9 +131,8 @@ namespace Quaberia.Ecommerce.Amazon
 
                 log.Debug("The report was successfully requested. ReportRequestId = " + reportRequestId + ". Waiting for Amazon to produce the report.");
 
-                // The loop only ends on _DONE_, _DONE_NO_DATA_ or cancellation. Any other status,
-                // such as a cancelled or failed request on the service side, keeps polling every
-                // APICallDelay.
+                // The loop only ends on _DONE_, _DONE_NO_DATA_, _CANCELLED_ or cancellation. Any
+                // other status keeps polling every APICallDelay.
                 while (complete)
                 {
                     // Sleep comes before the first status check, giving the service at least one
@@ -151,7 +150,7 @@ namespace Quaberia.Ecommerce.Amazon
                         log.Debug("The current report status is '" + state + "'");
                     }
 
-                    if (state == "_DONE_" || state == "_DONE_NO_DATA_" || progress.Cancelled)
+                    if (state == "_DONE_" || state == "_DONE_NO_DATA_" || state == "_CANCELLED_" || progress.Cancelled)
                     {
                         complete = false;
                     }
