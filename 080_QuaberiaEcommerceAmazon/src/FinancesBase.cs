@@ -229,8 +229,8 @@ namespace Quaberia.Ecommerce.Amazon
             request.SellerId = _connection.GetSellerId(channel);
             request.NextToken = nextToken;
 
-            // A failed page is logged, and nextToken keeps the value passed in, so the same page
-            // is requested again. Repeated failures therefore keep recursing.
+            // A failed page is logged and the error is passed on, so the run fails and the same
+            // window is retried next run.
             try
             {
                 var response = _throttlingHelper.SendRequest(r => client.ListFinancialEventsByNextToken(r), request, Parent.Log);
@@ -245,6 +245,7 @@ namespace Quaberia.Ecommerce.Amazon
             catch (Exception ex)
             {
                 Parent.Log.Error(ex);
+                throw;
             }
 
             if (!string.IsNullOrEmpty(nextToken))
