@@ -49,8 +49,8 @@ namespace Quaberia.Ecommerce.Amazon.Objects
         #region Overrides
 
         /// <summary>
-        /// The four per-field messages below are built but never returned. Only the "at least one
-        /// region" case gives false.
+        /// The four per-field messages below are returned with false, as is the "at least one
+        /// region" case.
         /// </summary>
         public override bool TestConnection(out string errorMsg)
         {
@@ -67,26 +67,29 @@ namespace Quaberia.Ecommerce.Amazon.Objects
                 return false;
             }
 
-            // Each later check overwrites errorMsg, so only the last matching rule would set the
-            // text.
+            // The first matching rule sets errorMsg and gives false.
             if (!string.IsNullOrEmpty(EUAuthToken) && string.IsNullOrEmpty(EUSellerId))
             {
                 errorMsg = string.Format(errorMsg, "EU", sellerId);
+                return false;
             }
 
             if (!string.IsNullOrEmpty(EUSellerId) && string.IsNullOrEmpty(EUAuthToken))
             {
                 errorMsg = "Please specify your EU auth token";
+                return false;
             }
 
             if (!string.IsNullOrEmpty(NAAuthToken) && string.IsNullOrEmpty(NASellerId))
             {
                 errorMsg = string.Format(errorMsg, "NA", sellerId);
+                return false;
             }
 
             if (!string.IsNullOrEmpty(NASellerId) && string.IsNullOrEmpty(NAAuthToken))
             {
                 errorMsg = string.Format(errorMsg, "NA", authToken);
+                return false;
             }
 
             return true;
