@@ -24,11 +24,11 @@ namespace Quaberia.Ecommerce.Amazon.Objects
         }
 
         /// <summary>
-        /// This constructor leaves FinanceItems null, and ShouldSerializeFinanceItems then throws a
-        /// NullReferenceException during serialization.
+        /// This constructor starts FinanceItems as an empty list, as the parameterless constructor does.
         /// </summary>
         public Finance(string id, double total)
         {
+            this.FinanceItems = new System.Collections.Generic.List<FinanceItem>();
             this.AmazonOrderId = id;
             this.Total = total;
         }
