@@ -157,9 +157,9 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                         }
                         else
                         {
-                            // Each region starts from the highest date reached so far, so events
-                            // from earlier regions move later regions' start forward.
-                            var downloadFrom = highestModifiedDate.ToUniversalTime();
+                            // Each region starts from the saved export date, so every region
+                            // covers the whole range.
+                            var downloadFrom = DownloadFrom.ToUniversalTime();
                             DateTime downloadToCurrentLoopEnd;
 
                             do
