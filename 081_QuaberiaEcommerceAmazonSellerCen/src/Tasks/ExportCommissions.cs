@@ -75,9 +75,8 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 
                         foreach (var item in items)
                         {
-                            // QuantityShipped is read with .Value, so an item with no shipped
-                            // quantity throws and fails the whole export.
-                            var financeItem = new FinanceItem(item.OrderItemId, item.SellerSKU, (double)item.QuantityShipped.Value, CalculateTotal(item));
+                            // An item with no shipped quantity is exported with a quantity of zero.
+                            var financeItem = new FinanceItem(item.OrderItemId, item.SellerSKU, (double)(item.QuantityShipped ?? 0), CalculateTotal(item));
                             record.FinanceItems.Add(financeItem);
                         }
 
@@ -94,13 +93,14 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                             record.FinanceItems.Clear();
                         }
 
-                        // PostedDate is only set in detailed mode, so a summary export never moves
-                        // the high water date forward here.
-                        if (record.PostedDate.HasValue)
+                        // PostedDate is only set on the record in detailed mode, so the high water
+                        // date is taken from the shipment in both modes.
+                        DateTime? postedDate = shipment.PostedDate;
+                        if (postedDate.HasValue)
                         {
-                            if (record.PostedDate.Value > highestDate)
+                            if (postedDate.Value > highestDate)
                             {
-                                highestDate = record.PostedDate.Value;
+                                highestDate = postedDate.Value;
                             }
                         }
 
