@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
@@ -121,12 +122,12 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
         private double CalculateTotal(ShipmentItem item)
         {
             return Math.Round(item.ItemChargeAdjustmentList
-                                  .Where(i => double.TryParse(i.ChargeAmount.CurrencyAmount, out double value) && value < 0)
+                                  .Where(i => double.TryParse(i.ChargeAmount.CurrencyAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out double value) && value < 0)
                                   .Select(c =>
                                       {
                                           // The Where clause already guarantees a negative parsed
                                           // value here, so the 0 fallback is never reached.
-                                          if (double.TryParse(c.ChargeAmount.CurrencyAmount, out double value))
+                                          if (double.TryParse(c.ChargeAmount.CurrencyAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
                                           {
                                               return value * -1;
                                           }
