@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 
@@ -53,9 +54,9 @@ namespace Quaberia.Ecommerce.AmazonSpApi.Api
         public void CallMade(CallInfo call, DateTime timestamp, string rateLimitHeaderValue)
         {
             var throttling = GetThrottlingInfoForCall(call);
-            // The header is parsed with the current culture; an absent or unparsable header leaves
+            // The header is parsed with the invariant culture; an absent or unparsable header leaves
             // the rate unchanged.
-            if (double.TryParse(rateLimitHeaderValue, out double rate))
+            if (double.TryParse(rateLimitHeaderValue, NumberStyles.Float, CultureInfo.InvariantCulture, out double rate))
             {
                 throttling.CallMade(timestamp, rate);
             }
