@@ -128,8 +128,8 @@ namespace Quaberia.Ecommerce.B2BWave.Objects
                         while (reader.IsStartElement())
                         {
                             returnValue.Object.Add(XmlConvert.DecodeName(reader.Name), Read(reader));
-                            // Steps past each child so the loop stops at the parent's end tag.
-                            reader.Read();
+                            // Skips whitespace after each child so the loop stops at the parent's end tag.
+                            reader.MoveToContent();
                         }
                     }
                     else
@@ -138,7 +138,7 @@ namespace Quaberia.Ecommerce.B2BWave.Objects
                         while (reader.NodeType == XmlNodeType.Element && reader.Name == ArrayElement)
                         {
                             returnValue.Array.Add(Read(reader));
-                            reader.Read();
+                            reader.MoveToContent();
                         }
                     }
                 }
