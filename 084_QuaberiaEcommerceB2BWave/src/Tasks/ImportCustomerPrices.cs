@@ -34,14 +34,14 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
 
             if (string.IsNullOrEmpty(friendlyProductIdentifier))
             {
-                friendlyProductIdentifier = record.ProductId.ToString();
+                friendlyProductIdentifier = record.ProductId;
             }
 
             string friendlyCustomerIdentifier = !string.IsNullOrEmpty(record.CustomerEmail) ? record.CustomerEmail : record.CustomerName;
 
             if (string.IsNullOrEmpty(friendlyCustomerIdentifier))
             {
-                friendlyCustomerIdentifier = record.CustomerId.ToString();
+                friendlyCustomerIdentifier = record.CustomerId;
             }
 
             return friendlyProductIdentifier + " (" + friendlyCustomerIdentifier + ")";
