@@ -152,7 +152,7 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
             // otherwise nothing would be sent for them.
             if (record.ProductPrices != null && record.ProductPrices.Any(pp => pp.errors == null || !pp.errors.Any()))
             {
-                foreach (var productPrice in record.ProductPrices)
+                foreach (var productPrice in record.ProductPrices.Where(pp => pp.errors == null || !pp.errors.Any()))
                 {
                     // Unlike the price list, the product price external reference is not checked
                     // for emptiness before the lookup.
@@ -298,6 +298,10 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
                     preValidationProductPriceErrors.Add($"There was an issue retrieving the product for product price record '{friendlyIdentifier}'. {productLookupErrorMsg}.");
                 }
             }
+            else if (!String.IsNullOrEmpty(productPrice.ProductId))
+            {
+                // The product id was supplied, so no product lookup is needed
+            }
             else
             {
                 preValidationProductPriceErrors.Add($"The product price '{friendlyIdentifier}' does not have a product_id, product_code or product_name. This is required to lookup the corresponding product record in B2B Wave");
@@ -383,14 +387,16 @@ namespace Quaberia.Ecommerce.B2BWave.Tasks
                     ProductPrice processedProductPrice;
                     if (!String.IsNullOrEmpty(productPrice.id))
                     {
-                        // An existing price is patched, a new one posted; a null response would
-                        // throw on the next line.
+                        // An existing price is patched, a new one posted; a null response skips
+                        // this price.
                         processedProductPrice = Client.Patch(string.Format("product_prices/{0}", productPrice.id), productPrice);
                     }
                     else
                     {
                         processedProductPrice = Client.Post("product_prices", productPrice);
                     }
+                    if (processedProductPrice == null)
+                        continue;
                     productPrice.id = processedProductPrice.id;
                     // Records the new id against the external reference so a later run can match
                     // it without a search.
