@@ -106,7 +106,14 @@ namespace Quaberia.Ecommerce.BigCommerceV3.ApiClient
                     // A reset of 1500 ms means the retried call sleeps about 1.5 s before sending.
                     _throttledUntil = DateTime.Now.AddMilliseconds(resetTimeInt);
                     _retries++;
-                    return Execute<T>(request);
+                    try
+                    {
+                        return Execute<T>(request);
+                    }
+                    finally
+                    {
+                        _retries = 0;
+                    }
                 }
             }
             else if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.Created && response.StatusCode != HttpStatusCode.NoContent)
@@ -181,8 +188,8 @@ namespace Quaberia.Ecommerce.BigCommerceV3.ApiClient
                 throw new Exception(message);
             }
 
-            // Reset only after a full success, so the retry limit counts consecutive throttled
-            // replies.
+            // Reset after a full success, and also when a retry chain ends, so the retry limit
+            // counts consecutive throttled replies.
             _retries = 0;
 
             var requestsRemaining = GetHeaderValue(response, "X-Rate-Limit-Requests-Left");
