@@ -40,6 +40,8 @@ namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiOrderService {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
         public bool DropshipDetected { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
+        public DropShipSupplier[] DropshipSuppliers { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
         public OrderPickStatus OrderPickStatus { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
         public APIOrderItem[] items { get; set; }

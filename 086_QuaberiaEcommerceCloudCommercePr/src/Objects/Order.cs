@@ -134,9 +134,8 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Objects
         }
 
         /// <summary>
-        /// Neither OrderDetail nor DropshipSuppliers is copied, so OrderDetail keeps the empty
-        /// instance from the constructor and DropshipSuppliers stays null. Arrays and objects are
-        /// shared by reference with the source.
+        /// OrderDetail is not copied, so it keeps the empty instance from the constructor.
+        /// Arrays and objects are shared by reference with the source.
         /// </summary>
         public static implicit operator
             Order(APIOrder apiOrder)
@@ -154,6 +153,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Objects
             newOrder.SalesChannel = apiOrder.SalesChannel;
             newOrder.Status = apiOrder.Status;
             newOrder.DropshipDetected = apiOrder.DropshipDetected;
+            newOrder.DropshipSuppliers = apiOrder.DropshipSuppliers;
             newOrder.OrderPickStatus = apiOrder.OrderPickStatus;
             // The items array is the same instance as on the APIOrder, so changes show up on both.
             newOrder.items = apiOrder.items;
