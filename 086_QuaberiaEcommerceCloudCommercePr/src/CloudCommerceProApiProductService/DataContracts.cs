@@ -773,6 +773,8 @@ namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiProductService 
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
         public int ID { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
+        public int WarehouseID { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
         public string Name { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false)]
         public string Aisle { get; set; }

@@ -94,9 +94,8 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Objects.Products
             bay.WarehouseName = warehouseBay.WarehouseName;
             bay.AvailableStock = warehouseBay.AvailableStock;
             bay.ID = warehouseBay.ID;
-            // WarehouseName is assigned twice. The second assignment has no further effect, and
-            // WarehouseID is never copied, so it stays 0 after conversion.
-            bay.WarehouseName = warehouseBay.WarehouseName;
+            // WarehouseName is assigned once above, and WarehouseID is copied here.
+            bay.WarehouseID = warehouseBay.WarehouseID;
             bay.Name = warehouseBay.Name;
             bay.Aisle = warehouseBay.Aisle;
             bay.BayNumber = warehouseBay.BayNumber;
@@ -150,7 +149,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Objects.Products
 
         /// <summary>
         /// Builds a service WarehouseBay from a local Bay for sending. It mirrors the inbound
-        /// operator, so WarehouseID is also dropped here and a null bay throws.
+        /// operator, and a null bay throws.
         /// </summary>
         public static implicit operator CloudCommerceProApiProductService.WarehouseBay(Quaberia.Ecommerce.CloudCommercePro.Objects.Products.Bay bay)
         {
@@ -195,7 +194,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Objects.Products
             warehouseBay.WarehouseName = bay.WarehouseName;
             warehouseBay.AvailableStock = bay.AvailableStock;
             warehouseBay.ID = bay.ID;
-            warehouseBay.WarehouseName = bay.WarehouseName;
+            warehouseBay.WarehouseID = bay.WarehouseID;
             warehouseBay.Name = bay.Name;
             warehouseBay.Aisle = bay.Aisle;
             warehouseBay.BayNumber = bay.BayNumber;
