@@ -73,7 +73,7 @@ namespace Quaberia.Ecommerce.Ekm.Objects
 		/// <summary>
 		/// Current subscription setting for the customer on the store.
 		/// </summary>
-		[JsonProperty(" is_subscribed_to_newsletter")]
+		[JsonProperty("is_subscribed_to_newsletter")]
 		public bool? IsSubscribedToNewsletter { get; set; }
 		/// <summary>
 		/// Optional. "If set (usually via import) will set the all customers addresses listed on this object. If an address exists for both the billing and shipping use, only provide one object and list under this property name."
