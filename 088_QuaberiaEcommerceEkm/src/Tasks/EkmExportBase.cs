@@ -149,9 +149,9 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
                                 var idsQuery = recordIds.Skip(PageSize * (pageNumber - 1)).Take(PageSize).Select(id => $"id eq {id}");
                                 var apiSearchQuery = string.Join(" or ", idsQuery);
 
-                                // The ID query already limits the result to one page's slice, yet
-                                // pageNumber is still passed to the API.
-                                results = Client.Search<TRecord>(GetResource(), apiSearchQuery, pageNumber, PageSize);
+                                // The ID query already limits the result to one page's slice, so
+                                // the first page of its results is always requested.
+                                results = Client.Search<TRecord>(GetResource(), apiSearchQuery, 1, PageSize);
 
                                 InCount = recordIds.Count;
 
