@@ -140,7 +140,7 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
 
             //Find other variants on the product and build a unique list of VariantCombination names
             //to evaluate against
-            IEnumerable<string> variantCombinationNames = existingVariants?.SelectMany(v => v?.VariantCombinations)?.Select(vc => vc.VariantName)?.Distinct();
+            IEnumerable<string> variantCombinationNames = existingVariants?.Where(v => v?.VariantCombinations != null).SelectMany(v => v.VariantCombinations)?.Select(vc => vc.VariantName)?.Distinct();
 
             if (variantCombinationNames != null && variantCombinationNames.Count() > 0)
             {
@@ -295,16 +295,16 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
         private void PopulateRequiredProductValues(Product inputProduct, Product existingProduct)
         {
             MapQuaberiaValueToEkmValue(() => existingProduct.Name, () => inputProduct.Name, (value) => inputProduct.Name = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.NumberInStock.Value, () => inputProduct.NumberInStock, (value) => inputProduct.NumberInStock = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.Price.Value, () => inputProduct.Price, (value) => inputProduct.Price = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.Rrp.Value, () => inputProduct.Rrp, (value) => inputProduct.Rrp = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.ChargeDelivery.Value, () => inputProduct.ChargeDelivery, (value) => inputProduct.ChargeDelivery = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.SpecialOffer.Value, () => inputProduct.SpecialOffer, (value) => inputProduct.SpecialOffer = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.ProductWeight.Value, () => inputProduct.ProductWeight, (value) => inputProduct.ProductWeight = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.CanBeAddedToCart.Value, () => inputProduct.CanBeAddedToCart, (value) => inputProduct.CanBeAddedToCart = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.TaxApplicable.Value, () => inputProduct.TaxApplicable, (value) => inputProduct.TaxApplicable = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.Live.Value, () => inputProduct.Live, (value) => inputProduct.Live = value);
-            MapQuaberiaValueToEkmValue(() => existingProduct.TotalProductStock.Value, () => inputProduct.TotalProductStock, (value) => inputProduct.TotalProductStock = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.NumberInStock, () => inputProduct.NumberInStock, (value) => inputProduct.NumberInStock = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.Price, () => inputProduct.Price, (value) => inputProduct.Price = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.Rrp, () => inputProduct.Rrp, (value) => inputProduct.Rrp = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.ChargeDelivery, () => inputProduct.ChargeDelivery, (value) => inputProduct.ChargeDelivery = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.SpecialOffer, () => inputProduct.SpecialOffer, (value) => inputProduct.SpecialOffer = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.ProductWeight, () => inputProduct.ProductWeight, (value) => inputProduct.ProductWeight = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.CanBeAddedToCart, () => inputProduct.CanBeAddedToCart, (value) => inputProduct.CanBeAddedToCart = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.TaxApplicable, () => inputProduct.TaxApplicable, (value) => inputProduct.TaxApplicable = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.Live, () => inputProduct.Live, (value) => inputProduct.Live = value);
+            MapQuaberiaValueToEkmValue(() => existingProduct.TotalProductStock, () => inputProduct.TotalProductStock, (value) => inputProduct.TotalProductStock = value);
         }
 
         /// <summary>
