@@ -113,9 +113,9 @@ namespace Quaberia.Ecommerce.Magento
                                             _objectTypeName,
                                             GetObjectId(item),
                                             ex.Message));
-                                        // On failure the plain list item is kept as a fallback, so
-                                        // every item still appears in the output.
-                                        infoType = (InfoType)item;
+                                        // On failure the plain list item is kept as a fallback when
+                                        // it is already of InfoType; otherwise it is left out.
+                                        infoType = item as InfoType;
                                     }
                                     finally {
                                         if (infoType != null) { downloadList.Add(infoType); }
@@ -127,10 +127,10 @@ namespace Quaberia.Ecommerce.Magento
                             {
                                 if (Items != null && Items.Count > 0)
                                 {
-                                    // This array cast only succeeds when the items are already of
+                                    // This cast only succeeds when the items are already of
                                     // InfoType at runtime, which holds when both types are the
                                     // same.
-                                    downloadList.AddRange((InfoType[])Items.ToArray());
+                                    downloadList.AddRange(Items.ConvertAll(item => (InfoType)item));
                                 }
                             }
                             progress.Update(100);
