@@ -234,7 +234,7 @@ namespace Quaberia.Ecommerce.Magento
         }
 
         /// <summary>
-        /// A group is valid if it equals the standard list, is a known id, or is a known code. A
+        /// A group is valid if it is missing, equals the standard list, is a known id, or is a known code. A
         /// code is swapped for its id in place. The order matters, because a value that is both an
         /// id and a code stays as is.
         /// </summary>
@@ -245,7 +245,7 @@ namespace Quaberia.Ecommerce.Magento
         {
             bool isValid = false;
 
-            if (groupPrice.cust_group == standardPriceList)
+            if (groupPrice.cust_group == null || groupPrice.cust_group == standardPriceList)
             {
                 isValid = true;
             }
