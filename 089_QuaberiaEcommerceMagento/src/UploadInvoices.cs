@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -90,11 +91,11 @@ namespace Quaberia.Ecommerce.Magento
                         // are never reached.
                         if (orderProduct.sku == invProduct.sku)
                         {
-                            // double.Parse uses the current culture and throws on a null or
+                            // double.Parse uses the invariant culture and throws on a null or
                             // unparseable quantity. This method does not catch it, so the
                             // exception leaves UploadRecord.
-                            double invoiceQty = double.Parse(invProduct.qty);
-                            double qtyRemaining = double.Parse(orderProduct.qty_ordered) - double.Parse(orderProduct.qty_invoiced);
+                            double invoiceQty = double.Parse(invProduct.qty, CultureInfo.InvariantCulture);
+                            double qtyRemaining = double.Parse(orderProduct.qty_ordered, CultureInfo.InvariantCulture) - double.Parse(orderProduct.qty_invoiced, CultureInfo.InvariantCulture);
                             if (invoiceQty <= qtyRemaining)
                             {
                                 orderItemId = orderProduct.item_id;
