@@ -161,7 +161,7 @@ namespace Quaberia.Ecommerce.Magento
                                                 tierPrice.customer_group_id = "32000";
                                             }
 
-                                            tierPrices.Add(new ProductTierPrice { customer_group_id = tierPrice.customer_group_id, price = tierPrice.price, qty = tierPrice.qty, website = string.Empty });
+                                            tierPrices.Add(new ProductTierPrice { customer_group_id = tierPrice.customer_group_id, price = tierPrice.price, qty = tierPrice.qty, website = tierPrice.website });
                                         }
 
                                         if (tierPrices.Count > 0)
@@ -259,7 +259,7 @@ namespace Quaberia.Ecommerce.Magento
             }
 
             // customer group ids are valid
-            if (!valid && customerGroups.ContainsValue(tierPrice.customer_group_id))
+            if (!valid && (string.IsNullOrEmpty(tierPrice.customer_group_id) || customerGroups.ContainsValue(tierPrice.customer_group_id)))
             {
                 valid = true;
             }
