@@ -47,14 +47,14 @@ namespace Quaberia.Ecommerce.Magento
 
             // valiate the attribute set exists
             var attributeSet = new ProductAttributeSet();
-            // Both fields get the same value; ProductAttributeSetExists checks set_id first, so a
-            // non-empty value is only ever compared as an ID, never as a name.
+            // Both fields get the same value; ProductAttributeSetExists checks set_id first, so the
+            // value is compared as an ID first and, if no ID matches, then as a name.
             attributeSet.set_id = (string)AttributeSet;
             attributeSet.name = (string)AttributeSet;
 
             int id;
 
-            if (!ProductAttributeSetExists(attributeSet, out id))
+            if (!ProductAttributeSetExists(attributeSet, out id) && !ProductAttributeSetExists(new ProductAttributeSet() { name = (string)AttributeSet }, out id))
             {
                 valid = false;
                 message = string.Format("The attribute set '{0}' provided on the task could not be found on the provided Magento site.", AttributeSet);
@@ -143,6 +143,8 @@ namespace Quaberia.Ecommerce.Magento
             {
                 // Check for any new options
                 if (!activeOptionsList.Any(t => t.label == option.label)) {
+                    addOptionResult = false;
+                    message = string.Empty;
                     try
                     {
                         ProductAttributeOptionAdd optionToAdd = new ProductAttributeOptionAdd() { is_default = 0, order = 0, label = new ProductAttributeOptionLabel[] { new ProductAttributeOptionLabel(option.label) } };
@@ -150,9 +152,8 @@ namespace Quaberia.Ecommerce.Magento
                     }
                     catch (Exception aoe)
                     {
-                        // message and addOptionResult are not reset between options, so an earlier
-                        // error text or success value carries into the next option whose call
-                        // throws.
+                        // message and addOptionResult are reset for each option, so an earlier
+                        // error text or success value does not carry into the next option.
                         message = string.Format("An error occurred while attempting to add the option value {0} : {1}", option.label, aoe.Message);
                     }
                     if (!addOptionResult)
