@@ -185,9 +185,13 @@ namespace Quaberia.Ecommerce.Magento
 						if (updated)
 						{
 							Parent.Log.Debug(String.Format("Updated product with SKU '{0}'.", product.sku), LogLevelEnum.Task);
-							// Stock is skipped when the update reports failure, but the method
-							// still returns true below.
+							// Stock is skipped when the update reports failure, and the failure is
+							// reported as an error below.
 							ProcessInventory(product);
+						}
+						else
+						{
+							throw new Exception("Magento reported that the product was not updated");
 						}
 					}
 					// Any exception from the create, update or inventory call jumps past this line
