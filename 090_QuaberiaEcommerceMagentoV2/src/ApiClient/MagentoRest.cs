@@ -158,14 +158,14 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
             {
                 // Writes an array when the value came in as one, or when it holds more than one
                 // item, since a single value cannot hold several. Array items go through
-                // writer.WriteValue, which only handles primitive values.
+                // the WriteValue helper, which falls back to the serializer for other types.
                 if (input.is_array || (input.values?.Count > 1) )
                 {
                     writer.WriteStartArray();
 
                     foreach (var item in input.values)
                     {
-                        writer.WriteValue(item);
+                        this.WriteValue(writer, item, serializer);
                     }
 
                     writer.WriteEndArray();
@@ -527,8 +527,8 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
 
             // Removes the outer braces of the standard serialization, so the custom entries can be
             // added inside the same object. An object with no declared output serializes as "{}",
-            // which leaves an empty string here. The custom entries then start with a leading
-            // comma.
+            // which leaves an empty string here. The custom entries are then added without a
+            // leading comma.
             json = json.Substring(1, json.Length - 2);
        
             if (value is CustomObject)
@@ -538,7 +538,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
 
                 if (!string.IsNullOrWhiteSpace(customElementsJson))
                 {
-                    json += $",{customElementsJson}";
+                    json += string.IsNullOrWhiteSpace(json) ? customElementsJson : $",{customElementsJson}";
                 }
             }
 
