@@ -17,6 +17,9 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
         private bool? _lookupOptionLabel = null;
         private bool? _caseSensitiveOptionLabelLookup = null;
         private bool? _createNewOptionLabel = null;
+        private ArrayOrSingle<object> _rawValue;
+        private List<string> _xmlValues = null;
+        private int _xmlValuesCopied = 0;
 
         public string attribute_code { get; set; }
 
@@ -27,7 +30,25 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
         [JsonConverter(typeof(SingleOrArrayConverter<object>))]
         [JsonProperty("value")]
         [XmlIgnore]
-        public ArrayOrSingle<object> raw_value { get; set; }
+        public ArrayOrSingle<object> raw_value
+        {
+            get
+            {
+                // The XML reader sets Values to an empty list, then reads Values back and adds the
+                // items to the list it gets, which is that same list; they are copied in here.
+                if (_xmlValues != null && _rawValue != null && _rawValue.is_array && _xmlValues.Count != _xmlValuesCopied)
+                {
+                    _rawValue.values = new List<object>(_xmlValues);
+                    _xmlValuesCopied = _xmlValues.Count;
+                }
+                return _rawValue;
+            }
+            set
+            {
+                _rawValue = value;
+                _xmlValues = null;
+            }
+        }
 
         /// <summary>
         /// A new attribute starts as an empty single value, so Value reads null and Values reads
@@ -78,7 +99,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
             {
                 if (raw_value.is_array)
                 {
-                    return new List<string>(raw_value?.values?.Select(v => v?.ToString()));
+                    return _xmlValues ?? new List<string>(raw_value?.values?.Select(v => v?.ToString()));
                 }
                 else
                 {
@@ -94,6 +115,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
                     is_array = true,
                     values = new List<object>(value)
                 };
+                _xmlValues = value;
+                _xmlValuesCopied = value.Count;
             }
         }
 
