@@ -163,10 +163,10 @@ namespace Quaberia.Ecommerce.MagentoV2.Objects
         [XmlArrayItem("store_id")]
         public List<string> IsDefaults
         {
-            // Returns a copy of the stored values, so adding to the returned list does not change
+            // Returns the stored list itself, so items added to the returned list go into
             // is_default; it is null for a single value or no value, which keeps store_defaults
             // out of the XML.
-            get => is_default?.is_array == true ? new List<string>(is_default?.values) : null;
+            get => is_default?.is_array == true ? is_default.values : null;
             set
             {
                 is_default = new ArrayOrSingle<string>();
