@@ -505,14 +505,14 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                 if (typeof(IEnumerable<IUniqueIdObject>).IsAssignableFrom(pi.PropertyType))
                 {
                     // Create a list of type matching the property we have discovered
-                    dynamic returnList = Activator.CreateInstance(typeof(List<>).MakeGenericType(pi.PropertyType.GetElementType()));
+                    dynamic returnList = Activator.CreateInstance(typeof(List<>).MakeGenericType(pi.PropertyType.IsArray ? pi.PropertyType.GetElementType() : pi.PropertyType.GetGenericArguments()[0]));
 
                     // Get the value of the property
                     // This is the property in the record parameter that we're sending to Magento
                     dynamic enumerableRecord = pi.GetValue(record);
 
                     // If the record has no entries, keep the ones the existing record already has
-                    if (enumerableRecord == null || (pi.PropertyType.IsArray ? enumerableRecord.Length : enumerableRecord.Count()) == 0)
+                    if (enumerableRecord == null || (pi.PropertyType.IsArray ? enumerableRecord.Length : ((IEnumerable<IUniqueIdObject>)enumerableRecord).Count()) == 0)
                     {
                         dynamic existingEnumerable = pi.GetValue(existingRecord);
                         if (existingEnumerable != null)
@@ -525,7 +525,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                         dynamic existingEnumerable = pi.GetValue(existingRecord);
 
                         // Keep the children of the existing record which the record does not contain
-                        if (existingEnumerable != null && (pi.PropertyType.IsArray ? existingEnumerable.Length : existingEnumerable.Count()) > 0)
+                        if (existingEnumerable != null && (pi.PropertyType.IsArray ? existingEnumerable.Length : ((IEnumerable<IUniqueIdObject>)existingEnumerable).Count()) > 0)
                         {
                             foreach (var existingChild in existingEnumerable)
                             {
