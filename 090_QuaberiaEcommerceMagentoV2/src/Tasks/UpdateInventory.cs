@@ -45,7 +45,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
       }
 
       // The SKU is URL-encoded because it sits in the path and may contain reserved characters.
-      return "products/" + HttpUtility.UrlEncode(sku) + "/stockItems/1";
+      return "products/" + Uri.EscapeDataString(sku) + "/stockItems/1";
     }
 
     protected override string GetSearchResource()
