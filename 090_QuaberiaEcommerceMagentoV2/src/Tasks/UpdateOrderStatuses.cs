@@ -61,8 +61,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
     protected override OrderStatusHistory ProcessResponse(ref OrderStatusHistory record, RestResponse<OrderStatusHistory> response, ref bool rtnVal, string externalId)
     {
-      // Any body that parses as a boolean counts as success, including "false".
-      if (response.Content != null && bool.TryParse(response.Content, out bool val))
+      // Only a body that parses as the boolean "true" counts as success.
+      if (response.Content != null && bool.TryParse(response.Content, out bool val) && val)
       {
         rtnVal = true;
 
