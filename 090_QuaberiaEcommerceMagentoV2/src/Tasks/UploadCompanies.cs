@@ -120,13 +120,16 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                 {
                     (bool success, int? id, string message) = GetCustomerGroupIdByCode(record.customer_group_code);
 
-                    // A failed group lookup is logged but does not set isValid to false, so the
-                    // record goes on with a null customer_group_id. The same applies to the email
-                    // lookups below.
+                    // A failed group lookup is logged and sets isValid to false. The email lookup
+                    // below for an update is only logged, so that record goes on with a null
+                    // super_user_id.
                     if (success)
                         record.customer_group_id = id;
                     else
+                    {
                         LogError(record, message, "Pre-Validation");
+                        isValid = false;
+                    }
                 }
                 else if (existingRecord.customer_group_id != null)
                 {
@@ -240,7 +243,10 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     if (success)
                         record.customer_group_id = id;
                     else
+                    {
                         LogError(record, message, "Pre-Validation");
+                        isValid = false;
+                    }
                 }
                 else
                 {
@@ -264,7 +270,10 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                     if (success)
                         record.super_user_id = id;
                     else
+                    {
                         LogError(record, message, "Pre-Validation");
+                        isValid = false;
+                    }
                 }
                 else
                 {
