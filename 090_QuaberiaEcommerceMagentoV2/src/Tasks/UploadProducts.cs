@@ -493,7 +493,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
                 // The category path attributes are added back to the uploaded record so the path
                 // stays visible in the output.
-                var categoryCustomAttributes = recordBeforeUpload.custom_attributes.Where(productField => productField.attribute_code == (string)CategoryLookupSetting.CategoryFieldName);
+                var categoryCustomAttributes = recordBeforeUpload.custom_attributes == null ? Enumerable.Empty<CustomAttribute>() : recordBeforeUpload.custom_attributes.Where(productField => productField.attribute_code == (string)CategoryLookupSetting.CategoryFieldName);
 
                 //copy the custom attribute fields back to the uploaded product with the new Value
                 record.custom_attributes = record.custom_attributes.Add(categoryCustomAttributes.ToArray());
@@ -545,7 +545,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             categoriesProvided = false;
 
             //get all custom attribute fields for the category attribute, where the attribute_code matches the CategoryFieldName
-            var categoryFields = product.custom_attributes.Where(productField => productField.attribute_code == (string)CategoryLookupSetting.CategoryFieldName);
+            var categoryFields = product.custom_attributes == null ? Enumerable.Empty<CustomAttribute>() : product.custom_attributes.Where(productField => productField.attribute_code == (string)CategoryLookupSetting.CategoryFieldName);
 
             string separator = (string)CategoryLookupSetting.CategoryFieldSeparator;
 
@@ -627,6 +627,11 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                         //create the category passing the new category name, the last found category on the magento site and the path including the new category
                         currentCategory = CreateCategory(category, ref currentCategory, catPath);
 
+                        if (currentCategory == null)
+                        {
+                            break;
+                        }
+
                         //the final category created, record the category id
                         if (catIndex == categories.Length - 1 && currentCategory != null)
                         {
@@ -646,7 +651,12 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         {
             int? catId = null;
 
-            // Throws if children_data is null, for example on a category with no children.
+            // A category without a child list has no matching child.
+            if (categoryTree.children_data == null)
+            {
+                return catId;
+            }
+
             foreach (var child in categoryTree.children_data)
             {
                 if (child.name.Equals(categoryName, caseSensitive ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase))
@@ -661,6 +671,11 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         private Category GetCategoryTreeWithName(string categoryName, Category categoryTree, bool caseSensitive)
         {
             Category foundTree = null;
+
+            if (categoryTree.children_data == null)
+            {
+                return foundTree;
+            }
 
             foreach (var child in categoryTree.children_data)
             {
