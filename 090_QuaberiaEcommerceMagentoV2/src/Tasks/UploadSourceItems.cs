@@ -192,10 +192,15 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
       }
       else
       {
-        // Throws KeyNotFoundException if the SKU's lookup batch failed, since failed batches add
-        // no entries; a null value means the lookup succeeded but Magento has no such product.
-        string productTypeCode = ProductTypeCache[record.sku];
-        if (productTypeCode == null)
+        // A missing entry means the SKU's lookup batch failed, since failed batches add no
+        // entries; a null value means the lookup succeeded but Magento has no such product.
+        string productTypeCode;
+        if (!ProductTypeCache.TryGetValue(record.sku, out productTypeCode))
+        {
+          LogError(record, "The product record could not be looked up in Magento.", "Pre-Validation");
+          valid = false;
+        }
+        else if (productTypeCode == null)
         {
           LogError(record, "The product record was not found in Magento.", "Pre-Validation");
           valid = false;
