@@ -122,7 +122,8 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories
                 if (count > 0) {
                     for (int i = 0; i < count; i++) {
                         Customers[i] = Get(Customers[i].id);
-                        progress.Update(Convert.ToInt32(i*100)/count);                
+                        if (progress != null)
+                            progress.Update(Convert.ToInt32(i*100)/count);                
                    }
                 }
             }
@@ -163,6 +164,7 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories
                     for (int i = 0; i < record.associations.addresses.Count; i++)
                     {
                         Address a = record.associations.addresses[i];
+                        a.id_customer = presta.id;
                         upAddresses.Add(addressFact.Upload(a, string.Empty, a.postcode));
                     }
                     presta.associations.addresses = null;
