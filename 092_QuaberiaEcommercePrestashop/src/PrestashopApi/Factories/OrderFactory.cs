@@ -131,7 +131,7 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories
                     for (int i = 0; i < count; i++)
                     {
                         Orders[i] = Get(Orders[i].id);
-                        progress.Update(Convert.ToInt32(i * 100) / count);
+                        progress?.Update(Convert.ToInt32(i * 100) / count);
                     }
                 }
             }
