@@ -85,7 +85,7 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories
                 if (count > 0) {
                     for (int i = 0; i < count; i++) {
                         productCombinations[i] = this.Get(productCombinations[i].id);
-                        progress.Update(Convert.ToInt32(i*100)/count);
+                        progress?.Update(Convert.ToInt32(i*100)/count);
                    }
                 }
             }
