@@ -52,8 +52,29 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories
         private void Delete(long? productId, long? imageId)
         {
             var request = RequestForDelete(productId, imageId);
-            Execute(request);
+            try
+            {
+                Execute(request);
+            }
+            catch (PrestashopException)
+            {
+                if (!IsImageMissing(productId, imageId))
+                    throw;
+            }
             ((ITruthConnection)Truth).DeleteTruthRecord(null, null, imageId.ToString(), typeof(ProductImage).ToString(), null, null, _workflow);
+        }
+        private bool IsImageMissing(long? productId, long? imageId)
+        {
+            var request = new RestRequest
+            {
+                Resource = "/images/products/" + productId + "/" + imageId,
+                Method = Method.Get
+            };
+            var client = new RestClient(_site.Url);
+            client.SetupRestClientFromQuaberiaSettings();
+            request.AddParameter("ws_key", _site.ApiKey, ParameterType.QueryString, true);
+            var response = client.ExecuteAsync(request).Result;
+            return response.StatusCode == System.Net.HttpStatusCode.NotFound;
         }
         private string Execute(RestRequest Request)
         {
