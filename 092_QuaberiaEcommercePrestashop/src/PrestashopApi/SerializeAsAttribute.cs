@@ -43,7 +43,7 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi
                     return name.ToPascalCase(Culture);
 
                 default:
-                    return input;
+                    return name;
             }
         }
     }
