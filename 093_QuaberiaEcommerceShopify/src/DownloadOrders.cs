@@ -242,13 +242,15 @@ namespace Quaberia.Ecommerce.Shopify
                 // Both queries are deferred LINQ. The while loop below re-runs them against the
                 // cache on every pass, so ids shrink as products are added.
                 var lineItems = records.SelectMany(o => o.LineItems).Where(l => l.ProductId.HasValue);
-                var missingItemProductIds = lineItems.Where(l => !_shopifyProductsCache.ContainsKey(l.ProductId.Value)).Select(l => l.ProductId.Value).Distinct();
+                var requestedProductIds = new HashSet<long>();
+                var missingItemProductIds = lineItems.Where(l => !_shopifyProductsCache.ContainsKey(l.ProductId.Value) && !requestedProductIds.Contains(l.ProductId.Value)).Select(l => l.ProductId.Value).Distinct();
                 if (missingItemProductIds.Count() > 0)
                 {
                     while (missingItemProductIds.Count() > 0 && !Parent.Progress.Cancelled)
                     {
                         // Fetches at most PageSize products per request.
                         var currentIds = missingItemProductIds.Take(PageSize).ToList();
+                        requestedProductIds.UnionWith(currentIds);
                         foreach (var product in Client.Products.GetProducts(ids: currentIds).Products)
                         {
                             if (product.Id.HasValue)
