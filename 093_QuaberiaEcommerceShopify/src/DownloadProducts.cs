@@ -174,7 +174,7 @@ namespace Quaberia.Ecommerce.Shopify
             {
                 // This query is lazy, so variants removed above are not searched, and every Count,
                 // Skip and FirstOrDefault runs it again.
-                var variants = records.SelectMany(p => p.Variants);
+                var variants = records.Where(p => p.Variants != null).SelectMany(p => p.Variants);
                 var inventoryItemIds = variants.Where(v => v.InventoryItemId != null)
                     .Select(v => v.InventoryItemId.Value);
                 
