@@ -12,9 +12,9 @@ namespace Quaberia.Ecommerce.Shopify.Extensions
         /// </summary>
         public static List<T> GetSingleOrArray<T>(this JToken token)
         {
-            // A token with child values is treated as a collection, so a JSON object would be read
-            // by converting each of its properties.
-            if (token.HasValues)
+            // A JSON array is treated as a collection; any other token, including an object,
+            // is read as a single value.
+            if (token.Type == JTokenType.Array)
             {
                 return token.Select(m => m.ToObject<T>()).ToList();
             }
