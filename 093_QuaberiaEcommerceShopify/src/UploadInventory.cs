@@ -308,9 +308,8 @@ namespace Quaberia.Ecommerce.Shopify
                 }
                 else
                 {
-                    // Reports the level SKU only; if there is no level, this message dereferences
-                    // a null.
-                    LogError(record, $"No variant with sku '{record.InventoryLevel.Sku}' was found in Shopify");
+                    // Reports the level SKU, or the item SKU when there is no level.
+                    LogError(record, $"No variant with sku '{record.InventoryLevel?.Sku ?? record.InventoryItem?.Sku}' was found in Shopify");
                     record.Success = false;
                     yield return record;
                 }
