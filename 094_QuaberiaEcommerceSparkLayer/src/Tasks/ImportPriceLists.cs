@@ -120,6 +120,11 @@ namespace Quaberia.Ecommerce.SparkLayer.Tasks
                 // Make list of those where source is 'integration', and are not present in input file
                 var pricesListsToDelete = new List<PriceList>();
 
+                if (_existingPriceLists == null)
+                {
+                    _existingPriceLists = ApiClient.PriceLists.ListPriceLists();
+                }
+
                 foreach (var existingPriceList in _existingPriceLists)
                 {
                     if (existingPriceList.Source == "integration" && !records.Any(p => p.Slug == existingPriceList.Slug))
