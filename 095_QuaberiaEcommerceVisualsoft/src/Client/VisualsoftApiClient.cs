@@ -384,6 +384,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Client
 									}
 									// A fixed 10 second wait with no backoff; the whole envelope
 									// is rebuilt and resent afterwards.
+									error.Close();
 									System.Threading.Thread.Sleep(10000);
 								}
 
@@ -406,6 +407,10 @@ namespace Quaberia.Ecommerce.Visualsoft.Client
 							{
 								throw wex;
 							}
+						}
+						else
+						{
+							throw wex;
 						}
 					}
 					catch(Exception ex)
