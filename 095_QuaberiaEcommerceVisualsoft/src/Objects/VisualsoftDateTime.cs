@@ -44,8 +44,8 @@ namespace Quaberia.Ecommerce.Visualsoft.Objects
 
         public static implicit operator VisualsoftDateTime(DateTime? value) => new VisualsoftDateTime { Value = value };
         /// <summary>
-        /// Throws if vsDateTime itself is null.
+        /// Returns null if vsDateTime itself is null.
         /// </summary>
-        public static implicit operator DateTime?(VisualsoftDateTime vsDateTime) => vsDateTime.Value;
+        public static implicit operator DateTime?(VisualsoftDateTime vsDateTime) => vsDateTime?.Value;
     }
 }
