@@ -115,11 +115,11 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
                 }
                 else
                 {
-                    // Any other type is cast to string; parts are not trimmed, so "A, B" gives "A"
-                    // and " B".
+                    // Any other type is cast to string; parts are trimmed and empty parts dropped,
+                    // so "A, B" gives "A" and "B".
                     string requestedCodes = (string)ProductReferences;
                     result = new List<string>();
-                    result.AddRange(requestedCodes.Split(','));
+                    result.AddRange(requestedCodes.Split(',').Select(s => s.Trim()).Where(s => s.Length > 0));
                 }
             }
 
