@@ -422,8 +422,8 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Objects
             // clears the field.
             this.manage_stock     = variation.manage_stock;
             this.stock_quantity   = variation.stock_quantity;
-            // Passes through the derived property, which turns "onbackorder" into "outofstock".
-            this.in_stock         = variation.in_stock;
+            // Copies the raw stock status, so "onbackorder" is kept.
+            this.stock_status     = variation.stock_status;
             this.backorders       = variation.backorders;
             this.backorders_allowed = variation.backorders_allowed;
             this.backordered      = variation.backordered;
