@@ -229,14 +229,15 @@ namespace Quaberia.ERP.Sage200Online.Tasks
 
             if (record.contacts != null)
             {
+                var defaultContactMatched = false;
                 foreach (var contact in record.contacts)
                 {
                     if (!contact.id.HasValue)
                     {
-                        // A contact without an id is matched to the default contact of an existing
+                        // The first contact without an id is matched to the default contact of an existing
                         // trader, along with each of its default values. This way they are updated
                         // instead of added again.
-                        if (record.id.HasValue)
+                        if (record.id.HasValue && !defaultContactMatched)
                         {
                             var oDataParameters = new ODataParameters
                             {
@@ -249,6 +250,7 @@ namespace Quaberia.ERP.Sage200Online.Tasks
                             if (existingContact != null)
                             {
                                 contact.id = existingContact.id;
+                                defaultContactMatched = true;
                                 this.SetDefaultContactValueId(contact, contact.emails, traderType + "_emails");
                                 this.SetDefaultContactValueId(contact, contact.telephones, traderType + "_telephones");
                                 this.SetDefaultContactValueId(contact, contact.mobiles, traderType + "_mobiles");
