@@ -52,7 +52,7 @@ namespace Quaberia.ERP.Sage50US.Lookups
             if (!customerResult.HasValue && !string.IsNullOrEmpty(quaberiaCustomer.Id))
             {
                 // try finding by ID
-                customerResult = this.FromField("ID", quaberiaCustomer.Id);
+                customerResult = this.FromField("ID", quaberiaCustomer.Id.Length > 20 ? quaberiaCustomer.Id.Substring(0, 20) : quaberiaCustomer.Id);
             }
             // Overwrites quaberiaCustomer.Key with the internal ID mapped from ExternalId for the
             // active workflow, so the caller's object keeps that key after this call.
