@@ -35,9 +35,8 @@ namespace Quaberia.ERP.Sage50US.Lookups
         internal Company Company = null;
 
         /// <summary>
-        /// Holds both Guid strings and raw field values as keys, so a field value that equals
-        /// another entry's Guid text, or a value already cached for another field, returns that
-        /// earlier result.
+        /// Holds both Guid strings and field-qualified values as keys; a field value is keyed
+        /// with its field, so it does not collide with Guid text or with other fields.
         /// </summary>
         private Dictionary<string, R> m_ListCache = null;
 
@@ -157,7 +156,8 @@ namespace Quaberia.ERP.Sage50US.Lookups
             if (value != null)
             {
                 // if we've already found the value, fetch from cache
-                if (!this.m_ListCache.ContainsKey(value))
+                string cacheKey = field + "\0" + value;
+                if (!this.m_ListCache.ContainsKey(cacheKey))
                 {
                     // The list comes from the factory and is cleared before loading, so only rows
                     // from this query are read.
@@ -179,12 +179,12 @@ namespace Quaberia.ERP.Sage50US.Lookups
                         // When several rows match, the first one returned wins.
                         result.EntityReference = list[0].Key;
 
-                        this.m_ListCache.Add(value, result);
+                        this.m_ListCache.Add(cacheKey, result);
                     }
                 }
                 else
                 {
-                    result = this.m_ListCache[value];
+                    result = this.m_ListCache[cacheKey];
                 }
             }
 
