@@ -112,9 +112,9 @@ namespace Quaberia.ERP.Sage50US.Objects.COM
                 return;
             }
 
-            // Uses the current culture's format, so a culture with a comma decimal separator
-            // writes e.g. "1,5".
-            this.WriteXmlElement(xmlWriter, elementName, fieldId, value.ToString(), attributes: null);
+            // Uses the invariant culture's format, so the decimal separator is always a dot,
+            // e.g. "1.5".
+            this.WriteXmlElement(xmlWriter, elementName, fieldId, value.Value.ToString(CultureInfo.InvariantCulture), attributes: null);
         }
 
         protected void WriteXmlElement(XmlWriter xmlWriter, string elementName, short fieldId, Guid? value)
@@ -135,7 +135,7 @@ namespace Quaberia.ERP.Sage50US.Objects.COM
                 return;
             }
 
-            this.WriteXmlElement(xmlWriter, elementName, fieldId, value.Value.ToString(DateFormat), "date");
+            this.WriteXmlElement(xmlWriter, elementName, fieldId, value.Value.ToString(DateFormat, CultureInfo.InvariantCulture), "date");
         }
 
         protected bool? ReadXmlElementAsBool(XmlReader reader)
@@ -153,11 +153,11 @@ namespace Quaberia.ERP.Sage50US.Objects.COM
 
         protected decimal? ReadXmlElementAsDecimal(XmlReader reader)
         {
-            // Thousands separators are removed first, so "1,234.50" reads as 1234.50 under a
-            // culture using a dot decimal separator; unparseable text yields null.
+            // Thousands separators are removed first, so "1,234.50" reads as 1234.50 using the
+            // invariant culture's dot decimal separator; unparseable text yields null.
             var val = reader.ReadElementContentAsString()?.Replace(",", "");
 
-            if (decimal.TryParse(val, out var dec))
+            if (decimal.TryParse(val, NumberStyles.Number, CultureInfo.InvariantCulture, out var dec))
             {
                 return dec;
             }
