@@ -301,7 +301,7 @@ namespace Quaberia.ERP.Sage50US.Objects.COM
             // Only the components present in the list are written. Number_of_Components is passed
             // as set and is not derived from the list count.
             this.WriteXmlElement(xmlWriter, "Print_Components", 35, this.PrintComponents);
-            this.WriteXmlElement(xmlWriter, "Number_of_Components", 487, this.NumberOfComponents);
+            this.WriteXmlElement(xmlWriter, "Number_of_Components", 36, this.NumberOfComponents);
             xmlWriter.WriteStartElement("Components");
             for (int i = 0; i < this.AssemblyComponentCollection.Count; i++)
             {
