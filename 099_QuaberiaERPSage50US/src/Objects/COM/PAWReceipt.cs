@@ -268,7 +268,7 @@ namespace Quaberia.ERP.Sage50US.Objects.COM
 
                 // Distribution elements are read by nested loops that share the same reader. Each
                 // loop exits on its own end tag.
-                if (reader.NodeType == XmlNodeType.Element && reader.Name == "Distributions")
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == "Distributions" && !reader.IsEmptyElement)
                 {
                     // Distributions Element
                     while (reader.Read())
