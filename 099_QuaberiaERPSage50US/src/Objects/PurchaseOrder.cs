@@ -37,6 +37,7 @@ namespace Quaberia.ERP.Sage50US.Objects
         public override int GetHashCode()
         {
             return base.GetHashCode()      
+                + (this.CustomerReference?.GetHashCode() ?? 0)
                 + (this.MainAddress?.GetHashCode() ?? 0)
                 + (this.GoodThroughDate ?? DateTime.MinValue).GetHashCode()
                 + this.IsClosed.GetValueOrDefault().GetHashCode()
