@@ -50,7 +50,7 @@ namespace Quaberia.ERP.Sage50US.Objects
         }
 
         /// <summary>
-        /// Email is not part of this hash, so a change to it alone goes undetected. Unset 1099 type
+        /// Email is part of this hash, so a change to it alone is detected. Unset 1099 type
         /// hashes as the enum's zero value.
         /// </summary>
         public override int GetHashCode()
@@ -64,6 +64,7 @@ namespace Quaberia.ERP.Sage50US.Objects
                 + (this.PurchaseRepresentativeReference ?? string.Empty).GetHashCode()
                 + (this.ExpenseAccountReference ?? string.Empty).GetHashCode()
                 + this.Form1099Type.GetValueOrDefault().GetHashCode()
+                + (this.Email ?? string.Empty).GetHashCode()
                 + this.IncludePurchaseRepresentativeOnEmailedForms.GetValueOrDefault().GetHashCode()
                 + (this.TaxIDNumber ?? string.Empty).GetHashCode()
                 + this.UsingPaymentDefaults.GetValueOrDefault().GetHashCode();
