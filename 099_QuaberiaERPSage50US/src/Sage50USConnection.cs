@@ -119,9 +119,12 @@ namespace Quaberia.ERP.Sage50US
       {
         if (_dbConnection == null)
         {
-          // Created and opened once, then cached; Close only closes it, so later calls return the
-          // same closed instance rather than reopening it.
+          // Created once, then cached; a closed instance is reopened on the next call.
           _dbConnection = new OdbcConnection();
+        }
+
+        if (_dbConnection.State == System.Data.ConnectionState.Closed)
+        {
           _dbConnection.ConnectionString = ConnectionString;
           _dbConnection.Open();
         }
@@ -154,8 +157,7 @@ namespace Quaberia.ERP.Sage50US
           // If the current login object is not a Login, the cast yields null and the next line
           // throws.
           var login = (appLogin.GetCurrentLoginObject()) as Login;
-          // _comApp is assigned before the login loop, so if all attempts fail it stays set and a
-          // later ComApp call returns it without retrying.
+          // _comApp is assigned before the login loop and cleared again if all attempts fail.
           _comApp = login.GetApplication("Quaberia Software Limited", "YOUR-SAGE-APPLICATION-KEY");
 
           //Sometimes we get a login failure so we will retry 10 times before giving up (there's nothing we can do about it, but it seems to work after a few attempts)
@@ -177,7 +179,10 @@ namespace Quaberia.ERP.Sage50US
 
             //Fail after 10 attempts
             if (i == 9)
+            {
+              _comApp = null;
               throw new Exception($"The login to {"Sage 50 US"} via the COM interface failed after {10} attempts, due to the following error: {message}");
+            }
 
             //Wait before attempting to login
             Thread.Sleep(3000);
@@ -300,8 +305,7 @@ namespace Quaberia.ERP.Sage50US
 
       if (_dbConnection != null)
       {
-        // The ODBC connection is closed but kept in _dbConnection, which IsOpen and DbConnection
-        // both still see.
+        // The ODBC connection is closed but kept in _dbConnection; DbConnection reopens it.
         _dbConnection.Close();
       }
 
@@ -371,9 +375,9 @@ namespace Quaberia.ERP.Sage50US
       //Close the session again if it was started here
       if (wasSessionOpen)
       {
-        // Close tears down everything, not just the session started here: it also closes the ODBC
-        // connection and any open COM company.
-        Close();
+        // Only the session started here is ended; the ODBC connection and COM company are left as they are.
+        ((PeachtreeSession)_session).End();
+        _session = null;
       }
       return databasePath;
     }
