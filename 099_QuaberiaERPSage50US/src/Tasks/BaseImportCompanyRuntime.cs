@@ -126,7 +126,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                             else if (matchField == MatchContactsEnum.Zip)
                             {
                                 contactValue = thisContact.Address.Zip;
-                                requestValue = quaberiaContact.Address.Zip;
+                                requestValue = quaberiaContact.Address != null ? quaberiaContact.Address.Zip : null;
                             }
                             else if (matchField == MatchContactsEnum.FirstName)
                             {
