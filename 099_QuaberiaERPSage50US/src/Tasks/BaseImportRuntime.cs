@@ -115,8 +115,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                 {
                                     BeforeValidate(quaberiaRecord, sageRecord);
                                     // When Validate returns false without throwing, the record
-                                    // goes to neither file and neither counter changes, so the
-                                    // progress total falls short.
+                                    // goes to the fail file and is counted as an error.
                                     if (sageRecord.Validate())
                                     {
                                         sageRecord.Save();
@@ -131,6 +130,12 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                         importSerializer.Serialize(successXmlWriter, quaberiaRecord);
 
                                         OutCount++;
+                                    }
+                                    else
+                                    {
+                                        // Write the fail file.
+                                        importSerializer.Serialize(failXmlWriter, quaberiaRecord);
+                                        ErrorCount++;
                                     }
                                 }
                                 else
