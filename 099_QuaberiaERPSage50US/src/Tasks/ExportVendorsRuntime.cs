@@ -53,7 +53,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 					UseDiscounts = record.Terms.UseDiscounts
 				},
 				PaymentsContact = GetContact(record.PaymentsContact),
-				ShipmentsContact = GetContact(record.PaymentsContact),
+				ShipmentsContact = GetContact(record.ShipmentsContact),
 				MailToContact = GetContact(record.MailToContact),
 				Email = record.Email,
 				PurchaseOrdersContact = GetContact(record.PurchaseOrdersContact),
