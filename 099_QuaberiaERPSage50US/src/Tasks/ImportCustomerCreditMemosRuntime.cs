@@ -197,7 +197,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 FilterType = FilterTypeEnum.And
             });
 
-            if (!hasInventoryItemReference || salesInvoiceResult.HasValue)
+            if (salesInvoiceResult.HasValue)
             {
                 Sage.Peachtree.API.SalesInvoiceSalesOrderLine invoiceLine = null;
 
@@ -271,7 +271,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                     });
                 }
             }
-            else if (hasInventoryItemReference)
+            else
             {
                 LogImportError(creditMemoInvoiceLine, new ImportMessage()
                 { 
