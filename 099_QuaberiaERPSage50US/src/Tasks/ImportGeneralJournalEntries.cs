@@ -146,7 +146,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             //
             //  Job
             //
-            if (journalLine.JobReference != null)
+            if (string.IsNullOrEmpty(journalLine.JobReference) == false)
             {
                 // A job reference is optional, but a job ID that is given must exist.
                 var jobLookupResult = m_JobLookup.FromField(nameof(Job.ID), journalLine.JobReference);
