@@ -20,8 +20,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
         internal Company Company;
 
         /// <summary>
-        /// GUID strings and field values share this cache, so a field value that equals another
-        /// record's GUID text can return that record. Only hits are stored, so misses are looked up
+        /// GUID strings and field lookups share this cache; field entries are keyed by field name
+        /// and value together. Only hits are stored, so misses are looked up
         /// again every time.
         /// </summary>
         private Dictionary<string, R> m_ListCache;
@@ -119,7 +119,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
 
         /// <summary>
         /// Matches on equality, and the first record wins when several match. The cache key is the
-        /// value alone, so the same value for two different fields shares one entry.
+        /// field name and value together, so the same value for two different fields has separate entries.
         /// </summary>
         internal R FromField(string field, string value)
         {
@@ -128,7 +128,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
             // A null value never queries Sage and gives an empty result.
             if (value != null)
             {
-                if (!m_ListCache.ContainsKey(value))
+                string cacheKey = field + ":" + value;
+                if (!m_ListCache.ContainsKey(cacheKey))
                 {
                     entityList = List;
                     // Cleared so that records from an earlier load do not count toward this match.
@@ -140,12 +141,12 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
                     if (entityList.Count > 0)
                     {
                         lookupResult.EntityReference = entityList[0].Key;
-                        m_ListCache.Add(value, lookupResult);
+                        m_ListCache.Add(cacheKey, lookupResult);
                     }
                 }
                 else
                 {
-                    lookupResult = m_ListCache[value];
+                    lookupResult = m_ListCache[cacheKey];
                 }
             }
             entityList = null;
