@@ -219,7 +219,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
 
                 // Nested loop for the rows. It returns to the outer loop when the closing
                 // Distributions tag is reached.
-                if (reader.NodeType == XmlNodeType.Element && reader.Name == "Distributions")
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == "Distributions" && !reader.IsEmptyElement)
                 {
                     while (reader.Read())
                     {
