@@ -135,7 +135,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                             else if(fieldToMatch == MatchContactsEnum.Zip)
                             {
                                 sageValue = tempContact.Address.Zip;
-                                quaberiaValue = quaberiaContact.Address.Zip;
+                                quaberiaValue = quaberiaContact.Address != null ? quaberiaContact.Address.Zip : null;
                             }
                             else if (fieldToMatch == MatchContactsEnum.FirstName)
                             {
@@ -182,8 +182,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                     isMatch = false;
                 }
 
-                // With an empty Sage list isMatch stays true and sageContact stays null.
-                if (!isMatch)
+                // A contact matched neither by key nor by the fields is added.
+                if (sageContact == null)
                 {
                     sageContact = sageCustomer.AddContact();
                 }
