@@ -88,8 +88,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                                     BeforeValidate(record, entity);
 
                                                     // A record whose entity fails Validate without
-                                                    // throwing is written to neither file and counted in
-                                                    // neither OutCount nor ErrorCount.
+                                                    // throwing is written to the fail file and counted
+                                                    // in ErrorCount.
                                                     if (entity.Validate())
                                                     {
                                                         entity.Save();
@@ -104,6 +104,12 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                                         sageSerializer.Serialize(success_writer, record);
 
                                                         OutCount++;
+                                                    }
+                                                    else
+                                                    {
+                                                        sageSerializer.Serialize(fail_writer, record);
+
+                                                        ErrorCount++;
                                                     }
                                                 }
                                                 else
