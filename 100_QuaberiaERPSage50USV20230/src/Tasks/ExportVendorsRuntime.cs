@@ -66,7 +66,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 					UseDiscounts = record.Terms.UseDiscounts
 				},
 				PaymentsContact = this.GetContact(record.PaymentsContact),
-				ShipmentsContact = this.GetContact(record.PaymentsContact),
+				ShipmentsContact = this.GetContact(record.ShipmentsContact),
 				MailToContact = this.GetContact(record.MailToContact),
 				Email = record.Email,
 				PurchaseOrdersContact = this.GetContact(record.PurchaseOrdersContact),
@@ -84,8 +84,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             foreach(var cx in record.Contacts)
             {
                 var kx = cx.Key.Guid.ToString();
-                // ShipmentsContact is built from PaymentsContact, so both keys match and the
-                // comparison against it filters nothing extra.
+                // ShipmentsContact is built from the record's own shipments contact, so the
+                // comparison against it filters that contact as well.
                 if (kx != item.PaymentsContact.Key && kx != item.ShipmentsContact.Key && kx != item.MailToContact.Key && kx != item.PurchaseOrdersContact.Key)
                     item.Contacts.Add(this.GetContact(cx));
             }
