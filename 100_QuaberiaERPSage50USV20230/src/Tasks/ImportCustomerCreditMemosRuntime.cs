@@ -265,9 +265,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 				FilterType = FilterTypeEnum.And
 			});
 
-			// Only a line with an inventory item is reported as missing its invoice. A line
-			// without an item still enters this branch and reads the invoice value.
-			if (!inventoryItemLine || invoiceResult.HasValue)
+			// Any line whose invoice is not found for the customer is reported as missing its
+			// invoice. Only a found invoice has its value read.
+			if (invoiceResult.HasValue)
 			{
 				Sage.Peachtree.API.SalesInvoiceSalesOrderLine invoiceItemLine = null;
 
@@ -371,7 +371,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 					});
 				}
 			}
-			else if (inventoryItemLine)
+			else
 			{
 				LogImportError(creditMemoInvoiceLine, new ImportMessage()
 				{
