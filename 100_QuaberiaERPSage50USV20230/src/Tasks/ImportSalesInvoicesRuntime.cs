@@ -463,6 +463,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 // this customer through GetInternalId.
                 record.Customer.Key = customer.Key.Guid.ToString();
                 Core.RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
+                result = m_CustomerLookup.FromField("ID", customer.ID);
               }
               catch (Sage.Peachtree.API.Exceptions.ValidationException vex2)
               {
@@ -490,8 +491,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         }
       }
 
-      // The result is not updated after creation, so a newly created customer is still reported as
-      // not found, and its invoice logs the customer error at line 82.
+      // After a successful creation, the result points to the newly created customer.
       return result;
     }
 
