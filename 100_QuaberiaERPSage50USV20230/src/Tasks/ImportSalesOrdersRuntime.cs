@@ -380,7 +380,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 }
                 else
                 {
-                    if (string.IsNullOrEmpty(record.Customer.Name))
+                    if (string.IsNullOrEmpty(record.Customer.Name) && record.ShipToAddress != null)
                     {
                         // ShipToAddress may be null here, because new orders without one only get
                         // it from a matched customer.
