@@ -187,7 +187,18 @@ namespace Quaberia.ERP.Sage50USV2023_0.UI
 		private void btnOk_Click(object sender, EventArgs e)
 		{
 			string message;
-			if (Filter.Validate(out message))
+			FieldFilter filter;
+			try
+			{
+				filter = Filter;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, string.Format("The value entered is not a valid {0}: {1}", 
+							cmbType.SelectedValue.ToString().ToLower(), ex.Message));
+				return;
+			}
+			if (filter.Validate(out message))
 			{
 				this.DialogResult = DialogResult.OK;
 				this.Close();
