@@ -786,7 +786,7 @@ namespace Quaberia.ERP.SageIntacct
         public static class RowElements
         {
             public const string Allocations = "ALLOCATION";
-            public const string APPayments = "ARPAYMENT";
+            public const string APPayments = "APPAYMENT";
             public const string ARPayments = "ARPAYMENT";
             public const string Bills = "APBILL";
             public const string Contacts = "CONTACT";
