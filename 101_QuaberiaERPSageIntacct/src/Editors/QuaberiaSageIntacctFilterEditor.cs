@@ -37,9 +37,12 @@ namespace Quaberia.ERP.SageIntacct.Editors
                 {
                     quaberiaSageIntacctFilter = ((QuaberiaSageIntacctFilter)value);
                 }
+                else
+                {
+                    quaberiaSageIntacctFilter = new QuaberiaSageIntacctFilter();
+                }
 
-                // When value is null this dereference throws, the catch logs it, and null is
-                // returned to the property.
+                // When value is null an empty filter is edited, so a new filter can be created.
                 using (QuaberiaSageIntacctFilterEditorForm form = new QuaberiaSageIntacctFilterEditorForm(
                            quaberiaSageIntacctFilter.Operator,
                            quaberiaSageIntacctFilter.FilterItems))
