@@ -273,6 +273,7 @@ namespace Intacct.SDK.Functions.Common.NewQuery.QueryFilter
         public IFilter SetGreaterThanOrEqualTo(string value) => Set("greaterthanorequalto", value);
         public IFilter SetBetween(List<string> values) => Set("between", values.ToArray());
         public IFilter SetIn(List<string> values) => Set("in", values.ToArray());
+        public IFilter SetNotIn(List<string> values) => Set("notin", values.ToArray());
         public IFilter SetLike(string value) => Set("like", value);
         public IFilter SetNotLike(string value) => Set("notlike", value);
         public IFilter SetIsNull() => Set("isnull");

@@ -8,7 +8,7 @@ namespace Quaberia.ERP.SageIntacct.Extensions
     {
         /// <summary>
         /// Value must match the comparison: a string for single-value tests, a List&lt;string&gt;
-        /// for Between and In, and unused for null tests; a mismatch throws InvalidCastException.
+        /// for Between, In and NotIn, and unused for null tests; a mismatch throws InvalidCastException.
         /// </summary>
         public static Filter ConvertToFilter(this QuaberiaSageIntacctCondition quaberiaSageIntacctCondition)
         {
@@ -37,6 +37,9 @@ namespace Quaberia.ERP.SageIntacct.Extensions
                     break;
                 case ComparisonType.In:
                     filter = new Filter(quaberiaSageIntacctCondition.Field).SetIn((System.Collections.Generic.List<string>)quaberiaSageIntacctCondition.Value);
+                    break;
+                case ComparisonType.NotIn:
+                    filter = new Filter(quaberiaSageIntacctCondition.Field).SetNotIn((System.Collections.Generic.List<string>)quaberiaSageIntacctCondition.Value);
                     break;
                 case ComparisonType.Like:
                     filter = new Filter(quaberiaSageIntacctCondition.Field).SetLike((string)quaberiaSageIntacctCondition.Value);
