@@ -45,6 +45,26 @@ namespace Quaberia.VelriRen.Tests
         }
 
         [Fact]
+        public void ExportCompaniesKeepsItsDateModifiedWhenACompanyCannotBeReadSoTheNextRunTakesIt()
+        {
+            var site = Start();
+            site.AddRecord(VelriRenStandIn.Companies, new { CompanyIdentifier = "ACME", CompanyName = "Acme Ltd" }, "2024-03-01T10:00:00");
+            site.AddRecord(VelriRenStandIn.Companies, new { CompanyIdentifier = "TEA", CompanyName = "Tea Co", DefaultContactId = 4242 }, "2024-03-02T11:30:00");
+            var export = new DownloadCompaniesTask { ConnectionPointer = new ConnectionPointer<VelriRenIntegratorSDKConnection>(Sdk), OutputFile = NewFile("DownloadCompanies", "companies.xml") };
+            export.ExportSetting.DateTimeModified = new DateTime(2024, 2, 1);
+
+            var run = WorkflowHost.SaveAndRun("velriren-download-companies-unread", null, export);
+            Assert.Equal(1, run.Workflow.Tasks[0].ErrorCount);
+            Assert.Equal(new[] { "ACME" }, Records(export.OutputFile).Select(c => c.Value("CompanyIdentifier")));
+
+            site.AddRecord(VelriRenStandIn.Contacts, new { Id = 4242, FirstName = "Tom", LastName = "Brew" });
+            export = (DownloadCompaniesTask)run.Workflow.Tasks[0];
+            run = WorkflowHost.SaveAndRun("velriren-download-companies-unread", null, export);
+            Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+            Assert.Contains("TEA", Records(export.OutputFile).Select(c => c.Value("CompanyIdentifier")));
+        }
+
+        [Fact]
         public void ImportCompaniesUpdatesTheCompanyMatchedByIdentifierCreatesTheNewOneWithItsContactAndTheServiceRefusesOneWithoutAName()
         {
             var site = Start();
