@@ -122,5 +122,31 @@ namespace Quaberia.VelriRen.Tests
             Assert.Equal("The login details are not valid.", (string)XElement.Load((string)update.FailFile.Value).Elements().First().Element("ErrorMessage"));
             Assert.Single(inv2["Payments"]);
         }
+
+        [Fact]
+        public void UpdateInvoicePaymentsSendsTheAmountWithADotAndTheInvoiceNumberAsWrittenOnACommaDecimalMachine()
+        {
+            var site = Start();
+            var invoice = site.AddGlEntry("Invoice", "FAC-M\u00fcller-1", 120m, "2024-03-01");
+            var update = new UpdateInvoicePayments
+            {
+                Input = NewFile("UpdateInvoicePayments", "payments.xml", "<ArrayOfUpdateInvoicePayment>" +
+                    "<UpdateInvoicePayment><InvoiceNumber>FAC-M\u00fcller-1</InvoiceNumber><PaidAmount>40.5</PaidAmount><DatePaid>2024-03-05T00:00:00</DatePaid></UpdateInvoicePayment></ArrayOfUpdateInvoicePayment>"),
+                SuccessFile = NewFile("UpdateInvoicePayments", "success.xml"),
+                FailFile = NewFile("UpdateInvoicePayments", "fail.xml")
+            };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var run = Run(update, Accounting);
+                Assert.Equal(0, run.Workflow.Tasks[0].ErrorCount);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(40.5m, (decimal)invoice["Payments"].Single()["PaidAmount"]);
+        }
     }
 }
