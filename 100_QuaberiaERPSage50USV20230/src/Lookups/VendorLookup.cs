@@ -41,7 +41,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
             }
             else
             {
-                result = FromField("ID", vendor.Id);
+                result = FromField("ID", vendor.Id?.Length > 20 ? vendor.Id.Substring(0, 20) : vendor.Id);
                 if (result.HasValue)
                 {
                     sageVendor = result.Value;
