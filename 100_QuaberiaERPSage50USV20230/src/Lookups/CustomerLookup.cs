@@ -38,7 +38,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Lookups
             CustomerLookupResult lookupResult = FromKey(quaberiaCustomer.Key);
             if (!lookupResult.HasValue && !string.IsNullOrEmpty(quaberiaCustomer.Id))
             {
-                lookupResult = FromField("ID", quaberiaCustomer.Id);
+                lookupResult = FromField("ID", quaberiaCustomer.Id.Length > 20 ? quaberiaCustomer.Id.Substring(0, 20) : quaberiaCustomer.Id);
             }
             if (!lookupResult.HasValue && !string.IsNullOrEmpty(quaberiaCustomer.ExternalId))
             {
