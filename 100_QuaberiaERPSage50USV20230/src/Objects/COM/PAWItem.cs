@@ -303,7 +303,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
             WriteXmlElement(xmlWriter, "Sales_Weight", tagID: 483, SalesWeight);
             WriteXmlElement(xmlWriter, "Sales_UM_As_Default", tagID: 484, SalesUnitOfMeasureAsDefault);
             WriteXmlElement(xmlWriter, "Print_Components", tagID: 35, PrintComponents);
-            WriteXmlElement(xmlWriter, "Number_of_Components", tagID: 487, NumberOfComponents);
+            WriteXmlElement(xmlWriter, "Number_of_Components", tagID: 36, NumberOfComponents);
             // The Components wrapper is always written, and it is empty when there are no
             // components.
             xmlWriter.WriteStartElement("Components");
@@ -314,7 +314,6 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
                 WriteXmlElement(xmlWriter, "Revision_Number", tagID: 485, assemblyComponent.RevisionNumber);
                 WriteXmlElement(xmlWriter, "Effective_Date", tagID: 486, assemblyComponent.EffectiveDate);
                 WriteXmlElement(xmlWriter, "Component_ID", tagID: 488, assemblyComponent.ComponentID, "id");
-                // Component_Number uses tag 487, the same tag as Number_of_Components above.
                 WriteXmlElement(xmlWriter, "Component_Number", tagID: 487, assemblyComponent.ComponentNumber);
                 WriteXmlElement(xmlWriter, "Qty_Needed", tagID: 489, assemblyComponent.QuantityNeeded);
                 xmlWriter.WriteEndElement();
