@@ -98,9 +98,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
         {
             if (value.HasValue)
             {
-                // Uses the current culture, while reading strips commas. The two stay in step only
-                // where the decimal mark is a point.
-                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(), attributes: null);
+                // Uses the invariant culture, so the decimal mark is always a point.
+                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), attributes: null);
             }
         }
 
@@ -118,7 +117,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
             if (value.HasValue)
             {
                 // Dates carry an xsi:type of paw:date.
-                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(DateFormat), "date");
+                WriteXmlElement(xmlWriter, elementName, tagID, value.Value.ToString(DateFormat, System.Globalization.CultureInfo.InvariantCulture), "date");
             }
         }
 
@@ -137,7 +136,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects.COM
             // Thousands separators are removed first, so "1,234.50" parses as 1234.50. Text that
             // still fails to parse gives null.
             var value = reader.ReadElementContentAsString()?.Replace(",", "");
-            if (decimal.TryParse(value, out var result))
+            if (decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var result))
             {
                 return result;
             }
