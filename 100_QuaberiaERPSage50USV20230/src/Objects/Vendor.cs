@@ -71,7 +71,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects
         }
 
         /// <summary>
-        /// Email is not part of this sum, so an email-only change leaves the hash unchanged.
+        /// Email is part of this sum, so an email-only change is detected.
         /// Summing is order-blind, so swapping two contacts gives the same total.
         /// </summary>
         public override int GetHashCode()
@@ -85,6 +85,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects
                 (PurchaseRepresentativeReference ?? string.Empty).GetHashCode() + 
                 (ExpenseAccountReference ?? string.Empty).GetHashCode() + 
                 Form1099Type.GetValueOrDefault().GetHashCode() + 
+                (Email ?? string.Empty).GetHashCode() + 
                 IncludePurchaseRepresentativeOnEmailedForms.GetValueOrDefault().GetHashCode() + 
                 (TaxIDNumber ?? string.Empty).GetHashCode() + 
                 UsingPaymentDefaults.GetValueOrDefault().GetHashCode();
