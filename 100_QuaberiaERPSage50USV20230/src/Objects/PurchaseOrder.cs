@@ -36,10 +36,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Objects {
 		}
 
 		/// <summary>
-		/// CustomerReference is left out of the hash; null dates hash as DateTime.MinValue.
+		/// Null dates hash as DateTime.MinValue.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode() + (MainAddress == null ? 0 : MainAddress.GetHashCode()) + (GoodThroughDate == null ? DateTime.MinValue : ((DateTime)GoodThroughDate)).GetHashCode() + (IsClosed == null ? 0 : ((bool)IsClosed).GetHashCode()) + (IsDropShip == null ? 0 : ((bool)IsDropShip).GetHashCode()) + (DiscountDate == null ? DateTime.MinValue : ((DateTime)DiscountDate)).GetHashCode() + (PurchaseOrderLines == null ? 0 : PurchaseOrderLines.GetHashCode());
+			return base.GetHashCode() + (CustomerReference == null ? 0 : CustomerReference.GetHashCode()) + (MainAddress == null ? 0 : MainAddress.GetHashCode()) + (GoodThroughDate == null ? DateTime.MinValue : ((DateTime)GoodThroughDate)).GetHashCode() + (IsClosed == null ? 0 : ((bool)IsClosed).GetHashCode()) + (IsDropShip == null ? 0 : ((bool)IsDropShip).GetHashCode()) + (DiscountDate == null ? DateTime.MinValue : ((DateTime)DiscountDate)).GetHashCode() + (PurchaseOrderLines == null ? 0 : PurchaseOrderLines.GetHashCode());
 		} // GetHashCode
 
 	} // PurchaseOrder
