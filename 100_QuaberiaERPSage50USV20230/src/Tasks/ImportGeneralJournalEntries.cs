@@ -160,7 +160,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             // Unlike the account, the job is optional: null skips it, but an empty string is still
             // looked up and fails.
-            if (journalLine.JobReference != null)
+            if (string.IsNullOrEmpty(journalLine.JobReference) == false)
             {
                 var result = m_JobLookup.FromField("ID", journalLine.JobReference);
                 if (result.HasValue)
