@@ -252,7 +252,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                             LogImportError(creditMemoInvoiceLine, new ImportMessage() { Type = Objects.ImportMessageTypeEnum.Error, Field = "AccountReference", Message = String.Format("No {0} with {1} '{2}' was found.", "account", "ID", creditMemoInvoiceLine.AccountReference) });
                     }
 
-                    if (creditMemoInvoiceLine.JobReference != null)
+                    if (string.IsNullOrEmpty(creditMemoInvoiceLine.JobReference) == false)
                     {
                         JobLookupResult jobResult = m_JobLookup.FromField("ID", creditMemoInvoiceLine.JobReference);
                         
@@ -343,7 +343,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             if (salesLine.SalesTaxType.HasValue)
                 creditMemoLine.SalesTaxType = salesLine.SalesTaxType.Value;
 
-            if (salesLine.JobReference != null)
+            if (string.IsNullOrEmpty(salesLine.JobReference) == false)
             {
                 JobLookupResult jobResult = m_JobLookup.FromField("ID", salesLine.JobReference);
                 
