@@ -231,7 +231,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             // applied.
             paymentExpenseLine.Amount = paymentExpenseLine.UnitPrice * paymentExpenseLine.Quantity;
 
-            if (expenseLine.JobReference != null)
+            if (string.IsNullOrEmpty(expenseLine.JobReference) == false)
             {
                 JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", expenseLine.JobReference);
                 if (jobLookupResult.HasValue)
@@ -293,7 +293,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                     invoiceLine.DiscountAmount = 0m;
                 }
 
-                if (invoiceLine.JobReference != null)
+                if (string.IsNullOrEmpty(invoiceLine.JobReference) == false)
                 {
                     JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", invoiceLine.JobReference);
                     if (jobLookupResult.HasValue)
