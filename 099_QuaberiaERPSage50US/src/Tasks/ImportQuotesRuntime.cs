@@ -537,7 +537,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 // value was not supplied, whatever the line already held is used.
                 peachQuoteLine.Amount = peachQuoteLine.UnitPrice * peachQuoteLine.Quantity;
 
-                if (quoteLine.JobReference != null)
+                if (string.IsNullOrEmpty(quoteLine.JobReference) == false)
                 {
                     JobLookupResult jobResult = m_JobLookup.FromField("ID", quoteLine.JobReference);
                     if (jobResult.HasValue)
