@@ -292,7 +292,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 }
 
                 // Job
-                if (invoiceLine.JobReference != null)
+                if (string.IsNullOrEmpty(invoiceLine.JobReference) == false)
                 {
                     JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", invoiceLine.JobReference);
                     if (jobLookupResult.HasValue == true)
@@ -393,7 +393,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
             receiptSalesLine.Amount = receiptSalesLine.UnitPrice * receiptSalesLine.Quantity;
 
             // Job
-            if (salesLine.JobReference != null)
+            if (string.IsNullOrEmpty(salesLine.JobReference) == false)
             {
                 JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", salesLine.JobReference);
                 if (jobLookupResult.HasValue == true)
