@@ -585,7 +585,7 @@ namespace Quaberia.ERP.Sage50US.Tasks {
                 // half away from zero; for example 3 × 1.005 = 3.015 gives 3.02.
                 salesInvoiceSalesLine.Amount = Math.Round(salesInvoiceSalesLine.UnitPrice * salesInvoiceSalesLine.Quantity, 2, MidpointRounding.AwayFromZero);
 
-                if (salesInvoiceLine.JobReference != null) {
+                if (string.IsNullOrEmpty(salesInvoiceLine.JobReference) == false) {
                     var jobLookup = m_JobLookup.FromField("ID", salesInvoiceLine.JobReference);
                     if (jobLookup.HasValue) {
                         salesInvoiceSalesLine.JobReference = jobLookup.Reference;
