@@ -486,7 +486,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
 				// The amount is always recalculated from the line's price and quantity, rounded to
 				// cents with midpoints away from zero; for example 3 × 1.675 = 5.025 becomes 5.03.
 				sageLine.Amount = Math.Round(sageLine.UnitPrice * sageLine.Quantity, 2, MidpointRounding.AwayFromZero);
-				if (salesOrderLine.JobReference != null)
+				if (string.IsNullOrEmpty(salesOrderLine.JobReference) == false)
 				{
 					JobLookupResult jobRef = this.m_JobLookup.FromField("ID", salesOrderLine.JobReference);
 					if (jobRef.HasValue)
