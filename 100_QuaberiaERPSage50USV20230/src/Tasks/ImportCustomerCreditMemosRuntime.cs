@@ -343,7 +343,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 						}
 					}
 
-					if (creditMemoInvoiceLine.JobReference != null)
+					if (string.IsNullOrEmpty(creditMemoInvoiceLine.JobReference) == false)
 					{
 						JobLookupResult jobResult = m_JobLookup.FromField("ID", creditMemoInvoiceLine.JobReference);
 						if (jobResult.HasValue)
@@ -474,7 +474,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 				creditMemoSalesLine.SalesTaxType = salesLine.SalesTaxType.Value;
 			}
 
-			if (salesLine.JobReference != null)
+			if (string.IsNullOrEmpty(salesLine.JobReference) == false)
 			{
 				JobLookupResult jobResult = m_JobLookup.FromField("ID", salesLine.JobReference);
 				if (jobResult.HasValue)
