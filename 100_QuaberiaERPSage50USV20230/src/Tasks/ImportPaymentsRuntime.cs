@@ -247,7 +247,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             line.Amount = line.UnitPrice * line.Quantity;
 
             // JOB REFERENCE
-            if (expenseLine.JobReference != null)
+            if (string.IsNullOrEmpty(expenseLine.JobReference) == false)
             {
                 var job = m_JobLookup.FromField("ID", expenseLine.JobReference);
                 if (job.HasValue)
@@ -322,7 +322,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 }
 
                 // JOB REFERENCE
-                if (invoiceLine.JobReference != null)
+                if (string.IsNullOrEmpty(invoiceLine.JobReference) == false)
                 {
                     var job = m_JobLookup.FromField("ID", invoiceLine.JobReference);
                     if (job.HasValue)
