@@ -574,7 +574,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             // Unlike purchase order lines, this amount is not rounded.
             quoteLineRecord.Amount = quoteLineRecord.UnitPrice * quoteLineRecord.Quantity;
 
-            if (quoteLine.JobReference != null)
+            if (string.IsNullOrEmpty(quoteLine.JobReference) == false)
             {
                 var lookupResult3 = m_JobLookup.FromField("ID", quoteLine.JobReference);
 
