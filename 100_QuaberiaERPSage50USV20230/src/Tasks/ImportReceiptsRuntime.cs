@@ -199,7 +199,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
           invoiceLine1.DiscountAmount = invoiceLine.DiscountAmount.Value;
         else
           invoiceLine.DiscountAmount = new decimal?(new decimal());
-        if (invoiceLine.JobReference != null)
+        if (string.IsNullOrEmpty(invoiceLine.JobReference) == false)
         {
           JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", invoiceLine.JobReference);
           if (jobLookupResult.HasValue)
@@ -287,7 +287,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       // The amount is always recomputed from the line's price and quantity, e.g. 3 x 12.50 gives
       // 37.50, so any amount from the file is not used.
       salesLine1.Amount = salesLine1.UnitPrice * salesLine1.Quantity;
-      if (salesLine.JobReference != null)
+      if (string.IsNullOrEmpty(salesLine.JobReference) == false)
       {
         JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", salesLine.JobReference);
         if (jobLookupResult.HasValue)
