@@ -618,7 +618,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         // rounded away from zero. For example, 3 × 1.675 = 5.025 gives 5.03. Any amount Sage
         // derived is overwritten.
         salesLine.Amount = Math.Round(salesLine.UnitPrice * salesLine.Quantity, 2, MidpointRounding.AwayFromZero);
-        if (salesInvoiceLine.JobReference != null)
+        if (string.IsNullOrEmpty(salesInvoiceLine.JobReference) == false)
         {
           var job = m_JobLookup.FromField("ID", salesInvoiceLine.JobReference);
           if (job.HasValue)
