@@ -530,7 +530,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 // Round because we can get precision errors down the road. It'll be noticeable for users digging into account and trying to reconcile.
                 salesOrderLinePt.Amount = Math.Round((decimal)(salesOrderLinePt.UnitPrice * salesOrderLinePt.Quantity), 2, MidpointRounding.AwayFromZero);
 
-                if (salesOrderLine.JobReference != null)
+                if (string.IsNullOrEmpty(salesOrderLine.JobReference) == false)
                 {
                     var job = m_JobLookup.FromField("ID", salesOrderLine.JobReference);
                     if (job.HasValue)
