@@ -230,6 +230,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                                 record.Customer.Key = newCustomer.Key.Guid.ToString();
 
                                 RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
+                                customerResult = m_CustomerLookup.FromField("ID", newCustomer.ID);
                             }
                             catch (Sage.Peachtree.API.Exceptions.ValidationException ex)
                             {
@@ -257,8 +258,6 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 }
             }
 
-            // customerResult is not reassigned after a customer is created, so a new customer does
-            // not reach this branch in the same call.
             if (customerResult.HasValue)
             {
                 // ok we got a customer...
