@@ -426,6 +426,7 @@ namespace Quaberia.ERP.Sage50US.Tasks {
                                 // Stores the new customer's key with its external ID so a later
                                 // import can find it through Truth.GetInternalId.
                                 RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, Parent.Id);
+                                result = m_CustomerLookup.FromField("ID", customer.ID);
                             }
                             catch (Sage.Peachtree.API.Exceptions.ValidationException ex) {
                                 validationException = ex;
@@ -450,8 +451,7 @@ namespace Quaberia.ERP.Sage50US.Tasks {
                 }
             }
 
-            // result is not updated after creating a customer, so the caller still sees no value
-            // and logs that no customer was matched or created.
+            // After a successful creation, the result points to the newly created customer.
             return result;
         }
 
