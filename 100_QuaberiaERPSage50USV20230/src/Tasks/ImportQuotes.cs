@@ -248,11 +248,10 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                                 c.Save();
 
                                 // The new customer's Sage key is recorded against its external ID
-                                // so the internal-key lookup can find it on later imports. Note
-                                // that customerLookup is not refreshed here, so the quote itself
-                                // still reports no customer.
+                                // so the internal-key lookup can find it on later imports.
                                 record.Customer.Key = c.Key.Guid.ToString();
                                 Core.RunTime.Truth.InsertRecord(record.Customer, record.Customer.Key, record.Customer.ExternalId, this.Parent.Id);
+                                customerLookup = m_CustomerLookup.FromField("ID", c.ID);
                             }
                             catch (ValidationException vex)
                             {
