@@ -178,7 +178,7 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 {
                     // A new customer needs a name, so it falls back to the ship-to name. This
                     // throws if both the customer name and ShipToAddress are null.
-                    if (String.IsNullOrEmpty(record.Customer.Name))
+                    if (String.IsNullOrEmpty(record.Customer.Name) && record.ShipToAddress != null)
                         record.Customer.Name = record.ShipToAddress.Name;
 
                     var newCustomer = ((Sage.Peachtree.API.Company)Connection.Company).Factories.CustomerFactory.Create();
