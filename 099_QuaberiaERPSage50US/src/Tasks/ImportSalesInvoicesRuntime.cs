@@ -385,7 +385,7 @@ namespace Quaberia.ERP.Sage50US.Tasks {
                 else {
                     // The customer name falls back to the ship-to name; this assumes ShipToAddress
                     // is set when Name is empty.
-                    if (String.IsNullOrEmpty(record.Customer.Name)) record.Customer.Name = record.ShipToAddress.Name;
+                    if (String.IsNullOrEmpty(record.Customer.Name) && record.ShipToAddress != null) record.Customer.Name = record.ShipToAddress.Name;
                     var customer = (Connection.Company as Sage.Peachtree.API.Company).Factories.CustomerFactory.Create();
                     if (customer.IsAdded) {
                         if (String.IsNullOrEmpty(customer.ID)) {
