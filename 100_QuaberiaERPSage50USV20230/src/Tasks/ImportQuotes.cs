@@ -196,10 +196,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 else
                 {
                     // Rather than failing, just set the name to match the shipto name
-                    if (string.IsNullOrEmpty(record.Customer.Name))
+                    if (string.IsNullOrEmpty(record.Customer.Name) && record.ShipToAddress != null)
                     {
-                        // When no customer name is given, the ship-to name is used. This assumes a
-                        // ship-to address was supplied.
+                        // When no customer name is given, the ship-to name is used.
                         record.Customer.Name = record.ShipToAddress.Name;
                     }
 
