@@ -31,7 +31,9 @@ namespace Quaberia.ERP.Sage50US.Tests
         [Fact]
         public void VendorsAreImportedAndExported()
         {
-            var folder = Input("import-vendors", Vendor("SUPA", "Supplier A", "UPS Ground"), Vendor("SUPB", "Supplier B", "Courier"), Vendor("SUPC", "Supplier C", "Pigeon"));
+            var supplierB = Vendor("SUPB", "Supplier B", "Courier");
+            supplierB.ShipmentsContact = new Contact { CompanyName = "Supplier B Goods In", Address = new Address { Address1 = "4 Yard Ln", City = "Newark", State = "NJ", Zip = "07105" } };
+            var folder = Input("import-vendors", Vendor("SUPA", "Supplier A", "UPS Ground"), supplierB, Vendor("SUPC", "Supplier C", "Pigeon"));
 
             Run("import-vendors", new ImportVendors { ConnectionPointer = Connection, InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) });
 
@@ -47,6 +49,7 @@ namespace Quaberia.ERP.Sage50US.Tests
 
             var exported = Output<Vendor>(file).ToDictionary(v => v.Id);
             Assert.Equal("Supplier B", exported["SUPB"].Name);
+            Assert.Equal("4 Yard Ln", exported["SUPB"].ShipmentsContact.Address.Address1);
             Assert.Equal("10100", exported["SUPA"].CashAccountReference);
             Assert.Equal("First Supplies Co", exported["VEND1"].Name);
         }

@@ -58,7 +58,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
         {
             var files = Files("v2023-import-vendors",
                 new Vendor { Id = "V23A", Name = "Alpha Supplies", ExternalId = "w-v23a", ExpenseAccountReference = "60000", MailToContact = Contact("Alpha Supplies", "NY") },
-                new Vendor { Id = "V23B", Name = "Beta Parts", ExternalId = "w-v23b", MailToContact = Contact("Beta Parts", "NJ") },
+                new Vendor { Id = "V23B", Name = "Beta Parts", ExternalId = "w-v23b", MailToContact = Contact("Beta Parts", "NJ"), ShipmentsContact = Contact("Beta Parts Goods In", "PA") },
                 new Vendor { Id = "V23X", Name = "No Account Co", ExternalId = "w-v23x", ExpenseAccountReference = "99999" });
 
             Run("v2023-import-vendors", new ImportVendors { ConnectionPointer = Connection, InputFile = files.Input, SuccessFile = files.Ok, FailFile = files.Fail });
@@ -72,6 +72,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
             var exported = Output<Vendor>(Export("v2023-export-vendors", () => new ExportVendors { ConnectionPointer = Connection })).ToDictionary(v => v.Id);
             Assert.Equal("60000", exported["V23A"].ExpenseAccountReference);
             Assert.Equal("Beta Parts", exported["V23B"].Name);
+            Assert.Equal("PA", exported["V23B"].ShipmentsContact.Address.State);
             Assert.Equal("First Supplies Co", exported["VEND1"].Name);
         }
 
