@@ -105,6 +105,25 @@ namespace WeltaFen.Sage50.Tests
     
 
         [Fact]
+        public void ImportSuppliersMatchingOnEmailAddsASupplierThatHasNoEmail()
+        {
+            var company = new Company();
+            var supplier = new Supplier { Id = "s-nomail", CompanyName = "Matchless Metals" };
+            supplier.SupplierInvoiceAddress.Address1 = "3 Forge Row";
+            company.Suppliers.Add(supplier);
+            var files = Files("suppliers-match", company);
+            var task = new ImportSuppliers { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+            task.MatchFields.Add(WeltaFen.Sage50.Objects.MatchFieldsEnum.E_MAIL);
+            task.AutoGenerateAccountReferences.AutoGenerateAccountReference = true;
+            task.AutoGenerateAccountReferences.AlphabeticLength = 3;
+            task.AutoGenerateAccountReferences.NumericLength = 3;
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-suppliers-match", null, task);
+
+            Assert.Equal("3 Forge Row", Records("PurchaseRecord").Single(r => r.Text("NAME") == "Matchless Metals").Text("ADDRESS_1"));
+        }
+
+        [Fact]
         public void ImportTransactionsRefusesADateInTheCompanysLockedPeriod()
         {
             void LockDate(DateTime date)
