@@ -131,5 +131,28 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(new[] { "po-1", "po-2" }, Output(files.Ok).PurchaseOrders.Cast<PurchaseOrder>().Select(o => o.Id));
             Assert.Equal("po-3", Output(files.Fail).PurchaseOrders.Cast<PurchaseOrder>().Single().Id);
         }
+
+        [Fact]
+        public void ImportPurchaseOrdersCreatesTheUnknownProductOfALineWithoutAPrice()
+        {
+            string sku = "NEW" + Tag().Substring(1, 5).ToUpperInvariant();
+            var workspace = Open();
+            if (!Records("DepartmentData").Any(d => d.Text("NUMBER") == "0"))
+            {
+                Add(workspace, "DepartmentData", ("NUMBER", 0));
+            }
+            workspace.Disconnect();
+            var order = new PurchaseOrder { Id = "po-new", AccountReference = "SUPP01", PurchaseOrderDate = new DateTime(2024, 3, 3), Reference = "BUY-NEW" };
+            order.PurchaseOrderItems.Add(new Item { Sku = sku, Name = "New part", QtyOrdered = 2, TaxCode = 1, NominalCode = "5000" });
+            var company = new Company();
+            company.PurchaseOrders.Add(order);
+            var files = Files("purchase-orders-new", company);
+            var task = new ImportPurchaseOrders { ConnectionPointer = Connection, AutoCreateProducts = true, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-purchase-orders-new", null, task);
+
+            Assert.Single(Records("StockRecord"), r => r.Text("STOCK_CODE") == sku);
+            Assert.Equal("po-new", Output(files.Ok).PurchaseOrders.Cast<PurchaseOrder>().Single().Id);
+        }
     }
 }
