@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Quaberia.Core.Connections;
+using Quaberia.Core.Objects;
 using Quaberia.Tests.Shared;
 using WeltaFen.Objects;
 using WeltaFen.SageAct2009;
@@ -27,6 +28,8 @@ namespace Quaberia.WeltaFen.SageAct2009.Tests
             }
             return new ConnectionPointer<SageActCompany>(company);
         }
+
+        static QuaberiaObject List(params string[] values) => new QuaberiaObject(QuaberiaObjectType.ListValue, values.ToList());
 
         [Fact]
         public void ExportContactsWritesEachContactWithBothAddressesAndNothingOnARefusedLogon()
@@ -110,6 +113,30 @@ namespace Quaberia.WeltaFen.SageAct2009.Tests
             Assert.True(workflow.Tasks[0].Success, log.All);
             var filtered = Output(Path.Combine(folder, "filtered.xml")).SalesOrders.Cast<SalesOrder>().Single();
             Assert.Equal(5.0, filtered.SalesOrderItems.Cast<Item>().Single().QtyOrdered);
+        }
+
+        [Fact]
+        public void ExportOpportunitiesWritesOnlyTheChosenCustomFields()
+        {
+            string database = Create("act2009-opportunity-fields");
+            AddStage(database, "Sales", "Lead", 10);
+            AddCustomField(database, "opportunity", "USER1", "Region");
+            AddCustomField(database, "opportunity", "USER2", "Budget");
+            using (var framework = LogOn(database))
+            {
+                var stage = new Act.Framework.Opportunities.StageManager(framework).Processes[0].Stages[0];
+                var deal = framework.Opportunities.CreateOpportunity("Deal C", Act.Framework.Opportunities.OpportunityStatus.Open, stage, new DateTime(2026, 5, 1), false);
+                deal.SetOpportunityField(0, "North");
+                deal.SetOpportunityField(1, "5000");
+                deal.Update();
+            }
+            string folder = WorkflowHost.NewFolder("act2009-opportunity-fields");
+
+            var (workflow, log) = Run("act2009-export-opportunity-fields", new ExportOpportunities { ConnectionPointer = Connection(database), ExportAll = true, OpportunityCustomFields = List("Region"), OutputFile = FileValue(Path.Combine(folder, "chosen.xml")) });
+
+            Assert.True(workflow.Tasks[0].Success, log.All);
+            var fields = Output(Path.Combine(folder, "chosen.xml")).SalesOrders.Cast<SalesOrder>().Single().CustomFields.Cast<CustomField>();
+            Assert.Equal(new[] { "Region:North" }, fields.Select(f => f.Name + ":" + f.Value));
         }
 
         [Fact]
