@@ -41,5 +41,21 @@ namespace WeltaFen.Sage50.Tests
             var exported = Output(Path.Combine(folder, "export.xml")).PriceLists.Cast<PriceList>().Single(l => l.Reference == "TRADE");
             Assert.Equal(new[] { "GADGET", "WIDGET" }, exported.Prices.Cast<Price>().Select(p => p.StockCode).OrderBy(c => c));
         }
+
+        [Fact]
+        public void ImportPriceListsAddsTheListOfACustomerWithItsPrices()
+        {
+            var list = new PriceList { Id = "pl-shop", Reference = "SHOP01", Type = PriceListType.Customer };
+            list.Prices.Add(new Price { Id = "p4", StockCode = "WIDGET", DiscountType = PriceListDiscountType.Fixed, Value = 2.2 });
+            var company = new Company();
+            company.PriceLists.Add(list);
+            var file = Input("customer-price-list", company);
+            var import = new ImportPriceLists { ConnectionPointer = Connection, InputFile = FileValue(file), SuccessFile = FileValue(file + ".ok"), FailFile = FileValue(file + ".fail") };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("customer-price-list", null, import);
+
+            Assert.Equal("Corner Shop", Records("PriceListRecord").Single(r => r.Text("REFERENCE") == "SHOP01").Text("NAME"));
+            Assert.Equal(2.2, Records("PriceRecord").Where(p => p.Text("EXT_REF") == "SHOP01").Select(p => (double)p["STORED_PRICE"]).Single());
+        }
     }
 }
