@@ -882,7 +882,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
         protected override string GetFindResource(Product record)
         {
-            return "products" + "/" + HttpUtility.UrlEncode(record.sku);
+            return "products" + "/" + Uri.EscapeDataString(record.sku);
         }
 
         protected override string GetSearchResource()
@@ -913,7 +913,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
         protected override string GetUpdateResource(Product record)
         {
             // The null-conditional guards against a null record only.
-            return ("products" + "/" + HttpUtility.UrlEncode(record?.sku));
+            return ("products" + "/" + Uri.EscapeDataString(record?.sku));
         }
 
         protected override string GetCreateResource(Product product)
