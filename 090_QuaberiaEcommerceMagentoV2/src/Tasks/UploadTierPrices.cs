@@ -56,7 +56,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 				string customerGroupId = GetCustomerGroupId(record);
 
 				//group-prices/{customerGroupId}/tiers/{qty}/price/{value}
-				rtnVal = string.Format("products/{0}/group-prices/{1}/tiers/{2}/price/{3}", HttpUtility.UrlEncode(record.sku), customerGroupId, record.qty, record.value);
+				rtnVal = string.Format("products/{0}/group-prices/{1}/tiers/{2}/price/{3}", Uri.EscapeDataString(record.sku), customerGroupId, record.qty, record.value);
 			}
 			catch (Exception ex)
 			{
