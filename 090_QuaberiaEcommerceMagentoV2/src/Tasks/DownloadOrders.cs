@@ -141,7 +141,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
                                             var productRequest = new MagentoRestRequest();
                                             // The SKU is URL-encoded because it forms part of the
                                             // path.
-                                            productRequest.Resource = $"products/{System.Web.HttpUtility.UrlEncode(product.sku)}/options";
+                                            productRequest.Resource = $"products/{Uri.EscapeDataString(product.sku)}/options";
                                             var response = this.ApiClient.Execute<List<Objects.CatalogDataProductCustomOption>>(productRequest);
                                             ProductCustomOptionCache[product.sku] = response.Data;
                                         }
