@@ -61,7 +61,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 				{
 					MagentoRestRequest request = new MagentoRestRequest
 					{
-						Resource = "products/" + HttpUtility.UrlEncode(record.sku)
+						Resource = "products/" + System.Uri.EscapeDataString(record.sku)
 					};
 
 					var resp = ApiClient.Execute<Product>(request);
