@@ -184,6 +184,35 @@ namespace Quaberia.Ecommerce.MagentoV2.Tests
         }
 
         [Fact]
+        public void UpdateInventorySetsTheStockOfAProductWhoseSkuHasASpace()
+        {
+            var store = Start();
+            var mug = store.AddProduct(Json(new { sku = "BLUE MUG", name = "Blue Mug", price = 5 }));
+            var update = new UpdateInventory();
+            Files(update, "<StockItem><sku>BLUE MUG</sku><qty>4</qty><is_in_stock>true</is_in_stock></StockItem>");
+
+            var run = WorkflowHost.SaveAndRun("m2-update-inventory-space", null, update);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(4m, (decimal)mug["extension_attributes"]["stock_item"]["qty"]);
+        }
+
+        [Fact]
+        public void ImportCustomersSendsEveryValueOfAnAttributeGivenAsAList()
+        {
+            var store = Start();
+            var import = new UploadCustomers();
+            Files(import, "<Customer><email>ann@shop.test</email><firstname>Ann</firstname><lastname>Smith</lastname><website_id>1</website_id><group_id>1</group_id>" +
+                "<custom_attributes><custom_attribute><attribute_code>interests</attribute_code><values><value>tea</value><value>mugs</value></values></custom_attribute></custom_attributes></Customer>");
+
+            var run = WorkflowHost.SaveAndRun("m2-import-customers-list-value", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var interests = store.Store["customers"].Single()["custom_attributes"].Single(a => (string)a["attribute_code"] == "interests");
+            Assert.Equal(new[] { "tea", "mugs" }, interests["value"].Select(v => (string)v));
+        }
+
+        [Fact]
         public void ImportSpecialPricesKeepsThePricesOfKnownSkusAndRejectsAnUnknownSkuAndADateThatIsNotOne()
         {
             var store = Start();
