@@ -57,6 +57,32 @@ namespace Quaberia.Ecommerce.Prestashop.Tests
         }
 
         [Fact]
+        public void ImportCustomersTiesANewAddressOfAnUpdatedCustomerToIt()
+        {
+            using (var api = Start())
+            {
+                var bob = api.Seed("customers", new XElement("customer", new XElement("email", "bob@example.com"), new XElement("firstname", "Bob"), new XElement("lastname", "Old"), new XElement("active", 1)));
+                var folder = WorkflowHost.NewFolder("prestashop-customer-address");
+                System.IO.File.WriteAllText(Path.Combine(folder, "customers.xml"), "<ArrayOfCustomer>" +
+                    "<Customer><email>bob@example.com</email><firstname>Bob</firstname><lastname>New</lastname><active>1</active>" +
+                    "<associations><addresses><address><alias>Home</alias><firstname>Bob</firstname><lastname>New</lastname><address1>1 High St</address1><city>Leeds</city><postcode>LS1 1AA</postcode></address></addresses></associations></Customer>" +
+                    "</ArrayOfCustomer>");
+                var import = new UploadCustomers
+                {
+                    ConnectionPointer = Pointer(Valid),
+                    InputFile = File(folder, "customers.xml"),
+                    SuccessFile = File(folder, "customers-success.xml"),
+                    FailFile = File(folder, "customers-fail.xml")
+                };
+
+                var run = WorkflowHost.SaveAndRun("prestashop-import-customer-address", null, import);
+
+                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+                Assert.Equal(bob.ToString(), (string)api.Of("addresses").Single().Element("id_customer"));
+            }
+        }
+
+        [Fact]
         public void UpdateOrdersMovesOrdersToTheGivenOrNotifyStateExportOrdersReadsThemWithAddressesAndAnUnknownStateOrOrderFails()
         {
             using (var api = Start())
