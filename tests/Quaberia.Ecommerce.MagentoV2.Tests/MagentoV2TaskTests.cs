@@ -136,6 +136,22 @@ namespace Quaberia.Ecommerce.MagentoV2.Tests
         }
 
         [Fact]
+        public void ImportProductsWithCategoryLookupUpdatesAProductThatHasNoAttributes()
+        {
+            var store = Start();
+            var mug = store.AddProduct(Json(new { sku = "MUG", name = "Mug", price = 5 }));
+            var import = new UploadProducts();
+            import.CategoryLookupSetting.Enabled = true;
+            Files(import, "<Product><sku>MUG</sku><price>6.5</price></Product>");
+
+            var run = WorkflowHost.SaveAndRun("m2-import-products-no-attributes", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(6.5m, (decimal)mug["price"]);
+            Assert.Equal(new[] { mug["id"].ToString() }, Records(import.SuccessFile).Select(p => p.Element("id").Value));
+        }
+
+        [Fact]
         public void ExportProductsTakesThoseOfAFilterModifiedSinceTheLastRunAndAConnectionWithoutATokenIsRefused()
         {
             var store = Start();
