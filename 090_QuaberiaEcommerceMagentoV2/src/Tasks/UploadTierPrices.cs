@@ -205,8 +205,8 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
 
 		protected override TierPrice ProcessResponse(ref TierPrice record, RestSharp.RestResponse<TierPrice> response, ref bool rtnVal, string externalId)
 		{
-			// Success is any body that parses as a boolean, so "false" also counts as success.
-			if (response.Content != null && bool.TryParse(response.Content, out bool rslt))
+			// Only a body that parses as the boolean "true" counts as success.
+			if (response.Content != null && bool.TryParse(response.Content, out bool rslt) && rslt)
 			{
 				//success
 				rtnVal = true;
