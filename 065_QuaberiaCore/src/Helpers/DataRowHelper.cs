@@ -47,7 +47,13 @@ namespace Quaberia.Core.Helpers {
 
         public static bool GetBool(DataRow row, String field) {
             var val = GetObject(row, field);
-            return val is bool ? (bool) val : Convert.ToBoolean(val);
+            // Convert.ToBoolean throws for DBNull, an empty string from a missing field and text
+            // other than true or false; those cases return false.
+            try {
+                return val is bool ? (bool) val : Convert.ToBoolean(val);
+            } catch {
+                return false;
+            }
         }
 
         public static double GetDouble(DataRow row, String field) {
