@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.IO;
 using System.Linq;
 using Quaberia.Core.Database;
+using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Log;
 using Quaberia.Core.Objects;
@@ -64,6 +66,34 @@ namespace Quaberia.Core.Tests
                 Assert.Equal(0, reporting.GetJobCountForWorkflow(workflow.Id));
                 Assert.Empty(database.JobItemTable.Where(i => i.JobNumber == last).ToList());
                 Assert.Equal(0, log.ListLogsForJob(last).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ALogDatabaseClosesItsConnectionWhenDisposed()
+        {
+            DbConnection connection;
+            using (var database = OpenLogDatabase())
+            {
+                connection = database.Database.Connection;
+                database.JobTable.Count();
+            }
+            Assert.Equal(ConnectionState.Closed, connection.State);
+        }
+
+        [Fact]
+        public void JobsCopiedWithIdentityInsertKeepTheirIds()
+        {
+            var workflowId = Guid.NewGuid().ToString();
+            using (var database = OpenLogDatabase())
+            {
+                var id = (database.JobTable.Max(j => (int?)j.Id) ?? 0) + 1000;
+                using (var copy = new LogDatabase(DatabaseConnectionHelper.GetLogDatabaseConnection(), true))
+                {
+                    copy.JobTable.Add(new Job { Id = id, WorkflowId = workflowId, StartDate = DateTime.Now, EndDate = DateTime.Now, Result = "Success", Trigger = JobTriggerEnum.Manual });
+                    copy.SaveChanges();
+                }
+                Assert.Equal(id, database.JobTable.Single(j => j.WorkflowId == workflowId).Id);
             }
         }
     }
