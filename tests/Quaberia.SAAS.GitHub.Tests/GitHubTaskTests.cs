@@ -112,5 +112,19 @@ namespace Quaberia.SAAS.GitHub.Tests
             Assert.Contains(run.Log.Errors, e => e.Contains("Bad credentials"));
             Assert.Equal(4, github.Store["files"].Count);
         }
+
+        [Fact]
+        public void TestingAConnectionWithAWrongTokenReturnsFalseWithTheReason()
+        {
+            WorkflowHost.InitDatabases();
+            var github = _github = _github ?? new GitHubStandIn();
+            github.Reset();
+            github.AddUser("octo-dev", "ghp_valid", TimeSpan.FromHours(1));
+
+            var connection = new GitHubConnection { Username = "octo-dev", APIKey = "ghp_wrong" };
+
+            Assert.False(connection.TestConnection(out var error));
+            Assert.Contains("Bad credentials", error);
+        }
     }
 }
