@@ -115,15 +115,14 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                // The format writes a literal Z but does not convert to UTC, so a local DateTime
-                // is sent with its local clock value marked as UTC. Pass UTC values to filter at
-                // the intended instant.
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                // The value is converted to UTC before formatting, so the literal Z marks the
+                // intended instant.
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (sinceId.HasValue)
@@ -162,12 +161,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (sinceId.HasValue)
