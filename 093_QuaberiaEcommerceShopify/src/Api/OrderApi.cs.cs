@@ -61,12 +61,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
@@ -122,12 +122,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
@@ -210,12 +210,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
@@ -247,12 +247,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(status))
