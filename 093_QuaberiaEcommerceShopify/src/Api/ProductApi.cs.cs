@@ -58,12 +58,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             // The published status is passed verbatim; its allowed values are checked by the
@@ -101,12 +101,12 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (createdAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("created_at_min", createdAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)));
             }
 
             if (!String.IsNullOrEmpty(publishedStatus))
