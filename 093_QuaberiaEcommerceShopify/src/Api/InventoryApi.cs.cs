@@ -86,7 +86,7 @@ namespace Quaberia.Ecommerce.Shopify.Api
 
             if (updatedAtMin.HasValue)
             {
-                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture)));
+                parameters.Add(new QueryParameter("updated_at_min", updatedAtMin.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", System.Globalization.CultureInfo.InvariantCulture)));
             }
 
             return ApiClient.Get<InventoryLevelListResponse>("inventory_levels.json", parameters);
