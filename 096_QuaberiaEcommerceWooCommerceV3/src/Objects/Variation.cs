@@ -314,9 +314,8 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Objects
                 this.manage_stock  = product.manage_stock;
             }
             this.stock_quantity   = product.stock_quantity;
-            // Copied through the derived property, so a product stock_status of "onbackorder"
-            // arrives here as "outofstock".
-            this.in_stock         = product.in_stock;
+            // Copies the raw stock status, so "onbackorder" is kept.
+            this.stock_status     = product.stock_status;
             this.backorders       = product.backorders;
             this.backorders_allowed = product.backorders_allowed;
             this.backordered      = product.backordered;
