@@ -41,6 +41,29 @@ namespace Quaberia.Ecommerce.Shopify.Tests
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Invalid API key or access token"));
         }
+        [Fact]
+        public void ExportOrdersWithProductsEndsWhenALineItemsProductIsGone()
+        {
+            var shop = Start();
+            var mug = shop.AddProduct(Json(new { title = "Mug", variants = new[] { new { sku = "MUG" } } }));
+            shop.AddOrder(Json(new { email = "ann@shop.test", line_items = new object[] { new { sku = "MUG", quantity = 1, price = "5.00", product_id = mug["id"] }, new { sku = "OLD", quantity = 1, price = "9.00", product_id = 424242 } } }));
+            var export = new DownloadOrders { Status = DownloadOrders.OrderStatus.Open, DownloadFrom = DateTime.Now.AddDays(-1), ExportProducts = true };
+            export.ExportSettings.ExportType = ExportTypeEnum.All;
+            Output(export);
+
+            var running = System.Threading.Tasks.Task.Run(() => WorkflowHost.SaveAndRun("shopify-export-orders-products", null, export));
+            var ended = running.Wait(TimeSpan.FromSeconds(60));
+            if (!ended)
+            {
+                Core.RunTime.ActiveWorkflow.Progress.Cancel();
+                running.Wait();
+            }
+
+            Assert.True(ended, "The export kept asking for the missing product.");
+            Assert.Equal(ResultCode.Success, running.Result.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Mug", Records(export.OutputFile).Single().Descendants("shopify-product").Single().Value("title"));
+        }
+
             [Fact]
         public void ExportCustomersTakesThoseChangedSinceTheLastRunWithTheirMetaFieldsAndRejectsAnInvalidFromId()
         {
@@ -284,6 +307,18 @@ namespace Quaberia.Ecommerce.Shopify.Tests
             Assert.Equal(3.5m, (decimal)shop.Store.Find("inventory_items", (long)tea["variants"][0]["inventory_item_id"])["cost"]);
             Assert.Equal(2, Records(import.SuccessFile).Length);
             Assert.Equal("You must provide an available value for the inventory level", Records(import.FailFile).Single().Value("error"));
+        }
+
+        [Fact]
+        public void ImportInventoryReportsAnItemSkuThatTheShopDoesNotHave()
+        {
+            Start().AddProduct(Json(new { title = "Mug", variants = new[] { new { sku = "MUG" } } }));
+            var import = new UploadInventory();
+            Files(import, "inventory_collection", "<inventory><inventory_item><sku>JAM</sku><cost>2</cost></inventory_item></inventory>");
+
+            WorkflowHost.SaveAndRun("shopify-import-inventory-unknown", null, import);
+
+            Assert.Equal("No variant with sku 'JAM' was found in Shopify", Records(import.FailFile).Single().Value("error"));
         }
 
         [Fact]
