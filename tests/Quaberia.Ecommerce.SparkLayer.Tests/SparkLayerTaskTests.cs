@@ -61,6 +61,20 @@ namespace Quaberia.Ecommerce.SparkLayer.Tests
         }
 
         [Fact]
+        public void ImportPriceListsReplaceDeletesTheIntegrationListsWhenNoRecordHasASlug()
+        {
+            var api = Start();
+            api.Store.Add("price_lists", JObject.FromObject(new { slug = "trade", name = "Trade", currency_code = "GBP", source = "integration" }));
+            api.Store.Add("price_lists", JObject.FromObject(new { slug = "web", name = "Web", currency_code = "GBP", source = "platform" }));
+            var files = Files("price-lists-no-slug", "<PriceLists><PriceList><Name>No slug</Name><CurrencyCode>GBP</CurrencyCode></PriceList></PriceLists>");
+            var import = new ImportPriceLists { ConnectionPointer = new ConnectionPointer<SparkLayerConnection>(Valid), Operation = OperationTypeEnum.Replace, InputFile = files.Input, SuccessFile = files.Success, FailFile = files.Fail };
+
+            WorkflowHost.SaveAndRun("sparklayer-import-price-lists-no-slug", null, import);
+
+            Assert.Equal(new[] { "web" }, api.Store["price_lists"].Select(p => (string)p["slug"]));
+        }
+
+        [Fact]
         public void ImportProductPricingMergesUpsertsReplacesAndFailsInvalidPricingAndAnExpiredToken()
         {
             var api = Start();
