@@ -48,6 +48,21 @@ namespace Quaberia.ERP.Sage200Online.Tests
         }
 
         [Fact]
+        public void AnExistingCustomerImportedWithTwoNewContactsKeepsBoth()
+        {
+            var company = Start();
+            company.Add("customers", new { reference = "ACME", name = "Acme Ltd", contacts = new[] { new { name = "Ann", is_default = true } } });
+            var import = Task(new UploadCustomers(), "<Customers><Customer><reference>ACME</reference><name>Acme Ltd</name><contacts><contact><name>Ann Smith</name></contact><contact><name>Bob Jones</name></contact></contacts></Customer></Customers>");
+            var extra = SignIn();
+            extra.Edition = Objects.EditionEnum.Extra;
+            import.ConnectionPointer = new Core.Connections.ConnectionPointer<Sage200OnlineConnection>(Save(extra));
+
+            WorkflowHost.SaveAndRun("sage200-customer-contacts", null, import);
+
+            Assert.Equal(new[] { "Ann Smith", "Bob Jones" }, company.Store["customer_contacts"].Select(c => (string)c["name"]));
+        }
+
+        [Fact]
         public void SalesAndPurchaseOrdersAreCreatedWithTheirLinesProductsAndWarehouses()
         {
             var company = Start();
