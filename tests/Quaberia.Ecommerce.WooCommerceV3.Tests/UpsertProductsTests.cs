@@ -67,6 +67,21 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tests
         }
 
         [Fact]
+        public void AVariationOnBackorderStaysOnBackorder()
+        {
+            var folder = WorkflowHost.NewFolder("woocommerce-v3-backorder");
+            using (var server = new WooCommerceV3StandIn("shop", "app-pass"))
+            {
+                var shirt = server.Store.Add("products", new JObject { ["name"] = "Shirt", ["sku"] = "SHIRT", ["type"] = "variable" });
+                File.WriteAllText(Path.Combine(folder, "in.xml"), $"<products><product><name>Shirt L</name><sku>SHIRT-L</sku><type>variation</type><parent_id>{shirt["id"]}</parent_id><stock_status>onbackorder</stock_status></product></products>");
+                WorkflowHost.SaveAndRun("woocommerce-v3-backorder", null, Task(SaveConnection(server, "app-pass"), folder, "upsert"));
+
+                Assert.Equal("onbackorder", (string)server.Store["variations"].Single()["stock_status"]);
+                Assert.Equal("onbackorder", Records(folder, "upsert-success.xml").Single().Element("stock_status").Value);
+            }
+        }
+
+        [Fact]
         public void RecordsTheTaskRejectsGoToTheFailFileAndAWrongPasswordFailsTheTask()
         {
             var folder = WorkflowHost.NewFolder("woocommerce-v3-bad");
