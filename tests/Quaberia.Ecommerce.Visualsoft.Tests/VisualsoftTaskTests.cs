@@ -92,6 +92,21 @@ namespace Quaberia.Ecommerce.Visualsoft.Tests
         }
 
         [Fact]
+        public void ExportProductsTakesEachReferenceOfACommaSeparatedList()
+        {
+            using (var api = Start())
+            {
+                foreach (var reference in new[] { "MUG", "TEA", "JAM" })
+                    api.Products[reference] = new XElement("PRODUCT", new XElement("REFERENCE", reference));
+                var export = new ExportProducts { ConnectionPointer = Pointer(Valid), OutputFile = File(WorkflowHost.NewFolder("visualsoft-references"), "export.xml"), ProductExportType = ProductExportTypeEnum.All, ProductReferences = Text("MUG, JAM") };
+
+                WorkflowHost.SaveAndRun("visualsoft-export-products-references", null, export);
+
+                Assert.Equal(new[] { "JAM", "MUG" }, Records(export.OutputFile).Select(r => r.Value("REFERENCE")).OrderBy(r => r));
+            }
+        }
+
+        [Fact]
         public void ExportOrdersListsTheNotNotifiedOrdersNotifyOrdersMarksThemAndAnUnknownOrderOrOneWithoutAnIdFails()
         {
             using (var api = Start())
