@@ -427,8 +427,8 @@ namespace Quaberia.CRM.HubSpot.Tasks
 				if (propertyDefinition.Type == "date" || propertyDefinition.Type == "datetime")
 				{
 					// Dates are rewritten into a fixed format, for example "yyyy-MM-dd" for a date
-					// property. A datetime property takes the parsed local value with a literal Z
-					// appended, and no time zone conversion is made.
+					// property. A datetime property takes the parsed value converted to UTC, with a
+					// literal Z appended.
 					if (DateTime.TryParse(property.Value, out DateTime val))
 					{
 						if (propertyDefinition.Type == "date")
@@ -437,7 +437,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 						}
 						else
 						{
-							property.Value = val.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
+							property.Value = val.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 					else
@@ -452,7 +452,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 				{
 					if (bool.TryParse(property.Value, out bool val))
 					{
-						property.Value = val.ToString(); // Normalise the data - HubSpot may require "true" or "false"
+						property.Value = val ? "true" : "false"; // Normalise the data - HubSpot may require "true" or "false"
 					}
 					else
 					{
@@ -468,7 +468,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 					{
 						if (bool.TryParse(property.Value, out bool val))
 						{
-							property.Value = val.ToString(); // Normalise the data - HubSpot may require "true" or "false"
+							property.Value = val ? "true" : "false"; // Normalise the data - HubSpot may require "true" or "false"
 						}
 						else
 						{
