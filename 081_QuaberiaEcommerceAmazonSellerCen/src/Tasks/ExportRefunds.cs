@@ -75,11 +75,10 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
 
                         foreach (ShipmentItem shipmentItem in shipmentItems)
                         {
-                            // QuantityShipped is read with .Value, so an item with no quantity
-                            // throws here rather than being skipped.
+                            // An item with no shipped quantity is exported with a quantity of zero.
                             FinanceItem item = new FinanceItem(shipmentItem.OrderItemId,
                                                                shipmentItem.SellerSKU,
-                                                               (double)shipmentItem.QuantityShipped.Value,
+                                                               (double)(shipmentItem.QuantityShipped ?? 0),
                                                                CalculateTotal(shipmentItem));
                             finance.FinanceItems.Add(item);
                         }
@@ -88,8 +87,8 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                         // even when the detail is dropped.
                         finance.Total = finance.FinanceItems.Sum(item => item.Total);
 
-                        // Only the detailed export sets PostedDate, so with ExportDetailed off,
-                        // highestDate is never moved by this task.
+                        // Only the detailed export sets PostedDate on the record, so the high
+                        // water date is taken from the refund in both modes.
                         if (ExportDetailed)
                         {
                             finance.PostedDate = refund.PostedDate;
@@ -99,11 +98,11 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
                             finance.FinanceItems.Clear();
                         }
 
-                        if (finance.PostedDate.HasValue)
+                        if (refund.PostedDate.HasValue)
                         {
-                            if (finance.PostedDate.Value > highestDate)
+                            if (refund.PostedDate.Value > highestDate)
                             {
-                                highestDate = finance.PostedDate.Value;
+                                highestDate = refund.PostedDate.Value;
                             }
                         }
 
