@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
@@ -115,7 +116,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
         {
             // Fee amounts are negated and rounded to 2 places, for example fees of -1.50 and -0.25
             // give 1.75; amounts that fail to parse count as zero.
-            return Math.Round(item.ItemFeeList.Sum(o => double.TryParse(o.FeeAmount.CurrencyAmount, out var value) ? value * -1 : 0), 2);
+            return Math.Round(item.ItemFeeList.Sum(o => double.TryParse(o.FeeAmount.CurrencyAmount, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value * -1 : 0), 2);
         }
 
         #endregion Methods
