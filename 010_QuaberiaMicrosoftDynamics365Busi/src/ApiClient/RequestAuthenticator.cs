@@ -21,7 +21,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient
         {
             // Runs for each request, retries included, so each one uses whatever token the
             // connection returns at that moment.
-            request.AddHeader("Authorization", "Bearer " + _connection.GetAccessToken());
+            request.AddOrUpdateHeader("Authorization", "Bearer " + _connection.GetAccessToken());
             return new ValueTask();
         }
     }

@@ -20,7 +20,7 @@ namespace Quaberia.SAAS.Zenoti.Api
         /// <inheritdoc />
         public ValueTask Authenticate(RestClient client, RestRequest request)
         {
-            request.AddHeader("Authorization", "bearer " + _connection.GetAccessToken());
+            request.AddOrUpdateHeader("Authorization", "bearer " + _connection.GetAccessToken());
             return new ValueTask();
         }
     }

@@ -20,8 +20,8 @@ namespace Quaberia.SAAS.Yooz.Api
         public ValueTask Authenticate(RestClient client, RestRequest request)
         {
             // The connection is asked for a token on every request, including each throttle retry.
-            request.AddHeader("Authorization", "Bearer " + _connection.GetAccessToken());
-            request.AddHeader(Consts.Api.ApplicationIdHeader, _connection.ApplicationId);
+            request.AddOrUpdateHeader("Authorization", "Bearer " + _connection.GetAccessToken());
+            request.AddOrUpdateHeader(Consts.Api.ApplicationIdHeader, _connection.ApplicationId);
             return new ValueTask();
         }
     }
