@@ -33,6 +33,19 @@ namespace Quaberia.Documents.CSV.Tests
         }
 
         [Fact]
+        public void CsvToXmlKeepsCharactersBeyondTheBasicPlane()
+        {
+            var dir = WorkflowHost.NewFolder("csv2xml-emoji");
+            var input = Write(dir, "notes.csv", "Sku,Note\nS-1,Red \U0001F600 hat\n");
+            var output = Path.Combine(dir, "notes.xml");
+
+            var run = WorkflowHost.SaveAndRun("csv2xml-emoji", null, new CsvToXml { InputFile = FileValue(input), OutputFile = FileValue(output) });
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Red \U0001F600 hat", XDocument.Load(output).Root.Elements().Single().Element("Note").Value);
+        }
+
+        [Fact]
         public void CsvToXmlStopsWhenTwoColumnsWouldBeTheSameAttribute()
         {
             var dir = WorkflowHost.NewFolder("csv2xml-attr");
