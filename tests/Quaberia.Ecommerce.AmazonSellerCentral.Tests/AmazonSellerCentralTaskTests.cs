@@ -118,6 +118,23 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tests
         }
 
         [Fact]
+        public void CommissionsAndRefundsExportedWithoutDetailMoveTheStartPastTheNewestEvent()
+        {
+            var seller = Start();
+            seller.AddFinancialEvent("ShipmentEventList", Event("202-1000001-0000001", "Amazon.co.uk", "2024-03-01T12:00:00Z", "fees", -1.5));
+            seller.AddFinancialEvent("RefundEventList", Event("202-1000001-0000001", "Amazon.co.uk", "2024-03-05T09:00:00Z", "charges", -12.5));
+            var from = new DateTime(2024, 2, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+            var commissions = new ExportCommissions { ConnectionPointer = Pointer(Connected), OutputFile = NewFile("ExportCommissions", "summary.xml"), DownloadFrom = from, ExportDetailed = false };
+            var refunds = new ExportRefunds { ConnectionPointer = Pointer(Connected), OutputFile = NewFile("ExportRefunds", "summary.xml"), DownloadFrom = from, ExportDetailed = false };
+
+            var run = WorkflowHost.SaveAndRun("amazon-export-finance-summaries", null, commissions, refunds);
+
+            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
+            Assert.Equal(new DateTime(2024, 3, 1, 12, 0, 0), ((ExportCommissions)run.Workflow.Tasks[0]).DownloadFrom.ToUniversalTime());
+            Assert.Equal(new DateTime(2024, 3, 5, 9, 0, 0), ((ExportRefunds)run.Workflow.Tasks[1]).DownloadFrom.ToUniversalTime());
+        }
+
+        [Fact]
         public void ExportCatalogueItemsReadsEachAsinOfTheInputInTheEnabledMarketplaceAndLogsThoseNotFound()
         {
             var seller = Start();
