@@ -43,6 +43,23 @@ namespace Quaberia.CRM.webCRM.Tests
         }
 
         [Fact]
+        public void ImportOrganisationsFailsOnAnInputFileThatIsNotXml()
+        {
+            Start();
+            var import = new ImportOrganisations
+            {
+                ConnectionPointer = Pointer(Valid),
+                InputFile = NewFile("ImportOrganisations", "broken.xml", "Name,City\nAcme Ltd,Leeds\n"),
+                SuccessFile = NewFile("ImportOrganisations", "broken-success.xml"),
+                FailFile = NewFile("ImportOrganisations", "broken-fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("webcrm-import-broken", null, import);
+
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
+        }
+
+        [Fact]
         public void ImportPersonsCreatesThemInTheOrganisationLookedUpUpdatesByIdAndRejectsIncompleteOnes()
         {
             var account = Start();
