@@ -334,7 +334,7 @@ namespace Quaberia.Ecommerce.Amazon
                 include = Channels.UK;
             }
 
-            if (!include && channel == "us")
+            if (!include && (channel == "us" || channel == "com"))
             {
                 include = Channels.US;
             }
