@@ -219,17 +219,21 @@ namespace Quaberia.Ecommerce.Amazon.Tests
         }
 
         [Fact]
-        public void ExportFinancialEventsKeepsTheAmazonComEventsOfTheUsChannel()
+        public void FinancialEventsAndCommissionsKeepTheAmazonComEventsOfTheUsChannel()
         {
             var mws = Start();
             mws.AddFinancialEvent(NaSeller, "ShipmentEventList", "<ShipmentEvent><AmazonOrderId>111-1000001-0000001</AmazonOrderId><MarketplaceName>Amazon.com</MarketplaceName><PostedDate>2024-03-02T10:00:00Z</PostedDate></ShipmentEvent>");
-            var events = new ExportFinancialEvents { ConnectionPointer = Pointer(Connected), DownloadFrom = new DateTime(2024, 3, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(), OutputFile = NewFile("FinancialEvents", "us.xml") };
+            var from = new DateTime(2024, 3, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+            var events = new ExportFinancialEvents { ConnectionPointer = Pointer(Connected), DownloadFrom = from, OutputFile = NewFile("FinancialEvents", "us.xml") };
             events.Channels = new ChannelSettings { UK = false, US = true };
+            var commissions = new DownloadCommissions { ConnectionPointer = Pointer(Connected), DownloadFrom = from, OutputFile = NewFile("Commissions", "us.xml") };
+            commissions.Channels = new ChannelSettings { UK = false, US = true };
 
-            var run = WorkflowHost.SaveAndRun("amazon-export-financial-events-us", null, events);
+            var run = WorkflowHost.SaveAndRun("amazon-export-financial-events-us", null, events, commissions);
 
-            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.All(run.Workflow.Tasks, t => Assert.Equal(ResultCode.Success, t.LastResult));
             Assert.Equal(new[] { "111-1000001-0000001" }, Load(events.OutputFile).Element("ShipmentEventList").Elements().Select(e => e.Value("AmazonOrderId")));
+            Assert.Equal(new[] { "111-1000001-0000001" }, Load(commissions.OutputFile).Elements("Finance").Select(r => r.Value("AmazonOrderId")));
         }
 
         [Fact]
