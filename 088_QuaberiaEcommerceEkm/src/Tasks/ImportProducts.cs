@@ -313,12 +313,12 @@ namespace Quaberia.Ecommerce.Ekm.Tasks
         /// </summary>
         private void PopulateRequiredProductVariantValues(ProductVariant inputProductVariant, ProductVariant existingProductVariant)
         {
-            MapQuaberiaValueToEkmValue(() => existingProductVariant.ParentProductId.Value, () => inputProductVariant.ParentProductId, (value) => inputProductVariant.ParentProductId = value);
-            MapQuaberiaValueToEkmValue(() => existingProductVariant.Rrp.Value, () => inputProductVariant.Rrp, (value) => inputProductVariant.Rrp = value);
-            MapQuaberiaValueToEkmValue(() => existingProductVariant.IsDefaultVariant.Value, () => inputProductVariant.IsDefaultVariant, (value) => inputProductVariant.IsDefaultVariant = value);
-            MapQuaberiaValueToEkmValue(() => existingProductVariant.NumberInStock.Value, () => inputProductVariant.NumberInStock, (value) => inputProductVariant.NumberInStock = value);
-            MapQuaberiaValueToEkmValue(() => existingProductVariant.Price.Value, () => inputProductVariant.Price, (value) => inputProductVariant.Price = value);
-            MapQuaberiaValueToEkmValue(() => existingProductVariant.Live.Value, () => inputProductVariant.Live, (value) => inputProductVariant.Live = value);
+            MapQuaberiaValueToEkmValue(() => existingProductVariant.ParentProductId, () => inputProductVariant.ParentProductId, (value) => inputProductVariant.ParentProductId = value);
+            MapQuaberiaValueToEkmValue(() => existingProductVariant.Rrp, () => inputProductVariant.Rrp, (value) => inputProductVariant.Rrp = value);
+            MapQuaberiaValueToEkmValue(() => existingProductVariant.IsDefaultVariant, () => inputProductVariant.IsDefaultVariant, (value) => inputProductVariant.IsDefaultVariant = value);
+            MapQuaberiaValueToEkmValue(() => existingProductVariant.NumberInStock, () => inputProductVariant.NumberInStock, (value) => inputProductVariant.NumberInStock = value);
+            MapQuaberiaValueToEkmValue(() => existingProductVariant.Price, () => inputProductVariant.Price, (value) => inputProductVariant.Price = value);
+            MapQuaberiaValueToEkmValue(() => existingProductVariant.Live, () => inputProductVariant.Live, (value) => inputProductVariant.Live = value);
         }
 
         /// <summary>
