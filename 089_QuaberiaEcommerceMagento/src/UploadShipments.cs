@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -102,11 +103,11 @@ namespace Quaberia.Ecommerce.Magento
                         // or throws, so duplicates further down are never checked.
                         if (orderProduct.sku == shipItem.sku)
                         {
-                            // double.Parse uses the current culture and throws on a null or
+                            // double.Parse uses the invariant culture and throws on a null or
                             // unparseable quantity. This method does not catch it, so the
                             // exception leaves UploadRecord.
-                            double invoiceQty = double.Parse(shipItem.qty);
-                            double qtyRemaining = double.Parse(orderProduct.qty_ordered) - double.Parse(orderProduct.qty_shipped);
+                            double invoiceQty = double.Parse(shipItem.qty, CultureInfo.InvariantCulture);
+                            double qtyRemaining = double.Parse(orderProduct.qty_ordered, CultureInfo.InvariantCulture) - double.Parse(orderProduct.qty_shipped, CultureInfo.InvariantCulture);
                             if (invoiceQty <= qtyRemaining)
                             {
                                 orderItemId = orderProduct.item_id;
