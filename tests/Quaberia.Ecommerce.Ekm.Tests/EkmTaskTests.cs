@@ -199,5 +199,51 @@ namespace Quaberia.Ecommerce.Ekm.Tests
             Assert.Equal("No matching product was found where product_code eq 'CUP-1'", failed[0].Errors().Single());
             Assert.Equal("The Stock or TotalProductStock value must be provided.", failed[1].Errors().Single());
         }
+
+        [Fact]
+        public void ExportOrdersByRecordIdsTakesEveryListedOrderOverSeveralPages()
+        {
+            var shop = Start();
+            var first = shop.AddOrder(Order("1001", "2024-03-01T10:00:00Z", "ann@shop.test"));
+            shop.AddOrder(Order("1002", "2024-03-01T10:00:00Z", "bob@shop.test"));
+            var third = shop.AddOrder(Order("1003", "2024-03-01T10:00:00Z", "cat@shop.test"));
+            var export = new ExportOrders { ConnectionPointer = Pointer(SignedIn), OutputFile = NewFile("ExportOrders", "orders.xml"), PageSize = 1 };
+            export.RecordIds = new QuaberiaObject(QuaberiaObjectType.StaticValue, $"{first["id"]},{third["id"]}");
+
+            var run = WorkflowHost.SaveAndRun("ekm-export-orders-by-id", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "1001", "1003" }, Records(export.OutputFile).Select(o => o.Value("OrderNumber")));
+        }
+
+        [Fact]
+        public void ImportCustomersSendsTheNewsletterSubscriptionAndImportProductsUpdatesAProductWithoutAnRrp()
+        {
+            var shop = Start();
+            shop.AddProduct(new JObject { ["name"] = "Mug", ["product_code"] = "MUG-1", ["price"] = 5.0, ["rrp"] = null });
+            var customers = new ImportCustomers
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                InputFile = NewFile("ImportCustomers", "customers.xml", "<Customers><Customer><FirstName>Ann</FirstName><LastName>Lee</LastName>" +
+                    "<EmailAddress>ann@shop.test</EmailAddress><IsSubscribedToNewsletter>true</IsSubscribedToNewsletter></Customer></Customers>"),
+                SuccessFile = NewFile("ImportCustomers", "success.xml"),
+                FailFile = NewFile("ImportCustomers", "fail.xml")
+            };
+            var products = new ImportProducts
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                InputFile = NewFile("ImportProducts", "products.xml", "<Products><Product><ProductCode>MUG-1</ProductCode><Price>6</Price></Product></Products>"),
+                SuccessFile = NewFile("ImportProducts", "success.xml"),
+                FailFile = NewFile("ImportProducts", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("ekm-import-newsletter-and-rrp", null, customers, products);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.True((bool?)shop.Store["customers"].Single()["is_subscribed_to_newsletter"]);
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[1].LastResult);
+            Assert.Equal(6.0, (double)shop.Product("MUG-1")["price"]);
+            Assert.Equal(new[] { "MUG-1" }, Records(products.SuccessFile).Select(p => p.Value("ProductCode")));
+        }
     }
 }
