@@ -327,5 +327,24 @@ namespace Quaberia.Ecommerce.B2BWave.Tests
             Assert.Equal(2, Records(priceLists.SuccessFile).Length);
             Assert.Single(Records(priceLists.FailFile));
         }
+
+        [Fact]
+        public void ImportPriceListsSendsAPriceGivenByProductIdBesideARowWithoutAProduct()
+        {
+            var shop = Start();
+            var tea = shop.Store.Add("products", new JObject { ["code"] = "TEA-1", ["name"] = "Tea" });
+            var priceLists = new ImportPriceLists
+            {
+                ConnectionPointer = Pointer(shop.ApiToken), SuccessFile = NewFile("ImportPriceLists", "success.xml"), FailFile = NewFile("ImportPriceLists", "fail.xml"),
+                InputFile = Input("ImportPriceLists",
+                    new PriceList { name = "Trade", ProductPrices = { new ProductPrice { ProductId = Id(tea), Price = 2.5 }, new ProductPrice { Price = 1 } } })
+            };
+
+            var run = WorkflowHost.SaveAndRun("b2bwave-import-price-list-by-product-id", null, priceLists);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var trade = shop.Store["pricelists"].Single();
+            Assert.Equal(new[] { $"{Id(tea)} {Id(trade)} 2.5" }, shop.Store["product_prices"].Select(p => $"{p["product_id"]} {p["pricelist_id"]} {p["price"]}"));
+        }
     }
 }
