@@ -395,5 +395,31 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 Assert.Contains("Attribute set not exists.", run.Log.All);
             }
         }
+
+        [Fact]
+        public void ImportTierPricesKeepsTheirWebsiteAndGivesATierWithoutAGroupToAllGroupsBesideAStandardPriceList()
+        {
+            using (var api = Start())
+            {
+                api.Seed("products", "product_id", new Dictionary<string, object> { { "sku", "MUG" }, { "name", "Mug" }, { "type", "simple" }, { "set", "4" }, { "price", "5" } });
+                var folder = WorkflowHost.NewFolder("magento-tier-prices");
+                var tiers = new UploadPriceLists
+                {
+                    ConnectionPointer = Pointer(Valid),
+                    StandardPriceList = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Standard"),
+                    InputFile = Input(folder, "tiers.xml", "<ArrayOfProductPrice><ProductPrice><sku>MUG</sku><prices>" +
+                        "<ProductTierPrice><customer_group_id>1</customer_group_id><website>1</website><qty>5</qty><price>4.5</price></ProductTierPrice>" +
+                        "<ProductTierPrice><qty>10</qty><price>4</price></ProductTierPrice></prices></ProductPrice></ArrayOfProductPrice>"),
+                    SuccessFile = File(folder, "tiers-success.xml"),
+                    FailFile = File(folder, "tiers-fail.xml")
+                };
+
+                var run = WorkflowHost.SaveAndRun("magento-import-tiers-website", null, tiers);
+
+                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+                var held = api.Table("products").Single();
+                Assert.Equal(new[] { "1:1:5:4.5", "32000::10:4" }, ((List<object>)held["tier_price"]).Cast<Dictionary<string, object>>().Select(t => t.Get("customer_group_id") + ":" + t.Get("website") + ":" + t.Get("qty") + ":" + t.Get("price")));
+            }
+        }
     }
 }
