@@ -421,5 +421,27 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 Assert.Equal(new[] { "1:1:5:4.5", "32000::10:4" }, ((List<object>)held["tier_price"]).Cast<Dictionary<string, object>>().Select(t => t.Get("customer_group_id") + ":" + t.Get("website") + ":" + t.Get("qty") + ":" + t.Get("price")));
             }
         }
+
+        [Fact]
+        public void ImportAttributesAcceptsTheAttributeSetByName()
+        {
+            using (var api = Start())
+            {
+                var folder = WorkflowHost.NewFolder("magento-attributes-by-set-name");
+                var attributes = new UploadProductAttributes
+                {
+                    ConnectionPointer = Pointer(Valid),
+                    AttributeSet = new QuaberiaObject(QuaberiaObjectType.StaticValue, "Default"),
+                    InputFile = Input(folder, "attributes.xml", "<ArrayOfProductAttribute><ProductAttribute><attribute_code>colour</attribute_code><frontend_input>text</frontend_input></ProductAttribute></ArrayOfProductAttribute>"),
+                    SuccessFile = File(folder, "attributes-success.xml"),
+                    FailFile = File(folder, "attributes-fail.xml")
+                };
+
+                var run = WorkflowHost.SaveAndRun("magento-import-attributes-by-set-name", null, attributes);
+
+                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+                Assert.Equal(new[] { "colour" }, api.Table("attributes").Select(a => a.Get("attribute_code")));
+            }
+        }
     }
 }
