@@ -346,5 +346,21 @@ namespace Quaberia.Ecommerce.B2BWave.Tests
             var trade = shop.Store["pricelists"].Single();
             Assert.Equal(new[] { $"{Id(tea)} {Id(trade)} 2.5" }, shop.Store["product_prices"].Select(p => $"{p["product_id"]} {p["pricelist_id"]} {p["price"]}"));
         }
+
+        [Fact]
+        public void ImportProductsReadsBackAnExportedProductWhoseCustomFieldHoldsAnObject()
+        {
+            var shop = Start();
+            var kitchen = shop.Store.Add("categories", new JObject { ["name"] = "Kitchen" });
+            shop.Store.Add("products", new JObject { ["code"] = "MUG-1", ["name"] = "Mug", ["price1"] = "5", ["category_id"] = kitchen["id"], ["extras"] = new JObject { ["colour"] = "red", ["size"] = "L" } });
+            var pointer = Pointer(shop.ApiToken);
+            var export = new ExportProducts { ConnectionPointer = pointer, OutputFile = NewFile("ExportProducts", "out.xml") };
+            var import = new ImportProducts { ConnectionPointer = pointer, InputFile = export.OutputFile, SuccessFile = NewFile("ImportProducts", "success.xml"), FailFile = NewFile("ImportProducts", "fail.xml") };
+
+            var run = WorkflowHost.SaveAndRun("b2bwave-export-import-products", null, export, import);
+
+            Assert.True(run.Workflow.Tasks.All(t => t.LastResult == ResultCode.Success), run.Log.All);
+            Assert.Equal(new[] { "colour red", "size L" }, Records(import.SuccessFile).Single().Descendants("CustomField").Single().Elements().Select(e => e.Name + " " + e.Value));
+        }
     }
 }
