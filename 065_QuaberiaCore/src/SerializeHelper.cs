@@ -54,13 +54,13 @@ namespace Quaberia.Core
                 }
                 catch (Exception ex)
                 {
-                    // Write errors are swallowed; when logging is unavailable the failure is
-                    // silent and the file may be partial or missing.
+                    // Write errors are logged when logging is available and then rethrown.
                     if (RunTime.CanLog)
                     {
                         RunTime.ActiveWorkflow.Log.Error(ex);
                         RunTime.ActiveWorkflow.Log.Error($"Filename: {file}");
                     }
+                    throw;
                 }
             }
 
