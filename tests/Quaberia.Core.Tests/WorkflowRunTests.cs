@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Quaberia.Core;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
+using Quaberia.Core.PropertyValidators;
 using Quaberia.Tests.Shared;
 using Xunit;
 
@@ -51,6 +53,34 @@ namespace Quaberia.Core.Tests
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             Parent.ErrorFlag = true;
+            LastResult = ResultCode.Success;
+            return input;
+        }
+    }
+
+    /// <summary>Outputs its input as a list of objects split at commas.</summary>
+    public class SplitTask : Task
+    {
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            LastResult = ResultCode.Success;
+            return new List<QuaberiaObject>(input.ToString().Split(',').Select(s => (QuaberiaObject)s));
+        }
+    }
+
+    /// <summary>Records the items of its list setting; the optional file list may stay empty.</summary>
+    public class ListItemsTask : Task
+    {
+        public static readonly List<string> Items = new List<string>();
+
+        public QuaberiaObject List { get; set; } = new QuaberiaObject(QuaberiaObjectType.PreviousValue);
+
+        [FileListValidator(FileType.Input)]
+        public QuaberiaObject Files { get; set; } = new QuaberiaObject(QuaberiaObjectType.FileValue);
+
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            Items.AddRange(((List<QuaberiaObject>)List).Select(o => o.ToString()));
             LastResult = ResultCode.Success;
             return input;
         }
@@ -104,6 +134,26 @@ namespace Quaberia.Core.Tests
             Assert.Equal(new[] { "Two=xc", "Three=xcd" }, AppendTask.Outputs);
             Assert.False(second.Workflow.ErrorFlag);
             Assert.Equal(ResultCode.Success, second.Workflow.LastResult);
+        }
+
+        [Fact]
+        public void ATaskTakesThePreviousListOfObjectsItemByItemAndAnEmptyOptionalFileListPasses()
+        {
+            ListItemsTask.Items.Clear();
+            var run = WorkflowHost.SaveAndRun("previous-list", "a,b,c", new SplitTask(), new ListItemsTask());
+
+            Assert.Empty(run.Log.Errors);
+            Assert.Equal(new[] { "a", "b", "c" }, ListItemsTask.Items);
+            Assert.Equal(ResultCode.Success, run.Workflow.LastResult);
+        }
+
+        [Fact]
+        public void SavingAWorkflowIntoAMissingFolderFails()
+        {
+            var path = Path.Combine(WorkflowHost.NewFolder("save"), "missing", "unsaved.wkf");
+
+            Assert.ThrowsAny<IOException>(() => SerializeHelper.Serialize(path, new Workflow { Name = "unsaved" }));
+            Assert.False(File.Exists(path));
         }
     }
 }
