@@ -80,5 +80,19 @@ namespace Quaberia.Core.Tests
             Assert.Equal(new[] { first["2"] }, TruthSyncTask.Exported);
             Assert.Equal(new[] { "3" }, TruthSyncTask.Removed);
         }
+
+        [Fact]
+        public void RecordsWithOnlyAnExternalIdAreEachKept()
+        {
+            StartTruth();
+            var truth = RunTime.Truth;
+            var profile = Guid.NewGuid().ToString("N");
+
+            truth.InsertRecord("Location", string.Empty, "North", profile);
+            truth.InsertRecord("Location", string.Empty, "South", profile);
+
+            Assert.NotNull(truth.GetTruthRecord(null, null, "North", "Location", string.Empty, null, profile));
+            Assert.NotNull(truth.GetTruthRecord(null, null, "South", "Location", string.Empty, null, profile));
+        }
     }
 }
