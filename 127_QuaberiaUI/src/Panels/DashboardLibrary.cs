@@ -452,7 +452,7 @@ namespace Quaberia.UI.Panels
                         // If the system name and subcategory fail, the task name's words are added
                         // and the match is tried again. Parentheses are only stripped from the
                         // system part.
-                        string searchableTaskName = systemLoweredText + " " + item.Name.ToLower();
+                        string searchableTaskName = systemLoweredText + " " + (item.Name ?? string.Empty).ToLower();
 
                         // Split the content into individual words (for more strict word searching)
                         string[] taskNameParts = searchableTaskName.Split(' ');
