@@ -31,8 +31,8 @@ namespace Quaberia.UI.Tests
             return domain;
         });
 
-        /// <summary>Answers the schedule form that the action opens: checks it, picks a schedule or none, and gives a password on OK.</summary>
-        private static void Schedule(System.Action open, bool recurring, Action<ScheduleForm> check = null)
+        /// <summary>Answers the schedule form that the action opens: checks it, picks a schedule or none, and gives a password on OK; or closes it without OK.</summary>
+        private static void Schedule(System.Action open, bool recurring, Action<ScheduleForm> check = null, bool ok = true)
         {
             var licensed = typeof(RunTime).GetProperty("LicensedForNonUiMode");
             // As a licence that allows runs without the designer sets it.
@@ -45,7 +45,8 @@ namespace Quaberia.UI.Tests
                     {
                         check?.Invoke(form);
                         DesignerHost.Field<RadioButton>(form, recurring ? "rbRecurring" : "rbNever").Checked = true;
-                        DesignerHost.Field<Button>(form, "btnOk").PerformClick();
+                        if (ok) DesignerHost.Field<Button>(form, "btnOk").PerformClick();
+                        else form.Close();
                     })
                     .On<CredentialsDialog>(dialog =>
                     {
@@ -90,6 +91,21 @@ namespace Quaberia.UI.Tests
                 Assert.Equal(string.Format("At {0:t} on {0:d} - After triggered, repeat every 15 minutes indefinitely.", DateTime.Today), triggers);
                 Assert.Null(Task(@"Quaberia\" + dashboard.Name));
             }
+        }
+
+        [Fact]
+        public void ClosingTheScheduleFormWithoutOkLeavesNoSchedule() => Program.Value.DoCallBack(CloseUnconfirmed);
+
+        private static void CloseUnconfirmed()
+        {
+            var name = "Hourly " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var path = WorkflowHost.Save(name, new ImportCustomersTask { Name = "Import customers" });
+
+            using (var host = new DesignerHost(path))
+            {
+                Schedule(() => host.Click("schedule"), true, ok: false);
+            }
+            Assert.Null(Task(Path.Combine("Quaberia", name)));
         }
 
         [Fact]
