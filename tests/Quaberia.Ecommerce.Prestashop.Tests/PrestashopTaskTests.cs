@@ -17,12 +17,13 @@ namespace Quaberia.Ecommerce.Prestashop.Tests
         {
             using (var api = Start())
             {
-                api.Seed("customers", new XElement("customer", new XElement("email", "bob@example.com"), new XElement("firstname", "Bob"), new XElement("lastname", "Old"), new XElement("active", 1)));
+                var bob = api.Seed("customers", new XElement("customer", new XElement("email", "bob@example.com"), new XElement("firstname", "Bob"), new XElement("lastname", "Old"), new XElement("active", 1)));
                 var folder = WorkflowHost.NewFolder("prestashop-customers");
                 System.IO.File.WriteAllText(Path.Combine(folder, "customers.xml"), "<ArrayOfCustomer>" +
                     "<Customer><email>ann@example.com</email><firstname>Ann</firstname><lastname>Lee</lastname><active>1</active></Customer>" +
                     "<Customer><firstname>No</firstname><lastname>Email</lastname><active>1</active></Customer>" +
-                    "<Customer><email>bob@example.com</email><firstname>Bob</firstname><lastname>New</lastname><active>1</active></Customer>" +
+                    "<Customer><email>bob@example.com</email><firstname>Bob</firstname><lastname>New</lastname><active>1</active>" +
+                    "<associations><addresses><address><alias>Home</alias><firstname>Bob</firstname><lastname>New</lastname><address1>1 High St</address1><city>Leeds</city><postcode>LS1 1AA</postcode></address></addresses></associations></Customer>" +
                     "</ArrayOfCustomer>");
                 var import = new UploadCustomers
                 {
@@ -39,6 +40,7 @@ namespace Quaberia.Ecommerce.Prestashop.Tests
                 Assert.Equal(new[] { "bob@example.com:New", "ann@example.com:Lee" }, customers.Select(c => (string)c.Element("email") + ":" + (string)c.Element("lastname")));
                 Assert.Equal(new[] { "ann@example.com", "bob@example.com" }, Records(import.SuccessFile).Select(r => r.Value("email")));
                 Assert.Contains("parameter \"email\" required", Records(import.FailFile).Single().Value("message"));
+                Assert.Equal(bob.ToString(), (string)api.Of("addresses").Single().Element("id_customer"));
 
                 var export = new DownloadCustomers { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "export.xml") };
                 export.FilterSettings.DownloadAll = true;
@@ -53,32 +55,6 @@ namespace Quaberia.Ecommerce.Prestashop.Tests
 
                 Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
                 Assert.Contains("Authentication key is empty or not valid", run.Log.All);
-            }
-        }
-
-        [Fact]
-        public void ImportCustomersTiesANewAddressOfAnUpdatedCustomerToIt()
-        {
-            using (var api = Start())
-            {
-                var bob = api.Seed("customers", new XElement("customer", new XElement("email", "bob@example.com"), new XElement("firstname", "Bob"), new XElement("lastname", "Old"), new XElement("active", 1)));
-                var folder = WorkflowHost.NewFolder("prestashop-customer-address");
-                System.IO.File.WriteAllText(Path.Combine(folder, "customers.xml"), "<ArrayOfCustomer>" +
-                    "<Customer><email>bob@example.com</email><firstname>Bob</firstname><lastname>New</lastname><active>1</active>" +
-                    "<associations><addresses><address><alias>Home</alias><firstname>Bob</firstname><lastname>New</lastname><address1>1 High St</address1><city>Leeds</city><postcode>LS1 1AA</postcode></address></addresses></associations></Customer>" +
-                    "</ArrayOfCustomer>");
-                var import = new UploadCustomers
-                {
-                    ConnectionPointer = Pointer(Valid),
-                    InputFile = File(folder, "customers.xml"),
-                    SuccessFile = File(folder, "customers-success.xml"),
-                    FailFile = File(folder, "customers-fail.xml")
-                };
-
-                var run = WorkflowHost.SaveAndRun("prestashop-import-customer-address", null, import);
-
-                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
-                Assert.Equal(bob.ToString(), (string)api.Of("addresses").Single().Element("id_customer"));
             }
         }
 
