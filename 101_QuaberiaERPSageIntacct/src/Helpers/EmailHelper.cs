@@ -47,11 +47,15 @@ namespace Quaberia.ERP.SageIntacct.Helpers
                 builder.HtmlBody = GenerateApiCallWarningLimitEmailBody(connection, month);
                 limitEmail.Body = builder.ToMessageBody();
 
-                // Recipients are separated by ';'. Each part goes to MailboxAddress.Parse, which
-                // throws on an entry it cannot parse, such as the empty one left by a trailing
-                // ';'.
+                // Recipients are separated by ';'. Empty or blank parts, such as the one left by
+                // a trailing ';', are skipped; each other part goes to MailboxAddress.Parse.
                 foreach (string recipient in connection.WarningEmailRecipient.Split(';'))
                 {
+                    if (string.IsNullOrWhiteSpace(recipient))
+                    {
+                        continue;
+                    }
+
                     limitEmail.To.Add(MailboxAddress.Parse(recipient));
                 }
 
