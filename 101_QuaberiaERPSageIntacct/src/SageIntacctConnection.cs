@@ -75,14 +75,14 @@ namespace Quaberia.ERP.SageIntacct
                 Fields = { "CUSTOMERID" }
             };
 
-            // Wait blocks until the request completes; a failure here surfaces as an
-            // AggregateException outside the try below and reaches the caller.
-            var testTask = client.Execute(readFunction);
-            testTask.Wait();
-            var testResult = testTask.Result.Results[0];
-
             try
             {
+                // Blocks until the request completes; a failure here is caught below with its own
+                // message.
+                var testTask = client.Execute(readFunction);
+                testTask.GetAwaiter().GetResult();
+                var testResult = testTask.Result.Results[0];
+
                 // Throws when the read status is not success; the catch puts that error text into
                 // the message shown to the user.
                 testResult.EnsureStatusSuccess();
