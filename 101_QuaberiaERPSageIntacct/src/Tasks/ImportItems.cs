@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using Quaberia.Core.Attributes;
+using Quaberia.ERP.SageIntacct.Extensions;
 using Quaberia.ERP.SageIntacct.Helpers;
 using Quaberia.ERP.SageIntacct.Model.Import;
 using Intacct.SDK.Functions;
+using Intacct.SDK.Functions.Common.NewQuery.QueryFilter;
 
 namespace Quaberia.ERP.SageIntacct.Tasks
 {
@@ -19,15 +21,19 @@ namespace Quaberia.ERP.SageIntacct.Tasks
         }
 
         /// <summary>
-        /// Existing records are looked up by barcode (UPC), while ITEMID identifies a record once
-        /// found, so two import items sharing a UPC resolve to the same record.
+        /// Existing records are looked up by ITEMID, the same field that identifies a record once
+        /// found, so each import item resolves to its own record. A new item carries its id in
+        /// ITEMIDENTIFIER, which is copied into ITEMID only after the lookup.
         /// </summary>
-        protected override string FindQueryFilterFieldName => "UPC";
+        protected override string FindQueryFilterFieldName => "ITEMIDENTIFIER";
         protected override string IdFieldName => "ITEMID";
         public override string ObjectName => "ITEM";
         protected override string Root => "ITEMS";
         protected override string Row => "ITEM";
         protected override string TruthRecordTypeName => "Quaberia.ERP.SageIntacct.ITEM";
+
+        protected override IFilter GenerateFindQueryFilter(QuaberiaSageIntacctImportItem importItem) =>
+            new Filter("ITEMID").SetEqualTo(importItem.Xml.GetString("ITEMIDENTIFIER"));
 
         protected override string GetFriendlyIdentifier(QuaberiaSageIntacctImportItem importItem) =>
             ItemHelper.GetFriendlyIdentifier(importItem);
