@@ -6,6 +6,7 @@ using Intacct.SDK.Xml;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
@@ -312,8 +313,8 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             {
                 // New orders get today's date, formatted as MM/dd/yyyy, for WHENDUE and
                 // WHENCREATED.
-                importQueueItem.ImportItem.Xml.CheckElement("WHENDUE", DateTime.Now.ToString("MM/dd/yyyy"), false);
-                importQueueItem.ImportItem.Xml.CheckElement("WHENCREATED", DateTime.Now.ToString("MM/dd/yyyy"), false);
+                importQueueItem.ImportItem.Xml.CheckElement("WHENDUE", DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), false);
+                importQueueItem.ImportItem.Xml.CheckElement("WHENCREATED", DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), false);
 
                 // CUSTVENDID is taken from the VENDORID of the first vendor sub-item. This is the
                 // only place it is linked before the vendor's internal id is known.
