@@ -9,6 +9,7 @@ using static Quaberia.Core.RunTime;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
@@ -306,10 +307,10 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             if (!importQueueItem.ImportItem.Exists)
             {
                 // Defaults are filled only for orders that do not yet exist in Intacct. Dates use
-                // the MM/dd/yyyy pattern with the current culture, so a culture whose date
-                // separator is not "/" gives a different string.
-                importQueueItem.ImportItem.Xml.CheckElement("WHENDUE", DateTime.Now.ToString("MM/dd/yyyy"));
-                importQueueItem.ImportItem.Xml.CheckElement("WHENCREATED", DateTime.Now.ToString("MM/dd/yyyy"));
+                // the MM/dd/yyyy pattern with the invariant culture, so the date separator is
+                // always "/".
+                importQueueItem.ImportItem.Xml.CheckElement("WHENDUE", DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
+                importQueueItem.ImportItem.Xml.CheckElement("WHENCREATED", DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
                 if (importQueueItem.SubImportItems.Any(sii => sii.TruthRecordTypeName == "Quaberia.ERP.SageIntacct.CUSTOMER"))
                 {
                     // On a new order, CUSTVENDID is set from the first customer sub item's
