@@ -160,8 +160,8 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                         var qf = batch[i];
                         var result = response.Results[i];
                         
-                        // Check if it has actually found any match
-                        if (result.Count > 0)
+                        // Check if it has actually found any match or the query failed
+                        if (result.Count > 0 || result.Status != "success")
                         {
                             var success = result.Status == "success";
                             var error = result != null && result.Errors != null && result.Errors.Any();
@@ -192,11 +192,10 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                                     {
                                         queueItem.Errors.Add(new QuaberiaSageIntacctImportItemError($"The query to find the {queueItem.ImportItem.FriendlyTypeName} was unsuccessful and no errors were returned by the Sage Intacct API.", false));
                                     }
-                                    // This break leaves the queue loop at the first parent whose
-                                    // filter matches. Later queue items with the same filter are
-                                    // not updated. When the filter matches the parent, that item's
-                                    // sub-items are not checked.
-                                    break;
+                                    // This continue moves on to the next queue item, so later
+                                    // queue items with the same filter are also updated. When the
+                                    // filter matches the parent, that item's sub-items are not checked.
+                                    continue;
                                 }
 
                                 foreach (var subImportItem in queueItem.SubImportItems)
@@ -412,9 +411,9 @@ namespace Quaberia.ERP.SageIntacct.Tasks
             {
                 foreach (var queueItem in importQueue)
                 {
-                    // This overload compares functions with Equals, while ImportBatch uses
-                    // IsEqualTo. A parent match stops the search into that queue item's sub-items.
-                    if (queueItem.ImportItem.Function.Equals(importItem.Function))
+                    // This overload compares functions with IsEqualTo, as ImportBatch does.
+                    // A parent match stops the search into that queue item's sub-items.
+                    if (queueItem.ImportItem.Function.IsEqualTo(importItem.Function))
                     {
                         queueItem.Errors.AddRange(errorMsgs.Select(m => new QuaberiaSageIntacctImportItemError(m, true)));
                     }
@@ -422,7 +421,7 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                     {
                         foreach (var subImportItem in queueItem.SubImportItems)
                         {
-                            if (subImportItem.Function.Equals(importItem.Function))
+                            if (subImportItem.Function.IsEqualTo(importItem.Function))
                             {
                                 // The failure severity follows the sub-item's
                                 // ShouldBreakOnFailure. A failed optional sub-item is then only a
