@@ -86,12 +86,12 @@ namespace Quaberia.ERP.SageIntacct.UI
             {
                 pbSpinner.Visible = false;
                 ToggleControls();
-            }
 
-            // When a refresh was started above, this runs before the worker finishes. The grid is
-            // built again in worker_RunWorkerCompleted.
-            RefreshDataGridView();
-            ToggleDeleteButton();
+                // When a refresh was started above, the grid is built in
+                // worker_RunWorkerCompleted instead.
+                RefreshDataGridView();
+                ToggleDeleteButton();
+            }
 
             Cursor = Cursors.Default;
 
@@ -156,6 +156,11 @@ namespace Quaberia.ERP.SageIntacct.UI
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
+            if (!RelationshipLookups.Any())
+            {
+                return;
+            }
+
             // New rows default to the first relationship and its first field ID. This needs at
             // least one relationship lookup with at least one field.
             var lookupObjectPath = RelationshipLookups.First()?.ObjectPath;
@@ -439,6 +444,13 @@ namespace Quaberia.ERP.SageIntacct.UI
         private void RefreshDataGridView()
         {
             dgvRelationshipFields.Rows.Clear();
+
+            // Rows need a relationship lookup; with none, as after a failed refresh, the fields are
+            // kept but not shown.
+            if (!RelationshipLookups.Any())
+            {
+                return;
+            }
 
             List<string> failedAddRows = new List<string>();
 
