@@ -137,9 +137,9 @@ namespace Quaberia.Internet.Email.Helpers
 			switch (condition.Function)
 			{
 				case Function.Contains:
-					return $"contains({fieldXPath}, '{condition.Value}')";
+					return $"contains({fieldXPath}, {ToXPathLiteral(Convert.ToString(condition.Value))})";
 				case Function.Equal:
-					return $"{fieldXPath}='{condition.Value}'";
+					return $"{fieldXPath}={ToXPathLiteral(Convert.ToString(condition.Value))}";
 				case Function.GreaterThan:
 					return $"{fieldXPath} > {condition.Value}";
 				case Function.GreaterThanOrEqualTo:
@@ -149,13 +149,13 @@ namespace Quaberia.Internet.Email.Helpers
 				case Function.LessThanOrEqualTo:
 					return $"{fieldXPath} <= {condition.Value}";
 				case Function.NotContains:
-					return $"not(contains({fieldXPath}, '{condition.Value}'))";
+					return $"not(contains({fieldXPath}, {ToXPathLiteral(Convert.ToString(condition.Value))}))";
 				case Function.NotEqual:
-					return $"{fieldXPath} != '{condition.Value}'";
+					return $"{fieldXPath} != {ToXPathLiteral(Convert.ToString(condition.Value))}";
 				case Function.NotStartsWith:
-					return $"not(starts-with({fieldXPath}, '{condition.Value}'))";
+					return $"not(starts-with({fieldXPath}, {ToXPathLiteral(Convert.ToString(condition.Value))}))";
 				case Function.StartsWith:
-					return $"starts-with({fieldXPath}, '{condition.Value}')";
+					return $"starts-with({fieldXPath}, {ToXPathLiteral(Convert.ToString(condition.Value))})";
 				case Function.StringLengthGreaterThan:
 					return $"string-length({fieldXPath}) > {condition.Value}";
 				case Function.StringLengthGreaterThanOrEqualTo:
@@ -167,6 +167,20 @@ namespace Quaberia.Internet.Email.Helpers
 				default:
 					throw new Exception("Unsupported Function");
 			}
+		}
+
+		private static string ToXPathLiteral(string value)
+		{
+			value = value ?? string.Empty;
+			if (!value.Contains("'"))
+			{
+				return "'" + value + "'";
+			}
+			if (!value.Contains("\""))
+			{
+				return "\"" + value + "\"";
+			}
+			return "concat('" + value.Replace("'", "',\"'\",'") + "')";
 		}
 
 		/// <summary>
