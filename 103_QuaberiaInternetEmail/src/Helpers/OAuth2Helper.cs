@@ -208,7 +208,12 @@ namespace Quaberia.Internet.Email.Helpers
 				string errorMessage = null;
 				string response;
 
-				// e.Response is null for a transport failure with no response, which throws here.
+				// e.Response is null for a transport failure with no response, which is rethrown as is.
+				if (e.Response == null)
+				{
+					throw;
+				}
+
 				using (var stream = e.Response.GetResponseStream())
 				using (var reader = new StreamReader(stream))
 				{
