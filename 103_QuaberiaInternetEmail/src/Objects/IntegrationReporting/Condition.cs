@@ -46,8 +46,8 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 		public Operator Operator { get; set; }
 
 		/// <summary>
-		/// Example: Equal on field XPath "Amount" with Value 5 gives "Amount='5'". Value is
-		/// inserted as is, so a quote inside it ends the literal.
+		/// Example: Equal on field XPath "Amount" with Value 5 gives "Amount='5'". Text values
+		/// are written as XPath string literals, so quotes inside them are kept.
 		/// </summary>
 		public string GetXPath(List<Field> fields)
 		{
@@ -60,9 +60,9 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 			switch (Function)
 			{
 				case Function.Contains:
-					return $"contains({xpath}, '{Value}')";
+					return $"contains({xpath}, {ToXPathLiteral(Value)})";
 				case Function.Equal:
-					return $"{xpath}='{Value}'";
+					return $"{xpath}={ToXPathLiteral(Value)}";
 				// Numeric comparisons leave Value unquoted so XPath compares numbers.
 				case Function.GreaterThan:
 					return $"{xpath} > {Value}";
@@ -73,13 +73,13 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 				case Function.LessThanOrEqualTo:
 					return $"{xpath} <= {Value}";
 				case Function.NotContains:
-					return $"not(contains({xpath}, '{Value}'))";
+					return $"not(contains({xpath}, {ToXPathLiteral(Value)}))";
 				case Function.NotEqual:
-					return $"{xpath} != '{Value}'";
+					return $"{xpath} != {ToXPathLiteral(Value)}";
 				case Function.NotStartsWith:
-					return $"not(starts-with({xpath}, '{Value}'))";
+					return $"not(starts-with({xpath}, {ToXPathLiteral(Value)}))";
 				case Function.StartsWith:
-					return $"starts-with({xpath}, '{Value}')";
+					return $"starts-with({xpath}, {ToXPathLiteral(Value)})";
 				case Function.StringLengthGreaterThan:
 					return $"string-length({xpath}) > {Value}";
 				case Function.StringLengthGreaterThanOrEqualTo:
@@ -91,6 +91,14 @@ namespace Quaberia.Internet.Email.Objects.IntegrationReporting
 				default:
 					throw new Exception("Unsupported Function");
 			}
+		}
+
+		private static string ToXPathLiteral(string value)
+		{
+			value = value ?? string.Empty;
+			if (!value.Contains("'")) return $"'{value}'";
+			if (!value.Contains("\"")) return $"\"{value}\"";
+			return "concat('" + value.Replace("'", "',\"'\",'") + "')";
 		}
 	}
 }
