@@ -370,7 +370,7 @@ namespace Quaberia.Internet.Email.UI
             DataGridView senderGrid = (DataGridView)sender;
 
             // Only button cells open dialogs. Text and combo cells are edited in place.
-            if (senderGrid.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell)
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && senderGrid.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell)
             {
                 DataGridViewRow row = senderGrid.Rows[e.RowIndex];
                 DataGridViewCell cell = row.Cells[e.ColumnIndex];
