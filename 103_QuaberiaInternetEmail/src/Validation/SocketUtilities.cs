@@ -131,24 +131,29 @@ namespace Quaberia.Internet.Email.Validation
 
             int timeslapse = 0;
 
-            // keep looking at our connected socket, until we have data available
-            // or we get impatient and time-out on the SMTP server
-            while (socket.Available == 0)
-            {
-                System.Threading.Thread.Sleep(CheckResponseSleepWaitTime);
-
-                timeslapse += CheckResponseSleepWaitTime;
-
-                if (timeslapse > CheckResponseTimeoutMS)
-                    return (int)SMTPResponse.MANUAL_TIMEOUT;
-            }
-
             var responseBuffer = new byte[1024];
-            // Reads at most 1024 bytes per call. A longer or multi-line reply leaves the rest in
-            // the socket, where the next CheckResponse call reads it.
-            socket.Receive(responseBuffer, 0, Math.Min(socket.Available, responseBuffer.Length), SocketFlags.None);
+            var received = new StringBuilder();
+            // Reads until the whole reply has arrived: the last line ends with a line break and is
+            // not a continuation line, so multi-line and segmented replies are consumed completely.
+            do
+            {
+                // keep looking at our connected socket, until we have data available
+                // or we get impatient and time-out on the SMTP server
+                while (socket.Available == 0)
+                {
+                    System.Threading.Thread.Sleep(CheckResponseSleepWaitTime);
 
-            responseString = Encoding.ASCII.GetString(responseBuffer);
+                    timeslapse += CheckResponseSleepWaitTime;
+
+                    if (timeslapse > CheckResponseTimeoutMS)
+                        return (int)SMTPResponse.MANUAL_TIMEOUT;
+                }
+
+                int read = socket.Receive(responseBuffer, 0, Math.Min(socket.Available, responseBuffer.Length), SocketFlags.None);
+                received.Append(Encoding.ASCII.GetString(responseBuffer, 0, read));
+            } while (!IsCompleteReply(received.ToString()));
+
+            responseString = received.ToString();
 
             responseBuffer = null;
 
@@ -165,6 +170,18 @@ namespace Quaberia.Internet.Email.Validation
             {
                 return (int)SMTPResponse.EXCEPTION;
             }
+        }
+
+        /// <summary>
+        /// True when the text ends with a line break and its last line is not a "ddd-" continuation.
+        /// </summary>
+        private static bool IsCompleteReply(string text)
+        {
+            if (!text.EndsWith("\n"))
+                return false;
+            var lines = text.TrimEnd('\r', '\n').Split('\n');
+            var last = lines[lines.Length - 1].TrimEnd('\r');
+            return last.Length < 4 || last[3] != '-';
         }
 
         #endregion
