@@ -94,7 +94,7 @@ namespace Quaberia.Internet.Email.Validation
         /// <returns>An enum with the type EmailValidationResponse</returns>
         public static EmailValidationResponse ValidateEmailAddress(string email, string emailFrom)
         {
-            // Maps raw codes to outcomes. Only 450 maps to INVALID. Other refusals such as 550 and
+            // Maps raw codes to outcomes. Only 550 maps to INVALID. Other refusals such as 450 and
             // 553 fall to the default UNABLE_TO_DETERMINE.
             var retVal = ValidateEmailAddressResponseCode(email, emailFrom);
 
@@ -104,7 +104,7 @@ namespace Quaberia.Internet.Email.Validation
                     return EmailValidationResponse.INCORRECT_SYNTAX;
                 case 250:
                     return EmailValidationResponse.VALID;
-                case 450:
+                case 550:
                     return EmailValidationResponse.INVALID;
                 case 451:
                 case 452:
