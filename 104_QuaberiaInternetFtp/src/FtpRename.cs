@@ -162,9 +162,9 @@ namespace Quaberia.Internet.Ftp
                     // Get the object used to communicate with the server.
                     var ftpWebRequest = FtpHelper.CreateFtpWebRequest(sourceUri, _connection, ConnectionGroupName, KeepAlive, Timeout);
                     ftpWebRequest.Method = WebRequestMethods.Ftp.Rename;
-                    // RenameTo takes a server path rather than a full URI, so only AbsolutePath of
-                    // the destination is passed.
-                    ftpWebRequest.RenameTo = destinationUri.AbsolutePath;
+                    // RenameTo takes a server path rather than a full URI, so only the unescaped
+                    // AbsolutePath of the destination is passed.
+                    ftpWebRequest.RenameTo = Uri.UnescapeDataString(destinationUri.AbsolutePath);
 
                     // The response is opened only to send the command and confirm it; a server
                     // refusal surfaces as an exception and is handled by the catch below.
