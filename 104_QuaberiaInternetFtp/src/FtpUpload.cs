@@ -320,14 +320,14 @@ namespace Quaberia.Internet.Ftp
             // delete existing file if need be
             if (fileExists)
             {
-                // Deletes the existing file in the temporary location's folder, with the final
+                // Deletes the existing file in the destination folder, with the final
                 // file name.
                 var task = new FtpDelete()
                 {
                     Parent = Parent,
                     DebugLoggingEnabled = DebugLoggingEnabled,
                     FtpConnectionPointer = FtpConnectionPointer,
-                    Directory = directory,
+                    Directory = newDirectory == "." ? directory : $"{directory.TrimEnd('/')}/{newDirectory.Trim('/')}",
                     Filename = newFilename,
                     Password = Password,
                     Server = Server,
