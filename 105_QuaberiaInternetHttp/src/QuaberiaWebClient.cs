@@ -56,10 +56,18 @@ namespace Quaberia.Internet.Http
 			if (compress)
 			{
 				byte[] rawData = GetGZipBytes(data);
-				// Set on the client's Headers, so it also applies to any later call on the same
-				// client.
+				// Set on the client's Headers for this call only, and removed once it
+				// completes.
 				Headers.Set("Content-Encoding", "gzip");
-				byte[] result = UploadData(address, method, rawData);
+				byte[] result;
+				try
+				{
+					result = UploadData(address, method, rawData);
+				}
+				finally
+				{
+					Headers.Remove("Content-Encoding");
+				}
 				// Decoded as UTF-8 here, unlike the uncompressed path, which uses Encoding.
 				return Encoding.UTF8.GetString(result);
 			}
@@ -84,7 +92,14 @@ namespace Quaberia.Internet.Http
 				byte[] rawData = GetGZipBytes(body);
 				Headers.Set("Content-Encoding", "gzip");
 				Headers.Set("Content-Type", "application/x-www-form-urlencoded");
-				return UploadData(address, method, rawData);
+				try
+				{
+					return UploadData(address, method, rawData);
+				}
+				finally
+				{
+					Headers.Remove("Content-Encoding");
+				}
 			}
 			else
 			{
