@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Net;
@@ -56,9 +57,20 @@ namespace Quaberia.SAAS.Amazon
             string bucket = Bucket;
             // An empty prefix lists from the bucket root.
             string prefix = Prefix;
-            // A single ListObjects call returns one page only, so large buckets are listed only up
-            // to the service's per-request limit.
+            // Each ListObjects call returns one page only, so further pages are requested until
+            // the listing is complete.
             ListObjectsResponse response = _amazonS3Client.ListObjects(bucket, prefix);
+            var s3Objects = new List<S3Object>(response.S3Objects);
+            while (response.IsTruncated == true && response.S3Objects.Count > 0)
+            {
+                response = _amazonS3Client.ListObjects(new ListObjectsRequest
+                {
+                    BucketName = bucket,
+                    Prefix = prefix,
+                    Marker = response.S3Objects[response.S3Objects.Count - 1].Key
+                });
+                s3Objects.AddRange(response.S3Objects);
+            }
 
             // Create output file
             var xws = new XmlWriterSettings
@@ -76,7 +88,7 @@ namespace Quaberia.SAAS.Amazon
                 {
                     log.Debug(string.Format("Writing file list to '{0}'", OutputFile));
                     xw.WriteStartElement("ArrayOfListEntry");
-                    foreach (S3Object s3Object in response.S3Objects)
+                    foreach (S3Object s3Object in s3Objects)
                     {
                         xw.WriteStartElement("ListEntry");
                         xw.WriteElementString("Name", s3Object.Key);
@@ -101,7 +113,7 @@ namespace Quaberia.SAAS.Amazon
             // SuccessData or SuccessNoData tells the workflow whether the prefix had any files; Fail is reserved
             // for a non-OK status.
             LastResult = response.HttpStatusCode == HttpStatusCode.OK
-                ? response.S3Objects.Count > 0
+                ? s3Objects.Count > 0
                     ? ResultCode.SuccessData
                     : ResultCode.SuccessNoData
                 : ResultCode.Fail;
