@@ -50,8 +50,8 @@ namespace Quaberia.SAAS.Amazon
 
             // Parameters
             string bucket = Bucket;
-            // With no name given, the input file's value is used as the S3 key.
-            string outputFileName = OutputFileName.HasValue ? OutputFileName : InputFile;
+            // With no name given, the input file's name is used as the S3 key.
+            string outputFileName = OutputFileName.HasValue ? (string)OutputFileName : Path.GetFileName((string)InputFile);
 
             using (Stream inputStream = InputFile.OpenRead())
             {
