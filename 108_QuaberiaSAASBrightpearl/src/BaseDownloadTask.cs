@@ -306,8 +306,8 @@ namespace Quaberia.SAAS.Brightpearl
             var pageTotal = (searchResponse.metaData.resultsAvailable / 500) + 1;
             Parent.Progress.Update(GetRelativeProgress(pageNumber, pageTotal, 0, SearchProgress));
 
-            // Pages are requested until lastResult reaches resultsAvailable, so a short page that
-            // does not advance lastResult would keep the loop running.
+            // Pages are requested until lastResult reaches resultsAvailable, or until a page
+            // does not advance lastResult.
             while (searchResponse.metaData.lastResult < searchResponse.metaData.resultsAvailable)
             {
                 if (Parent.Progress.Cancelled)
@@ -318,6 +318,9 @@ namespace Quaberia.SAAS.Brightpearl
                 queryString = GetQueryString(exportType, pageNumber);
 
                 var moreSearchResponse = ApiClient.Search(service, resourceName, queryString);
+                if (moreSearchResponse.metaData.lastResult <= searchResponse.metaData.lastResult)
+                    break;
+
                 searchResponse.results.AddRange(moreSearchResponse.results);
                 searchResponse.metaData.lastResult = moreSearchResponse.metaData.lastResult;
                 
