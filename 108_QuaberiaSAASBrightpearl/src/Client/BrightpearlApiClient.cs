@@ -340,6 +340,7 @@ namespace Quaberia.SAAS.Brightpearl.Client
 						{
 							// Break out of current iteration with no error thrown
 							this.SetThottlingLimits(resp);
+							resp.Close();
 							// The limits were just read from the 503 response, so the retry waits
 							// if that response reported no requests left.
 							attemptsRemaining--;
@@ -352,6 +353,7 @@ namespace Quaberia.SAAS.Brightpearl.Client
 						{
 							// Only a GET turns a 404 into null. Get then returns an empty list and
 							// GetRaw an empty JObject; any other method reaches the throw below.
+							resp.Close();
 							return null;
 						}
 					}
