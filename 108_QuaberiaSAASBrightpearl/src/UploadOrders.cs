@@ -164,7 +164,7 @@ namespace Quaberia.SAAS.Brightpearl
                 {
                     Product product = _productLookup.GetRecord(orderRow.product.id);
 
-                    if (product?.financialDetails != null)
+                    if (product?.financialDetails?.taxCode != null)
                     {
                         orderRow.rowValue.taxCode = product.financialDetails.taxCode.code;
                     }
