@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using Newtonsoft.Json;
 
 namespace Quaberia.SAAS.DhlExpress.Model
@@ -27,23 +28,23 @@ namespace Quaberia.SAAS.DhlExpress.Model
     {
         /// <summary>
         /// C# identifiers cannot start with a digit, so codes such as 3BX are declared with a
-        /// leading underscore. StringEnumConverter writes the declared name, so that underscore is
-        /// part of the value written.
+        /// leading underscore. Their EnumMember values, which StringEnumConverter writes, carry
+        /// the code without that underscore.
         /// </summary>
-        _3BX = 1,
-        _2BC = 2,
-        _2BP = 3,
+        [EnumMember(Value = "3BX")] _3BX = 1,
+        [EnumMember(Value = "2BC")] _2BC = 2,
+        [EnumMember(Value = "2BP")] _2BP = 3,
         CE1 = 4,
-        _7BX = 5,
-        _6BX = 6,
-        _4BX = 7,
-        _2BX = 8,
-        _1CE = 9,
+        [EnumMember(Value = "7BX")] _7BX = 5,
+        [EnumMember(Value = "6BX")] _6BX = 6,
+        [EnumMember(Value = "4BX")] _4BX = 7,
+        [EnumMember(Value = "2BX")] _2BX = 8,
+        [EnumMember(Value = "1CE")] _1CE = 9,
         WB1 = 10,
         WB3 = 11,
         XPD = 12,
-        _8BX = 13,
-        _5BX = 14,
+        [EnumMember(Value = "8BX")] _8BX = 13,
+        [EnumMember(Value = "5BX")] _5BX = 14,
         WB6 = 15,
         TBL = 16,
         TBS = 17,
