@@ -61,7 +61,7 @@ namespace Quaberia.SAAS.DPD.APIClient
                     }
                     else
                     {
-                        serializer.Serialize(writer, value, type);
+                        serializer.Serialize(writer, values.Values);
                     }
                 }
                 else
