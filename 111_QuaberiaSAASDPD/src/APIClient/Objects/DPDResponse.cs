@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace Quaberia.SAAS.DPD.APIClient.Objects
@@ -14,9 +15,9 @@ namespace Quaberia.SAAS.DPD.APIClient.Objects
         {
             get
             {
-                // Errors are returned only when "error" came as an array; a single error object
-                // gives an empty list.
-                if (RawValue.IsArray)
+                // Errors are returned whether "error" came as an array or as a single error object;
+                // a null "error" gives an empty list.
+                if (RawValue.IsArray || RawValue.Values?.FirstOrDefault() != null)
                 {
                     return new List<Error>(RawValue.Values);
                 }
