@@ -133,8 +133,8 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
 
                 var response = Client.Execute<List<TMintsoftCacheItem>>(request);
 
-                // A null response or null Data does not clear results, so the next page is still
-                // requested; only an empty Data list ends paging.
+                // A null response, null Data or an empty Data list clears results, which ends
+                // paging.
                 if (response is not null && response.Data is not null)
                 {
                     if (Progress.Cancelled) break;
@@ -152,6 +152,10 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
                     {
                         results = new List<TMintsoftCacheItem>();
                     }
+                }
+                else
+                {
+                    results = new List<TMintsoftCacheItem>();
                 }
 
                 Log.Debug("Finished page.");
