@@ -75,9 +75,8 @@ public class ImportOrders : BaseMintsoftImportModelWithItemsTask<Order, OrderIte
         // Nothing happens when every item already has a WarehouseID.
         if (record.Items.Any(i => !i.WarehouseID.HasValue))
         {
-            // If any item asks to match on name or code, only those items are resolved here. Items
-            // without a WarehouseID and without matching criteria then keep their empty value,
-            // because the fallback branch does not run.
+            // If any item asks to match on name or code, those items are resolved here. Items
+            // without a WarehouseID and without matching criteria are handled by the fallback below.
             if(record.Items.Any(i => i.Warehouse is not null && i.MatchWarehouseOn is MatchWarehouseOn.Name or MatchWarehouseOn.Code))
             {
                 foreach(var orderItem in record.Items.Where(i => i.Warehouse is not null && i.MatchWarehouseOn is MatchWarehouseOn.Name or MatchWarehouseOn.Code))
@@ -124,11 +123,10 @@ public class ImportOrders : BaseMintsoftImportModelWithItemsTask<Order, OrderIte
                     }
                 }
             }
-            else
             {
-                // Used only when no item gives matching criteria: every item without a WarehouseID
-                // inherits the order's warehouse.
-                foreach(var orderItem in record.Items.Where(i => !i.WarehouseID.HasValue))
+                // Every item without a WarehouseID and without matching criteria inherits the
+                // order's warehouse.
+                foreach(var orderItem in record.Items.Where(i => !i.WarehouseID.HasValue && !(i.Warehouse is not null && i.MatchWarehouseOn is MatchWarehouseOn.Name or MatchWarehouseOn.Code)))
                 {
                     orderItem.WarehouseID = record.WarehouseID;
                     Log.Debug($"There was no WarehouseID provided and there was no matching criteria provided, so the warehouse from the order ({record.WarehouseID}) will be applied to the item with sku, '{orderItem.SKU}'.");
