@@ -207,20 +207,19 @@ namespace Quaberia.SAAS.ProSKU
 
                     writer.WriteRaw(responseDoc.OuterXml);
                 }
-
-                writer.WriteEndElement();
             }
             catch (System.Xml.XmlException)
             {
-                var message = $"<APIResponse><message>Please use a web debugging tool to investigate the following error returned by the ProSKU API: {response}</message></APIResponse>";
+                var message = $"<APIResponse><message>Please use a web debugging tool to investigate the following error returned by the ProSKU API: {System.Security.SecurityElement.Escape(response)}</message></APIResponse>";
                 writer.WriteRaw(message);
             }
             catch (Exception)
             {
-                var responseMessage = $"<APIResponse><message>{response}</message></APIResponse>";
+                var responseMessage = $"<APIResponse><message>{System.Security.SecurityElement.Escape(response)}</message></APIResponse>";
                 writer.WriteRaw(responseMessage);
             }
 
+            writer.WriteEndElement();
             WriteEndDocumentHeaders(writer);
             writer.Flush();
         }
