@@ -131,12 +131,11 @@ namespace Quaberia.SAAS.QuickBooksOnline
                                     {
                                         var preValidationResult = PreValidateRecord(recordData);
 
-                                        // Every record is sent as a sparse update, so fields left
-                                        // out of the input are not cleared in QuickBooks.
-                                        recordData.Data.sparse = recordData.Data.sparseSpecified = true;
-
                                         if (preValidationResult.Success)
                                         {
+                                            // Every record is sent as a sparse update, so fields left
+                                            // out of the input are not cleared in QuickBooks.
+                                            recordData.Data.sparse = recordData.Data.sparseSpecified = true;
                                             var lookupResult = LookupRecord(recordData);
 
                                             OperationEnum batchOperation;
@@ -359,13 +358,13 @@ namespace Quaberia.SAAS.QuickBooksOnline
 
         protected virtual string GetFriendlyRecordIdentifier(Record<T> record)
         {
-            var identifer = record.Data.GetType().GetFriendlyName();
+            var identifer = (record.Data?.GetType() ?? typeof(T)).GetFriendlyName();
 
             if (!string.IsNullOrEmpty(record.ExternalId))
             {
                 identifer += $" with ExternalId '{record.ExternalId}'";
             }
-            else if (!string.IsNullOrEmpty(record.Data.Id))
+            else if (!string.IsNullOrEmpty(record.Data?.Id))
             {
                 identifer += " with Id " + record.Data.Id;
             }
