@@ -188,12 +188,20 @@ namespace Quaberia.SAAS.QuickBooksOnline
             // and IsValid then rejects the connection.
             string authCode = query["code"];
             string realmId = query["realmId"];
+            if (string.IsNullOrEmpty(authCode))
+            {
+                throw new ConnectionException(string.Format("Failed to sign in to QuickBooks: {0}", query["error"]), this);
+            }
             // The time is captured before the token request, so any time spent on the network
             // makes the stored expiry slightly early rather than late.
             DateTime now = DateTime.Now;
 
             // Exchange the authorization code for tokens
             TokenResponse tokenResponse = _oAuth2Client.GetBearerTokenAsync(authCode).Result;
+            if (tokenResponse.IsError)
+            {
+                throw new ConnectionException(string.Format("Failed to sign in to QuickBooks: {0}", tokenResponse.Error), this);
+            }
 
             // Save the tokens
             this.RealmId = realmId;
@@ -297,6 +305,10 @@ namespace Quaberia.SAAS.QuickBooksOnline
                 // This blocks on .Result. It uses _oAuth2Client, so CreateOAuthClient must have
                 // run before this.
                 TokenResponse tokenResponse = _oAuth2Client.RefreshTokenAsync(this.RefreshToken).Result;
+                if (tokenResponse.IsError)
+                {
+                    throw new InvalidOperationException(tokenResponse.Error);
+                }
                 // The server can rotate the refresh token, so both tokens are replaced together
                 // and then saved. If the new refresh token were lost, the next renewal would fail.
                 this.AccessToken = tokenResponse.AccessToken;

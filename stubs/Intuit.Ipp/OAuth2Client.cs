@@ -1,7 +1,8 @@
 // Stands in for the QuickBooks Online OAuth 2 client (Intuit.Ipp.OAuth2PlatformClient) with only
 // the members the connector calls: the sign-in page's address, and the token endpoint's two grants
 // (an authorization code for tokens, a refresh token for new tokens), sent for real over HTTPS
-// with the app's client id and secret. A refused grant throws with the service's error.
+// with the app's client id and secret. A refused grant is answered with the service's error in
+// Error (IsError is then true) and no tokens.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +30,11 @@ namespace Intuit.Ipp.OAuth2PlatformClient
 
         /// <summary>Seconds the refresh token lasts.</summary>
         public long RefreshTokenExpiresIn { get; set; }
+
+        /// <summary>The service's error when the grant was refused, else null.</summary>
+        public string Error { get; set; }
+
+        public bool IsError => Error != null;
     }
 
     public class OAuth2Client
@@ -78,7 +84,7 @@ namespace Intuit.Ipp.OAuth2PlatformClient
                     try { json = JObject.Parse(text); } catch (Newtonsoft.Json.JsonException) { json = new JObject(); }
                     if (!response.IsSuccessStatusCode)
                     {
-                        throw new HttpRequestException($"The token request was refused ({(int)response.StatusCode}): {(string)json["error"] ?? response.ReasonPhrase}");
+                        return new TokenResponse { Error = $"The token request was refused ({(int)response.StatusCode}): {(string)json["error"] ?? response.ReasonPhrase}" };
                     }
                     return new TokenResponse
                     {
