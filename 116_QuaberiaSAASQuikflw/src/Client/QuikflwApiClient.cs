@@ -50,14 +50,6 @@ namespace Quaberia.SAAS.Quikflw.Client
             TaxCodes = new TaxCodeApi(this);
             AccountCodes = new AccountCodeApi(this);
             Clients = new ClientApi(this);
-
-            if(_quikflwConnection.Environment == QuikflwEnvironment.Sandbox)
-            {
-                var sandboxHost = new Uri(_quikflwConnection.Url).Host;
-                ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) =>
-                    sslPolicyErrors == SslPolicyErrors.None
-                    || (sender is HttpWebRequest webRequest && string.Equals(webRequest.RequestUri.Host, sandboxHost, StringComparison.OrdinalIgnoreCase));
-            }
         }
 
         public T Execute<T>(RestRequest request, List<Parameter> parameters = null) where T : new()
