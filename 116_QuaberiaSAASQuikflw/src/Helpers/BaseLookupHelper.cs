@@ -37,6 +37,11 @@ namespace Quaberia.SAAS.Quikflw.Helpers
                 return recordId;
             }
 
+            if (!failOnNoMatch)
+            {
+                return null;
+            }
+
             throw new Exception($"Lookup was unsuccessful, please ensure the value '{lookupValue}' for type '{typeof(TRecord).Name}' exists within Zigaflow.");
         }
     }
