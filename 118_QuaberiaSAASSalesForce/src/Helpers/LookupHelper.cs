@@ -237,7 +237,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
         /// </summary>
         private JToken JsonSelect(JToken token, string select)
         {
-            if (token != null)
+            if (token != null && token.Type != JTokenType.Null)
             {
                 if (select.Contains("."))
                 {
@@ -418,7 +418,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
 
                     // The CRM may return a key in a different form from the one sent, so an
                     // exact-string miss is retried with a type-aware comparison.
-                    if (matchingResults.Count() == 0)
+                    if (matchingResults.Count() == 0 && key != null)
                     {
                         switch (fieldDefinition.type)
                         {
@@ -436,16 +436,16 @@ namespace Quaberia.SAAS.SalesForce.Helpers
                             case "percent":
                                 // Numbers are compared by value, so "5" and "5.0" match; a key
                                 // that does not parse throws a FormatException.
-                                double keyDouble = double.Parse(key, NumberStyles.Float);
-                                matchingResults = allResults.Where(r => double.Parse(r.Key, NumberStyles.Float) == keyDouble);
+                                double keyDouble = double.Parse(key, NumberStyles.Float, CultureInfo.InvariantCulture);
+                                matchingResults = allResults.Where(r => double.Parse(r.Key, NumberStyles.Float, CultureInfo.InvariantCulture) == keyDouble);
 
                                 break;
 
                             case "int":
                                 // NumberStyles.Float lets "10.0" parse as an integer, but a
                                 // fractional value such as "10.5" throws.
-                                long keyLong = long.Parse(key, NumberStyles.Float);
-                                matchingResults = allResults.Where(r => long.Parse(r.Key, NumberStyles.Float) == keyLong);
+                                long keyLong = long.Parse(key, NumberStyles.Float, CultureInfo.InvariantCulture);
+                                matchingResults = allResults.Where(r => long.Parse(r.Key, NumberStyles.Float, CultureInfo.InvariantCulture) == keyLong);
 
                                 break;
                         }
