@@ -25,6 +25,23 @@ namespace Quaberia.SAAS.SalesForce.Helpers
 {
     public static class SalesforceHelper
     {
+        private static readonly Dictionary<string, XmlSerializer> DescribeSerializers = new Dictionary<string, XmlSerializer>();
+
+        private static XmlSerializer GetDescribeSerializer(string sfObject)
+        {
+            string key = sfObject ?? string.Empty;
+            lock (DescribeSerializers)
+            {
+                XmlSerializer xs;
+                if (!DescribeSerializers.TryGetValue(key, out xs))
+                {
+                    xs = new XmlSerializer(typeof(DescribeObjectResponse), new XmlRootAttribute(sfObject));
+                    DescribeSerializers[key] = xs;
+                }
+                return xs;
+            }
+        }
+
         #region Methods (13) 
 
         // Public Methods (13) 
@@ -505,7 +522,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
                     {
                         // The describe response's root element is named after the object, so the
                         // serializer's root is set per call.
-                        XmlSerializer xs = new XmlSerializer(typeof(DescribeObjectResponse), new XmlRootAttribute(sfObject));
+                        XmlSerializer xs = GetDescribeSerializer(sfObject);
                         return (DescribeObjectResponse)xs.Deserialize(responseStream);
                     }
                 }
