@@ -387,8 +387,9 @@ namespace Quaberia.SAAS.SalesForce.Helpers
                 isValid = false;
             }
 
-            // Iterates without a null check. The earlier criteria check allows WhereFields to be
+            // Either collection may be null. The earlier criteria check allows WhereFields to be
             // null only when LookupFields is non-empty, and the reverse.
+            if (field.WhereFields != null)
             foreach (WhereField whereField in field.WhereFields)
             {
                 if (!ValidateWhereField(whereField, field, record, recordType, key, topLevelObject))
@@ -397,6 +398,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
                 }
             }
 
+            if (field.LookupFields != null)
             foreach (LookupField lookupField in field.LookupFields)
             {
                 if (!ValidateLookupField(lookupField, field, record, recordType, key, topLevelObject))
@@ -545,12 +547,10 @@ namespace Quaberia.SAAS.SalesForce.Helpers
             string referenceFieldName = currentFieldOrObject + "Id";
             fieldDefinition = objectDescription.fields.FirstOrDefault(f => f.name == referenceFieldName);
             // If the object exists but this description has no reference field named
-            // "<segment>Id", the method returns true without checking the rest of the path.
-            // fieldDefinition may then be null or a field that is not a reference, and callers
-            // that read selectFieldDefinition.type depend on it.
+            // "<segment>Id", the path cannot be followed and the method returns false.
             return (fieldDefinition != null && fieldDefinition.type == "reference") ?
                 FieldExists(subQuery, currentObjectDescription, out fieldDefinition) :
-                true;
+                false;
         }
 
         /// <summary>
