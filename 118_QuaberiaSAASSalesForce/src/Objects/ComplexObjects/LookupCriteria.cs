@@ -200,8 +200,8 @@ namespace Quaberia.SAAS.SalesForce.Objects.ComplexObjects
         }
 
         /// <summary>
-        /// Fields are folded in list order, so the same fields in another order can hash
-        /// differently even though Equals treats them as equal.
+        /// Fields are folded as a set, so order and repeats do not change the hash,
+        /// matching Equals.
         /// </summary>
         public override int GetHashCode()
         {
@@ -216,9 +216,9 @@ namespace Quaberia.SAAS.SalesForce.Objects.ComplexObjects
 
             if (Fields != null)
             {
-                foreach (var field in Fields)
+                foreach (var field in Fields.Distinct())
                 {
-                    Result = Result * 31 + field.GetHashCode();
+                    Result += field.GetHashCode();
                 }
             }
 
