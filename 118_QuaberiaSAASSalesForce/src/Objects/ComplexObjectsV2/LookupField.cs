@@ -243,20 +243,24 @@ namespace Quaberia.SAAS.SalesForce.Objects.ComplexObjectsV2
 
                   if (this.WhereFields != null)
                   {                        
-                        foreach (var whereField in this.WhereFields)
+                        int whereHash = 0;
+                        foreach (var whereField in new HashSet<WhereField>(this.WhereFields))
                         {
-                              // Unlike Equals, this fold depends on list order, so equal objects
-                              // whose lists are ordered differently can hash differently.
-                              hashcode = hashcode * 31 + whereField.GetHashCode();
+                              // Distinct items are summed, so, as in Equals, list order and
+                              // duplicates do not change the result.
+                              whereHash += whereField.GetHashCode();
                         }
+                        hashcode = hashcode * 31 + whereHash;
                   }
                                
                   if (this.LookupFields != null)
                   {
-                        foreach (var whereField in this.LookupFields)
+                        int lookupHash = 0;
+                        foreach (var whereField in new HashSet<LookupField>(this.LookupFields))
                         {
-                              hashcode = hashcode * 31 + whereField.GetHashCode();
+                              lookupHash += whereField.GetHashCode();
                         }
+                        hashcode = hashcode * 31 + lookupHash;
                   }
                   
                   return hashcode;
