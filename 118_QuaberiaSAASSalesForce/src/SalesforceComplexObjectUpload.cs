@@ -726,6 +726,11 @@ namespace Quaberia.SAAS.SalesForce
             }
             catch (Exception ex)
             {
+                if (ex.Message.Contains(ApiLimitErrorCode))
+                {
+                    throw;
+                }
+
                 LogError(salesforceObject, type, key, ex);
                 success = false;
             }
