@@ -333,7 +333,16 @@ namespace Quaberia.SAAS.SalesForce
 
                 // Recursing here handles each level of the tree in turn. Every group's children
                 // are processed before the next group at this level starts.
-                UploadRecords(groupedChildObjects, groupedChildObjects.ElementAt(0).Type, groupedChildObjects.ElementAt(0).Key);
+                var childCollection = new SalesforceObjectCollection
+                {
+                    Type = groupedChildObjects.ElementAt(0).Type,
+                    Key = groupedChildObjects.ElementAt(0).Key
+                };
+
+                childCollection.Objects.AddRange(groupedChildObjects);
+
+                // Child results stay nested under their parents in the output files.
+                UploadRecords(childCollection, new SalesforceObjectCollection(), new SalesforceObjectCollection());
             }
         }
 
