@@ -48,8 +48,7 @@ namespace Quaberia.SAAS.SalesForce
 
         #region Internal
         /// <summary>
-        /// Fails only when connecting fails or when an exception escapes. The HTTP status is not
-        /// checked.
+        /// Fails when connecting fails, when the HTTP request fails, or when an exception escapes.
         /// </summary>
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
@@ -72,9 +71,9 @@ namespace Quaberia.SAAS.SalesForce
                     // No Content-Type header is added because no body is sent.
                     httpTask.HeaderValues.Add(new Variable("Authorization", $"OAuth {_connection.AccessToken}"));
                     output = httpTask.Run(progress, log);
-                    // Success is set regardless of httpTask.LastResult, so a rejected delete still
-                    // reports success. The response file holds any error details.
-                    this.LastResult = ResultCode.Success;
+                    // The result follows httpTask.LastResult, so a rejected delete reports failure.
+                    // The response file holds any error details.
+                    this.LastResult = httpTask.LastResult;
                 } else
                 {
                     this.LastResult = ResultCode.Fail;
