@@ -113,7 +113,7 @@ namespace Quaberia.SAAS.SalesForce
 
                     // Progress counts one unit per file plus one per link. For example, 3 files
                     // with 2 links each give 9 units.
-                    this._recordsToProcess = this.InCount + filesToProcess.SelectMany(l => l.FileLinks).Count();
+                    this._recordsToProcess = this.InCount + filesToProcess.Sum(l => l.FileLinks?.Count ?? 0);
                     this._recordsProcessed = 0;
 
                     if (this.InCount > 0)
@@ -401,7 +401,8 @@ namespace Quaberia.SAAS.SalesForce
                 {
                     if (this.Parent.Progress.Cancelled)
                     {
-                        return;
+                        filesToProcess.RemoveRange(skipCount, filesToProcess.Count - skipCount);
+                        break;
                     }
 
                     var filesToProcessInThisBatch = filesToProcess.Skip(skipCount).Take(this.RestBatchSize);
