@@ -68,10 +68,10 @@ namespace Quaberia.SAAS.SalesForce
                 if (Connect())
                 {
                     var objectType = (string)this.ObjectType;
-                    // KeyField must be an external id field. Both values go into the URL
-                    // unescaped, so a value containing a slash changes the path.
+                    // KeyField must be an external id field. The key value is escaped so that
+                    // it forms a single path segment of the URL.
                     var keyField = (string)this.KeyField;
-                    var keyValue = (string)this.KeyValue;
+                    var keyValue = Uri.EscapeDataString((string)this.KeyValue ?? string.Empty);
 
                     HttpTask httpTask = new HttpTask();
                     httpTask.Parent = this.Parent;
