@@ -478,6 +478,10 @@ namespace Quaberia.SAAS.SalesForce {
 
                     uploadTask.Run(new NullProgress(), this.Parent.Log, new QuaberiaObject());
 
+                    if (!uploadTask.Success) {
+                        throw new Exception("Failed to upload the records to Salesforce. See error above.");
+                    }
+
                 } else {
                     // Throwing lets the finally block remove the temporary files. RunInternal then
                     // records the run as Failed.
