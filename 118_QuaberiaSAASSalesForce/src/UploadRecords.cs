@@ -124,7 +124,7 @@ namespace Quaberia.SAAS.SalesForce
                         while (!reader.EOF && !reader1.EOF)
                         {
                             // find node to process (remove parent nodes)
-                            if (reader.NodeType != XmlNodeType.Element || (reader.Name != funcNode && xpathDepth != pathElements.Length - 1))
+                            if (reader.NodeType != XmlNodeType.Element || reader.Name != funcNode || xpathDepth != pathElements.Length - 1 || reader.Depth != xpathDepth)
                             {
                                 // track the position along the xpath query
                                 if (reader.NodeType == XmlNodeType.Element && !reader.IsEmptyElement && pathElements[xpathDepth] == reader.Name && reader.Depth == xpathDepth)
