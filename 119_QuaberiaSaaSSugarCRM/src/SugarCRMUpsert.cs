@@ -191,10 +191,10 @@ namespace Quaberia.SaaS.SugarCRM
                     if (this.OperationType == OperationTypeEnum.Upsert || this.OperationType == OperationTypeEnum.Update)
                     {
 
-                      // An empty id attribute also reaches this check. It is looked up in Sugar as
-                      // an id and fails when no record has that id.
+                      // An empty id attribute skips this check and the row is treated as having
+                      // no id.
                       var idAttribute = row.Attributes["id"];
-                      if (idAttribute != null)
+                      if (idAttribute != null && !String.IsNullOrEmpty(idAttribute.InnerText))
                       {
                         var id = idAttribute.InnerText;
                         if (!RecordExistsInSugarWithId(client, moduleName, id))
@@ -244,9 +244,8 @@ namespace Quaberia.SaaS.SugarCRM
             failXmlWriter.WriteEndDocument();
           }
 
-          // This is reached even after a cancel, so the result set by the cancel at the loop is
-          // replaced by Success.
-          LastResult = ResultCode.Success;
+          // This is reached even after a cancel, so the cancelled result is kept in that case.
+          LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
         }
         catch (Exception ex)
         {
@@ -379,7 +378,7 @@ namespace Quaberia.SaaS.SugarCRM
     private void ProcessLookupResult(XmlDocument doc, XmlNodeList rows, List<string> keyFieldNames, get_entry_list_result_version2 lookupResults)
     {
       // don't process rows that already have an id - that is clearly not what the user expects
-      foreach (var row in rows.Cast<XmlNode>().Where(node => node.Attributes["id"] == null))
+      foreach (var row in rows.Cast<XmlNode>().Where(node => node.Attributes["id"] == null || String.IsNullOrEmpty(node.Attributes["id"].Value)))
       {
         // loop through the returned result to see if we have any matches
         foreach (var result in lookupResults.entry_list)
@@ -444,7 +443,8 @@ namespace Quaberia.SaaS.SugarCRM
 
     private void WriteAttributes(XmlNode row, XmlWriter writer)
     {
-      foreach (XmlAttribute attribute in row.Attributes)
+      // An empty id is not written, as the id that set_entry returned is written in its place.
+      foreach (XmlAttribute attribute in row.Attributes.Cast<XmlAttribute>().Where(a => a.Name != "id" || !String.IsNullOrEmpty(a.Value)))
       {
         writer.WriteAttributeString(attribute.Name, attribute.Value);
       }
