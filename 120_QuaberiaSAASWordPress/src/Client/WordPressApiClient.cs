@@ -326,7 +326,7 @@ namespace Quaberia.SAAS.WordPress.Client
 
                 foreach (string link in links)
                 {
-                    string[] parts = link.Split(new char[] { ';' });
+                    string[] parts = link.Split(new char[] { ';' }).Select(p => p.Trim()).ToArray();
                     // A link with any parameters besides rel has more than two parts and is
                     // skipped.
                     if (parts.Length == 2 && parts[0].Length > 2 && parts[1].Contains("rel=\"https://api.w.org/\""))
