@@ -68,7 +68,7 @@ namespace Quaberia.SAAS.WordPress
 
 				int numberOfResults = this.PageSize;
 				// Paging stops at the first page with fewer than PageSize records. An unparsed
-				// page counts as zero and also ends the loop. If the total is an exact multiple of
+				// page ends the run with an error. If the total is an exact multiple of
 				// PageSize, one extra empty page is requested.
 				for (int page = 1; numberOfResults >= this.PageSize && !progress.Cancelled; page++)
 				{
@@ -110,6 +110,7 @@ namespace Quaberia.SAAS.WordPress
 						else
 						{
 							log.Error("Failed to parse the response from WordPress.");
+							throw new InvalidDataException("Failed to parse the response from WordPress.");
 						}
 					}
 				}
