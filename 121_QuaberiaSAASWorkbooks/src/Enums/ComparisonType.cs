@@ -51,7 +51,7 @@ namespace Quaberia.SAAS.Workbooks.Enums
         /// <summary>
         /// The *_today codes compare against the current day, so they need no filter value.
         /// </summary>
-        [Description("get_today")]
+        [Description("ge_today")]
         GreaterThanOrEqualToToday,
         [Description("gt_today")]
         GreaterThanToday,
