@@ -89,8 +89,8 @@ namespace Quaberia.SAAS.Workbooks.Tasks
         protected override QuaberiaObject RunWorkbooksInternal()
         {
             // Working watermarks start from the persisted values and only move forward as records
-            // are read. They are copied back at 215 only when validation passed, including after a
-            // cancelled run.
+            // are read. They are copied back at 215 only when validation passed and the run was
+            // neither cancelled nor hit record errors.
             _workingCreatedSince = FilterSettings.CreatedSince;
             _workingUpdatedSince = FilterSettings.UpdatedSince;
 
@@ -111,6 +111,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
                         BuildRelationships();
 
                         var serializer = new XmlSerializer(typeof(WorkbooksRecord));
+                        var errorsBefore = ErrorCount;
                         // _limit is set only by IsValid when a Limit value was given. Without one,
                         // pages default to 100 records.
                         if (!_limit.HasValue)
@@ -248,8 +249,11 @@ namespace Quaberia.SAAS.Workbooks.Tasks
 
                         // Persisting the highest created/updated times seen is what lets the next
                         // run export only newer records.
-                        FilterSettings.CreatedSince = _workingCreatedSince;
-                        FilterSettings.UpdatedSince = _workingUpdatedSince;
+                        if (!Progress.Cancelled && ErrorCount == errorsBefore)
+                        {
+                            FilterSettings.CreatedSince = _workingCreatedSince;
+                            FilterSettings.UpdatedSince = _workingUpdatedSince;
+                        }
                     }
                     else
                     {
@@ -286,7 +290,11 @@ namespace Quaberia.SAAS.Workbooks.Tasks
                 for (int i = 0; i < _relationships.Count; i++)
                 {
                     var relationship = _relationships[i];
-                    if (IsValidRelationship(relationship, i) && relationship.Relationships.Any())
+                    if (!IsValidRelationship(relationship, i))
+                    {
+                        i--;
+                    }
+                    else if (relationship.Relationships.Any())
                     {
                         BuildChildRelationships(relationship.Relationships, i);
                     }
@@ -343,6 +351,7 @@ namespace Quaberia.SAAS.Workbooks.Tasks
                     fields += " is not present in the Workbooks data.";
                 }
                 Log.Warning(string.Format("The relationship to '{0}' was skipped because {1}", relationshipSetting.Endpoint, fields));
+                return;
             }
 
             // Related records use the same page size as the main export.
