@@ -92,6 +92,11 @@ namespace Quaberia.SAAS.Xero
                 foreach (var r in results.Where(r => r.ValidationStatus != ValidationStatus.Error))
                 {
                     var ccn = GetContactNumberFromXeroRecord(r);
+                    if (string.IsNullOrEmpty(ccn))
+                    {
+                        continue;
+                    }
+                    ccn = ContactHelper.FormatXeroContactNumber(ccn);
 
                     // Only numbers reserved during this batch and not yet known to Xero are
                     // promoted. Records that failed validation are skipped, so their numbers can
@@ -281,9 +286,10 @@ namespace Quaberia.SAAS.Xero
            // Recording the number in the temporary cache reserves it for the rest of the batch.
            // The null checks keep this safe if ProcessRecord runs before Initialise has built the
            // caches.
-           if (_xeroContactsCache != null && !_xeroContactsCache.ContainsKey(contactNumber) && _tmpXeroContactsCache != null && !_tmpXeroContactsCache.ContainsKey(contactNumber))
+           var contactKey = ContactHelper.FormatXeroContactNumber(contactNumber);
+           if (_xeroContactsCache != null && !_xeroContactsCache.ContainsKey(contactKey) && _tmpXeroContactsCache != null && !_tmpXeroContactsCache.ContainsKey(contactKey))
             {
-                _tmpXeroContactsCache.Add(contactNumber, GetContact(xeroRecord));
+                _tmpXeroContactsCache.Add(contactKey, GetContact(xeroRecord));
             }
         }
         
