@@ -84,12 +84,10 @@ namespace Quaberia.Tasks
 
                 if (totalNumber > 0)
                 {
-                    // Decided from the first connection alone and applied to all of them. This
-                    // holds for a type-based selection; a manual list mixing kinds would be
-                    // handled as if all were like the first.
-                    var isPersistent = connections[0] is PersistentConnection;
                     foreach (var connection in connections)
                     {
+                        // Decided for each connection, so a manual list may mix kinds.
+                        var isPersistent = connection is PersistentConnection;
                         //Check if the task has been cancelled
                         if (progress.Cancelled)
                         {
