@@ -54,8 +54,8 @@ namespace Quaberia.Tasks
                     st = scheduledTasks.CreateTask(this.Schedule.Name);
                     SetupSchedule(ref st);
                 }                
-                // The result is reported as successful even when Save fails, because SetupSchedule
-                // catches that error itself.
+                // SetupSchedule rethrows a Save error after its cleanup, so reaching here means the
+                // task was saved.
                 output.Type = Core.Objects.QuaberiaObjectType.StaticValue;
                 output.Value = this.Schedule.Name;
                 this.LastResult = Core.Objects.ResultCode.Success;
@@ -104,11 +104,11 @@ namespace Quaberia.Tasks
                 if (this.Schedule.Minutes > 0)
                 {
                     _trigger = new DailyTrigger((short)this.Schedule.StartTime.Hour, (short)this.Schedule.StartTime.Minute);
-                    // Only Hours and Minutes are used; a span of a day or more, or an EndTime
-                    // before StartTime, gives a wrong or negative duration. 09:00 to 17:30 gives
-                    // 510.
+                    // The whole span is used; an EndTime before StartTime is taken as the next
+                    // day. 09:00 to 17:30 gives 510.
                     TimeSpan ts = this.Schedule.EndTime.Subtract(this.Schedule.StartTime);
-                    _trigger.DurationMinutes = ts.Hours * 60 + ts.Minutes;
+                    if (ts < TimeSpan.Zero) { ts = ts.Add(TimeSpan.FromDays(1)); }
+                    _trigger.DurationMinutes = (int)ts.TotalMinutes;
                     _trigger.IntervalMinutes = this.Schedule.Minutes;
                 }
                 else
@@ -142,6 +142,7 @@ namespace Quaberia.Tasks
                 t.Name = this.Name;
                 t.TaskName = this.Schedule.Name;
                 t.Run(_progress, _log, null);
+                throw;
             }
             finally
             {
