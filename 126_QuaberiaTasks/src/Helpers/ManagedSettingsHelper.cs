@@ -222,6 +222,9 @@ namespace Quaberia.Tasks.Helpers
                     childProp = GetProperty(task, propertyName);
                 }
 
+                if (childProp == null)
+                    return;
+
                 // QuaberiaObject properties take the value as is; all others get its string form
                 // converted to the property type.
                 if (childProp.PropertyType == typeof(QuaberiaObject))
