@@ -63,8 +63,9 @@ namespace Quaberia.Tasks
             }
             catch (Exception ex)
             {
-                // Errors are logged only, and LastResult is not set to Failed.
+                // Errors are logged, and LastResult is set to Failed.
                 log.Error("An error occurred while attempting to insert the Truth record", ex);
+                LastResult = ResultCode.Fail;
             }
 
             return new QuaberiaObject();
