@@ -39,13 +39,13 @@ namespace Quaberia.Tasks
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, @"merged_xml.xml");
         }
         /// <summary>
-        /// Forces the pattern to end in ".xml"; a pattern such as "*.XML" also gets the suffix,
-        /// because the comparison is case-sensitive.
+        /// Forces the pattern to end in ".xml"; a pattern such as "*.XML" is kept as is,
+        /// because the comparison ignores case.
         /// </summary>
         protected override void Initialise()
         {
             //Add file extension if its missing
-            if (!_workingSearch.EndsWith(".xml"))
+            if (!_workingSearch.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
             {
                 _workingSearch += ".xml";
             }
