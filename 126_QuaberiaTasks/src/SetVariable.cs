@@ -56,7 +56,7 @@ namespace Quaberia.Tasks
             {
                 // The stored value depends on the value setting's type. An input connection copies
                 // the previous task's output, and a task setting is read through the pointer
-                // carried in the run input. Any other type stores a clone of the setting itself.
+                // carried in the setting. Any other type stores a clone of the setting itself.
                 switch (VariableValue.Type)
                 {
                     case QuaberiaObjectType.PreviousValue:
@@ -68,10 +68,10 @@ namespace Quaberia.Tasks
                     case QuaberiaObjectType.TaskProperty:
                         if (RunTime.ActiveWorkflow != null)
                         {
-                            // This reads the pointer from the run input, not from VariableValue,
-                            // so the input must hold a TaskPropertyPointer or the cast throws and
+                            // This reads the pointer from VariableValue, not from the run input,
+                            // so the setting must hold a TaskPropertyPointer or the cast throws and
                             // the task fails.
-                            result = ((TaskPropertyPointer)input.Value).GetPropertyValue(RunTime.ActiveWorkflow);
+                            result = ((TaskPropertyPointer)VariableValue.Value).GetPropertyValue(RunTime.ActiveWorkflow);
                         }
                         break;
                     default:
