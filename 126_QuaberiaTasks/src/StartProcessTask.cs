@@ -129,8 +129,8 @@ namespace Quaberia.Tasks
 
                 ProcessStartInfo psi = new ProcessStartInfo(inputString);
 
-                // UseShellExecute is false, so the Print verb set below is not used by the shell.
-                psi.UseShellExecute = false;
+                // UseShellExecute is on only when printing, so the shell can use the Print verb set below.
+                psi.UseShellExecute = Print;
 
                 if (Print)
                 {
@@ -171,7 +171,9 @@ namespace Quaberia.Tasks
                 process.StartInfo = psi;
                 process.Start();
 
-                // Without WaitForProcess, ReadToEnd below still blocks until the process closes
+                string stdOut = OutputType != OutputTypeEnum.Discard ? process.StandardOutput.ReadToEnd() : null;
+
+                // Without WaitForProcess, ReadToEnd above still blocks until the process closes
                 // its output whenever output is captured.
                 if (WaitForProcess)
                 {
@@ -180,7 +182,6 @@ namespace Quaberia.Tasks
 
                 if (OutputType != OutputTypeEnum.Discard)
                 {
-                    string stdOut = process.StandardOutput.ReadToEnd();
                     if (OutputType == OutputTypeEnum.File)
                     {
                         if (OutputFile.HasValue)
