@@ -533,8 +533,12 @@ namespace Quaberia.Tasks.UI
             if (DialogResult == DialogResult.OK)
             {
                 // OK is refused while any enabled pair in the working list has no secondary
-                // connection, and the form stays open.
-                if (_workingRepeaterSettings.ConnectionPairs.Any((ConnectionPair cp) => cp.Enabled && cp.SecondaryConnectionId == Guid.Empty))
+                // connection, or a listed pair has one not of the chosen secondary type, and the
+                // form stays open.
+                Type secondaryConnectionType = ConnectionTypeCache.Instance.GetTypeByFullName(_workingRepeaterSettings.SecondaryConnectionTypeFullName);
+                if (_workingRepeaterSettings.ConnectionPairs.Any((ConnectionPair cp) => cp.Enabled && (cp.SecondaryConnectionId == Guid.Empty
+                    || (_primaryConnections.Any((Connection c) => c.Id == cp.PrimaryConnectionId)
+                        && _connectionService.GetConnection(cp.SecondaryConnectionId)?.GetType() != secondaryConnectionType))))
                 {
                     MessageBox.Show(this, string.Format("A {0} connection must be selected for all enabled connection pairs.", cmbSecondaryConnectionType.SelectedItem), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
