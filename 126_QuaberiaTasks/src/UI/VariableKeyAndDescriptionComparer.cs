@@ -25,7 +25,12 @@ namespace Quaberia.Tasks.UI
 
         public int GetHashCode(VariableWithDescription v1)
         {
-            return v1.GetHashCode();
+            unchecked
+            {
+                int keyHash = v1.Key == null ? 0 : v1.Key.GetHashCode();
+                int descriptionHash = v1.Description == null ? 0 : v1.Description.GetHashCode();
+                return (keyHash * 397) ^ descriptionHash;
+            }
         }
     }
 }
