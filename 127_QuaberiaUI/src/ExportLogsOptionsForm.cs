@@ -141,12 +141,13 @@ namespace Quaberia.UI
                         // gives "xml"), so renaming a member changes the exported file names.
                         string extension = format.ToString().ToLower();
                         var fileNames = new List<string>();
+                        string tempFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                        Directory.CreateDirectory(tempFolder);
                         if(logDataTable.Rows.Count > 0)
                         {
-                            // Each data set is first written next to the chosen zip under a fixed
-                            // name such as "logs.csv", replacing any file of that name in that
-                            // folder, then packed and deleted below.
-                            string file = Path.Combine(Path.GetDirectoryName(sfd.FileName), "logs." + extension);
+                            // Each data set is first written to a new temporary folder under a fixed
+                            // name such as "logs.csv", then packed and deleted below.
+                            string file = Path.Combine(tempFolder, "logs." + extension);
                             var fileResult = SaveDataTableToFile(logDataTable, file, format);
                             if(!fileResult.success)
                             {
@@ -157,7 +158,7 @@ namespace Quaberia.UI
                         }
                         if(historyDataTable.Rows.Count > 0)
                         {
-                            string file = Path.Combine(Path.GetDirectoryName(sfd.FileName), "history." + extension);
+                            string file = Path.Combine(tempFolder, "history." + extension);
                             var fileResult = SaveDataTableToFile(historyDataTable, file, format);
                             if(!fileResult.success)
                             {
@@ -168,7 +169,7 @@ namespace Quaberia.UI
                         }
                         if(taskDataTable.Rows.Count > 0)
                         {
-                            string file = Path.Combine(Path.GetDirectoryName(sfd.FileName), "tasks." + extension);
+                            string file = Path.Combine(tempFolder, "tasks." + extension);
                             var fileResult = SaveDataTableToFile(taskDataTable, file, format);
                             if(!fileResult.success)
                             {
