@@ -781,6 +781,7 @@ namespace Quaberia.UI.Panels
                     if (result == DialogResult.Yes)
                     {
                         var dashboardTask = page.Page;
+                        var openPage = CurrentPage;
 
                         // If the page being deleted is open in the element view then remove it from there
                         if (CurrentPage == dashboardTask)
@@ -788,6 +789,7 @@ namespace Quaberia.UI.Panels
                             CurrentPage = null;
                         }
                         _dashboardBuilder.RemovePage(dashboardTask);
+                        _currentPageIndex = _dashboardBuilder.Pages.IndexOf(openPage);
                         dashboardPagesPanel.Controls.Remove(page);
                         cmbPage.Items.Remove(dashboardTask);
 
@@ -917,6 +919,7 @@ namespace Quaberia.UI.Panels
             }
             else
             {
+                cmbConnection.Items.Clear();
                 lblPagePanelInstruction.Text = @"There are no pages in the dashboard, use the Dashboard tab to create them";
                 lblPagePanelInstruction.Visible = true;
                 lblElementCount.Text = string.Format(ElementCountFormat, 0, MaxElements);
