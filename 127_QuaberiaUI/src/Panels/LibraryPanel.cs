@@ -660,7 +660,7 @@ namespace Quaberia.UI.Panels
                 }
                 else
                 {
-                    deleteToolStripMenuItem.Enabled = true;
+                    deleteToolStripMenuItem.Enabled = bCanEdit;
                     renameToolStripMenuItem.Enabled = true;
                 }
             }
