@@ -645,6 +645,8 @@ namespace Quaberia.ERP.SageIntacct.Tasks
                 // rebuild query
                 queryCountCommand = GenerateQuery(selectQuery, filter, counter);
                 countResult = ExecuteQuery(queryCountCommand);
+                if (countResult.Data == null || countResult.Data.Count == 0)
+                    break;
             }
             
             // Saved only after all pages, so a cancelled run still writes the records gathered so
