@@ -144,6 +144,21 @@ namespace Quaberia.ERP.SageIntacct.Tests
         }
 
         [Fact]
+        public void ImportItemsUpdatesTheItemOfTheSameIdAndCreatesANewOneThatSharesABarcode()
+        {
+            var company = Start();
+            company.Add(new XElement("ITEM", new XElement("ITEMID", "MUG"), new XElement("NAME", "Mug"), new XElement("ITEMTYPE", "Inventory"), new XElement("UPC", "5000")));
+
+            var items = Import<ImportItems>("ImportItems", "<ITEMS>" +
+                "<ITEM><ITEMIDENTIFIER>TEA</ITEMIDENTIFIER><NAME>Tea</NAME><UPC>5000</UPC></ITEM>" +
+                "<ITEM><ITEMIDENTIFIER>MUG</ITEMIDENTIFIER><NAME>Big Mug</NAME></ITEM></ITEMS>");
+            WorkflowHost.SaveAndRun("intacct-import-items-again", null, items).Ran(ResultCode.Success);
+
+            Assert.Equal(new[] { "MUG|Big Mug", "TEA|Tea" }, company.Records("ITEM").Select(r => $"{r.Element("ITEMID").Value}|{r.Element("NAME").Value}"));
+            Assert.Empty(Records(items.FailFile));
+        }
+
+        [Fact]
         public void EveryExportWritesTheRecordsOfItsObjectReadInFullPageByPageAndAWrongPasswordIsRefused()
         {
             var company = Start();
