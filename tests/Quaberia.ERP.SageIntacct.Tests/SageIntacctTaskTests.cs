@@ -159,6 +159,20 @@ namespace Quaberia.ERP.SageIntacct.Tests
         }
 
         [Fact]
+        public void ImportCustomersUpdatesTheOneCustomerThatTwoRecordsOfTheSameNameMatch()
+        {
+            var company = Start();
+            company.Add(new XElement("CUSTOMER", new XElement("CUSTOMERID", "C-BRICK"), new XElement("NAME", "Brick Co"), new XElement("STATUS", "active")));
+
+            var customers = Import<ImportCustomers>("ImportCustomers", "<CUSTOMERS>" +
+                "<CUSTOMER><NAME>Brick Co</NAME><STATUS>inactive</STATUS></CUSTOMER><CUSTOMER><NAME>Brick Co</NAME><STATUS>inactive</STATUS></CUSTOMER></CUSTOMERS>");
+            WorkflowHost.SaveAndRun("intacct-import-customers-twice", null, customers).Ran(ResultCode.Success);
+
+            Assert.Equal(new[] { "C-BRICK|inactive" }, company.Records("CUSTOMER").Select(r => $"{r.Element("CUSTOMERID").Value}|{r.Element("STATUS").Value}"));
+            Assert.Equal(new[] { "C-BRICK", "C-BRICK" }, Records(customers.SuccessFile).Values("CUSTOMERID"));
+        }
+
+        [Fact]
         public void EveryExportWritesTheRecordsOfItsObjectReadInFullPageByPageAndAWrongPasswordIsRefused()
         {
             var company = Start();
