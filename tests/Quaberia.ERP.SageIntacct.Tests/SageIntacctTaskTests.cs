@@ -173,6 +173,25 @@ namespace Quaberia.ERP.SageIntacct.Tests
         }
 
         [Fact]
+        public void ImportContactsPastTheCallTrackersWarningLimitImportsWhenTheRecipientListEndsWithASemicolon()
+        {
+            var company = Start();
+            var tracked = new SageIntacctConnection { Title = "Sage Intacct tracked " + Guid.NewGuid().ToString("N").Substring(0, 6), CompanyId = "quaberia-test", Username = "api-user", Password = "s3cret!",
+                IsApiCallTrackerEnabled = true, WarningLimit = 1, WarningEmailRecipient = "ops@shop.test;" };
+            using (var service = new ConnectionService())
+            {
+                service.SaveConnection(tracked);
+            }
+
+            var contacts = Import<ImportContacts>("ImportContacts", "<CONTACTS><CONTACT><NAME>Ann Smith</NAME><PRINTAS>Ann Smith</PRINTAS></CONTACT></CONTACTS>",
+                t => t.ConnectionPointer = new ConnectionPointer<SageIntacctConnection>(tracked));
+            WorkflowHost.SaveAndRun("intacct-import-contacts-tracked", null, contacts);
+
+            Assert.Equal(new[] { "Ann Smith" }, Records(contacts.SuccessFile).Values("CONTACTNAME"));
+            Assert.Empty(Records(contacts.FailFile));
+        }
+
+        [Fact]
         public void EveryExportWritesTheRecordsOfItsObjectReadInFullPageByPageAndAWrongPasswordIsRefused()
         {
             var company = Start();
