@@ -38,6 +38,18 @@ namespace Quaberia.SAAS.Amazon.Tests
         }
 
         [Fact]
+        public void ImportFileWithoutAnOutputNameUploadsUnderTheInputFilesName()
+        {
+            var s3 = Start();
+            var upload = new UploadFileTask { ConnectionPointer = Pointer(Connected), Bucket = Text(Bucket), InputFile = NewFile("ImportFileByName", "returns.csv", "Id\n4\n") };
+
+            var run = WorkflowHost.SaveAndRun("s3-import-file-by-name", null, upload);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "returns.csv" }, s3.Buckets[Bucket].Objects.Keys);
+        }
+
+        [Fact]
         public void ExportFileDownloadsEachObjectToItsFileAndAMissingKeyFails()
         {
             var s3 = Start();
@@ -94,6 +106,24 @@ namespace Quaberia.SAAS.Amazon.Tests
             run = WorkflowHost.SaveAndRun("s3-export-file-list-refused", null, list);
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Access Denied"));
+        }
+
+        [Fact]
+        public void ExportFileListWritesEveryObjectOfAFolderLongerThanOnePage()
+        {
+            var s3 = Start();
+            for (var i = 1; i <= 1001; i++)
+            {
+                s3.AddObject(Bucket, $"orders/{i:D4}.csv", Encoding.UTF8.GetBytes("Id\n" + i + "\n"));
+            }
+            var list = new ListFilesTask { ConnectionPointer = Pointer(Connected), Bucket = Text(Bucket), Prefix = Text("orders/"), OutputFile = NewFile("ExportFileListPages", "files.xml") };
+
+            var run = WorkflowHost.SaveAndRun("s3-export-file-list-pages", null, list);
+
+            Assert.Equal(ResultCode.SuccessData, run.Workflow.Tasks[0].LastResult);
+            var names = XElement.Load((string)list.OutputFile.Value).Elements("ListEntry").Select(e => (string)e.Element("Name")).ToArray();
+            Assert.Equal(1001, names.Length);
+            Assert.Equal("orders/1001.csv", names.Last());
         }
 
         [Fact]
