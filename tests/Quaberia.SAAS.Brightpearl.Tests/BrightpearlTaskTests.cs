@@ -304,5 +304,33 @@ namespace Quaberia.SAAS.Brightpearl.Tests
             Assert.Equal(ResultCode.ConnectionFailed, run.Workflow.Tasks[0].LastResult);
             Assert.Contains("Not authenticated (Error Code: CMNC-401)", run.Log.All);
         }
+
+        [Fact]
+        public void ImportOrdersLeavesTheRowsTaxCodeEmptyWhereNeitherContactNorProductGivesOne()
+        {
+            var account = Start();
+            var supplier = account.AddContact("Sam", "Cole", "buy@supplier.com", DateTime.Now);
+            supplier["relationshipToAccount"] = new Newtonsoft.Json.Linq.JObject { ["isSupplier"] = true };
+            var jug = account.AddProduct("JUG-1", "Jug", account.AddTaxCode("T0", 0));
+            ((Newtonsoft.Json.Linq.JObject)jug["financialDetails"]).Remove("taxCode");
+            var import = new UploadOrders
+            {
+                ConnectionPointer = new ConnectionPointer<BrightPearlConnection>(SignedIn),
+                InputFile = NewFile("UploadOrdersUntaxed", "orders.xml", "<ArrayOfOrder><Order><orderTypeCode>PO</orderTypeCode><reference>PO-1</reference>" +
+                    "<parties><supplier><contact><communication><emails><PRI><email>buy@supplier.com</email></PRI></emails></communication></contact></supplier></parties>" +
+                    "<orderRows><item><key><int>1</int></key><value><orderRow><product><identity><sku>JUG-1</sku></identity></product><quantity><magnitude>2</magnitude></quantity>" +
+                    "<rowValue><rowNet><value>7</value></rowNet></rowValue></orderRow></value></item></orderRows></Order></ArrayOfOrder>"),
+                SuccessFile = NewFile("UploadOrdersUntaxed", "success.xml"),
+                FailFile = NewFile("UploadOrdersUntaxed", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("brightpearl-import-orders-untaxed", null, import);
+
+            Assert.True(ResultCode.Success == run.Workflow.Tasks[0].LastResult, run.Log.All);
+            var row = ((Newtonsoft.Json.Linq.JObject)account.Store["orders"].Single()["orderRows"]).Properties().Single().Value;
+            Assert.Equal((long)jug["id"], (long)row["productId"]);
+            Assert.Null((string)row["rowValue"]["taxCode"]);
+            Assert.Empty(Records(import.FailFile));
+        }
     }
 }
