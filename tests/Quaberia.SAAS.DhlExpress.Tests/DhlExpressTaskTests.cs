@@ -152,6 +152,26 @@ namespace Quaberia.SAAS.DhlExpress.Tests
             Assert.Equal(2, dhl.Store["shipments"].Count);
         }
 
+        [Fact]
+        public void ImportShipmentsSendsAPackageTypeCodeAsTheServiceWritesIt()
+        {
+            var dhl = Start();
+            var import = new ImportShipments
+            {
+                ConnectionPointer = new ConnectionPointer<DhlExpressConnection>(SignedIn),
+                InputFile = NewFile("ImportShipmentsBoxed", "shipments.xml", "<Shipments>" +
+                    ShipmentXml("ORD-4", "SO-4", Account, Party("Haus Berg", "Jonas Berg", "Hauptstr. 5", "10115", "Berlin", "DE"), 1.5m).Replace("<Package>", "<Package><TypeCode>_3BX</TypeCode>") +
+                    "</Shipments>"),
+                SuccessFile = NewFile("ImportShipmentsBoxed", "success.xml"),
+                FailFile = NewFile("ImportShipmentsBoxed", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("dhl-import-shipments-boxed", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("3BX", (string)dhl.Store["shipments"].Single()["content"]["packages"][0]["typeCode"]);
+        }
+
         static JObject Shipment(string reference, string receiverCompany, string city, string country, params double[] weights) => new JObject
         {
             ["plannedShippingDateAndTime"] = "2026-12-14T16:00:00 GMT+00:00",
