@@ -108,14 +108,14 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tasks
 
 		protected override string GetFriendlyRecordIdentifier(Record<T> record)
 		{
-			if (!string.IsNullOrEmpty(record.Data.DisplayName))
+			if (!string.IsNullOrEmpty(record.Data?.DisplayName))
 				return $"{typeof(T).GetFriendlyName()} with DisplayName '{record.Data.DisplayName}'";
-			if (!string.IsNullOrEmpty(record.Data.CompanyName))
+			if (!string.IsNullOrEmpty(record.Data?.CompanyName))
 				return $"{typeof(T).GetFriendlyName()} with CompanyName '{record.Data.CompanyName}'";
 			// The name parts are joined with spaces; a missing part leaves an extra space, e.g.
 			// "Ann  Lee" when MiddleName is empty.
-			if (!string.IsNullOrEmpty(record.Data.GivenName) || !string.IsNullOrEmpty(record.Data.MiddleName) ||
-			    !string.IsNullOrEmpty(record.Data.FamilyName))
+			if (!string.IsNullOrEmpty(record.Data?.GivenName) || !string.IsNullOrEmpty(record.Data?.MiddleName) ||
+			    !string.IsNullOrEmpty(record.Data?.FamilyName))
 				return $"{typeof(T).GetFriendlyName()} with name '{string.Join(" ", new List<string> {record.Data.GivenName, record.Data.MiddleName, record.Data.FamilyName})}'";
 			return base.GetFriendlyRecordIdentifier(record);
 		}
