@@ -67,9 +67,9 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tasks
 		/// </summary>
 		protected override string GetFriendlyRecordIdentifier(Record<Item> record)
 		{
-			if (!string.IsNullOrEmpty(record.Data.Sku))
+			if (!string.IsNullOrEmpty(record.Data?.Sku))
 				return $"item with Sku '{record.Data.Sku}'";
-			if (!string.IsNullOrEmpty(record.Data.Name))
+			if (!string.IsNullOrEmpty(record.Data?.Name))
 				return $"item with Name '{record.Data.Name}'";
 			return base.GetFriendlyRecordIdentifier(record);
 		}
