@@ -78,9 +78,9 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tasks
 		protected override string GetFriendlyRecordIdentifier(Record<Payment> record)
 		{
 			// The customer name is preferred over the id because it is what the input file gave.
-			if (record.Data.CustomerRef != null && !string.IsNullOrEmpty(record.Data.CustomerRef.name))
+			if (record.Data?.CustomerRef != null && !string.IsNullOrEmpty(record.Data.CustomerRef.name))
 				return $"payment for customer '{record.Data.CustomerRef.name}'";
-			if (record.Data.CustomerRef != null && !string.IsNullOrEmpty(record.Data.CustomerRef.Value))
+			if (record.Data?.CustomerRef != null && !string.IsNullOrEmpty(record.Data.CustomerRef.Value))
 				return $"payment for customer ID {record.Data.CustomerRef.Value}";
 			return base.GetFriendlyRecordIdentifier(record);
 		}
