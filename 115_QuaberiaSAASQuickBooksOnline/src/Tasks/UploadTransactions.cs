@@ -121,7 +121,7 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tasks
 
 		protected override string GetFriendlyRecordIdentifier(Record<T> record)
 		{
-			if (!string.IsNullOrEmpty(record.Data.DocNumber))
+			if (!string.IsNullOrEmpty(record.Data?.DocNumber))
 			{
 				return string.Format("{0} with DocNumber '{1}'", typeof(T).GetFriendlyName(), record.Data.DocNumber);
 			}
