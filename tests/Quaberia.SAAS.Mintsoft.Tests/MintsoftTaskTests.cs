@@ -129,6 +129,29 @@ namespace Quaberia.SAAS.Mintsoft.Tests
         }
 
         [Fact]
+        public void ImportOrdersGivesAnItemWithoutWarehouseTheOrdersWhenAnotherItemIsMatchedOnCode()
+        {
+            var account = Start();
+            var acme = account.AddClient("ACME", "Acme Ltd", "ACM");
+            var main = account.AddWarehouse("MAIN", "Main");
+            var north = account.AddWarehouse("NTH", "North");
+            var import = new ImportOrders
+            {
+                ConnectionPointer = new ConnectionPointer<MintsoftConnection>(SignedIn),
+                InputFile = NewFile("ImportOrders", "orders.xml", $"<Orders><Order><ExternalID>ORD-5</ExternalID><OrderNumber>SO-5</OrderNumber><ClientID>{acme["ID"]}</ClientID><WarehouseID>{main["ID"]}</WarehouseID>" +
+                    "<Items><Item><SKU>JUG</SKU><QuantityOrdered>1</QuantityOrdered><MatchWarehouseOn>Code</MatchWarehouseOn><Warehouse><Code>NTH</Code></Warehouse></Item>" +
+                    "<Item><SKU>MUG</SKU><QuantityOrdered>2</QuantityOrdered></Item></Items></Order></Orders>"),
+                SuccessFile = NewFile("ImportOrders", "success.xml"),
+                FailFile = NewFile("ImportOrders", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("mintsoft-import-orders-item-warehouses", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new long?[] { (long)north["ID"], (long)main["ID"] }, account.Store["orders"].Single()["OrderItems"].Select(i => (long?)i["WarehouseId"]));
+        }
+
+        [Fact]
         public void ExportOrdersTakesThoseModifiedSinceTheLastRunOrAClientsAllAndAWrongPasswordIsRefused()
         {
             var account = Start();
