@@ -122,6 +122,24 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
         }
 
         [Fact]
+        public void ImportCustomersSendsTheRestWhenARecordHasNoData()
+        {
+            var company = Start();
+            var import = new UploadCustomers();
+            import.ConnectionPointer = Pointer(SignedIn());
+            import.InputFile = NewFile("ImportCustomers", "input.xml", "<ArrayOfCustomer><RecordOfCustomer><ExternalId>C-1</ExternalId></RecordOfCustomer>" +
+                $"<RecordOfCustomer><Data xmlns=\"{QuickBooksCompany.Intuit}\"><DisplayName>Eve</DisplayName></Data></RecordOfCustomer></ArrayOfCustomer>");
+            import.SuccessFile = NewFile("ImportCustomers", "success.xml");
+            import.FailFile = NewFile("ImportCustomers", "fail.xml");
+
+            var run = WorkflowHost.SaveAndRun("qbo-import-customers-no-data", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Eve", (string)company.Store["Customer"].Single()["DisplayName"]);
+            Assert.Equal("Data cannot be null.", Records(import.FailFile).Single().Errors().Single());
+        }
+
+        [Fact]
         public void ImportItemsMatchesOnSkuAndResolvesAccountsThenExportTakesTheNewAndABadFilterIsRefused()
         {
             var company = Start();
