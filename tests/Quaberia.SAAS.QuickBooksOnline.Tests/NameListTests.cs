@@ -140,6 +140,21 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
         }
 
         [Fact]
+        public void ARefusedRenewalFailsTheRunAndKeepsTheSavedTokens()
+        {
+            Start();
+            var connection = SignedIn(expired: true);
+            connection.RefreshToken = "spent-elsewhere";
+            Save(connection);
+
+            var run = Export(new DownloadCustomers(), connection);
+
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
+            Assert.Contains(run.Log.Errors, e => e.Contains("Failed to renew the access token") && e.Contains("invalid_grant"));
+            Assert.Equal(new[] { "spent-elsewhere", connection.AccessToken }, new[] { Saved(connection).RefreshToken, Saved(connection).AccessToken });
+        }
+
+        [Fact]
         public void ImportItemsMatchesOnSkuAndResolvesAccountsThenExportTakesTheNewAndABadFilterIsRefused()
         {
             var company = Start();
