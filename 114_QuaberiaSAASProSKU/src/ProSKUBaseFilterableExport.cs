@@ -27,8 +27,8 @@ namespace Quaberia.SAAS.ProSKU
         
         protected override string GetEndpoint()
         {
-            // With this custom format, the slashes are replaced by the current culture's date
-            // separator. The hours use the 24-hour clock.
+            // With this custom format and the invariant culture, the slashes and colons are kept
+            // as written. The hours use the 24-hour clock.
             return GetFilterableEndpoint() + "?from_date=" + this.ExportDate.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         }
 
