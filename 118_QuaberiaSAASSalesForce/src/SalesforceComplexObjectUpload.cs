@@ -671,9 +671,8 @@ namespace Quaberia.SAAS.SalesForce
                 return FieldExists(remainingFieldOrObject, lookupObjectDescription);
             }
 
-            // An object segment with no matching "<segment>Id" reference field is accepted without
-            // checking the rest of the path.
-            return true;
+            // An object segment with no matching "<segment>Id" reference field cannot be followed.
+            return false;
         }
 
         /// <summary>
