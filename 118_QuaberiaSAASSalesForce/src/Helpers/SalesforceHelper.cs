@@ -26,6 +26,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
     public static class SalesforceHelper
     {
         private static readonly Dictionary<string, XmlSerializer> DescribeSerializers = new Dictionary<string, XmlSerializer>();
+        private static XmlSerializer _describeGlobalSerializer;
 
         private static XmlSerializer GetDescribeSerializer(string sfObject)
         {
@@ -491,7 +492,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
                     {
                         // The REST describe-global XML has a DescribeGlobal root element, so the
                         // root name is supplied explicitly to the serializer.
-                        XmlSerializer xs = new XmlSerializer(typeof(DescribeGlobalResponse), new XmlRootAttribute("DescribeGlobal"));
+                        XmlSerializer xs = _describeGlobalSerializer ?? (_describeGlobalSerializer = new XmlSerializer(typeof(DescribeGlobalResponse), new XmlRootAttribute("DescribeGlobal")));
                         return (DescribeGlobalResponse)xs.Deserialize(responseStream);
                     }
                 }
