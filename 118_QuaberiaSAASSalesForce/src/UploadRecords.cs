@@ -292,10 +292,14 @@ namespace Quaberia.SAAS.SalesForce
                             DebugLoggingEnabled = DebugLoggingEnabled
                         };
                         uploadTask.Run(progress, log, new QuaberiaObject(), null);
+                        File.Delete(working);
+                        if (!uploadTask.Success)
+                        {
+                            throw new Exception("Failed to upload the records to Salesforce. See error above.");
+                        }
                         // OutCount counts the records sent, not the results returned by the bulk
                         // job.
                         OutCount += newCount;
-                        File.Delete(working);
                     }
                     else
                     {
@@ -321,8 +325,12 @@ namespace Quaberia.SAAS.SalesForce
                             DebugLoggingEnabled = DebugLoggingEnabled
                         };
                         uploadTask.Run(progress, log, new QuaberiaObject(), null);
-                        OutCount += updateCount;
                         File.Delete(working);
+                        if (!uploadTask.Success)
+                        {
+                            throw new Exception("Failed to upload the records to Salesforce. See error above.");
+                        }
+                        OutCount += updateCount;
                     }
                     else
                     {
