@@ -494,6 +494,10 @@ namespace Quaberia.SAAS.SalesForce
             uploadTask.Run(progress, log, new QuaberiaObject(), null);
             // The file is only deleted if the bulk run returns without throwing.
             File.Delete(productData);
+            if (!uploadTask.Success)
+            {
+                throw new Exception("Failed to upload the records to Salesforce. See error above.");
+            }
         }
     }
 }
