@@ -72,6 +72,19 @@ namespace Quaberia.SAAS.SalesForce.Tests
         }
 
         [Fact]
+        public void DeleteOfARecordThatIsNotThereFails()
+        {
+            var org = Start();
+            org.Add("Account", new { Name = "Acme" });
+            var delete = new SalesforceDelete { ConnectionPointer = Pointer(SignedIn), ObjectType = Text("Account"), ObjectId = Text("001000000009999AAA"), OutputFile = NewFile("SalesforceDelete", "missing.json") };
+
+            var run = WorkflowHost.SaveAndRun("salesforce-delete-missing", null, delete);
+
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "Acme" }, org.Names("Account"));
+        }
+
+        [Fact]
         public void QueryFetchesEveryPageAndKeepsTheNewestDatesAndABadQueryFails()
         {
             var org = Start();
