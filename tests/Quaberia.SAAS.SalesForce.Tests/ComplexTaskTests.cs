@@ -44,6 +44,28 @@ namespace Quaberia.SAAS.SalesForce.Tests
         }
     
         [Fact]
+        public void ComplexImportUploadsTheChildrenOfChildRecords()
+        {
+            var org = Start();
+            var import = new SalesforceComplexObjectUploadV2
+            {
+                RestConnectionPointer = Pointer(SignedIn),
+                InputFile = NewFile("ComplexImportTree", "accounts.xml", "<SalesforceObjects Type=\"Account\"><SalesforceObject><Field Name=\"Name\" Value=\"Acme\" />" +
+                    "<RelatedObject Type=\"Opportunity\"><Field Name=\"Name\" Value=\"Renewal\" /><Field Name=\"StageName\" Value=\"Prospecting\" /><Field Name=\"CloseDate\" Value=\"2025-06-30\" /><Field Name=\"AccountId\" Value=\"{ParentId}\" />" +
+                    "<RelatedObject Type=\"Quote\"><Field Name=\"Name\" Value=\"Renewal quote\" /><Field Name=\"OpportunityId\" Value=\"{ParentId}\" /></RelatedObject></RelatedObject>" +
+                    "</SalesforceObject></SalesforceObjects>"),
+                SuccessFile = NewFile("ComplexImportTree", "success.xml"),
+                FailFile = NewFile("ComplexImportTree", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("salesforce-complex-import-tree", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var quote = org.Records("Quote").Single();
+            Assert.Equal(("Renewal quote", (string)org.Records("Opportunity").Single()["Id"]), ((string)quote["Name"], (string)quote["OpportunityId"]));
+        }
+
+        [Fact]
         public void ImportFilesUploadsEachFileAsAVersionLinksItToItsRecordsAndFailsAFileWithoutATitle()
         {
             var org = Start();
