@@ -80,6 +80,26 @@ namespace Quaberia.SAAS.SalesForce.Tests
             Assert.Contains(run.Log.Errors, e => e.Contains("XML key field node 'Code' cannot be empty."));
             Assert.Equal(3, org.Records("Account").Count);
         }
+
+        [Fact]
+        public void ImportRecordsPassesOverOtherElementsBesideTheRecords()
+        {
+            var org = Start();
+            org.Add("Account", new { Name = "Acme", AccountNumber = "C001" });
+            var import = new UploadRecords
+            {
+                ConnectionPointer = Pointer(Bulk),
+                InputFile = NewFile("UploadRecordsHeader", "customers.xml", "<Customers><Customer><Code>C001</Code><Name>Acme Ltd</Name></Customer><Customer><Code>C002</Code><Name>Globex</Name></Customer><Batch>7</Batch></Customers>"),
+                XsltFile = NewFile("UploadRecordsHeader", "accounts.xslt", AccountsXslt),
+                XPathQuery = Text("/Customers/Customer"), XmlKeyField = Text("Code"), SalesforceObject = Text("Account"), SalesforceKeyField = Text("AccountNumber")
+            };
+
+            var run = WorkflowHost.SaveAndRun("salesforce-import-records-header", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "Acme Ltd", "Globex" }, org.Names("Account"));
+            Assert.Equal(2, run.Workflow.Tasks[0].OutCount);
+        }
     
         const string ProductsXslt = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\">" +
             "<sObjects xmlns=\"" + Namespace + "\"><xsl:for-each select=\"Products/Product\"><sObject>" +
