@@ -117,6 +117,20 @@ namespace Quaberia.Tasks.Tests
         }
 
         [Fact]
+        public void ListAndMergeXmlFilesWithAnUpperCaseSearchMergesTheMatchingFiles()
+        {
+            var source = WorkflowHost.NewFolder("merge-upper");
+            File.WriteAllText(Path.Combine(source, "ONE.XML"), "<Orders><Order>1</Order></Orders>");
+            File.WriteAllText(Path.Combine(source, "TWO.XML"), "<Orders><Order>2</Order></Orders>");
+            var output = Path.Combine(WorkflowHost.NewFolder("merged-upper"), "merged.xml");
+
+            var run = WorkflowHost.SaveAndRun("merge-upper", null, new ListXmlFilesAndMerge { Folder = Folder(source), Search = "*.XML", OutputFile = FileValue(output) });
+
+            Assert.Empty(run.Log.Errors);
+            Assert.Equal(new[] { "1", "2" }, XDocument.Load(output).Descendants("Order").Select(o => o.Value).OrderBy(v => v));
+        }
+
+        [Fact]
         public void XmlSplitAndRepeatRunsItsTasksOnEachPartThenDeletesThem()
         {
             var folder = WorkflowHost.NewFolder("split");
