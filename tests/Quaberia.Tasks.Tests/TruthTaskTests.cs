@@ -55,6 +55,18 @@ namespace Quaberia.Tasks.Tests
         }
 
         [Fact]
+        public void InsertTruthRecordThatTheStoreRefusesFails()
+        {
+            StartTruth();
+            var noType = new InsertTruthRecordTask { InsertFields = { new TruthNameValue { Name = TruthFieldsEnum.InternalId, Value = "N1" } } };
+
+            var run = WorkflowHost.SaveAndRun("truth-insert-refused", null, noType);
+
+            Assert.Contains(run.Log.Errors, e => e.Contains("must specify a Type"));
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
+        }
+
+        [Fact]
         public void DeleteTruthRecordWithoutMatchFieldsDeletesNothing()
         {
             StartTruth();
