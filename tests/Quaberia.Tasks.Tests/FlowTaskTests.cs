@@ -39,6 +39,18 @@ namespace Quaberia.Tasks.Tests
         }
 
         [Fact]
+        public void SetVariableFromATaskSettingStoresThatSettingsValue()
+        {
+            var source = Set("a", "1");
+            var fromSetting = new SetVariable { VariableKey = "setting", VariableValue = new QuaberiaObject(QuaberiaObjectType.TaskProperty, new TaskPropertyPointer { TaskId = source.Id, PropertyName = "VariableValue" }) };
+
+            var run = WorkflowHost.SaveAndRun("set-variable-setting", null, source, fromSetting);
+
+            Assert.Empty(run.Log.Errors);
+            Assert.Equal("1", Var(run.Workflow, "setting"));
+        }
+
+        [Fact]
         public void IfInputEqualsRunsItsTasksOnlyOnAMatchAndElseRunsOtherwise()
         {
             var equal = new IfInputEqualsTask { Input = "abc", Match = "abc" };
