@@ -197,6 +197,19 @@ namespace Quaberia.Tasks.Tests
         }
 
         [Fact]
+        public void StartProcessWaitingForAProgramWithALongOutputWritesAllOfIt()
+        {
+            var output = Path.Combine(WorkflowHost.NewFolder("process-long"), "out.txt");
+            var process = new StartProcessTask { Input = "seq", Arguments = "100000", WaitForProcess = true, OutputType = StartProcessTask.OutputTypeEnum.File, OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, output) };
+
+            var run = System.Threading.Tasks.Task.Run(() => WorkflowHost.SaveAndRun("process-long", null, process));
+
+            Assert.True(run.Wait(TimeSpan.FromMinutes(1)), "the task still waits for the process");
+            Assert.Empty(run.Result.Log.Errors);
+            Assert.Equal(100000, File.ReadAllLines(output).Length);
+        }
+
+        [Fact]
         public void StartProcessOfAProgramThatDoesNotExistFails()
         {
             var run = WorkflowHost.SaveAndRun("process-missing", null, new StartProcessTask { Input = "no-such-program-here" });
