@@ -219,6 +219,19 @@ namespace Quaberia.Tasks.Tests
         }
 
         [Fact]
+        public void CreateScheduledTaskRepeatsOverAWindowThatEndsPastMidnight()
+        {
+            Environment.SetEnvironmentVariable("TASK_SCHEDULER_FOLDER", Path.Combine(WorkflowHost.Init(), "Task Scheduler"));
+            var day = new DateTime(2030, 1, 1);
+            var schedule = new Schedule { Name = "night", ApplicationName = "/bin/true", Occurence = ScheduleOccurence.Recurring, Minutes = 60, StartTime = day.AddHours(22), EndTime = day.AddHours(2), StartDate = day };
+
+            var run = WorkflowHost.SaveAndRun("schedule-night", null, new CreateScheduledTask { Schedule = schedule });
+
+            Assert.Empty(run.Log.Errors);
+            Assert.Equal(TimeSpan.FromHours(4), new Microsoft.Win32.TaskScheduler.TaskService().GetTask("night").Definition.Triggers[0].Repetition.Duration);
+        }
+
+        [Fact]
         public void RazorTemplateRendersTheTemplateWithItsVariablesToAFile()
         {
             var folder = WorkflowHost.NewFolder("razor");
