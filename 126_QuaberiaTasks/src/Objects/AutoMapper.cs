@@ -238,7 +238,7 @@ namespace Quaberia.Tasks.Objects
 
         public int GetHashCode(Variable v1)
         {
-            return v1.GetHashCode();
+            return v1.Key == null ? 0 : v1.Key.GetHashCode();
         }
     }
 }
