@@ -260,7 +260,7 @@ namespace Quaberia.UI.Panels
             {
                 // Keeps only tasks whose type, resolved from its type and assembly name, derives
                 // from BaseDashboardTask. The tree is then rebuilt straight away.
-                this._taskList = value.Where(t => Type.GetType(t.TypeName + ", " + t.AssemblyName).IsSubclassOf(typeof(BaseDashboardTask))).ToList();
+                this._taskList = value.Where(t => Type.GetType(t.TypeName + ", " + t.AssemblyName)?.IsSubclassOf(typeof(BaseDashboardTask)) == true).ToList();
                 ShowPages();
             }
         }
