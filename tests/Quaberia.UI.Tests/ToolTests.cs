@@ -250,5 +250,26 @@ namespace Quaberia.UI.Tests
                 Assert.Contains("\"Red to blue\"", Read("tasks.csv"));
             }
         }
+
+        [Fact]
+        public void ExportLogsKeepsTheUsersFilesBesideTheZip()
+        {
+            var folder = WorkflowHost.NewFolder("export");
+            File.WriteAllText(Path.Combine(folder, "logs.csv"), "my own logs");
+            using (var host = new DesignerHost(SaveReplaceWorkflow("Exported", folder)))
+            using (var answers = new DialogAnswerer { AnswerNo = true })
+            {
+                host.Click("run");
+                answers.FileNames.Enqueue(Path.Combine(folder, "logs.zip"));
+                answers.On<ExportLogsOptionsForm>(f =>
+                {
+                    DesignerHost.Field<CheckBox>(f, "cbTasks").Checked = true;
+                    DesignerHost.Field<Button>(f, "btnOK").PerformClick();
+                    f.Close();
+                });
+                host.Click("exportLogs");
+                Assert.Equal("my own logs", File.ReadAllText(Path.Combine(folder, "logs.csv")));
+            }
+        }
     }
 }
