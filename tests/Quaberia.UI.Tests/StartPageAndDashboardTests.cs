@@ -114,5 +114,33 @@ namespace Quaberia.UI.Tests
                 Assert.Single(DesignerHost.Find<DashboardPageControl>(editor));
             }
         }
+
+        [Fact]
+        public void DeletingAPageBeforeTheOpenOneKeepsTheOpenPagesElementsOnItWhenSaved()
+        {
+            var dashboard = new Workflow { Name = "Regions " + Guid.NewGuid().ToString("N").Substring(0, 6), UseMutex = false };
+            var builder = new DashboardWorkflowBuilder(dashboard);
+            foreach (var name in new[] { "North", "South", "West" }) builder.AddPage(new SalesPage { Name = name });
+            builder.Pages[1].DashboardSettings.Elements.Add(new QuaberiaObjectDashboardElement());
+            WorkflowHost.Init();
+            var path = Path.Combine(RunTime.DashboardDirectory, dashboard.Name + Quaberia.Core.Consts.DashboardExtension);
+            SerializeHelper.Serialize(path, dashboard);
+
+            using (var host = new DesignerHost(path))
+            using (new DialogAnswerer())
+            {
+                var editor = Assert.IsType<DashboardEditor>(host.Designer.Editor);
+                var tiles = DesignerHost.Find<DashboardPageControl>(editor).ToList();
+                // South is opened, then North is selected on the Dashboard tab and deleted.
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tiles[1], new object[] { EventArgs.Empty });
+                DesignerHost.Field<TabControl>(editor, "tabControl").SelectTab("dashboardTab");
+                tiles[0].Focus();
+                DesignerHost.Field<ToolStripButton>(editor, "btnDeletePage").PerformClick();
+                host.Click("save");
+            }
+            var saved = new DashboardWorkflowBuilder(RunTime.LoadWorkflow(path, new MemoryLog()).Workflow).Pages;
+            Assert.Equal(new[] { "South", "West" }, saved.Select(p => p.Name));
+            Assert.Equal(new[] { 1, 0 }, saved.Select(p => p.DashboardSettings.Elements.Count));
+        }
     }
 }
