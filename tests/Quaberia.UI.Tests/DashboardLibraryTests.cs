@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -6,6 +7,7 @@ using System.Windows.Forms;
 using DashboardServiceApi;
 using Quaberia.Core;
 using Quaberia.Core.Helpers;
+using Quaberia.Core.Objects;
 using Quaberia.Dashboards.Common.Models;
 using Quaberia.Dashboards.Core.Api;
 using Quaberia.Dashboards.Core.Objects;
@@ -59,6 +61,36 @@ namespace Quaberia.UI.Tests
                 Click(dashboard.Name, "Delete");
                 Assert.Empty(service.Dashboards);
                 Assert.False(File.Exists(path));
+            }
+        }
+
+        [Fact]
+        public void ADashboardOpensWithItsPageLibraryWhenTheTaskCatalogueNamesAPageWhoseAssemblyIsGone()
+        {
+            var dashboard = new Workflow { Name = "Sales Board " + Guid.NewGuid().ToString("N").Substring(0, 6), UseMutex = false };
+            new DashboardWorkflowBuilder(dashboard).AddPage(new SalesPage { Name = "Sales" });
+            WorkflowHost.Init();
+            var path = Path.Combine(RunTime.DashboardDirectory, dashboard.Name + Quaberia.Core.Consts.DashboardExtension);
+            SerializeHelper.Serialize(path, dashboard);
+            var catalogue = RunTime.TaskLibraryFile;
+            var previous = File.Exists(catalogue) ? File.ReadAllBytes(catalogue) : null;
+            try
+            {
+                var system = new SystemInfo { Name = "Sales Dashboards", Type = "Sales" };
+                SerializeHelper.Serialize(catalogue, new List<TaskInfo>
+                {
+                    new TaskInfo { Name = "Sales", TaskType = "Dashboards", System = system, TypeName = typeof(SalesPage).FullName, AssemblyName = typeof(SalesPage).Assembly.FullName },
+                    new TaskInfo { Name = "Stock", TaskType = "Dashboards", System = system, TypeName = "Quaberia.Uninstalled.StockPage", AssemblyName = "Quaberia.Uninstalled" }
+                }, "Tasks");
+                using (var host = new DesignerHost(path))
+                {
+                    Assert.IsType<DashboardEditor>(host.Designer.Editor);
+                    Assert.Equal(new[] { "Sales" }, DesignerHost.Find<DashboardLibrary>(host.Designer).Single().TaskList.Select(t => t.Name));
+                }
+            }
+            finally
+            {
+                if (previous == null) File.Delete(catalogue); else File.WriteAllBytes(catalogue, previous);
             }
         }
     }
