@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Quaberia.Authentication.Core;
 using Quaberia.Core;
 using Quaberia.Core.Objects;
 using Quaberia.Filesystem;
@@ -71,6 +72,32 @@ namespace Quaberia.UI.Tests
                 Assert.Equal(new[] { "You can't delete the file that is currently open." }, answers.Messages);
                 Assert.True(File.Exists(path));
                 Assert.Same(tree, node.TreeView);
+            }
+        }
+
+        [Fact]
+        public void AUserWhoMayOnlyViewWorkflowsCannotDeleteAFolderFromItsMenu()
+        {
+            var folder = "Kept " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            WorkflowHost.Init();
+            Directory.CreateDirectory(Path.Combine(RunTime.WorkflowDirectory, folder));
+            WorkflowHost.Save(Path.Combine(folder, "Daily"), new FindAndReplaceText { Name = "Find" });
+            using (var host = new DesignerHost())
+            using (new DialogAnswerer())
+            {
+                var right = DesignerHost.Field<User>(RunTime.UserManager, "_activeUser").AccessRights.Single(a => a.Area == "Workflows");
+                var access = right.Access;
+                right.Access = AccessLevel.View;
+                try
+                {
+                    var tree = Tree(host);
+                    ClickMenu(tree, DesignerTests.Nodes(tree.Nodes).Single(n => n.Text == folder), "deleteToolStripMenuItem");
+                }
+                finally
+                {
+                    right.Access = access;
+                }
+                Assert.True(Directory.Exists(Path.Combine(RunTime.WorkflowDirectory, folder)));
             }
         }
     }
