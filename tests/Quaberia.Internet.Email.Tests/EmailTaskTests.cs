@@ -241,5 +241,27 @@ namespace Quaberia.Internet.Email.Tests
             Assert.Contains("Not enough stock for WIDGET", html);
             Assert.DoesNotContain("SO-2", html);
         }
+
+        [Fact]
+        public void IntegrationReportMailsTheRecordsMatchingANameWithAnApostrophe()
+        {
+            MailServer.Clear("bob");
+            var folder = WorkflowHost.NewFolder("report-apostrophe");
+            File.WriteAllText(Path.Combine(folder, "customers.xml"), "<Company><Customers><Customer><AccountReference>OBRI01</AccountReference><CompanyName>O'Brien Ltd</CompanyName></Customer><Customer><AccountReference>BETA02</AccountReference><CompanyName>Beta plc</CompanyName></Customer></Customers></Company>");
+            var report = new EmailIntegrationReport { ConnectionPointer = new ConnectionPointer<BaseSmtpConnection>(MailServer.Smtp()), From = "shop@quaberia.test", To = "bob@quaberia.test" };
+            report.ReportSettings.SuccessFiles.Add(new InputFile
+            {
+                File = Path.Combine(folder, "customers.xml"), Format = "Quaberia XML", DataType = "Customers",
+                Fields = { new Field { Name = "Account", XPath = "AccountReference" }, new Field { Name = "Name", XPath = "CompanyName" } },
+                Conditions = { new Condition { FieldName = "Name", Function = Function.Equal, Value = "O'Brien Ltd" } }
+            });
+
+            var run = WorkflowHost.SaveAndRun("integration-report-apostrophe", null, report);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var html = MailServer.Mailbox("bob", 1).Single().HtmlBody;
+            Assert.Contains("<td >OBRI01</td>", html);
+            Assert.DoesNotContain("BETA02", html);
+        }
     }
 }
