@@ -54,6 +54,21 @@ namespace Quaberia.Internet.Ftp.Tests
         }
 
         [Fact]
+        public void FtpImportThroughATemporaryFolderReplacesAnExistingFile()
+        {
+            var folder = FtpServer.NewFolder("upload-replace", "tmp/", null, "prices.csv", "old");
+            var local = WorkflowHost.NewFolder("upload-replace");
+            var upload = new FtpUpload { FtpConnectionPointer = Pointer(FtpServer.Connection()), Directory = folder, InputFile = FileValue(Write(local, "prices.csv", "apple,0.5\n")) };
+            upload.TemporaryUploadSetting.Option = TemporaryUploadOption.TemporaryDirectory;
+
+            var run = WorkflowHost.SaveAndRun("ftp-upload-replace", null, upload);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "prices.csv", "tmp" }, FtpServer.List(folder));
+            Assert.Equal("apple,0.5\n", FtpServer.Read(folder + "/prices.csv"));
+        }
+
+        [Fact]
         public void FtpImportWithoutAnInputFileFailsAndOfAnExistingOneWithoutOverwriteSkips()
         {
             var folder = FtpServer.NewFolder("upload-rejected", "orders.csv", "kept");
