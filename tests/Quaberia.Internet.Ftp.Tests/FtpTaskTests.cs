@@ -177,5 +177,16 @@ namespace Quaberia.Internet.Ftp.Tests
             Assert.Equal("b", FtpServer.Read(folder + "/old.txt"));
             Assert.Equal("a", FtpServer.Read(folder + "/renamed.txt"));
         }
+
+        [Fact]
+        public void FtpRenameGivesAFileANameWithASpace()
+        {
+            var folder = FtpServer.NewFolder("rename-space", "a.txt", "a");
+
+            var run = WorkflowHost.SaveAndRun("ftp-rename-space", null, new FtpRename { FtpConnectionPointer = Pointer(FtpServer.Connection()), Directory = folder, Filename = "a.txt", OutputFile = "stock list.txt" });
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "stock list.txt" }, FtpServer.List(folder));
+        }
     }
 }
