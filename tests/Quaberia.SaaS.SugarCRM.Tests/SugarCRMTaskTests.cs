@@ -138,5 +138,33 @@ namespace Quaberia.SaaS.SugarCRM.Tests
             Assert.StartsWith("The record 'no-such-id' was not updated because an id was provided that does not exist in Sugar.", (string)failed[0].Attribute("error"));
             Assert.Equal("The Contacts record has no value for the required field 'last_name'.", (string)failed[1].Attribute("error"));
         }
+
+        [Fact]
+        public void UpsertTakesAnEmptyIdAsNoIdSoRowsAreUpdatedByKeyOrInserted()
+        {
+            var sugar = Start();
+            var ann = sugar.Add("Contacts", new { first_name = "Ann", last_name = "Archer", email1 = "ann@shop.test" });
+            var import = new SugarCRMUpsert
+            {
+                ConnectionPointer = new ConnectionPointer<SugarCRMConnection>(Save("sugar-pass")),
+                ModuleName = "Contacts",
+                KeyField = "Contacts.email1",
+                Input = NewFile("SugarCRMUpsert", "contacts.xml", "<Rows>" +
+                    "<Row id=\"\" first_name=\"Annie\" last_name=\"Archer\" email1=\"ann@shop.test\" />" +
+                    "<Row id=\"\" first_name=\"Bob\" last_name=\"Baker\" email1=\"bob@shop.test\" /></Rows>"),
+                SuccessFile = NewFile("SugarCRMUpsert", "success.xml"),
+                FailFile = NewFile("SugarCRMUpsert", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("sugarcrm-upsert-empty-ids", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var contacts = sugar.Store["Contacts"];
+            Assert.Equal(new[] { "Annie", "Bob" }, contacts.Select(c => (string)c["first_name"]));
+            Assert.Equal((string)ann["id"], (string)contacts[0]["id"]);
+            Assert.Equal(contacts.Select(c => (string)c["id"]), Records(import.SuccessFile).Select(r => (string)r.Attribute("id")));
+            Assert.Empty(Records(import.FailFile));
+        }
+
     }
 }
