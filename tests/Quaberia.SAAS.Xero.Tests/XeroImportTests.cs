@@ -48,6 +48,27 @@ namespace Quaberia.SAAS.Xero.Tests
         }
 
         [Fact]
+        public void ImportContactsWithGeneratedNumbersUpdatesAContactWithoutANumberByItsId()
+        {
+            var xero = Start();
+            var acme = xero.Add("Contacts", new { Name = "Acme Trading" });
+            var import = new UpsertContacts
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                AutoGenerateContactNumbersSettings = new ContactNumberGenerationSettings { Enabled = true, Convention = ContactNumberGenerationConvention.Name, AlphabeticLength = 4, NumericLength = 3 },
+                InputFile = InputFile("UpsertContacts", new XeroContact { Id = Guid.Parse((string)acme["ContactID"]), Name = "Acme Trading", EmailAddress = "accounts@acme.test", ExternalId = "crm-1" }),
+                SuccessFile = NewFile("UpsertContacts", "success.xml"),
+                FailFile = NewFile("UpsertContacts", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("xero-import-contact-by-id", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("accounts@acme.test", (string)xero.Store["Contacts"].Single()["EmailAddress"]);
+            Assert.Equal(new[] { "crm-1" }, Records(import.SuccessFile).Select(c => c.Value("ExternalId")));
+        }
+
+        [Fact]
         public void ImportItemsUpdatesByCodeCreatesTheRestAndRejectsOneWithoutACode()
         {
             var xero = Start();
