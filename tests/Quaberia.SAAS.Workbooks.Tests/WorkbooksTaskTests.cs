@@ -141,5 +141,32 @@ namespace Quaberia.SAAS.Workbooks.Tests
             Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("401") && e.Contains("API key is not valid"));
         }
+
+        [Fact]
+        public void ExportRecordsSkipsTheRelationshipOfARecordWithoutItsLookupField()
+        {
+            var workbooks = Account();
+            var acme = workbooks.Add("crm/organisations", new JObject { ["name"] = "Acme Ltd" });
+            workbooks.Add("crm/people", new JObject { ["name"] = "Ann", ["employer_link"] = acme["id"] });
+            workbooks.Add("crm/people", new JObject { ["name"] = "Bob", ["employer_link"] = acme["id"] });
+            workbooks.Add("crm/people", new JObject { ["name"] = "Cy" });
+            workbooks.Add("crm/people", new JObject { ["name"] = "Di" });
+            var export = new WorkbooksExportTask
+            {
+                ConnectionPointer = Connection("wb-key"),
+                Endpoint = new QuaberiaObject("crm/people"),
+                OutputFile = NewFile(WorkflowHost.NewFolder("WorkbooksExport"), "people.xml")
+            };
+            export.Relationships.Add(new RelationshipSetting
+            {
+                Endpoint = new QuaberiaObject("crm/people"),
+                LookupFields = { new LookupFieldSetting { Name = new QuaberiaObject("employer_link"), Value = new QuaberiaObject("employer_link"), ValueType = LookupValueType.Field } }
+            });
+
+            var run = WorkflowHost.SaveAndRun("workbooks-export-colleagues", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "Ann,Bob", "Ann,Bob", "", "" }, Records(export.OutputFile).Select(r => string.Join(",", r.Element("Relationships")?.Elements("Relationship").Select(p => Field(p, "name")) ?? new string[0])));
+        }
     }
 }
