@@ -331,6 +331,9 @@ namespace Quaberia.Core
             new TaskSerializer(this).WriteXml(writer);
         }
 
+        // A serializer made with a root attribute is a new assembly that is never unloaded, so it is made once.
+        private static readonly XmlSerializer CloneSerializer = new XmlSerializer(typeof(TaskSerializer), new XmlRootAttribute("Task"));
+
         /// <summary>
         /// Makes a deep copy through the workflow file format. The copy and its child tasks get new
         /// Ids, then Clone(ref) lets the task copy what is not saved.
@@ -338,7 +341,7 @@ namespace Quaberia.Core
         public Task Clone()
         {
             Task clonedTask;
-            var serializer = new XmlSerializer(typeof(TaskSerializer), new XmlRootAttribute("Task"));
+            var serializer = CloneSerializer;
             using (var stream = new MemoryStream())
             {
                 serializer.Serialize(stream, new TaskSerializer(this));
