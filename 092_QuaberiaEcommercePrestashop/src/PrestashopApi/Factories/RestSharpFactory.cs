@@ -162,9 +162,12 @@ namespace Quaberia.Ecommerce.Prestashop.PrestashopApi.Factories
             File.WriteAllText(Path.Combine(folder, $"{Resource()}_{request.Method}_{DateTime.Now:yyyyMMddHHmmssfff}.xml"), content ?? string.Empty);
         }
 
+        // A serializer made with a root attribute is a new assembly that is never unloaded, so each is made once.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, XmlSerializer> Serializers = new System.Collections.Concurrent.ConcurrentDictionary<string, XmlSerializer>();
+
         private XmlSerializer Serializer()
         {
-            return new XmlSerializer(typeof(T), new XmlRootAttribute(RootElement()));
+            return Serializers.GetOrAdd(RootElement(), root => new XmlSerializer(typeof(T), new XmlRootAttribute(root)));
         }
 
         protected T Deserialize(XElement element)
