@@ -238,11 +238,11 @@ namespace DorteRen
 		            // The result is always a new proxy object; the api2AgreementWorkType argument
 		            // is never read, so passing an existing proxy does not update it or copy any
 		            // of its values.
-		            AgreementApiService.AgreementWorkType mapping_RetVal_7EEDD87A = new AgreementApiService.AgreementWorkType();
-        		mapping_RetVal_7EEDD87A.Id = agreementWorkType.Id;
-        		mapping_RetVal_7EEDD87A.WorkTypeId = agreementWorkType.WorkTypeId;
-        		mapping_RetVal_7EEDD87A.AgreementId = agreementWorkType.AgreementId;
-        		mapping_RetVal_7EEDD87A.LocationId = agreementWorkType.LocationId;
+		            AgreementApiService.AgreementWorkType apiAgreementWorkType = new AgreementApiService.AgreementWorkType();
+        		apiAgreementWorkType.Id = agreementWorkType.Id;
+        		apiAgreementWorkType.WorkTypeId = agreementWorkType.WorkTypeId;
+        		apiAgreementWorkType.AgreementId = agreementWorkType.AgreementId;
+        		apiAgreementWorkType.LocationId = agreementWorkType.LocationId;
         		// RateType is read as nullable here: when it is null the proxy's RateType is left
         		// at whatever the new proxy object starts with, rather than being set to a
         		// converted value.
@@ -251,23 +251,23 @@ namespace DorteRen
         			// The enum is carried over by its member name, not its number, so the local
         			// RateType and the proxy RateType must keep matching member names; renaming a
         			// member on one side breaks the conversion even if the numbers still agree.
-        			mapping_RetVal_7EEDD87A.RateType = GetEnumValue<AgreementApiService.RateType>(agreementWorkType.RateType.ToString());
+        			apiAgreementWorkType.RateType = GetEnumValue<AgreementApiService.RateType>(agreementWorkType.RateType.ToString());
         		}
-        		mapping_RetVal_7EEDD87A.Rate = agreementWorkType.Rate;
-        		mapping_RetVal_7EEDD87A.EffectiveDate = agreementWorkType.EffectiveDate;
-        		mapping_RetVal_7EEDD87A.EndingDate = agreementWorkType.EndingDate;
+        		apiAgreementWorkType.Rate = agreementWorkType.Rate;
+        		apiAgreementWorkType.EffectiveDate = agreementWorkType.EffectiveDate;
+        		apiAgreementWorkType.EndingDate = agreementWorkType.EndingDate;
         		// Same null rule as RateType: a null BillTime is skipped and the proxy keeps its
         		// starting value.
         		if (agreementWorkType.BillTime != null)
         		{
-        			mapping_RetVal_7EEDD87A.BillTime = GetEnumValue<AgreementApiService.BillableOptions>(agreementWorkType.BillTime.ToString());
+        			apiAgreementWorkType.BillTime = GetEnumValue<AgreementApiService.BillableOptions>(agreementWorkType.BillTime.ToString());
         		}
-        		mapping_RetVal_7EEDD87A.HoursMin = agreementWorkType.HoursMin;
-        		mapping_RetVal_7EEDD87A.HoursMax = agreementWorkType.HoursMax;
-        		mapping_RetVal_7EEDD87A.AddressId = agreementWorkType.AddressId;
-        		mapping_RetVal_7EEDD87A.LastUpdate = agreementWorkType.LastUpdate;
-        		mapping_RetVal_7EEDD87A.UpdatedBy = agreementWorkType.UpdatedBy;
-        		return mapping_RetVal_7EEDD87A;
+        		apiAgreementWorkType.HoursMin = agreementWorkType.HoursMin;
+        		apiAgreementWorkType.HoursMax = agreementWorkType.HoursMax;
+        		apiAgreementWorkType.AddressId = agreementWorkType.AddressId;
+        		apiAgreementWorkType.LastUpdate = agreementWorkType.LastUpdate;
+        		apiAgreementWorkType.UpdatedBy = agreementWorkType.UpdatedBy;
+        		return apiAgreementWorkType;
                 }
         
         /// <summary>
@@ -282,32 +282,32 @@ namespace DorteRen
 		
 		            // The result is always a fresh local object built only from the proxy's
 		            // values.
-		            AgreementWorkType mapping_RetVal_9D567DED = new AgreementWorkType();
-        		mapping_RetVal_9D567DED.Id = agreementWorkType.Id;
-        		mapping_RetVal_9D567DED.WorkTypeId = agreementWorkType.WorkTypeId;
-        		mapping_RetVal_9D567DED.AgreementId = agreementWorkType.AgreementId;
-        		mapping_RetVal_9D567DED.LocationId = agreementWorkType.LocationId;
+		            AgreementWorkType localAgreementWorkType = new AgreementWorkType();
+        		localAgreementWorkType.Id = agreementWorkType.Id;
+        		localAgreementWorkType.WorkTypeId = agreementWorkType.WorkTypeId;
+        		localAgreementWorkType.AgreementId = agreementWorkType.AgreementId;
+        		localAgreementWorkType.LocationId = agreementWorkType.LocationId;
         		if (agreementWorkType.RateType != null)
         		{
         			// Conversion from the proxy enum back to the local RateType goes by name, so
         			// the two enums need the same member names in both directions.
-        			mapping_RetVal_9D567DED.RateType = GetEnumValue<RateType>(agreementWorkType.RateType.ToString());
+        			localAgreementWorkType.RateType = GetEnumValue<RateType>(agreementWorkType.RateType.ToString());
         		}
-        		mapping_RetVal_9D567DED.Rate = agreementWorkType.Rate;
-        		mapping_RetVal_9D567DED.EffectiveDate = agreementWorkType.EffectiveDate;
-        		mapping_RetVal_9D567DED.EndingDate = agreementWorkType.EndingDate;
+        		localAgreementWorkType.Rate = agreementWorkType.Rate;
+        		localAgreementWorkType.EffectiveDate = agreementWorkType.EffectiveDate;
+        		localAgreementWorkType.EndingDate = agreementWorkType.EndingDate;
         		if (agreementWorkType.BillTime != null)
         		{
         			// BillableOptions is converted by name, the same as in the outgoing mapping,
         			// so both sides of a round trip depend on identical member names.
-        			mapping_RetVal_9D567DED.BillTime = GetEnumValue<BillableOptions>(agreementWorkType.BillTime.ToString());
+        			localAgreementWorkType.BillTime = GetEnumValue<BillableOptions>(agreementWorkType.BillTime.ToString());
         		}
-        		mapping_RetVal_9D567DED.HoursMin = agreementWorkType.HoursMin;
-        		mapping_RetVal_9D567DED.HoursMax = agreementWorkType.HoursMax;
-        		mapping_RetVal_9D567DED.AddressId = agreementWorkType.AddressId;
-        		mapping_RetVal_9D567DED.LastUpdate = agreementWorkType.LastUpdate;
-        		mapping_RetVal_9D567DED.UpdatedBy = agreementWorkType.UpdatedBy;
-        		return mapping_RetVal_9D567DED;
+        		localAgreementWorkType.HoursMin = agreementWorkType.HoursMin;
+        		localAgreementWorkType.HoursMax = agreementWorkType.HoursMax;
+        		localAgreementWorkType.AddressId = agreementWorkType.AddressId;
+        		localAgreementWorkType.LastUpdate = agreementWorkType.LastUpdate;
+        		localAgreementWorkType.UpdatedBy = agreementWorkType.UpdatedBy;
+        		return localAgreementWorkType;
                 }
         
         /// <summary>
@@ -378,24 +378,24 @@ namespace DorteRen
 		
 		            // The api2AgreementWorkRole argument is never read; a new proxy is built every
 		            // call.
-		            AgreementApiService.AgreementWorkRole mapping_RetVal_C18291AD = new AgreementApiService.AgreementWorkRole();
-        		mapping_RetVal_C18291AD.Id = agreementWorkRole.Id;
-        		mapping_RetVal_C18291AD.WorkRoleId = agreementWorkRole.WorkRoleId;
-        		mapping_RetVal_C18291AD.AgreementId = agreementWorkRole.AgreementId;
-        		mapping_RetVal_C18291AD.LocationId = agreementWorkRole.LocationId;
+		            AgreementApiService.AgreementWorkRole apiAgreementWorkRole = new AgreementApiService.AgreementWorkRole();
+        		apiAgreementWorkRole.Id = agreementWorkRole.Id;
+        		apiAgreementWorkRole.WorkRoleId = agreementWorkRole.WorkRoleId;
+        		apiAgreementWorkRole.AgreementId = agreementWorkRole.AgreementId;
+        		apiAgreementWorkRole.LocationId = agreementWorkRole.LocationId;
         		// A null RateType is skipped, so the proxy keeps its starting value instead of
         		// receiving a converted one.
         		if (agreementWorkRole.RateType != null)
         		{
-        			mapping_RetVal_C18291AD.RateType = GetEnumValue<AgreementApiService.RateType>(agreementWorkRole.RateType.ToString());
+        			apiAgreementWorkRole.RateType = GetEnumValue<AgreementApiService.RateType>(agreementWorkRole.RateType.ToString());
         		}
-        		mapping_RetVal_C18291AD.Rate = agreementWorkRole.Rate;
-        		mapping_RetVal_C18291AD.LimitTo = agreementWorkRole.LimitTo;
-        		mapping_RetVal_C18291AD.EffectiveDate = agreementWorkRole.EffectiveDate;
-        		mapping_RetVal_C18291AD.EndingDate = agreementWorkRole.EndingDate;
-        		mapping_RetVal_C18291AD.LastUpdate = agreementWorkRole.LastUpdate;
-        		mapping_RetVal_C18291AD.UpdatedBy = agreementWorkRole.UpdatedBy;
-        		return mapping_RetVal_C18291AD;
+        		apiAgreementWorkRole.Rate = agreementWorkRole.Rate;
+        		apiAgreementWorkRole.LimitTo = agreementWorkRole.LimitTo;
+        		apiAgreementWorkRole.EffectiveDate = agreementWorkRole.EffectiveDate;
+        		apiAgreementWorkRole.EndingDate = agreementWorkRole.EndingDate;
+        		apiAgreementWorkRole.LastUpdate = agreementWorkRole.LastUpdate;
+        		apiAgreementWorkRole.UpdatedBy = agreementWorkRole.UpdatedBy;
+        		return apiAgreementWorkRole;
                 }
         
         /// <summary>
@@ -409,24 +409,24 @@ namespace DorteRen
 					}
 		
 		            // Builds a new local work role; the proxy passed in is only read.
-		            AgreementWorkRole mapping_RetVal_BA5DDCFE = new AgreementWorkRole();
-        		mapping_RetVal_BA5DDCFE.Id = agreementWorkRole.Id;
-        		mapping_RetVal_BA5DDCFE.WorkRoleId = agreementWorkRole.WorkRoleId;
-        		mapping_RetVal_BA5DDCFE.AgreementId = agreementWorkRole.AgreementId;
-        		mapping_RetVal_BA5DDCFE.LocationId = agreementWorkRole.LocationId;
+		            AgreementWorkRole localAgreementWorkRole = new AgreementWorkRole();
+        		localAgreementWorkRole.Id = agreementWorkRole.Id;
+        		localAgreementWorkRole.WorkRoleId = agreementWorkRole.WorkRoleId;
+        		localAgreementWorkRole.AgreementId = agreementWorkRole.AgreementId;
+        		localAgreementWorkRole.LocationId = agreementWorkRole.LocationId;
         		if (agreementWorkRole.RateType != null)
         		{
         			// RateType comes back by member name, so the local and proxy enums must share
         			// names.
-        			mapping_RetVal_BA5DDCFE.RateType = GetEnumValue<RateType>(agreementWorkRole.RateType.ToString());
+        			localAgreementWorkRole.RateType = GetEnumValue<RateType>(agreementWorkRole.RateType.ToString());
         		}
-        		mapping_RetVal_BA5DDCFE.Rate = agreementWorkRole.Rate;
-        		mapping_RetVal_BA5DDCFE.LimitTo = agreementWorkRole.LimitTo;
-        		mapping_RetVal_BA5DDCFE.EffectiveDate = agreementWorkRole.EffectiveDate;
-        		mapping_RetVal_BA5DDCFE.EndingDate = agreementWorkRole.EndingDate;
-        		mapping_RetVal_BA5DDCFE.LastUpdate = agreementWorkRole.LastUpdate;
-        		mapping_RetVal_BA5DDCFE.UpdatedBy = agreementWorkRole.UpdatedBy;
-        		return mapping_RetVal_BA5DDCFE;
+        		localAgreementWorkRole.Rate = agreementWorkRole.Rate;
+        		localAgreementWorkRole.LimitTo = agreementWorkRole.LimitTo;
+        		localAgreementWorkRole.EffectiveDate = agreementWorkRole.EffectiveDate;
+        		localAgreementWorkRole.EndingDate = agreementWorkRole.EndingDate;
+        		localAgreementWorkRole.LastUpdate = agreementWorkRole.LastUpdate;
+        		localAgreementWorkRole.UpdatedBy = agreementWorkRole.UpdatedBy;
+        		return localAgreementWorkRole;
                 }
         
         /// <summary>
@@ -584,117 +584,117 @@ namespace DorteRen
 		            // The api2Agreement argument is never read; the agreement proxy is always
 		            // built from scratch, so every field not listed below keeps the value a new
 		            // proxy object starts with.
-		            AgreementApiService.Agreement mapping_RetVal_B6B80B8 = new AgreementApiService.Agreement();
-        		mapping_RetVal_B6B80B8.Id = agreement.Id;
-        		mapping_RetVal_B6B80B8.AgreementTypeId = agreement.AgreementTypeId;
-        		mapping_RetVal_B6B80B8.AgreementName = agreement.AgreementName;
-        		mapping_RetVal_B6B80B8.ParentAgreementId = agreement.ParentAgreementId;
-        		mapping_RetVal_B6B80B8.CompanyId = agreement.CompanyId;
-        		mapping_RetVal_B6B80B8.ContactId = agreement.ContactId;
-        		mapping_RetVal_B6B80B8.CustomerPO = agreement.CustomerPO;
-        		mapping_RetVal_B6B80B8.LocationId = agreement.LocationId;
-        		mapping_RetVal_B6B80B8.DepartmentId = agreement.DepartmentId;
-        		mapping_RetVal_B6B80B8.RestrictLocationFlag = agreement.RestrictLocationFlag;
-        		mapping_RetVal_B6B80B8.RestrictDepartmentFlag = agreement.RestrictDepartmentFlag;
-        		mapping_RetVal_B6B80B8.StartDate = agreement.StartDate;
-        		mapping_RetVal_B6B80B8.EndDate = agreement.EndDate;
-        		mapping_RetVal_B6B80B8.NoEndingDateFlag = agreement.NoEndingDateFlag;
-        		mapping_RetVal_B6B80B8.OpportunityId = agreement.OpportunityId;
-        		mapping_RetVal_B6B80B8.CancelledFlag = agreement.CancelledFlag;
-        		mapping_RetVal_B6B80B8.DateCancelled = agreement.DateCancelled;
-        		mapping_RetVal_B6B80B8.ReasonCancelled = agreement.ReasonCancelled;
-        		mapping_RetVal_B6B80B8.SlaId = agreement.SlaId;
-        		mapping_RetVal_B6B80B8.SubContractCompanyId = agreement.SubContractCompanyId;
-        		mapping_RetVal_B6B80B8.SubContractContactId = agreement.SubContractContactId;
-        		mapping_RetVal_B6B80B8.WorkOrder = agreement.WorkOrder;
-        		mapping_RetVal_B6B80B8.InternalNotes = agreement.InternalNotes;
+		            AgreementApiService.Agreement apiAgreement = new AgreementApiService.Agreement();
+        		apiAgreement.Id = agreement.Id;
+        		apiAgreement.AgreementTypeId = agreement.AgreementTypeId;
+        		apiAgreement.AgreementName = agreement.AgreementName;
+        		apiAgreement.ParentAgreementId = agreement.ParentAgreementId;
+        		apiAgreement.CompanyId = agreement.CompanyId;
+        		apiAgreement.ContactId = agreement.ContactId;
+        		apiAgreement.CustomerPO = agreement.CustomerPO;
+        		apiAgreement.LocationId = agreement.LocationId;
+        		apiAgreement.DepartmentId = agreement.DepartmentId;
+        		apiAgreement.RestrictLocationFlag = agreement.RestrictLocationFlag;
+        		apiAgreement.RestrictDepartmentFlag = agreement.RestrictDepartmentFlag;
+        		apiAgreement.StartDate = agreement.StartDate;
+        		apiAgreement.EndDate = agreement.EndDate;
+        		apiAgreement.NoEndingDateFlag = agreement.NoEndingDateFlag;
+        		apiAgreement.OpportunityId = agreement.OpportunityId;
+        		apiAgreement.CancelledFlag = agreement.CancelledFlag;
+        		apiAgreement.DateCancelled = agreement.DateCancelled;
+        		apiAgreement.ReasonCancelled = agreement.ReasonCancelled;
+        		apiAgreement.SlaId = agreement.SlaId;
+        		apiAgreement.SubContractCompanyId = agreement.SubContractCompanyId;
+        		apiAgreement.SubContractContactId = agreement.SubContractContactId;
+        		apiAgreement.WorkOrder = agreement.WorkOrder;
+        		apiAgreement.InternalNotes = agreement.InternalNotes;
         		// Each enum field on the agreement is copied only when it is not null and is
         		// converted by member name; a null leaves the proxy field at its starting value.
         		if (agreement.ApplicationUnits != null)
         		{
-        			mapping_RetVal_B6B80B8.ApplicationUnits = GetEnumValue<AgreementApiService.ApplicationUnits>(agreement.ApplicationUnits.ToString());
+        			apiAgreement.ApplicationUnits = GetEnumValue<AgreementApiService.ApplicationUnits>(agreement.ApplicationUnits.ToString());
         		}
-        		mapping_RetVal_B6B80B8.ApplicationLimit = agreement.ApplicationLimit;
+        		apiAgreement.ApplicationLimit = agreement.ApplicationLimit;
         		// ApplicationCycle follows the same null-skip and by-name rule as
         		// ApplicationUnits.
         		if (agreement.ApplicationCycle != null)
         		{
-        			mapping_RetVal_B6B80B8.ApplicationCycle = GetEnumValue<AgreementApiService.ApplicationCycle>(agreement.ApplicationCycle.ToString());
+        			apiAgreement.ApplicationCycle = GetEnumValue<AgreementApiService.ApplicationCycle>(agreement.ApplicationCycle.ToString());
         		}
         		// PeriodType follows the same null-skip and by-name rule.
         		if (agreement.PeriodType != null)
         		{
-        			mapping_RetVal_B6B80B8.PeriodType = GetEnumValue<AgreementApiService.PeriodType>(agreement.PeriodType.ToString());
+        			apiAgreement.PeriodType = GetEnumValue<AgreementApiService.PeriodType>(agreement.PeriodType.ToString());
         		}
-        		mapping_RetVal_B6B80B8.ApplicationUnlimitedFlag = agreement.ApplicationUnlimitedFlag;
-        		mapping_RetVal_B6B80B8.OneTimeFlag = agreement.OneTimeFlag;
-        		mapping_RetVal_B6B80B8.CoverAgreementTime = agreement.CoverAgreementTime;
-        		mapping_RetVal_B6B80B8.CoverAgreementProduct = agreement.CoverAgreementProduct;
-        		mapping_RetVal_B6B80B8.CoverAgreementExpense = agreement.CoverAgreementExpense;
-        		mapping_RetVal_B6B80B8.CoverSalesTax = agreement.CoverSalesTax;
-        		mapping_RetVal_B6B80B8.CarryOverUnused = agreement.CarryOverUnused;
-        		mapping_RetVal_B6B80B8.AllowOverrruns = agreement.AllowOverrruns;
-        		mapping_RetVal_B6B80B8.ExpiredDays = agreement.ExpiredDays;
-        		mapping_RetVal_B6B80B8.Limit = agreement.Limit;
-        		mapping_RetVal_B6B80B8.ExpireWhenZero = agreement.ExpireWhenZero;
-        		mapping_RetVal_B6B80B8.ChargeToFirm = agreement.ChargeToFirm;
+        		apiAgreement.ApplicationUnlimitedFlag = agreement.ApplicationUnlimitedFlag;
+        		apiAgreement.OneTimeFlag = agreement.OneTimeFlag;
+        		apiAgreement.CoverAgreementTime = agreement.CoverAgreementTime;
+        		apiAgreement.CoverAgreementProduct = agreement.CoverAgreementProduct;
+        		apiAgreement.CoverAgreementExpense = agreement.CoverAgreementExpense;
+        		apiAgreement.CoverSalesTax = agreement.CoverSalesTax;
+        		apiAgreement.CarryOverUnused = agreement.CarryOverUnused;
+        		apiAgreement.AllowOverrruns = agreement.AllowOverrruns;
+        		apiAgreement.ExpiredDays = agreement.ExpiredDays;
+        		apiAgreement.Limit = agreement.Limit;
+        		apiAgreement.ExpireWhenZero = agreement.ExpireWhenZero;
+        		apiAgreement.ChargeToFirm = agreement.ChargeToFirm;
         		// EmployeeCompRate is converted by name into the proxy's EmployeeCompRate enum;
         		// its member names must match the local enum.
         		if (agreement.EmployeeCompRate != null)
         		{
-        			mapping_RetVal_B6B80B8.EmployeeCompRate = GetEnumValue<AgreementApiService.EmployeeCompRate>(agreement.EmployeeCompRate.ToString());
+        			apiAgreement.EmployeeCompRate = GetEnumValue<AgreementApiService.EmployeeCompRate>(agreement.EmployeeCompRate.ToString());
         		}
         		// EmployeeCompNotExceed follows the same null-skip and by-name rule.
         		if (agreement.EmployeeCompNotExceed != null)
         		{
-        			mapping_RetVal_B6B80B8.EmployeeCompNotExceed = GetEnumValue<AgreementApiService.EmployeeCompNotExceed>(agreement.EmployeeCompNotExceed.ToString());
+        			apiAgreement.EmployeeCompNotExceed = GetEnumValue<AgreementApiService.EmployeeCompNotExceed>(agreement.EmployeeCompNotExceed.ToString());
         		}
-        		mapping_RetVal_B6B80B8.CompHourlyRate = agreement.CompHourlyRate;
-        		mapping_RetVal_B6B80B8.CompLimitAmount = agreement.CompLimitAmount;
-        		mapping_RetVal_B6B80B8.BillCycleId = agreement.BillCycleId;
-        		mapping_RetVal_B6B80B8.BillOneTimeFlag = agreement.BillOneTimeFlag;
-        		mapping_RetVal_B6B80B8.BillTermsId = agreement.BillTermsId;
+        		apiAgreement.CompHourlyRate = agreement.CompHourlyRate;
+        		apiAgreement.CompLimitAmount = agreement.CompLimitAmount;
+        		apiAgreement.BillCycleId = agreement.BillCycleId;
+        		apiAgreement.BillOneTimeFlag = agreement.BillOneTimeFlag;
+        		apiAgreement.BillTermsId = agreement.BillTermsId;
         		// InvoicingCycle follows the same null-skip and by-name rule.
         		if (agreement.InvoicingCycle != null)
         		{
-        			mapping_RetVal_B6B80B8.InvoicingCycle = GetEnumValue<AgreementApiService.InvoicingCycle>(agreement.InvoicingCycle.ToString());
+        			apiAgreement.InvoicingCycle = GetEnumValue<AgreementApiService.InvoicingCycle>(agreement.InvoicingCycle.ToString());
         		}
-        		mapping_RetVal_B6B80B8.BillToCompanyId = agreement.BillToCompanyId;
-        		mapping_RetVal_B6B80B8.BillToAddressId = agreement.BillToAddressId;
-        		mapping_RetVal_B6B80B8.BillAmount = agreement.BillAmount;
-        		mapping_RetVal_B6B80B8.Taxable = agreement.Taxable;
-        		mapping_RetVal_B6B80B8.ProrateFirstBill = agreement.ProrateFirstBill;
-        		mapping_RetVal_B6B80B8.BillStartDate = agreement.BillStartDate;
-        		mapping_RetVal_B6B80B8.TaxCodeId = agreement.TaxCodeId;
-        		mapping_RetVal_B6B80B8.RestrictDownPayment = agreement.RestrictDownPayment;
-        		mapping_RetVal_B6B80B8.InvoiceDescription = agreement.InvoiceDescription;
-        		mapping_RetVal_B6B80B8.TopComment = agreement.TopComment;
-        		mapping_RetVal_B6B80B8.BottomComment = agreement.BottomComment;
-        		mapping_RetVal_B6B80B8.WorkRoleId = agreement.WorkRoleId;
-        		mapping_RetVal_B6B80B8.WorkTypeId = agreement.WorkTypeId;
-        		mapping_RetVal_B6B80B8.ProjectTypeId = agreement.ProjectTypeId;
-        		mapping_RetVal_B6B80B8.InvoiceTemplateId = agreement.InvoiceTemplateId;
+        		apiAgreement.BillToCompanyId = agreement.BillToCompanyId;
+        		apiAgreement.BillToAddressId = agreement.BillToAddressId;
+        		apiAgreement.BillAmount = agreement.BillAmount;
+        		apiAgreement.Taxable = agreement.Taxable;
+        		apiAgreement.ProrateFirstBill = agreement.ProrateFirstBill;
+        		apiAgreement.BillStartDate = agreement.BillStartDate;
+        		apiAgreement.TaxCodeId = agreement.TaxCodeId;
+        		apiAgreement.RestrictDownPayment = agreement.RestrictDownPayment;
+        		apiAgreement.InvoiceDescription = agreement.InvoiceDescription;
+        		apiAgreement.TopComment = agreement.TopComment;
+        		apiAgreement.BottomComment = agreement.BottomComment;
+        		apiAgreement.WorkRoleId = agreement.WorkRoleId;
+        		apiAgreement.WorkTypeId = agreement.WorkTypeId;
+        		apiAgreement.ProjectTypeId = agreement.ProjectTypeId;
+        		apiAgreement.InvoiceTemplateId = agreement.InvoiceTemplateId;
         		// BillTime, BillExpenses and BillProducts all convert into the one proxy
         		// BillableOptions enum, so each of the three local values must be a name that
         		// BillableOptions has.
         		if (agreement.BillTime != null)
         		{
-        			mapping_RetVal_B6B80B8.BillTime = GetEnumValue<AgreementApiService.BillableOptions>(agreement.BillTime.ToString());
+        			apiAgreement.BillTime = GetEnumValue<AgreementApiService.BillableOptions>(agreement.BillTime.ToString());
         		}
         		if (agreement.BillExpenses != null)
         		{
-        			mapping_RetVal_B6B80B8.BillExpenses = GetEnumValue<AgreementApiService.BillableOptions>(agreement.BillExpenses.ToString());
+        			apiAgreement.BillExpenses = GetEnumValue<AgreementApiService.BillableOptions>(agreement.BillExpenses.ToString());
         		}
         		if (agreement.BillProducts != null)
         		{
-        			mapping_RetVal_B6B80B8.BillProducts = GetEnumValue<AgreementApiService.BillableOptions>(agreement.BillProducts.ToString());
+        			apiAgreement.BillProducts = GetEnumValue<AgreementApiService.BillableOptions>(agreement.BillProducts.ToString());
         		}
-        		mapping_RetVal_B6B80B8.BillableTimeInvoice = agreement.BillableTimeInvoice;
-        		mapping_RetVal_B6B80B8.BillableExpenseInvoice = agreement.BillableExpenseInvoice;
-        		mapping_RetVal_B6B80B8.BillableProductInvoice = agreement.BillableProductInvoice;
-        		mapping_RetVal_B6B80B8.UpdatedBy = agreement.UpdatedBy;
-        		mapping_RetVal_B6B80B8.LastUpdate = agreement.LastUpdate;
-        		return mapping_RetVal_B6B80B8;
+        		apiAgreement.BillableTimeInvoice = agreement.BillableTimeInvoice;
+        		apiAgreement.BillableExpenseInvoice = agreement.BillableExpenseInvoice;
+        		apiAgreement.BillableProductInvoice = agreement.BillableProductInvoice;
+        		apiAgreement.UpdatedBy = agreement.UpdatedBy;
+        		apiAgreement.LastUpdate = agreement.LastUpdate;
+        		return apiAgreement;
                 }
         
     }
