@@ -20,113 +20,113 @@ namespace DorteRen
         {
             if (invoice == null) { return null; }
 
-            Invoice iapp = new Invoice();
+            Invoice localInvoice = new Invoice();
 
 
-            iapp.Id = invoice.Id;
-            iapp.IsClientLocation = invoice.IsClientLocation;
-            iapp.Taxable = invoice.Taxable;
-            iapp.Email = invoice.Email;
-            iapp.Closed = invoice.Closed;
-            iapp.Sent = invoice.Sent;
-            iapp.GlPosted = invoice.GlPosted;
-            iapp.DueDate = invoice.DueDate;
-            iapp.InvoiceDate = invoice.InvoiceDate;
-            iapp.InvoiceType = invoice.InvoiceType;
-            iapp.DownpaymentAmount = invoice.DownpaymentAmount;
-            iapp.InvoiceAmount = invoice.InvoiceAmount;
-            iapp.ProjectBillingAmount = invoice.ProjectBillingAmount;
-            iapp.ProjectBillingRate = invoice.ProjectBillingRate;
-            iapp.SalesTaxAmount = invoice.SalesTaxAmount;
-            iapp.TaxableAmount = invoice.TaxableAmount;
-            iapp.TaxRate = invoice.TaxRate;
-            iapp.TicketBillingAmount = invoice.TicketBillingAmount;
-            iapp.DueDays = invoice.DueDays;
-            iapp.AgreementName = invoice.AgreementName;
-            iapp.AgreementType = invoice.AgreementType;
-            iapp.BillingDelivery = invoice.BillingDelivery;
-            iapp.BillingMethod = invoice.BillingMethod;
-            iapp.BillingTerms = invoice.BillingTerms;
-            iapp.BillingTermsXref = invoice.BillingTermsXref;
-            iapp.BusinessUnit = invoice.BusinessUnit;
-            iapp.CurrencyName = invoice.CurrencyName;
-            iapp.CurrencySymbol = invoice.CurrencySymbol;
-            iapp.GlBatchId = invoice.GlBatchId;
-            iapp.TopComment = invoice.TopComment;
-            iapp.BottomComment = invoice.BottomComment;
-            iapp.InvoiceNumber = invoice.InvoiceNumber;
-            iapp.Location = invoice.Location;
-            iapp.PoNumber = invoice.PoNumber;
-            iapp.ProjectName = invoice.ProjectName;
-            iapp.ProjectNumber = invoice.ProjectNumber;
-            iapp.PhaseName = invoice.PhaseName;
-            iapp.RoutedMemberIdentifier = invoice.RoutedMemberIdentifier;
-            iapp.RoutedMemberName = invoice.RoutedMemberName;
-            iapp.RemitName = invoice.RemitName;
-            iapp.RemitPhone = invoice.RemitPhone;
-            iapp.SalesRepIdentifier = invoice.SalesRepIdentifier;
-            iapp.Status = invoice.Status;
-            iapp.TaxCodeDescription = invoice.TaxCodeDescription;
-            iapp.TaxCode = invoice.TaxCode;
-            iapp.Territory = invoice.Territory;
-            iapp.TicketNumber = invoice.TicketNumber;
-            iapp.TicketResolution = invoice.TicketResolution;
-            iapp.TicketSummary = invoice.TicketSummary;
+            localInvoice.Id = invoice.Id;
+            localInvoice.IsClientLocation = invoice.IsClientLocation;
+            localInvoice.Taxable = invoice.Taxable;
+            localInvoice.Email = invoice.Email;
+            localInvoice.Closed = invoice.Closed;
+            localInvoice.Sent = invoice.Sent;
+            localInvoice.GlPosted = invoice.GlPosted;
+            localInvoice.DueDate = invoice.DueDate;
+            localInvoice.InvoiceDate = invoice.InvoiceDate;
+            localInvoice.InvoiceType = invoice.InvoiceType;
+            localInvoice.DownpaymentAmount = invoice.DownpaymentAmount;
+            localInvoice.InvoiceAmount = invoice.InvoiceAmount;
+            localInvoice.ProjectBillingAmount = invoice.ProjectBillingAmount;
+            localInvoice.ProjectBillingRate = invoice.ProjectBillingRate;
+            localInvoice.SalesTaxAmount = invoice.SalesTaxAmount;
+            localInvoice.TaxableAmount = invoice.TaxableAmount;
+            localInvoice.TaxRate = invoice.TaxRate;
+            localInvoice.TicketBillingAmount = invoice.TicketBillingAmount;
+            localInvoice.DueDays = invoice.DueDays;
+            localInvoice.AgreementName = invoice.AgreementName;
+            localInvoice.AgreementType = invoice.AgreementType;
+            localInvoice.BillingDelivery = invoice.BillingDelivery;
+            localInvoice.BillingMethod = invoice.BillingMethod;
+            localInvoice.BillingTerms = invoice.BillingTerms;
+            localInvoice.BillingTermsXref = invoice.BillingTermsXref;
+            localInvoice.BusinessUnit = invoice.BusinessUnit;
+            localInvoice.CurrencyName = invoice.CurrencyName;
+            localInvoice.CurrencySymbol = invoice.CurrencySymbol;
+            localInvoice.GlBatchId = invoice.GlBatchId;
+            localInvoice.TopComment = invoice.TopComment;
+            localInvoice.BottomComment = invoice.BottomComment;
+            localInvoice.InvoiceNumber = invoice.InvoiceNumber;
+            localInvoice.Location = invoice.Location;
+            localInvoice.PoNumber = invoice.PoNumber;
+            localInvoice.ProjectName = invoice.ProjectName;
+            localInvoice.ProjectNumber = invoice.ProjectNumber;
+            localInvoice.PhaseName = invoice.PhaseName;
+            localInvoice.RoutedMemberIdentifier = invoice.RoutedMemberIdentifier;
+            localInvoice.RoutedMemberName = invoice.RoutedMemberName;
+            localInvoice.RemitName = invoice.RemitName;
+            localInvoice.RemitPhone = invoice.RemitPhone;
+            localInvoice.SalesRepIdentifier = invoice.SalesRepIdentifier;
+            localInvoice.Status = invoice.Status;
+            localInvoice.TaxCodeDescription = invoice.TaxCodeDescription;
+            localInvoice.TaxCode = invoice.TaxCode;
+            localInvoice.Territory = invoice.Territory;
+            localInvoice.TicketNumber = invoice.TicketNumber;
+            localInvoice.TicketResolution = invoice.TicketResolution;
+            localInvoice.TicketSummary = invoice.TicketSummary;
 
             // Nested objects are mapped only when present, so a missing company, contact or
             // address leaves the local property at its default instead of assigning a converted
             // value.
-            if (invoice.Company != null) { iapp.Company = this.GetLocalCompany(invoice.Company); }
-            if (invoice.BillToCompany != null) { iapp.BillToCompany = this.GetLocalCompany(invoice.BillToCompany); }
-            if (invoice.Contact != null) { iapp.Contact = this.GetLocalContact(invoice.Contact); }
-            if (invoice.BillingAddress != null) { iapp.BillingAddress = this.GetLocalAddress(invoice.BillingAddress); }
-            if (invoice.RemitAddress != null) { iapp.RemitAddress = this.GetLocalAddress(invoice.RemitAddress); }
+            if (invoice.Company != null) { localInvoice.Company = this.GetLocalCompany(invoice.Company); }
+            if (invoice.BillToCompany != null) { localInvoice.BillToCompany = this.GetLocalCompany(invoice.BillToCompany); }
+            if (invoice.Contact != null) { localInvoice.Contact = this.GetLocalContact(invoice.Contact); }
+            if (invoice.BillingAddress != null) { localInvoice.BillingAddress = this.GetLocalAddress(invoice.BillingAddress); }
+            if (invoice.RemitAddress != null) { localInvoice.RemitAddress = this.GetLocalAddress(invoice.RemitAddress); }
             
             // Each detail list is only created when the service sent at least one line. A null or
             // empty collection leaves the local list null rather than an empty list, so callers
             // must null-check before iterating or counting lines.
             if (invoice.ExpenseDetails != null && invoice.ExpenseDetails.Count > 0)
             {
-                iapp.ExpenseDetails = new List<ExpenseDetail>();
-                foreach (var i in invoice.ExpenseDetails) { iapp.ExpenseDetails.Add(this.GetLocalExpenseDetail(i)); }
+                localInvoice.ExpenseDetails = new List<ExpenseDetail>();
+                foreach (var i in invoice.ExpenseDetails) { localInvoice.ExpenseDetails.Add(this.GetLocalExpenseDetail(i)); }
             }
             
             if (invoice.ProductDetails != null && invoice.ProductDetails.Count > 0) {
-                iapp.ProductDetails = new List<ProductDetail>();
-                foreach (var i in invoice.ProductDetails) { iapp.ProductDetails.Add(this.GetLocalProductDetail(i)); }
+                localInvoice.ProductDetails = new List<ProductDetail>();
+                foreach (var i in invoice.ProductDetails) { localInvoice.ProductDetails.Add(this.GetLocalProductDetail(i)); }
             }
             
             if (invoice.TimeDetails != null && invoice.TimeDetails.Count > 0)
             {
-                iapp.TimeDetails = new List<TimeDetail>();
-                foreach (var i in invoice.TimeDetails) { iapp.TimeDetails.Add(this.GetLocalTimeDetail(i)); }
+                localInvoice.TimeDetails = new List<TimeDetail>();
+                foreach (var i in invoice.TimeDetails) { localInvoice.TimeDetails.Add(this.GetLocalTimeDetail(i)); }
             }
 
             // Sales tax and agreement lines follow the same rule as the other detail lists: the
             // local list is null unless the service sent at least one line.
             if (invoice.SalesTaxDetails != null && invoice.SalesTaxDetails.Count > 0) {
-                iapp.SalesTaxDetails = new List<SalesTaxDetail>();
-                foreach (var i in invoice.SalesTaxDetails) { iapp.SalesTaxDetails.Add(this.GetLocalSalesTaxDetail(i)); }
+                localInvoice.SalesTaxDetails = new List<SalesTaxDetail>();
+                foreach (var i in invoice.SalesTaxDetails) { localInvoice.SalesTaxDetails.Add(this.GetLocalSalesTaxDetail(i)); }
             }
             
             if (invoice.AgreementDetails != null && invoice.AgreementDetails.Count > 0)
             {
-                iapp.AgreementDetails = new List<AgreementDetail>();
-                foreach (var i in invoice.AgreementDetails) { iapp.AgreementDetails.Add(this.GetLocalAgreementDetail(i)); }
+                localInvoice.AgreementDetails = new List<AgreementDetail>();
+                foreach (var i in invoice.AgreementDetails) { localInvoice.AgreementDetails.Add(this.GetLocalAgreementDetail(i)); }
             }
 
             // Payment and processing fields are plain copies. Their position after the detail
             // lists has no effect, because none of these assignments depends on another.
-            iapp.PaidDate = invoice.PaidDate;
-            iapp.PaidAmount = invoice.PaidAmount;
+            localInvoice.PaidDate = invoice.PaidDate;
+            localInvoice.PaidAmount = invoice.PaidAmount;
 
-            iapp.LastUpdated = invoice.LastUpdated;
-            iapp.UpdatedBy = invoice.UpdatedBy;
-            iapp.ProcessingFlag = invoice.ProcessingFlag;
-            iapp.ProcessingDate = invoice.ProcessingDate;
-            iapp.SalesRepFullName = invoice.SalesRepFullName;
+            localInvoice.LastUpdated = invoice.LastUpdated;
+            localInvoice.UpdatedBy = invoice.UpdatedBy;
+            localInvoice.ProcessingFlag = invoice.ProcessingFlag;
+            localInvoice.ProcessingDate = invoice.ProcessingDate;
+            localInvoice.SalesRepFullName = invoice.SalesRepFullName;
 
-            return iapp;
+            return localInvoice;
         }
 
         #endregion
