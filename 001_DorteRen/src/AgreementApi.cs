@@ -127,7 +127,7 @@ namespace DorteRen
             mappingHelper = new MappingHelper();
             // 2147483647 is int.MaxValue, that is 2^31 − 1 bytes, just under 2 GiB. It is the size
             // limit for a single reply.
-            this._maxReceivedMessageSize = 2147483647; // Default to 2gig
+            this._maxReceivedMessageSize = int.MaxValue; // Default to 2gig
             // One minute per request by default. Because the value is copied onto the channel per
             // call, it can be changed later through OperationTimeout.
             this._operationTimeout = TimeSpan.FromMinutes(1);

@@ -99,7 +99,7 @@ namespace DorteRen
             mappingHelper = new MappingHelper();
 
             //Set Default MaxReceivedMessageSize
-            _maxReceivedMessageSize = 2147483647;
+            _maxReceivedMessageSize = int.MaxValue;
 
             // Defaults are a one-minute timeout for each request-response call and a receive limit
             // of 2147483647 bytes. That limit is int.MaxValue, one byte under 2 GiB.

@@ -80,7 +80,7 @@ namespace DorteRen {
             this.mappingHelper = new DorteRen.MappingHelper();
             // This is int.MaxValue, so the binding does not reject large responses the way its
             // default limit of 65536 bytes would.
-            this._maxReceivedMessageSize = 2147483647;
+            this._maxReceivedMessageSize = int.MaxValue;
             this._operationTimeout = System.TimeSpan.FromMinutes(1);
             this._company = company;
             this._site = this.RemoveProtocolIfPassed(site);

@@ -73,7 +73,7 @@ namespace DorteRen {
             mappingHelper = new MappingHelper();
             // 2147483647 is int.MaxValue, so by default the client accepts replies of any size up
             // to that bound.
-            _maxReceivedMessageSize = 2147483647;
+            _maxReceivedMessageSize = int.MaxValue;
             _operationTimeout = TimeSpan.FromMinutes(1);
             _company = company;
             _site = RemoveProtocolIfPassed(site);
