@@ -36,7 +36,7 @@ namespace DorteRen
             mappingHelper = new MappingHelper();
             // The default receive limit is the largest value an int holds, widened to long to
             // match the binding property.
-            _maxReceivedMessageSize = (long)int.MaxValue;
+            _maxReceivedMessageSize = int.MaxValue;
             // The default per-call timeout is one minute, copied onto the channel before each
             // request.
             _operationTimeout = TimeSpan.FromMinutes(1);
