@@ -971,8 +971,7 @@ namespace DorteRen
                     invoiceApi.InnerChannel.OperationTimeout = OperationTimeout;
                     // The PDF bytes are returned unchanged, and their size is bounded by
                     // MaxReceivedMessageSize.
-                    var r = invoiceApi.GetInvoicePdf(credentials, invoiceNumber);
-                    return r;
+                    return invoiceApi.GetInvoicePdf(credentials, invoiceNumber);
                 }
             }
             catch (Exception ex)
