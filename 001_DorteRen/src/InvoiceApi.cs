@@ -523,8 +523,8 @@ namespace DorteRen
                     // The local object is copied into a fresh service object before sending. The
                     // SpecialInvoice returned is a new object built from the service's reply, not
                     // the argument passed in.
-                    var _sivoice = mappingHelper.GetApiSpecialInvoice(specialInvoice, new DorteRen.InvoiceApiService.SpecialInvoice());
-                    var r = await invoiceApi.AddOrUpdateSpecialInvoiceAsync(credentials, _sivoice).ContinueOnScope(scope);
+                    var apiSpecialInvoice = mappingHelper.GetApiSpecialInvoice(specialInvoice, new DorteRen.InvoiceApiService.SpecialInvoice());
+                    var r = await invoiceApi.AddOrUpdateSpecialInvoiceAsync(credentials, apiSpecialInvoice).ContinueOnScope(scope);
                     return mappingHelper.GetLocalSpecialInvoice(r.Body.AddOrUpdateSpecialInvoiceResult);
                 }
             }
@@ -727,8 +727,8 @@ namespace DorteRen
                     invoiceApi.InnerChannel.OperationTimeout = _operationTimeout;
                     // The product is copied into a new service object before sending, and the
                     // product returned is built from the reply.
-                    var _siProduct = mappingHelper.GetApiSpecialInvoiceProduct(specialInvoiceProduct, new DorteRen.InvoiceApiService.SpecialInvoiceProduct());
-                    var r = await invoiceApi.AddOrUpdateSpecialInvoiceProductAsync(credentials, _siProduct).ContinueOnScope(scope);
+                    var apiSpecialInvoiceProduct = mappingHelper.GetApiSpecialInvoiceProduct(specialInvoiceProduct, new DorteRen.InvoiceApiService.SpecialInvoiceProduct());
+                    var r = await invoiceApi.AddOrUpdateSpecialInvoiceProductAsync(credentials, apiSpecialInvoiceProduct).ContinueOnScope(scope);
                     return mappingHelper.GetLocalSpecialInvoiceProduct(r.Body.AddOrUpdateSpecialInvoiceProductResult);
                 }
             }
@@ -1082,8 +1082,8 @@ namespace DorteRen
                     invoiceApi.InnerChannel.OperationTimeout = OperationTimeout;
                     // The local object is copied into a fresh service object. The result below is
                     // built from the reply, not from the argument.
-                    var _sivoice = mappingHelper.GetApiSpecialInvoice(specialInvoice, new DorteRen.InvoiceApiService.SpecialInvoice());
-                    var r = invoiceApi.AddOrUpdateSpecialInvoice(credentials, _sivoice);
+                    var apiSpecialInvoice = mappingHelper.GetApiSpecialInvoice(specialInvoice, new DorteRen.InvoiceApiService.SpecialInvoice());
+                    var r = invoiceApi.AddOrUpdateSpecialInvoice(credentials, apiSpecialInvoice);
                     return mappingHelper.GetLocalSpecialInvoice(r);
                 }
             }
@@ -1283,8 +1283,8 @@ namespace DorteRen
                     invoiceApi.InnerChannel.OperationTimeout = OperationTimeout;
                     // The product is copied into a new service object, and the product returned is
                     // built from the reply.
-                    var _siProduct = mappingHelper.GetApiSpecialInvoiceProduct(specialInvoiceProduct, new DorteRen.InvoiceApiService.SpecialInvoiceProduct());
-                    var r = invoiceApi.AddOrUpdateSpecialInvoiceProduct(credentials, _siProduct);
+                    var apiSpecialInvoiceProduct = mappingHelper.GetApiSpecialInvoiceProduct(specialInvoiceProduct, new DorteRen.InvoiceApiService.SpecialInvoiceProduct());
+                    var r = invoiceApi.AddOrUpdateSpecialInvoiceProduct(credentials, apiSpecialInvoiceProduct);
                     return mappingHelper.GetLocalSpecialInvoiceProduct(r);
                 }
             }
