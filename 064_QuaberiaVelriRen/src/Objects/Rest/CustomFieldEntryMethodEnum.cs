@@ -1,22 +1,15 @@
-namespace Quaberia.VelriRen.Objects.Rest {
+using System.Xml.Serialization;
+
+namespace Quaberia.VelriRen.Objects.Rest
+{
     /// <summary>
-    /// Entry methods available for a custom field.
+    /// How a custom field's value is entered.
     /// </summary>
-    public enum CustomFieldEntryMethodEnum {
-        /// <summary>
-        /// Indicates a custom field where the data entry method is list of pre-defined values.
-        /// </summary>
-        EditableList,
-
-        /// <summary>
-        /// Indicates a custom field where the data entry method is list of values or a
-        /// free form entry of user's choice.
-        /// </summary>
+    public enum CustomFieldEntryMethodEnum
+    {
+        Date,
         EntryField,
-
-        /// <summary>
-        /// Indicates a custom field where the data entry method is a list of values populated from an integration.
-        /// </summary>
-        IntegrationList
+        List,
+        Option
     }
 }
