@@ -1,26 +1,22 @@
-namespace Quaberia.VelriRen.Objects.Rest {
+using System.Xml.Serialization;
+
+namespace Quaberia.VelriRen.Objects.Rest
+{
     /// <summary>
-    /// Custom field types available for a custom field.
+    /// Display and value type of a custom field.
     /// </summary>
-    public enum CustomFieldTypeEnum {
-        /// <summary>
-        /// Indicates a custom field of type: Checkbox
-        /// </summary>
+    public enum CustomFieldTypeEnum
+    {
+        Button,
         Checkbox,
-
-        /// <summary>
-        /// Indicates a custom field of type: Date
-        /// </summary>
+        Currency,
         Date,
-
-        /// <summary>
-        /// Indicates a custom field of type: Number
-        /// </summary>
+        Hyperlink,
+        IPAddress,
         Number,
-
-        /// <summary>
-        /// Indicates a custom field of type: Text
-        /// </summary>
-        Text
+        Password,
+        Percent,
+        Text,
+        TextArea
     }
 }
