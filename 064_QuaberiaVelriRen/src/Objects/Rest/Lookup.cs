@@ -1,22 +1,26 @@
-namespace Quaberia.VelriRen.Objects.Rest {
-    using System.Xml.Serialization;
-    using Quaberia.VelriRen.Objects.Rest.References;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+using System.Xml.Serialization;
 
+namespace Quaberia.VelriRen.Objects.Rest
+{
     /// <summary>
-    /// Represents a lookup identifier and value.
+    /// XML-only query description: every member is JSON-ignored, so a Lookup never reaches a REST
+    /// body directly.
     /// </summary>
+    [Serializable]
     [XmlType("lookup")]
-    public class Lookup {
-        /// <summary>
-        /// Represents the id of this lookup result.
-        /// </summary>
-        [XmlElement("id")]
-        public int id { get; set; }
+    public class Lookup
+    {
+        [JsonIgnore, XmlArray("matches"), XmlArrayItem("match")]
+        public List<Match> Matches { get; set; }
 
-        /// <summary>
-        /// Represents the value of this lookup result.
-        /// </summary>
-        [XmlElement("value")]
-        public string value { get; set; }
+        [JsonIgnore, XmlElement("orderBy")]
+        public OrderBy OrderBy { get; set; }
+
+        [JsonIgnore, XmlAttribute("type")]
+        public LookupTypeEnum Type { get; set; }
     }
 }
