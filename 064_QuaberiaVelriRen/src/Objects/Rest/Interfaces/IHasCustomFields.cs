@@ -1,14 +1,12 @@
-namespace Quaberia.VelriRen.Objects.Rest.Interfaces {
-    using System.Collections.Generic;
-    using System.Xml.Serialization;
+using System.Collections.Generic;
 
-    public interface IHasCustomFields {
-
-        /// <summary>
-        /// Custom fields are written as a customFields element holding customField items.
-        /// </summary>
-        [XmlArray("customFields")]
-        [XmlArrayItem("customField")]
+namespace Quaberia.VelriRen.Objects.Rest.Interfaces
+{
+    /// <summary>
+    /// Records that carry custom field values as well as an id.
+    /// </summary>
+    public interface IHasCustomFields : IHasIdentifier
+    {
         List<CustomFieldValue> customFields { get; set; }
     }
 }
