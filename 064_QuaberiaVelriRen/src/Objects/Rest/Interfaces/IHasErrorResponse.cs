@@ -1,12 +1,15 @@
-namespace Quaberia.VelriRen.Objects.Rest.Interfaces {
-    using Quaberia.VelriRen.RestApiClient;
+using System.Xml.Serialization;
+using Newtonsoft.Json;
+using Quaberia.VelriRen.RestApiClient;
 
-    /// <summary>
-    /// Lets a response object carry the API error instead of throwing.
-    /// </summary>
-    public interface IHasErrorResponse {
-
+namespace Quaberia.VelriRen.Objects.Rest.Interfaces
+{
+    public interface IHasErrorResponse
+    {
+        /// <summary>
+        /// Excluded from JSON, so errors stay local to the client.
+        /// </summary>
+        [JsonIgnore]
         ErrorResponse error { get; set; }
-
     }
 }
