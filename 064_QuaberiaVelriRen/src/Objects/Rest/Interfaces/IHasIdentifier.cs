@@ -1,9 +1,20 @@
-namespace Quaberia.VelriRen.Objects.Rest.Interfaces {
+using Newtonsoft.Json;
+using System.Xml.Serialization;
+using Quaberia.VelriRen.Objects.Rest.Attributes;
 
+namespace Quaberia.VelriRen.Objects.Rest.Interfaces
+{
     /// <summary>
-    /// Null id means the record has not been created yet.
+    /// Id and external id shared by records.
     /// </summary>
-    public interface IHasIdentifier {
+    public interface IHasIdentifier
+    {
+        /// <summary>
+        /// Marked read-only; the id is assigned by the service.
+        /// </summary>
+        [ReadOnly]
         int? id { get; set; }
+        [JsonIgnore]
+        string externalId { get; set; }
     }
 }
