@@ -1,12 +1,17 @@
-namespace Quaberia.VelriRen.Objects.Rest.Interfaces {
-    using System.Collections.Generic;
-    using Quaberia.VelriRen.Objects.Rest.Attributes.Query;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 
-    public interface ISupportRecordLookup {
+namespace Quaberia.VelriRen.Objects.Rest.Interfaces
+{
+    public interface ISupportRecordLookup
+    {
         /// <summary>
-        /// Lookups are requested as a list of selected fields.
+        /// Excluded from JSON; serialized to XML as lookups/lookup.
         /// </summary>
-        [RequestFilter(filterType = FilterType.FieldsSelect)]
+        [JsonIgnore]
+        [XmlArray("lookups")]
+        [XmlArrayItem("lookup")]
         List<Lookup> Lookups { get; set; }
     }
 }
