@@ -1,23 +1,19 @@
-using System.ComponentModel;
-using System.Xml.Serialization;
+using System;
 
 namespace Quaberia.ERP.SageEvolutionV7.Objects
 {
     /// <summary>
-    /// Each value names a customer field that can be compared when matching an order to an existing
-    /// customer.
+    /// Each member maps to one Sage column in BuildMatchCriteria.
     /// </summary>
+    [Serializable]
     public enum MatchFieldsEnum
     {
-        [Description("Name")]
-        Name,
-        [Description("Email")]
-        Email,
-        [Description("Identity Number")]
-        IdentityNumber,
-        [Description("Telephone")]
+        Description,
         Telephone,
-        [Description("Cellphone")]
-        Cellphone
+        CellPhone,
+        Fax,
+        EmailAddress,
+        Webpage,
+        PostalCode
     }
 }
