@@ -39,7 +39,7 @@ namespace Quaberia.ERP.SageEvolutionV7.Helpers
                 }
                 // Looks up a previously stored mapping from this ExternalId to a Sage code under
                 // the active workflow; an empty result means no mapping was found.
-                customer.Code = Quaberia.Core.RunTime.Truth.GetInternalId((object)customer, customer.ExternalId, Quaberia.Core.RunTime.ActiveWorkflow.Id);
+                customer.Code = Quaberia.Core.RunTime.Truth.GetInternalId(customer, customer.ExternalId, Quaberia.Core.RunTime.ActiveWorkflow.Id);
                 if (string.IsNullOrEmpty(customer.Code))
                 {
                     error = "No customer was found with ExternalId '" + customer.ExternalId + "', and no Code was provided";
