@@ -28,8 +28,7 @@ namespace Lorletor.Extensions
         public static Stream ConvertToStream(this string text, Encoding encoding)
         {
             var bytes = encoding.GetBytes(text);
-            var stream = new MemoryStream(bytes);
-            return stream;
+            return new MemoryStream(bytes);
         }
 
         /// <summary>
