@@ -51,8 +51,7 @@ namespace Quaberia.VelriRen
         {
             // The date is formatted with a fixed pattern so the text does not depend on the
             // current culture.
-            string paramList = "&paramList=ThruDate_" + this.ThruDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "|OwnerLevel_" + (string)this.OwnerLevel;
-            return paramList;
+            return "&paramList=ThruDate_" + this.ThruDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "|OwnerLevel_" + (string)this.OwnerLevel;
         }
 
         protected override string Method()
