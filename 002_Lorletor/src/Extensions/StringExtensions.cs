@@ -6,7 +6,7 @@ using System.Text;
 
 namespace Lorletor.Extensions
 {
-    public static class StringGapExtensions
+    public static class StringExtensions
     {
         public static string[] Split(this string text, string separator)
         {
