@@ -47,10 +47,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Clients
                         // Request and response are written only after a successful call, so a
                         // failed call leaves just the exception file.
                         filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_request.xml"));
-                        SerializeHelper.Serialize<SandboxRequestObject>((string)filePath, sandboxRequest);
+                        SerializeHelper.Serialize<SandboxRequestObject>(filePath, sandboxRequest);
 
                         filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_response.xml"));
-                        SerializeHelper.Serialize<SandboxResponseObject>((string)filePath, sandboxResponse);
+                        SerializeHelper.Serialize<SandboxResponseObject>(filePath, sandboxResponse);
                     }
 
                     // The sandbox response is mapped back to the live type so callers see the same
@@ -66,10 +66,10 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Clients
                     if (logRequests)
                     {
                         filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_request.xml"));
-                        SerializeHelper.Serialize<LiveRequestObject>((string)filePath, request);
+                        SerializeHelper.Serialize<LiveRequestObject>(filePath, request);
 
                         filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_response.xml"));
-                        SerializeHelper.Serialize<LiveResponseObject>((string)filePath, response);
+                        SerializeHelper.Serialize<LiveResponseObject>(filePath, response);
                     }
 
                     return response;
@@ -82,7 +82,7 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Clients
 
                 filePath = (string)new QuaberiaObject(QuaberiaObjectType.FileValue, 
                     Path.Combine(ActiveWorkflow.WorkingDirectory, currentDate + "_" + file + "_exception.xml"));
-                SerializeHelper.Serialize<Objects.ClientException>((string)filePath, ce);
+                SerializeHelper.Serialize<Objects.ClientException>(filePath, ce);
 
                 // Rethrows after logging; this form resets the stack trace to this point.
                 throw ex;
