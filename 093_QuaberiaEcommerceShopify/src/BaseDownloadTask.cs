@@ -46,7 +46,7 @@ namespace Quaberia.Ecommerce.Shopify
 
         public BaseDownloadTask(string dataType)
         {
-            PageSize = 100;
+            PageSize = Consts.Api.ResultsPerPage;
             RecordIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"shopify_export_{dataType}.xml");
         }

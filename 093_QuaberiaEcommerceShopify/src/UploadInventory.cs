@@ -119,7 +119,7 @@ namespace Quaberia.Ecommerce.Shopify
                     {
                         // Only the first page takes the date filter; later pages follow the link
                         // header cursor.
-                        products = Client.Products.GetProducts(limit: 100, updatedAtMin: UpdateTruthFrom.ToUniversalTime(), fields: fields);
+                        products = Client.Products.GetProducts(limit: Consts.Api.ResultsPerPage, updatedAtMin: UpdateTruthFrom.ToUniversalTime(), fields: fields);
                     }
                     else
                     {

@@ -57,7 +57,7 @@ namespace Quaberia.Ecommerce.Shopify
             {
                 if (pageInfo == null)
                 {
-                    products = Client.Products.GetProducts(limit: 100, updatedAtMin: UpdateTruthFrom.ToUniversalTime(), fields: fields);
+                    products = Client.Products.GetProducts(limit: Consts.Api.ResultsPerPage, updatedAtMin: UpdateTruthFrom.ToUniversalTime(), fields: fields);
                 }
                 else
                 {
