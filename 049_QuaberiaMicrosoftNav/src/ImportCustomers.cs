@@ -139,11 +139,11 @@ namespace Quaberia.Microsoft.Nav
             Quaberia.Microsoft.Nav.ServiceReferenceRef.Customers ret = null;
             var filter = new[] { new Quaberia.Microsoft.Nav.ServiceReferenceRef.Customers_Filter { Field = field, Criteria = criteria } };
             // The client made here is never closed by this method.
-            var orders = GetClient().ReadMultiple(filter, null, 0);
+            var customers = GetClient().ReadMultiple(filter, null, 0);
 
             //Take the first match
-            if (orders.Length > 0)
-                ret = orders[0];
+            if (customers.Length > 0)
+                ret = customers[0];
 
             //Return
             return ret;
