@@ -177,14 +177,14 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       SalesInvoiceLookupResult invoiceLookupResult = m_SalesInvoiceLookup.FromField("ReferenceNumber", invoiceLine.InvoiceReference);
       if (invoiceLookupResult.HasValue)
       {
-        Sage.Peachtree.API.ReceiptInvoiceLine invoiceLine1 = receipt.AddInvoiceLine(invoiceLookupResult.Value);
+        Sage.Peachtree.API.ReceiptInvoiceLine receiptInvoiceLine = receipt.AddInvoiceLine(invoiceLookupResult.Value);
         if (invoiceLine.Description != null)
-          invoiceLine1.Description = invoiceLine.Description;
+          receiptInvoiceLine.Description = invoiceLine.Description;
         if (invoiceLine.AccountReference != null)
         {
           AccountLookupResult accountLookupResult = m_AccountLookup.FromField("ID", invoiceLine.AccountReference);
           if (accountLookupResult.HasValue)
-            invoiceLine1.AccountReference = accountLookupResult.Reference;
+            receiptInvoiceLine.AccountReference = accountLookupResult.Reference;
           else
             LogImportError(invoiceLine, new ImportMessage()
             {
@@ -194,16 +194,16 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
             });
         }
         if (invoiceLine.AmountPaid.HasValue)
-          invoiceLine1.AmountPaid = invoiceLine.AmountPaid.Value;
+          receiptInvoiceLine.AmountPaid = invoiceLine.AmountPaid.Value;
         if (invoiceLine.DiscountAmount.HasValue)
-          invoiceLine1.DiscountAmount = invoiceLine.DiscountAmount.Value;
+          receiptInvoiceLine.DiscountAmount = invoiceLine.DiscountAmount.Value;
         else
           invoiceLine.DiscountAmount = new decimal?(new decimal());
         if (string.IsNullOrEmpty(invoiceLine.JobReference) == false)
         {
           JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", invoiceLine.JobReference);
           if (jobLookupResult.HasValue)
-            invoiceLine1.JobReference = jobLookupResult.Reference;
+            receiptInvoiceLine.JobReference = jobLookupResult.Reference;
           else
             LogImportError(invoiceLine, new ImportMessage()
             {
@@ -233,13 +233,13 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       ReceiptSalesLine salesLine,
       Sage.Peachtree.API.EntityReference<Sage.Peachtree.API.Account> customerSalesAccount)
     {
-      Sage.Peachtree.API.ReceiptSalesLine salesLine1 = receipt.AddSalesLine();
+      Sage.Peachtree.API.ReceiptSalesLine receiptSalesLine = receipt.AddSalesLine();
       if (!string.IsNullOrEmpty(salesLine.InventoryItemReference))
       {
         InventoryItemLookupResult itemLookupResult = m_InventoryItemLookup.FromField("ID", salesLine.InventoryItemReference);
         if (itemLookupResult.HasValue)
         {
-          salesLine1.InventoryItemReference = itemLookupResult.EntityReference;
+          receiptSalesLine.InventoryItemReference = itemLookupResult.EntityReference;
           // Without a description in the file, the item's own description is loaded and copied,
           // which costs one extra load per line.
           if (salesLine.Description == null)
@@ -259,9 +259,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         }
       }
       if (salesLine.Quantity.HasValue)
-        salesLine1.Quantity = salesLine.Quantity.Value;
+        receiptSalesLine.Quantity = salesLine.Quantity.Value;
       if (salesLine.Description != null)
-        salesLine1.Description = salesLine.Description;
+        receiptSalesLine.Description = salesLine.Description;
       // A line without an account falls back to the customer's usual sales account, translated to
       // its ID and then validated like any other ID.
       if (salesLine.AccountReference == null)
@@ -269,7 +269,7 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
       AccountLookupResult accountLookupResult = m_AccountLookup.FromField("ID", salesLine.AccountReference);
       if (accountLookupResult.HasValue)
       {
-        salesLine1.AccountReference = accountLookupResult.Reference;
+        receiptSalesLine.AccountReference = accountLookupResult.Reference;
       }
       else
       {
@@ -281,17 +281,17 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
         });
       }
       if (salesLine.UnitPrice.HasValue)
-        salesLine1.UnitPrice = salesLine.UnitPrice.Value;
+        receiptSalesLine.UnitPrice = salesLine.UnitPrice.Value;
       if (salesLine.SalesTaxType.HasValue)
-        salesLine1.SalesTaxType = salesLine.SalesTaxType.Value;
+        receiptSalesLine.SalesTaxType = salesLine.SalesTaxType.Value;
       // The amount is always recomputed from the line's price and quantity, e.g. 3 x 12.50 gives
       // 37.50, so any amount from the file is not used.
-      salesLine1.Amount = salesLine1.UnitPrice * salesLine1.Quantity;
+      receiptSalesLine.Amount = receiptSalesLine.UnitPrice * receiptSalesLine.Quantity;
       if (string.IsNullOrEmpty(salesLine.JobReference) == false)
       {
         JobLookupResult jobLookupResult = m_JobLookup.FromField("ID", salesLine.JobReference);
         if (jobLookupResult.HasValue)
-          salesLine1.JobReference = jobLookupResult.Reference;
+          receiptSalesLine.JobReference = jobLookupResult.Reference;
         else
           LogImportError(salesLine, new ImportMessage()
           {
