@@ -542,11 +542,11 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             if (quoteLine.AccountReference != null)
             {
-                var lookupResult2 = m_AccountLookup.FromField("ID", quoteLine.AccountReference);
+                var accountLookupResult = m_AccountLookup.FromField("ID", quoteLine.AccountReference);
 
-                if (lookupResult2.HasValue)
+                if (accountLookupResult.HasValue)
                 {
-                    quoteLineRecord.AccountReference = lookupResult2.Reference;
+                    quoteLineRecord.AccountReference = accountLookupResult.Reference;
                 }
                 else
                 {
@@ -574,11 +574,11 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 
             if (string.IsNullOrEmpty(quoteLine.JobReference) == false)
             {
-                var lookupResult3 = m_JobLookup.FromField("ID", quoteLine.JobReference);
+                var jobLookupResult = m_JobLookup.FromField("ID", quoteLine.JobReference);
 
-                if (lookupResult3.HasValue)
+                if (jobLookupResult.HasValue)
                 {
-                    quoteLineRecord.JobReference = lookupResult3.Reference;
+                    quoteLineRecord.JobReference = jobLookupResult.Reference;
                 }
                 else
                 {
