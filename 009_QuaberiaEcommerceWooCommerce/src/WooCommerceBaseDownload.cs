@@ -65,7 +65,7 @@ namespace Quaberia.Ecommerce.WooCommerce
         public WooCommerceBaseDownload(string defaultOutputFileName)
         {
             OutputFile = new QuaberiaObject(QuaberiaObjectType.StaticValue, defaultOutputFileName);
-            PageSize = 10;
+            PageSize = Consts.Default.PageSize;
             DownloadSettings = new DownloadSettings();
             DownloadMeta = false;
             RecordIds = new QuaberiaObject();
