@@ -57,7 +57,7 @@ namespace Quaberia.Ecommerce.WooCommerceV3.Tasks
         {
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFileName);
 
-            PageSize = 20;
+            PageSize = Consts.Default.PageSize;
 
             DownloadSettings = new DownloadSettings();
             RecordIds = new QuaberiaObject(QuaberiaObjectType.StaticValue);
