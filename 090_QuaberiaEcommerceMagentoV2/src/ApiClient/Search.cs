@@ -24,8 +24,7 @@ namespace Quaberia.Ecommerce.MagentoV2.ApiClient
         {
             filter_groups = new List<FilterGroup>();
             current_page = 1;
-            // Matches Consts.Default.PageSize.
-            page_size = 50;
+            page_size = Consts.Default.PageSize;
             sort_orders = new List<SortOrder>();
         }
 

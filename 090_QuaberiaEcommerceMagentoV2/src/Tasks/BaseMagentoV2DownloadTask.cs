@@ -49,7 +49,7 @@ namespace Quaberia.Ecommerce.MagentoV2.Tasks
             // PageSize also sets the page count, so zero would cause a division by zero in
             // ListRecords.
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFileName);
-            PageSize = 50;
+            PageSize = Consts.Default.PageSize;
             FilterGroups = new List<FilterGroup>();
             StoreCode = new QuaberiaObject(QuaberiaObjectType.StaticValue, "default");
         }
