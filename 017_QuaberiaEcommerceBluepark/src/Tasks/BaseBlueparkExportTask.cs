@@ -26,7 +26,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         [Category("Bluepark Settings")]
         [DisplayName("Page Size")]
         [Description("You can limit the number of records returned per page.")]
-        public QuaberiaObject PageSize { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue, 100);
+        public QuaberiaObject PageSize { get; set; } = new QuaberiaObject(QuaberiaObjectType.StaticValue, Consts.API.Defaults.PageSize);
 
         /// <summary>
         /// Caps the per-page limit at 100 whatever PageSize holds, e.g. a PageSize of 250 still
