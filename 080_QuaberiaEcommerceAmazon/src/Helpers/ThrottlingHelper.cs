@@ -23,13 +23,13 @@ namespace Quaberia.Ecommerce.Amazon.Helpers
         public ThrottlingHelper()
         {
             _apiDelay = 0;
-            _apiDelayIncrement = 1000;
+            _apiDelayIncrement = Consts.API_DELAY_INCREMENT;
         }
 
         public ThrottlingHelper(int initialApiDelay)
         {
             _apiDelay = initialApiDelay;
-            _apiDelayIncrement = 1000;
+            _apiDelayIncrement = Consts.API_DELAY_INCREMENT;
         }
 
         public ThrottlingHelper(int initialApiDelay, int increment)
