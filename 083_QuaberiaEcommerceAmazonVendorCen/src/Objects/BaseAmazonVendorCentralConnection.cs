@@ -20,7 +20,7 @@ namespace Quaberia.Ecommerce.AmazonVendorCentral.Objects
         public BaseAmazonVendorCentralConnection() : base()
         {
             this.Server = "eu-sftp.amazonsedi.com";
-            this.Port = 22;
+            this.Port = Consts.SftpPort;
             this.Username = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             // Left empty because AuthType is key-based.
             this.Password = new QuaberiaObject(QuaberiaObjectType.StaticValue, string.Empty);
