@@ -68,13 +68,13 @@ namespace Quaberia.Ecommerce.Magento
                             {
                                 var attributes = (System.Collections.Generic.List<string>)Attribute;
                                 int i = 0;
-                                int x = attributes.Count;
+                                int attributeCount = attributes.Count;
                                 foreach (string attribute in (System.Collections.Generic.List<string>)Attribute)
                                 {
                                     exported.AddRange(GetAttributeOptions(attribute));
                                     // i is incremented after the division, so progress reaches
                                     // (n-1)/n. For example, 4 attributes give 0, 25, 50 and 75.
-                                    progress.Update((int)((i++ / (float)x) * 100));
+                                    progress.Update((int)((i++ / (float)attributeCount) * 100));
                                 }
                             }
                             else if (Attribute.Type == QuaberiaObjectType.StaticValue)
