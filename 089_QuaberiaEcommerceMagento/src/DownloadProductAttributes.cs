@@ -75,7 +75,7 @@ namespace Quaberia.Ecommerce.Magento
 
 
                             float iCount = InCount = downloadList.Count;
-                            int ic = 0;
+                            int itemIndex = 0;
                             List<ProductAttribute> validList = new List<ProductAttribute>();
                             ProductAttribute productAttribute = null;
 
@@ -84,7 +84,7 @@ namespace Quaberia.Ecommerce.Magento
                             foreach (ProductAttribute attribute in downloadList)
                             {
                                 if (progress.Cancelled) break;
-                                progress.Update(Convert.ToInt32(((float)ic++ / iCount) * 100.0f));
+                                progress.Update(Convert.ToInt32(((float)itemIndex++ / iCount) * 100.0f));
                                 try
                                 {
                                     // Only attributes whose info call succeeds are kept. A failure

@@ -91,7 +91,7 @@ namespace Quaberia.Ecommerce.Magento
                             // With zero items the loop never runs, so the progress division by
                             // iCount is never reached.
                             float iCount = InCount = Items.Count;
-                            int ic = 0;
+                            int itemIndex = 0;
 
                             if (DownloadDetailed)
                             {
@@ -102,7 +102,7 @@ namespace Quaberia.Ecommerce.Magento
                                     if (progress.Cancelled) break;
                                     // Example: with 4 items, progress reports 0, 25, 50 and 75,
                                     // then 100 after the loop.
-                                    progress.Update(Convert.ToInt32(((float)ic++ / iCount) * 100.0f));
+                                    progress.Update(Convert.ToInt32(((float)itemIndex++ / iCount) * 100.0f));
                                     try
                                     {
                                         infoType = GenerateDownloadInfo(item);
