@@ -67,7 +67,7 @@ namespace Quaberia.Ecommerce.Prestashop
 
                         float countF;
                         countF = InCount = records.Count;
-                        var x = 0;
+                        var recordIndex = 0;
 
                         foreach (var record in records)
                         {
@@ -102,7 +102,7 @@ namespace Quaberia.Ecommerce.Prestashop
                                 // Percentage uses the count before increment: with 4 records the
                                 // updates are 0, 25, 50, 75. An empty input skips the loop, so the
                                 // zero divisor is never reached.
-                                _progress.Update(Convert.ToInt32((x++*100))/Convert.ToInt32(countF));
+                                _progress.Update(Convert.ToInt32((recordIndex++*100))/Convert.ToInt32(countF));
                             }
                         }
 
