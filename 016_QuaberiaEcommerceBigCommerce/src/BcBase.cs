@@ -791,8 +791,7 @@ namespace Quaberia.Ecommerce.BigCommerce {
 		/// </summary>
 		public static string EncodeTo64(string toEncode) {
 			byte[] toEncodeAsBytes = RunTime.DefaultEncoding.GetBytes(toEncode);
-			string returnValue = Convert.ToBase64String(toEncodeAsBytes);
-			return returnValue;
+			return Convert.ToBase64String(toEncodeAsBytes);
 		}
 
 		protected bool IsAuthorisationError(WebException we) {
