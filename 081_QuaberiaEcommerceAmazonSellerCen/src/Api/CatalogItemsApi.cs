@@ -32,8 +32,7 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Api
             if (includedData is not null) queryParams.Add(new QueryParameter("includedData", string.Join(",", includedData), true));
             // The "CatalogItemsApi.GetCatalogItem" name is what SetCallInfoType splits on to find
             // the API type. asin goes into the path as given.
-            var result = ApiClient.Get<Model.CatalogItems_2020_12_01.Item>($"{nameof(CatalogItemsApi)}.{nameof(GetCatalogItem)}", $"/catalog/2020-12-01/items/{asin}", queryParams);
-            return result;
+            return ApiClient.Get<Model.CatalogItems_2020_12_01.Item>($"{nameof(CatalogItemsApi)}.{nameof(GetCatalogItem)}", $"/catalog/2020-12-01/items/{asin}", queryParams);
         }
     }
 }
