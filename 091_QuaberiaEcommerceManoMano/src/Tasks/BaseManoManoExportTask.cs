@@ -253,8 +253,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             {
                 // ParseQueryString drops the leading '?' and URL-decodes the values. A link
                 // without '?' gives an empty collection.
-                NameValueCollection queryParameters = HttpUtility.ParseQueryString(nextLink.Substring(nextLink.IndexOf("?")));
-                return queryParameters;
+                return HttpUtility.ParseQueryString(nextLink.Substring(nextLink.IndexOf("?")));
             }
             else
             {
