@@ -68,7 +68,7 @@ namespace Quaberia.Ecommerce.Ebay
             {
                 connection.ServerUrl,
                 method,
-                3,
+                Consts.SITE_ID,
                 connection.ApplicationId,
                 "1211"
             });

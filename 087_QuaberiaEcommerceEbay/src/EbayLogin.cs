@@ -106,7 +106,7 @@ namespace Quaberia.Ecommerce.Ebay
 
         private eBayAPIInterfaceService GetAPIInterfaceService(string method)
         {
-            var url = string.Format("{0}?callname={1}&siteid={2}&appid={3}&version={4}&routing=default", "https://api.ebay.com/wsapi", method, 3,
+            var url = string.Format("{0}?callname={1}&siteid={2}&appid={3}&version={4}&routing=default", "https://api.ebay.com/wsapi", method, Consts.SITE_ID,
                 "YOUR_EBAY_APP_ID", "1211");
             var service = new eBayAPIInterfaceService();
             service.Url = url;
