@@ -79,7 +79,7 @@ namespace WeltaFen.SageAct2009.Helpers
         public static void UpdateItemPrice(bool vatInclusive, Item quaberiaItem) 
         {
 
-            double num = quaberiaItem.UnitDiscountPercentage.GetValueOrDefault();
+            double discountPercentage = quaberiaItem.UnitDiscountPercentage.GetValueOrDefault();
             // Discounts are cleared first so the net calculation and totals below are not reduced
             // by them.
             quaberiaItem.UnitDiscountPercentage = null; 
@@ -91,36 +91,34 @@ namespace WeltaFen.SageAct2009.Helpers
             {
                 quaberiaItem.CalculateNetPrice();
                 nullable = quaberiaItem.UnitPrice;
-                var num1 = nullable.GetValueOrDefault();
+                var unitPrice = nullable.GetValueOrDefault();
                 nullable = quaberiaItem.QtyOrdered;
-                var num2 = nullable.GetValueOrDefault();
+                var qtyOrdered = nullable.GetValueOrDefault();
                 // At this point UnitPrice holds a line total (unit times quantity, e.g. 12 x 3 =
                 // 36), which is divided back down further on.
-                quaberiaItem.UnitPrice = num2 > 0.0 ? num1 * num2 : num1;
+                quaberiaItem.UnitPrice = qtyOrdered > 0.0 ? unitPrice * qtyOrdered : unitPrice;
             }
             else
             {
-                Item quaberiaItem1 = quaberiaItem;
                 nullable = quaberiaItem.TotalNet;
                 var totalTax = quaberiaItem.TotalTax;
-                double? totalTax1;
+                double? grossTotal;
                 if (!nullable.HasValue | !totalTax.HasValue) {
-                   totalTax1 = null;
+                   grossTotal = null;
                 }
                 else 
                 {
-                    totalTax1 = new double?(nullable.GetValueOrDefault() + totalTax.GetValueOrDefault());
+                    grossTotal = new double?(nullable.GetValueOrDefault() + totalTax.GetValueOrDefault());
                 }
                 // The line total is null whenever either the net or the tax total is missing.
-                quaberiaItem1.UnitPrice = totalTax1;
+                quaberiaItem.UnitPrice = grossTotal;
             }
-            quaberiaItem.UnitDiscountPercentage = new double?(num);
+            quaberiaItem.UnitDiscountPercentage = new double?(discountPercentage);
             nullable = quaberiaItem.QtyOrdered;
             // Divides the line total back into a per-unit price only when the quantity is
             // positive, which avoids dividing by zero.
             if (nullable.GetValueOrDefault() > 0.0 & nullable.HasValue)
             {
-                Item quaberiaItem1 = quaberiaItem;
                 nullable = quaberiaItem.UnitPrice;
                 var qtyOrdered = quaberiaItem.QtyOrdered;
                 double? unitPrice;
@@ -133,7 +131,7 @@ namespace WeltaFen.SageAct2009.Helpers
                     unitPrice = new double?(nullable.GetValueOrDefault() / qtyOrdered.GetValueOrDefault());
                 }
 
-                quaberiaItem1.UnitPrice = unitPrice;
+                quaberiaItem.UnitPrice = unitPrice;
             }
         }
 
@@ -150,10 +148,10 @@ namespace WeltaFen.SageAct2009.Helpers
                                             PricesIncludeTax && !salesOrder.VatInclusive.HasValue, salesOrderItem);
                     // Null quantity, discount or price converts to 0.
                     decimal qtyOrdered = Convert.ToDecimal(salesOrderItem.QtyOrdered);
-                    decimal num = Convert.ToDecimal(salesOrderItem.UnitDiscountPercentage);
+                    decimal discountPercentage = Convert.ToDecimal(salesOrderItem.UnitDiscountPercentage);
                     decimal unitPrice = Convert.ToDecimal(salesOrderItem.UnitPrice);
                     var product = GetProduct(eng, salesOrderItem, autoCreateProducts);
-                    opportunity.AddProduct(product.Name, product.ItemNumber, product.Cost, unitPrice, qtyOrdered, num);
+                    opportunity.AddProduct(product.Name, product.ItemNumber, product.Cost, unitPrice, qtyOrdered, discountPercentage);
                 }
                 catch (Exception ex)
                 {
