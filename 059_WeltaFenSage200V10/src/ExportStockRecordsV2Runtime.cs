@@ -219,7 +219,7 @@ namespace WeltaFen.Sage200V10
             // One OpLock threshold is shared by the main condition and every sub clause below. The
             // item and all of its joined child tables are therefore compared against the same last
             // exported value.
-            string str = GetTaskOpLockValueForQuery();
+            string opLockValue = GetTaskOpLockValueForQuery();
 
             WhereClause whereClause = new WhereClause();
             Where where = new Where
@@ -230,7 +230,7 @@ namespace WeltaFen.Sage200V10
                 FieldName = "StockItem.OpLock",
                 Comparison = ComparisonEnum.GreaterThan,
                 LiteralValue = true,
-                Value = str
+                Value = opLockValue
             };
 
             //** Product Prices
@@ -268,7 +268,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "StockItemSearchCatVal.OpLock",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
                 where.SubClauses.Add(new SubWhere
@@ -277,7 +277,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "SearchCategory.OpLock",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
                 where.SubClauses.Add(new SubWhere
@@ -286,7 +286,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "SearchValue.OpLock",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
             }
@@ -307,7 +307,7 @@ namespace WeltaFen.Sage200V10
                 FieldName = "StockItemPrice.OpLock",
                 Comparison = ComparisonEnum.GreaterThan,
                 LiteralValue = true,
-                Value = str
+                Value = opLockValue
             });
 
             where.SubClauses.Add(new SubWhere
@@ -316,7 +316,7 @@ namespace WeltaFen.Sage200V10
                 FieldName = "StockItemUnit.OpLock",
                 Comparison = ComparisonEnum.GreaterThan,
                 LiteralValue = true,
-                Value = str
+                Value = opLockValue
             });
             #endregion ExportUoS
 
@@ -347,7 +347,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "Warehouse.OpLock",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
                 where.SubClauses.Add(new SubWhere
@@ -356,7 +356,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "WarehouseItem.OpLock",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
                 where.SubClauses.Add(new SubWhere
@@ -365,7 +365,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "BinItem.OpLock",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
                 #region ExportTraceable --Traceable Items--
 
@@ -387,7 +387,7 @@ namespace WeltaFen.Sage200V10
                         FieldName = "TraceableItem.OpLock",
                         Comparison = ComparisonEnum.GreaterThan,
                         LiteralValue = true,
-                        Value = str
+                        Value = opLockValue
                     });
 
                     where.SubClauses.Add(new SubWhere
@@ -396,7 +396,7 @@ namespace WeltaFen.Sage200V10
                         FieldName = "TraceableBinItem.OpLock",
                         Comparison = ComparisonEnum.GreaterThan,
                         LiteralValue = true,
-                        Value = str
+                        Value = opLockValue
                     });
                 }
                 #endregion ExportTraceable
@@ -439,7 +439,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "[BomBuildProduct].[OpLock]",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
                 where.SubClauses.Add(new SubWhere
@@ -448,7 +448,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "[BomRecord].[OpLock]",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
 
                 where.SubClauses.Add(new SubWhere
@@ -457,7 +457,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "[BomComponentLine].[OpLock]",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
             }
             #endregion ExportBOMs
@@ -476,7 +476,7 @@ namespace WeltaFen.Sage200V10
                     FieldName = "[StockItemSupplier].[OpLock]",
                     Comparison = ComparisonEnum.GreaterThan,
                     LiteralValue = true,
-                    Value = str
+                    Value = opLockValue
                 });
             }
             #endregion ExportSuppliers
