@@ -292,8 +292,8 @@ namespace WeltaFen.Sage200V10
                 Value = sku
             };
             
-            var so = new QuerySettings<Sage200SdkJoin>();
-            so.Where.Add(where);
+            var querySettings = new QuerySettings<Sage200SdkJoin>();
+            querySettings.Where.Add(where);
             
             var action = new ExportStockInventoryV2
             {
@@ -301,18 +301,18 @@ namespace WeltaFen.Sage200V10
                 DebugLoggingEnabled = DebugLoggingEnabled,
                 OutputFile = Path.GetTempFileName(),
                 Parent = Parent,
-                SdkQuerySettings = so
+                SdkQuerySettings = querySettings
             };
 
             action.Run(progress, log, new QuaberiaObject(), CanResume);
             
-            var so2 = SerializeHelper.Deserialize<Company>(action.OutputFile);
+            var exported = SerializeHelper.Deserialize<Company>(action.OutputFile);
 
             File.Delete(action.OutputFile);
 
-            if (so2.Inventories.Count > 0)
+            if (exported.Inventories.Count > 0)
             {
-                inventory = so2.Inventories[0];
+                inventory = exported.Inventories[0];
                 var loc = inventory.Locations.FirstOrDefault(l => l.Name.Equals(location));
                 if (loc == null)
                     return 0;
@@ -352,11 +352,11 @@ namespace WeltaFen.Sage200V10
 
             action.Run(progress, log, new QuaberiaObject(), CanResume);
             
-            var so = SerializeHelper.Deserialize<Company>(action.OutputFile);
+            var exported = SerializeHelper.Deserialize<Company>(action.OutputFile);
 
             File.Delete(action.OutputFile);
 
-            return so.SalesOrders[0];
+            return exported.SalesOrders[0];
         }
 
         private List<SalesOrder> ExportLiveSalesOrders(IProgress progress, ILog log)
@@ -655,8 +655,8 @@ namespace WeltaFen.Sage200V10
             action.Run(progress, log, new QuaberiaObject(), CanResume);
             
             //pull in result
-            var dl1 = SerializeHelper.Deserialize<Company>(action.FailFile);
-            var dl2 = SerializeHelper.Deserialize<Company>(action.SuccessFile);
+            var fail = SerializeHelper.Deserialize<Company>(action.FailFile);
+            var success = SerializeHelper.Deserialize<Company>(action.SuccessFile);
 
             File.Delete(action.FailFile);
             File.Delete(action.InputFile);
@@ -668,7 +668,7 @@ namespace WeltaFen.Sage200V10
             {
                 _continue = false;
 
-                foreach (var error in dl1.SalesOrders[0].Errors)
+                foreach (var error in fail.SalesOrders[0].Errors)
                 {
                     errors.Add(error);
                 }
@@ -679,9 +679,9 @@ namespace WeltaFen.Sage200V10
             // Results are written back onto the in-memory order so that the saved files reflect
             // what Sage did. The allocated quantity is increased by the amount processed in this
             // call; the other quantities are replaced by it.
-            if ((allocate || receive || despatch) && dl2.SalesOrders != null && dl2.SalesOrders.Count > 0)
+            if ((allocate || receive || despatch) && success.SalesOrders != null && success.SalesOrders.Count > 0)
             {
-                foreach (var salesOrderItemUpdate in dl2.SalesOrders[0].SalesOrderItems)
+                foreach (var salesOrderItemUpdate in success.SalesOrders[0].SalesOrderItems)
                 {
                     if (allocate)
                     {
