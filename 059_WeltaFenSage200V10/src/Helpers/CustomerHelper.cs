@@ -44,7 +44,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
             // Supplied references longer than 8 characters are rejected outright; generated
             // references are not checked here.
-            if (string.IsNullOrEmpty(accountRef) == false && accountRef.Length > 8)
+            if (string.IsNullOrEmpty(accountRef) == false && accountRef.Length > Consts.AccountReferenceLength)
             {
                 throw new Exception($"Unable to import customer - account reference is too long: Id {customer.Id}");
             }

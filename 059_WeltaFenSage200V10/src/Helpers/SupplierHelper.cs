@@ -38,7 +38,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
             // A supplied reference longer than 8 characters is rejected outright rather than
             // truncated, so an explicit value is never silently altered.
-            if (!string.IsNullOrEmpty(accountReference) && accountReference.Length > 8)
+            if (!string.IsNullOrEmpty(accountReference) && accountReference.Length > Consts.AccountReferenceLength)
             {
                 throw new Exception(string.Format("Unable to import supplier - account reference is too long: Id {0}", supplier.Id));
             }

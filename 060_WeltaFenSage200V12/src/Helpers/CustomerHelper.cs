@@ -42,7 +42,7 @@ namespace WeltaFen.Sage200V12.Helpers
             {
                 // An explicit reference longer than 8 characters fails the whole customer here,
                 // before any lookup or matching happens.
-                if (reference.Length > 8)
+                if (reference.Length > Consts.AccountReferenceLength)
                 {
                     throw new Exception(String.Format("Unable to import customer - account reference is too long: Id {0}", customer.Id));
                 }

@@ -44,7 +44,7 @@ namespace WeltaFen.Sage200V12.Helpers
 
             // Supplied references longer than eight characters are rejected outright rather than
             // truncated, so a truncated reference can never collide with another account.
-            if (!string.IsNullOrEmpty(accountReference) && accountReference.Length > 8)
+            if (!string.IsNullOrEmpty(accountReference) && accountReference.Length > Consts.AccountReferenceLength)
             {
                 throw new Exception(string.Format("Unable to import supplier - account reference is too long: Id {0}", supplier.Id));
             }
