@@ -225,7 +225,7 @@ namespace WeltaFen.Sage50.Helpers
 
 			// References longer than 8 characters are rejected because delivery references assume
 			// an 8-character account reference.
-			if (!string.IsNullOrEmpty(AccRef) && AccRef.Length > 8)
+			if (!string.IsNullOrEmpty(AccRef) && AccRef.Length > Global.AccountReferenceLength)
 			{
 				throw new Exception(System.String.Format("Unable to import customer - account reference is too long: Id {0}", customer.Id));
 			}

@@ -15,7 +15,7 @@ namespace WeltaFen.Sage50.Helpers
 
             // Sage account references are at most 8 characters, so a longer supplied reference
             // stops the import rather than being cut short.
-            if (!string.IsNullOrEmpty(accRef) && accRef.Length > 8)
+            if (!string.IsNullOrEmpty(accRef) && accRef.Length > Global.AccountReferenceLength)
                 throw new Exception(string.Format("Unable to import supplier - account reference is too long: Id {0}", supplier.Id));
 
             // A supplier imported before under this profile is mapped back to the reference
