@@ -555,19 +555,19 @@ namespace WeltaFen.Sage200V10
                     {
                         if (AllocationType == AllocationTypeEnum.Full)
                         {
-                            var zi = new Error
+                            var error = new Error
                             {
                                 Name = "Validation",
                                 Description =
                                     $"There was an error processing item {item.Sku} ({soItemSage200ID}). The allocation type is set to Full and there is not enough free stock available to allocate this item in Sage 200"
                             };
 
-                            errors.Add(zi);
-                            update.Errors.Add(zi);
-                            updateItem.Errors.Add(zi);
+                            errors.Add(error);
+                            update.Errors.Add(error);
+                            updateItem.Errors.Add(error);
                             update.SalesOrderItems.Add(updateItem);
 
-                            log.Error(zi.Description);
+                            log.Error(error.Description);
                             _continue = false;
                         }
                         else
@@ -582,19 +582,19 @@ namespace WeltaFen.Sage200V10
                     // shortage, this path does not clear _continue.
                     if (allocate && !AllowNegativeStock && availableStock == 0)
                     {
-                        var zi = new Error
+                        var error = new Error
                         {
                             Name = "Validation",
                             Description =
                                 $"There was an error processing item {item.Sku} ({soItemSage200ID}). Allow Negative Stock is disabled and there is 0 free stock available for this product in Sage 200"
                         };
 
-                        errors.Add(zi);
-                        update.Errors.Add(zi);
-                        updateItem.Errors.Add(zi);
+                        errors.Add(error);
+                        update.Errors.Add(error);
+                        updateItem.Errors.Add(error);
                         update.SalesOrderItems.Add(updateItem);
 
-                        log.Error(zi.Description);
+                        log.Error(error.Description);
                     }
                     else if (update.Errors.Count == 0 && qtyToUpdate > 0)
                     {
