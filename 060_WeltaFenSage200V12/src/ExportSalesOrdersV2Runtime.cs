@@ -215,7 +215,7 @@ namespace WeltaFen.Sage200V12
                 return null;
             }
 
-            // #6388 Must not process Invoices or Credit notes
+            // Must not process Invoices or Credit notes
             if (sopOrderReturn.DocumentType.SOPOrderReturnTypeName == "Invoice" || sopOrderReturn.DocumentType.SOPOrderReturnTypeName == "Credit Note")
             {
                 UpdateWorkingOpLock(sopOrderReturn.OpLock);
