@@ -135,8 +135,7 @@ namespace WeltaFen.Sage200V10.Helpers {
         /// <inheritdoc />
         protected override DbKey GetAdjustmentDbKey(SOPAllocationAdjustment sageDocumentAdjustment) {
             // Always returns DbKey.Null, so no key is taken from an allocation adjustment.
-            DbKey key = DbKey.Null;
-            return key;
+            return DbKey.Null;
         }
     }
 }

@@ -81,8 +81,7 @@ namespace WeltaFen.Sage200V10.Helpers
         /// <inheritdoc />
         protected override DbKey GetAdjustmentDbKey(SageDocumentAdjustmentType sageDocumentAdjustment) {
             // Always returns DbKey.Null, so no key is taken from an amend adjustment.
-            DbKey key = DbKey.Null;
-            return key;
+            return DbKey.Null;
         }
     }
 }

@@ -138,8 +138,7 @@ namespace WeltaFen.Sage200V10.Helpers {
         /// <inheritdoc />
         protected override DbKey GetAdjustmentDbKey(SOPDespatchReceiptAdjustment sageDocumentAdjustment) {
             // Always returns DbKey.Null, so no key is taken from a despatch or receipt adjustment.
-            DbKey key = DbKey.Null;
-            return key;
+            return DbKey.Null;
         }
     }
 }
