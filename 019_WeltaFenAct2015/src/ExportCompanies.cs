@@ -121,8 +121,8 @@ namespace WeltaFen.Act2015
                             }
 
                             InCount = companyList.Count;
-                            float count = (float)companyList.Count;
-                            int num = 0;
+                            float count = companyList.Count;
+                            int counter = 0;
 
                             foreach (Act.Framework.Companies.Company company in companyList)
                             {
@@ -134,10 +134,10 @@ namespace WeltaFen.Act2015
                                 }
 
                                 c.Customers.Add(GetCompany(company));
-                                // num is used before incrementing, so progress reports the share
+                                // counter is used before incrementing, so progress reports the share
                                 // finished before this company: with 4 companies it reports 0, 25,
                                 // 50 and 75, and Complete supplies 100.
-                                progress.Update(Convert.ToInt32(((float)num++ / count) * 100));
+                                progress.Update(Convert.ToInt32((counter++ / count) * 100));
                             }
 
                             LastResult = ResultCode.Success;
