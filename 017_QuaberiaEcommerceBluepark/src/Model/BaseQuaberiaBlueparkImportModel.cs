@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using Quaberia.Ecommerce.Bluepark.API.Intefaces;
+using Quaberia.Ecommerce.Bluepark.API.Interfaces;
 using Quaberia.Ecommerce.Bluepark.API.Model;
 using Quaberia.Ecommerce.Bluepark.Enums;
 using Quaberia.Ecommerce.Bluepark.Interfaces;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Quaberia.Core.Attributes;
 using Quaberia.Core.Objects;
-using Quaberia.Ecommerce.Bluepark.API.Intefaces;
+using Quaberia.Ecommerce.Bluepark.API.Interfaces;
 using Quaberia.Ecommerce.Bluepark.Enums;
 using Quaberia.Ecommerce.Bluepark.Model;
 

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using Quaberia.Ecommerce.Bluepark.API.Intefaces;
+using Quaberia.Ecommerce.Bluepark.API.Interfaces;
 
 namespace Quaberia.Ecommerce.Bluepark.API.Model
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Quaberia.Ecommerce.Bluepark.API.Intefaces;
+using Quaberia.Ecommerce.Bluepark.API.Interfaces;
 using Quaberia.Ecommerce.Bluepark.Model;
 
 namespace Quaberia.Ecommerce.Bluepark.API.Model.Orders

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Quaberia.Ecommerce.Bluepark.API.Intefaces;
+using Quaberia.Ecommerce.Bluepark.API.Interfaces;
 using Quaberia.Ecommerce.Bluepark.API.Model.Orders;
 
 namespace Quaberia.Ecommerce.Bluepark.API.Model.Products

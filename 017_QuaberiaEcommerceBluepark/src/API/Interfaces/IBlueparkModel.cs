@@ -1,4 +1,4 @@
-namespace Quaberia.Ecommerce.Bluepark.API.Intefaces
+namespace Quaberia.Ecommerce.Bluepark.API.Interfaces
 {
     /// <summary>
     /// Basic members shared by Bluepark API models.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Quaberia.Ecommerce.Bluepark.API.Intefaces
+namespace Quaberia.Ecommerce.Bluepark.API.Interfaces
 {
     /// <summary>
     /// Models that carry a modified date and control whether it is sent.
