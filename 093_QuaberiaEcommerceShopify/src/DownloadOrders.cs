@@ -177,8 +177,8 @@ namespace Quaberia.Ecommerce.Shopify
             // Both dates start at the current UTC time. The first order paid via Shopify Payments
             // is therefore always at or before the charge date, which forces at least one page of
             // balance transactions to be fetched.
-            _ealiestOrderDate = DateTime.UtcNow;
-            _earliestShopifyPaymentsDate = _ealiestOrderDate;
+            _earliestOrderDate = DateTime.UtcNow;
+            _earliestShopifyPaymentsDate = _earliestOrderDate;
             _shopifyPaymentsCache = new Dictionary<long, BalanceTransaction>();
             _shopifyProductsCache = new Dictionary<long, Product>();
             _shopifyVariantsCache = new Dictionary<long, Variant>();
@@ -336,16 +336,16 @@ namespace Quaberia.Ecommerce.Shopify
                 {
                     // Tracks the oldest creation date among the Shopify Payments orders processed
                     // so far.
-                    if (record.CreatedAt.HasValue && record.CreatedAt.Value < _ealiestOrderDate)
+                    if (record.CreatedAt.HasValue && record.CreatedAt.Value < _earliestOrderDate)
                     {
-                        _ealiestOrderDate = record.CreatedAt.Value;
+                        _earliestOrderDate = record.CreatedAt.Value;
                     }
                     // Keeps paging while that oldest order date is not later than the oldest
                     // cached charge date, so charges reaching back to that order get loaded.
                     // Paging stops when there is no next link or the task is cancelled. The page
                     // cursor lives in fields, so later orders continue from where earlier ones
                     // stopped.
-                    while (_moreShopifyPaymentsPages && _ealiestOrderDate <= _earliestShopifyPaymentsDate && !Parent.Progress.Cancelled)
+                    while (_moreShopifyPaymentsPages && _earliestOrderDate <= _earliestShopifyPaymentsDate && !Parent.Progress.Cancelled)
                     {
                         // The first request has no cursor. Later requests follow the saved
                         // next-page link.
@@ -422,7 +422,7 @@ namespace Quaberia.Ecommerce.Shopify
 
         private bool _moreShopifyPaymentsPages;
         private string _nextShopifyPaymentsPage;
-        private DateTime _ealiestOrderDate;
+        private DateTime _earliestOrderDate;
         private DateTime _earliestShopifyPaymentsDate;
 
         private Dictionary<long, BalanceTransaction> _shopifyPaymentsCache;
