@@ -22,8 +22,8 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Objects
             {
                 foreach (var receipt in receipts)
                 {
-                    var coolReceipt = (SalesReceipt)receipt;
-                    list.Add(coolReceipt);
+                    var salesReceipt = (SalesReceipt)receipt;
+                    list.Add(salesReceipt);
                 }
             }
 
