@@ -331,7 +331,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                             {
                                 // The item takes its asset and COGS accounts from the task
                                 // settings.
-                                Item item = InventoryHelper.LineItemToItem(lineItem, (string)AutoCreateItems.AssetAccount, (string)AutoCreateItems.CogsAccount, true);
+                                Item item = InventoryHelper.LineItemToItem(lineItem, AutoCreateItems.AssetAccount, AutoCreateItems.CogsAccount, true);
 
                                 rc = InventoryHelper.PopulateAndSaveItem(item, inventoryLedger, true);
 
