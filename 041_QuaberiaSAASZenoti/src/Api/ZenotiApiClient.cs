@@ -320,7 +320,7 @@ namespace Quaberia.SAAS.Zenoti.Api
             using (var stringReader = new System.IO.StringReader(response.Content))
             using (var jsonReader = new Newtonsoft.Json.JsonTextReader(stringReader))
             {
-                return (T)serializer.Deserialize<T>(jsonReader);
+                return serializer.Deserialize<T>(jsonReader);
             }
         }
 
