@@ -53,7 +53,7 @@ namespace Quaberia.SAAS.Peoplevox
 						// Get the peoplevox connection
 						using (var connectionService = new ConnectionService())
 						{
-							connection = (PeoplevoxConnection)connectionPointer.GetConnection(connectionService);
+							connection = connectionPointer.GetConnection(connectionService);
 						}
 					}
 				}
