@@ -62,7 +62,7 @@ public class HubSpotApiClient : RestClient, IQuaberiaRestClient
     /// <param name="request">The request to execute</param>
     /// <returns></returns>
     public new RestSharp.RestResponse<T> Execute<T>(RestRequest request)
-    => (RestSharp.RestResponse<T>)this.Deserialize<T>(Execute(request));
+    => this.Deserialize<T>(Execute(request));
 
     /// <summary>
     /// Executes a generic REST query
