@@ -41,7 +41,7 @@ namespace Quaberia.ERP.SageIntacct.Editors
                     string object_name = baseExport.ObjectName;
                     // The form needs a live connection to load fields, so a missing or non-Intacct
                     // connection stops editing early.
-                    var connection = baseExport.ConnectionPointer.GetConnection((ConnectionService)new ConnectionService()) as SageIntacctConnection;
+                    var connection = baseExport.ConnectionPointer.GetConnection(new ConnectionService()) as SageIntacctConnection;
 
                     if (connection == null)
                     {
