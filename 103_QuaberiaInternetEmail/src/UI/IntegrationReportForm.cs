@@ -565,7 +565,7 @@ namespace Quaberia.Internet.Email.UI
                 {
                     if (editForm.ShowDialog() == DialogResult.OK)
                     {
-                        QuaberiaObject newObject = (QuaberiaObject)editForm.QuaberiaObject;
+                        QuaberiaObject newObject = editForm.QuaberiaObject;
                         DataGridViewCell cell = EditButtonDgv.SelectedCells[FileColumnIndex];
 
                         // Mono's grid writes the edit box's text back when the edit ends, changed
