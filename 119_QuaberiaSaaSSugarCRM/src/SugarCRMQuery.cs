@@ -127,7 +127,7 @@ namespace Quaberia.SaaS.SugarCRM
 					sugarsoapPortTypeClient soapClient = _connection.GetSugarSoapPortTypeClient();
 					XmlWriterSettings settings = new XmlWriterSettings { Indent = true, Encoding = RunTime.DefaultEncoding, CloseOutput = true, CheckCharacters = false };
 
-					using (Stream outputStream = ((QuaberiaObject)OutputFile).OpenWrite(@"Output File", false, null, true))
+					using (Stream outputStream = OutputFile.OpenWrite(@"Output File", false, null, true))
 					using (XmlWriter xmlWriter = XmlWriter.Create(outputStream, settings))
 					{
 						//Start building the XML
