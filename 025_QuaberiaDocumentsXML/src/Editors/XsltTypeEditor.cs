@@ -28,7 +28,7 @@ namespace Quaberia.Documents.XML.Editors
 
                 using (var xsltPopup = new QuaberiaObjectForm<XsltEditor>(fileName, (Core.Task)context.Instance))
                 {
-                    if (((Form)xsltPopup).ShowDialog() == DialogResult.OK)
+                    if (xsltPopup.ShowDialog() == DialogResult.OK)
                     {
                         fileName = xsltPopup.QuaberiaObject;
                     }
