@@ -80,11 +80,11 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
     /// </summary>
     protected override void RunPeoplevoxInternal()
     {
-      string str1 = (string)OutputFile;
+      string outputFileName = (string)OutputFile;
       if (!ItemsPerPage.HasValue)
         throw new Exception(
           "You have not provided a value for filtering items per page.");
-      int valueOrDefault = ItemsPerPage.GetValueOrDefault();
+      int itemsPerPage = ItemsPerPage.GetValueOrDefault();
       TimeSpan timeSpan = TimeSpan.FromMinutes(ExportTimeout);
       // The same timeout, in minutes, is applied to every stage of the WCF channel so long report
       // pages are not cut off early.
@@ -93,33 +93,32 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
       PeoplevoxConnection.Client.Endpoint.Binding.OpenTimeout = timeSpan;
       PeoplevoxConnection.Client.Endpoint.Binding.ReceiveTimeout = timeSpan;
       PeoplevoxConnection.Client.Endpoint.Binding.SendTimeout = timeSpan;
-      GetRequest getRequest1 = new GetRequest();
-      getRequest1.ItemsPerPage = valueOrDefault;
-      getRequest1.TemplateName = Template();
-      GetRequest getRequest2 = getRequest1;
-      getRequest2.SearchClause = PeoplevoxApiHelper
+      GetRequest getRequest = new GetRequest();
+      getRequest.ItemsPerPage = itemsPerPage;
+      getRequest.TemplateName = Template();
+      getRequest.SearchClause = PeoplevoxApiHelper
         .ConvertSearchClausesToExportSettingString(SearchClauses, null,
-          new DateTime?(), PeoplevoxConnection, getRequest2.TemplateName, false);
-      if (!string.IsNullOrEmpty(getRequest2.SearchClause))
-        Log.Debug(getRequest2.SearchClause);
+          new DateTime?(), PeoplevoxConnection, getRequest.TemplateName, false);
+      if (!string.IsNullOrEmpty(getRequest.SearchClause))
+        Log.Debug(getRequest.SearchClause);
       StringBuilder stringBuilder = new StringBuilder();
-      int num1 = 0;
-      int num2 = 0;
+      int pageNo = 0;
+      int rowCount = 0;
       IntegrationResponse integrationResponse = new IntegrationResponse();
-      DateTime? nullable = new DateTime?();
+      DateTime? lastCallTime = new DateTime?();
       do {
         if (Progress.Cancelled) {
           LastResult = ResultCode.Cancelled;
           break;
         }
-        getRequest2.PageNo = ++num1;
+        getRequest.PageNo = ++pageNo;
         // The delay is measured from the previous call's finish time; on the first page that time
         // is null.
-        PeoplevoxApiHelper.HandleApiCallDelay(ApiCallDelay, nullable);
+        PeoplevoxApiHelper.HandleApiCallDelay(ApiCallDelay, lastCallTime);
         integrationResponse =
           PeoplevoxConnection.Client.GetData(PeoplevoxConnection.Credentials,
-            getRequest2);
-        nullable = new DateTime?(DateTime.Now);
+            getRequest);
+        lastCallTime = new DateTime?(DateTime.Now);
         // A non-zero ResponseId or missing Detail aborts the whole export rather than writing a
         // partial file.
         if (integrationResponse.ResponseId == 0 && integrationResponse.Detail != null) {
@@ -127,21 +126,21 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
           List<string> source = integrationResponse.Detail.Split('\n').ToList();
           // Every page repeats the CSV header, so it is dropped from pages after the first to keep
           // one header row.
-          if (num1 > 1)
+          if (pageNo > 1)
             source.RemoveAt(0);
           else
-            --num2;
+            --rowCount;
           int index = 0;
           do {
             stringBuilder.AppendLine(source[index]);
             ++index;
-            ++num2;
+            ++rowCount;
           }
           while (index < source.Count);
         } else
           throw new Exception(
             "The response from Peoplevox was not valid, please check your Export Settings and run the task again.");
-      } while (valueOrDefault * num1 < integrationResponse.TotalCount);
+      } while (itemsPerPage * pageNo < integrationResponse.TotalCount);
       new CsvToXml() {
         InputFile = (QuaberiaObject)stringBuilder.ToString(),
         OutputFile = OutputFile,
@@ -153,7 +152,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
       OutCount = integrationResponse == null ? 0 : integrationResponse.TotalCount;
       Log.Debug(
         string.Format("Downloaded {0} records from Peoplevox to {1}",
-          (object)OutCount, (object)str1));
+          (object)OutCount, (object)outputFileName));
     }
     protected override string Template()
     {
