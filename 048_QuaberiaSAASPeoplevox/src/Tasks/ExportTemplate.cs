@@ -32,7 +32,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
       DownloadAsElements = true;
       ItemsPerPage = 100;
       OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, string
-        .Format("peoplevox_export_{0}.xml", (object)"template"));
+        .Format("peoplevox_export_{0}.xml", "template"));
       Root = (QuaberiaObject)"Carriers";
       Row = (QuaberiaObject)"Carrier";
       SearchClauses = new List<SearchClause>();
@@ -147,12 +147,12 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
         Root = Root,
         Row = Row,
         ExportAsElements = DownloadAsElements
-      }.Run((IProgress)new NullProgress(), Log, new QuaberiaObject(), new bool?());
+      }.Run(new NullProgress(), Log, new QuaberiaObject(), new bool?());
       // OutCount reports the server's TotalCount, not the number of rows appended.
       OutCount = integrationResponse == null ? 0 : integrationResponse.TotalCount;
       Log.Debug(
         string.Format("Downloaded {0} records from Peoplevox to {1}",
-          (object)OutCount, (object)outputFileName));
+          OutCount, outputFileName));
     }
     protected override string Template()
     {

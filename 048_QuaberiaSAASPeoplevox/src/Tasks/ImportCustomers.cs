@@ -70,7 +70,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
         errors.Add(
           string.Format(
             "'{0}' is a required field on {1}, please provide this in your data and try again.",
-            (object)"Name", (object)this.Template()));
+            "Name", this.Template()));
         flag = false;
       }
       // Without a Reference, customers can only be imported when match fields are configured to

@@ -50,12 +50,12 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
       err = new List<string>();
       if (string.IsNullOrEmpty(record.ParentItemCode))
       {
-        err.Add(string.Format("'{0}' is a required field on {1}, please provide this in your data and try again.", (object) "ParentItemCode", (object) this.Template()));
+        err.Add(string.Format("'{0}' is a required field on {1}, please provide this in your data and try again.", "ParentItemCode", this.Template()));
         flag = false;
       }
       if (string.IsNullOrEmpty(record.ChildItemCode))
       {
-        err.Add(string.Format("'{0}' is a required field on {1}, please provide this in your data and try again.", (object) "ChildItemCode", (object) this.Template()));
+        err.Add(string.Format("'{0}' is a required field on {1}, please provide this in your data and try again.", "ChildItemCode", this.Template()));
         flag = false;
       }
       return flag;
