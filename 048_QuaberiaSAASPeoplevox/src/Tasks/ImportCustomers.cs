@@ -64,14 +64,14 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
     }
     protected override bool Valid(Customer record, out List<string> errors)
     {
-      bool flag = true;
+      bool valid = true;
       errors = new List<string>();
       if (string.IsNullOrEmpty(record.Name)) {
         errors.Add(
           string.Format(
             "'{0}' is a required field on {1}, please provide this in your data and try again.",
             "Name", this.Template()));
-        flag = false;
+        valid = false;
       }
       // Without a Reference, customers can only be imported when match fields are configured to
       // find or build one.
@@ -92,17 +92,17 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                 .BuildCustomerReference(record, this.MatchCustomersOn);
             else {
               errors.Add(reference);
-              flag = false;
+              valid = false;
             }
           } else {
             errors.Add(
               "Reference is a required field on Customers, please provide this in your data or provide values for all 'Match Customers On' fields and try again.");
-            flag = false;
+            valid = false;
           }
         } else {
           errors.Add(
             "Reference is a required field on Customers, please provide this in your data and try again or change your 'Match Customers On' settings.");
-          flag = false;
+          valid = false;
         }
       }
       if (record.CustomerAddresses != null &&
@@ -115,7 +115,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
             customerAddress.CustomerReference = record.Reference;
         }
       }
-      return flag;
+      return valid;
     }
     protected override bool ValidateSubClassTemplate(out string msg)
     {

@@ -46,19 +46,19 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
     /// </summary>
     protected override bool Valid(ItemTypeKitting record, out List<string> err)
     {
-      bool flag = true;
+      bool valid = true;
       err = new List<string>();
       if (string.IsNullOrEmpty(record.ParentItemCode))
       {
         err.Add(string.Format("'{0}' is a required field on {1}, please provide this in your data and try again.", "ParentItemCode", this.Template()));
-        flag = false;
+        valid = false;
       }
       if (string.IsNullOrEmpty(record.ChildItemCode))
       {
         err.Add(string.Format("'{0}' is a required field on {1}, please provide this in your data and try again.", "ChildItemCode", this.Template()));
-        flag = false;
+        valid = false;
       }
-      return flag;
+      return valid;
     }
   }
 }
