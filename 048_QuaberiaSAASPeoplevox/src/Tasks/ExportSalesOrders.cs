@@ -66,20 +66,19 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                                select @group.First<SalesOrderItem>()).Select(i => i.ItemCode).ToList<string>();
           // The first code forms the base clause and every later code is OR-ed onto it as a
           // sub-clause, giving one request for all codes.
-          SearchClause searchClause1 = new SearchClause("ItemCode", false, OperatorEnum.AND,
+          SearchClause searchClause = new SearchClause("ItemCode", false, OperatorEnum.AND,
             ComparisonEnum.Equals2, list[0]);
           for (int index = 1; index < list.Count; ++index) {
-            SearchClause searchClause2 = searchClause1;
             SubSearchClause subSearchClause = new SubSearchClause("ItemCode", false,
               OperatorEnum.OR, ComparisonEnum.Equals2, list[index]);
-            searchClause2.SubSearchClauses.Add(subSearchClause);
+            searchClause.SubSearchClauses.Add(subSearchClause);
           }
           ItemTypes peoplevoxSubClassData =
             PeoplevoxApiHelper.GetPeoplevoxSubClassData<ItemType, ItemTypes>(
               PeoplevoxConnection, null, 100,
               PeoplevoxApiHelper.ConvertSearchClausesToExportSettingString(
                 new List<SearchClause>() {
-                  searchClause1
+                  searchClause
                 }, null, new DateTime?(), null, null, false),
               "Item types", ApiCallDelay, Progress, Log, false);
           // Each line gets every item type whose ItemCode matches, so a code shared by several
@@ -102,21 +101,20 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
         if (ExportDespatchSummary) {
           // Despatches are searched by the report column name in brackets, again one base clause
           // plus an OR sub-clause per further order.
-          SearchClause searchClause1 = new SearchClause("[Salesorder number]", false,
+          SearchClause searchClause = new SearchClause("[Salesorder number]", false,
             OperatorEnum.AND, ComparisonEnum.Equals2, records[0].SalesOrderNumber);
           for (int index = 1; index < records.Count; ++index) {
-            SearchClause searchClause2 = searchClause1;
             SubSearchClause subSearchClause = new SubSearchClause("[Salesorder number]",
               false, OperatorEnum.OR, ComparisonEnum.Equals2,
               records[index].SalesOrderNumber);
-            searchClause2.SubSearchClauses.Add(subSearchClause);
+            searchClause.SubSearchClauses.Add(subSearchClause);
           }
           DespatchSummary peoplevoxSubClassData =
             PeoplevoxApiHelper.GetPeoplevoxSubClassData<Despatch, DespatchSummary>(
               PeoplevoxConnection, null, 100,
               PeoplevoxApiHelper.ConvertSearchClausesToExportSettingString(
                 new List<SearchClause>() {
-                  searchClause1
+                  searchClause
                 }, null, new DateTime?(), null, null, false),
               "Despatch summary", ApiCallDelay, Progress, Log, true);
           using (List<SalesOrder>.Enumerator enumerator = records.GetEnumerator()) {
