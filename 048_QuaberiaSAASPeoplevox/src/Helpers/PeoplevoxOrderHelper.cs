@@ -59,7 +59,7 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
                 }
 
                 // Delete items
-                var pageNumber2 = 0;
+                var deletePageNumber = 0;
                 // The counter is reused, now counting lines to delete instead of order numbers.
                 totalOrderItemCount = 0;
                 while (totalOrderItemCount < orderItems.Count)
@@ -68,7 +68,7 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
            
                     if (items != null && items.Count > 0)
                     {
-                        pageNumber2++;
+                        deletePageNumber++;
 
                         // Stays as an empty response if the call throws, so the status checks
                         // below still run.
@@ -85,11 +85,11 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
 
                             // Action 2 deletes. The request label, e.g. DELETE_page_3-2, joins the
                             // caller's page number with this batch number.
-                            deleteItemsResponse = connection.Client.SaveData(connection.Credentials, deleteItemsRequest, string.Format("DELETE_page_{0}-{1}", pageNumber, pageNumber2));
+                            deleteItemsResponse = connection.Client.SaveData(connection.Credentials, deleteItemsRequest, string.Format("DELETE_page_{0}-{1}", pageNumber, deletePageNumber));
                         }
                         catch (Exception ex)
                         {
-                            log.Error(string.Format("An error occurred while removing page {0}-{1} of {2} to Peoplevox, affecting {3} records", pageNumber, pageNumber2, template, items.Count()), ex);
+                            log.Error(string.Format("An error occurred while removing page {0}-{1} of {2} to Peoplevox, affecting {3} records", pageNumber, deletePageNumber, template, items.Count()), ex);
 
                             foreach (var item in items)
                             {
@@ -121,7 +121,7 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
                                     }
                                     else
                                     {
-                                        log.Debug(string.Format("Quaberia did not receive a status from the Peoplevox API for the record at line {0} on page {1}-{2} during the upload of {3}", i + 1, pageNumber, pageNumber2, template));
+                                        log.Debug(string.Format("Quaberia did not receive a status from the Peoplevox API for the record at line {0} on page {1}-{2} during the upload of {3}", i + 1, pageNumber, deletePageNumber, template));
                                     }
                                 }
                             }
