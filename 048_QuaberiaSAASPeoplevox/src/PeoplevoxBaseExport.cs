@@ -329,7 +329,7 @@ namespace Quaberia.SAAS.Peoplevox
         private void SerializeRecord(PVXObject record, XmlWriter xmlWriter)
         {
             MemoryStream memoryStream = null;
-            XmlWriter xmlWriter2 = null;
+            XmlWriter bufferWriter = null;
 
             try
             {
@@ -338,12 +338,12 @@ namespace Quaberia.SAAS.Peoplevox
 
                 // The record is first serialized into a throwaway buffer so encoding errors
                 // surface and are logged before anything reaches the real file.
-                xmlWriter2 = XmlWriter.Create(memoryStream, new XmlWriterSettings() { CloseOutput = true, Indent = true });
+                bufferWriter = XmlWriter.Create(memoryStream, new XmlWriterSettings() { CloseOutput = true, Indent = true });
 
                 try
                 {
                     // Throws exceptions on badly encoded characters.
-                    xmlSerializer.Serialize(xmlWriter2, record);
+                    xmlSerializer.Serialize(bufferWriter, record);
                 }
                 catch (Exception exc)
                 {
@@ -360,10 +360,10 @@ namespace Quaberia.SAAS.Peoplevox
             }
             finally
             {
-                if (xmlWriter2 != null)
+                if (bufferWriter != null)
                 {
-                    xmlWriter2.Close();
-                    xmlWriter2 = null;
+                    bufferWriter.Close();
+                    bufferWriter = null;
                 }
 
                 if (memoryStream != null)
