@@ -27,7 +27,7 @@ namespace Quaberia.Filesystem.Objects
         {
             // Enabled stays false by default even though a retention type and count are set.
             Type = HouseKeepingSettingsTypeEnum.NumberOfDays;
-            Number = 30;
+            Number = Consts.DEFAULT_HOUSEKEEPING_NUMBER;
         }
 
         #region "Properities"
