@@ -13,8 +13,8 @@ namespace Quaberia.Documents.XML
         /// </summary>
         public const string ConnectorName = "XML and XSLT";
         /// <summary>
-        /// Not read by any of the tasks shown here; a change only affects code that refers to this
-        /// constant.
+        /// XML Split's record limit per output file: its default, and the value a limit below 1
+        /// is set to.
         /// </summary>
         public const int XmlSplitRecordLimit  = 200;
         /// <summary>

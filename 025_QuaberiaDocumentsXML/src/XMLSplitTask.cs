@@ -52,7 +52,7 @@ namespace Quaberia.Documents.XML
             set
             {
                 if (value < 1)
-                    value = 200;
+                    value = Consts.XmlSplitRecordLimit;
 
                 m_RecordLimit = value;
             }
@@ -75,7 +75,7 @@ namespace Quaberia.Documents.XML
             InputFile = new QuaberiaObject(QuaberiaObjectType.FileValue);
             XPathQuery = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             OutputFolder = new QuaberiaObject(QuaberiaObjectType.UriValue, "XML Splits");
-            RecordLimit = 200;
+            RecordLimit = Consts.XmlSplitRecordLimit;
 
             OutputFileNameFormat = XmlSplitOutputFileNameFormatEnum.Number;
         }
