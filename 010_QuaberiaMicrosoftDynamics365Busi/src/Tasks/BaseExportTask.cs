@@ -76,7 +76,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.Tasks
             this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"dynamics_365_business_central_export_{dataType}.xml");
             this.ExportSettings = new ExportSettings();
             this.Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
-            this.PageSize = 100;
+            this.PageSize = Consts.Default.PageSize;
         }
 
         #endregion Constructors
