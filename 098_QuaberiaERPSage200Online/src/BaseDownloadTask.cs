@@ -36,7 +36,7 @@ namespace Quaberia.ERP.Sage200Online
 
             Filter = new QuaberiaObject(QuaberiaObjectType.StaticValue);
             
-            PageSize = 50;
+            PageSize = Consts.Default.PageSize;
         }
 
         /// <summary>
