@@ -303,7 +303,7 @@ namespace Quaberia.SAAS.Brightpearl
 
             // Search is limited to 500 records per page and response doesn't include details, so
             // for now loop through 500 records at a time until all done
-            var pageTotal = (searchResponse.metaData.resultsAvailable / 500) + 1;
+            var pageTotal = (searchResponse.metaData.resultsAvailable / Consts.Api.SearchPageSize) + 1;
             Parent.Progress.Update(GetRelativeProgress(pageNumber, pageTotal, 0, SearchProgress));
 
             // Pages are requested until lastResult reaches resultsAvailable, or until a page
@@ -333,9 +333,9 @@ namespace Quaberia.SAAS.Brightpearl
         private string GetQueryString(ExportTypeEnum exportType, int pageNumber)
         {
             var searchFilters = GetFilters(exportType);
-            searchFilters.Add($"pageSize={500}");
+            searchFilters.Add($"pageSize={Consts.Api.SearchPageSize}");
             // firstResult is 1-based: page 1 gives 1 and page 3 gives 1001.
-            searchFilters.Add($"firstResult={((pageNumber - 1) * 500) + 1}");
+            searchFilters.Add($"firstResult={((pageNumber - 1) * Consts.Api.SearchPageSize) + 1}");
 
             var result = string.Join("&", searchFilters);
             return result;
