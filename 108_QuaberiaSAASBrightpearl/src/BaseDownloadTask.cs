@@ -133,7 +133,7 @@ namespace Quaberia.SAAS.Brightpearl
                         // Above 200 records the ID set is handed to the Options call, which splits
                         // it into several URIs; at 200 or fewer a single request with the full ID
                         // set is used.
-                        if (InCount > 200)
+                        if (InCount > Consts.Api.GetPageSize)
                         {
                             // Couldn't use ID range as it would exceed the length of the query string, so instead we need to perform multiple
                             // queries, paginated by ID range

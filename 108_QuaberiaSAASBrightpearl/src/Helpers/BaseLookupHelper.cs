@@ -116,7 +116,7 @@ namespace Quaberia.SAAS.Brightpearl.Helpers
             {
                 // Remaining ids are split into sets passed to the service in groups, so one
                 // request never carries all of them.
-                var idSets = IdSetHelper.BuildIdSets(ids, 512, 200);
+                var idSets = IdSetHelper.BuildIdSets(ids, 512, Consts.Api.GetPageSize);
 
                 foreach (var idSet in idSets)
                 {
