@@ -45,10 +45,10 @@ namespace Quaberia.SAAS.RoyalMail.Api
             {
                 if (RunTime.CanLog)
                 {
-                    var msg = $"A request to the {"Royal Mail"} API was throttled, waiting {15} seconds before retrying.";
+                    var msg = $"A request to the {Consts.SystemName} API was throttled, waiting {Consts.Api.ThrottlingWaitTimeMilliseconds / 1000} seconds before retrying.";
                     RunTime.ActiveWorkflow.Log.Debug(msg);
                 }
-                Thread.Sleep(15000);
+                Thread.Sleep(Consts.Api.ThrottlingWaitTimeMilliseconds);
                 response = ExecuteAsync(request).Result;
             }
 
