@@ -42,7 +42,7 @@ namespace Quaberia.SAAS.WordPress
 		{
 			this.OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFileName);
 			this.DownloadDetailed = false;
-			this.PageSize = 10;
+			this.PageSize = Consts.Default.PageSize;
 			this.Search = new QuaberiaObject(QuaberiaObjectType.StaticValue);
 		}
 
