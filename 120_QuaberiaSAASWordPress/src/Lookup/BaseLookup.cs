@@ -194,10 +194,10 @@ namespace Quaberia.SAAS.WordPress.Lookup
                         request.Namespace = "wp/v2";
                         request.Resource = GetResource();
                         request.AddQueryParameter("page", "1");
-                        // The page size must match the Take(10) below, or a batch could need more
+                        // The page size must match the Take below, or a batch could need more
                         // than one page.
-                        request.AddQueryParameter("per_page", 10.ToString());
-                        IEnumerable<int> nextIds = idsToLoad.Skip(i).Take(10);
+                        request.AddQueryParameter("per_page", Consts.Default.PageSize.ToString());
+                        IEnumerable<int> nextIds = idsToLoad.Skip(i).Take(Consts.Default.PageSize);
                         request.AddQueryParameter("include", string.Join(",", nextIds));
 
                         RestResponse<List<TRecord>> response = _client.Execute<List<TRecord>>(request);
