@@ -72,7 +72,7 @@ namespace Quaberia.CRM.webCRM.Tasks
             m_tableName = tableName;
 
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, defaultOutputFile);
-            PageSize = 25;
+            PageSize = Consts.Default.PageSize;
             ExportSettings = new ExportSettings();
         } 
         #endregion
@@ -113,7 +113,7 @@ namespace Quaberia.CRM.webCRM.Tasks
                 // and the setting is overwritten.
                 if (PageSize <= 0)
                 {
-                    PageSize = 25;
+                    PageSize = Consts.Default.PageSize;
                 }
 
                 // The watermark starts at the stored export date in UTC and only moves forward as
