@@ -269,13 +269,13 @@ namespace Quaberia.SAAS.SalesForce
                             {
                                 // Entries are sent in batches of at most 200, e.g. 450 entries go
                                 // as 200, 200 and 50.
-                                int num = 200;
-                                if (newPriceBookEntries.Count < num)
+                                int batchSize = 200;
+                                if (newPriceBookEntries.Count < batchSize)
                                 {
-                                    num = newPriceBookEntries.Count;
+                                    batchSize = newPriceBookEntries.Count;
                                 }
-                                sObject[] salesForceObjects = new sObject[num];
-                                for (int i = 0; i < num; i++)
+                                sObject[] salesForceObjects = new sObject[batchSize];
+                                for (int i = 0; i < batchSize; i++)
                                 {
                                     salesForceObjects[i] = (sObject)newPriceBookEntries[0];
                                     newPriceBookEntries.RemoveAt(0);
@@ -283,24 +283,24 @@ namespace Quaberia.SAAS.SalesForce
                                 // The SOAP save results are not checked here, so a rejected entry
                                 // does not set an error result.
                                 Connection.SFService.create(salesForceObjects);
-                                progressValue += num;
+                                progressValue += batchSize;
                                 progress.Update((int)((progressValue / total) * 100));
                             }
                             while (updatePriceBookEntries.Count > 0)
                             {
-                                int num = 200;
-                                if (updatePriceBookEntries.Count < num)
+                                int batchSize = 200;
+                                if (updatePriceBookEntries.Count < batchSize)
                                 {
-                                    num = updatePriceBookEntries.Count;
+                                    batchSize = updatePriceBookEntries.Count;
                                 }
-                                sObject[] salesForceObjects = new sObject[num];
-                                for (int i = 0; i < num; i++)
+                                sObject[] salesForceObjects = new sObject[batchSize];
+                                for (int i = 0; i < batchSize; i++)
                                 {
                                     salesForceObjects[i] = (sObject)updatePriceBookEntries[0];
                                     updatePriceBookEntries.RemoveAt(0);
                                 }
                                 Connection.SFService.update(salesForceObjects);
-                                progressValue += num;
+                                progressValue += batchSize;
                                 progress.Update((int)((progressValue / total) * 100));
                             }
                             LastResult = ResultCode.Success;
