@@ -133,8 +133,8 @@ namespace Quaberia.Sage.Payroll.Helpers
             var sourceFile = Path.Combine(source, file);
             var destinationFile = Path.Combine(destination, file);
 
-            var flag = File.Exists(destinationFile);
-            if (flag)
+            var destinationExists = File.Exists(destinationFile);
+            if (destinationExists)
             {
                 result = true;
             }
