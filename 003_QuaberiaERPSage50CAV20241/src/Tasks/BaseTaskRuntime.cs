@@ -124,8 +124,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
         protected string GetXmlRootName(Type type)
         {
             var pluralizationService = PluralizationService.CreateService(new CultureInfo("en-gb"));
-            var rootName = pluralizationService.Pluralize(type.Name);
-            return rootName;
+            return pluralizationService.Pluralize(type.Name);
         }
 
         /// <summary>
