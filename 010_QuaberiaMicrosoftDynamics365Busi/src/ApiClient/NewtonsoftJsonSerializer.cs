@@ -59,8 +59,7 @@ namespace Quaberia.Microsoft.Dynamics365BusinessCentral.ApiClient
             using var stringReader = new StringReader(response.Content);
             using var jsonTextReader = new JsonTextReader(stringReader);
 
-            var value = serializer.Deserialize<T>(jsonTextReader);
-            return value;
+            return serializer.Deserialize<T>(jsonTextReader);
         }
     }
 }
