@@ -241,8 +241,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.ApiClient
                 serializer.Serialize(writer, input);
                 writer.WriteEndObject();
 
-                var json = sw.ToString();
-                return json;
+                return sw.ToString();
             }
         }
 
@@ -310,8 +309,7 @@ namespace Quaberia.SAAS.MyMobileWorkers.ApiClient
             {
                 // An empty reply returns null instead of an object.
                 response = "{\"" + root + "\":" + response + "}";
-                var result = JsonConvert.DeserializeObject<MyMobileWorkersResponseData>(response);
-                return result;
+                return JsonConvert.DeserializeObject<MyMobileWorkersResponseData>(response);
             }
 
             return null;
