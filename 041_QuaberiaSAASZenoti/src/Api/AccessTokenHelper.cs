@@ -28,8 +28,7 @@ namespace Quaberia.SAAS.Zenoti.Api
             // Throws on any non-success status, so a failed sign-in never yields a half-filled
             // response.
             response.EnsureSuccessStatusCode();
-            var responseObject = JsonConvert.DeserializeObject<AuthenticationResponse>(response.Content.ReadAsStringAsync().Result);
-            return responseObject;
+            return JsonConvert.DeserializeObject<AuthenticationResponse>(response.Content.ReadAsStringAsync().Result);
         }
     }
 }
