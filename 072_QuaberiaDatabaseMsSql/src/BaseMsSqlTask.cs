@@ -61,8 +61,7 @@ namespace Quaberia.Database.MsSql
             {
                 using (var connections = new ConnectionService())
                 {
-                    var connection = ConnectionPointer.GetConnection(connections);
-                    return connection;
+                    return ConnectionPointer.GetConnection(connections);
                 }
             }
         }
