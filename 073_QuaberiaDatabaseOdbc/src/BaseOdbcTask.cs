@@ -95,8 +95,7 @@ namespace Quaberia.Database.Odbc
         {
             get
             {
-                var res = new Dictionary<string, object>();
-                return res;
+                return new Dictionary<string, object>();
             }
         }
 
