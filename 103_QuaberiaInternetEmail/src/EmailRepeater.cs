@@ -304,8 +304,7 @@ namespace Quaberia.Internet.Email
         {
             string val = string.Empty;
             if (obj != null) val = obj.ToString();
-            var rtnVal = new Variable(key, val, false);
-            return rtnVal;
+            return new Variable(key, val, false);
         }
 
         /// <summary>

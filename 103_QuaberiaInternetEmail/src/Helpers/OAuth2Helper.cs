@@ -197,8 +197,7 @@ namespace Quaberia.Internet.Email.Helpers
 				using (var response = (HttpWebResponse)webRequest.GetResponse())
 				using (var reader = new StreamReader(response.GetResponseStream()))
 				{
-					var result = JsonConvert.DeserializeObject<OAuthTokenResponse>(reader.ReadToEnd());
-					return result;
+					return JsonConvert.DeserializeObject<OAuthTokenResponse>(reader.ReadToEnd());
 				}
 			}
 			catch (WebException e)
