@@ -126,8 +126,7 @@ namespace Quaberia.SAAS.Brightpearl
         protected int GetRelativeProgress(double current, int total, int rangeMin, int rangeMax)
         {
             int range = rangeMax - rangeMin;
-            int result = rangeMin + (int)(current / total * range);
-            return result;
+            return rangeMin + (int)(current / total * range);
         }
     }
 }

@@ -269,8 +269,7 @@ namespace Quaberia.SAAS.Brightpearl
             where TRelated : IHasId, new()
         {
             var ids = records.Where(r => select(r) != null && select(r).id.HasValue).Select(r => select(r).id.Value).Distinct().ToList();
-            var result = lookup.GetRecords(ids);
-            return result;
+            return lookup.GetRecords(ids);
         }
 
         // Search methods
@@ -337,8 +336,7 @@ namespace Quaberia.SAAS.Brightpearl
             // firstResult is 1-based: page 1 gives 1 and page 3 gives 1001.
             searchFilters.Add($"firstResult={((pageNumber - 1) * Consts.Api.SearchPageSize) + 1}");
 
-            var result = string.Join("&", searchFilters);
-            return result;
+            return string.Join("&", searchFilters);
         }
 
         protected virtual List<string> GetFilters(ExportTypeEnum exportType)
