@@ -35,8 +35,7 @@ public class MintsoftClient : IQuaberiaRestClient
     public RestResponse<T> Execute<T>(RestRequest request)
     {
         var response = Execute(request);
-        var actualResponse = _client.Deserialize<T>(response);
-        return actualResponse;
+        return _client.Deserialize<T>(response);
     }
 
     /// <summary>
