@@ -623,8 +623,7 @@ namespace Quaberia.SAAS.SalesForce.Helpers
             namespaceManager.AddNamespace("sf", @"http://www.force.com/2009/06/asyncapi/dataload");
 
             var xmlPath = string.Format("sf:{0}/sf:{1}", root, node);
-            var id = responseDocument.SelectSingleNode(xmlPath, namespaceManager).InnerText;
-            return id;
+            return responseDocument.SelectSingleNode(xmlPath, namespaceManager).InnerText;
         }
 
 
