@@ -18,26 +18,26 @@ namespace Quaberia.SAAS.SalesForce.OptionProviders
     {
         public DataTable GetOptions(SalesforceOAuthConnection connection)
         {
-            DataTable DT = new DataTable();
-            DT.Columns.Add("Name");
-            DT.Columns.Add("Label");
+            DataTable table = new DataTable();
+            table.Columns.Add("Name");
+            table.Columns.Add("Label");
 
-            using (var l = new LogService())
+            using (var log = new LogService())
             {
                 // A failed connection throws rather than returning an empty table, so an empty
                 // result always means a connected account with no visible objects.
-                if (connection.Connect(PersistentConnectionService.Instance, l))
+                if (connection.Connect(PersistentConnectionService.Instance, log))
                 {
-                    var a = SalesforceHelper.GetObjects(connection);
+                    var response = SalesforceHelper.GetObjects(connection);
 
-                    var l_array = a.sObjects;
-                    foreach (var i in l_array)
+                    var objects = response.sObjects;
+                    foreach (var salesforceObject in objects)
                     {
                         // Objects flagged deprecatedAndHidden are skipped so they are never
                         // offered for selection.
-                        if (!i.deprecatedAndHidden)
+                        if (!salesforceObject.deprecatedAndHidden)
                         {
-                            DT.Rows.Add(i.name, i.label);
+                            table.Rows.Add(salesforceObject.name, salesforceObject.label);
                         }
                     }
                 }
@@ -47,7 +47,7 @@ namespace Quaberia.SAAS.SalesForce.OptionProviders
                 }
             }
 
-            return DT;
+            return table;
         }
     }
 }
