@@ -91,8 +91,8 @@ namespace Quaberia.Internet.Ftp
                     // The timestamp goes in front of the file name only, keeping any leading
                     // folder part; for "out/a.txt" the result is "out/<timestamp>_a.txt".
                     // Path.Combine may join with a backslash.
-                    var temp = System.IO.Path.GetFileName(outputFile);
-                    outputFile = System.IO.Path.Combine(outputFile.Substring(0, outputFile.Length - temp.Length), string.Format(@"{0}_{1}", DateTime.Now.ToString(TimestampFormat), temp));
+                    var outputFileName = System.IO.Path.GetFileName(outputFile);
+                    outputFile = System.IO.Path.Combine(outputFile.Substring(0, outputFile.Length - outputFileName.Length), string.Format(@"{0}_{1}", DateTime.Now.ToString(TimestampFormat), outputFileName));
                 }
 
                 var sourceUri = GenerateUri(server, directory, filename);

@@ -101,8 +101,8 @@ namespace Quaberia.Internet.Ftp
             // timestamp
             if (PrependTimestamp)
             {
-                var temp = Path.GetFileName(outputFile);
-                outputFile = Path.Combine(outputFile.Substring(0, outputFile.Length - temp.Length), string.Format(@"{0}_{1}", DateTime.Now.ToString(TimestampFormat), temp));
+                var outputFileName = Path.GetFileName(outputFile);
+                outputFile = Path.Combine(outputFile.Substring(0, outputFile.Length - outputFileName.Length), string.Format(@"{0}_{1}", DateTime.Now.ToString(TimestampFormat), outputFileName));
             }
 
             var uri = GenerateUri(server, directory, outputFile);
