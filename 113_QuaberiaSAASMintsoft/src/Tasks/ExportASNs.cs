@@ -17,7 +17,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
     [Task("Export ASNs", "Workflow")]
     [HelpLink("/mintsoft/export-asns")]
     public class
-        ExportASNs : BaseMintosftExportTask<Model.ASN>
+        ExportASNs : BaseMintsoftExportTask<Model.ASN>
     {
         public ExportASNs()
         {

@@ -13,7 +13,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
     [Task("Export Invoices", "Workflow")]
     [HelpLink("/mintsoft/export-invoices")]
     public class
-        ExportInvoices : BaseMintosftExportTask<Model.Invoice>
+        ExportInvoices : BaseMintsoftExportTask<Model.Invoice>
     {
         private DateTime _workingDateCreated;
         /// <summary>

@@ -19,7 +19,7 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
     [Task("Export Orders", "Workflow")]
     [HelpLink("Export Orders")]
     public class
-        ExportOrders : BaseMintosftExportTask<Model.Order>
+        ExportOrders : BaseMintsoftExportTask<Model.Order>
     {
         private DateTime _workingDateCreated;
         private DateTime _workingDateModified;

@@ -14,9 +14,9 @@ namespace Quaberia.SAAS.Mintsoft.Tasks
     /// Base for the exports: reads the list resource page by page, with the filters of the task, and
     /// writes each record to the output file after ProcessRecord.
     /// </summary>
-    public abstract class BaseMintosftExportTask<TMintsoft> : BaseMintsoftTask<TMintsoft> where TMintsoft : BaseMintsoftObject, new()
+    public abstract class BaseMintsoftExportTask<TMintsoft> : BaseMintsoftTask<TMintsoft> where TMintsoft : BaseMintsoftObject, new()
     {
-        public BaseMintosftExportTask()
+        public BaseMintsoftExportTask()
         {
             OutputFile = new QuaberiaObject(QuaberiaObjectType.FileValue, $"mintsoft_export_{RootElement.ToLower()}.xml");
         }
