@@ -123,20 +123,20 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
         // partial file.
         if (integrationResponse.ResponseId == 0 && integrationResponse.Detail != null) {
           InCount = integrationResponse.TotalCount;
-          List<string> source = integrationResponse.Detail.Split('\n').ToList();
+          List<string> lines = integrationResponse.Detail.Split('\n').ToList();
           // Every page repeats the CSV header, so it is dropped from pages after the first to keep
           // one header row.
           if (pageNo > 1)
-            source.RemoveAt(0);
+            lines.RemoveAt(0);
           else
             --rowCount;
           int index = 0;
           do {
-            stringBuilder.AppendLine(source[index]);
+            stringBuilder.AppendLine(lines[index]);
             ++index;
             ++rowCount;
           }
-          while (index < source.Count);
+          while (index < lines.Count);
         } else
           throw new Exception(
             "The response from Peoplevox was not valid, please check your Export Settings and run the task again.");
