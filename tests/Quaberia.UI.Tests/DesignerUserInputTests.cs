@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Quaberia.UI.Tests
 {
-    /// <summary>Slips of the designer found by trying it as a user (issue 43).</summary>
-    public class DesignerSlipTests
+    /// <summary>The designer worked as a user works it: a value typed into the grid, a right-click in the task library, Send Statistics without an address.</summary>
+    public class DesignerUserInputTests
     {
         [Fact]
         public void AValueTypedIntoTheGridIsSavedBeforeRun()
