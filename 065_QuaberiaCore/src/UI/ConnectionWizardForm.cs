@@ -62,14 +62,14 @@ public class ConnectionWizardForm : Form
     {
         this._connectionService = connectionService;
         this._isNewConnection = true;
-        this.Initialize((Connection) null, (Type) null);
+        this.Initialize(null, null);
     }
 
     public ConnectionWizardForm(ConnectionService connectionService, Type connectionType)
     {
         this._connectionService = connectionService;
         this._isNewConnection = true;
-        this.Initialize((Connection) null, connectionType);
+        this.Initialize(null, connectionType);
     }
 
     public ConnectionWizardForm(ConnectionService connectionService, Connection connection)
@@ -120,33 +120,33 @@ public class ConnectionWizardForm : Form
     /// </summary>
     private void PopulateTypeSelector(Type connectionType)
     {
-        if ((Type) null == connectionType)
+        if (connectionType == null)
         {
             this._types = ConnectionTypeCache.Instance.GetConnectionTypes(false);
             if (this._types.Count == 0)
                 throw new Exception("No valid connection types were found.");
-            foreach (string str in this._types.Keys.OrderBy<string, string>((Func<string, string>) (key => key)))
-                this.cmbType.Items.Add((object) str);
-            this.cmbType.SelectedItem = (object) this._types.Keys.OrderBy<string, string>((Func<string, string>) (key => key)).FirstOrDefault<string>();
+            foreach (string str in this._types.Keys.OrderBy(key => key))
+                this.cmbType.Items.Add(str);
+            this.cmbType.SelectedItem = this._types.Keys.OrderBy(key => key).FirstOrDefault();
         }
         else if (!connectionType.IsAbstract)
         {
             string connectionTypeName = ConnectionHelper.GetConnectionTypeName(connectionType);
             this._types.Add(connectionTypeName, connectionType);
-            this.cmbType.Items.Add((object) connectionTypeName);
-            this.cmbType.SelectedItem = (object) connectionTypeName;
+            this.cmbType.Items.Add(connectionTypeName);
+            this.cmbType.SelectedItem = connectionTypeName;
             this.cmbType.Enabled = false;
         }
         else
         {
             IEnumerable<Type> derivedConnectionTypes = ConnectionTypeCache.Instance.GetDerivedConnectionTypes(connectionType);
-            if (derivedConnectionTypes.Count<Type>() <= 0)
-                throw new Exception(string.Format("No connection types were found which derive from {0}.", (object) connectionType.Name));
+            if (derivedConnectionTypes.Count() <= 0)
+                throw new Exception(string.Format("No connection types were found which derive from {0}.", connectionType.Name));
             foreach (Type type in derivedConnectionTypes)
             {
                 string connectionTypeName = ConnectionHelper.GetConnectionTypeName(type);
                 this._types.Add(connectionTypeName, type);
-                this.cmbType.Items.Add((object) connectionTypeName);
+                this.cmbType.Items.Add(connectionTypeName);
             }
             this.cmbType.SelectedIndex = 0;
             if (this.cmbType.Items.Count == 1)
@@ -166,13 +166,13 @@ public class ConnectionWizardForm : Form
             this.lblMessage.Text = "Please enter a name for the connection";
             if (this._connection == null)
                 this.lblMessage.Text += " and select a type";
-            this.imgLogo.Image = (Image) null;
+            this.imgLogo.Image = null;
         }
         else
         {
             this.lblTitle.Text = ConnectionHelper.GetConnectionTypeName(this._connection.GetType());
             this.lblMessage.Text = this._editor.Message;
-            this.imgLogo.Image = (Image) this._editor.Logo;
+            this.imgLogo.Image = this._editor.Logo;
             // Leaves room for the logo. For example, a width of 560 with the 138-wide logo caps
             // the message at 402 pixels wide and 26 high.
             if (this.imgLogo.Image == null)
@@ -235,7 +235,7 @@ public class ConnectionWizardForm : Form
         bool flag = false;
         if (string.IsNullOrEmpty(this.txtName.Text))
         {
-            int num = (int) MessageBox.Show((IWin32Window) this, "You must provide a name for the connection.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(this, "You must provide a name for the connection.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
         else if (this._connection != null && this._connection.Title == this.txtName.Text)
         {
@@ -243,7 +243,7 @@ public class ConnectionWizardForm : Form
         }
         else if (this._connectionService.ConnectionNameExists(this.txtName.Text))
         {
-            int num = (int) MessageBox.Show((IWin32Window) this, string.Format("A connection already exists with the name '{0}'.", (object) this.txtName.Text), "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(this, string.Format("A connection already exists with the name '{0}'.", this.txtName.Text), "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
         else
         {
@@ -257,13 +257,13 @@ public class ConnectionWizardForm : Form
         Type type = this._types[this.cmbType.SelectedItem.ToString()];
         this._connection = ConnectionHelper.CreateInstance(type);
         // Dropping the editor and its control makes btnNext_Click load an editor for the new type.
-        this._editor = (IConnectionEditor) null;
+        this._editor = null;
         this.secondPanel.Controls.Clear();
     }
 
     private void LoadEditor(Type connectionType)
     {
-        UserControl userControl = (UserControl) null;
+        UserControl userControl = null;
         // Only the first matching attribute is used, and it may be inherited from a base type. A
         // missing or unusable editor type falls back to the default editor.
         object[] customAttributes = connectionType.GetCustomAttributes(typeof (ConnectionEditorAttribute), true);
@@ -275,9 +275,9 @@ public class ConnectionWizardForm : Form
                 userControl = (UserControl) Activator.CreateInstance(type, connectionEditorAttribute.Args);
         }
         if (userControl == null)
-            userControl = (UserControl) new DefaultConnectionEditor();
+            userControl = new DefaultConnectionEditor();
         userControl.Dock = DockStyle.Fill;
-        this.secondPanel.Controls.Add((Control) userControl);
+        this.secondPanel.Controls.Add(userControl);
         this._editor = userControl as IConnectionEditor;
         this._editor.Connection = this._connection;
     }
@@ -295,7 +295,7 @@ public class ConnectionWizardForm : Form
         }
         catch (Exception ex)
         {
-            int num = (int) MessageBox.Show((IWin32Window) this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return false;
         }
         try
@@ -308,7 +308,7 @@ public class ConnectionWizardForm : Form
             // An exception with an empty message leaves errorMsg empty, which FormatErrorMessage
             // replaces with generic text.
             if (!string.IsNullOrEmpty(ex.Message))
-                errorMsg = string.Format("The following error occured when checking the connection:{0}{1}", (object) Environment.NewLine, (object) ex.Message);
+                errorMsg = string.Format("The following error occured when checking the connection:{0}{1}", Environment.NewLine, ex.Message);
         }
         finally
         {
@@ -316,7 +316,7 @@ public class ConnectionWizardForm : Form
         }
         if (flag)
             return true;
-        return MessageBox.Show((IWin32Window) this, this.FormatErrorMessage(errorMsg), "Connection Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes;
+        return MessageBox.Show(this, this.FormatErrorMessage(errorMsg), "Connection Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes;
     }
 
     private string FormatErrorMessage(string errorMsg)
