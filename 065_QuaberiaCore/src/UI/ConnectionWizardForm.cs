@@ -232,14 +232,14 @@ public class ConnectionWizardForm : Form
 
     private bool CheckConnectionName()
     {
-        bool flag = false;
+        bool isValid = false;
         if (string.IsNullOrEmpty(this.txtName.Text))
         {
             MessageBox.Show(this, "You must provide a name for the connection.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
         else if (this._connection != null && this._connection.Title == this.txtName.Text)
         {
-            flag = true;
+            isValid = true;
         }
         else if (this._connectionService.ConnectionNameExists(this.txtName.Text))
         {
@@ -247,9 +247,9 @@ public class ConnectionWizardForm : Form
         }
         else
         {
-            flag = true;
+            isValid = true;
         }
-        return flag;
+        return isValid;
     }
 
     private void CreateConnectionInstance()
@@ -285,7 +285,7 @@ public class ConnectionWizardForm : Form
     private bool TestConnection()
     {
         string errorMsg = string.Empty;
-        bool flag = false;
+        bool passed = false;
         Connection connection;
         try
         {
@@ -301,7 +301,7 @@ public class ConnectionWizardForm : Form
         try
         {
             Cursor.Current = Cursors.WaitCursor;
-            flag = connection.TestConnection(out errorMsg);
+            passed = connection.TestConnection(out errorMsg);
         }
         catch (Exception ex)
         {
@@ -314,7 +314,7 @@ public class ConnectionWizardForm : Form
         {
             Cursor.Current = Cursors.Arrow;
         }
-        if (flag)
+        if (passed)
             return true;
         return MessageBox.Show(this, this.FormatErrorMessage(errorMsg), "Connection Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes;
     }
