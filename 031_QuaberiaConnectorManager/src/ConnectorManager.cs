@@ -54,7 +54,7 @@ namespace Quaberia.ConnectorManager
 
         private void ConnectorManager_Load(object sender, EventArgs e)
         {
-            dgvConnectors.Columns[2].DefaultCellStyle.NullValue = null;
+            dgvConnectors.Columns[ConnectorsDataGridViewCells.IsInstalledCellIndex].DefaultCellStyle.NullValue = null;
 
             var connectorsFile = Path.Combine(ConnectorsDirectory, ConnectorsFileName);
             
@@ -232,17 +232,13 @@ namespace Quaberia.ConnectorManager
 
                 if (_connector.IsInstalled)
                 {
-                    // 0 = install
-                    dgvConnectors.ContextMenuStrip.Items[0].Enabled = false;
-                    // 1 = uninstall
-                    dgvConnectors.ContextMenuStrip.Items[1].Enabled = true;
+                    dgvConnectors.ContextMenuStrip.Items[ConnectorsContextMenuStrip.InstallIndex].Enabled = false;
+                    dgvConnectors.ContextMenuStrip.Items[ConnectorsContextMenuStrip.UninstallIndex].Enabled = true;
                 }
                 else
                 {
-                    // 0 = install
-                    dgvConnectors.ContextMenuStrip.Items[0].Enabled = true;
-                    // 1 = uninstall
-                    dgvConnectors.ContextMenuStrip.Items[1].Enabled = false;
+                    dgvConnectors.ContextMenuStrip.Items[ConnectorsContextMenuStrip.InstallIndex].Enabled = true;
+                    dgvConnectors.ContextMenuStrip.Items[ConnectorsContextMenuStrip.UninstallIndex].Enabled = false;
                 }
             }
             else
@@ -250,10 +246,8 @@ namespace Quaberia.ConnectorManager
                 // this matches what menu strip items we expect to have
                 // enabled when there is no row to work with...
 
-                // 0 = install
-                dgvConnectors.ContextMenuStrip.Items[0].Enabled = false;
-                // 1 = uninstall
-                dgvConnectors.ContextMenuStrip.Items[1].Enabled = false;
+                dgvConnectors.ContextMenuStrip.Items[ConnectorsContextMenuStrip.InstallIndex].Enabled = false;
+                dgvConnectors.ContextMenuStrip.Items[ConnectorsContextMenuStrip.UninstallIndex].Enabled = false;
             }
         }
 
@@ -503,8 +497,7 @@ namespace Quaberia.ConnectorManager
                 // from LoadConnector as we don't have the directly row alignment
                 // but here we do...
 
-                // 2 = is installed cell
-                dgvConnectors.SelectedRows[0].Cells[2].Value = Resources.ok;
+                dgvConnectors.SelectedRows[0].Cells[ConnectorsDataGridViewCells.IsInstalledCellIndex].Value = Resources.ok;
 
                 if (isUpgrade && _connector.Name == "Sage 50 North America")
                 {
@@ -724,8 +717,7 @@ namespace Quaberia.ConnectorManager
                     // from LoadConnector as we don't have the directly row alignment
                     // but here we do...
 
-                    // 2 = is installed cell
-                    dgvConnectors.SelectedRows[0].Cells[2].Value = null;
+                    dgvConnectors.SelectedRows[0].Cells[ConnectorsDataGridViewCells.IsInstalledCellIndex].Value = null;
                 }
             }
         }
