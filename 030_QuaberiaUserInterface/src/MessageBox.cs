@@ -135,10 +135,10 @@ namespace Quaberia.UserInterface
 
             // The base condition task runs after ConditionMet is set, even after a failure, and
             // its result is what this task returns.
-            var result2 = base.RunInternal(progress, log, input);
+            var baseResult = base.RunInternal(progress, log, input);
 
             progress.Complete();
-            return result2;
+            return baseResult;
         }
 
         private System.Windows.Forms.MessageBoxButtons ToMessageBoxButtons(QuaberiaMessageBoxButtons buttons)
