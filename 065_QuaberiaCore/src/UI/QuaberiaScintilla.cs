@@ -73,13 +73,11 @@ namespace Quaberia.Core.UI
             // Sets a 20 pixel margin for line number
             this.Margins[0].Width = 20;
 
-            // Indicator 8 must stay equal to FindIndicator, which the find form receives to mark
-            // matches.
-            this.Indicators[8].Style = IndicatorStyle.StraightBox;
-            this.Indicators[8].Under = true;
-            this.Indicators[8].ForeColor = Color.Green;
-            this.Indicators[8].OutlineAlpha = 85;
-            this.Indicators[8].Alpha = 85;
+            this.Indicators[FindIndicator].Style = IndicatorStyle.StraightBox;
+            this.Indicators[FindIndicator].Under = true;
+            this.Indicators[FindIndicator].ForeColor = Color.Green;
+            this.Indicators[FindIndicator].OutlineAlpha = 85;
+            this.Indicators[FindIndicator].Alpha = 85;
 
             this.Margins[1].Width = 0;
             this.AllowDrop = true;
