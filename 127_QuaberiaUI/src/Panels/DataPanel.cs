@@ -347,7 +347,7 @@ namespace Quaberia.UI.Panels
                     // Cell 0 is the hidden Id column, cast to int for the delete call.
                     for (int i = 0; i < this.dgvTruth.Rows.GetRowCount(DataGridViewElementStates.Selected); i++)
                     {
-                        RunTime.Truth.DeleteWithId((int)this.dgvTruth.SelectedRows[i].Cells[0].Value);
+                        RunTime.Truth.DeleteWithId((int)this.dgvTruth.SelectedRows[i].Cells[IdIndex].Value);
                     }
                     // Recounting pages lets the clamp move the current page back if the deletion
                     // removed the last page.
