@@ -78,7 +78,7 @@ namespace Quaberia.Core.Helpers
 		{
 			// The size limit is in megabytes and sits just under the SQL Server Compact 4.0
 			// maximum.
-			return string.Format("Data Source = {0}; Password ='{1}'; Max Database Size={2};", file, Properties.Settings.Default.DatabasePassword, 4091);
+			return string.Format("Data Source = {0}; Password ='{1}'; Max Database Size={2};", file, Properties.Settings.Default.DatabasePassword, Consts.MaxSdfSize);
 		}
 
 		private static string GetSQLiteConnectionString(string file)
