@@ -106,7 +106,7 @@ namespace Quaberia.Core.Helpers
 
                     // More than 10 nested evaluations is treated as recursion in the template and
                     // aborts the resolve.
-                    if (quaberiaObjectClone.StackOverflowCounter > 10)
+                    if (quaberiaObjectClone.StackOverflowCounter > Consts.RazorStackOverflowLimit)
                     {
                         throw new StackOverflowException("The Stack Overflow Limit has been exceeded. Ensure that your Razor script does not result in recursion.");
                     }
