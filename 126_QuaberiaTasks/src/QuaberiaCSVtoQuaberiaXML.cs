@@ -110,38 +110,38 @@ namespace Quaberia.Tasks
                 switch (this.Mapping)
                 {
                     case MappingSpecification.Customers:
-                        string cs = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaCustomer);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, cs); ;
+                        string customersXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaCustomer);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, customersXslt);
                         break;
                     case MappingSpecification.Suppliers:
-                        string ss = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaSupplier);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss); ;
+                        string suppliersXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaSupplier);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, suppliersXslt);
                         break;
                     case MappingSpecification.SalesOrders:
-                        string ss2 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaSO);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss2); ;
+                        string salesOrdersXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaSO);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, salesOrdersXslt);
                         break;
                     case MappingSpecification.PurchaseOrders:
-                        string ss3 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVtoQuaberiaPO);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss3); ;
+                        string purchaseOrdersXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVtoQuaberiaPO);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, purchaseOrdersXslt);
                         break;
                     case MappingSpecification.Invoices:
-                        string ss4 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaInvoices);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss4); ;
+                        string invoicesXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberiaInvoices);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, invoicesXslt);
                         break;
                     // Transactions and StockTransactions share one stylesheet; they differ only in
                     // the Root and Row names chosen above.
                     case MappingSpecification.Transactions:
-                        string ss5 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberia);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss5); ;
+                        string transactionsXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberia);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, transactionsXslt);
                         break;
                     case MappingSpecification.StockTransactions:
-                        string ss6 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberia);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss6); ;
+                        string stockTransactionsXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.QuaberiaCSVToQuaberia);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, stockTransactionsXslt);
                         break;
                     case MappingSpecification.StockRecords:
-                        string ss7 = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.CSVToQuaberiaProducts);
-                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, ss7); ;
+                        string stockRecordsXslt = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, Properties.Resources.CSVToQuaberiaProducts);
+                        xsltTask.XsltFile = new ZO(Core.Objects.QuaberiaObjectType.StaticValue, stockRecordsXslt);
                         break;
                 }
 
