@@ -47,7 +47,7 @@ namespace Quaberia.Dashboards.Core.UI
                     }
                     else
                     {
-                        _element.Title = info.TypeName;;
+                        _element.Title = info.TypeName;
                     }
                 }
     

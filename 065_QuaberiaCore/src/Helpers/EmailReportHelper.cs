@@ -419,7 +419,7 @@ namespace Quaberia.Core.Helpers
 
             if (hideBorder)
             {
-                props += "style=\"border-bottom: none\" "; ;
+                props += "style=\"border-bottom: none\" ";
             }
 
             // The value is written into the cell as raw HTML, so callers must encode any plain
@@ -520,7 +520,7 @@ namespace Quaberia.Core.Helpers
 
             var template = Resources.ReportEmailTemplate;
 
-            return template.Replace("%body%", html.ToString()); ;
+            return template.Replace("%body%", html.ToString());
         }
 
         public static void SendConnectionExpiryNotifications(ConnectionService connectionService, ILog log)
@@ -613,7 +613,7 @@ namespace Quaberia.Core.Helpers
 
             var template = Resources.ReportEmailTemplate;
 
-            return template.Replace("%body%", html.ToString()); ;
+            return template.Replace("%body%", html.ToString());
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace Quaberia.XsltFunctions.Connectors.Ecommerce.WooCommerce
         {
             get
             {
-                return GetBaseUrl(_endpoint); ;
+                return GetBaseUrl(_endpoint);
             }
         }
 
