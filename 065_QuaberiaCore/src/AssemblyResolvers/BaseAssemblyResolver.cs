@@ -65,11 +65,11 @@ namespace Quaberia.Core.AssemblyResolvers
             return null;
         }
 
-        protected (bool, string) SearchRegistry(RegistryHive kKey, string value, string subKey = null)
+        protected (bool, string) SearchRegistry(RegistryHive hive, string value, string subKey = null)
         {
             // The 64-bit view is opened explicitly so keys are found even when the process runs as
             // 32-bit.
-            using (var key = RegistryKey.OpenBaseKey(kKey, RegistryView.Registry64))
+            using (var key = RegistryKey.OpenBaseKey(hive, RegistryView.Registry64))
             using (RegistryKey registryKey = !string.IsNullOrEmpty(subKey) ? key.OpenSubKey(subKey) : key)
             {
                 return SearchRegistry(registryKey, value);

@@ -46,9 +46,9 @@ namespace Quaberia.Initialiser.AssemblyResolvers
         /// <summary>
         /// Always reads the 64-bit view of the hive, whatever the bitness of this process.
         /// </summary>
-        protected (bool success, string result) SearchRegistry(RegistryHive kKey, string value, string subKey = null)
+        protected (bool success, string result) SearchRegistry(RegistryHive hive, string value, string subKey = null)
         {
-            using (var key = RegistryKey.OpenBaseKey(kKey, RegistryView.Registry64))
+            using (var key = RegistryKey.OpenBaseKey(hive, RegistryView.Registry64))
             using (var k = !string.IsNullOrEmpty(subKey) ? key.OpenSubKey(subKey) : key)
             {
                 return SearchRegistry(k, value);
