@@ -420,12 +420,12 @@ namespace Quaberia.ConnectorManager
             
         private Image GetIcon(string name)
         {
-            var n = name.Replace(" ", "_").Replace("(", "_").Replace(")", "_") ?? "";
-            var o = Resources.ResourceManager.GetObject(n);
+            var resourceName = name.Replace(" ", "_").Replace("(", "_").Replace(")", "_") ?? "";
+            var icon = Resources.ResourceManager.GetObject(resourceName);
 
-            if (o == null) return Resources.ResourceManager.GetObject("App") as Image;
+            if (icon == null) return Resources.ResourceManager.GetObject("App") as Image;
 
-            return ((Icon) o).ToBitmap();
+            return ((Icon) icon).ToBitmap();
         }
         
         private string GetLicense(string license)
