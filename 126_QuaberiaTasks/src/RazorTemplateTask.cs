@@ -128,7 +128,7 @@ namespace Quaberia.Tasks
                     }
                 }
 
-                RazorHelper raztor = new RazorHelper()
+                RazorHelper razor = new RazorHelper()
                 {
                     Template = scriptTemplate,
                     Context = context,
@@ -140,11 +140,11 @@ namespace Quaberia.Tasks
                 if (AdditionalNamespaces.Type == QuaberiaObjectType.ListValue)
                 {
                     List<string> namespaces = AdditionalNamespaces;
-                    raztor.Namespaces.AddRange(namespaces);
+                    razor.Namespaces.AddRange(namespaces);
                 }
                 else if (AdditionalNamespaces.Type == QuaberiaObjectType.StaticValue)
                 {
-                    raztor.Namespaces.Add(AdditionalNamespaces);
+                    razor.Namespaces.Add(AdditionalNamespaces);
                 }
                 else
                 {
@@ -154,9 +154,9 @@ namespace Quaberia.Tasks
 
                 // Render errors do not throw. They are reported through ErrorMessage, which is
                 // checked before any output is written.
-                string content = raztor.Render();
+                string content = razor.Render();
 
-                if (string.IsNullOrEmpty(raztor.ErrorMessage))
+                if (string.IsNullOrEmpty(razor.ErrorMessage))
                 {
                     // With no output file set, the rendered text is returned as a text result
                     // instead of being written to disk.
@@ -187,7 +187,7 @@ namespace Quaberia.Tasks
                 {
                     // When rendering fails, nothing is written and the result stays an empty
                     // object.
-                    log.Error(new Exception(raztor.ErrorMessage));
+                    log.Error(new Exception(razor.ErrorMessage));
                     LastResult = ResultCode.Fail;
                 }
 
