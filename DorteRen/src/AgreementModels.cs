@@ -1,4 +1,4 @@
-// The client's own agreement enumerations that the agreement classes name and no file held; no code names
+// The client's own agreement enumerations that the agreement classes name; no code names
 // their members, so each holds only None, which XmlSerializer needs to write the records that carry them.
 namespace DorteRen
 {

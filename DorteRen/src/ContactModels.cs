@@ -1,5 +1,5 @@
 // The client's own contact model classes that the invoice, company and contact services and the mapping
-// helper name and no file held.
+// helper name.
 using System;
 using System.Collections.Generic;
 

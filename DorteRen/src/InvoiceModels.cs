@@ -1,5 +1,4 @@
-// The client's own invoice enumerations that the special invoice classes and the mapping helper name and no
-// file held.
+// The client's own invoice enumerations that the special invoice classes and the mapping helper name.
 namespace DorteRen
 {
     public enum ApplyToType

@@ -4,7 +4,7 @@ namespace DorteRen
 {
     /// <summary>
     /// The conversions between the client's contacts and the Contact API service's, which the contact
-    /// API uses and no mapping file held.
+    /// API uses.
     /// </summary>
     internal partial class MappingHelper
     {

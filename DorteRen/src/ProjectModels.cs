@@ -1,5 +1,4 @@
-// The client's own project model classes that the project API and the mapping helper name and no file
-// held.
+// The client's own project model classes that the project API and the mapping helper name.
 using System;
 
 namespace DorteRen

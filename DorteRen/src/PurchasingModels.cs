@@ -1,5 +1,5 @@
 // The client's own purchasing model classes that the purchase order and product demand classes and the
-// mapping helper name and no file held.
+// mapping helper name.
 namespace DorteRen
 {
     public class PurchasingCompanyAddress

@@ -1,5 +1,5 @@
 // The client's own model classes for the activity, company and configuration services, which the API
-// classes and the mapping helper name and no file held.
+// classes and the mapping helper name.
 using System;
 using System.Collections.Generic;
 

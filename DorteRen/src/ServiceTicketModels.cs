@@ -1,5 +1,4 @@
-// The client's own service ticket model classes that the service ticket and the mapping helper name and no
-// file held.
+// The client's own service ticket model classes that the service ticket and the mapping helper name.
 using System;
 
 namespace DorteRen

@@ -1,4 +1,4 @@
-// The ActivityApiService service reference's data types, which its contract and the mapping helper name and no file held.
+// The ActivityApiService service reference's data types, which its contract and the mapping helper name.
 namespace DorteRen.ActivityApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The AgreementApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The AgreementApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.AgreementApiService
 {
     using System;

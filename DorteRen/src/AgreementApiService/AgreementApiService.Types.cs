@@ -1,5 +1,5 @@
-// The AgreementApiService service reference's data types that its contract, client and the mapping helper name
-// and no file held; no code names the members of the
+// The AgreementApiService service reference's data types that its contract, client and the mapping helper name;
+// no code names the members of the
 // enumerations but BillableOptions', so the others hold only None, as their local counterparts do.
 namespace DorteRen.AgreementApiService
 {

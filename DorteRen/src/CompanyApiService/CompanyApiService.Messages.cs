@@ -1,5 +1,4 @@
-// The CompanyApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The CompanyApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.CompanyApiService
 {
     using System;

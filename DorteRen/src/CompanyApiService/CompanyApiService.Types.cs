@@ -1,4 +1,4 @@
-// The CompanyApiService service reference's data types, which its contract and the mapping helper name and no file held.
+// The CompanyApiService service reference's data types, which its contract and the mapping helper name.
 namespace DorteRen.CompanyApiService
 {
     using System;

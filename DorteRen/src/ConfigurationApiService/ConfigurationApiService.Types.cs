@@ -1,4 +1,4 @@
-// The ConfigurationApiService service reference's data types, which its contract and the mapping helper name and no file held.
+// The ConfigurationApiService service reference's data types, which its contract and the mapping helper name.
 namespace DorteRen.ConfigurationApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The ContactApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The ContactApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.ContactApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The ContactApiService service reference's data types that its contract, client and the contact API name
-// and no file held.
+// The ContactApiService service reference's data types that its contract, client and the contact API name.
 namespace DorteRen.ContactApiService
 {
     using System;

@@ -1,4 +1,4 @@
-// The DocumentApiService service reference's data types that the mapping helper names and no file held.
+// The DocumentApiService service reference's data types that the mapping helper names.
 namespace DorteRen.DocumentApiService
 {
     using System;

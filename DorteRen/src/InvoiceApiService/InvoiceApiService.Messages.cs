@@ -1,5 +1,4 @@
-// The InvoiceApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The InvoiceApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.InvoiceApiService
 {
     using System;

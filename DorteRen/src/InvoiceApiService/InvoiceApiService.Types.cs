@@ -1,5 +1,4 @@
-// The InvoiceApiService service reference's data types that its contract, client and the mapping helper name
-// and no file held.
+// The InvoiceApiService service reference's data types that its contract, client and the mapping helper name.
 namespace DorteRen.InvoiceApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The ManagedDeviceApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The ManagedDeviceApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.ManagedDeviceApiService
 {
     using System;

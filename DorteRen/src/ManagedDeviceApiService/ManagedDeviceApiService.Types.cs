@@ -1,4 +1,4 @@
-// The ManagedDeviceApiService service reference's data types that the mapping helper names and no file held.
+// The ManagedDeviceApiService service reference's data types that the mapping helper names.
 namespace DorteRen.ManagedDeviceApiService
 {
     using System;

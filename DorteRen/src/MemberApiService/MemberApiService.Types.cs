@@ -1,4 +1,4 @@
-// The MemberApiService service reference's data types that the mapping helper names and no file held.
+// The MemberApiService service reference's data types that the mapping helper names.
 namespace DorteRen.MemberApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The OpportunityApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The OpportunityApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.OpportunityApiService
 {
     using System;

@@ -1,5 +1,5 @@
 // The OpportunityApiService service reference's data types that its contract, client and the mapping helper
-// name and no file held.
+// name.
 namespace DorteRen.OpportunityApiService
 {
     using System;

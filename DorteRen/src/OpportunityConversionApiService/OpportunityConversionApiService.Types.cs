@@ -1,5 +1,4 @@
-// The OpportunityConversionApiService service reference's data types that the mapping helper names and no file
-// held.
+// The OpportunityConversionApiService service reference's data types that the mapping helper names.
 namespace DorteRen.OpportunityConversionApiService
 {
     using System;

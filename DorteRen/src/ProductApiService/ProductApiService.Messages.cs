@@ -1,5 +1,4 @@
-// The ProductApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The ProductApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.ProductApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The ProductApiService service reference's data types that its contract, client and the mapping helper name
-// and no file held.
+// The ProductApiService service reference's data types that its contract, client and the mapping helper name.
 namespace DorteRen.ProductApiService
 {
     using System;

@@ -1,5 +1,4 @@
-// The ProjectApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The ProjectApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.ProjectApiService
 {
     using System;

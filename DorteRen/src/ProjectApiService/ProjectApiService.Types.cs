@@ -1,5 +1,4 @@
-// The Project service reference's data types that its contract, client and the mapping helper name and
-// no file held.
+// The Project service reference's data types that its contract, client and the mapping helper name.
 namespace DorteRen.ProjectApiService
 {
     using System;

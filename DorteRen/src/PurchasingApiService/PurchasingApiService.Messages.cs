@@ -1,5 +1,4 @@
-// The PurchasingApiService service reference's request and response messages, which its contract and client name and
-// no file held.
+// The PurchasingApiService service reference's request and response messages, which its contract and client name.
 namespace DorteRen.PurchasingApiService
 {
     using System;

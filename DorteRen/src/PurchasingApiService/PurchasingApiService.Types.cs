@@ -1,5 +1,4 @@
-// The Purchasing service reference's data types that its contract, client and the mapping helper name and
-// no file held.
+// The Purchasing service reference's data types that its contract, client and the mapping helper name.
 namespace DorteRen.PurchasingApiService
 {
     using System;

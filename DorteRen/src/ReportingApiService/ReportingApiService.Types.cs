@@ -1,5 +1,5 @@
 // The Reporting API service reference's data and message types and its client, which the contract in
-// ReportingApiSoap.cs and ReportingApi name and no file held (document/literal, XmlSerializer format).
+// ReportingApiSoap.cs and ReportingApi name (document/literal, XmlSerializer format).
 namespace DorteRen.ReportingApiService {
     using System.ServiceModel;
     using System.Threading.Tasks;

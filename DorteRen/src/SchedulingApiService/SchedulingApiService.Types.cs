@@ -1,4 +1,4 @@
-// The Scheduling service reference's data types that the mapping helper names and no file held.
+// The Scheduling service reference's data types that the mapping helper names.
 namespace DorteRen.SchedulingApiService
 {
     using System;

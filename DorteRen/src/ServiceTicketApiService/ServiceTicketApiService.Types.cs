@@ -1,4 +1,4 @@
-// The ServiceTicket service reference's ticket base, which its service ticket derives from and no file held.
+// The ServiceTicket service reference's ticket base, which its service ticket derives from.
 namespace DorteRen.ServiceTicketApiService
 {
     using System;

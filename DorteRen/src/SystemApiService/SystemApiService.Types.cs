@@ -1,4 +1,4 @@
-// The SystemApiService service reference's data types that the mapping helper names and no file held.
+// The SystemApiService service reference's data types that the mapping helper names.
 namespace DorteRen.SystemApiService
 {
     using System;

@@ -1,4 +1,4 @@
-// The TimeEntryApiService service reference's data types that the mapping helper names and no file held.
+// The TimeEntryApiService service reference's data types that the mapping helper names.
 namespace DorteRen.TimeEntryApiService
 {
     using System;
