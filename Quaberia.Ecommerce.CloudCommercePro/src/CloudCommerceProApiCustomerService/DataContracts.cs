@@ -1,5 +1,5 @@
 // Data contracts of the service's generated client that its operations and the connector's
-// code use and no file held, with the members the code reads or sets.
+// code use, with the members the code reads or sets.
 namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiCustomerService {
     [System.Runtime.Serialization.DataContractAttribute(Name="APICustomer", Namespace="http://tempuri.org/")]
     public partial class APICustomer {

@@ -1,5 +1,5 @@
 namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiOrderService {
-    // The customer type of the order service, which the order export's settings name and no file held.
+    // The customer type of the order service, which the order export's settings name.
     [System.Runtime.Serialization.DataContractAttribute(Name="apiCustomerType", Namespace="http://tempuri.org/")]
     public enum apiCustomerType : int {
         

@@ -1,5 +1,5 @@
 // Message contracts of the service's generated client (the request and response wrappers of
-// each operation), which the client code uses and no file held.
+// each operation), which the client code uses.
 namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiOrderServiceSandbox {
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public partial class DispatchOrderRequest {

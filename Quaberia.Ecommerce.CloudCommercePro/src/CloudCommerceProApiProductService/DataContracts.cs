@@ -1,5 +1,5 @@
 // Data contracts of the service's generated client that its operations and the connector's
-// code use and no file held, with the members the code reads or sets.
+// code use, with the members the code reads or sets.
 namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiProductService {
     [System.Runtime.Serialization.DataContractAttribute(Name="APIAddMultiPackRequest", Namespace="http://tempuri.org/")]
     public partial class APIAddMultiPackRequest {

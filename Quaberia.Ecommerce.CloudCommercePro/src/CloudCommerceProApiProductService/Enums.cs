@@ -1,5 +1,5 @@
 // The enumerations of the product service (live) that its data contracts and the connector use;
-// the file that held them was missing, the sandbox reference holds the same ones.
+// the sandbox reference holds the same ones.
 namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiProductService {
     using System;
     

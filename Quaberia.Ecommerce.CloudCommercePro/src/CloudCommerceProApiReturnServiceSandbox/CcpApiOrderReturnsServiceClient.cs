@@ -1,5 +1,5 @@
 // The generated client of the order returns service and the message contracts of its operations,
-// which the returns export calls and no file held (only the client's called members).
+// which the returns export calls (only the client's called members).
 namespace Quaberia.Ecommerce.CloudCommercePro.CloudCommerceProApiReturnServiceSandbox {
     public class CcpApiOrderReturnsServiceClient : System.ServiceModel.ClientBase<ICcpApiOrderReturnsService>, ICcpApiOrderReturnsService {
         
