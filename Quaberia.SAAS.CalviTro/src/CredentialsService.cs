@@ -1,5 +1,5 @@
 // The credentials service's client, contract and logon record, which the connection uses to issue
-// logon tickets and no file declared. The service is reached over HTTPS at its fixed address.
+// logon tickets. The service is reached over HTTPS at its fixed address.
 namespace Quaberia.SAAS.CalviTro.CredentialsService {
     using System.Runtime.Serialization;
     using System.ServiceModel;

@@ -1,4 +1,4 @@
-// The service reference's data contracts that the other files name but that no file declared: the
+// The service reference's data contracts that the other files name: the
 // responses of the sales ledger service's operations, the search and paging records and the enums.
 // Only their names are used; each is declared as the service's contract with no members of its own.
 [assembly: System.Runtime.Serialization.ContractNamespace("http://schemas.datacontract.org/2004/07/AccessUKWebService.DimensionsWebService", ClrNamespace = "Quaberia.SAAS.CalviTro.SalesLedger")]

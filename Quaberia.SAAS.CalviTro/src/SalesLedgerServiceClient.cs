@@ -1,5 +1,5 @@
 // The sales ledger service's client and the transaction contract of its generic update, which the
-// service reference named but no file declared. The service is reached over HTTPS at its fixed
+// service reference names. The service is reached over HTTPS at its fixed
 // address.
 namespace Quaberia.SAAS.CalviTro.SalesLedger {
     using System.Runtime.Serialization;
