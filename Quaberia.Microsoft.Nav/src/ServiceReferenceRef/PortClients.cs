@@ -1,5 +1,5 @@
 // The clients of the page web services the tasks call, with the operations they call, and the
-// Customers page contract, which the other reference files do not hold.
+// Customers page contract.
 namespace Quaberia.Microsoft.Nav.ServiceReferenceRef {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

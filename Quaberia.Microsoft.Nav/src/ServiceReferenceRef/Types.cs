@@ -1,6 +1,5 @@
-// The parts of the page web-service references that the tasks use and the other reference
-// files do not hold: the customers' field list, the filters, the sales price record and the option
-// types of the records' fields.
+// The parts of the page web-service references that the tasks use: the customers' field list, the
+// filters, the sales price record and the option types of the records' fields.
 namespace Quaberia.Microsoft.Nav.ServiceReferenceRef {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
