@@ -1,6 +1,7 @@
 // Stand-in for the Act! CRM framework (Act.Framework): the entity members that the WeltaFen Act!
-// parts (006, 019, 063) call: fields read and written by real or display name, dropping unsaved
-// changes (Cancel), and entity lists as the shared DataList.
+// parts (Quaberia.WeltaFen.Act2016, Quaberia.WeltaFen.Act2015, Quaberia.WeltaFen.SageAct2009) call:
+// fields read and written by real or display name, dropping unsaved changes (Cancel), and entity
+// lists as the shared DataList.
 using System;
 using System.Linq;
 using Act.Framework.ComponentModel;

@@ -1,5 +1,5 @@
-// Stand-in for the Sage 200 SDK (Sage.Accounting): the members of the business objects that only the
-// Sage 200 v12 part (060) reads. Values are the row's columns; a related record is read through the
+// Stand-in for the Sage 200 SDK (Sage.Accounting): the members of the business objects that only
+// Quaberia.WeltaFen.Sage200V12 reads. Values are the row's columns; a related record is read through the
 // column holding its key ("<Table>ID").
 using System;
 using Sage.Common.Data;

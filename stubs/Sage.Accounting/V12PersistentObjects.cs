@@ -1,5 +1,5 @@
-// Stand-in for the Sage 200 SDK (Sage.Accounting): the business objects that only the Sage 200 v12
-// part (060) reads, each a row of its table in the company store.
+// Stand-in for the Sage 200 SDK (Sage.Accounting): the business objects that only
+// Quaberia.WeltaFen.Sage200V12 reads, each a row of its table in the company store.
 using System;
 using Sage.Common.Data;
 using Sage.ObjectStore;

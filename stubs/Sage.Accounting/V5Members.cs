@@ -1,4 +1,4 @@
-// Stand-in for the Sage 200 SDK (Sage.Accounting): the members the Sage 200 v5 part (040) calls under the names of
+// Stand-in for the Sage 200 SDK (Sage.Accounting): the members Quaberia.WeltaFen.Sage200V5 calls under the names of
 // that version, and the goods receipt of a purchase order: the receipt items are read from the order's lines
 // (POPOrderReturnLine rows), and posting writes the receipt (POPReceiptReturn with its POPReceiptReturnLine rows)
 // and the received quantities of the order lines, refusing a receipt above the outstanding quantity unless that

@@ -1,4 +1,4 @@
-// Stand-in for the Sage 200 SDK (Sage.Common): the key conversion only the Sage 200 v12 part (060) calls.
+// Stand-in for the Sage 200 SDK (Sage.Common): the key conversion only Quaberia.WeltaFen.Sage200V12 calls.
 using System;
 
 namespace Sage.Common.Data

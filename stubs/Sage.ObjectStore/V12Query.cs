@@ -1,5 +1,5 @@
-// Stand-in for the Sage 200 SDK (Sage.ObjectStore): the query column and metadata members the Sage 200
-// v12 part (060) uses when it exports records and reads custom fields.
+// Stand-in for the Sage 200 SDK (Sage.ObjectStore): the query column and metadata members
+// Quaberia.WeltaFen.Sage200V12 uses when it exports records and reads custom fields.
 using System;
 
 namespace Sage.ObjectStore
