@@ -10,7 +10,7 @@ using static Quaberia.VelriRen.Tests.VelriRenSite;
 
 namespace Quaberia.VelriRen.Tests
 {
-    /// <summary>The Reporting API tasks, over the SOAP API of the stand-in through 001's ReportingApi.</summary>
+    /// <summary>The Reporting API tasks, over the SOAP API of the stand-in through DorteRen's ReportingApi.</summary>
     public class ReportingApiTests
     {
         static void AddCompanyReport(VelriRenStandIn site)

@@ -10,7 +10,7 @@ using ExportTypeEnum = Quaberia.VelriRen.Settings.ExportTypeEnum;
 
 namespace Quaberia.VelriRen.Tests
 {
-    /// <summary>Export Agreements, over the stand-in's Agreement SOAP API through 001's AgreementApi.</summary>
+    /// <summary>Export Agreements, over the stand-in's Agreement SOAP API through DorteRen's AgreementApi.</summary>
     public class SdkAgreementTests
     {
         [Fact]

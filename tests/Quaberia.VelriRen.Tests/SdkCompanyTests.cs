@@ -10,7 +10,7 @@ using static Quaberia.VelriRen.Tests.VelriRenSite;
 
 namespace Quaberia.VelriRen.Tests
 {
-    /// <summary>Export and Import Companies, over the stand-in's Company and Contact SOAP APIs through 001's CompanyApi and ContactApi.</summary>
+    /// <summary>Export and Import Companies, over the stand-in's Company and Contact SOAP APIs through DorteRen's CompanyApi and ContactApi.</summary>
     public class SdkCompanyTests
     {
         [Fact]

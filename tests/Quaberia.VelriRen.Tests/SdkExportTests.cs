@@ -13,7 +13,7 @@ using ComparisonEnum = Quaberia.Database.SqlBuilder.Enums.ComparisonEnum;
 
 namespace Quaberia.VelriRen.Tests
 {
-    /// <summary>The exports on 001's SOAP API clients (BaseDorteRenDownload), against the stand-in's SOAP APIs.</summary>
+    /// <summary>The exports on DorteRen's SOAP API clients (BaseDorteRenDownload), against the stand-in's SOAP APIs.</summary>
     public class SdkExportTests
     {
         static WhereClause Condition(string field, ComparisonEnum comparison, QuaberiaObject value, bool literal = false)

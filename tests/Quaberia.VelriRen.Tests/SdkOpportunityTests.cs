@@ -12,7 +12,7 @@ using ExportTypeEnum = Quaberia.VelriRen.Settings.ExportTypeEnum;
 
 namespace Quaberia.VelriRen.Tests
 {
-    /// <summary>Export and Import Opportunities, over the stand-in's Opportunity and Product SOAP APIs through 001's OpportunityApi and ProductApi.</summary>
+    /// <summary>Export and Import Opportunities, over the stand-in's Opportunity and Product SOAP APIs through DorteRen's OpportunityApi and ProductApi.</summary>
     public class SdkOpportunityTests
     {
         [Fact]

@@ -1,6 +1,6 @@
-// Shared by the tests of the Act! parts (006, 019, 063; linked into their test projects): a
-// stand-in Act! database with its user, the records another Act! user would have entered, and the
-// files of the tasks.
+// Shared by the tests of the Act! parts (Quaberia.WeltaFen.Act2016, Quaberia.WeltaFen.Act2015,
+// Quaberia.WeltaFen.SageAct2009; linked into their test projects): a stand-in Act! database with its
+// user, the records another Act! user would have entered, and the files of the tasks.
 using System;
 using System.IO;
 using System.Xml.Serialization;
