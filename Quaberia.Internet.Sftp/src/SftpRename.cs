@@ -114,7 +114,7 @@ namespace Quaberia.Internet.Sftp
                     // failure ends the task with Error.
                     Client.RenameFile(currentFilename, newUri);
 
-                    // The Boolean-typed result carries the new remote path as its value.
+                    // The result carries the new remote path as its value.
                     response.Value = newUri;
                     LastResult = ResultCode.Success;
                 }
