@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using VelriRen.PSA.Common.Expressions;
+using Lorletor.Extensions;
 using Xunit;
 
 namespace VelriRen.Apis.FindConditions.Tests
@@ -37,6 +38,14 @@ namespace VelriRen.Apis.FindConditions.Tests
 
 			Assert.Throws<MissingClosedParenthesisException>(() => QueryExpressionBuilder.CreateQueryExpressionFor<Opportunity>("Name = \"Mugs order\" and (Amount > 10"));
 			Assert.Throws<UnrecognizedNameException>(() => QueryExpressionBuilder.CreateQueryExpressionFor<Opportunity>("Colour = \"red\""));
+		}
+
+		[Fact]
+		public void ANewShortGuidIsTheShortFormAndReadsBackAsAGuid()
+		{
+			var id = ShortGuid.New();
+			Assert.Equal(22, id.Value.Length);
+			Assert.Equal(id.Value, id.ToGuid().ToShortGuid().Value);
 		}
 	}
 }

@@ -36,8 +36,7 @@ namespace Lorletor.Extensions
 
         public static ShortGuid New()
         {
-            // Guid.ToString() gives the default 36-character form: 32 hex digits plus 4 hyphens.
-            return new ShortGuid(Guid.NewGuid().ToString());
+            return Guid.NewGuid().ToShortGuid();
         }
     }
 }
