@@ -14,6 +14,12 @@ using Xunit;
 
 namespace Quaberia.Ecommerce.Bluepark.Tests
 {
+    /// <summary>Orders export whose user cancels once the first order is written.</summary>
+    public class ExportOrdersCancelledAfterOne : ExportOrders
+    {
+        protected override void ProcessRecord() { base.ProcessRecord(); Parent.Progress.Cancel(); }
+    }
+
     public class BlueparkTaskTests
     {
         static BlueparkStandIn _shop;
@@ -88,6 +94,21 @@ namespace Quaberia.Ecommerce.Bluepark.Tests
             run = WorkflowHost.SaveAndRun("bluepark-export-orders-refused", null, export);
             Assert.Equal(ResultCode.ConnectionFailed, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("401 (Unauthorized): {\"error\":{\"message\":\"The username or API key is not valid.\"}}"));
+        }
+
+        [Fact]
+        public void ACancelledExportOrdersKeepsTheDateTheNextRunStartsFrom()
+        {
+            var shop = Start();
+            shop.AddOrder(Json(new { order_number = "B-1", modified = "2024-03-03T08:00:00" }));
+            shop.AddOrder(Json(new { order_number = "B-2", modified = "2024-03-01T10:00:00" }));
+            var export = new ExportOrdersCancelledAfterOne { PageSize = 1, ModifiedSince = new DateTime(2024, 2, 1) };
+            Output(export);
+
+            var run = WorkflowHost.SaveAndRun("bluepark-export-orders-cancelled", null, export);
+
+            Assert.Equal(ResultCode.Cancelled, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new DateTime(2024, 2, 1), ((ExportOrders)run.Workflow.Tasks[0]).ModifiedSince);
         }
 
         [Fact]

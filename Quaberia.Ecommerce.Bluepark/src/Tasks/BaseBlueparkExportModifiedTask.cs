@@ -54,7 +54,7 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
         }
 
         /// <summary>
-        /// Seeds the working date from ModifiedSince, runs the export, then stores the newest
+        /// Seeds the working date from ModifiedSince, runs the export, then (unless cancelled) stores the newest
         /// modified date seen plus one second so the next run starts after it.
         /// </summary>
         protected override QuaberiaObject RunBlueparkInternal()
@@ -64,8 +64,10 @@ namespace Quaberia.Ecommerce.Bluepark.Tasks
             var result = base.RunBlueparkInternal();
 
             // The added second keeps the last exported record out of the next run, because the
-            // service returns records modified since the given time.
-            ModifiedSince = _workingModifiedDate.Value.AddSeconds(1);
+            // service returns records modified since the given time. A cancelled run keeps the date,
+            // so records on the pages it did not fetch are not skipped.
+            if (!Parent.Progress.Cancelled)
+                ModifiedSince = _workingModifiedDate.Value.AddSeconds(1);
 
             return result;
         }
