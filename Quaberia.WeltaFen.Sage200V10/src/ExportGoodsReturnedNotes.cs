@@ -101,7 +101,7 @@ namespace WeltaFen.Sage200V10
                 _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[TracePOPRcptRtnLine]", ToColumn = "[POPReceiptReturnLineID]", Comparison = ComparisonEnum.Equals, FromTable = "[POPReceiptReturnLine]", FromColumn = "[POPReceiptReturnLineID]" });
                 _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[TraceableBinItem]", ToColumn = "[TraceableBinItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TracePOPRcptRtnLine]", FromColumn = "[TraceableBinItemID]" });
                 _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
-                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
+                _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
             }
 
             // A row counts as new when either the return header or its line was created after the

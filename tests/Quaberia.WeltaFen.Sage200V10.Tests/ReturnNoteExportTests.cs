@@ -27,10 +27,10 @@ namespace WeltaFen.Sage200V10.Tests
             return server;
         });
 
-        static (ExportGoodsReturnedNotes Task, MemoryLog Log, WeltaFen.Objects.Company Output) Export(ExportSettings settings, QuerySettings query = null)
+        static (ExportGoodsReturnedNotes Task, MemoryLog Log, WeltaFen.Objects.Company Output) Export(ExportSettings settings, QuerySettings query = null, bool traceable = false)
         {
             var file = Path.Combine(WorkflowHost.NewFolder("return-notes"), "return-notes.xml");
-            var task = new ExportGoodsReturnedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = settings };
+            var task = new ExportGoodsReturnedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = settings, ExportTraceableItems = traceable };
             if (query != null) task.QuerySettings = query;
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-return-notes", null, task);
             return ((ExportGoodsReturnedNotes)workflow.Tasks.Single(), log, Output(file));
@@ -88,5 +88,31 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Contains("no such column: POPReceiptReturn.NoSuchColumn", failedLog.All);
             Assert.Contains(server.Queries, q => q.Contains("NoSuchColumn"));
         }
+
+        [Fact]
+        public void ExportReturnNotesWithTraceableItemsKeepsAnItemWithoutBatchAttributes()
+        {
+            Server.Value.ToString();
+            string id = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            var date = new DateTime(2026, 11, 3);
+            long order = Add("POPOrderReturn", ("DocumentNo", "POT" + id), ("SupplierDocumentNo", "S" + id), ("DocumentTypeID", Add("POPOrderReturnType", ("Name", "Purchase Return"))));
+            long note = Add("POPReceiptReturn", ("DocumentNo", "RTT" + id), ("DateTimeCreated", date), ("OpLock", 1000L));
+            foreach (var sku in new[] { "BATCHED", "PLAIN" })
+            {
+                long line = Add("POPReceiptReturnLine", ("POPReceiptReturnID", note), ("POPOrderReturnLineID", Add("POPOrderReturnLine", ("POPOrderReturnID", order), ("ItemCode", sku + id))),
+                    ("DateTimeCreated", date), ("ReceiptReturnDate", date), ("ReceiptReturnQuantity", 1m), ("OpLock", 1000L));
+                long item = Add("TraceableItem", ("TraceableTypeID", 1L), ("IdentificationNo", "B-" + sku), ("AdditionalReference", "Ref"), ("SellByDate", date), ("UseByDate", date));
+                Add("TracePOPRcptRtnLine", ("POPReceiptReturnLineID", line), ("TraceableBinItemID", Add("TraceableBinItem", ("TraceableItemID", item))), ("Quantity", 1m));
+                if (sku == "BATCHED") Add("STKTraceItemBatchAttribute", ("TraceableItemID", item), ("Title", "Colour"), ("Value", "Red"));
+            }
+
+            // The plain item has no batch attribute rows: its line and batch are still exported.
+            var (task, log, output) = Export(new ExportSettings { ExportType = ExportTypeEnum.All }, traceable: true);
+            Assert.True(task.LastResult == ResultCode.Success, log.All);
+            var lines = output.ReturnNotes.Single(n => n.DocumentNumber == "RTT" + id).GoodsNotes;
+            Assert.Equal(new[] { "BATCHED" + id, "PLAIN" + id }, lines.Select(l => l.Sku).OrderBy(s => s));
+            Assert.Equal("B-PLAIN", lines.Single(l => l.Sku == "PLAIN" + id).Batches.BatchCollection.Single().IdentificationNo);
+        }
+
     }
 }
