@@ -14,8 +14,8 @@ using static WeltaFen.Sage200V10.Tests.TestCompany;
 namespace WeltaFen.Sage200V10.Tests
 {
     /// <summary>
-    /// Export Return Notes reads the company's database through SqlClient, here from the SQL Server
-    /// stand-in over the company's store (SAGE200_SQLSERVER points the SDK's connection string at it).
+    /// Export Return Notes and Export Received Notes read the company's database through SqlClient, here from the SQL
+    /// Server stand-in over the company's store (SAGE200_SQLSERVER points the SDK's connection string at it).
     /// </summary>
     public class ReturnNoteExportTests
     {
@@ -114,5 +114,25 @@ namespace WeltaFen.Sage200V10.Tests
             Assert.Equal("B-PLAIN", lines.Single(l => l.Sku == "PLAIN" + id).Batches.BatchCollection.Single().IdentificationNo);
         }
 
+        [Fact]
+        public void ExportReceivedNotesWritesOnlySalesReturnLines()
+        {
+            Server.Value.ToString();
+            string id = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            var created = new DateTime(2026, 11, 3, 9, 30, 0);
+            foreach (var type in new[] { "Sales Order", "Sales Return" })
+            {
+                long order = Add("SOPOrderReturn", ("DocumentNo", type[6] + id), ("CustomerDocumentNo", "C" + id), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", type))));
+                long line = Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "SKU" + id));
+                Add("SOPDespatchReceiptLine", ("SOPOrderReturnLineID", line), ("DateTimeCreated", created), ("DespatchReceiptDate", created.Date), ("DespatchReceiptQuantity", 2m), ("OpLock", 1000L));
+            }
+
+            // The despatch of the sales order is no received note; the receipt of the return is.
+            var file = Path.Combine(WorkflowHost.NewFolder("received-notes"), "received-notes.xml");
+            var task = new ExportGoodsReceivedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = new ExportSettings { ExportType = ExportTypeEnum.All } };
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-received-notes", null, task);
+            Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
+            Assert.Equal(new[] { "R" + id }, Output(file).GoodsNotes.Where(n => n.Sku == "SKU" + id).Select(n => n.OrderNumber));
+        }
     }
 }
