@@ -185,7 +185,7 @@ namespace WeltaFen.Sage200V10
                                     productQtyBreak.Value = Math.Abs(reader.GetDouble("Value"));
                                     productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.Fixedprice
                                         ? ModifierTypeEnum.Fixed
-                                        : (productQtyBreak.Value < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Surcharge);
+                                        : (reader.GetDouble("Value") < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Surcharge);
 
                                     discount.ProductQtyBreaks.Add(productQtyBreak);
                                 }

@@ -19,7 +19,7 @@ namespace WeltaFen.Sage200V10.Tests
     /// </summary>
     public class ReturnNoteExportTests
     {
-        static readonly Lazy<SqlServerStandIn> Server = new Lazy<SqlServerStandIn>(() =>
+        internal static readonly Lazy<SqlServerStandIn> Server = new Lazy<SqlServerStandIn>(() =>
         {
             Connection.ToString();
             var server = new SqlServerStandIn(Path.GetDirectoryName(Folder), Path.Combine(WorkflowHost.ProgramFolder, "libsage200sqlodbc.so")).Start();
