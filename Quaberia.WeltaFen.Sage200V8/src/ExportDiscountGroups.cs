@@ -223,7 +223,7 @@ namespace WeltaFen.Sage200V8
                                         Quantity = reader.GetDouble("QuantityMoreThan"),
                                         Value = Math.Abs(reader.GetDouble("Value")),
                                     };
-                                    productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.Fixedprice ? ModifierTypeEnum.Fixed : (productQtyBreak.Value < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Surcharge);
+                                    productQtyBreak.ModifierType = discount.AdjustmentType == AdjustmentTypeEnum.Fixedprice ? ModifierTypeEnum.Fixed : (reader.GetDouble("Value") < 0 ? ModifierTypeEnum.Minus : ModifierTypeEnum.Surcharge);
                                     discount.ProductQtyBreaks.Add(productQtyBreak);
                                 }
 

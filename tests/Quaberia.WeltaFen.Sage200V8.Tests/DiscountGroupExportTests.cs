@@ -98,5 +98,41 @@ namespace WeltaFen.Sage200V8.Tests
             Assert.Equal(new[] { (5d, 2.5d), (20d, 7.5d) }, gadget.ProductQtyBreaks.Select(b => (b.Quantity.Value, b.Value.Value)).OrderBy(b => b.Item1));
             Assert.Contains(server.Queries, q => q.StartsWith("WITH Prices AS ("));
         }
+
+        [Fact]
+        public void ExportDiscountGroupsMarksANegativeBreakAsMinus()
+        {
+            Server.Value.ToString();
+            string id = Unique();
+            long group = Row("CustomerDiscountGroup", 40, ("Name", "NEG-" + id), ("Description", "Negative"));
+            long widgets = Row("ProductGroup", 41, ("Code", "NEG-" + id), ("Description", "Widgets"));
+            long discount = Row("ProductGroupDiscount", 42, ("ProductGroupID", widgets), ("Name", "Breaks"));
+            Row("CustProdGroupDiscount", 43, ("CustomerDiscountGroupID", group), ("ProductGroupDiscountID", discount));
+            Row("ProdGroupQtyDiscBreak", 44, ("ProductGroupDiscountID", discount), ("QuantityMoreThan", 5m), ("DiscountPercentValue", -2.5m));
+            Row("ProdGroupQtyDiscBreak", 45, ("ProductGroupDiscountID", discount), ("QuantityMoreThan", 20m), ("DiscountPercentValue", 7.5m));
+            // The tables that the stock item half of the query reads, with no discount of the group.
+            var store = TestCompany.Store;
+            StoreRow band = store.Table("PriceBand").Single(b => Convert.ToInt64(b["PriceBandID"]) == TestCompany.StandardBand);
+            if (!band.ContainsKey("OpLock")) band["OpLock"] = 3L;
+            store.Save();
+            Row("CustStockItemDiscount", 46, ("CustomerDiscountGroupID", 0L), ("StockItemDiscountID", 0L));
+            Row("StockItemDiscount", 46, ("Name", "None"), ("DiscountTypeID", 0L), ("StockItemID", 0L), ("StockItemUnitID", 0L));
+            Row("DiscountType", 46, ("Name", "Percentage"));
+            Row("StockItem", 46, ("ItemID", 0L), ("Code", "NEG-" + id), ("Name", "None"), ("ProductGroupID", 0L));
+            Row("StockItemQtyDiscBreak", 46, ("StockItemDiscountID", 0L), ("QuantityMoreThan", 0m), ("DiscountPercentValue", 0m), ("DiscountAmountValue", 0m));
+            Row("StockItemUnit", 46, ("UnitID", 0L));
+            Row("Unit", 46, ("Name", "Each"));
+            Row("StockItemPrice", 46, ("ItemID", 0L), ("PriceBandID", 0L), ("Price", 0m));
+
+            var output = Path.Combine(WorkflowHost.NewFolder("discounts-negative"), "groups.xml");
+            var task = new ExportDiscountGroups { ConnectionPointer = TestCompany.Connection(), OutputFile = FileValue(output) };
+            var (workflow, log) = WorkflowHost.SaveAndRun("export-discount-groups-negative", null, task);
+
+            // A negative percent (-2.5) is exported as its size with the Minus modifier.
+            Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, string.Join("\n", log.All));
+            var breaks = TestCompany.Output(output).DiscountGroups.Single(g => g.Reference == "NEG-" + id).Discounts.Single().ProductQtyBreaks;
+            Assert.Equal(new[] { (5d, 2.5d, ModifierTypeEnum.Minus), (20d, 7.5d, ModifierTypeEnum.Surcharge) },
+                breaks.Select(b => (b.Quantity.Value, b.Value.Value, b.ModifierType)).OrderBy(b => b.Item1));
+        }
     }
 }
