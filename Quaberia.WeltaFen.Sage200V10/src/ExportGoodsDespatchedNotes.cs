@@ -85,9 +85,9 @@ namespace WeltaFen.Sage200V10
             this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "SOPDespatchReceiptLine", ToColumn = "SOPDespatchReceiptID", Comparison = ComparisonEnum.Equals, FromTable = "SOPDespatchReceipt", FromColumn = "SOPDespatchReceiptID" });
             this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SOPOrderReturnLine", ToColumn = "SOPOrderReturnLineID", Comparison = ComparisonEnum.Equals, FromTable = "SOPDespatchReceiptLine", FromColumn = "SOPOrderReturnLineID" });
             this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "SOPOrderReturn", ToColumn = "SOPOrderReturnID", Comparison = ComparisonEnum.Equals, FromTable = "SOPOrderReturnLine", FromColumn = "SOPOrderReturnID" });
-            // The type-name test sits inside the join condition, so orders of another type still
-            // return rows with a null Type instead of being dropped.
-            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[SOPOrderReturnType]", ToColumn = "[SOPOrderReturnTypeID] AND [SOPOrderReturnType].[SOPOrderReturnTypeName] = 'Sales Order'", Comparison = ComparisonEnum.Equals, FromTable = "[SOPOrderReturn]", FromColumn = "[DocumentTypeID]" });
+            // The type-name test sits inside the join condition, so lines of orders of another
+            // type are dropped.
+            this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[SOPOrderReturnType]", ToColumn = "[SOPOrderReturnTypeID] AND [SOPOrderReturnType].[SOPOrderReturnTypeName] = 'Sales Order'", Comparison = ComparisonEnum.Equals, FromTable = "[SOPOrderReturn]", FromColumn = "[DocumentTypeID]" });
 
             if (ExportTraceableItems)
             {
@@ -98,7 +98,7 @@ namespace WeltaFen.Sage200V10
                 this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[TraceableItem]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableBinItem]", FromColumn = "[TraceableItemID]" });
                 // Each attribute row repeats its traceable item, so one despatch line can span
                 // many rows; ProcessTraceableAttribute merges them.
-                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.InnerJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
+                this._selectQuery.Joins.Add(new Join() { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
             }
 
             // Each clause holds one condition on header or line, so a new line on an old despatch

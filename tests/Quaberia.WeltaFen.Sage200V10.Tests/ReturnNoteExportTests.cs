@@ -14,7 +14,7 @@ using static WeltaFen.Sage200V10.Tests.TestCompany;
 namespace WeltaFen.Sage200V10.Tests
 {
     /// <summary>
-    /// Export Return Notes and Export Received Notes read the company's database through SqlClient, here from the SQL
+    /// Export Return, Received and Despatch Notes read the company's database through SqlClient, here from the SQL
     /// Server stand-in over the company's store (SAGE200_SQLSERVER points the SDK's connection string at it).
     /// </summary>
     public class ReturnNoteExportTests
@@ -133,6 +133,32 @@ namespace WeltaFen.Sage200V10.Tests
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-received-notes", null, task);
             Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
             Assert.Equal(new[] { "R" + id }, Output(file).GoodsNotes.Where(n => n.Sku == "SKU" + id).Select(n => n.OrderNumber));
+        }
+
+        [Fact]
+        public void ExportDespatchNotesWritesOnlySalesOrderDespatchesWithTheirTraceableItems()
+        {
+            Server.Value.ToString();
+            string id = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            var created = new DateTime(2026, 11, 3, 9, 30, 0);
+            foreach (var type in new[] { "Sales Order", "Sales Return" })
+            {
+                long order = Add("SOPOrderReturn", ("DocumentNo", type[6] + id), ("CustomerDocumentNo", "C" + id), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", type))));
+                long despatch = Add("SOPDespatchReceipt", ("DocumentNo", "D" + type[6] + id), ("DateTimeCreated", created), ("OpLock", 1000L));
+                long line = Add("SOPDespatchReceiptLine", ("SOPDespatchReceiptID", despatch), ("SOPOrderReturnLineID", Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "SKU" + id))),
+                    ("DateTimeCreated", created), ("DespatchReceiptDate", created.Date), ("DespatchReceiptQuantity", 2m), ("OpLock", 1000L));
+                long item = Add("TraceableItem", ("TraceableTypeID", 1L), ("IdentificationNo", "B" + type[6]), ("AdditionalReference", "Ref"), ("SellByDate", created), ("UseByDate", created));
+                Add("TraceSOPDespRcptLine", ("SOPDespatchReceiptLineID", line), ("TraceableBinItemID", Add("TraceableBinItem", ("TraceableItemID", item))), ("Quantity", 2m));
+                if (type == "Sales Return") Add("STKTraceItemBatchAttribute", ("TraceableItemID", item), ("Title", "Colour"), ("Value", "Red"));
+            }
+
+            // The receipt of the return is no despatch; the order's batch has no attribute rows and is still exported.
+            var file = Path.Combine(WorkflowHost.NewFolder("despatch-notes"), "despatch-notes.xml");
+            var task = new ExportGoodsDespatchedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = new ExportSettings { ExportType = ExportTypeEnum.All }, ExportTraceableItems = true };
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-despatch-notes", null, task);
+            Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
+            var note = Output(file).DespatchNotes.Single(n => n.DocumentNumber.EndsWith(id));
+            Assert.Equal(("DO" + id, "BO"), (note.DocumentNumber, note.GoodsNotes.Single().Batches.BatchCollection.Single().IdentificationNo));
         }
     }
 }
