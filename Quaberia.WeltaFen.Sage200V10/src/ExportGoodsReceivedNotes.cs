@@ -80,12 +80,8 @@ namespace WeltaFen.Sage200V10
             long opLock = row.GetLong("OpLock");
             String uniqueId = row.GetString("SOPDespatchReceiptLineID");
 
-            // This task updates the OpLock and creation-time watermarks directly rather than
-            // through the base helpers used by the despatch export.
-            if (opLock > ExportSettings.OpLockValue)
-            {
-                ExportSettings.OpLock = opLock;
-            }
+            // The watermarks go through the base helpers, which store them once the run succeeds.
+            UpdateWorkingOpLock(opLock);
 
             // The previous record is written out when the line ID changes; repeated rows for the
             // same line are ignored.
@@ -98,12 +94,9 @@ namespace WeltaFen.Sage200V10
 
                 var dateTimeCreated = row.GetDateTime("DateTimeCreated");
 
-                if (dateTimeCreated > ExportSettings.DateTimeCreated)
-                {
-                    // One second is added so that the strictly-greater-than filter skips this line
-                    // next run; other lines created in that same second are skipped too.
-                    ExportSettings.DateTimeCreated = dateTimeCreated.AddSeconds(1);
-                }
+                // One second is added so that the strictly-greater-than filter skips this line next
+                // run; other lines created in that same second are skipped too.
+                UpdateWorkingDateTimeCreated(dateTimeCreated);
 
                 _record = new GoodsNote()
                 {

@@ -136,6 +136,23 @@ namespace WeltaFen.Sage200V10.Tests
         }
 
         [Fact]
+        public void ExportReceivedNotesOfNewLinesMovesItsCreatedDateOn()
+        {
+            Server.Value.ToString();
+            var created = new DateTime(2031, 5, 6, 7, 8, 9);
+            long order = Add("SOPOrderReturn", ("DocumentNo", "W" + Guid.NewGuid().ToString("N")), ("CustomerDocumentNo", "W"), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", "Sales Return"))));
+            Add("SOPDespatchReceiptLine", ("SOPOrderReturnLineID", Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "W"))), ("DateTimeCreated", created),
+                ("DespatchReceiptDate", created), ("DespatchReceiptQuantity", 1m), ("OpLock", 1000L));
+
+            // The next run of new lines starts after the line created last.
+            var file = Path.Combine(WorkflowHost.NewFolder("received-new"), "received-new.xml");
+            var task = new ExportGoodsReceivedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = new ExportSettings { ExportType = ExportTypeEnum.New, DateTimeCreated = created.AddDays(-1) } };
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-received-new", null, task);
+            Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
+            Assert.True(((ExportGoodsReceivedNotes)workflow.Tasks.Single()).ExportSettings.DateTimeCreated > created, log.All);
+        }
+
+        [Fact]
         public void ExportDespatchNotesWritesOnlySalesOrderDespatchesWithTheirTraceableItems()
         {
             Server.Value.ToString();
