@@ -95,7 +95,7 @@ namespace WeltaFen.Sage200V10.Tests
             Server.Value.ToString();
             string id = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
             var date = new DateTime(2026, 11, 3);
-            long order = Add("POPOrderReturn", ("DocumentNo", "POT" + id), ("SupplierDocumentNo", "S" + id), ("DocumentTypeID", Add("POPOrderReturnType", ("Name", "Purchase Return"))));
+            long order = Add("POPOrderReturn", ("PLSupplierAccountID", 0L), ("DocumentNo", "POT" + id), ("SupplierDocumentNo", "S" + id), ("DocumentTypeID", Add("POPOrderReturnType", ("Name", "Purchase Return"))));
             long note = Add("POPReceiptReturn", ("DocumentNo", "RTT" + id), ("DateTimeCreated", date), ("OpLock", 1000L));
             foreach (var sku in new[] { "BATCHED", "PLAIN" })
             {
@@ -122,7 +122,7 @@ namespace WeltaFen.Sage200V10.Tests
             var created = new DateTime(2026, 11, 3, 9, 30, 0);
             foreach (var type in new[] { "Sales Order", "Sales Return" })
             {
-                long order = Add("SOPOrderReturn", ("DocumentNo", type[6] + id), ("CustomerDocumentNo", "C" + id), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", type))));
+                long order = Add("SOPOrderReturn", ("SLCustomerAccountID", 0L), ("DocumentNo", type[6] + id), ("CustomerDocumentNo", "C" + id), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", type))));
                 long line = Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "SKU" + id));
                 Add("SOPDespatchReceiptLine", ("SOPOrderReturnLineID", line), ("DateTimeCreated", created), ("DespatchReceiptDate", created.Date), ("DespatchReceiptQuantity", 2m), ("OpLock", 1000L));
             }
@@ -140,7 +140,7 @@ namespace WeltaFen.Sage200V10.Tests
         {
             Server.Value.ToString();
             var created = new DateTime(2031, 5, 6, 7, 8, 9);
-            long order = Add("SOPOrderReturn", ("DocumentNo", "W" + Guid.NewGuid().ToString("N")), ("CustomerDocumentNo", "W"), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", "Sales Return"))));
+            long order = Add("SOPOrderReturn", ("SLCustomerAccountID", 0L), ("DocumentNo", "W" + Guid.NewGuid().ToString("N")), ("CustomerDocumentNo", "W"), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", "Sales Return"))));
             Add("SOPDespatchReceiptLine", ("SOPOrderReturnLineID", Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "W"))), ("DateTimeCreated", created),
                 ("DespatchReceiptDate", created), ("DespatchReceiptQuantity", 1m), ("OpLock", 1000L));
 
@@ -160,7 +160,7 @@ namespace WeltaFen.Sage200V10.Tests
             var created = new DateTime(2026, 11, 3, 9, 30, 0);
             foreach (var type in new[] { "Sales Order", "Sales Return" })
             {
-                long order = Add("SOPOrderReturn", ("DocumentNo", type[6] + id), ("CustomerDocumentNo", "C" + id), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", type))));
+                long order = Add("SOPOrderReturn", ("SLCustomerAccountID", 0L), ("DocumentNo", type[6] + id), ("CustomerDocumentNo", "C" + id), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", type))));
                 long despatch = Add("SOPDespatchReceipt", ("DocumentNo", "D" + type[6] + id), ("DateTimeCreated", created), ("OpLock", 1000L));
                 long line = Add("SOPDespatchReceiptLine", ("SOPDespatchReceiptID", despatch), ("SOPOrderReturnLineID", Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "SKU" + id))),
                     ("DateTimeCreated", created), ("DespatchReceiptDate", created.Date), ("DespatchReceiptQuantity", 2m), ("OpLock", 1000L));

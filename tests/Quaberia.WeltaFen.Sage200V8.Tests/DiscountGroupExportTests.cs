@@ -122,7 +122,7 @@ namespace WeltaFen.Sage200V8.Tests
             Row("StockItemQtyDiscBreak", 46, ("StockItemDiscountID", 0L), ("QuantityMoreThan", 0m), ("DiscountPercentValue", 0m), ("DiscountAmountValue", 0m));
             Row("StockItemUnit", 46, ("UnitID", 0L));
             Row("Unit", 46, ("Name", "Each"));
-            Row("StockItemPrice", 46, ("ItemID", 0L), ("PriceBandID", 0L), ("Price", 0m));
+            Row("StockItemPrice", 46, ("ItemID", 0L), ("StockItemID", 0L), ("PriceBandID", 0L), ("Price", 0m));
 
             var output = Path.Combine(WorkflowHost.NewFolder("discounts-negative"), "groups.xml");
             var task = new ExportDiscountGroups { ConnectionPointer = TestCompany.Connection(), OutputFile = FileValue(output) };
