@@ -92,6 +92,16 @@ namespace Quaberia.WeltaFen.SageOne.Tests
         }
 
         [Fact]
+        public void ASalesInvoiceExportWritesTheLinksOfItsQuoteEstimateAsLinksOfLink()
+        {
+            var business = Start();
+            business.Add("sales_invoices", new { invoice_number = "SI-1", original_quote_estimate = new { links = new[] { new { href = "https://example.com/q1.pdf", rel = "alternate" } } } });
+            var invoices = new ExportSalesInvoices { ConnectionPointer = business.SignedIn().Pointer(), OutputFile = NewFile("ExportSalesInvoices", "quote.xml"), ExportAll = true };
+            Run("sageone-export-sales-invoice-quote-links", invoices);
+            Assert.Equal("https://example.com/q1.pdf", Records(invoices.OutputFile, "sales_invoices")[0].Value("original_quote_estimate/links/link/href"));
+        }
+
+        [Fact]
         public void ExportQueryWritesEveryPageOfAResourceAsXmlAndFailsOnARefusedToken()
         {
             var business = Start();

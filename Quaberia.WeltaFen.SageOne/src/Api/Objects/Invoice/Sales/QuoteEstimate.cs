@@ -13,6 +13,6 @@ public class QuoteEstimate : BaseSageOneObject
     /// <summary>
     /// Gets or sets a list of links.
     /// </summary>
-    [XmlArray("link")]
+    [XmlArrayItem("link")]
     public Link[] links { get; set; }
 }
