@@ -230,10 +230,10 @@ namespace Quaberia.Mobile
 				sr.Close (); // close reader
 			}
 
-			// This returns true whenever no exception was thrown. Errors from the connection or
-			// the gateway status reach RunInternal as exceptions, where they are logged and marked
-			// as failed.
-			return true;
+			// Errors from the connection or the gateway status reach RunInternal as exceptions,
+			// where they are logged and marked as failed. A gateway that refuses the message with
+			// a normal status replies "Error=...", which returns false.
+			return !((string) Result).StartsWith ("Error=");
 		}
 
 		private static string Encode (object value)
