@@ -572,9 +572,9 @@ namespace WeltaFen.Sage200V5.Helpers
                     // Holds the quantity taken so far. The loop stops once it equals the target.
                     decimal quantityRemaining = 0;
                     // When amending, the target is the quantity to release: 10 selected with
-                    // activity now 7 gives 3. Otherwise the target is the full activity quantity
-                    // to select.
-                    decimal? targetQuantity = amend ? traceableAdjustment.TraceableItemsTotalQuantity - traceableAdjustment.ActivityQuantity : traceableAdjustment.ActivityQuantity;
+                    // activity now 7 gives 3, and 4 selected with activity 7 gives none.
+                    // Otherwise the target is the full activity quantity to select.
+                    decimal? targetQuantity = amend ? Math.Max(decimal.Zero, traceableAdjustment.TraceableItemsTotalQuantity - traceableAdjustment.ActivityQuantity) : traceableAdjustment.ActivityQuantity;
                     // Items are visited in the order SalesOrderHelper.SortTraceableItems returns
                     // for the sort type. Earlier items are used up first.
                     foreach (Sage.Accounting.Stock.TraceableAdjustmentItem traceableAdjustmentItem in SalesOrderHelper.SortTraceableItems(traceableAdjustment.AdjustmentItems, traceableSortType))
