@@ -534,8 +534,9 @@ namespace WeltaFen.Sage200V10.Helpers
 
                         var quantityAllocated = decimal.Zero;
                         // For an amendment, the amount to release is the excess already assigned.
-                        // For example, 12 assigned against activity 10 releases 2.
-                        var quantityToAllocate = amend ? traceableAdjustment.TraceableItemsTotalQuantity - traceableAdjustment.ActivityQuantity :
+                        // For example, 12 assigned against activity 10 releases 2, and 8 assigned
+                        // against activity 10 releases none.
+                        var quantityToAllocate = amend ? Math.Max(decimal.Zero, traceableAdjustment.TraceableItemsTotalQuantity - traceableAdjustment.ActivityQuantity) :
                                                          traceableAdjustment.ActivityQuantity;
                         var sortedTraceableAdjItems = SalesOrderHelper.SortTraceableItems(traceableAdjustment.AdjustmentItems, traceableSortType);
                         
