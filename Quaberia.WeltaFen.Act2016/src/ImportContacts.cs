@@ -253,6 +253,12 @@ namespace WeltaFen.Act2016
                 // The contact is saved before the company link is attempted, so a failure to link
                 // cannot lose the contact.
                 contact.Update();
+                if (_groupList != null && _groupList.Count > 0)
+                {
+                    var group = _groupList[0];
+                    group.AppendStaticContacts(ActCompany.Framework.Contacts.GetContactAsContactList(contact));
+                    group.Update();
+                }
 
                 // Now link the company object record if defined. Do this after the contact so if there is a failure to 
                 // link the contact still gets included.

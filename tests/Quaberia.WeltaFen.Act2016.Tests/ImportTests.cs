@@ -81,6 +81,23 @@ namespace Quaberia.WeltaFen.Act2016.Tests
         }
 
         [Fact]
+        public void ImportContactsAddsEachContactToTheGroupNamedInTheSettings()
+        {
+            string database = Create("act2016-import-contacts-group");
+            Guid group;
+            using (var framework = LogOn(database))
+                group = Save(framework.Groups.CreateGroup(), ("TBL_GROUP.NAME", "VIP")).ID;
+            var input = Input("act2016-import-contacts-group", new Company { Customers = new CustomerCollection { Customer("C1", "Ann", "Lee", null, "Leeds") } });
+            var task = ImportContacts(database, input, Path.GetDirectoryName(input));
+            task.GroupName = new Quaberia.Core.Objects.QuaberiaObject(Quaberia.Core.Objects.QuaberiaObjectType.StaticValue, "VIP");
+
+            var (workflow, log) = Run("act2016-import-contacts-group", task);
+
+            Assert.True(workflow.Tasks[0].Success, log.All);
+            Assert.Equal(ActDatabase.Open(database).Records("contact").Select(r => r.Id), Stored(database, "group", group).GetLinks("contacts"));
+        }
+
+        [Fact]
         public void ImportCompaniesAddsCompaniesWithTheirContactsAndFailsOneWithoutName()
         {
             string database = Create("act2016-import-companies");
