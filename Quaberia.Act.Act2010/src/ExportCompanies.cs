@@ -107,6 +107,11 @@ namespace Quaberia.Act.Act2010
                 ExportGroups.DateTimeModified = _quaberiaActApiManager.GetGroupRecordModifyDateTime();
             }
 
+            if (ExportActivities.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetActivityRecordModifyDateTime() != System.DateTime.MinValue)
+            {
+                ExportActivities.DateTimeModified = _quaberiaActApiManager.GetActivityRecordModifyDateTime();
+            }
+
             if (ExportHistory.LinkExportType != QuaberiaApi.Settings.LinkedExportTypeEnum.None && _quaberiaActApiManager.GetHistoryRecordModifyDateTime() != System.DateTime.MinValue)
             {
                 ExportHistory.DateTimeModified = _quaberiaActApiManager.GetHistoryRecordModifyDateTime();

@@ -47,6 +47,24 @@ namespace Quaberia.Act.Act2010.Tests
         }
 
         [Fact]
+        public void ExportCompaniesMovesTheActivitiesDateOnPastTheExportedActivity()
+        {
+            var database = NewDatabase("export-companies-activities");
+            var lee = Seed(database, "company", ("NAME", "Lee Ltd"));
+            var visit = Seed(database, "activity", ("REGARDING", "Visit"), ("EDITDATE", new System.DateTime(2026, 3, 1, 10, 0, 0)));
+            visit.GetLinks("companies").Add(lee.Id);
+            database.Put(visit);
+            var task = new ExportCompanies { ConnectionPointer = Connection(database), OutputFile = FileValue(Path.Combine(Quaberia.Tests.Shared.WorkflowHost.NewFolder("export-companies-activities"), "companies.xml")) };
+            task.ExportSetting.ExportType = ExportTypeEnum.All;
+            task.ExportActivities.LinkExportType = LinkedExportTypeEnum.FullObject;
+            task.ExportActivities.ExportType = ExportTypeEnum.All;
+
+            var (workflow, _) = Quaberia.Tests.Shared.WorkflowHost.SaveAndRun("export-companies-activities", null, task);
+
+            Assert.Equal(new System.DateTime(2026, 3, 1, 10, 0, 1), ((ExportCompanies)workflow.Tasks[0]).ExportActivities.DateTimeModified);
+        }
+
+        [Fact]
         public void ExportCompaniesWritesEveryCompanyWithItsContactsAndRefusesAWrongPassword()
         {
             var database = NewDatabase("export-companies");
