@@ -47,6 +47,18 @@ namespace Quaberia.Act.Act2010.Tests
         }
 
         [Fact]
+        public void ImportCompaniesGivesAnActivityItsPriority()
+        {
+            var database = NewDatabase("import-companies-priority");
+            var folder = Input("import-companies-priority", "Companies", new Company { Id = "c-1", CompanyName = "Lee Ltd", Activities = { new Activity { Regarding = "Visit", Priority = "High" } } });
+            var task = new ImportCompanies { ConnectionPointer = Connection(database), InputFile = FileValue(Path.Combine(folder, "input.xml")), SuccessFile = FileValue(Path.Combine(folder, "ok.xml")), FailFile = FileValue(Path.Combine(folder, "fail.xml")) };
+
+            Run("import-companies-priority", task);
+
+            Assert.Equal("High", Stored(database, "activity").Single()["TBL_ACTIVITY.PRIORITY"]);
+        }
+
+        [Fact]
         public void ExportCompaniesMovesTheActivitiesDateOnPastTheExportedActivity()
         {
             var database = NewDatabase("export-companies-activities");

@@ -268,12 +268,14 @@ namespace Quaberia.Act.Act2010.QuaberiaApi
             MapQuaberiaValueToActValue(() => actType.Location, value => actType.Location = value, () => quaberiaType.Location, value => quaberiaType.Location = value, "Location", quaberiaType);
 
             // An unknown priority name stops the whole import of this activity by throwing an
-            // exception. GetPriority also marks a matched priority as active as a side effect. The
-            // priority itself is never assigned to the activity in this method.
+            // exception. GetPriority also marks a matched priority as active as a side effect. A
+            // valid priority is then assigned to the activity by its name.
             if (quaberiaType.Priority != null && GetPriority(quaberiaType.Priority) == null)
             {
                 throw new Exception(String.Format("The Priority name {0} is not valid for the current ACT! data being imported against, please ensure that you provide a valid priority name", quaberiaType.Priority)); 
             }
+
+            MapQuaberiaValueToActValue(() => actType.PriorityName, value => actType.PriorityName = value, () => quaberiaType.Priority, value => quaberiaType.Priority = value, "Priority", quaberiaType);
 
             if (quaberiaType.Colour != null)
             {
