@@ -464,7 +464,12 @@ namespace PeoplevoxApi
                 {
                     var value = new StringBuilder();
                     _at++;
-                    while (_at < _text.Length && _text[_at] != '"') value.Append(_text[_at++]);
+                    // A quote within the value is written twice.
+                    while (_at < _text.Length && (_text[_at] != '"' || PeekAt(1, '"')))
+                    {
+                        if (_text[_at] == '"') _at++;
+                        value.Append(_text[_at++]);
+                    }
                     _at++;
                     return value.ToString();
                 }

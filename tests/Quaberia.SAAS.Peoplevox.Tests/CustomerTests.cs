@@ -1,5 +1,8 @@
 using System.Linq;
+using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
+using Quaberia.SAAS.Peoplevox.Helpers;
+using Quaberia.SAAS.Peoplevox.Objects;
 using Quaberia.SAAS.Peoplevox.Tasks;
 using Quaberia.Tests.Shared;
 using Xunit;
@@ -57,6 +60,20 @@ namespace Quaberia.SAAS.Peoplevox.Tests
 
             Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(new[] { "C001:Ann's Cafe Ltd", "C002:Bob Baker" }, pvx.Records("Customers").Select(c => c["Reference"] + ":" + c["Name"]));
+        }
+
+        [Fact]
+        public void UpdateCustomerNameFindsTheOrdersCustomerByAReferenceWithQuotes()
+        {
+            var pvx = Peoplevox.Start();
+            pvx.Add("Customers", "Reference", "The \"Red\" Lion", "Name", "Red Lion");
+            var connection = new PeoplevoxConnection { ClientId = "qtest", Username = "integrator", Password = "pvx-pass", Website = pvx.Website };
+            connection.Connect(PersistentConnectionService.Instance, new MemoryLog());
+
+            var order = new SalesOrder { SalesOrderNumber = "SO-1", Customer = "The \"Red\" Lion", ContactName = "Red Lion Inn" };
+            Assert.True(PeoplevoxCustomerSupplierHelper.UpdateCustomerNameFromSalesOrderData(connection, order, out var error), error);
+            Assert.Equal("Red Lion Inn", (string)Assert.Single(pvx.Records("Customers"))["Name"]);
+            connection.Close();
         }
     }
 }

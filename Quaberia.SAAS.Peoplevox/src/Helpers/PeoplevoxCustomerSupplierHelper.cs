@@ -290,7 +290,7 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
             {
                 ItemsPerPage = 1,
                 PageNo = 1,
-                SearchClause = "Reference.Equals(\"" + record.Customer + "\")",
+                SearchClause = "Reference.Equals(\"" + record.Customer?.Replace("\"", "\"\"") + "\")",
                 TemplateName = "Customers"
             };
 
