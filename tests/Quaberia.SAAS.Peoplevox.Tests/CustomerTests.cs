@@ -75,5 +75,18 @@ namespace Quaberia.SAAS.Peoplevox.Tests
             Assert.Equal("Red Lion Inn", (string)Assert.Single(pvx.Records("Customers"))["Name"]);
             connection.Close();
         }
+
+        [Fact]
+        public void ExportCustomersReadsTheAddressesOfAReferenceWithQuotes()
+        {
+            var pvx = Peoplevox.Start();
+            pvx.Add("Customers", "Reference", "The \"Red\" Lion", "Name", "Red Lion");
+            pvx.Add("Customer addresses", "CustomerReference", "The \"Red\" Lion", "AddressLine1", "1 High St");
+            var export = new ExportCustomers { ConnectionPointer = Peoplevox.Connection(), OutputFile = Peoplevox.NewFile("export.xml"), ApiCallDelay = 0 };
+            var run = WorkflowHost.SaveAndRun("peoplevox-export-customers-quoted", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("1 High St", (string)Assert.Single(Peoplevox.Records(export.OutputFile)).Element("CustomerAddresses").Element("CustomerAddress").Element("AddressLine1"));
+        }
     }
 }

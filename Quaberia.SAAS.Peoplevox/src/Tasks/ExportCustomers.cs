@@ -37,7 +37,7 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
             {
                 // Each term ends in " OR ", so the last four characters are cut off before the
                 // clause is sent.
-                sc.Append($"CustomerReference.Equals(\"{customer.Reference}\") OR ");
+                sc.Append($"CustomerReference.Equals(\"{customer.Reference?.Replace("\"", "\"\"")}\") OR ");
             }
 
             var scString = sc.ToString();
