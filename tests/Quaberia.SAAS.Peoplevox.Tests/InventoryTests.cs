@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using Quaberia.Core;
+using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
 using Quaberia.SAAS.Peoplevox.Enums;
 using Quaberia.SAAS.Peoplevox.Objects;
@@ -42,6 +44,30 @@ namespace Quaberia.SAAS.Peoplevox.Tests
 
             Assert.NotEqual(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("The field 'Bin' is not in the template 'Item inventory summary all sites'"));
+        }
+
+        /// <summary>Ends the warehouse's sessions before the second page of item types (after Update(10)); cancels the run at the twelfth.</summary>
+        class SessionEndsAfterFirstItemTypesPage : IProgress
+        {
+            public PeoplevoxApi.PeoplevoxStandIn Pvx;
+            int _pages = -1;
+            public bool Cancelled { get { if (_pages >= 0 && ++_pages == 2) Pvx.Reset(); return _pages > 12; } set { } }
+            public void Update(int progress) { if (progress == 10) _pages = 0; }
+            public void Cancel() { }
+            public void Complete() { }
+        }
+
+        [Fact]
+        public void ExportInventoryStopsPagingItemTypesOnceAPageFails()
+        {
+            var pvx = Peoplevox.Start();
+            pvx.Add("Item types", "ItemCode", "MUG-1", "Name", "Blue mug");
+            pvx.Add("Item types", "ItemCode", "CUP-1", "Name", "Red cup");
+            var inventory = new ExportInventory { ConnectionPointer = Peoplevox.Connection(), OutputFile = Peoplevox.NewFile("inventory.xml"), ApiCallDelay = 0, ItemsPerPage = 1, ExportItemTypes = true };
+            var log = new MemoryLog();
+            RunTime.RunWorkflow(WorkflowHost.Save("peoplevox-export-inventory-session-ends", inventory), new SessionEndsAfterFirstItemTypesPage { Pvx = pvx }, log);
+
+            Assert.Single(log.Errors, e => e.Contains("Failed to retrieve all Item types"));
         }
     }
 }

@@ -422,10 +422,9 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                         throw new Exception(responseResult.Detail);
                     }
 
-                    // recordsResult still holds the previous page after a failed call. If that
-                    // page was full, the loop requests the next page number, so each failed page
-                    // is skipped rather than retried.
+                    // A failed page ends the paging; the pages read before it are kept.
                     this.Log.Error(string.Format("Failed to retrieve all {0} from Peoplevox successfully. The following response was received from the API: {1}", template, responseResult.Detail));
+                    break;
                 }
             }
             while (recordsResult.Count == itemsPerPage);
