@@ -63,6 +63,19 @@ namespace Quaberia.SAAS.Peoplevox.Tests
         }
 
         [Fact]
+        public void ImportMatchedOnEmailUpdatesTheCustomerWhoseNameHasAComma()
+        {
+            var pvx = Peoplevox.Start();
+            pvx.Add("Customers", "CustomerType", "Individual", "Name", "Baker, Bob", "Reference", "C002", "Email", "bob@example.com");
+            var import = new ImportCustomers { ConnectionPointer = Peoplevox.Connection(), SuccessFile = Peoplevox.NewFile("success.xml"), FailFile = Peoplevox.NewFile("fail.xml") };
+            import.MatchCustomersOn.Add(Enums.MatchCustomersSuppliersOnEnum.Email);
+            import.InputFile = Peoplevox.NewFile("matched.xml", "<Customers><Customer><CustomerType>Individual</CustomerType><Name>Bob Baker</Name><Email>bob@example.com</Email></Customer></Customers>");
+            WorkflowHost.SaveAndRun("peoplevox-import-customers-comma", null, import);
+
+            Assert.Equal(new[] { "C002:Bob Baker" }, pvx.Records("Customers").Select(c => c["Reference"] + ":" + c["Name"]));
+        }
+
+        [Fact]
         public void UpdateCustomerNameFindsTheOrdersCustomerByAReferenceWithQuotes()
         {
             var pvx = Peoplevox.Start();

@@ -207,8 +207,8 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
                 var customerExistsResponse = connection.Client.GetData(connection.Credentials, getCustomerRequest);
                 if (customerExistsResponse.ResponseId == 0)
                 {
-                    // The Detail is CSV with a header row first. Splitting on commas breaks any
-                    // quoted value that contains a comma.
+                    // The Detail is CSV with a header row first. The header row is split on commas;
+                    // the record is read as CSV, so a quoted value may hold a comma.
                     var customerDataRecords = customerExistsResponse.Detail.Split('\n');
                     #region Checking if the reference field has been set up on the customer integration template, again this is nice for a user-friendly error.
 
@@ -242,10 +242,10 @@ namespace Quaberia.SAAS.Peoplevox.Helpers
                     if (customerExistsResponse.TotalCount > 0)
                     {
                         // Takes the column under the Reference header as the reference.
-                        var customerDataRecord = customerDataRecords[1].Split(',');
+                        var customerDataRecord = PeoplevoxSerializeHelper.ParseCsv(customerExistsResponse.Detail)[1];
                         reference = customerDataRecord[referenceIndex];
 
-                        // Removes one pair of surrounding CSV quotes from the reference.
+                        // Removes one pair of surrounding quotes from the reference.
                         if (customerDataRecord[referenceIndex].StartsWith("\"") && customerDataRecord[referenceIndex].EndsWith("\""))
                         {
                             reference = customerDataRecord[referenceIndex].Substring(1, customerDataRecord[referenceIndex].Length - 2);
