@@ -50,6 +50,20 @@ namespace Quaberia.VelriRen.Tests
         }
 
         [Fact]
+        public void ImportCompaniesUpdatesTheCompanyFoundByALookupOnANameWithADoubleQuote()
+        {
+            var site = Start();
+            var screens = site.Add("company/companies", new { identifier = "SCR", name = "12\" Screens" });
+            var import = new ImportCompanies();
+
+            var run = Import(import, "<Companies><Company><city>Hull</city><lookups><lookup><matches>" +
+                "<match type='Field' fieldName='name' comparison='Equals' valueType='String' value='12&quot; Screens' /></matches></lookup></lookups></Company></Companies>");
+
+            Assert.True(run.Workflow.Tasks[0].ErrorCount == 0, run.Log.All);
+            Assert.Equal("Hull", (string)screens["city"]);
+        }
+
+        [Fact]
         public void ImportActivitiesAndAgreementsCreateTheirRecordsWithTheAgreementAdditionsAndTheServiceRefusesIncompleteOnes()
         {
             var site = Start();

@@ -359,8 +359,9 @@ namespace Quaberia.VelriRen.Tasks.Rest
                     break;
                 default: // string
                     isBadFormat = false;
-                    // Strings are quoted as given; quotes inside the value are not escaped.
-                    goodFormat= $"\"{value}\"";
+                    // Strings are quoted, with a backslash before any backslash or double quote
+                    // inside the value, as the conditions syntax escapes them.
+                    goodFormat= $"\"{value.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
                     break;
             }
 
