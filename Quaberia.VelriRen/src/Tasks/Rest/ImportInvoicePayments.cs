@@ -111,7 +111,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                             {
                                 Field = "invoiceNumber",
                                 Comparison = ComparisonEnum.Equals,
-                                Value = $"\"{record.invoice.identifier}\""
+                                Value = $"\"{record.invoice.identifier.Replace("\\", "\\\\").Replace("\"", "\\\"")}\""
                             }
                         }
                     }, errorOnMultipleMatches: true))
