@@ -326,9 +326,9 @@ namespace Quaberia.CRM.ZohoCrm
 
             }
 
-            // This overwrites the NoData result set for an empty input, so an empty file still
-            // finishes as Success unless the run was cancelled.
-            this.LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
+            // An empty input keeps its NoData result; otherwise the run finishes as Success unless
+            // it was cancelled.
+            this.LastResult = progress.Cancelled ? ResultCode.Cancelled : this.InCount == 0 ? ResultCode.SuccessNoData : ResultCode.Success;
 
             return this.SuccessFile.ToTaskReturnFile();
         }

@@ -64,6 +64,18 @@ namespace Quaberia.CRM.ZohoCrm.Tests
         }
 
         [Fact]
+        public void ImportOfAFileWithNoAccountsEndsWithNoData()
+        {
+            Start();
+            var accounts = new UpsertRecords { ConnectionPointer = new ConnectionPointer<ZohoConnection>(SignedIn), Type = RecordType.Accounts,
+                InputFile = NewFile("UpsertNone", "accounts.xml", "<Accounts />"), SuccessFile = NewFile("UpsertNone", "success.xml"), FailFile = NewFile("UpsertNone", "fail.xml") };
+
+            var run = WorkflowHost.SaveAndRun("zoho-import-no-accounts", null, accounts);
+
+            Assert.Equal(ResultCode.SuccessNoData, run.Workflow.Tasks[0].LastResult);
+        }
+
+        [Fact]
         public void ExportAccountsTakesThoseModifiedSinceTheLastRunWithTheirContactsOrAllPageByPageOrFilteredAndAnExpiredTokenIsRefused()
         {
             var org = Start();
