@@ -63,6 +63,22 @@ namespace Quaberia.AI.ChatGpt.Tests
         }
 
         [Fact]
+        public void ARecordWithAnEmptyMessageCountsAsAnErrorOnly()
+        {
+            var folder = WorkflowHost.NewFolder("chatgpt-empty");
+            File.WriteAllText(Path.Combine(folder, "chat.xml"), "<ChatCompletions><ChatCompletion Id='1'><Messages><Message /></Messages></ChatCompletion>" +
+                "<ChatCompletion Id='2'><Messages><Message>Hi</Message></Messages></ChatCompletion></ChatCompletions>");
+
+            using (var server = new ChatGptApiServer("sk-test"))
+            {
+                var run = WorkflowHost.SaveAndRun("chatgpt-empty", null, new ChatCompletion { ConnectionPointer = SaveConnection(server, "sk-test"), InputFile = FileValue(Path.Combine(folder, "chat.xml")), OutputFile = FileValue(Path.Combine(folder, "out.xml")) });
+
+                Assert.Equal(new[] { 1, 1 }, new[] { run.Workflow.Tasks[0].OutCount, run.Workflow.Tasks[0].ErrorCount });
+                Assert.Equal("You must provide at least one message in your chat completion request.", (string)Records(Path.Combine(folder, "out.xml"))[0].Element("Errors").Descendants("Description").Single());
+            }
+        }
+
+        [Fact]
         public void RejectedRecordsKeepTheirErrorsAndAWrongKeyFailsTheTask()
         {
             var folder = WorkflowHost.NewFolder("chatgpt-bad");

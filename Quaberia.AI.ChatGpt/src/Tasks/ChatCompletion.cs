@@ -168,10 +168,11 @@ namespace Quaberia.AI.ChatGpt.Tasks
 
                 string idMessage = !string.IsNullOrEmpty(record.Id) ? $" with id '{record.Id}'" : "";
                 _log.Error($"An error occurred whilst pre-validating the chat completion{idMessage}: {validationError}");
-                // ErrorCount is also increased here, and the method returns normally, so the base
-                // loop increments OutCount as well. A record that fails validation therefore
-                // counts in both totals.
+                // ErrorCount is increased here, and the method returns normally, so the base loop
+                // increments OutCount as well; that is taken back here, so a record that fails
+                // validation counts as an error only.
                 ErrorCount++;
+                OutCount--;
                 return;
             }
 
