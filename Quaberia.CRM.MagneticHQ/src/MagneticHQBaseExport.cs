@@ -146,9 +146,9 @@ namespace Quaberia.CRM.MagneticHQ
 
                 DateTime lastExportDate = ExportSettings.ExportDate;
 
-                if (!ExportSettings.ExportAll)
+                foreach (T record in records)
                 {
-                    foreach (T record in records)
+                    if (!ExportSettings.ExportAll)
                     {
                         long modifiedDate = GetRecordModifiedDate(record);
 
@@ -166,41 +166,41 @@ namespace Quaberia.CRM.MagneticHQ
                             // among the kept records.
                             lastExportDate = date;
                         }
+                    }
+                    else
+                    {
+                        validRecords.Add(record);
+                    }
 
-                        // Sometimes Magnetic HQ provide invalid characeters, prepare this data before moving on.
+                    // Sometimes Magnetic HQ provide invalid characeters, prepare this data before moving on.
 
-                        PropertyInfo[] props = record.GetType().GetProperties();
+                    PropertyInfo[] props = record.GetType().GetProperties();
 
-                        // The cleanup runs on every fetched record, kept or not, and only inside
-                        // the incremental branch; ExportAll serialises the values as they arrive.
-                        foreach (PropertyInfo prop in props)
+                    // The cleanup runs on every fetched record, kept or not, in both the
+                    // incremental and the ExportAll mode.
+                    foreach (PropertyInfo prop in props)
+                    {
+                        var value = prop.GetValue(record);
+
+                        if (value != null)
                         {
-                            var value = prop.GetValue(record);
+                            string str = value.ToString();
 
-                            if (value != null)
+                            if (!string.IsNullOrEmpty(str))
                             {
-                                string str = value.ToString();
-
-                                if (!string.IsNullOrEmpty(str))
+                                // Only strings that fail the check are rebuilt. Characters not
+                                // allowed in XML are dropped, not replaced.
+                                if (!ValidXml(str))
                                 {
-                                    // Only strings that fail the check are rebuilt. Characters not
-                                    // allowed in XML are dropped, not replaced.
-                                    if (!ValidXml(str))
-                                    {
-                                        char[] validChars = str.Where(ch => XmlConvert.IsXmlChar(ch)).ToArray();
+                                    char[] validChars = str.Where(ch => XmlConvert.IsXmlChar(ch)).ToArray();
 
-                                        // SetValue on a property that is not a string, or has no
-                                        // setter, would throw here and fail the run.
-                                        prop.SetValue(record, new string(validChars));
-                                    }
+                                    // SetValue on a property that is not a string, or has no
+                                    // setter, would throw here and fail the run.
+                                    prop.SetValue(record, new string(validChars));
                                 }
                             }
                         }
                     }
-                }
-                else
-                {
-                    validRecords = records;
                 }
 
                 AssignData(validRecords);

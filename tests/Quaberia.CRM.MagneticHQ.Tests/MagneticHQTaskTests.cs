@@ -155,6 +155,19 @@ namespace Quaberia.CRM.MagneticHQ.Tests
         }
 
         [Fact]
+        public void ExportAllCustomersDropsCharactersNotAllowedInXml()
+        {
+            var api = Start();
+            api.Seed("companies", Company("Acme\u0001 Ltd", true, false, Ms(2024, 1, 1)));
+            var export = new ExportCustomers { ConnectionPointer = new ConnectionPointer<MagneticHQConnection>(_signedIn), OutputFile = NewFile("ExportAllCustomers", "out.xml") };
+            export.ExportSettings.ExportAll = true;
+
+            var run = WorkflowHost.SaveAndRun("magnetichq-export-all-customers", null, export);
+
+            Assert.Equal("Acme Ltd", Read(export.OutputFile).Customers.Single().Name);
+        }
+
+        [Fact]
         public void ImportPurchaseOrdersAndTaxInvoicesCreateOrUpdateByIdAndRefuseOnesWithoutReference()
         {
             var api = Start();
