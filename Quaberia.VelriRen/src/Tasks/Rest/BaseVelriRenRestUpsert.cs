@@ -324,7 +324,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
             };
         }
 
-        private string FormatValue(string fieldName, ValueTypeEnum valueType, string value)
+        protected string FormatValue(string fieldName, ValueTypeEnum valueType, string value)
         {
             var goodFormat = string.Empty;
             var isBadFormat = false;
@@ -361,7 +361,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                     isBadFormat = false;
                     // Strings are quoted, with a backslash before any backslash or double quote
                     // inside the value, as the conditions syntax escapes them.
-                    goodFormat= $"\"{value.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
+                    goodFormat= $"\"{value?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
                     break;
             }
 

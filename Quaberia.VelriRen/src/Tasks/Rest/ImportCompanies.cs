@@ -97,19 +97,19 @@ namespace Quaberia.VelriRen.Tasks.Rest
                     // The value is wrapped in double quotes so the query treats it as a string. A
                     // blank field produces two bare quote characters, which the check below treats
                     // as no value, so the exception fires for it.
-                    matchValue = $"\"{record.accountNumber?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
+                    matchValue = FormatValue("accountNumber", ValueTypeEnum.String, record.accountNumber);
                     break;
                 case MatchFieldsEnum.identifier:
-                    matchValue = $"\"{record.identifier?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
+                    matchValue = FormatValue("identifier", ValueTypeEnum.String, record.identifier);
                     break;
                 case MatchFieldsEnum.name:
-                    matchValue = $"\"{record.name?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
+                    matchValue = FormatValue("name", ValueTypeEnum.String, record.name);
                     break;
                 case MatchFieldsEnum.vendorIdentifier:
-                    matchValue = $"\"{record.vendorIdentifier?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
+                    matchValue = FormatValue("vendorIdentifier", ValueTypeEnum.String, record.vendorIdentifier);
                     break;
                 case MatchFieldsEnum.zip:
-                    matchValue = $"\"{record.zip?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
+                    matchValue = FormatValue("zip", ValueTypeEnum.String, record.zip);
                     break;
             }
             if (!string.IsNullOrEmpty(matchValue) && matchValue != "\"\"")
@@ -152,7 +152,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                                 {
                                     Field = team.teamRole.id != null ? "teamRole/id" : "teamRole/name",
                                     Comparison = ComparisonEnum.Equals,
-                                    Value = team.teamRole.id == null ? $"\"{team.teamRole.name?.Replace("\\", "\\\\").Replace("\"", "\\\"")}\"" : $"{team.teamRole.id}"
+                                    Value = team.teamRole.id == null ? FormatValue("teamRole/name", ValueTypeEnum.String, team.teamRole.name) : $"{team.teamRole.id}"
                                 });
                                 updateTeam = SearchRecords(team, team.company.id.Value, searchParameters, errorOnMultipleMatches: true);
                             }

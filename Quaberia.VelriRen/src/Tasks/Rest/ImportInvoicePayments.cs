@@ -111,7 +111,7 @@ namespace Quaberia.VelriRen.Tasks.Rest
                             {
                                 Field = "invoiceNumber",
                                 Comparison = ComparisonEnum.Equals,
-                                Value = $"\"{record.invoice.identifier.Replace("\\", "\\\\").Replace("\"", "\\\"")}\""
+                                Value = FormatValue("invoiceNumber", ValueTypeEnum.String, record.invoice.identifier)
                             }
                         }
                     }, errorOnMultipleMatches: true))
