@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Quaberia.Core;
+using Quaberia.Core.Extensions;
 using Quaberia.Core.Helpers;
 using Quaberia.Core.Interfaces;
 using Quaberia.Core.Objects;
@@ -154,6 +155,13 @@ namespace Quaberia.Core.Tests
 
             Assert.ThrowsAny<IOException>(() => SerializeHelper.Serialize(path, new Workflow { Name = "unsaved" }));
             Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void InvalidCharactersAreRemovedFromAFileNameAndADirectoryKeepsItsSeparators()
+        {
+            Assert.Equal("orders.csv", "or/ders\0.csv".RemoveInvalidCharactersFromFilename());
+            Assert.Equal("out/orders", "out/or\0ders".RemoveInvalidCharactersFromDirectory());
         }
     }
 }

@@ -7,12 +7,12 @@ namespace Quaberia.Core.Extensions
     public static class FileExtensions
     {
         /// <summary>
-        /// Strings are immutable and the result is discarded, so the caller's string is left
+        /// Strings are immutable, so the cleaned name is returned and the caller's string is left
         /// unchanged.
         /// </summary>
-        public static void RemoveInvalidCharactersFromFilename(this string filename)
+        public static string RemoveInvalidCharactersFromFilename(this string filename)
         {
-            ReplaceInvalidCharactersInFilename(filename, "");
+            return ReplaceInvalidCharactersInFilename(filename, "");
         }
 
         public static string ReplaceInvalidCharactersInFilename(this string filename, string replacement)
@@ -33,12 +33,11 @@ namespace Quaberia.Core.Extensions
         }
 
         /// <summary>
-        /// Uses file-name rules, not path rules, and discards the result, so the input is left
-        /// unchanged.
+        /// Uses path rules, so separators are kept, and returns the cleaned directory.
         /// </summary>
-        public static void RemoveInvalidCharactersFromDirectory(this string directory)
+        public static string RemoveInvalidCharactersFromDirectory(this string directory)
         {
-            ReplaceInvalidCharactersInFilename(directory, "");
+            return ReplaceInvalidCharactersInDirectory(directory, "");
         }
 
         /// <summary>
