@@ -212,12 +212,27 @@ namespace HubSpotApi
             return Batch(found.Select(o => View(o, sent["properties"]?.Values<string>().ToArray(), null)), errors, 200);
         }
 
-        /// <summary>A batch is checked whole: one invalid input refuses it all, as HubSpot does.</summary>
+        /// <summary>
+        /// A batch is checked whole: one invalid input refuses it all, as HubSpot does. HubSpot
+        /// writes the inputs of a batch in no set order, so neither the new ids nor the order of the
+        /// results follow the inputs (here the last input is written first); each result carries
+        /// the objectWriteTraceId its input was sent with.
+        /// </summary>
         private StandInResponse BatchCreate(string type, JObject sent)
         {
             var inputs = sent["inputs"].Select(i => (JObject)i["properties"] ?? new JObject()).ToList();
+            var traceIds = sent["inputs"].Select(i => i["objectWriteTraceId"]).ToList();
             return inputs.Select(p => Invalid(type, p) ?? Conflict(type, p)).FirstOrDefault(e => e != null)
-                ?? Batch(inputs.Select(p => View(NewObject(type, p), null, null)).ToList(), null, 201);
+                ?? Batch(Enumerable.Range(0, inputs.Count).Reverse().Select(i => Traced(View(NewObject(type, inputs[i]), null, null), traceIds[i])).ToList(), null, 201);
+        }
+
+        private static JObject Traced(JObject view, JToken traceId)
+        {
+            if (traceId != null)
+            {
+                view["objectWriteTraceId"] = traceId;
+            }
+            return view;
         }
 
         private StandInResponse BatchUpdate(string type, JObject sent)

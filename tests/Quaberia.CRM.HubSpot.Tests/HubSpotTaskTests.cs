@@ -57,6 +57,28 @@ namespace Quaberia.CRM.HubSpot.Tests
         }
 
         [Fact]
+        public void DealsCreatedInOneBatchEachKeepTheIdAndPropertiesHubSpotGaveThem()
+        {
+            var portal = Start();
+            var import = new ImportObjects
+            {
+                ConnectionPointer = new ConnectionPointer<HubSpotConnection>(SignedIn),
+                InputFile = NewFile("ImportObjects", "deals.xml", "<HubSpotObjects ObjectType=\"contacts\"><HubSpotObject><Properties><Property Name=\"email\" Value=\"ann@shop.test\" /></Properties><Associations ObjectType=\"deals\">" +
+                    "<Association><HubSpotObject><Properties><Property Name=\"dealname\" Value=\"Mugs\" /></Properties></HubSpotObject></Association>" +
+                    "<Association><HubSpotObject><Properties><Property Name=\"dealname\" Value=\"Tea\" /></Properties></HubSpotObject></Association></Associations></HubSpotObject></HubSpotObjects>"),
+                SuccessFile = NewFile("ImportObjects", "success.xml"),
+                FailFile = NewFile("ImportObjects", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("hubspot-import-batch", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            var deals = Records(import.SuccessFile).Single().Element("Associations").Elements("Association").Select(a => a.Element("HubSpotObject")).ToArray();
+            Assert.Equal(new[] { "Mugs", "Tea" }, deals.Select(d => d.Property("dealname")));
+            Assert.Equal(new[] { "Mugs", "Tea" }, deals.Select(d => HubSpotStandIn.Value(portal.Find("deals", (string)d.Element("Id")), "dealname")));
+        }
+
+        [Fact]
         public void ExportDealsTakesThoseModifiedSinceTheLastRunOrAllPageByPageWithTheirContactsAndAWrongTokenIsRefused()
         {
             using var zone = LocalZone.NewYork();

@@ -64,6 +64,13 @@ namespace Quaberia.CRM.HubSpot.Model
 		[JsonProperty("archivedAt")]
 		public DateTime? ArchivedAt { get; set; }
 
+		/// <summary>
+		/// The trace id of the batch input this record was created from.
+		/// </summary>
+		[JsonProperty("objectWriteTraceId")]
+		[XmlIgnore]
+		public String ObjectWriteTraceId { get; set; }
+
 		[XmlArrayItem("Error")]
 		[JsonIgnore]
 		public List<Error> Errors { get; set; }

@@ -763,7 +763,7 @@ namespace Quaberia.CRM.HubSpot.Tasks
 
 				foreach (HubSpotObject record in recordList)
 				{
-					createRequest.Inputs.Add(new CreateObjectRequest() { Properties = record.Properties });
+					createRequest.Inputs.Add(new CreateObjectRequest() { Properties = record.Properties, ObjectWriteTraceId = createRequest.Inputs.Count.ToString() });
 				}
 
 				BatchReadResponse<HubSpotObject> batchResponse = null;
@@ -782,22 +782,26 @@ namespace Quaberia.CRM.HubSpot.Tasks
 
 				if (batchResponse != null)
 				{
-					// Created results are sorted by ascending Id and paired with the submitted
-					// records by position, so the first record sent receives the lowest new Id.
+					// Created results come back in no set order, so each is paired with the
+					// submitted record whose position it carries as its objectWriteTraceId.
 					// Results without an Id are dropped before the pairing.
-					List<HubSpotObject> createResultResponse = batchResponse.Results.Where(o => o.Id.HasValue).OrderBy(o => o.Id).ToList();
+					List<HubSpotObject> createResultResponse = batchResponse.Results.Where(o => o.Id.HasValue).ToList();
 					associationIdList.AddRange(createResultResponse.Select(o => o.Id.Value));
 
-					// The loop stops at the shorter of the two lists. If the batch returns fewer
-					// ids than records were sent, the trailing records keep a null Id and are not
-					// recursed into for their own associations.
-					for (int i = 0; i < recordList.Count() && i < createResultResponse.Count(); i++) 
+					// A record that no result carries keeps a null Id and is not recursed into
+					// for its own associations.
+					for (int i = 0; i < recordList.Count(); i++) 
 					{
-						recordList[i].Id = createResultResponse[i].Id;
-						recordList[i].Properties = createResultResponse[i].Properties;
-						recordList[i].Archived = createResultResponse[i].Archived;
-						recordList[i].CreatedAt = createResultResponse[i].CreatedAt;
-						recordList[i].UpdatedAt = createResultResponse[i].UpdatedAt;
+						var createResult = createResultResponse.FirstOrDefault(o => o.ObjectWriteTraceId == i.ToString());
+
+						if (createResult != null)
+						{
+							recordList[i].Id = createResult.Id;
+							recordList[i].Properties = createResult.Properties;
+							recordList[i].Archived = createResult.Archived;
+							recordList[i].CreatedAt = createResult.CreatedAt;
+							recordList[i].UpdatedAt = createResult.UpdatedAt;
+						}
 					}
 				}
 

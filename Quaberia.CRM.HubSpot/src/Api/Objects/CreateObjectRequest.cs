@@ -19,4 +19,10 @@ public class CreateObjectRequest
 	[JsonProperty("properties")]
 	[JsonConverter(typeof(PropertyListConverter))]
 	public List<Property> Properties { get; set; }
+
+	/// <summary>
+	/// Returned on the result created from this input, which matches a batch's results to its inputs.
+	/// </summary>
+	[JsonProperty("objectWriteTraceId")]
+	public string ObjectWriteTraceId { get; set; }
 }
