@@ -14,9 +14,9 @@ using System.Security.Principal;
 namespace Quaberia.Database.MsSql
 {
     /// <summary>
-    /// Task that writes a full backup of Database to OutputFile through SMO, connecting with
-    /// Instance, Username and Password directly rather than through the base class's open
-    /// connection.
+    /// Task that writes a full backup of the selected connection's Database to OutputFile through
+    /// SMO, connecting with the connection's Instance, Username and Password directly rather than
+    /// through the base class's open connection.
     /// </summary>
     [Serializable]
     public class BackupDatabaseTask : BaseMsSqlTask
@@ -49,7 +49,7 @@ namespace Quaberia.Database.MsSql
             string filename = OutputFile;
 
             // Connect to the SQL server
-            ServerConnection serverConnection = new ServerConnection(Instance, Username, Password);
+            ServerConnection serverConnection = new ServerConnection(MsSqlConnection.Instance, MsSqlConnection.Username, MsSqlConnection.Password);
             Server server = new Server(serverConnection);
 
             // The file is created and its permissions are set only when it does not already exist;
@@ -82,7 +82,7 @@ namespace Quaberia.Database.MsSql
 
             // Set up the backup
             Backup backupHead = new Backup();
-            backupHead.Database = Database;
+            backupHead.Database = MsSqlConnection.Database;
             // Initialize overwrites any backup sets already in the file instead of appending to
             // them.
             backupHead.Initialize = true; // Overwrite existing backup files
