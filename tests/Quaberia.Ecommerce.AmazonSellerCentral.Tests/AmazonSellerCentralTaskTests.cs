@@ -135,6 +135,22 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tests
         }
 
         [Fact]
+        public void ExportFinancialEventsCountsTheEventsOfEveryList()
+        {
+            var seller = Start();
+            seller.AddFinancialEvent("ShipmentEventList", Event("202-1000001-0000001", "Amazon.co.uk", "2024-03-01T12:00:00Z", "fees", -1.5));
+            seller.AddFinancialEvent("RefundEventList", Event("202-1000001-0000001", "Amazon.co.uk", "2024-03-05T09:00:00Z", "charges", -12.5));
+            seller.AddFinancialEvent("RefundEventList", Event("202-1000002-0000002", "Amazon.co.uk", "2024-03-04T09:00:00Z", "charges", -3));
+            var from = new DateTime(2024, 2, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+            var events = new ExportFinancialEvents { ConnectionPointer = Pointer(Connected), OutputFile = NewFile("ExportFinancialEvents", "counted.xml"), DownloadFrom = from };
+
+            var run = WorkflowHost.SaveAndRun("amazon-export-finances-counted", null, events);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(3, run.Workflow.Tasks[0].OutCount);
+        }
+
+        [Fact]
         public void ExportCatalogueItemsReadsEachAsinOfTheInputInTheEnabledMarketplaceAndLogsThoseNotFound()
         {
             var seller = Start();

@@ -106,34 +106,31 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Extensions
 
         public static int Count(this FinancialEvents fe)
         {
-            // This returns the size of the first list that is not null, not a sum across all
-            // lists. For example, an empty ShipmentEventList gives 0 even when RefundEventList
-            // holds 3 events. After AddRange, every list in fe1 exists, so this is always the
-            // shipment count. It returns 0 only when every list is null.
+            // The sum of the events across all lists; a null list counts as 0. For example, an
+            // empty ShipmentEventList and a RefundEventList of 3 events give 3.
             return
-                fe.ShipmentEventList?.Count() ??
-                fe.RefundEventList?.Count() ??
-                fe.GuaranteeClaimEventList?.Count() ??
-                fe.ChargebackEventList?.Count() ??
-                fe.PayWithAmazonEventList?.Count() ??
-                fe.ServiceProviderCreditEventList?.Count() ??
-                fe.RetrochargeEventList?.Count() ??
-                fe.RentalTransactionEventList?.Count() ??
-                fe.ProductAdsPaymentEventList?.Count() ??
-                fe.ServiceFeeEventList?.Count() ??
-                fe.SellerDealPaymentEventList?.Count() ??
-                fe.DebtRecoveryEventList?.Count() ??
-                fe.LoanServicingEventList?.Count() ??
-                fe.AdjustmentEventList?.Count() ??
-                fe.SAFETReimbursementEventList?.Count() ??
-                fe.SellerReviewEnrollmentPaymentEventList?.Count() ??
-                fe.FBALiquidationEventList?.Count() ??
-                fe.CouponPaymentEventList?.Count() ??
-                fe.ImagingServicesFeeEventList?.Count() ??
-                fe.NetworkComminglingTransactionEventList?.Count() ??
-                fe.AffordabilityExpenseEventList?.Count() ??
-                fe.AffordabilityExpenseReversalEventList?.Count() ??
-                0;
+                (fe.ShipmentEventList?.Count() ?? 0) +
+                (fe.RefundEventList?.Count() ?? 0) +
+                (fe.GuaranteeClaimEventList?.Count() ?? 0) +
+                (fe.ChargebackEventList?.Count() ?? 0) +
+                (fe.PayWithAmazonEventList?.Count() ?? 0) +
+                (fe.ServiceProviderCreditEventList?.Count() ?? 0) +
+                (fe.RetrochargeEventList?.Count() ?? 0) +
+                (fe.RentalTransactionEventList?.Count() ?? 0) +
+                (fe.ProductAdsPaymentEventList?.Count() ?? 0) +
+                (fe.ServiceFeeEventList?.Count() ?? 0) +
+                (fe.SellerDealPaymentEventList?.Count() ?? 0) +
+                (fe.DebtRecoveryEventList?.Count() ?? 0) +
+                (fe.LoanServicingEventList?.Count() ?? 0) +
+                (fe.AdjustmentEventList?.Count() ?? 0) +
+                (fe.SAFETReimbursementEventList?.Count() ?? 0) +
+                (fe.SellerReviewEnrollmentPaymentEventList?.Count() ?? 0) +
+                (fe.FBALiquidationEventList?.Count() ?? 0) +
+                (fe.CouponPaymentEventList?.Count() ?? 0) +
+                (fe.ImagingServicesFeeEventList?.Count() ?? 0) +
+                (fe.NetworkComminglingTransactionEventList?.Count() ?? 0) +
+                (fe.AffordabilityExpenseEventList?.Count() ?? 0) +
+                (fe.AffordabilityExpenseReversalEventList?.Count() ?? 0);
         }
     }
 }

@@ -57,8 +57,8 @@ namespace Quaberia.Ecommerce.AmazonSellerCentral.Tasks
             // This event type carries its date in TransactionPostedDate rather than PostedDate.
             UpdateWithHighestModifiedDate(financialEvents.PayWithAmazonEventList, financialEvent => financialEvent.TransactionPostedDate, ref highestDate);
 
-            // The whole page object is added as one record, so InCount counts pages of events, not
-            // individual events.
+            // The page's events are merged into the one record, so InCount counts the events of
+            // every list merged so far.
             Records.AddRange(financialEvents);
             InCount = Records.Count();
         }
