@@ -70,7 +70,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tests
 
             products.ConnectionPointer = new ConnectionPointer<ManoManoConnection>(WrongKey);
             run = WorkflowHost.SaveAndRun("manomano-export-products-refused", null, products);
-            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(ResultCode.ConnectionFailed, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Invalid API key."));
 
             var orders = new ExportOrders { ConnectionPointer = new ConnectionPointer<ManoManoConnection>(Valid), OutputFile = File(WorkflowHost.NewFolder("orders"), "orders.xml") };
@@ -95,7 +95,7 @@ namespace Quaberia.Ecommerce.ManoMano.Tests
             orders.OrderReference = new QuaberiaObject(QuaberiaObjectType.StaticValue, "M1,M2");
             var requests = _api.Requests.Count;
             run = WorkflowHost.SaveAndRun("manomano-export-orders-refused", null, orders);
-            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("only able to export a single record"));
             Assert.DoesNotContain(_api.Requests.Skip(requests), r => r.Path == "/orders/v1/orders");
         }
@@ -126,6 +126,23 @@ namespace Quaberia.Ecommerce.ManoMano.Tests
             Assert.Equal(10, (int)offers[0]["stock"]);
             Assert.Equal(0, (int)offers[1]["stock"]);
             Assert.Equal(3.0, (double)offers[1]["price"]);
+        }
+
+        [Fact]
+        public void ImportProductUpdatesWhereEveryRecordFailsIsNotASuccess()
+        {
+            Start();
+            var folder = WorkflowHost.NewFolder("product-updates-failed");
+            System.IO.File.WriteAllText(Path.Combine(folder, "input.xml"), "<ProductUpdates>" +
+                "<ProductUpdate><Stock><Quantity>3</Quantity></Stock></ProductUpdate>" +
+                "<ProductUpdate><SKU>BOWL</SKU><Stock><Quantity>3</Quantity></Stock></ProductUpdate>" +
+                "</ProductUpdates>");
+            var import = new ImportProductUpdates { ConnectionPointer = new ConnectionPointer<ManoManoConnection>(Valid), InputFile = File(folder, "input.xml"), SuccessFile = File(folder, "success.xml"), FailFile = File(folder, "fail.xml") };
+
+            var run = WorkflowHost.SaveAndRun("manomano-import-product-updates-failed", null, import);
+
+            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(2, Records(import.FailFile).Length);
         }
 
         [Fact]

@@ -179,19 +179,18 @@ namespace Quaberia.Ecommerce.ManoMano.Tasks
             }
             finally
             {
-                // Final result set.
-                if (progress.Cancelled)
+                // Final result set, only where none was set above: a connection failure, an error
+                // or the derived task's own result is kept.
+                if (this.LastResult == ResultCode.Unknown && progress.Cancelled)
                 {
-                    // Whatever was set above, the final result depends only on cancellation and
-                    // InCount: Cancel first, then Success when any record was read, otherwise
-                    // Warning.
+                    // Cancel first, then Success when any record was read, otherwise Warning.
                     this.LastResult = ResultCode.Cancelled;
                 }
-                else if (this.InCount > 0)
+                else if (this.LastResult == ResultCode.Unknown && this.InCount > 0)
                 {
                     this.LastResult = ResultCode.Success;
                 }
-                else
+                else if (this.LastResult == ResultCode.Unknown)
                 {
                     this.LastResult = ResultCode.NoRecordsProcessed; // Either nothing to sync, or all failed to sync
                 }
