@@ -49,8 +49,13 @@ namespace Quaberia.Ecommerce.CloudCommercePro
             foreach (Tuple<DateTime, DateTime> request in startAndEndDates)
             {
                 TransactionQuery query = new TransactionQuery();
-                query.StartDate = request.Item1;
-                query.EndDate = request.Item2;
+                // With ExportAll the date window is left unset and the loop breaks after its
+                // first pass, so only one unbounded search is sent.
+                if (!ExportAll)
+                {
+                    query.StartDate = request.Item1;
+                    query.EndDate = request.Item2;
+                }
                 query.transactionTypes = CloudCommerceProTransactionTypes();
 
                 RequestObjectOfTransactionQuery request2 = new RequestObjectOfTransactionQuery();
@@ -70,6 +75,11 @@ namespace Quaberia.Ecommerce.CloudCommercePro
 
                 // Get product details for transactions
                 records.AddRange(TransactionHelper.GetProductsFromTransactionListItems(new CloudCommerceProProductsClient("BasicHttpsBinding_ICCPAPIProductsService", CloudCommerceProConnection.Environment, this.DebugLoggingEnabled), (TransactionList)response.Content.transactions, CloudCommerceProConnection.BrandID.Value, CloudCommerceProConnection.SecurityHash, this.DebugLoggingEnabled).ToArray());
+
+                if (ExportAll)
+                {
+                    break;
+                }
             }
 
             // Throw exception if an API fault is returned

@@ -74,6 +74,20 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tests
         }
 
         [Fact]
+        public void ExportAllReadsTheTransactionsBeforeTheExportDate()
+        {
+            Ledger();
+            var export = new ExportSalesInvoices { ExportAll = true, ConnectionPointer = CloudCommercePro.Connection() };
+            export.OutputFile = CloudCommercePro.NewFile("all-invoices.xml");
+            export.ExportDate = new DateTime(2024, 4, 10, 0, 0, 0, DateTimeKind.Utc);
+
+            var run = WorkflowHost.SaveAndRun("ccp-export-all-invoices", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "501", "502" }, CloudCommercePro.Records(export.OutputFile).Select(r => (string)r.Element("SalesInvoice").Element("ID")));
+        }
+
+        [Fact]
         public void ImportTransactionSageReferencesSetsTheReferencesOfEachFinancial()
         {
             var ccp = Ledger();
