@@ -38,5 +38,25 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tests
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Authentication failed"));
         }
+
+        [Fact]
+        public void ExportAllReadsTheReturnsBeforeTheExportDate()
+        {
+            var ccp = CloudCommercePro.Start();
+            ccp["returns"].Add(CloudCommercePro.Record(new OrderReturn { ID = 31, OrderID = 101, CustomerName = "Ann Smith", ReturnDate = new DateTime(2024, 3, 3, 9, 0, 0, DateTimeKind.Utc) }));
+            ccp["returns"].Add(CloudCommercePro.Record(new OrderReturn { ID = 33, OrderID = 103, CustomerName = "Cy Old", ReturnDate = new DateTime(2024, 4, 1, 9, 0, 0, DateTimeKind.Utc) }));
+            var export = new ExportReturns
+            {
+                ConnectionPointer = CloudCommercePro.Connection(),
+                OutputFile = CloudCommercePro.NewFile("all-returns.xml"),
+                ExportDate = new DateTime(2024, 3, 20, 0, 0, 0, DateTimeKind.Utc),
+                ExportAll = true
+            };
+
+            var run = WorkflowHost.SaveAndRun("ccp-export-all-returns", null, export);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(new[] { "31", "33" }, CloudCommercePro.Records(export.OutputFile).Select(r => (string)r.Element("ID")));
+        }
     }
 }

@@ -28,17 +28,19 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
             var client = new CloudCommerceProReturnsClient("BasicHttpsBinding_ICcpApiOrderReturnsService", CloudCommerceProConnection.Environment, this.DebugLoggingEnabled);
             var records = new ReturnList();
             // The window runs from ExportDate to GetExportEndDate(), and each range gets its own
-            // request.
+            // request. With ExportAll the window is left unset and only one search is sent.
             var dates = GetRequestDateRanges(ExportDate, GetExportEndDate());
 
             foreach(var date in dates)
             {
 
-                var returnsQuery = new OrderReturnsQuery()
+                var returnsQuery = new OrderReturnsQuery();
+
+                if (!ExportAll)
                 {
-                    StartDate = date.Item1,
-                    EndDate = date.Item2
-                };
+                    returnsQuery.StartDate = date.Item1;
+                    returnsQuery.EndDate = date.Item2;
+                }
 
                 var request = new RequestObjectOfOrderReturnsQuery()
                 {
@@ -57,6 +59,11 @@ namespace Quaberia.Ecommerce.CloudCommercePro.Tasks
                 }
 
                 records.AddRange(result.Content);
+
+                if (ExportAll)
+                {
+                    break;
+                }
             }
 
             return records;
