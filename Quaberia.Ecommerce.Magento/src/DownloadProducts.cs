@@ -117,12 +117,13 @@ namespace Quaberia.Ecommerce.Magento
 										// which rounds to 25%; OutCount counts attempts, failures
 										// included.
 										detailedProduct = Product.Info( Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, product.product_id );
-										detailedProducts.Add( detailedProduct );
 										UpdateWorkingDownloadFrom( detailedProduct.updated_at );
 										// Set after UpdateWorkingDownloadFrom, so a failure here
 										// still moves the download window even though the basic
 										// record is kept.
 										detailedProduct.external_id = Core.RunTime.Truth.GetExternalId( detailedProduct, detailedProduct.internal_id, Parent.Id );
+										// Added last, so a failure above keeps only the basic record.
+										detailedProducts.Add( detailedProduct );
 									}
 									catch ( Exception ex )
 									{
