@@ -18,7 +18,7 @@ namespace Quaberia.Ecommerce.Shopify
     public class CreateOrderPayment : BaseUploadTask<Transaction>
     {
         public CreateOrderPayment()
-            : base("customers")
+            : base("order_payments")
         {
             Name = "Import Order Payment";
             PreventReprocessing = true;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 using Quaberia.Core.Objects;
 using Quaberia.Ecommerce.Shopify.Objects;
 using Quaberia.Tests.Shared;
@@ -284,6 +285,25 @@ namespace Quaberia.Ecommerce.Shopify.Tests
             WorkflowHost.Run(path);
             Assert.Equal(2, shop.Store["transactions"].Count);
             Assert.Equal(2, Records(import.FailFile).Count(t => t.Value("error").Contains("has already been processed")));
+        }
+
+        [Fact]
+        public void ImportCustomersThenOrderPaymentsWithTheirDefaultFilesKeepsTheImportedCustomers()
+        {
+            var shop = Start();
+            shop.AddOrder(Json(new { line_items = new[] { new { sku = "MUG", quantity = 1, price = "5.00" } } }));
+            var customers = new UpsertCustomers();
+            var payments = new CreateOrderPayment();
+            Files(customers, "customers", "<customer><email>ann@shop.test</email></customer>");
+            Files(payments, "transactions", "<transaction><order-name>#1001</order-name><kind>sale</kind><amount>5.00</amount></transaction>");
+            customers.SuccessFile = new UpsertCustomers().SuccessFile;
+            payments.SuccessFile = new CreateOrderPayment().SuccessFile;
+
+            var run = WorkflowHost.SaveAndRun("shopify-import-default-files", null, customers, payments);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[1].LastResult);
+            var imported = XElement.Load(Path.Combine(run.Workflow.WorkingDirectory, (string)customers.SuccessFile.Value));
+            Assert.Equal("ann@shop.test", imported.Elements().Single().Value("email"));
         }
 
         [Fact]
