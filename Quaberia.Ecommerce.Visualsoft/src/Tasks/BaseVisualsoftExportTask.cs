@@ -67,7 +67,7 @@ namespace Quaberia.Ecommerce.Visualsoft.Tasks
                 InCount = OutCount = Records.Count;
             }
 
-            LastResult = ResultCode.Success;
+            LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
             return OutputFile.ToTaskReturnFile();
         }
 
