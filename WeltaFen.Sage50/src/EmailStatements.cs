@@ -133,11 +133,10 @@ namespace WeltaFen.Sage50
                 {
                     new Where
                     {
-                        // GreaterThan 0 is chosen when negatives are included and
-                        // GreaterThanOrEqual 0 otherwise, so the comparison reads opposite to the
-                        // flag name; check against the ledger data before changing it.
+                        // Any balance other than 0 when negatives are included, otherwise only
+                        // positive balances.
                         FieldName = "SALES_LEDGER.BALANCE",
-                        Comparison = IncludeNegativeBalances ? ComparisonEnum.GreaterThan : ComparisonEnum.GreaterOrEquals,
+                        Comparison = IncludeNegativeBalances ? ComparisonEnum.NotEquals : ComparisonEnum.GreaterThan,
                         LiteralValue = true,
                         Value = "0"
                     }

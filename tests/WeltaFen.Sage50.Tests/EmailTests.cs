@@ -76,5 +76,38 @@ namespace WeltaFen.Sage50.Tests
                 Assert.Equal(new[] { "1", "1", "1", "0", "1" }, Enumerable.Range(1, 5).Select(i => Records("InvoiceRecord").Single(r => r.Text("INVOICE_NUMBER") == (number + i).ToString()).Text("PRINTED_CODE")));
             }
         }
+
+        [Fact]
+        public void EmailStatementsSendsNegativeBalancesOnlyWhenIncludedAndNoZeroBalances()
+        {
+            TestCompany.Connection.ToString();
+            string p = "N" + OrderTests.Tag().Substring(1, 5).ToUpperInvariant();
+            var workspace = Open();
+            foreach (var (suffix, balance) in new[] { ("P", 10.0), ("N", -5.0), ("Z", 0.0) })
+            {
+                Add(workspace, "SalesRecord", ("ACCOUNT_REF", p + suffix), ("NAME", "Customer " + suffix), ("E_MAIL", suffix.ToLowerInvariant() + "@shop.test"), ("BALANCE", balance), ("RESTRICT_MAIL", 0), ("CURRENCY", 1));
+            }
+            workspace.Disconnect();
+            string statement = Write(WorkflowHost.NewFolder("statements"), "statement.report", "<Report Title=\"Statement\" Table=\"SALES_LEDGER\" Columns=\"ACCOUNT_REF,BALANCE\"><Criterion Name=\"CUSTOMER_REF_FROM\" Column=\"ACCOUNT_REF\" /><Criterion Name=\"CUSTOMER_REF_TO\" Column=\"ACCOUNT_REF\" /></Report>");
+            using (var server = new MailServer())
+            {
+                var smtp = new SmtpConnection { SmtpServer = "127.0.0.1", Port = server.Port, Title = "SMTP " + p };
+                using (var service = new ConnectionService())
+                {
+                    service.SaveConnection(smtp);
+                }
+                EmailStatements Statements(bool negatives) => new EmailStatements
+                {
+                    ConnectionPointer = TestCompany.Connection, SmtpConnectionPointer = new ConnectionPointer<BaseSmtpConnection>(smtp), ReportFile = FileValue(statement),
+                    From = "accounts@stand-in.test", Subject = negatives ? "All" : "Positive", Body = "Attached.", IncludeNegativeBalances = negatives,
+                    Where = { new Where { FieldName = "SALES_LEDGER.ACCOUNT_REF", Comparison = ComparisonEnum.Like, Value = p + "%" } }
+                };
+
+                var (workflow, log) = WorkflowHost.SaveAndRun("email-statements-balances", null, Statements(true), Statements(false));
+
+                Assert.True(workflow.Tasks.All(t => t.Success), log.All);
+                Assert.Equal(new[] { "All to n@shop.test", "All to p@shop.test", "Positive to p@shop.test" }, server.Messages.Select(m => m.Subject + " to " + m.To.Mailboxes.Single().Address).OrderBy(s => s));
+            }
+        }
     }
 }
