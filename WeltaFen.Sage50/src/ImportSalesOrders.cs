@@ -33,6 +33,7 @@ namespace WeltaFen.Sage50
 		private bool _allowNegativeStock;
 		private string _workingDefaultProductCode;
 		private List<int> _ossIossTaxCodes;
+		private List<KeyValuePair<string, double>> _stockAllocations;
 
 		#endregion
 
@@ -125,6 +126,7 @@ namespace WeltaFen.Sage50
 
 			_successSalesOrders = new SalesOrderCollection();
 			_failedSalesOrders = new SalesOrderCollection();
+			_stockAllocations = new List<KeyValuePair<string, double>>();
 
 			_successCompany.SalesOrders = _successSalesOrders;
 			_failCompany.SalesOrders = _failedSalesOrders;
@@ -692,6 +694,9 @@ namespace WeltaFen.Sage50
 				}
 				else
 				{
+					// The order holds the stock allocated to it now, so none is taken back.
+					_stockAllocations.Clear();
+
 					// The number is read back from the header after Update, so the saved number is
 					// reported even when Sage assigned it.
 					int justImportedDocumentNumber = FieldHelper.GetInt(sdoHeader.Fields, "ORDER_NUMBER");
@@ -769,6 +774,34 @@ namespace WeltaFen.Sage50
 				_failedSalesOrders.Add(salesOrder);
 				ErrorCount++;
 			}
+			finally
+			{
+				// Stock that AddItems allocated to an order that was not saved is taken back.
+				ReleaseStockAllocations();
+			}
+		}
+
+		/// <summary>
+		/// Takes the quantities that AddItems allocated (before version 21) back off their stock
+		/// records.
+		/// </summary>
+		private void ReleaseStockAllocations()
+		{
+			SDO.StockRecord sdoStock = (SDO.StockRecord)Company.Workspace.CreateObject("StockRecord");
+
+			foreach (var allocation in _stockAllocations)
+			{
+				FieldHelper.SetField(sdoStock.Fields, "STOCK_CODE", allocation.Key);
+
+				if (sdoStock.Find(false))
+				{
+					sdoStock.Edit();
+					FieldHelper.SetField(sdoStock.Fields, "QTY_ALLOCATED", FieldHelper.GetDouble(sdoStock.Fields, "QTY_ALLOCATED") - allocation.Value);
+					sdoStock.Update();
+				}
+			}
+
+			_stockAllocations.Clear();
 		}
 
 		/// <summary>
@@ -1133,7 +1166,11 @@ namespace WeltaFen.Sage50
 
 								FieldHelper.SetField(sdoStock.Fields, "QTY_ALLOCATED", allocated);
 								sdoStock.Edit();
-								sdoStock.Update();
+
+								if (sdoStock.Update())
+								{
+									_stockAllocations.Add(new KeyValuePair<string, double>(item.Sku, allocation));
+								}
 							}
 							else
 							{

@@ -109,6 +109,37 @@ namespace WeltaFen.Sage50.Tests
         }
 
         [Fact]
+        public void ImportSalesOrdersBeforeVersion21TakesBackTheStockAllocatedToAnOrderThatIsNotSaved()
+        {
+            string sku = "AL" + Tag().Substring(1, 5).ToUpperInvariant();
+            var workspace = Open();
+            Add(workspace, "StockRecord", ("STOCK_CODE", sku), ("DESCRIPTION", "Allocated"), ("SALES_PRICE", 1.0), ("ITEM_TYPE", 0), ("TAX_CODE", 1), ("NOMINAL_CODE", "4000"), ("QTY_IN_STOCK", 10.0), ("QTY_ALLOCATED", 0.0));
+            workspace.Disconnect();
+            string number = new Random().Next(100000, 999999).ToString();
+            var company = new Company();
+            foreach (var (id, orderNumber, lines) in new[] { ("saved", number, new[] { Line(sku, 2, 5) }), ("bad-line", "", new[] { Line(sku, 4, 5), new Item { Sku = "NOSUCH", QtyOrdered = 1, UnitPrice = 5, TaxCode = 1, NominalCode = "4000" } }), ("used-number", number, new[] { Line(sku, 3, 5) }) })
+            {
+                var order = new SalesOrder { Id = "so-" + id, AccountReference = "SHOP01", SalesOrderDate = new DateTime(2024, 3, 2), SalesOrderNumber = orderNumber };
+                order.SalesOrderItems.AddRange(lines);
+                company.SalesOrders.Add(order);
+            }
+            var files = Files("sales-orders-allocated", company);
+            var sage20 = new Quaberia.Sage.Sage50.Objects.Sage50Company { DataPath = DataPath, Username = "manager", Password = string.Empty, MajorVersion = 20, Title = "Sage 50 v20 " + sku };
+            using (var service = new Quaberia.Core.Connections.ConnectionService())
+            {
+                service.SaveConnection(sage20);
+            }
+            File.AppendAllText(Environment.GetEnvironmentVariable("ODBCINI"), "[SageLine50v20]\nDriver=" + Path.Combine(WorkflowHost.ProgramFolder, "libsageline50odbc.so") + "\n");
+            var task = new ImportSalesOrders { ConnectionPointer = new Quaberia.Core.Connections.ConnectionPointer<Quaberia.Sage.Sage50.Objects.Sage50Company>(sage20), AutoAllocateStock = true, UseManualDocumentNumber = true, DefaultProductCode = new QuaberiaObject(""), InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-sales-orders-allocated", null, task);
+
+            Assert.Equal(new[] { "so-saved" }, Output(files.Ok).SalesOrders.Cast<SalesOrder>().Select(o => o.Id));
+            Assert.Equal(new[] { "so-bad-line", "so-used-number" }, Output(files.Fail).SalesOrders.Cast<SalesOrder>().Select(o => o.Id));
+            Assert.Equal(2.0, Convert.ToDouble(Records("StockRecord").Single(r => r.Text("STOCK_CODE") == sku)["QTY_ALLOCATED"]));
+        }
+
+        [Fact]
         public void ImportPurchaseOrdersAddsOrdersAndFailsAnUnknownSupplier()
         {
             var company = new Company();
