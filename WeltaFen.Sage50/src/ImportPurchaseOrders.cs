@@ -61,6 +61,8 @@ namespace WeltaFen.Sage50
 
         private List<int> _ossIossTaxCodes;
 
+        private List<KeyValuePair<string, double>> _onOrderQuantities;
+
         public ImportPurchaseOrders() : base("purchase_orders")
         {
             Name = "Import Purchase Orders";
@@ -93,6 +95,7 @@ namespace WeltaFen.Sage50
         {
             _successPurchaseOrders = new PurchaseOrderCollection();
             _failedPurchaseOrders = new PurchaseOrderCollection();
+            _onOrderQuantities = new List<KeyValuePair<string, double>>();
 
             _successCompany.PurchaseOrders = _successPurchaseOrders;
             _failCompany.PurchaseOrders = _failedPurchaseOrders;
@@ -438,6 +441,9 @@ namespace WeltaFen.Sage50
                 }
                 else
                 {
+                    // The order holds the quantities put on order for it now, so none is taken back.
+                    _onOrderQuantities.Clear();
+
                     // The number read back is used to move the last document number forward, so
                     // later orders in the run do not collide with it.
                     int orderNumber = FieldHelper.GetInt(header.Fields, "ORDER_NUMBER");
@@ -462,6 +468,33 @@ namespace WeltaFen.Sage50
                 _failedPurchaseOrders.Add(purchaseOrder);
                 this.ErrorCount++;
             }
+            finally
+            {
+                // Quantities that AddItems put on order for an order that was not saved are taken back.
+                ReleaseOnOrderQuantities();
+            }
+        }
+
+        /// <summary>
+        /// Takes the quantities that AddItems put on order back off their stock records.
+        /// </summary>
+        private void ReleaseOnOrderQuantities()
+        {
+            SageDataObject120.StockRecord product = (SageDataObject120.StockRecord)base.Company.Workspace.CreateObject("StockRecord");
+
+            foreach (var onOrder in _onOrderQuantities)
+            {
+                product.Fields.SetField("STOCK_CODE", onOrder.Key);
+
+                if (product.Find())
+                {
+                    product.Edit();
+                    product.Fields.SetField("QTY_ON_ORDER", product.Fields.GetDouble("QTY_ON_ORDER") - onOrder.Value);
+                    product.Update();
+                }
+            }
+
+            _onOrderQuantities.Clear();
         }
 
         private void AddItems(SageDataObject120.WorkSpace workspace, PurchaseOrder purchaseOrder, SageDataObject120.SDOCollection sdoItems, int majorVersion)
@@ -654,8 +687,8 @@ namespace WeltaFen.Sage50
                     // Each non-"M" line found in stock adds its ordered quantity to QTY_ON_ORDER,
                     // but only for stock items with ITEM_TYPE 0. It is also marked allocated and
                     // despatched in full. Other item types get the same allocation without
-                    // touching stock. This runs per line, before po.Update, so a later line or a
-                    // failed Update leaves earlier stock changes in place.
+                    // touching stock. This runs per line, before po.Update; AddOrder takes the
+                    // quantities back when the order is not saved.
                     if (AutoOnOrder && line.Sku != "M")
                     {
                         product.Fields.SetField("STOCK_CODE", line.Sku);
@@ -668,7 +701,11 @@ namespace WeltaFen.Sage50
                                 allocatedQty = line.QtyOrdered.Value;
                                 product.Fields.SetField("QTY_ON_ORDER", qtyOnOrder);
                                 product.Edit();
-                                product.Update();
+
+                                if (product.Update())
+                                {
+                                    _onOrderQuantities.Add(new KeyValuePair<string, double>(line.Sku, line.QtyOrdered.Value));
+                                }
                             }
                             else
                             {

@@ -164,6 +164,35 @@ namespace WeltaFen.Sage50.Tests
         }
 
         [Fact]
+        public void ImportPurchaseOrdersTakesBackTheQuantityPutOnOrderForAnOrderThatIsNotSaved()
+        {
+            string sku = "OO" + Tag().Substring(1, 5).ToUpperInvariant();
+            var workspace = Open();
+            Add(workspace, "StockRecord", ("STOCK_CODE", sku), ("DESCRIPTION", "On order"), ("SALES_PRICE", 1.0), ("ITEM_TYPE", 0), ("TAX_CODE", 1), ("NOMINAL_CODE", "4000"), ("PURCHASE_NOMINAL_CODE", "5000"), ("QTY_ON_ORDER", 0.0));
+            workspace.Disconnect();
+            string number = new Random().Next(100000, 999999).ToString();
+            var company = new Company();
+            foreach (var (id, orderNumber, lines) in new[] { ("saved", number, new[] { Line(sku, 2, 5) }), ("bad-line", "", new[] { Line(sku, 4, 5), Line("NOSUCH", 1, 5) }), ("used-number", number, new[] { Line(sku, 3, 5) }) })
+            {
+                var order = new PurchaseOrder { Id = "po-" + id, AccountReference = "SUPP01", PurchaseOrderDate = new DateTime(2024, 3, 3), PurchaseOrderNumber = orderNumber };
+                foreach (var line in lines)
+                {
+                    line.NominalCode = "5000";
+                    order.PurchaseOrderItems.Add(line);
+                }
+                company.PurchaseOrders.Add(order);
+            }
+            var files = Files("purchase-orders-on-order", company);
+            var task = new ImportPurchaseOrders { ConnectionPointer = Connection, AutoOnOrder = true, UseManualDocumentNumber = true, DefaultProductCode = new QuaberiaObject(""), InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
+
+            var (workflow, log) = WorkflowHost.SaveAndRun("import-purchase-orders-on-order", null, task);
+
+            Assert.Equal(new[] { "po-saved" }, Output(files.Ok).PurchaseOrders.Cast<PurchaseOrder>().Select(o => o.Id));
+            Assert.Equal(new[] { "po-bad-line", "po-used-number" }, Output(files.Fail).PurchaseOrders.Cast<PurchaseOrder>().Select(o => o.Id));
+            Assert.Equal(2.0, Convert.ToDouble(Records("StockRecord").Single(r => r.Text("STOCK_CODE") == sku)["QTY_ON_ORDER"]));
+        }
+
+        [Fact]
         public void ImportPurchaseOrdersCreatesTheUnknownProductOfALineWithoutAPrice()
         {
             string sku = "NEW" + Tag().Substring(1, 5).ToUpperInvariant();
