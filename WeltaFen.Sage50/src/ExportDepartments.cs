@@ -72,9 +72,9 @@ namespace WeltaFen.Sage50
             _record.CustomFields        = GetCustomFieldCollectionForConnectObject(_record);
 
             // Linked customers and suppliers are found by matching DEPT_NUMBER to the department's
-            // Reference, not to its Number.
-            _record.Customers = GeneralHelper.GetLedgers("ACCOUNT_REF", "SALES_LEDGER", "DEPT_NUMBER", _record.Reference.ToString(), Company);
-            _record.Suppliers = GeneralHelper.GetLedgers("ACCOUNT_REF", "PURCHASE_LEDGER", "DEPT_NUMBER", _record.Reference.ToString(), Company);
+            // Number, which is what the ledgers hold.
+            _record.Customers = GeneralHelper.GetLedgers("ACCOUNT_REF", "SALES_LEDGER", "DEPT_NUMBER", _record.Number.ToString(), Company);
+            _record.Suppliers = GeneralHelper.GetLedgers("ACCOUNT_REF", "PURCHASE_LEDGER", "DEPT_NUMBER", _record.Number.ToString(), Company);
         }
 
         protected override string GetUniqueId(OdbcDataReader row)

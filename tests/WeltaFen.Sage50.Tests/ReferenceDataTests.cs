@@ -47,5 +47,33 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(new[] { "Parcel Co", "Van Ltd" }, Values("couriers", "Name"));
             Assert.Contains("WIDGET", Values("inventory", "Sku"));
         }
+
+        [Fact]
+        public void ExportDepartmentsListsTheAccountsOfTheDepartmentsNumber()
+        {
+            var file = Path.Combine(WorkflowHost.NewFolder("department-accounts"), "departments.xml");
+            var task = new ExportDepartments { ConnectionPointer = Connection, OutputFile = FileValue(file) };
+            task.ExportSettings.ExportType = ExportTypeEnum.All;
+            var workspace = Open();
+            Add(workspace, "DepartmentData", ("NUMBER", 7), ("NAME", "Online"), ("REFERENCE", 70));
+            Add(workspace, "SalesRecord", ("ACCOUNT_REF", "WEB07"), ("NAME", "Web Shopper"), ("CURRENCY", 1), ("DEPT_NUMBER", 7));
+            Add(workspace, "PurchaseRecord", ("ACCOUNT_REF", "HOST07"), ("NAME", "Web Host"), ("CURRENCY", 1), ("DEPT_NUMBER", 7));
+            workspace.Disconnect();
+            try
+            {
+                var (workflow, log) = WorkflowHost.SaveAndRun("department-accounts", null, task);
+                Assert.True(workflow.Tasks[0].Success, log.All);
+            }
+            finally
+            {
+                // The list export above expects only its own departments.
+                Sql("DELETE FROM DEPARTMENT WHERE NUMBER = 7");
+            }
+
+            var online = XDocument.Load(file).Descendants("Department").Single(d => (string)d.Element("Name") == "Online");
+            string[] Accounts(string list) => online.Elements(list).Elements("AccountReference").Select(e => e.Value).ToArray();
+            Assert.Equal(new[] { "WEB07" }, Accounts("Customers"));
+            Assert.Equal(new[] { "HOST07" }, Accounts("Suppliers"));
+        }
     }
 }
