@@ -130,10 +130,10 @@ namespace Quaberia.VelriRen
 				agreementDetail.Sites.Add(site);
 			}
 
-			// Child agreements are found by an Id filter on the agreement id and only their
+			// Child agreements are found by a ParentAgreementId filter on the agreement id and only their
 			// AgreementName is requested and kept, not a full object.
 			foreach(var childAgreement in GetAgreementSubType(id,
-				"Id", new List<string> { "AgreementName" },
+				"ParentAgreementId", new List<string> { "AgreementName" },
 				velriRenAPI.FindAgreements,
 				agreementFindResult => agreementFindResult.AgreementName))
 			{

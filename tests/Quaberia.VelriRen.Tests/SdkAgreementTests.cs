@@ -21,6 +21,7 @@ namespace Quaberia.VelriRen.Tests
             var id = (int)support["Id"];
             site.AddRecord(VelriRenStandIn.Agreements, new { AgreementName = "Old support", CompanyId = 7, CancelledFlag = true });
             site.AddRecord(VelriRenStandIn.Agreements, new { AgreementName = "Backup", CompanyId = 8, CancelledFlag = false });
+            site.AddRecord(VelriRenStandIn.Agreements, new { AgreementName = "Support 2024 extra", CompanyId = 7, CancelledFlag = true, ParentAgreementId = id });
             site.AddRecord(VelriRenStandIn.AgreementPart("AgreementAddition"), new { AgreementId = id, Quantity = 5m, UnitPrice = 20m });
             site.AddRecord(VelriRenStandIn.AgreementPart("AgreementAddition"), new { AgreementId = id, Quantity = 1m, UnitPrice = 99m });
             site.AddRecord(VelriRenStandIn.AgreementPart("AgreementAdjustment"), new { AgreementId = id, Amount = -50m, Description = "Discount" });
@@ -36,7 +37,7 @@ namespace Quaberia.VelriRen.Tests
             Assert.Equal(new[] { "20", "99" }, agreements[0].Element("Additions").Elements().Select(a => a.Value("UnitPrice")));
             Assert.Equal("Discount", agreements[0].Element("Adjustments").Elements().Single().Value("Description"));
             Assert.Equal("3", agreements[0].Element("Sites").Elements().Single().Value("AddressId"));
-            Assert.Equal(new[] { "Support 2024" }, agreements[0].Element("ChildAgreements").Elements().Select(c => c.Value));
+            Assert.Equal(new[] { "Support 2024 extra" }, agreements[0].Element("ChildAgreements").Elements().Select(c => c.Value));
             Assert.Empty(agreements[1].Element("Additions").Elements());
 
             export.VelriRenQuerySettings.Conditions.Add(new Database.SqlBuilder.Objects.WhereClause());
