@@ -100,5 +100,33 @@ namespace Quaberia.VelriRen.Tests
             Assert.Equal("NONAME", failed.Value("CompanyIdentifier"));
             Assert.Contains("Company name is required", failed.Element("Messages").Value);
         }
+
+        [Fact]
+        public void ImportCompaniesMatchesByTheMatchConditionsWithTheirLogicOperatorsAndMatchType()
+        {
+            var site = Start();
+            site.AddRecord(VelriRenStandIn.Companies, new { CompanyIdentifier = "TEA", CompanyName = "Tea Co", PhoneNumber = "0200" });
+            site.AddRecord(VelriRenStandIn.Companies, new { CompanyIdentifier = "ACME", CompanyName = "Acme Ltd", PhoneNumber = "0100" });
+            var import = new UploadCompaniesTask
+            {
+                ConnectionPointer = new ConnectionPointer<VelriRenIntegratorSDKConnection>(Sdk),
+                Input = NewFile("UploadCompanies", "companies.xml",
+                    "<ArrayOfCompanyDetail><CompanyDetail><PhoneNumber>0999</PhoneNumber><ExternalId>E-1</ExternalId>" +
+                    "<MatchConditions LogicOperator=\"Or\" MatchType=\"First\">" +
+                    "<MatchCondition LogicOperator=\"Or\"><MatchField Field=\"CompanyName\" Value=\"Nobody\" /><MatchField Field=\"CompanyIdentifier\" Value=\"TEA\" /></MatchCondition>" +
+                    "<MatchCondition><MatchField Field=\"CompanyName\" Value=\"Acme Ltd\" /></MatchCondition>" +
+                    "</MatchConditions></CompanyDetail></ArrayOfCompanyDetail>"),
+                SuccessFile = NewFile("UploadCompanies", "success.xml"),
+                FailFile = NewFile("UploadCompanies", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("velriren-upload-companies-matched", null, import);
+
+            Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+            var companies = site.Store[VelriRenStandIn.Companies];
+            Assert.Equal(new[] { "0999", "0100" }, companies.Select(c => (string)c["PhoneNumber"]));
+            var written = Records(import.SuccessFile).Single().Element("MatchConditions");
+            Assert.Equal(new[] { "Or", "First", "Or" }, new[] { (string)written.Attribute("LogicOperator"), (string)written.Attribute("MatchType"), (string)written.Elements().First().Attribute("LogicOperator") });
+        }
     }
 }
