@@ -168,5 +168,18 @@ namespace Quaberia.VelriRen.Tests
             RefusedWithWrongKey(new ExportCatalogItems());
             RefusedWithWrongKey(new ExportActivities());
         }
+
+        [Fact]
+        public void TheProductManagerReadsAndCreatesTheProductsOfTheCatalog()
+        {
+            var site = Start();
+            site.Add("procurement/catalog", new { identifier = "MUG", description = "Mug" });
+            site.Add("procurement/productClasses", new { name = "Hardware" });
+            var client = new VelriRenRestClient(Rest);
+
+            Assert.Equal(new[] { "MUG" }, client.Get<ProductManager>().Data.Select(p => p.identifier));
+            client.Post(new ProductManager { identifier = "TEAPOT", description = "Teapot" });
+            Assert.Equal(new[] { "MUG", "TEAPOT" }, site.Store["procurement/catalog"].Select(c => (string)c["identifier"]));
+        }
     }
 }

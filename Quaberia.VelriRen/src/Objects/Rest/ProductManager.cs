@@ -4,9 +4,9 @@ namespace Quaberia.VelriRen.Objects.Rest {
     using Quaberia.VelriRen.Objects.Rest.References;
 
     /// <summary>
-    /// Used to get product class without hierarchies.
+    /// Used to get, create and update the products of the product catalog.
     /// </summary>
-    [RestApiResource("/procurement/productClasses")]
+    [RestApiResource("/procurement/catalog")]
     public class ProductManager : BaseVelriRenRestObject, IOrdinal {
 
         /// <summary>
