@@ -181,5 +181,15 @@ namespace Quaberia.VelriRen.Tests
             client.Post(new ProductManager { identifier = "TEAPOT", description = "Teapot" });
             Assert.Equal(new[] { "MUG", "TEAPOT" }, site.Store["procurement/catalog"].Select(c => (string)c["identifier"]));
         }
+
+        [Fact]
+        public void ADayEntryKeepsAnOverrideTicketWithLetters()
+        {
+            var site = Start();
+            site.Add("time/entries", new { memberId = 7, overrideTicket = "TKT-42a" });
+            var client = new VelriRenRestClient(Rest);
+
+            Assert.Equal("TKT-42a", client.Get<Quaberia.VelriRen.Objects.Rest.Time.DayEntry>().Data.Single().overrideTicket);
+        }
     }
 }

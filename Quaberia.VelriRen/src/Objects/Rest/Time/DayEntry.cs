@@ -132,7 +132,7 @@ namespace Quaberia.VelriRen.Objects.Rest.Time {
         /// - This value will be logged in the audit property should be added in the service schema for POST Time Entry
         /// with 'ticket' to 'override ticket' description</remarks>
         [XmlElement("overrideTicket")]
-        public int? overrideTicket { get; set; }
+        public string overrideTicket { get; set; }
 
     }
 }
