@@ -95,6 +95,8 @@ namespace WeltaFen.Sage200V10
                         string productCodeFull;
                         int progressIndex = 0;
                         long tmpLock;
+                        // The OpLock stored from the last run, put back if the export is cancelled.
+                        long lastRunOpLock = OpLock;
                         DiscountGroup discountGroup = null;
                         Discount discount = null;
                         ProductQtyBreak productQtyBreak = null;
@@ -104,6 +106,7 @@ namespace WeltaFen.Sage200V10
                             if (progress.Cancelled)
                             {
                                 this.LastResult = ResultCode.Cancelled;
+                                OpLock = lastRunOpLock;
                                 break;
                             }
 
@@ -194,7 +197,9 @@ namespace WeltaFen.Sage200V10
                                 currentSageReference = sageReference;
 
                                 // This keeps the highest OpLock read, so the next incremental run
-                                // starts after it. Rows that failed above do not advance it.
+                                // starts after it. Rows that failed above do not advance it, and a
+                                // cancel puts the last run's value back, as the rows left unread
+                                // may hold lower OpLocks.
                                 tmpLock = reader.GetLong("OpLock");
                                 if (tmpLock > OpLock)
                                 {
@@ -225,7 +230,7 @@ namespace WeltaFen.Sage200V10
                             output.DiscountGroups.Add(discountGroup);
                         }
 
-                        this.LastResult = ResultCode.Success;
+                        this.LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
                     }
                     else
                     {

@@ -132,6 +132,8 @@ namespace WeltaFen.Sage200V8
                         string lastCode = string.Empty;
                         int count = 0;
                         long opLock;
+                        // The OpLock stored from the last run, put back if the export is cancelled.
+                        long lastRunOpLock = this.OpLock;
 
                         DiscountGroup discountGroup = null;
                         Discount discount = null;
@@ -142,6 +144,7 @@ namespace WeltaFen.Sage200V8
                             if (progress.Cancelled)
                             {
                                 this.LastResult = ResultCode.Cancelled;
+                                this.OpLock = lastRunOpLock;
                                 break;
                             }
 
@@ -233,8 +236,8 @@ namespace WeltaFen.Sage200V8
                                 lastCustomerGroup = currentCustomerGroup;
 
                                 // Keeps the highest OpLock read, so the next run without ExportAll
-                                // picks up only later changes. Rows not read, such as after a
-                                // cancel, do not raise it.
+                                // picks up only later changes. A cancel puts the last run's value
+                                // back, as the rows left unread may hold lower OpLocks.
                                 opLock = reader.GetLong("OpLock");
                                 if (opLock > this.OpLock)
                                 {
@@ -269,7 +272,7 @@ namespace WeltaFen.Sage200V8
                         }
 
                         // Success is set even after rows failed; ErrorCount records them.
-                        this.LastResult = ResultCode.Success;
+                        this.LastResult = progress.Cancelled ? ResultCode.Cancelled : ResultCode.Success;
                     }
                     else
                     {

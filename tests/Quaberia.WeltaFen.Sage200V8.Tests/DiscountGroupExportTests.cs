@@ -134,5 +134,51 @@ namespace WeltaFen.Sage200V8.Tests
             Assert.Equal(new[] { (5d, 2.5d, ModifierTypeEnum.Minus), (20d, 7.5d, ModifierTypeEnum.Surcharge) },
                 breaks.Select(b => (b.Quantity.Value, b.Value.Value, b.ModifierType)).OrderBy(b => b.Item1));
         }
+
+        /// <summary>Cancels the run once the first row has been read, as a user's Cancel does.</summary>
+        class CancelAfterFirstRow : Quaberia.Core.Interfaces.IProgress
+        {
+            public bool Cancelled { get; set; }
+            public void Cancel() => Cancelled = true;
+            public void Complete() { }
+            public void Update(int progress) => Cancelled = true;
+        }
+
+        [Fact]
+        public void ExportDiscountGroupsCancelledKeepsTheLastRunsOpLock()
+        {
+            Server.Value.ToString();
+            string id = Unique();
+            long group = Row("CustomerDiscountGroup", 60, ("Name", "CAN-" + id), ("Description", "Cancelled"));
+            long widgets = Row("ProductGroup", 61, ("Code", "CAN-" + id), ("Description", "Widgets"));
+            long discount = Row("ProductGroupDiscount", 62, ("ProductGroupID", widgets), ("Name", "Breaks"));
+            Row("CustProdGroupDiscount", 63, ("CustomerDiscountGroupID", group), ("ProductGroupDiscountID", discount));
+            Row("ProdGroupQtyDiscBreak", 64, ("ProductGroupDiscountID", discount), ("QuantityMoreThan", 5m), ("DiscountPercentValue", 2.5m));
+            Row("ProdGroupQtyDiscBreak", 65, ("ProductGroupDiscountID", discount), ("QuantityMoreThan", 20m), ("DiscountPercentValue", 7.5m));
+            // The tables that the stock item half of the query reads, unchanged since the last run.
+            var store = TestCompany.Store;
+            StoreRow band = store.Table("PriceBand").Single(b => Convert.ToInt64(b["PriceBandID"]) == TestCompany.StandardBand);
+            if (!band.ContainsKey("OpLock")) band["OpLock"] = 3L;
+            store.Save();
+            Row("CustStockItemDiscount", 1, ("CustomerDiscountGroupID", 0L), ("StockItemDiscountID", 0L));
+            Row("StockItemDiscount", 1, ("Name", "None"), ("DiscountTypeID", 0L), ("StockItemID", 0L), ("StockItemUnitID", 0L));
+            Row("DiscountType", 1, ("Name", "Percentage"));
+            Row("StockItem", 1, ("ItemID", 0L), ("Code", "CAN-" + id), ("Name", "None"), ("ProductGroupID", 0L));
+            Row("StockItemQtyDiscBreak", 1, ("StockItemDiscountID", 0L), ("QuantityMoreThan", 0m), ("DiscountPercentValue", 0m), ("DiscountAmountValue", 0m));
+            Row("StockItemUnit", 1, ("UnitID", 0L));
+            Row("Unit", 1, ("Name", "Each"));
+            Row("StockItemPrice", 1, ("ItemID", 0L), ("StockItemID", 0L), ("PriceBandID", 0L), ("Price", 0m));
+
+            var output = Path.Combine(WorkflowHost.NewFolder("discounts-cancelled"), "groups.xml");
+            // Changed since the last run, which stored OpLock 59: the two rows of the group.
+            var task = new ExportDiscountGroups { ConnectionPointer = TestCompany.Connection(), OutputFile = FileValue(output), OpLock = 59 };
+            var log = new MemoryLog();
+            Quaberia.Core.RunTime.RunWorkflow(WorkflowHost.Save("export-discount-groups-cancelled", task), new CancelAfterFirstRow(), log);
+
+            // Cancelled after the first row, the run keeps the OpLock of the last run, so the next one reads the unread row.
+            var ran = (ExportDiscountGroups)Quaberia.Core.RunTime.ActiveWorkflow.Tasks.Single();
+            Assert.True(ran.LastResult == ResultCode.Cancelled, log.All);
+            Assert.Equal(59, ran.OpLock);
+        }
     }
 }
