@@ -59,6 +59,27 @@ namespace WeltaFen.Sage200V10.Tests
                 breaks.Select(b => (b.Quantity.Value, b.Value.Value, b.ModifierType)).OrderBy(b => b.Item1));
         }
 
+        [Fact]
+        public void PriceBandOptionsAreReadFromTheCompanyNamedAfterAChange()
+        {
+            ReturnNoteExportTests.Server.Value.ToString();
+            string Company(string band)
+            {
+                string name = "V10 Bands " + Guid.NewGuid().ToString("N").Substring(0, 6);
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Folder), name));
+                AddTo(Path.Combine(Path.GetDirectoryName(Folder), name), "PriceBand", ("Name", band), ("Description", band));
+                return name;
+            }
+            var company = new Sage200Company { CompanyName = Company("TRADE") };
+            var bands = new OptionProviders.PriceBandOptionProvider();
+            Assert.Equal(new[] { "TRADE" }, bands.GetOptions(company).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Name"]));
+
+            // The designer's list, opened again once the connection names another company, lists that company's bands.
+            company.CompanyName = Company("RETAIL");
+            Assert.Equal(new[] { "RETAIL" }, bands.GetOptions(company).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Name"]));
+            company.Close();
+        }
+
         /// <summary>Cancels the run once the first row has been read, as a user's Cancel does.</summary>
         class CancelAfterFirstRow : Quaberia.Core.Interfaces.IProgress
         {

@@ -135,6 +135,24 @@ namespace WeltaFen.Sage200V8.Tests
                 breaks.Select(b => (b.Quantity.Value, b.Value.Value, b.ModifierType)).OrderBy(b => b.Item1));
         }
 
+        [Fact]
+        public void WarehouseOptionsAreReadFromTheCompanyNamedAfterAChange()
+        {
+            Server.Value.ToString();
+            string other = "Other " + Unique();
+            var store = CompanyStore.Open(Path.Combine(TestCompany.Root, other));
+            store.Insert("Warehouse", new StoreRow(new Dictionary<string, object> { { "Name", "AWAY" }, { "Description", "Away" } }));
+            store.Save();
+            var company = new Helpers.Sage200Company { Username = "manager", Password = "secret", CompanyName = TestCompany.Name };
+            var warehouses = new OptionProviders.WarehouseOptionProvider();
+            Assert.Contains("HOME", warehouses.GetOptions(company).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Name"]));
+
+            // The designer's list, opened again once the connection names another company, lists that company's warehouses.
+            company.CompanyName = other;
+            Assert.Equal(new[] { "AWAY" }, warehouses.GetOptions(company).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Name"]));
+            company.Close();
+        }
+
         /// <summary>Cancels the run once the first row has been read, as a user's Cancel does.</summary>
         class CancelAfterFirstRow : Quaberia.Core.Interfaces.IProgress
         {

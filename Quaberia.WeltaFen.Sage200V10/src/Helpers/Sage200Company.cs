@@ -211,7 +211,8 @@ namespace WeltaFen.Sage200V10.Helpers
 			{
 				try
 				{
-					// The connection string is set once, when the SqlConnection is first created.
+					// The connection string is read again at each reopen, so a later change of
+					// CompanyName reaches the company's own database.
 					if (_dbConnection == null)
 					{
 						_dbConnection = new SqlConnection();
@@ -220,6 +221,7 @@ namespace WeltaFen.Sage200V10.Helpers
 
 					if (_dbConnection.State == ConnectionState.Closed)
 					{
+						_dbConnection.ConnectionString = ConnectionString;
 						_dbConnection.Open();
 					}
 				}

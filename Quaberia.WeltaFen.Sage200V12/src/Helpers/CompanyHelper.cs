@@ -388,6 +388,7 @@ namespace WeltaFen.Sage200V12.Helpers
 
 					if (_dbConnection.State == System.Data.ConnectionState.Closed)
 					{
+						_dbConnection.ConnectionString = ConnectionString;
 						_dbConnection.Open();
 					}
 				}

@@ -140,6 +140,7 @@ namespace WeltaFen.Sage200V6.Helpers
 					}
 					if (_dbConnection.State == ConnectionState.Closed)
 					{
+						_dbConnection.ConnectionString = ConnectionString;
 						_dbConnection.Open();
 					}
 				}

@@ -184,8 +184,8 @@ namespace WeltaFen.Sage200V8.Helpers
             {
                 try
                 {
-                    // The connection string is fixed on first use and is not refreshed if
-                    // CompanyName changes later.
+                    // The connection string is read again at each reopen, so a later change of
+                    // CompanyName reaches the company's own database.
                     if (_dbConnection == null)
                     {
                         _dbConnection = new SqlConnection();
@@ -194,6 +194,7 @@ namespace WeltaFen.Sage200V8.Helpers
 
                     if (_dbConnection.State == System.Data.ConnectionState.Closed)
                     {
+                        _dbConnection.ConnectionString = this.ConnectionString;
                         _dbConnection.Open();
                     }
                 }
