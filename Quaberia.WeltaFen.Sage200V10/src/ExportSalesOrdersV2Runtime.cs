@@ -553,7 +553,8 @@ namespace WeltaFen.Sage200V10
 			{
 				item.Text = item.Description;
 			}
-			else if (item.Type == ItemType.ChargeLine)
+
+			if (item.Type == ItemType.CommentLine || item.Type == ItemType.ChargeLine)
 			{
 				item.ShowOnDocs = itemLine.ShowOnCustomerDocs;
 				// The line is shown on the picking list for every picking list type apart from the

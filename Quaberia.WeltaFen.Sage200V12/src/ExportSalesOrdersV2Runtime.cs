@@ -558,7 +558,8 @@ namespace WeltaFen.Sage200V12
             {
                 retVal.Text = retVal.Description;
             }
-            else if (Equals(retVal.Type, ItemType.ChargeLine))
+
+            if (Equals(retVal.Type, ItemType.CommentLine) || Equals(retVal.Type, ItemType.ChargeLine))
             {
                 retVal.ShowOnDocs = itemLine.ShowOnCustomerDocs;
                 // Any picking list setting other than "Do Not Show" counts as shown.

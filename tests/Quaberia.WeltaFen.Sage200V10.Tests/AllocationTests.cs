@@ -129,6 +129,26 @@ namespace WeltaFen.Sage200V10.Tests
         }
 
         /// <summary>
+        /// A comment line of an order carries its show-on-documents and picking list settings.
+        /// </summary>
+        [Fact]
+        public void ExportSalesOrdersWritesTheDisplaySettingsOfACommentLine()
+        {
+            NewCompany("V10 Comment Orders Ltd");
+            var order = Order("0000000711", DateTime.Today, DocumentStatusEnum.Live);
+            Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("LineTypeID", Add("LineType", ("Name", "Comment line"))), ("ItemCode", "BOLT-B"), ("ItemDescription", "Ring first"),
+                ("ShowOnCustomerDocs", true), ("ShowOnPickingListTypeID", Add("ShowOnPickingListType", ("Name", "Show"))), ("PrintSequenceNumber", 1L), ("TaxCodeID", _rate));
+
+            var task = Export(new ExportSalesOrdersV2(), "v10-comment-orders", out var file);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-comment-orders", null, task);
+
+            var line = Exported(file, "SalesOrders").Single().Element("SalesOrderItems").Elements().Single();
+            Assert.True((string)line.Element("Text") == "Ring first", log.All);
+            Assert.Equal("true", (string)line.Element("ShowOnDocs"));
+            Assert.Equal("true", (string)line.Element("ShowOnPickingList"));
+        }
+
+        /// <summary>
         /// Export Stock Inventory writes each stock item with its quantities in stock and allocated
         /// in each warehouse; an item held in no warehouse is left out.
         /// </summary>

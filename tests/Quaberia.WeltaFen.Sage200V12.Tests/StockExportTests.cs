@@ -122,6 +122,25 @@ namespace WeltaFen.Sage200V12.Tests
         }
 
         /// <summary>
+        /// A comment line of an order carries its show-on-documents and picking list settings.
+        /// </summary>
+        [Fact]
+        public void ExportSalesOrdersWritesTheDisplaySettingsOfACommentLine()
+        {
+            NewCompany("V12 Comment Orders Ltd");
+            var order = Order("0000000811", DateTime.Today);
+            Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("LineTypeID", Add("LineType", ("Name", "Comment line"))), ("ItemCode", "BOLT-C"), ("ItemDescription", "Ring first"),
+                ("ShowOnCustomerDocs", true), ("ShowOnPickingListTypeID", Add("ShowOnPickingListType", ("Name", "Show"))), ("PrintSequenceNumber", 1L), ("TaxCodeID", _rate));
+
+            var (task, orders, log) = Export(new ExportSalesOrdersV2(), "comment-orders", "SalesOrders", "SalesOrderNumber");
+
+            var line = orders["0000000811"].Element("SalesOrderItems").Elements().Single();
+            Assert.Equal("Ring first", (string)line.Element("Text"));
+            Assert.Equal("true", (string)line.Element("ShowOnDocs"));
+            Assert.Equal("true", (string)line.Element("ShowOnPickingList"));
+        }
+
+        /// <summary>
         /// Export Stock Inventory writes each stock item with its quantities in stock and allocated
         /// in each warehouse; an item held in no warehouse is left out.
         /// </summary>
