@@ -397,13 +397,14 @@ namespace WeltaFen.Sage200V10
                 TotalTax = (double)itemLine.LineTaxValue,
             };
 
-            // Text lines carry their content in Description, so it is copied to Text. Charge lines
-            // add the supplier-docs visibility flag.
+            // Text lines carry their content in Description, so it is copied to Text. Comment and
+            // charge lines add the supplier-docs visibility flag.
             if(rtnVal.Type == ItemType.CommentLine)
             {
                 rtnVal.Text = rtnVal.Description;
             }
-            else if(rtnVal.Type == ItemType.ChargeLine)
+
+            if(rtnVal.Type == ItemType.CommentLine || rtnVal.Type == ItemType.ChargeLine)
             {
                 rtnVal.ShowOnDocs = itemLine.ShowOnSupplierDocs;
             }

@@ -107,6 +107,24 @@ namespace WeltaFen.Sage200V10.Tests
         }
 
         [Fact]
+        public void ExportPurchaseOrdersWritesTheShowOnDocsOfACommentLine()
+        {
+            var supplier = Add("PLSupplierAccount", ("SupplierAccountNumber", "POCOM01"), ("SupplierAccountName", "Comment Supplier"), ("DefaultTaxCodeID", StandardRate), ("SYSCurrencyID", BaseCurrency));
+            Add("StockItem", ("Code", "POCOMNUT"), ("Name", "Comment Nut"), ("ItemType", (long)Sage.Accounting.Stock.StockItemTypeEnum.StockItem));
+            var order = Add("POPOrderReturn", ("DocumentNo", "POC0001"), ("DocumentType", (long)Sage.Accounting.POP.POPDocumentTypeEnum.Order),
+                ("DocumentStatus", (long)Sage.Accounting.OrderProcessing.DocumentStatusEnum.ordStatusPartProcessed), ("PLSupplierAccountID", supplier), ("WarehouseID", HomeWarehouse), ("DocumentDate", new DateTime(2026, 11, 3)));
+            Add("POPOrderReturnLine", ("POPOrderReturnID", order), ("LineTypeID", Add("LineType", ("Name", "Comment line"))), ("ItemCode", "POCOMNUT"), ("ItemDescription", "Ring first"),
+                ("ShowOnSupplierDocs", true), ("TaxCodeID", StandardRate));
+
+            var task = Where(Export(new ExportPurchaseOrdersV2(), "comment-purchase-orders", out var file), "POPOrderReturn.PLSupplierAccountID", ComparisonEnum.EqualTo, supplier.ToString(), true);
+            var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-comment-purchase-orders", null, task);
+
+            var line = Exported(file, "PurchaseOrders").Single(o => (string)o.Element("PurchaseOrderNumber") == "POC0001").Element("PurchaseOrderItems").Elements().Single();
+            Assert.True((string)line.Element("Text") == "Ring first", log.All);
+            Assert.Equal("true", (string)line.Element("ShowOnDocs"));
+        }
+
+        [Fact]
         public void ExportPriceBands()
         {
             var francs = Add("SYSCurrencyISOCode", ("Code", "CHF"), ("Name", "Swiss Franc"));
