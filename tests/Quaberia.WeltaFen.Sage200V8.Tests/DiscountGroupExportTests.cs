@@ -153,15 +153,6 @@ namespace WeltaFen.Sage200V8.Tests
             company.Close();
         }
 
-        /// <summary>Cancels the run once the first row has been read, as a user's Cancel does.</summary>
-        class CancelAfterFirstRow : Quaberia.Core.Interfaces.IProgress
-        {
-            public bool Cancelled { get; set; }
-            public void Cancel() => Cancelled = true;
-            public void Complete() { }
-            public void Update(int progress) => Cancelled = true;
-        }
-
         [Fact]
         public void ExportDiscountGroupsCancelledKeepsTheLastRunsOpLock()
         {

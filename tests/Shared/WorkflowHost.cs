@@ -128,4 +128,13 @@ namespace Quaberia.Tests.Shared
             return Run(Save(name, tasks), input);
         }
     }
+
+    /// <summary>Cancels the run at its first progress update, as a user's Cancel does once a row has been read.</summary>
+    public class CancelAfterFirstRow : IProgress
+    {
+        public bool Cancelled { get; set; }
+        public void Cancel() => Cancelled = true;
+        public void Complete() { }
+        public void Update(int progress) => Cancelled = true;
+    }
 }
