@@ -67,6 +67,24 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tests
         }
 
         [Fact]
+        public void ExportCustomersFailsWithoutTheConnectorFiles()
+        {
+            var sdkFile = Path.Combine(Core.RunTime.ApplicationDirectory, "Sage.Logger.dll");
+            File.Move(sdkFile, sdkFile + ".removed");
+            try
+            {
+                var folder = Quaberia.Tests.Shared.WorkflowHost.NewFolder("export-customers-not-installed");
+                var (workflow, log) = Quaberia.Tests.Shared.WorkflowHost.SaveAndRun("export-customers-not-installed", null, new ExportCustomers { ConnectionPointer = Connection, OutputFile = FileValue(Path.Combine(folder, "customers.xml")) });
+                Assert.Contains(log.Errors, e => e.Contains("needs to be installed separately"));
+                Assert.Equal((ResultCode.Fail, 1), (workflow.Tasks[0].LastResult, workflow.Tasks[0].ErrorCount));
+            }
+            finally
+            {
+                File.Move(sdkFile + ".removed", sdkFile);
+            }
+        }
+
+        [Fact]
         public void ExportVendorsWritesVendorsWithTheirCurrencyAndLeavesOutOneWithoutACurrency()
         {
             Execute("insert into tVendor (lId, sName, lCurrncyId, dtASDate, tmASTime) values (9, 'Orphan Vendor', 99, '2026-01-08', '1899-12-30 12:00:00')");

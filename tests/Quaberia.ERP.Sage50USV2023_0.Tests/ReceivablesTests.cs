@@ -115,5 +115,23 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
             Assert.Equal((Core.Objects.ResultCode.Fail, 1), (workflow.Tasks[0].LastResult, workflow.Tasks[0].ErrorCount));
             Assert.False(File.Exists(refused) && Output<Receipt>(refused).Count > 0);
         }
+
+        [Fact]
+        public void ReceiptsAreNotExportedWithoutTheConnectorFiles()
+        {
+            var sdkFile = Path.Combine(Core.RunTime.ApplicationDirectory, "Sage.SBD.ACS.Framework.DataTypes.dll");
+            File.Move(sdkFile, sdkFile + ".removed");
+            try
+            {
+                var file = Path.Combine(WorkflowHost.NewFolder("v2023-export-receipts-not-installed"), "receipts.xml");
+                var (workflow, log) = WorkflowHost.SaveAndRun("v2023-export-receipts-not-installed", null, new ExportReceiptsV2 { ConnectionPointer = ConnectionWith(OdbcPassword), OutputFile = FileValue(file), ExportType = ExportTypeEnum.All });
+                Assert.Contains("needs to be installed separately", log.All);
+                Assert.Equal((Core.Objects.ResultCode.NotInstalled, 1), (workflow.Tasks[0].LastResult, workflow.Tasks[0].ErrorCount));
+            }
+            finally
+            {
+                File.Move(sdkFile + ".removed", sdkFile);
+            }
+        }
     }
 }

@@ -62,6 +62,8 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                                 "Please navigate to Manage -> Connectors to review the options for installing this connector.");
                 LastResult = ResultCode.Fail;
                 ErrorCount++;
+                task.LastResult = LastResult;
+                task.ErrorCount = ErrorCount;
                 return new QuaberiaObject();
             }
 

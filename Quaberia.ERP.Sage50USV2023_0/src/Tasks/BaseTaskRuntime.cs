@@ -84,6 +84,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
                 log.Error("The connector, 'Sage 50 US v2023.0', needs to be installed separately. Please navigate to Manage -> Connectors to review the options for installing this connector.");
                 LastResult = ResultCode.NotInstalled;
                 ErrorCount++;
+                task.LastResult = LastResult;
+                task.ErrorCount = ErrorCount;
                 return new QuaberiaObject();
             }
 
