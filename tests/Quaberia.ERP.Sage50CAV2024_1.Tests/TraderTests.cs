@@ -61,9 +61,10 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tests
 
             task.OutputFile = FileValue(Path.Combine(folder, "filtered.xml"));
             task.Filters.Add(new Where { FieldName = "tCustomr.sNoSuchColumn", Comparison = ComparisonEnum.Equals, Value = "x" });
-            var log = Run("export-customers-bad-filter", task);
+            var (workflow, log) = Quaberia.Tests.Shared.WorkflowHost.SaveAndRun("export-customers-bad-filter", null, task);
 
             Assert.Contains(log.Errors, e => e.Contains("sNoSuchColumn"));
+            Assert.Equal(ResultCode.Fail, workflow.Tasks[0].LastResult);
         }
 
         [Fact]

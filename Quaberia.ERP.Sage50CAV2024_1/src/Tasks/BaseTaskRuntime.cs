@@ -97,8 +97,8 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
                     Parent.Log.Error("No connection has been selected in the 'Sage 50 CA Connection' task setting.");
                 }
 
-                // Results are copied back only on the non-exception path. After an exception, the
-                // task keeps whatever counters it had before.
+                // Counters are copied back only on the non-exception path. After an exception, the
+                // task gets the Fail result and keeps whatever counters it had before.
                 task.LastResult = LastResult;
                 task.InCount = InCount;
                 task.OutCount = OutCount;
@@ -108,6 +108,7 @@ namespace Quaberia.ERP.Sage50CAV2024_1.Tasks
             {
                 log.Error(ex);
                 LastResult = ResultCode.Fail;
+                task.LastResult = LastResult;
                 output = new QuaberiaObject();
             }
             finally
