@@ -110,7 +110,8 @@ namespace Quaberia.ERP.Sage50US.Tests
             });
             var file = Path.Combine(WorkflowHost.NewFolder("export-receipts"), "receipts.xml");
 
-            Run("export-receipts", new ExportReceiptsV2 { ConnectionPointer = ConnectionWith(OdbcPassword), OutputFile = FileValue(file), ExportType = Core.Objects.ExportTypeEnum.All });
+            // A full export also reads the receipts posted before the task's Date Modified.
+            Run("export-receipts", new ExportReceiptsV2 { ConnectionPointer = ConnectionWith(OdbcPassword), OutputFile = FileValue(file), ExportType = Core.Objects.ExportTypeEnum.All, DateTimeModified = DateTime.Today.AddDays(1) });
 
             var exported = Output<Objects.Receipt>(file).ToDictionary(r => r.ReferenceNumber);
             Assert.Equal("CUST1", exported["ODBC-1"].CustomerReference);

@@ -102,7 +102,8 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tests
             });
             var file = Path.Combine(WorkflowHost.NewFolder("v2023-export-receipts"), "receipts.xml");
 
-            Run("v2023-export-receipts", new ExportReceiptsV2 { ConnectionPointer = ConnectionWith(OdbcPassword), OutputFile = FileValue(file), ExportType = ExportTypeEnum.All });
+            // A full export also reads the receipts posted before the task's Date Modified.
+            Run("v2023-export-receipts", new ExportReceiptsV2 { ConnectionPointer = ConnectionWith(OdbcPassword), OutputFile = FileValue(file), ExportType = ExportTypeEnum.All, DateTimeModified = DateTime.Today.AddDays(1) });
 
             var exported = Output<Receipt>(file).ToDictionary(r => r.ReferenceNumber);
             Assert.Equal("CUST1", exported["V23-OR-1"].CustomerReference);

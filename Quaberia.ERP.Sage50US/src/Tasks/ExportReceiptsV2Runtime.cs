@@ -120,9 +120,9 @@ namespace Quaberia.ERP.Sage50US.Tasks
                 Value = (short)0,
             });
 
-			// For All and Modified, only headers posted after the saved timestamp are read. The
-			// value is sent as a parameter and is formatted to whole seconds.
-			if (ExportType == ExportTypeEnum.All || ExportType == ExportTypeEnum.Modified)
+			// For Modified, only headers posted after the saved timestamp are read. The value is
+			// sent as a parameter and is formatted to whole seconds.
+			if (ExportType == ExportTypeEnum.Modified)
 			{
 				whereClause.Where.Add(new Where()
 				{

@@ -106,10 +106,9 @@ namespace Quaberia.ERP.Sage50USV2023_0.Tasks
 			whereClause.Where.Add(new Where { FieldName = "JrnlHdr.JournalEx", Comparison = ComparisonEnum.Equals, LiteralValue = true, Value = 3 });
 			whereClause.Where.Add(new Where { FieldName = "JrnlHdr.PayCustOrRecVend", Comparison = ComparisonEnum.Equals, LiteralValue = true, Value = 0 });
 
-			// Only Full and Delta exports filter by LastPostedAt; other export types read every
+			// Only Modified exports filter by LastPostedAt; other export types read every
 			// receipt.
-			if (ExportType == ExportTypeEnum.All ||
-				ExportType == ExportTypeEnum.Modified)
+			if (ExportType == ExportTypeEnum.Modified)
 			{
 				// The comparison is >=, so rows posted at exactly the previous mark are exported
 				// again. This trades duplicates for never skipping rows that share that timestamp.
