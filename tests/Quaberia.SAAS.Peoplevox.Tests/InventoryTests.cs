@@ -23,7 +23,7 @@ namespace Quaberia.SAAS.Peoplevox.Tests
             pvx.Add("Item types", "ItemCode", "CUP-1", "Name", "Red cup", "Barcode", "5000003");
             pvx.Add("Item inventory summary all sites", "Item code", "MUG-1", "Item name", "Blue mug", "On hand", "15", "Allocated", "3", "Available", "12");
             pvx.Add("Item inventory summary all sites", "Item code", "CUP-1", "Item name", "Red cup", "On hand", "4", "Allocated", "0", "Available", "4");
-            pvx.Add("Item inventory summary", "Item code", "MUG-1", "Item name", "Blue mug", "On hand", "11", "Allocated", "3", "Available", "8", "Site reference", "LDS");
+            pvx.Add("Item inventory summary", "Item code", "MUG-1", "Item name", "Blue mug", "On hand", "11", "Allocated", "3", "Available", "8", "Site reference", "LDS", "Description", "350ml stoneware");
             pvx.Add("Item inventory summary", "Item code", "MUG-1", "Item name", "Blue mug", "On hand", "4", "Allocated", "0", "Available", "4", "Site reference", "YRK");
             pvx.Add("Item inventory summary", "Item code", "CUP-1", "Item name", "Red cup", "On hand", "4", "Allocated", "0", "Available", "4", "Site reference", "YRK");
             pvx.Add("Incremental Changes Report V1", "Item code", "MUG-1", "Item current available quantity", "8", "Incremental change ID", "7", "Timestamp", "02/03/2024 09:00:00", "Site reference", "LDS");
@@ -36,6 +36,7 @@ namespace Quaberia.SAAS.Peoplevox.Tests
             Assert.Equal(new[] { "MUG-1:15", "CUP-1:4" }, items.Select(i => (string)i.Element("ItemCode") + ":" + (string)i.Element("TotalOnHand")));
             Assert.Equal(new[] { "LDS:11", "YRK:4" }, items[0].Element("Sites").Elements().Select(s => (string)s.Element("Reference") + ":" + (string)s.Element("OnHand")));
             Assert.Equal(new[] { "LDS:0", "YRK:4" }, items[1].Element("Sites").Elements().Select(s => (string)s.Element("Reference") + ":" + (string)s.Element("OnHand")));
+            Assert.Equal("350ml stoneware", (string)items[0].Element("Sites").Elements().First().Element("InventorySummary").Element("Description"));
             Assert.Equal("7", (string)items[0].Element("Sites").Elements().First().Element("InventoryChanges").Element("InventoryChange").Element("IncrementalChangeID"));
             Assert.Equal("Red cup", (string)items[1].Element("ItemTypes").Element("ItemType").Element("Name"));
 

@@ -247,10 +247,9 @@ namespace Quaberia.SAAS.Peoplevox.Tasks
                 this.Progress.Update(65);
 
                 this.Log.Info("Exporting item inventory summary... ");
-                // The same flag as the call above decides the column list here, so the per-site
-                // column list depends on ExportItemInventorySummaryAllSites, not
-                // ExportItemInventorySummary. The user's clauses are passed through unchanged.
-                GetData<InventorySummary, List<InventorySummary>>(inventorySummaryRecords, !this.ExportItemInventorySummaryAllSites ? "[Item code],[Item name],[Allocated],[Available],[On hand],[Site reference]" : null, limit, PeoplevoxApiHelper.ConvertSearchClausesToExportSettingString(this.SearchClauses), "Item inventory summary", true, true);
+                // When the full per-site record is not wanted, only the columns read in the join
+                // are requested. The user's clauses are passed through unchanged.
+                GetData<InventorySummary, List<InventorySummary>>(inventorySummaryRecords, !this.ExportItemInventorySummary ? "[Item code],[Item name],[Allocated],[Available],[On hand],[Site reference]" : null, limit, PeoplevoxApiHelper.ConvertSearchClausesToExportSettingString(this.SearchClauses), "Item inventory summary", true, true);
 
                 this.Progress.Update(90);
 
