@@ -136,7 +136,6 @@ namespace Quaberia.SAAS.Peoplevox
             {
                 String filter = String.Format("retry_{0}_*.xml", _template);
                 workingRetryFolder = RetrySettings.Folder;
-                tempFile = Path.GetTempFileName();
 
                 DirectoryInfo di = new DirectoryInfo(workingRetryFolder);
                 List<FileSystemInfo> files = di.GetFileSystemInfos(filter).ToList();
@@ -145,8 +144,16 @@ namespace Quaberia.SAAS.Peoplevox
                 {
                     // All retry files for this template are merged into one temporary file, so
                     // they can be read back as a single list.
-                    new XmlMergeTask() { InputFiles = new QuaberiaObject(QuaberiaObjectType.ListValue, files.Select(file => file.FullName).ToList()), OutputFile = tempFile }.Run(new NullProgress(), Log, new QuaberiaObject());
-                    retryRecords = SerializeHelper.Deserialize<ListOfPVXObject>(tempFile);
+                    tempFile = Path.GetTempFileName();
+                    try
+                    {
+                        new XmlMergeTask() { InputFiles = new QuaberiaObject(QuaberiaObjectType.ListValue, files.Select(file => file.FullName).ToList()), OutputFile = tempFile }.Run(new NullProgress(), Log, new QuaberiaObject());
+                        retryRecords = SerializeHelper.Deserialize<ListOfPVXObject>(tempFile);
+                    }
+                    finally
+                    {
+                        File.Delete(tempFile);
+                    }
 
                     //Logging
                     foreach (PVXObject record in retryRecords)
@@ -155,8 +162,6 @@ namespace Quaberia.SAAS.Peoplevox
                     // Retried records are appended after the input records and go through the same
                     // validation and paging.
                     records.AddRange(retryRecords);
-
-                    File.Delete(tempFile);
 
                     //Archiving
                     if (RetrySettings.Archive)

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Quaberia.Core.Connections;
 using Quaberia.Core.Objects;
@@ -73,6 +74,24 @@ namespace Quaberia.SAAS.Peoplevox.Tests
             WorkflowHost.SaveAndRun("peoplevox-import-customers-comma", null, import);
 
             Assert.Equal(new[] { "C002:Bob Baker" }, pvx.Records("Customers").Select(c => c["Reference"] + ":" + c["Name"]));
+        }
+
+        [Fact]
+        public void ImportWithRetryLeavesNoTemporaryFileWhenTheRetryFolderHasNoFileOrAnEmptyOne()
+        {
+            Peoplevox.Start();
+            var retryFolder = WorkflowHost.NewFolder("retry");
+            var import = new ImportCustomers { ConnectionPointer = Peoplevox.Connection(), InputFile = Peoplevox.NewFile("customers.xml", "<Customers />"), SuccessFile = Peoplevox.NewFile("success.xml"), FailFile = Peoplevox.NewFile("fail.xml") };
+            import.RetrySettings.RetryEnabled = true;
+            import.RetrySettings.Folder = new QuaberiaObject(QuaberiaObjectType.UriValue, retryFolder);
+            var tempFiles = Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp");
+
+            WorkflowHost.SaveAndRun("peoplevox-import-customers-retry-empty", null, import);
+            File.WriteAllText(Path.Combine(retryFolder, "retry_customers_C9.xml"), "");
+            var run = WorkflowHost.SaveAndRun("peoplevox-import-customers-retry-unreadable", null, import);
+
+            Assert.NotEqual(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp").Except(tempFiles));
         }
 
         [Fact]
