@@ -168,6 +168,11 @@ namespace Quaberia.UI.Tests
                 // The page box shows the page.
                 var page = DesignerHost.Field<ToolStripTextBox>(panel, "txtCurrentPage");
                 Assert.True(TextRenderer.MeasureText(page.Text, page.Font).Width <= page.TextBox.ClientSize.Width, "page box " + page.TextBox.Bounds);
+
+                // "1" is in cust-1's internal ID and in every external ID (101 to 103): each record shows once.
+                DesignerHost.Field<ToolStripTextBox>(panel, "txtTruthSearch").Text = "1";
+                DesignerHost.Field<ToolStripButton>(panel, "btnTruthSearch").PerformClick();
+                Assert.Equal(new[] { "cust-1", "cust-2", "cust-3" }, grid.Rows.Cast<DataGridViewRow>().Select(r => ((TruthRecord)r.DataBoundItem).InternalId));
             }
         }
     }

@@ -114,7 +114,8 @@ namespace Quaberia.UI.Panels
                     {
                         // Each search field is queried separately with the workflow filter, and
                         // the results are appended in turn. Each later pass removes the last
-                        // criterion first, so a query never holds more than one search field.
+                        // criterion first, so a query never holds more than one search field. A
+                        // record found by more than one field is kept once.
                         truthNameValues.Add(new TruthNameValueMatch() { Name = TruthFieldsEnum.InternalId, Match = TruthValueMatchTypeEnum.Contains, Value = this.txtTruthSearch.Text });
                         truthRecords = RunTime.Truth.GetTruthRecords(truthNameValues);
                         if (truthRecords != null)
@@ -142,6 +143,7 @@ namespace Quaberia.UI.Panels
                         {
                             this._currentTruthRecords.AddRange(truthRecords);
                         }
+                        this._currentTruthRecords = this._currentTruthRecords.GroupBy(r => r.Id).Select(g => g.First()).ToList();
                     }
                     // The page count is recomputed only when _setPages is set, so plain page moves
                     // reuse the last count. Example: 230 records at 50 per page is 230 / 50 = 4
