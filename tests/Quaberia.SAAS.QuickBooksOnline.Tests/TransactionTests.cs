@@ -187,6 +187,28 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tests
         }
 
         [Fact]
+        public void ImportBillsAndPurchaseOrdersWithoutANumberAreRefusedOnlyWhenCustomTransactionNumbersAreOn()
+        {
+            var company = Company();
+            company.Add("Vendor", new { DisplayName = "Bolt Co" });
+            company.Add("Account", new { Name = "Office Supplies" });
+            var record = AccountLine("Office Supplies", 8m, "Ann's Cafe") + "<VendorRef name=\"Bolt Co\" />";
+            var bills = new UploadBills();
+            var orders = new UploadPurchaseOrders();
+
+            Import(bills, SignedIn(), record);
+            Import(orders, SignedIn(), record);
+            Assert.Equal("DocNumber is required when Custom Transaction Numbers is switched on in QuickBooks.", Records(bills.FailFile).Single().Errors().Single());
+            Assert.Equal("DocNumber is required when Custom Transaction Numbers is switched on in QuickBooks.", Records(orders.FailFile).Single().Errors().Single());
+
+            company.Preferences["SalesFormsPrefs"]["CustomTxnNumbers"] = false;
+            Import(bills, SignedIn(), record);
+            Import(orders, SignedIn(), record);
+            Assert.Single(company.Store["Bill"]);
+            Assert.Single(company.Store["PurchaseOrder"]);
+        }
+
+        [Fact]
         public void ImportPaymentsResolvesCustomersAndAccountsAndKeepsTheRefusedOnesThenExportsThem()
         {
             var company = Company();

@@ -89,11 +89,11 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tasks
                 // below is then skipped for that record.
                 result.Messages.Add("DocNumber has a maximum length of 21 characters.");
             }
-            else if (string.IsNullOrEmpty(record.DocNumber) && !Preferences.SalesFormsPrefs.CustomTxnNumbers)
+            else if (string.IsNullOrEmpty(record.DocNumber) && Preferences.SalesFormsPrefs.CustomTxnNumbers)
             {
                 // A bill with no number is only allowed when the company's sales form preferences
-                // have custom transaction numbers switched on.
-                result.Messages.Add("DocNumber is required when Custom Transaction Numbers is switched off in QuickBooks.");
+                // have custom transaction numbers switched off.
+                result.Messages.Add("DocNumber is required when Custom Transaction Numbers is switched on in QuickBooks.");
             }
 
             // Check line details

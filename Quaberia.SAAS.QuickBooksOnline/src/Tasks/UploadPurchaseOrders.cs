@@ -48,9 +48,9 @@ namespace Quaberia.SAAS.QuickBooksOnline.Tasks
 			{
 				result.Messages.Add("DocNumber has a maximum length of 21 characters.");
 			}
-			else if (string.IsNullOrEmpty(record.DocNumber) && !this.Preferences.SalesFormsPrefs.CustomTxnNumbers)
+			else if (string.IsNullOrEmpty(record.DocNumber) && this.Preferences.SalesFormsPrefs.CustomTxnNumbers)
 			{
-				result.Messages.Add("DocNumber is required when Custom Transaction Numbers is switched off in QuickBooks.");
+				result.Messages.Add("DocNumber is required when Custom Transaction Numbers is switched on in QuickBooks.");
 			}
 
 			foreach (Line line in record.Line)
