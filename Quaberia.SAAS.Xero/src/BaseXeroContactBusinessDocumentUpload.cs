@@ -519,7 +519,7 @@ namespace Quaberia.SAAS.Xero
                         // Indexing by MatchContactsOn[j] relies on the list holding no duplicates,
                         // which Initialise enforces. A repeated field would have thrown on the
                         // duplicate Add into matchContactsOnResults.
-                        var currentResult = matchContactsOnResults[MatchContactsOn[j]];
+                        var currentResult = j == 0 ? matchContactsOnResults[MatchContactsOn[j]] : matches.Intersect(matchContactsOnResults[MatchContactsOn[j]]).ToList();
 
                         int next = j + 1;
 

@@ -132,6 +132,31 @@ namespace Quaberia.SAAS.Xero.Tests
         }
 
         [Fact]
+        public void ImportInvoicesMatchesTheContactOnEveryMatchContactsField()
+        {
+            var xero = Start();
+            xero.Add("Accounts", new { Code = "200", Name = "Sales", Type = "REVENUE" });
+            xero.Add("Contacts", new { Name = "Lee Bolts", ContactNumber = "LEE001", FirstName = "Bob", LastName = "Lee", EmailAddress = "lee@lee.test" });
+            xero.Add("Contacts", new { Name = "Lee Cafe", ContactNumber = "LEE002", FirstName = "Ann", LastName = "Lee", EmailAddress = "lee@lee.test" });
+            var import = new UploadInvoicesV2
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                AutoCreateContacts = true,
+                AutoGenerateContactNumbersSettings = new ContactNumberGenerationSettings { Enabled = true, Convention = ContactNumberGenerationConvention.Name, AlphabeticLength = 4, NumericLength = 3 },
+                MatchContactsOn = { MatchContactsOn.FirstName, MatchContactsOn.LastName, MatchContactsOn.EmailAddress },
+                InputFile = InputFile("UploadInvoicesV2",
+                    new XeroInvoice { Type = InvoiceType.AccountsReceivable, Contact = new Contact { FirstName = "Ann", LastName = "Lee", EmailAddress = "lee@lee.test" }, Reference = "ORD-1", LineItems = { new LineItem { Description = "Tea", UnitAmount = 3m, AccountCode = "200" } } }),
+                SuccessFile = NewFile("UploadInvoicesV2", "success.xml"),
+                FailFile = NewFile("UploadInvoicesV2", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("xero-import-invoices-matched", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("LEE002", (string)xero.Store["Invoices"].Single()["Contact"]["ContactNumber"]);
+        }
+
+        [Fact]
         public void ImportCreditNotesAndPurchaseOrdersCreatePurchasedItemsAndRejectAnUnknownContactOrNone()
         {
             var xero = Start();
