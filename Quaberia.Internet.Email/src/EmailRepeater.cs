@@ -133,6 +133,7 @@ namespace Quaberia.Internet.Email
 
                         if (InCount > 0)
                         {
+                            var processed = new List<int>();
                             for (int i = 0; i < connection.Client.Count; i++)
                             {
                                 if (progress.Cancelled)
@@ -157,6 +158,8 @@ namespace Quaberia.Internet.Email
                                 RunTime.ActiveWorkflow.ContextVariables = GetContextVariables(msg, attDir);
 
                                 LastResult = Tasks.Run(Parent, progress, log, Parent.PreviousOutput, ChildTasksCanResume());
+                                if (LastResult.Success())
+                                    processed.Add(i);
 
                                 // Break is how a sub-task ends the loop early. It counts as
                                 // success, and processing carries on to the delete steps below.
@@ -182,10 +185,10 @@ namespace Quaberia.Internet.Email
                             // server and on disk.
                             if (!progress.Cancelled)
                             {
-                                // Every message on the server is deleted, including ones skipped
-                                // after a Break or BreakOnFailure break.
+                                // Only the messages whose tasks succeeded are deleted. Failed messages
+                                // and ones skipped after a Break or BreakOnFailure break stay on the server.
                                 if (DeleteMessages)
-                                    connection.Client.DeleteAllMessages();
+                                    connection.Client.DeleteMessages(processed);
 
                                 if (AttachmentsDirectory.IsNotNullOrEmpty() && DeleteAttachments)
                                 {

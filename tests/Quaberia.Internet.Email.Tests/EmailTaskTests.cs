@@ -33,6 +33,16 @@ namespace Quaberia.Internet.Email.Tests
         }
     }
 
+    /// <summary>Fails each repeat it runs in.</summary>
+    public class FailMessage : Task
+    {
+        protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
+        {
+            LastResult = ResultCode.Fail;
+            return input;
+        }
+    }
+
     public class EmailTaskTests
     {
         public EmailTaskTests() => WorkflowHost.InitDatabases();
@@ -184,6 +194,21 @@ namespace Quaberia.Internet.Email.Tests
             Assert.Contains("You must set a POP3 connection.", run.Log.Errors);
             Assert.Contains(run.Log.Errors, e => e.StartsWith("Failed to connect to POP3 Server"));
             Assert.Empty(RecordMessage.Seen);
+            Assert.Equal(2, MailServer.Mailbox("inbox", 2).Count);
+        }
+
+        [Fact]
+        public void EmailRepeaterThatBreaksOnAFailedMessageLeavesItAndTheUnprocessedMessagesOnTheServer()
+        {
+            MailServer.Clear("inbox");
+            MailServer.Deliver(new MimeMessage(new[] { MailboxAddress.Parse("buyer@acme.test") }, new[] { MailboxAddress.Parse("inbox@quaberia.test") }, "Order 1005", new TextPart("plain") { Text = "1 widget" }));
+            MailServer.Deliver(new MimeMessage(new[] { MailboxAddress.Parse("buyer@acme.test") }, new[] { MailboxAddress.Parse("inbox@quaberia.test") }, "Order 1006", new TextPart("plain") { Text = "3 widgets" }));
+            MailServer.Mailbox("inbox", 2);
+            var repeater = new EmailRepeater { ConnectionPointer = new ConnectionPointer<Pop3Connection>(MailServer.Pop3("inbox@quaberia.test", "secret")), DeleteMessages = true, BreakOnFailure = true, Tasks = { new FailMessage { BreakOnFailure = true } } };
+
+            var task = WorkflowHost.SaveAndRun("email-repeater-failed", null, repeater).Workflow.Tasks.Single();
+
+            Assert.Equal(1, task.ErrorCount);
             Assert.Equal(2, MailServer.Mailbox("inbox", 2).Count);
         }
 
