@@ -197,9 +197,10 @@ namespace Quaberia.Internet.Email
                                     DeleteAllSubDirectories(attachmentsDir);
                                 }
 
-                                // This overwrites the per-message results, so a run with failed
-                                // messages still ends as Success unless an exception was thrown.
-                                LastResult = ResultCode.Success;
+                                // A Break On Failure break keeps the failed message's result. Otherwise
+                                // a run with failed messages still ends as Success unless an exception was thrown.
+                                if (LastResult.Success() || !BreakOnFailure)
+                                    LastResult = ResultCode.Success;
                             }
                         }
                         else

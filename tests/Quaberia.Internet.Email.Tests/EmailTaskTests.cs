@@ -208,6 +208,7 @@ namespace Quaberia.Internet.Email.Tests
 
             var task = WorkflowHost.SaveAndRun("email-repeater-failed", null, repeater).Workflow.Tasks.Single();
 
+            Assert.Equal(ResultCode.Fail, task.LastResult);
             Assert.Equal(1, task.ErrorCount);
             Assert.Equal(2, MailServer.Mailbox("inbox", 2).Count);
         }
