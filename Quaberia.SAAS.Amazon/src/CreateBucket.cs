@@ -77,12 +77,8 @@ namespace Quaberia.SAAS.Amazon
 
             if (ShouldUpgrade(serializedVersion, v200))
             {
-                // Older tasks split the target into a bucket and a name; they are joined as
-                // "bucket/name", e.g. "reports" and "2020" become "reports/2020".
-                QuaberiaObject bucket = Bucket;
-                QuaberiaObject bucketName = BucketName;
-                bucketName = string.Format("{0}/{1}", (string)bucket, (string)bucketName);
-                Bucket = bucketName;
+                // Older tasks kept the name of the bucket to create in BucketName.
+                Bucket = BucketName;
             }
 
             // The base upgrade then moves the keys into a stored connection.

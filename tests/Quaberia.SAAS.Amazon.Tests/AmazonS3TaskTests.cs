@@ -156,5 +156,18 @@ namespace Quaberia.SAAS.Amazon.Tests
             Assert.Equal("someone-else", s3.Buckets["quaberia-taken"].Owner.DisplayName);
             Assert.Equal(4, s3.Buckets.Count);
         }
+
+        [Fact]
+        public void ImportBucketSavedBeforeVersion2CreatesTheBucketItNamed()
+        {
+            var s3 = Start();
+            var path = WorkflowHost.Save("s3-import-bucket-v1", new CreateBucket { AccessKey = Text(AccessKey), SecretKey = Text(Connected.SecretAccessKey), BucketName = Text("quaberia-reports") });
+            File.WriteAllText(path, File.ReadAllText(path).Replace("Version=" + typeof(CreateBucket).Assembly.GetName().Version, "Version=1.0.0.0"));
+
+            var run = WorkflowHost.Run(path);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Contains("quaberia-reports", s3.Buckets.Keys);
+        }
     }
 }
