@@ -133,9 +133,11 @@ namespace Quaberia.Email.CampaignMonitor.Objects
                         return false;
                     }
                 }
+
+                return true;
             }
 
-            return true;
+            return false;
         }
     }
 }
