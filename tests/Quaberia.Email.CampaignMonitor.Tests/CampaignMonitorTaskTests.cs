@@ -179,5 +179,26 @@ namespace Quaberia.Email.CampaignMonitor.Tests
             Assert.Empty(Records(import.FailFile));
             Assert.Single(account.Requests, r => r.Method == "PUT" && r.Query["email"] == "ann@shop.test");
         }
+
+        [Fact]
+        public void ImportSubscribersWritesARecordWithoutAnEmailAddressToTheFailFile()
+        {
+            var account = Start();
+            var listId = (string)account.AddList(account.AddClient("Acme"), "Newsletter")["ListID"];
+            var folder = WorkflowHost.NewFolder("UploadSubscribersV2NoEmail");
+            var import = new UploadSubscribersV2
+            {
+                ConnectionPointer = new ConnectionPointer<CampaignMonitorConnection>(_connection),
+                ListApiKey = listId,
+                InputFile = NewFile(folder, "subscribers.xml", Subscribers("<Name>Nobody</Name><State>Active</State>")),
+                SuccessFile = NewFile(folder, "success.xml"),
+                FailFile = NewFile(folder, "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("campaign-monitor-import-no-email", null, import);
+
+            Assert.Equal(ResultCode.Success, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal("Nobody", (string)Records(import.FailFile).Single().Element("Name"));
+        }
     }
 }

@@ -61,7 +61,7 @@ namespace Quaberia.Email.CampaignMonitor.Objects
 
         public bool ShouldSerializeNewEmailAddress()
         {
-            return !NewEmailAddress.Equals(EmailAddress);
+            return !string.Equals(NewEmailAddress, EmailAddress);
         }
 
         /// <summary>
