@@ -7,7 +7,9 @@
 // given custom fields. It keeps what it is sent and seeded with, answers an unknown order or status,
 // or an order without a type, an existing contact or a row without a product, with Brightpearl's
 // error list, and answers 401 to a request for another account or with an app reference or account
-// token it did not issue (or one that was revoked).
+// token it did not issue (or one that was revoked). It counts the account's requests in each throttle
+// period, tells each answer how many are left and when the next period starts, and refuses those over
+// the limit with 503.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -44,6 +46,13 @@ namespace BrightpearlApi
         private static readonly string[] OrderTypes = { "SO", "PO", "SC", "PC" };
 
         private readonly HashSet<string> _revoked = new HashSet<string>();
+        private readonly object _limitLock = new object();
+        private DateTime _periodStart = DateTime.UtcNow;
+        private int _calls;
+
+        /// <summary>The requests the account answers in a throttle period (200 a minute); one more is refused with 503.</summary>
+        public int RequestsPerPeriod { get; set; } = 200;
+        public TimeSpan ThrottlePeriod { get; set; } = TimeSpan.FromMinutes(1);
 
         public string Account { get; }
         public string AppReference { get; }
@@ -96,6 +105,13 @@ namespace BrightpearlApi
             Store.Clear();
             lock (Requests) Requests.Clear();
             lock (_revoked) _revoked.Clear();
+            lock (_limitLock)
+            {
+                RequestsPerPeriod = 200;
+                ThrottlePeriod = TimeSpan.FromMinutes(1);
+                _periodStart = DateTime.UtcNow;
+                _calls = 0;
+            }
         }
 
         /// <summary>Withdraws the account token, as when the private app's token expires or is reset.</summary>
@@ -152,6 +168,18 @@ namespace BrightpearlApi
 
         protected override StandInResponse Authenticate(StandInRequest request)
         {
+            lock (_limitLock)
+            {
+                if (DateTime.UtcNow - _periodStart >= ThrottlePeriod)
+                {
+                    _periodStart = DateTime.UtcNow;
+                    _calls = 0;
+                }
+                if (++_calls > RequestsPerPeriod)
+                {
+                    return StandInResponse.Json(new JObject { ["response"] = "You have sent too many requests. Please wait before sending another request" }, 503);
+                }
+            }
             var token = request.Headers["brightpearl-account-token"];
             bool revoked;
             lock (_revoked) revoked = token != null && _revoked.Contains(token);
@@ -164,8 +192,11 @@ namespace BrightpearlApi
 
         protected override void Answering(StandInRequest request, StandInResponse response)
         {
-            response.Headers["brightpearl-requests-remaining"] = "199";
-            response.Headers["brightpearl-next-throttle-period"] = "60000";
+            lock (_limitLock)
+            {
+                response.Headers["brightpearl-requests-remaining"] = Math.Max(0, RequestsPerPeriod - _calls).ToString();
+                response.Headers["brightpearl-next-throttle-period"] = Math.Max(0, (int)(_periodStart + ThrottlePeriod - DateTime.UtcNow).TotalMilliseconds).ToString();
+            }
         }
 
         /// <summary>The time as the account writes it, e.g. 2024-03-01T10:15:30.</summary>

@@ -128,6 +128,34 @@ namespace Quaberia.SAAS.Brightpearl.Tests
         }
 
         [Fact]
+        public void ImportContactsSendsAContactAgainOnceTheThrottlePeriodThatRefusedItIsOver()
+        {
+            var account = Start();
+            account.RequestsPerPeriod = 1;
+            account.ThrottlePeriod = TimeSpan.FromSeconds(5);
+            // Another app on the account spends the period's one request.
+            using (var other = new System.Net.WebClient())
+            {
+                other.Headers["brightpearl-app-ref"] = "acme_app";
+                other.Headers["brightpearl-account-token"] = "token-1";
+                other.DownloadString($"https://{BrightpearlStandIn.Host}/2.0.0/acme/accounting-service/tax-code");
+            }
+            var import = new UploadContacts
+            {
+                ConnectionPointer = new ConnectionPointer<BrightPearlConnection>(SignedIn),
+                InputFile = NewFile("UploadContactsThrottled", "contacts.xml", "<ArrayOfContact><Contact><lastName>Bell</lastName></Contact></ArrayOfContact>"),
+                SuccessFile = NewFile("UploadContactsThrottled", "success.xml"),
+                FailFile = NewFile("UploadContactsThrottled", "fail.xml")
+            };
+
+            var run = WorkflowHost.SaveAndRun("brightpearl-import-contacts-throttled", null, import);
+
+            Assert.True(ResultCode.Success == run.Workflow.Tasks[0].LastResult, run.Log.All);
+            Assert.Equal(new[] { "Bell" }, account.Store["contacts"].Select(c => (string)c["lastName"]));
+            Assert.Equal(2, account.Requests.Count(r => r.Method == "POST"));
+        }
+
+        [Fact]
         public void ExportContactsWritesThoseCreatedSinceTheLastRunWithTaxCodesAndCustomFieldsAndStopsOnARefusedToken()
         {
             var account = Start();

@@ -124,7 +124,8 @@ namespace Quaberia.SAAS.Brightpearl.Client
 				service,
 				resourcePath));
 			wr.Method = "POST";
-			using (var stream = wr.GetRequestStream())
+			byte[] body;
+			using (var stream = new MemoryStream())
 			{
 				using (var writer = new StreamWriter(stream))
 				{
@@ -145,8 +146,9 @@ namespace Quaberia.SAAS.Brightpearl.Client
 						}));
 					writer.Flush();
 				}
+				body = stream.ToArray();
 			}
-			var response = this.SendRequest(wr);
+			var response = this.SendRequest(wr, body);
 			return JsonConvert.DeserializeObject<BaseResponse<int>>(response).response;
 		}
 
@@ -165,7 +167,8 @@ namespace Quaberia.SAAS.Brightpearl.Client
 				service,
 				resourcePath));
 			wr.Method = "PUT";
-			using (var stream = wr.GetRequestStream())
+			byte[] body;
+			using (var stream = new MemoryStream())
 			{
 				using (var writer = new StreamWriter(stream))
 				{
@@ -184,8 +187,9 @@ namespace Quaberia.SAAS.Brightpearl.Client
 						}));
 					writer.Flush();
 				}
+				body = stream.ToArray();
 			}
-			this.SendRequest(wr);
+			this.SendRequest(wr, body);
 		}
 
 		/// <summary>
@@ -202,7 +206,8 @@ namespace Quaberia.SAAS.Brightpearl.Client
 				service,
 				resourcePath));
 			wr.Method = "PATCH";
-			using (var stream = wr.GetRequestStream())
+			byte[] body;
+			using (var stream = new MemoryStream())
 			{
 				using (var writer = new StreamWriter(stream))
 				{
@@ -222,8 +227,9 @@ namespace Quaberia.SAAS.Brightpearl.Client
 						}));
 					writer.Flush();
 				}
+				body = stream.ToArray();
 			}
-			var response = this.SendRequest(wr);
+			var response = this.SendRequest(wr, body);
 			return string.IsNullOrEmpty(response) ? new JObject() : JObject.Parse(response);
 		}
 
@@ -296,7 +302,7 @@ namespace Quaberia.SAAS.Brightpearl.Client
 		#endregion Public Methods
 
 		#region Private Methods
-		private string SendRequest(HttpWebRequest request)
+		private string SendRequest(HttpWebRequest request, byte[] body = null)
 		{
 			var repsonseContent = string.Empty;
 			WebResponse webResponse = null;
@@ -324,6 +330,13 @@ namespace Quaberia.SAAS.Brightpearl.Client
 				}
 				try
 				{
+					if (body != null)
+					{
+						using (var stream = request.GetRequestStream())
+						{
+							stream.Write(body, 0, body.Length);
+						}
+					}
 					webResponse = request.GetResponse();
 				}
 				catch (WebException ex)
@@ -341,6 +354,12 @@ namespace Quaberia.SAAS.Brightpearl.Client
 							// Break out of current iteration with no error thrown
 							this.SetThottlingLimits(resp);
 							resp.Close();
+							// A request is sent only once, so the retry is a new one like it.
+							var retry = (HttpWebRequest)WebRequest.Create(request.RequestUri);
+							retry.Method = request.Method;
+							retry.Headers.Add(Consts.Api.AppRefHeader, this._connection.AppReference);
+							retry.Headers.Add(Consts.Api.AccountTokenHeader, this._connection.AccountToken);
+							request = retry;
 							// The limits were just read from the 503 response, so the retry waits
 							// if that response reported no requests left.
 							attemptsRemaining--;
