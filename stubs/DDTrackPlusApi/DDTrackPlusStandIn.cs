@@ -3,7 +3,8 @@
 // (new, pending, processing, despatched) and the updates that move order lines to a status. It keeps
 // the orders it is given and the statuses it is sent, and answers the lists from them. It issues
 // tokens for the supplier's username, password and supplier code only, and answers 401 to a missing
-// or unknown token; an update naming an order line it does not hold is refused with a message.
+// or unknown token; an update naming an order line it does not hold is refused with a message. The
+// sandbox answers the same calls under /api/demo/, and takes only the tokens it issued.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,14 +29,17 @@ namespace DDTrackPlusApi
             Password = password;
             SupplierCode = supplierCode;
 
-            Route("POST", "/api/Logon", Logon);
-            foreach (var status in new[] { "New", "Pending", "Processing", "Despatched" })
+            foreach (var root in new[] { "/api/", "/api/demo/" })
             {
-                Route("POST", $"/api/Get{status}Orders", r => List(status));
-            }
-            foreach (var status in new[] { "Pending", "Processing", "Despatched" })
-            {
-                Route("POST", $"/api/SetOrderTo{status}", r => SetStatus(r, status));
+                Route("POST", root + "Logon", Logon);
+                foreach (var status in new[] { "New", "Pending", "Processing", "Despatched" })
+                {
+                    Route("POST", $"{root}Get{status}Orders", r => List(status));
+                }
+                foreach (var status in new[] { "Pending", "Processing", "Despatched" })
+                {
+                    Route("POST", $"{root}SetOrderTo{status}", r => SetStatus(r, status));
+                }
             }
             Start(Host);
         }
@@ -75,13 +79,16 @@ namespace DDTrackPlusApi
 
         protected override StandInResponse Authenticate(StandInRequest request)
         {
-            if (request.Path == "/api/Logon") return null;
+            if (request.Path == "/api/Logon" || request.Path == "/api/demo/Logon") return null;
             var header = request.Headers["Authorization"] ?? "";
             lock (_tokens)
             {
-                return header.StartsWith("Bearer ") && _tokens.Contains(header.Substring(7)) ? null : Refuse(401, "Unauthorised: the token is missing or not valid");
+                return header.StartsWith("Bearer ") && _tokens.Contains(Environment(request) + header.Substring(7)) ? null : Refuse(401, "Unauthorised: the token is missing or not valid");
             }
         }
+
+        /// <summary>"demo/" for the sandbox, served under /api/demo/, whose tokens are its own; "" for live.</summary>
+        private static string Environment(StandInRequest request) => request.Path.StartsWith("/api/demo/") ? "demo/" : "";
 
         private StandInResponse Logon(StandInRequest request)
         {
@@ -91,7 +98,7 @@ namespace DDTrackPlusApi
                 return Refuse(401, "The username, password or supplier code is not correct");
             }
             var token = Guid.NewGuid().ToString("N");
-            lock (_tokens) _tokens.Add(token);
+            lock (_tokens) _tokens.Add(Environment(request) + token);
             return StandInResponse.Json(new JObject { ["status"] = Status(200, "OK"), ["data"] = new JObject { ["Token"] = token } });
         }
 

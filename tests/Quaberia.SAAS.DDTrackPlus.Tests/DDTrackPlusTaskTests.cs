@@ -95,6 +95,21 @@ namespace Quaberia.SAAS.DDTrackPlus.Tests
         }
 
         [Fact]
+        public void ExportOrdersOfASandboxConnectionLogsOnToTheSandbox()
+        {
+            var supplier = Start();
+            supplier.AddOrder("PO-1", "Reid", ("MUG-1", 2));
+            var sandbox = Save(new DDTrackPlusConnection { Environment = EnvironmentType.Sandbox, Username = "dropship", Password = "track-pass", SupplierCode = "SUP01" });
+            var export = new ExportOrders { ConnectionPointer = new ConnectionPointer<DDTrackPlusConnection>(sandbox), OrderStatus = OrderStatus.All, OutputFile = NewFile("ExportOrdersSandbox", "orders.xml") };
+
+            var run = WorkflowHost.SaveAndRun("ddtrackplus-export-orders-sandbox", null, export);
+
+            Assert.True(ResultCode.Success == run.Workflow.Tasks[0].LastResult, run.Log.All);
+            Assert.Equal(new[] { "PO-1" }, Records(export.OutputFile).Select(o => (string)o.Element("OrderReference")));
+            Assert.Equal(new[] { "/api/demo/Logon", "/api/demo/GetNewOrders" }, supplier.Requests.Select(r => r.Path));
+        }
+
+        [Fact]
         public void ImportOrderStatusUpdatesMovesTheLinesAndFailsUnknownLinesAndRecordsWithoutAStatus()
         {
             var supplier = Start();

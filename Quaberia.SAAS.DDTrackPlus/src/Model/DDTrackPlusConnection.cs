@@ -86,7 +86,7 @@ namespace Quaberia.SAAS.DDTrackPlus.Model
                         SupplierCode = SupplierCode
                     };
 
-                    var request = new RestRequest("Logon", Method.Post)
+                    var request = new RestRequest(Environment == EnvironmentType.Sandbox ? "demo/Logon" : "Logon", Method.Post)
                         .AddJsonBody(loginRequestOrder);
 
                     var response = client.Execute<DDTrackPlusResponse<Authorised>>(request);
