@@ -84,11 +84,10 @@ namespace Quaberia.SAAS.DPD
                     /// </summary>
                     internal const string ListOfServices = "shipping/network?businessUnit=0&deliveryDirection=1&numberOfParcels={0}&shipmentType={1}&totalWeight={2}&deliveryDetails.address.countryCode={3}&deliveryDetails.postcode={4}&collectionDetails.address.countryCode={3}&collectionDetails.address.postcode={4}";
                     /// <summary>
-                    /// The same query as the service list with "/{0}" appended after the postcode,
-                    /// so {0} carries the parcel count in the query and is also the final path
-                    /// segment.
+                    /// The same query as the service list, for the one service whose code {5}
+                    /// forms the final path segment.
                     /// </summary>
-                    internal const string Service = "shipping/network?businessUnit=0&deliveryDirection=1&numberOfParcels={0}&shipmentType={1}&totalWeight={2}&deliveryDetails.address.countryCode={3}&deliveryDetails.postcode={4}&collectionDetails.address.countryCode={3}&collectionDetails.address.postcode={4}/{0}";
+                    internal const string Service = "shipping/network/{5}?businessUnit=0&deliveryDirection=1&numberOfParcels={0}&shipmentType={1}&totalWeight={2}&deliveryDetails.address.countryCode={3}&deliveryDetails.postcode={4}&collectionDetails.address.countryCode={3}&collectionDetails.address.postcode={4}";
                 }
             }
         }
