@@ -120,7 +120,7 @@ namespace Quaberia.SAAS.JobAdder
         }
 
         /// <summary>
-        /// The Token is replaced only when the response deserializes to a non-null object. Reading
+        /// The Token is replaced only when the response carries an access token. Reading
         /// .Result blocks the calling thread until the response arrives.
         /// </summary>
         public void RefreshAuthorizationCode()
@@ -139,7 +139,7 @@ namespace Quaberia.SAAS.JobAdder
                 var response = restClient.ExecuteAsync(restRequest).Result;
                 refreshToken = JsonConvert.DeserializeObject<AuthorizeToken>(response.Content);
 
-                if (refreshToken != null)
+                if (!string.IsNullOrEmpty(refreshToken?.AccessToken))
                 {
                     // ExpiresIn is in seconds; 3600 sets ExpiresOn to one hour from now. A zero or
                     // negative value leaves ExpiresOn at whatever the response gave.

@@ -106,6 +106,13 @@ namespace Quaberia.SAAS.JobAdder.Tests
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("Job Adder refused the access token") && e.Contains("The access token is missing or not valid"));
 
+            // A renewal that the token endpoint refuses fails the export and keeps the saved tokens.
+            var refusedRenewal = Connection("expired", DateTime.Now.AddMinutes(-1), "rt-not-issued");
+            export.ConnectionPointer = new ConnectionPointer<JobAdderConnection>(refusedRenewal);
+            run = WorkflowHost.SaveAndRun("jobadder-export-timesheets-renewal-refused", null, export);
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
+            using (var service = new ConnectionService()) Assert.Equal("rt-not-issued", ((JobAdderConnection)service.GetConnection(refusedRenewal.Id)).Token.RefreshToken);
+
             // A To date that is not a date stops the export before any call.
             api.Requests.Clear();
             export.ConnectionPointer = new ConnectionPointer<JobAdderConnection>(saved);
