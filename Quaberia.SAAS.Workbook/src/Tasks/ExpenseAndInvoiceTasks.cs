@@ -136,11 +136,11 @@ namespace Quaberia.SAAS.Workbook.Tasks
                 // Get InvoiceItems and assign to Invoice object
                 using (HttpResponseMessage response = WorkbookConnection.WorkbookApiHelper.Request(endpoint, method: "GET", id: WorkbookConnection.id, pid: WorkbookConnection.pid, ssid: out _, sspid: out _))
                 {
-                    // A null body result leaves InvoiceItems null, and the Length in the debug
-                    // line then throws.
+                    // A null body result leaves InvoiceItems null, which the debug line counts
+                    // as no items.
                     var content = response.Content.ReadAsStringAsync().Result;
                     invoice.InvoiceItems = JsonConvert.DeserializeObject<InvoiceItem[]>(content);
-                    Log.Debug(string.Format("Exported {0} invoice items for invoice {1} from {2}", invoice.InvoiceItems.Length, invoice.Id, endpoint), LogLevelEnum.Task);
+                    Log.Debug(string.Format("Exported {0} invoice items for invoice {1} from {2}", invoice.InvoiceItems?.Length ?? 0, invoice.Id, endpoint), LogLevelEnum.Task);
                 }
 
                 //Get debtor information and assign to invoice object
