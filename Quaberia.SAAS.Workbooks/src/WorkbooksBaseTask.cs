@@ -52,6 +52,8 @@ namespace Quaberia.SAAS.Workbooks
         protected override QuaberiaObject RunInternal(IProgress progress, ILog log, QuaberiaObject input)
         {
             QuaberiaObject result = new QuaberiaObject();
+            // Cleared so the finally block below can tell whether this run has set a result.
+            this.LastResult = ResultCode.Unknown;
             try
             {
                 // A null connection is reported as an error rather than thrown, so no report email
@@ -92,12 +94,16 @@ namespace Quaberia.SAAS.Workbooks
             }
             finally
             {
-                // The finally block runs last, so whatever it sets replaces the Error or Fail
-                // result chosen in any catch block above; only cancellation and InCount decide the
-                // final code.
+                // The finally block runs last. Cancellation takes precedence; otherwise the result
+                // set by the derived task, or the Fail or ConnectionFailed chosen above, stays, and
+                // only a run that set none gets its code from InCount.
                 if (progress.Cancelled)
                 {
                     this.LastResult = ResultCode.Cancelled;
+                }
+                else if (this.LastResult != ResultCode.Unknown)
+                {
+                    // Kept as set during this run.
                 }
                 else if (this.InCount > 0)
                 {

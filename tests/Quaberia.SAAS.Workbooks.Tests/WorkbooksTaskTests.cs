@@ -93,6 +93,7 @@ namespace Quaberia.SAAS.Workbooks.Tests
             import.ConnectionPointer = Connection("not-the-key");
             import.InputFile = NewFile(folder, "again.xml", "<Records Endpoint=\"crm/organisations\"><Record><Fields><Field Name=\"name\" Value=\"Echo\" /></Fields></Record></Records>");
             run = WorkflowHost.SaveAndRun("workbooks-import-records-wrong-key", null, import);
+            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
             Assert.Equal(3, workbooks.Store["crm/organisations"].Count);
             Assert.Equal(new[] { "Echo" }, Records(import.FailFile).Select(r => Field(r, "name")));
             Assert.Empty(Records(import.SuccessFile));
@@ -134,11 +135,11 @@ namespace Quaberia.SAAS.Workbooks.Tests
             Assert.Equal(2, workbooks.Requests.Count(r => r.Path == "/crm/organisations.api"));
             Assert.Equal(3, run.Workflow.Tasks[0].OutCount);
 
-            // A wrong API key is refused: the task logs the refusal and exports nothing.
+            // A wrong API key is refused: the task logs the refusal, exports nothing and fails.
             export.ConnectionPointer = Connection("not-the-key");
             export.OutputFile = NewFile(folder, "refused.xml");
             run = WorkflowHost.SaveAndRun("workbooks-export-records-wrong-key", null, export);
-            Assert.Equal(ResultCode.NoRecordsProcessed, run.Workflow.Tasks[0].LastResult);
+            Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("401") && e.Contains("API key is not valid"));
         }
 
