@@ -139,7 +139,7 @@ namespace Quaberia.SAAS.Quikflw
                 while (response.Data.Count == PageSize);
                 // As long as the response has the number of records we requested we will continue to look for more records.
 
-                LastResult = (InCount > 0) ? ResultCode.SuccessData : ResultCode.NoRecordsProcessed;
+                LastResult = progress.Cancelled ? ResultCode.Cancelled : (InCount > 0) ? ResultCode.SuccessData : ResultCode.NoRecordsProcessed;
                 
                 if(LastResult.Success())
                 { 

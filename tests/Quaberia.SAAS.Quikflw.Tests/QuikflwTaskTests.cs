@@ -131,5 +131,34 @@ namespace Quaberia.SAAS.Quikflw.Tests
             Assert.Equal(ResultCode.Fail, run.Workflow.Tasks[0].LastResult);
             Assert.Contains(run.Log.Errors, e => e.Contains("The API key is not valid."));
         }
+
+        /// <summary>Cancels once the first page of quotations has been read, as a user's Cancel does mid-export.</summary>
+        class CancelAfterFirstPage : Core.Interfaces.IProgress
+        {
+            public bool Cancelled { get { lock (_api.Requests) return _api.Requests.Any(r => r.Path == "/v1/quotations"); } set { } }
+            public void Cancel() { }
+            public void Complete() { }
+            public void Update(int progress) { }
+        }
+
+        [Fact]
+        public void ExportQuotationsCancelledAfterTheFirstPageKeepsTheSavedModifiedDate()
+        {
+            var api = Start();
+            api.Add("quotations", Json(new { number = 1, reference = "Q-1", created = "2024-03-01T10:00:00", last_updated = "2024-03-05T10:00:00" }));
+            api.Add("quotations", Json(new { number = 2, reference = "Q-2", created = "2024-03-01T11:00:00", last_updated = "2024-03-02T10:00:00" }));
+            var task = new ExportQuotations
+            {
+                ConnectionPointer = new ConnectionPointer<QuikflwConnection>(_valid),
+                OutputFile = File(WorkflowHost.NewFolder("quotations"), "quotations.xml"),
+                ExportSettings = new ExportSettings { ExportType = Quikflw.Objects.ExportTypeEnum.Modified, DateTimeModified = new DateTime(2024, 3, 1) },
+                PageSize = 1
+            };
+
+            Core.RunTime.RunWorkflow(WorkflowHost.Save("quikflw-export-quotations-cancelled", task), new CancelAfterFirstPage(), new MemoryLog());
+
+            // Q-2, updated before Q-1 but on the page left unread, is still taken by the next run.
+            Assert.Equal(new DateTime(2024, 3, 1), ((ExportQuotations)Core.RunTime.ActiveWorkflow.Tasks[0]).ExportSettings.DateTimeModified);
+        }
     }
 }
