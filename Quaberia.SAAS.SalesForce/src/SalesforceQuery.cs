@@ -38,8 +38,8 @@ namespace Quaberia.SAAS.SalesForce {
         private List<QuaberiaObject> _resultPages;
         /// <summary>
         /// Running maxima of CreatedDate and LastModifiedDate, kept in UTC. They are written back
-        /// to the public properties only when the run succeeds, so a failed run leaves the saved
-        /// high-water marks unchanged.
+        /// to the public properties only when the run succeeds and was not cancelled, so a failed
+        /// or cancelled run leaves the saved high-water marks unchanged.
         /// </summary>
         private DateTime _workingCreatedSince;
         private DateTime _workingModifiedSince;
@@ -198,7 +198,7 @@ namespace Quaberia.SAAS.SalesForce {
 
             } finally {
                 // Whatever happens, ensure we and any temporary result files are deleted
-                if(this.LastResult.Success()) {
+                if(this.LastResult.Success() && !progress.Cancelled) {
                     // Converted back to local time to match how the properties are seeded and
                     // displayed. For example, 2021-03-04T10:00:00Z becomes local time in the
                     // settings.

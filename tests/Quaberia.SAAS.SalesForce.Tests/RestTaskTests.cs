@@ -120,6 +120,29 @@ namespace Quaberia.SAAS.SalesForce.Tests
         }
 
         [Fact]
+        public void QueryCancelledAfterTheFirstPageKeepsTheSavedDates()
+        {
+            var org = Start();
+            org.PageSize = 2;
+            org.Add("Account", new { Name = "Alpha", CreatedDate = "2024-04-01T10:00:00.000Z", LastModifiedDate = "2024-04-01T10:00:00.000Z" });
+            org.Add("Account", new { Name = "Beta", CreatedDate = "2024-03-01T10:00:00.000Z", LastModifiedDate = "2024-03-01T10:00:00.000Z" });
+            org.Add("Account", new { Name = "Gamma", CreatedDate = "2024-02-01T10:00:00.000Z", LastModifiedDate = "2024-02-01T10:00:00.000Z" });
+            var since = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+            var query = new SalesforceQuery
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                Query = Text("SELECT Id, Name, CreatedDate, LastModifiedDate FROM Account WHERE CreatedDate > @CreatedDate ORDER BY Name"),
+                CreatedSince = since,
+                OutputFile = NewFile("SalesforceQuery", "cancelled.xml")
+            };
+
+            Core.RunTime.RunWorkflow(WorkflowHost.Save("salesforce-query-cancelled", query), new CancelAfterFirstRow(), new MemoryLog());
+
+            // Gamma, created before the first page's newest but left unread, is still taken by the next run.
+            Assert.Equal(since, ((SalesforceQuery)Core.RunTime.ActiveWorkflow.Tasks[0]).CreatedSince);
+        }
+
+        [Fact]
         public void SignInFromTheEditorGivesTheRefreshTokenAndTheAccountThatACreateRunsWith()
         {
             var org = Start();
