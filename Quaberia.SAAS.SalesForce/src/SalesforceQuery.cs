@@ -197,6 +197,11 @@ namespace Quaberia.SAAS.SalesForce {
                 this.LastResult = ResultCode.Fail;
 
             } finally {
+                // A page that could not be fetched leaves the output short, so the run fails.
+                if(this.ErrorCount > 0 && this.LastResult.Success()) {
+                    this.LastResult = ResultCode.Fail;
+                }
+
                 // Whatever happens, ensure we and any temporary result files are deleted
                 if(this.LastResult.Success() && !progress.Cancelled) {
                     // Converted back to local time to match how the properties are seeded and

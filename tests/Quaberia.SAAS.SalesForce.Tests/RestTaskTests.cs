@@ -142,6 +142,41 @@ namespace Quaberia.SAAS.SalesForce.Tests
             Assert.Equal(since, ((SalesforceQuery)Core.RunTime.ActiveWorkflow.Tasks[0]).CreatedSince);
         }
 
+        /// <summary>Ends the sessions at each progress update, as when a session times out between two pages of a query.</summary>
+        class SessionTimesOut : Core.Interfaces.IProgress
+        {
+            readonly SalesforceApi.SalesforceStandIn _org;
+            public SessionTimesOut(SalesforceApi.SalesforceStandIn org) => _org = org;
+            public bool Cancelled { get; set; }
+            public void Cancel() { }
+            public void Complete() { }
+            public void Update(int progress) => _org.ExpireSessions();
+        }
+
+        [Fact]
+        public void QueryFailsWhenALaterPageCannotBeFetchedAndKeepsTheSavedDates()
+        {
+            var org = Start();
+            org.PageSize = 2;
+            org.Add("Account", new { Name = "Alpha", CreatedDate = "2024-04-01T10:00:00.000Z", LastModifiedDate = "2024-04-01T10:00:00.000Z" });
+            org.Add("Account", new { Name = "Beta", CreatedDate = "2024-03-01T10:00:00.000Z", LastModifiedDate = "2024-03-01T10:00:00.000Z" });
+            org.Add("Account", new { Name = "Gamma", CreatedDate = "2024-02-01T10:00:00.000Z", LastModifiedDate = "2024-02-01T10:00:00.000Z" });
+            var since = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+            var query = new SalesforceQuery
+            {
+                ConnectionPointer = Pointer(SignedIn),
+                Query = Text("SELECT Id, Name, CreatedDate FROM Account WHERE CreatedDate > @CreatedDate ORDER BY Name"),
+                CreatedSince = since,
+                OutputFile = NewFile("SalesforceQuery", "short.xml")
+            };
+
+            Core.RunTime.RunWorkflow(WorkflowHost.Save("salesforce-query-page-refused", query), new SessionTimesOut(org), new MemoryLog());
+
+            var ran = (SalesforceQuery)Core.RunTime.ActiveWorkflow.Tasks[0];
+            Assert.Equal(ResultCode.Fail, ran.LastResult);
+            Assert.Equal(since, ran.CreatedSince);
+        }
+
         [Fact]
         public void SignInFromTheEditorGivesTheRefreshTokenAndTheAccountThatACreateRunsWith()
         {
