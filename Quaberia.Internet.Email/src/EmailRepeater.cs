@@ -313,7 +313,8 @@ namespace Quaberia.Internet.Email
 
         /// <summary>
         /// The message id, stripped of characters invalid in file names, becomes the folder name.
-        /// Messages with the same id share one folder.
+        /// Messages with the same id share one folder. A message without an id gets a folder of
+        /// its own under a new unique name.
         /// </summary>
         private string GetAttachmentOutputDirectory(string attachmentDirectory, MimeMessage message)
         {
@@ -321,7 +322,7 @@ namespace Quaberia.Internet.Email
             Regex removeInvalidChars = new Regex(string.Format("[{0}]", Regex.Escape(invalidChars)));
             // The trailing dots and spaces are trimmed because Windows does not allow a folder
             // name to end with them.
-            string messageId = removeInvalidChars.Replace(message.MessageId, "").TrimEnd('.', ' ');
+            string messageId = removeInvalidChars.Replace(message.MessageId ?? Guid.NewGuid().ToString("N"), "").TrimEnd('.', ' ');
             string outputDirectory = Path.Combine(attachmentDirectory, messageId);
             Directory.CreateDirectory(outputDirectory);
             return outputDirectory;

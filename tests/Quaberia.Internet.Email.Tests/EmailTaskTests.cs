@@ -146,7 +146,9 @@ namespace Quaberia.Internet.Email.Tests
             var withFile = new BodyBuilder { TextBody = "Please send 2 widgets" };
             withFile.Attachments.Add("po-1001.txt", System.Text.Encoding.UTF8.GetBytes("WIDGET x2"));
             MailServer.Deliver(new MimeMessage(new[] { new MailboxAddress("Acme Buying", "buyer@acme.test") }, new[] { MailboxAddress.Parse("inbox@quaberia.test") }, "Order 1001", withFile.ToMessageBody()));
-            MailServer.Deliver(new MimeMessage(new[] { MailboxAddress.Parse("sales@beta.test") }, new[] { MailboxAddress.Parse("inbox@quaberia.test") }, "Order 1002", new TextPart("html") { Text = "<p>5 gadgets</p>" }));
+            var withoutId = new MimeMessage(new[] { MailboxAddress.Parse("sales@beta.test") }, new[] { MailboxAddress.Parse("inbox@quaberia.test") }, "Order 1002", new TextPart("html") { Text = "<p>5 gadgets</p>" });
+            withoutId.Headers.Remove(HeaderId.MessageId);
+            MailServer.Store("inbox", withoutId);
             MailServer.Mailbox("inbox", 2);
             RecordMessage.Seen.Clear();
             var attachments = WorkflowHost.NewFolder("attachments");

@@ -53,6 +53,9 @@ namespace Quaberia.Internet.Email.Tests
             }
         }
 
+        /// <summary>Puts a message into the user's Maildir as it stands, without the headers the SMTP server adds.</summary>
+        public static void Store(string user, MimeMessage message) => message.WriteTo(Path.Combine(Root, user, "Maildir", "new", Guid.NewGuid().ToString("N")));
+
         public static SmtpConnection Smtp() => Save(new SmtpConnection { SmtpServer = Host, Port = SmtpPort });
 
         public static Pop3Connection Pop3(string user, string password) => Save(new Pop3Connection { Server = Host, Port = Pop3Port, Username = user, Password = password });
