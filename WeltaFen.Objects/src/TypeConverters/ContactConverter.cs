@@ -26,8 +26,8 @@ namespace WeltaFen.Objects.TypeConverters
             {
                 Contact contact = ( Contact )value;
 
-                // Parsing ends each value at the next comma, so a comma inside any value before
-                // Email shifts every later field.
+                // Parsing ends each value at the ", Label:" that follows it, so a value may
+                // contain commas.
                 return "Title:" + contact.Title + ", Forename:" + contact.Forename + ", Surname:" + contact.Surname + ", Company:" + contact.Company +
                         ", Address1:" + contact.Address1 + ", Address2:" + contact.Address2 + ", Address3:" + contact.Address3 + ", Town:" + contact.Town +
                         ", County:" + contact.County + ", Postcode:" + contact.Postcode + ", Country:" + contact.Country + ", Telephone:" + contact.Telephone +
@@ -53,61 +53,60 @@ namespace WeltaFen.Objects.TypeConverters
                 try
                 {
                     string st = (string)value;
-                    // Each field is the text after the next ':' up to the next ','. The search
-                    // restarts just past the previous comma, so "Title:Mr, Forename:Ann, ..."
-                    // gives "Mr" then "Ann".
+                    // Each field is the text after the next ':' up to the next field's ", Label:".
+                    // The search restarts just past the previous one, so
+                    // "Title:Mr, Forename:Ann, ..." gives "Mr" then "Ann".
                     int iFirst = st.IndexOf(':');
-                    int iSecond = st.IndexOf(',');
-                    // A string with no ':' or no ',' skips parsing and goes to the base converter,
-                    // which throws NotSupportedException for strings.
+                    int iSecond = st.IndexOf(", Forename:");
+                    // A string with no ':' or no ", Forename:" skips parsing and goes to the base
+                    // converter, which throws NotSupportedException for strings.
                     if (iFirst != -1 && iSecond != -1)
                     {
                         string title = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
-                        // Fourteen commas are required. Once one is missing, IndexOf returns -1
+                        iSecond = st.IndexOf(", Surname:", iSecond + 1);
+                        // All fourteen labels are required. Once one is missing, IndexOf returns -1
                         // and Substring gets a negative length and throws. The catch turns that
                         // into an ArgumentException.
                         string forename = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Company:", iSecond + 1);
                         string surname = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Address1:", iSecond + 1);
                         string company = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Address2:", iSecond + 1);
                         string address1 = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Address3:", iSecond + 1);
                         string address2 = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Town:", iSecond + 1);
                         string address3 = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", County:", iSecond + 1);
                         string town = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Postcode:", iSecond + 1);
                         string county = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Country:", iSecond + 1);
                         string postcode = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Telephone:", iSecond + 1);
                         string country = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Fax:", iSecond + 1);
                         string tel = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Mobile:", iSecond + 1);
                         string fax = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        iSecond = st.IndexOf(',', iSecond + 1);
+                        iSecond = st.IndexOf(", Email:", iSecond + 1);
                         string mobile = st.Substring(iFirst + 1, iSecond - iFirst - 1);
                         iFirst = st.IndexOf(':', iSecond + 1);
-                        // Email takes everything after its colon, so it is the only field that may
-                        // contain commas.
+                        // Email takes everything after its colon.
                         string email = st.Substring(iFirst + 1);
                  
                         return new Contact
