@@ -1060,10 +1060,11 @@ namespace WeltaFen.Sage200V10
 
         protected void UpdateWorkingDateTimeCreated(DateTime dateTimeCreated)
         {
-            if (dateTimeCreated > this._workingDateTimeCreated)
+            if (dateTimeCreated >= this._workingDateTimeCreated)
             {
-                // One second is added so the next "new" export, which compares against this value,
-                // does not pick up the same latest record again.
+                // One second is added so the next "new" export, which takes records created at or
+                // after this value, does not pick up the same latest record again; a record created
+                // at exactly the stored value moves it on too.
                 this._workingDateTimeCreated = dateTimeCreated.AddSeconds(1);
             }
         }

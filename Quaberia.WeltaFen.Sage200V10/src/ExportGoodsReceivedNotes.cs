@@ -47,7 +47,7 @@ namespace WeltaFen.Sage200V10
                 {
                     Where = new List<Where>()
                     {
-                        new Where() { FieldName = "SOPDespatchReceiptLine.DateTimeCreated", Comparison = ComparisonEnum.GreaterThan, LiteralValue = false, Value= ExportSettings.DateTimeCreated }
+                        new Where() { FieldName = "SOPDespatchReceiptLine.DateTimeCreated", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value= ExportSettings.DateTimeCreated }
                     }
                 }
             };
@@ -94,8 +94,8 @@ namespace WeltaFen.Sage200V10
 
                 var dateTimeCreated = row.GetDateTime("DateTimeCreated");
 
-                // One second is added so that the strictly-greater-than filter skips this line next
-                // run; other lines created in that same second are skipped too.
+                // The base helper keeps one second past this line, so the next run's from-then-on
+                // filter skips this line and still takes a line created in the following second.
                 UpdateWorkingDateTimeCreated(dateTimeCreated);
 
                 _record = new GoodsNote()

@@ -141,8 +141,9 @@ namespace WeltaFen.Sage200V10.Tests
             Server.Value.ToString();
             var created = new DateTime(2031, 5, 6, 7, 8, 9);
             long order = Add("SOPOrderReturn", ("SLCustomerAccountID", 0L), ("DocumentNo", "W" + Guid.NewGuid().ToString("N")), ("CustomerDocumentNo", "W"), ("DocumentTypeID", Add("SOPOrderReturnType", ("SOPOrderReturnTypeName", "Sales Return"))));
-            Add("SOPDespatchReceiptLine", ("SOPOrderReturnLineID", Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", "W"))), ("DateTimeCreated", created),
-                ("DespatchReceiptDate", created), ("DespatchReceiptQuantity", 1m), ("OpLock", 1000L));
+            void Line(string sku, DateTime at) => Add("SOPDespatchReceiptLine", ("SOPOrderReturnLineID", Add("SOPOrderReturnLine", ("SOPOrderReturnID", order), ("ItemCode", sku))), ("DateTimeCreated", at),
+                ("DespatchReceiptDate", at), ("DespatchReceiptQuantity", 1m), ("OpLock", 1000L));
+            Line("W", created);
 
             // The next run of new lines starts after the line created last.
             var file = Path.Combine(WorkflowHost.NewFolder("received-new"), "received-new.xml");
@@ -150,6 +151,17 @@ namespace WeltaFen.Sage200V10.Tests
             var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-received-new", null, task);
             Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
             Assert.True(((ExportGoodsReceivedNotes)workflow.Tasks.Single()).ExportSettings.DateTimeCreated > created, log.All);
+
+            // A line created a second later is exported by the next run, alone, and the run after it skips it.
+            Line("W2", created.AddSeconds(1));
+            foreach (var expected in new[] { new[] { "W2" }, new string[0] })
+            {
+                var from = ((ExportGoodsReceivedNotes)workflow.Tasks.Single()).ExportSettings.DateTimeCreated;
+                task = new ExportGoodsReceivedNotes { ConnectionPointer = Connection, OutputFile = FileValue(file), ExportSettings = new ExportSettings { ExportType = ExportTypeEnum.New, DateTimeCreated = from } };
+                (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-received-new", null, task);
+                Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
+                Assert.Equal(expected, Output(file).GoodsNotes.Select(n => n.Sku));
+            }
         }
 
         [Fact]
