@@ -109,14 +109,14 @@ namespace WeltaFen.Sage200V10
                 {
                     Where = new List<Where>()
                     {
-                        new Where() { FieldName = "[SOPDespatchReceipt].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThan, LiteralValue = false, Value= ExportSettings.DateTimeCreated }
+                        new Where() { FieldName = "[SOPDespatchReceipt].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value= ExportSettings.DateTimeCreated }
                     }
                 },
                 new WhereClause()
                 {
                     Where = new List<Where>()
                     {
-                        new Where() { FieldName = "[SOPDespatchReceiptLine].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThan, LiteralValue = false, Value= ExportSettings.DateTimeCreated }
+                        new Where() { FieldName = "[SOPDespatchReceiptLine].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, LiteralValue = false, Value= ExportSettings.DateTimeCreated }
                     }
                 }
             };

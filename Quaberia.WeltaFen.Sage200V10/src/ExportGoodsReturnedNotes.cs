@@ -104,22 +104,22 @@ namespace WeltaFen.Sage200V10
                 _selectQuery.Joins.Add(new Join { JoinType = JoinTypeEnum.LeftJoin, ToTable = "[STKTraceItemBatchAttribute]", ToColumn = "[TraceableItemID]", Comparison = ComparisonEnum.Equals, FromTable = "[TraceableItem]", FromColumn = "[TraceableItemID]" });
             }
 
-            // A row counts as new when either the return header or its line was created after the
-            // stored DateTimeCreated.
+            // A row counts as new when either the return header or its line was created at or after
+            // the stored DateTimeCreated, which is kept one second past the newest exported.
             this._newWhere = new System.Collections.Generic.List<WhereClause>
             {
                 new WhereClause
                 {
                     Where =
                     {
-                        new Where { FieldName = "[POPReceiptReturn].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThan, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
+                        new Where { FieldName = "[POPReceiptReturn].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
                     }
                 },
                 new WhereClause
                 {
                     Where =
                     {
-                        new Where { FieldName = "[POPReceiptReturnLine].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterThan, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
+                        new Where { FieldName = "[POPReceiptReturnLine].[DateTimeCreated]", Comparison = ComparisonEnum.GreaterOrEquals, Value = base.ExportSettings.DateTimeCreated, LiteralValue = false }
                     }
                 }
             };

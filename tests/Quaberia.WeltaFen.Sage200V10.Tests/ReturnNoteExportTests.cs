@@ -165,6 +165,52 @@ namespace WeltaFen.Sage200V10.Tests
         }
 
         [Fact]
+        public void ExportNewReturnAndDespatchNotesTakeThoseCreatedInTheNextSecond()
+        {
+            // A company of its own, so that no other test's notes are newer than these.
+            Server.Value.ToString();
+            string name = "V10 New Notes " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string folder = Path.Combine(Path.GetDirectoryName(Folder), name);
+            Directory.CreateDirectory(folder);
+            var company = new WeltaFen.Sage200V10.Helpers.Sage200Company { CompanyName = name, Title = name };
+            using (var service = new Quaberia.Core.Connections.ConnectionService()) service.SaveConnection(company);
+            var connection = new Quaberia.Core.Connections.ConnectionPointer<WeltaFen.Sage200V10.Helpers.Sage200Company>(company);
+            long Row(string table, params (string, object)[] values) => AddTo(folder, table, values.Concat(new[] { ("OpLock", (object)1000L) }).ToArray());
+            long ret = Row("POPOrderReturn", ("PLSupplierAccountID", 0L), ("DocumentNo", "NR"), ("SupplierDocumentNo", "S"), ("DocumentTypeID", Row("POPOrderReturnType", ("Name", "Purchase Return"))));
+            long sale = Row("SOPOrderReturn", ("SLCustomerAccountID", 0L), ("DocumentNo", "ND"), ("CustomerDocumentNo", "C"), ("DocumentTypeID", Row("SOPOrderReturnType", ("SOPOrderReturnTypeName", "Sales Order"))));
+            void Notes(string no, DateTime at)
+            {
+                Row("POPReceiptReturnLine", ("POPReceiptReturnID", Row("POPReceiptReturn", ("DocumentNo", "R" + no), ("DateTimeCreated", at))),
+                    ("POPOrderReturnLineID", Row("POPOrderReturnLine", ("POPOrderReturnID", ret), ("ItemCode", no))), ("DateTimeCreated", at), ("ReceiptReturnDate", at), ("ReceiptReturnQuantity", 1m));
+                Row("SOPDespatchReceiptLine", ("SOPDespatchReceiptID", Row("SOPDespatchReceipt", ("DocumentNo", "D" + no), ("DateTimeCreated", at))),
+                    ("SOPOrderReturnLineID", Row("SOPOrderReturnLine", ("SOPOrderReturnID", sale), ("ItemCode", no))), ("DateTimeCreated", at), ("DespatchReceiptDate", at), ("DespatchReceiptQuantity", 1m));
+            }
+            (T Ran, WeltaFen.Objects.Company Output) Run<T>(T task, string file) where T : Quaberia.Core.Task
+            {
+                var (workflow, log) = WorkflowHost.SaveAndRun("sage200v10-new-notes", null, task);
+                Assert.True(workflow.Tasks.Single().LastResult == ResultCode.Success, log.All);
+                return ((T)workflow.Tasks.Single(), Output(file));
+            }
+
+            // Each run of new notes starts from the created date the run before kept; B is created a second after A.
+            var created = new DateTime(2026, 7, 8, 9, 10, 11);
+            var returns = new ExportGoodsReturnedNotes { ConnectionPointer = connection, ExportSettings = new ExportSettings { ExportType = ExportTypeEnum.New, DateTimeCreated = created.AddDays(-1) } };
+            var despatches = new ExportGoodsDespatchedNotes { ConnectionPointer = connection, ExportSettings = new ExportSettings { ExportType = ExportTypeEnum.New, DateTimeCreated = created.AddDays(-1) } };
+            foreach (var (no, at) in new[] { ("A", created), ("B", created.AddSeconds(1)) })
+            {
+                Notes(no, at);
+                string file = Path.Combine(WorkflowHost.NewFolder("new-notes"), "returns.xml"), other = Path.Combine(Path.GetDirectoryName(file), "despatches.xml");
+                returns.OutputFile = FileValue(file);
+                despatches.OutputFile = FileValue(other);
+                var (ranReturns, returned) = Run(returns, file);
+                var (ranDespatches, despatched) = Run(despatches, other);
+                Assert.Equal(new[] { "R" + no }, returned.ReturnNotes.Select(n => n.DocumentNumber));
+                Assert.Equal(new[] { "D" + no }, despatched.DespatchNotes.Select(n => n.DocumentNumber));
+                (returns.ExportSettings, despatches.ExportSettings) = (ranReturns.ExportSettings, ranDespatches.ExportSettings);
+            }
+        }
+
+        [Fact]
         public void ExportDespatchNotesWritesOnlySalesOrderDespatchesWithTheirTraceableItems()
         {
             Server.Value.ToString();
