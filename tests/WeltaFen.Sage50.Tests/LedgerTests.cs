@@ -40,6 +40,7 @@ namespace WeltaFen.Sage50.Tests
                 company.Transactions.Add(new Transaction { Id = reference, Reference = reference, AccountReference = account, TransactionType = TransactionType.SalesInvoice,
                     TransactionDate = new DateTime(2024, 3, 4), NominalCode = "4000", TaxCode = 1, NetAmount = net, TaxAmount = net / 5, Details = "Goods" + tag });
             }
+            company.Transactions.Add(new Transaction { Id = "TX-4", Reference = "TX-4", AccountReference = "SHOP01", TransactionType = TransactionType.SalesInvoice, NominalCode = "4000", TaxCode = 1, VatInclusive = true });
             var files = Files("transactions", company);
             var task = new ImportTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
 
@@ -49,8 +50,8 @@ namespace WeltaFen.Sage50.Tests
             Assert.Equal(new[] { 100.0, 50.0 }, splits.Select(s => Convert.ToDouble(s["NET_AMOUNT"])));
             Assert.Equal(before + 180.0, Balance("SalesRecord", "SHOP01"), 2);
             Assert.Equal(new[] { "TX-1", "TX-2" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
-            Assert.Equal("TX-3", Output(files.Fail).Transactions.Cast<Transaction>().Single().Reference);
-            Assert.Equal((3, 2, 1), (workflow.Tasks[0].InCount, workflow.Tasks[0].OutCount, workflow.Tasks[0].ErrorCount));
+            Assert.Equal(new[] { "TX-3", "TX-4" }, Output(files.Fail).Transactions.Cast<Transaction>().Select(t => t.Reference));
+            Assert.Equal((4, 2, 2), (workflow.Tasks[0].InCount, workflow.Tasks[0].OutCount, workflow.Tasks[0].ErrorCount));
         }
 
         [Fact]
