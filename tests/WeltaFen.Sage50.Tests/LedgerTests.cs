@@ -40,6 +40,7 @@ namespace WeltaFen.Sage50.Tests
                 company.Transactions.Add(new Transaction { Id = reference, Reference = reference, AccountReference = account, TransactionType = TransactionType.SalesInvoice,
                     TransactionDate = new DateTime(2024, 3, 4), NominalCode = "4000", TaxCode = 1, NetAmount = net, TaxAmount = net / 5, Details = "Goods" + tag });
             }
+            company.Transactions.Add(new Transaction { Id = "TX-5", Reference = "TX-5", AccountReference = "1200", TransactionType = TransactionType.BankPayment, NominalCode = "5000", NetAmount = 12, VatInclusive = true, Details = "Goods" + tag });
             company.Transactions.Add(new Transaction { Id = "TX-4", Reference = "TX-4", AccountReference = "SHOP01", TransactionType = TransactionType.SalesInvoice, NominalCode = "4000", TaxCode = 1, VatInclusive = true });
             var files = Files("transactions", company);
             var task = new ImportTransactions { ConnectionPointer = Connection, InputFile = FileValue(files.Input), SuccessFile = FileValue(files.Ok), FailFile = FileValue(files.Fail) };
@@ -47,11 +48,11 @@ namespace WeltaFen.Sage50.Tests
             var (workflow, log) = WorkflowHost.SaveAndRun("import-transactions", null, task);
 
             var splits = Records("SplitData").Where(s => s.Text("DETAILS") == "Goods" + tag).ToList();
-            Assert.Equal(new[] { 100.0, 50.0 }, splits.Select(s => Convert.ToDouble(s["NET_AMOUNT"])));
+            Assert.Equal(new[] { 100.0, 50.0, 12.0 }, splits.Select(s => Convert.ToDouble(s["NET_AMOUNT"])));
             Assert.Equal(before + 180.0, Balance("SalesRecord", "SHOP01"), 2);
-            Assert.Equal(new[] { "TX-1", "TX-2" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
+            Assert.Equal(new[] { "TX-1", "TX-2", "TX-5" }, Output(files.Ok).Transactions.Cast<Transaction>().Select(t => t.Reference));
             Assert.Equal(new[] { "TX-3", "TX-4" }, Output(files.Fail).Transactions.Cast<Transaction>().Select(t => t.Reference));
-            Assert.Equal((4, 2, 2), (workflow.Tasks[0].InCount, workflow.Tasks[0].OutCount, workflow.Tasks[0].ErrorCount));
+            Assert.Equal((5, 3, 2), (workflow.Tasks[0].InCount, workflow.Tasks[0].OutCount, workflow.Tasks[0].ErrorCount));
         }
 
         [Fact]

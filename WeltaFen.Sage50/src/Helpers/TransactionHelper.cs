@@ -466,7 +466,7 @@ namespace WeltaFen.Sage50.Helpers
                 // rate.
                 if (!transaction.TaxAmount.HasValue)
                 {
-                    if (transaction.VatInclusive.HasValue && transaction.VatInclusive.Value && transaction.NetAmount.HasValue)
+                    if (transaction.VatInclusive.HasValue && transaction.VatInclusive.Value && transaction.NetAmount.HasValue && transaction.TaxRate.HasValue)
                     {
                         // Rounding the net (gross) then subtracting the rounded net amount results in more predictable rounding
                         var transactionGross = Math.Round(transaction.NetAmount.Value, 2, MidpointRounding.AwayFromZero);
