@@ -612,9 +612,9 @@ namespace WeltaFen.Sage50.Helpers
                     // which is 8.99 at 2 dp; times 3 that is 26.97 against a gross of 29.97.
                     netValue = Math.Round(Math.Round((unitPrice - (unitPrice * (discountRate / 100))), _stockUnitDecimalPlace) * qty, 2);
                     grossTotal = Math.Round((qty * unitPrice), 2);
-                    // In this branch the result is negative (-3.00 in the example above). The
-                    // net-amount branch returns a positive value.
-                    discountAmount -= Math.Round(grossTotal - netValue, 2);
+                    // The discount is the gross less the net (3.00 in the example above),
+                    // positive as in the net-amount branch.
+                    discountAmount += Math.Round(grossTotal - netValue, 2);
                 }
                 else
                 {
