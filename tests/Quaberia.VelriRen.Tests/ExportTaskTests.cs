@@ -123,7 +123,7 @@ namespace Quaberia.VelriRen.Tests
             var tea = site.Add("company/companies", new { identifier = "TEA", name = "Tea Co" });
             var mug = site.Add("procurement/catalog", new { identifier = "MUG", description = "Mug" });
             var inv1 = site.Add("finance/invoices", new { invoiceNumber = "INV-1", company = new { id = acme["id"], identifier = "ACME" }, total = 120.0 });
-            site.Add("finance/invoices", new { invoiceNumber = "INV-2", company = new { id = tea["id"], identifier = "TEA" }, total = 30.0 });
+            site.Add("finance/invoices", new { invoiceNumber = "INV-2", company = new { id = tea["id"], identifier = "TEA" }, total = 30.0, applyToType = "Agreement", applyToId = 999 });
             var rollout = site.Add("project/projects", new { name = "Rollout", company = new { id = acme["id"], identifier = "ACME" } });
             site.Add("procurement/products", new { description = "Mugs", quantity = 10, price = 12.0, invoice = new { id = inv1["id"] }, catalogItem = new { id = mug["id"], identifier = "MUG" }, project = new { id = rollout["id"] } });
             site.Add("procurement/products", new { description = "Other", quantity = 1, price = 5.0, invoice = new { id = 999 } });
@@ -137,7 +137,7 @@ namespace Quaberia.VelriRen.Tests
             site.Add("sales/activities", new { name = "Call Acme", company = new { id = acme["id"], identifier = "ACME" } });
             site.Add("sales/activities", new { name = "Visit Tea", company = new { id = tea["id"], identifier = "TEA" } });
 
-            var invoices = Export(new ExportInvoices(), "invoiceItems", "invoiceItem/catalogItem", "invoiceItem/project", "company");
+            var invoices = Export(new ExportInvoices(), "invoiceItems", "invoiceItem/catalogItem", "invoiceItem/project", "company", "agreement", "agreement/agreementAdditions");
             Assert.Equal(new[] { "INV-1", "INV-2" }, invoices.Select(i => i.Value("invoiceNumber")));
             var line = invoices[0].Element("invoiceItems").Elements().Single();
             Assert.Equal("Mugs", line.Value("description"));
@@ -145,6 +145,7 @@ namespace Quaberia.VelriRen.Tests
             Assert.Equal("Rollout", line.Element("project").Element("record").Value("name"));
             Assert.Empty(invoices[1].Element("invoiceItems").Elements());
             Assert.Equal("Tea Co", invoices[1].Element("company").Element("record").Value("name"));
+            Assert.Null(invoices[1].Element("agreement").Element("record"));
             var orders = Export(new ExportPurchaseOrders(), "purchaseOrderItems", "purchaseOrderItem/product");
             Assert.Equal(new[] { "PO-1", "PO-2" }, orders.Select(o => o.Value("poNumber")));
             Assert.Equal("Tea chests", orders[0].Element("purchaseOrderItems").Elements().Single().Value("description"));

@@ -133,10 +133,11 @@ namespace Quaberia.VelriRen.Tasks.Rest
             ProcessRelatedRecords<Invoice, AgreementReference, Agreement>(agreements, "agreement", r => r?.agreement);
 
             // Needs the agreement records loaded just above, because additions are read from each
-            // agreement's id.
+            // agreement's id; an agreement that was not asked for or not found has no record and is
+            // skipped.
             if (ReferencesToFetch.Contains("agreement/agreementAdditions"))
             {
-                var agreement = agreements.Select(t => t?.agreement?.record);
+                var agreement = agreements.Select(t => t?.agreement?.record).Where(t => t != null);
                 foreach(var item in agreement)
                 {
                     // One request per agreement for its additions.
