@@ -428,10 +428,11 @@ namespace Quaberia.VelriRen.Tasks.Rest
 
                 ProcessRelatedRecords(transactionAgreementInvoices, "transaction/invoice/agreement", r => r?.agreement);
                 // Agreement additions are fetched with one call per agreement, and only when that
-                // path is requested.
+                // path is requested; an agreement that was not asked for or not found has no record
+                // and is skipped.
                 if (this.ReferencesToFetch.Contains("transaction/invoice/agreement/agreementAdditions") == true)
                 {
-                    var agreements = transactionAgreementInvoices.Select(t => t?.agreement?.record);
+                    var agreements = transactionAgreementInvoices.Select(t => t?.agreement?.record).Where(t => t != null);
                     foreach (var agreement in agreements)
                     {
                         agreement.AgreementAdditions = this.Client.Get<AgreementAddition>(this.Client.GetResource(typeof(AgreementAddition), agreement.id)).Data;
