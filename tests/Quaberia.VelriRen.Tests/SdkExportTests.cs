@@ -56,6 +56,10 @@ namespace Quaberia.VelriRen.Tests
             export.VelriRenQuerySettings.Conditions.Add(Condition("Total", ComparisonEnum.GreaterThan, "50", literal: true));
             run = WorkflowHost.SaveAndRun("velriren-download-purchase-orders-total", null, export);
             Assert.Equal(new[] { "PO-1", "PO-2" }, Records(export.OutputFile).Select(o => o.Value("PoNumber")));
+            export.VelriRenQuerySettings.Conditions[0].Where[0].Value = "12.5";
+            run = WorkflowHost.SaveAndRun("velriren-download-purchase-orders-decimal", null, export);
+            Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+            Assert.Equal(new[] { "PO-1", "PO-2", "PO-3", "PO-4" }, Records(export.OutputFile).Select(o => o.Value("PoNumber")));
 
             export.ConnectionPointer = new ConnectionPointer<VelriRenIntegratorSDKConnection>(WrongLogin);
             run = WorkflowHost.SaveAndRun("velriren-download-purchase-orders-refused", null, export);

@@ -136,9 +136,10 @@ namespace Quaberia.VelriRen.Objects
         {
             DateTime valueAsDate;
 
-            // Any value that parses as a date, including a date-like string, is written bracketed
-            // as "[2024/01/31 13:05:00]"; parsing uses the current culture.
-            if (value != null && DateTime.TryParse(value.ToString(), out valueAsDate))
+            // A date, or a date-like string that writes out its year, is written bracketed as
+            // "[2024/01/31 13:05:00]"; parsing uses the current culture. A number or text that only
+            // parses as a day and month (12.5, 1/2) keeps its own value.
+            if (value != null && DateTime.TryParse(value.ToString(), out valueAsDate) && (value is DateTime || value.ToString().Contains(valueAsDate.Year.ToString())))
             {
                 return string.Format("[{0}]", valueAsDate.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             }
