@@ -49,6 +49,7 @@ namespace Quaberia.Ecommerce.Magento
                             objs = new List<Store>(Store.List(this.Site.Url, this.Site.KeepAlive, this.Site.HttpAuthUser, this.Site.HttpAuthPassword, this.Site.SessionId));
                             InCount = objs.Count;
                             LastResult = ResultCode.Success;
+                            returnObj = OutputFile.ToTaskReturnFile();
                         }
                         else
                         {

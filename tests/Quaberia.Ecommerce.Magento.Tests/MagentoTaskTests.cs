@@ -117,6 +117,7 @@ namespace Quaberia.Ecommerce.Magento.Tests
 
                 Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
                 Assert.Equal("Default Store View", Records(stores.OutputFile).Single().Value("name"));
+                Assert.Equal(stores.OutputFile.Value, run.Workflow.LastOutput.Value);
             }
         }
 
