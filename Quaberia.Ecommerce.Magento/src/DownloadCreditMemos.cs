@@ -109,6 +109,8 @@ namespace Quaberia.Ecommerce.Magento
                                 if (string.IsNullOrEmpty(status) || string.Compare(memo.state, status, true) == 0)
                                 {
                                     CreditMemoInfo info = CreditMemo.Info(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, memo.increment_id);
+                                    // Looked up as a CreditMemo of this workflow, as the import keeps its ids.
+                                    info.external_id = Core.RunTime.Truth.GetExternalId(memo, memo.internal_id, Parent.Id);
                                     infoList.Add(info);
                                     // Only exported memos move the working download-from point, so
                                     // skipped ones never advance it.
@@ -119,7 +121,6 @@ namespace Quaberia.Ecommerce.Magento
                                     log.Debug(string.Format("Skipping credit memo with increment ID {0}, it does not have the status {1}", memo.increment_id, status));
                                 }
 
-                                memo.external_id = Core.RunTime.Truth.GetExternalId(memo, memo.internal_id, Parent.Id, null);
                                 // OutCount is not reset here, so it carries whatever value it had
                                 // before this run; with 4 memos, the third gives (2 / 4) * 100 =
                                 // 50.

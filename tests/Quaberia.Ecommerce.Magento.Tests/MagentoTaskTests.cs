@@ -182,26 +182,24 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 {
                     ConnectionPointer = Pointer(Valid),
                     InputFile = Input(folder, "memos.xml", "<ArrayOfCreditMemo>" +
-                        "<CreditMemo><order_increment_id>100000001</order_increment_id></CreditMemo>" +
+                        "<CreditMemo><order_increment_id>100000001</order_increment_id><external_id>RMA-1</external_id></CreditMemo>" +
                         "<CreditMemo><order_increment_id>100000003</order_increment_id></CreditMemo>" +
                         "<CreditMemo><order_increment_id>100000002</order_increment_id></CreditMemo>" +
                         "</ArrayOfCreditMemo>"),
                     SuccessFile = File(folder, "memos-success.xml"),
                     FailFile = File(folder, "memos-fail.xml")
                 };
-                run = WorkflowHost.SaveAndRun("magento-import-memos", null, memos);
+                var exportMemos = new DownloadCreditMemos { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "memos-export.xml"), DownloadAll = true };
+                // The export runs in the import's workflow, so it reads back the ids the import kept.
+                run = WorkflowHost.SaveAndRun("magento-import-memos", null, memos, exportMemos);
 
                 Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
                 Assert.Equal(new[] { "1,0", "1" }, new[] { line(0, "qty_refunded"), line(1, "qty_refunded") });
                 Assert.Equal(new[] { "100000001", "100000002" }, Records(memos.SuccessFile).Select(r => r.Value("increment_id")));
                 Assert.Equal("100000003", Records(memos.FailFile).Single().Value("order_increment_id"));
                 Assert.Contains("There is no invoice associated with order '100000003'.", run.Log.All);
-
-                var exportMemos = new DownloadCreditMemos { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "memos-export.xml"), DownloadAll = true };
-                run = WorkflowHost.SaveAndRun("magento-export-memos", null, exportMemos);
-
-                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
-                Assert.Equal(new[] { "100000001:MUG", "100000002:MUG" }, Records(exportMemos.OutputFile).Select(m => m.Value("order_increment_id") + ":" + m.Element("items").Elements().Single().Value("sku")));
+                Assert.True(run.Workflow.Tasks[1].LastResult == ResultCode.Success, run.Log.All);
+                Assert.Equal(new[] { "100000001:MUG:RMA-1", "100000002:MUG:" }, Records(exportMemos.OutputFile).Select(m => m.Value("order_increment_id") + ":" + m.Element("items").Elements().Single().Value("sku") + ":" + m.Value("external_id")));
             }
         }
 
