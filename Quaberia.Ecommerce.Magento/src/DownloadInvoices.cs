@@ -110,6 +110,7 @@ namespace Quaberia.Ecommerce.Magento
                                 if (string.IsNullOrEmpty(status) || string.Compare(invoice.state, status, true) == 0)
                                 {
                                     InvoiceInfo info = Invoice.Info(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, invoice.increment_id);
+                                    info.external_id = Core.RunTime.Truth.GetExternalId(info, info.internal_id, Parent.Id);
                                     infoList.Add(info);
                                     // Only exported invoices move the working download-from point.
                                     UpdateWorkingDownloadFrom(info.updated_at);
@@ -119,7 +120,6 @@ namespace Quaberia.Ecommerce.Magento
                                     log.Debug(string.Format("Skipping invoice with increment ID {0}, it does not have the status {1}", invoice.increment_id, status));
                                 }
 
-                                invoice.external_id = Core.RunTime.Truth.GetExternalId(invoice, invoice.internal_id, Parent.Id, null);
                                 progress.Update(Convert.ToInt32((OutCount++ / incount) * 100));
                             }
                             earlyInvoiceList.Clear();

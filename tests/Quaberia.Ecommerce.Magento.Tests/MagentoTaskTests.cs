@@ -134,7 +134,7 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 {
                     ConnectionPointer = Pointer(Valid),
                     InputFile = Input(folder, "invoices.xml", "<ArrayOfInvoiceInfo>" +
-                        "<InvoiceInfo><order_increment_id>100000001</order_increment_id><items><InvoiceProduct><sku>MUG</sku><qty>1</qty></InvoiceProduct></items></InvoiceInfo>" +
+                        "<InvoiceInfo><order_increment_id>100000001</order_increment_id><external_id>INV-1</external_id><items><InvoiceProduct><sku>MUG</sku><qty>1</qty></InvoiceProduct></items></InvoiceInfo>" +
                         "<InvoiceInfo><order_increment_id>100000009</order_increment_id></InvoiceInfo>" +
                         "<InvoiceInfo><order_increment_id>100000002</order_increment_id></InvoiceInfo>" +
                         "</ArrayOfInvoiceInfo>"),
@@ -142,7 +142,8 @@ namespace Quaberia.Ecommerce.Magento.Tests
                     FailFile = File(folder, "invoices-fail.xml")
                 };
 
-                var run = WorkflowHost.SaveAndRun("magento-import-invoices", null, invoices);
+                var exportInvoices = new DownloadInvoices { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "invoices-export.xml"), DownloadAll = true };
+                var run = WorkflowHost.SaveAndRun("magento-import-invoices", null, invoices, exportInvoices);
 
                 Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
                 var orders = api.Table("orders");
@@ -151,13 +152,9 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 Assert.Equal(new[] { "100000001", "100000002" }, Records(invoices.SuccessFile).Select(r => r.Value("increment_id")));
                 Assert.Equal("100000009", Records(invoices.FailFile).Single().Value("order_increment_id"));
                 Assert.Contains("The order 100000009 you have attempted to invoice does not exist in Magento.", run.Log.All);
-
-                var exportInvoices = new DownloadInvoices { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "invoices-export.xml"), DownloadAll = true };
-                run = WorkflowHost.SaveAndRun("magento-export-invoices", null, exportInvoices);
-
-                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+                Assert.True(run.Workflow.Tasks[1].LastResult == ResultCode.Success, run.Log.All);
                 var exported = Records(exportInvoices.OutputFile);
-                Assert.Equal(new[] { "100000001:MUG:1", "100000002:MUG:1" }, exported.Select(i => i.Value("order_increment_id") + ":" + i.Element("items").Elements().Single().Value("sku") + ":" + i.Element("items").Elements().Single().Value("qty")));
+                Assert.Equal(new[] { "100000001:MUG:1:INV-1", "100000002:MUG:1:" }, exported.Select(i => i.Value("order_increment_id") + ":" + i.Element("items").Elements().Single().Value("sku") + ":" + i.Element("items").Elements().Single().Value("qty") + ":" + i.Value("external_id")));
 
                 var shipments = new UploadShipments
                 {
