@@ -114,6 +114,7 @@ namespace Quaberia.Ecommerce.Magento
 									// costs a separate Info request for its full data.
 									OrderInfo orderInfo = Quaberia.Ecommerce.Magento.Objects.Order.Info(Site.Url,
 										Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId, order.increment_id);
+									orderInfo.external_id = Core.RunTime.Truth.GetExternalId(orderInfo, orderInfo.internal_id, Parent.Id);
 									orders.Add(orderInfo);
 									// Skipped orders do not move the download-from mark, only
 									// downloaded ones.
@@ -131,7 +132,6 @@ namespace Quaberia.Ecommerce.Magento
 										"is not in the list of download stages", order.increment_id, order.status),
 										LogLevelEnum.Task);
 								}
-								order.external_id = Core.RunTime.Truth.GetExternalId(order, order.internal_id, Parent.Id);
 								// OutCount counts every order looked at, including skipped ones,
 								// and also drives the progress percentage.
 								progress.Update(Convert.ToInt32((OutCount++ / total) * 100));

@@ -96,14 +96,15 @@ namespace Quaberia.Ecommerce.Magento.Tests
                     ConnectionPointer = Pointer(Valid),
                     NotifyStage = new QuaberiaObject(QuaberiaObjectType.StaticValue, "complete"),
                     InputFile = Input(folder, "statuses.xml", "<ArrayOfOrderInfo>" +
-                        "<OrderInfo><increment_id>100000001</increment_id><comment>Packed</comment></OrderInfo>" +
+                        "<OrderInfo><increment_id>100000001</increment_id><comment>Packed</comment><external_id>PO-1</external_id></OrderInfo>" +
                         "<OrderInfo><increment_id>100000999</increment_id></OrderInfo>" +
                         "<OrderInfo><increment_id>100000002</increment_id></OrderInfo>" +
                         "</ArrayOfOrderInfo>"),
                     SuccessFile = File(folder, "statuses-success.xml"),
                     FailFile = File(folder, "statuses-fail.xml")
                 };
-                run = WorkflowHost.SaveAndRun("magento-update-orders", null, update);
+                var again = new DownloadOrders { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "orders-again.xml"), DownloadAll = true };
+                run = WorkflowHost.SaveAndRun("magento-update-orders", null, update, again);
 
                 Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
                 var held = api.Table("orders");
@@ -111,6 +112,7 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 Assert.Equal(new[] { "Packed", "Order updated by Quaberia." }, held.Take(2).Select(o => ((Dictionary<string, object>)((List<object>)o["status_history"]).Single()).Get("comment")));
                 Assert.Equal(new[] { "100000001", "100000002" }, Records(update.SuccessFile).Select(r => r.Value("increment_id")));
                 Assert.Equal("Requested order not exists.", Records(update.FailFile).Single().Value("Message"));
+                Assert.Equal(new[] { "PO-1", "", "", "" }, Records(again.OutputFile).Select(o => o.Value("external_id")));
 
                 var stores = new DownloadStores { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "stores.xml") };
                 run = WorkflowHost.SaveAndRun("magento-export-stores", null, stores);
