@@ -17,8 +17,8 @@ using Quaberia.Core.Interfaces;
 namespace Quaberia.Ecommerce.Magento
 {
     /// <summary>
-    /// Exports attribute details for one attribute set. The default set id is "4", and a
-    /// non-numeric value stops the run before anything is listed.
+    /// Exports attribute details for one attribute set, or for every set when the id is blank. The
+    /// default set id is "4", and a non-numeric value stops the run before anything is listed.
     /// </summary>
     [HelpLink("magento/export-product-attributes.html")]
     [Task("Export Product Attributes","Workflow")]
@@ -61,7 +61,19 @@ namespace Quaberia.Ecommerce.Magento
                         if (Connect())
                         {
                             int attributeSetId;
-                            if (int.TryParse((string)AttributeSetId, out attributeSetId))
+                            if (string.IsNullOrEmpty((string)AttributeSetId))
+                            {
+                                // Blank exports every attribute set; an attribute in several sets is listed once.
+                                foreach (ProductAttributeSet attributeSet in ProductAttributeSet.List(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword, Site.SessionId))
+                                {
+                                    foreach (ProductAttribute listed in ProductAttribute.List(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword,
+                                                                                              Site.SessionId, int.Parse(attributeSet.set_id)))
+                                    {
+                                        if (!downloadList.Exists(a => a.attribute_id == listed.attribute_id)) { downloadList.Add(listed); }
+                                    }
+                                }
+                            }
+                            else if (int.TryParse((string)AttributeSetId, out attributeSetId))
                             {
                                 downloadList = new List<ProductAttribute>(ProductAttribute.List(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword,
                                                                                                 Site.SessionId, attributeSetId));

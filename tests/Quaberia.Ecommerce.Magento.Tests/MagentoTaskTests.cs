@@ -391,6 +391,13 @@ namespace Quaberia.Ecommerce.Magento.Tests
 
                 Assert.Equal(ResultCode.ConnectionFailed, run.Workflow.Tasks[0].LastResult);
                 Assert.Contains("Attribute set not exists.", run.Log.All);
+
+                api.Table("sets").Add(new Dictionary<string, object> { { "set_id", "10" }, { "name", "Clothing" } });
+                exportAttributes = new DownloadProductAttributes { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "attributes-all.xml"), AttributeSetId = new QuaberiaObject(QuaberiaObjectType.StaticValue, "") };
+                run = WorkflowHost.SaveAndRun("magento-export-attributes-all", null, exportAttributes);
+
+                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
+                Assert.Equal(new[] { "size", "colour" }, Records(exportAttributes.OutputFile).Select(r => r.Value("attribute_code")));
             }
         }
 
