@@ -104,6 +104,7 @@ namespace Quaberia.Ecommerce.Magento
                                     // from the output.
                                     productAttribute = ProductAttribute.Info(Site.Url, Site.KeepAlive, Site.HttpAuthUser, Site.HttpAuthPassword,
                                                                             Site.SessionId, attribute.attribute_id);
+                                    productAttribute.external_id = Core.RunTime.Truth.GetExternalId(productAttribute, productAttribute.internal_id, Parent.Id);
                                 }
                                 catch (Exception)
                                 {
@@ -115,9 +116,6 @@ namespace Quaberia.Ecommerce.Magento
                                     if (productAttribute != null) { validList.Add(productAttribute); }
                                     productAttribute = null;
                                 }
-                                // The external id is set on the list entry, not on the info object
-                                // that gets written.
-                                attribute.external_id = Core.RunTime.Truth.GetExternalId(attribute, attribute.internal_id, Parent.Id);
                             }
                             // After a cancel, only the details fetched so far are written.
                             downloadList = validList;

@@ -352,14 +352,15 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 {
                     ConnectionPointer = Pointer(Valid),
                     InputFile = Input(folder, "attributes.xml", "<ArrayOfProductAttribute>" +
-                        "<ProductAttribute><attribute_code>colour</attribute_code><frontend_input>select</frontend_input><options><ProductAttributeOption><label>Red</label></ProductAttributeOption><ProductAttributeOption><label>Blue</label></ProductAttributeOption></options></ProductAttribute>" +
+                        "<ProductAttribute><attribute_code>colour</attribute_code><external_id>ATT-1</external_id><frontend_input>select</frontend_input><options><ProductAttributeOption><label>Red</label></ProductAttributeOption><ProductAttributeOption><label>Blue</label></ProductAttributeOption></options></ProductAttribute>" +
                         "<ProductAttribute><frontend_input>text</frontend_input></ProductAttribute>" +
                         "<ProductAttribute><attribute_code>size</attribute_code><options><ProductAttributeOption><label>Small</label></ProductAttributeOption><ProductAttributeOption><label>Large</label></ProductAttributeOption></options></ProductAttribute>" +
                         "</ArrayOfProductAttribute>"),
                     SuccessFile = File(folder, "attributes-success.xml"),
                     FailFile = File(folder, "attributes-fail.xml")
                 };
-                run = WorkflowHost.SaveAndRun("magento-import-attributes", null, attributes);
+                var exportAttributes = new DownloadProductAttributes { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "attributes-export.xml") };
+                run = WorkflowHost.SaveAndRun("magento-import-attributes", null, attributes, exportAttributes);
 
                 Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
                 Assert.Equal(new[] { "size:Small,Large", "colour:Red,Blue" }, api.Table("attributes").Select(a => a.Get("attribute_code") + ":" + string.Join(",", ((List<object>)a["options"]).Cast<Dictionary<string, object>>().Select(o => o.Get("label")))));
@@ -367,12 +368,8 @@ namespace Quaberia.Ecommerce.Magento.Tests
                 Assert.Equal(new[] { "colour", "size" }, added.Select(r => r.Value("attribute_code")));
                 Assert.Equal(new[] { "Red", "Blue" }, added[0].Descendants("ProductAttributeOption").Where(o => o.Value("value") != null).Select(o => o.Value("label")));
                 Assert.Contains("Attribute code is invalid or already exists.", Records(attributes.FailFile).Single().Value("Message"));
-
-                var exportAttributes = new DownloadProductAttributes { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "attributes-export.xml") };
-                run = WorkflowHost.SaveAndRun("magento-export-attributes", null, exportAttributes);
-
-                Assert.True(run.Workflow.Tasks[0].LastResult == ResultCode.Success, run.Log.All);
-                Assert.Equal(new[] { "size:select", "colour:select" }, Records(exportAttributes.OutputFile).Select(r => r.Value("attribute_code") + ":" + r.Value("frontend_input")));
+                Assert.True(run.Workflow.Tasks[1].LastResult == ResultCode.Success, run.Log.All);
+                Assert.Equal(new[] { "size:select:", "colour:select:ATT-1" }, Records(exportAttributes.OutputFile).Select(r => r.Value("attribute_code") + ":" + r.Value("frontend_input") + ":" + r.Value("external_id")));
 
                 var options = new DownloadProductAttributeOptions { ConnectionPointer = Pointer(Valid), OutputFile = File(folder, "options.xml"), Attribute = new QuaberiaObject(QuaberiaObjectType.StaticValue, "colour") };
                 run = WorkflowHost.SaveAndRun("magento-export-options", null, options);
